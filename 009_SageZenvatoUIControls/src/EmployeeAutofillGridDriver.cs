@@ -1,0 +1,52 @@
+using System.Windows.Forms;
+using Sage.Zenvato.BusinessLogic;
+using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
+using Sage.DALRONO.RALNONO.Framework.Common;
+
+namespace Sage.Zenvato.UI.Controls
+{
+	/// <summary>
+	/// EmployeeAutofillGridDriver is a AutofillGridDriver object that deals with Employee objects.
+	/// </summary>
+	public class EmployeeAutofillGridDriver : AutofillGridDriver
+	{
+		/// <summary>
+		/// EmployeeAutofillGridDriver
+		/// </summary>
+		/// <param name="type">AutoFillSourceType</param>
+		public EmployeeAutofillGridDriver( AutoFillQueryManager.AutoFillSourceType type )
+			: base( type )
+		{
+			// register event handlers
+			Employee.EmployeeSaved += new SavedEventHandler( Employee_EmployeeSaved );
+			// The handlers forward Employee saves and deletes as DataChanged so the list can
+			// refresh.
+			Employee.EmployeeDeleted += new DeletedEventHandler( ( Employee_EmployeeDeleted ) );
+		}
+		/// <summary>
+		/// Finalizer
+		/// </summary>
+		~EmployeeAutofillGridDriver()
+		{
+			// A new delegate with the same method and target removes the one added in the
+			// constructor.
+			Employee.EmployeeSaved -= new SavedEventHandler( Employee_EmployeeSaved );
+			Employee.EmployeeDeleted -= new DeletedEventHandler( ( Employee_EmployeeDeleted ) );
+		}
+
+		#region Event Handlers
+		private void Employee_EmployeeSaved( object sender, SavedEventArgs e )
+		{
+			// Raised only when something has subscribed to DataChanged.
+			if ( null != this.m_DataChanged )
+				m_DataChanged.Invoke( new object[] { this, e } );
+		}
+
+		private void Employee_EmployeeDeleted( object sender, DeletedEventArgs e )
+		{
+			if ( null != this.m_DataChanged )
+				m_DataChanged.Invoke( new object[] { this, e } );
+		}
+		#endregion
+	}
+}

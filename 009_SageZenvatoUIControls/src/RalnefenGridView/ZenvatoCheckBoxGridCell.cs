@@ -1,0 +1,12 @@
+	using Sage.DALRONO.RALNONO.Framework.UI.Controls;
+
+
+	namespace Sage.Zenvato.UI.Controls.RalnefenGridView
+	{
+		/// <summary>
+		/// Cell template of ZenvatoCheckBoxGridColumn; it adds no behaviour to the base cell.
+		/// </summary>
+		public class ZenvatoCheckBoxGridCell : SageCheckBoxGridCell
+		{
+		}
+	}

@@ -1,0 +1,1096 @@
+#pragma warning disable 1591
+
+internal partial class Module1
+{
+    internal static unsafe CRuntimeClass* pw()
+    {
+          return ano();
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    internal static unsafe void qh(ai* m)
+    {
+        // The GCHandle value is kept as a 32-bit int in the first four bytes of the slot, so this
+        // code assumes a 32-bit process.
+        System.IntPtr t0 = new System.IntPtr(*(int*)m);
+        System.Runtime.InteropServices.GCHandle t = (System.Runtime.InteropServices.GCHandle)t0;
+        t.Free();
+        *(int*)m = 0;
+    }
+
+    internal static unsafe void qi(std.ah* m, AttachmentInfo* o)
+    {
+        int* p1;
+        uint r;
+        // The int at offset 4 is the current end of the used elements and the int at offset 8 is
+        // the end of the allocated storage.
+        p1 = (int*)((byte*)m + 4);
+        r = (uint)*p1;
+        // When there is room, the new 48-byte element is built in place and the end pointer moves
+        // forward by one element. When the storage is full, qt takes the path that can reallocate.
+        if (r != (uint)*(int*)((byte*)m + 8))
+        {
+            int* p;
+            p = p1;
+            pt(*p, o);
+            *p = *p + 48;
+        }
+        else
+            qt(m, r, o);
+    }
+    internal static unsafe void qm(std.ak* m)
+    {
+    }
+
+    internal static unsafe void qr(std.al._Bxty* m)
+    {
+    }
+
+    internal static unsafe uint qs(std.ag* m)
+    {
+          return 0x7fffffff;
+    }
+
+    internal static unsafe uint qy(std.ah* m, uint _Newsize)
+    {
+        uint capacity;
+        uint half;
+        uint result;
+        // The current capacity in elements is the allocated byte span divided by the 48-byte
+        // element size.
+        capacity = (uint)((*(int*)((byte*)m + 8) - *(int*)m) / 48);
+        // Growth is by half again: a capacity of 10 becomes 15. If the requested size is larger
+        // than that, the requested size wins.
+        half = capacity >> 1;
+        // Growth is capped at 89478485 elements (0x5555555). That is the largest count whose size
+        // times 48 still fits in 32 bits, since 0x5555555 * 48 = 0xFFFFFFF0.
+        if (capacity > 0x5555555 - half)
+            return 89478485;
+        result = half + capacity;
+        return result>_Newsize ? result : _Newsize;
+    }
+
+    internal static unsafe AttachmentInfo* ra(std.am* m, uint _Count)
+    {
+        uint _Bytes;
+        void* p;
+        // Counts above 0x5555555 would overflow the 32-bit byte size, so pq is called before the
+        // multiply.
+        if (_Count > 0x5555555)
+            pq();
+        _Bytes = _Count * 48;
+        // Blocks of 4096 bytes or more go through rj, which aligns them. Smaller blocks come
+        // straight from new, and a zero count yields null without allocating.
+        if (_Bytes >= 0x1000)
+            p = rj(_Bytes);
+        else if (_Bytes != 0)
+            p = (void*)@new(_Bytes);
+        else
+            p = null;
+        return (AttachmentInfo*)p;
+    }
+
+    internal static unsafe uint re(std.aj* m, uint _Newsize)
+    {
+        uint capacity;
+        uint half;
+        uint result;
+        // This works like qy but with 272-byte elements. 15790320 (0xF0F0F0) is the cap because
+        // 0xF0F0F0 * 272 = 0xFFFFFF00, which is the last count that fits in 32 bits.
+        capacity = (uint)((*(int*)((byte*)m + 8) - *(int*)m) / 272);
+        half = capacity >> 1;
+        if (capacity > 0xf0f0f0 - half)
+            return 15790320;
+        result = half + capacity;
+        return result>_Newsize ? result : _Newsize;
+    }
+
+    internal static unsafe void rf(std.aj* m, AttachmentListItem* _First, AttachmentListItem* _Last)
+    {
+    }
+
+    internal static unsafe AttachmentListItem* rg(std.an* m, uint _Count)
+    {
+        uint _Bytes;
+        void* p;
+        // This is the same overflow guard as in ra, using the 272-byte element size.
+        if (_Count > 0xf0f0f0)
+            pq();
+        _Bytes = _Count * 272;
+        if (_Bytes >= 0x1000)
+            p = rj(_Bytes);
+        else if (_Bytes != 0)
+            p = (void*)@new(_Bytes);
+        else
+            p = null;
+        return (AttachmentListItem*)p;
+    }
+
+    internal static unsafe void* rj(uint _Bytes)
+    {
+        // This over-allocates and returns a 32-byte-aligned pointer. The raw pointer is stored in
+        // the four bytes just before the aligned block so the block can later be freed through the
+        // raw address.
+        uint _Ptr;
+        uint _Ptr0;
+        uint _Num;
+        // The extra 35 bytes are 31 for alignment slack plus 4 for the stored raw pointer. If
+        // adding them wraps past 32 bits, the sum is no larger than _Bytes and pq is called.
+        _Num = _Bytes + 35;
+        if (_Num <= _Bytes)
+            pq();
+        _Ptr = (uint)@new(_Num);
+        if (_Ptr!=0)
+        {
+            // Example: a raw pointer of 0x1004 plus 35 is 0x1027. Masking gives 0x1020, and 0x1004
+            // is stored at 0x101C. The gap is always at least 4 bytes, so the stored pointer never
+            // overlaps the returned block.
+            _Ptr0 = _Ptr + 35 & 0xffffffe0;
+            *(int*)((int)_Ptr0 - 4) = (int)_Ptr;
+            return (void*)_Ptr0;
+        }
+        // This is reached only when new returns zero. The null return after it exists only to
+        // satisfy the signature.
+        _invalid_parameter_noinfo_noreturn();
+        return null;
+    }
+
+    internal static unsafe AttachmentListItem* rl(AttachmentListItem* _First, AttachmentListItem* _Last, AttachmentListItem* _Dest, std.an* _Al)
+    {
+        int _Sz;
+        // memmove is used rather than memcpy so the source and destination ranges may overlap.
+        _Sz = (int)_Last - (int)_First;
+        memmove((void*)_Dest, (void*)_First, (uint)_Sz);
+        // The returned end is the destination plus the number of whole 272-byte elements moved.
+        return (AttachmentListItem*)(_Sz / 272 * 272 + (int)_Dest);
+    }
+
+    internal static unsafe void rn(CObject* m, CDumpContext* dc)
+    {
+    }
+
+    internal static unsafe void ro(CObject* m)
+    {
+    }
+
+    internal static unsafe void rp(CObject* m, CArchive* ar)
+    {
+    }
+
+    internal static unsafe void rq(CObject* m)
+    {
+    }
+
+    internal static unsafe void rr(void* p)
+    {
+        delete(p);
+    }
+
+    internal static unsafe CAdvisorAccess* rs(CAdvisorAccess* m, CAdvisorAccess* A_0)
+    {
+          return m;
+    }
+    internal static unsafe CAdvisorAccess* ard(CAdvisorAccess* m, CAdvisorAccess* A_0)
+    {
+          return m;
+    }
+
+    internal static unsafe _bstr_t* rt(_bstr_t* m, sbyte* s)
+    {
+        _bstr_t.Data_t* _Data;
+        bool _Success;
+        _bstr_t.Data_t* pResult;
+        // This is a 12-byte block. Offset 0 holds the wide string from anu, offset 4 a narrow copy
+        // that starts null, and offset 8 a reference count that starts at 1.
+        _Data = (_bstr_t.Data_t*)@new(12);
+        _Success = false;
+        try
+        {
+            if (_Data!=null)
+            {
+                *(int*)((byte*)_Data + 4) = 0;
+                *(int*)((byte*)_Data + 8) = 1;
+                *(int*)_Data = anu(s);
+                pResult = _Data;
+                _Success = true;
+            }
+            else
+            {
+                pResult = null;
+                _Success = true;
+            }
+        }
+        finally
+        {
+            // If anything between the allocation and the success flag throws, the block is
+            // released here so it does not leak.
+            if (!_Success)
+                delete((void*)_Data, 12);
+        }
+        *(int*)m = (int)pResult;
+        // The pointer is stored in m before the check, so m holds null when the error is raised.
+        if (pResult==null)
+            _com_issue_error(-2147024882);
+        return m;
+    }
+
+    internal static unsafe void ru(_bstr_t* m)
+    {
+        uint data;
+        data = (uint)*(int*)m;
+        if (data!=0)
+        {
+            rv(data);
+            *(int*)m = 0;
+        }
+    }
+
+    internal static unsafe void rw(_bstr_t.Data_t* m)
+    {
+        uint wideStr;
+        uint narrowStr;
+        // Both strings are freed independently. Each slot is zeroed after freeing so a repeated
+        // call does nothing.
+        wideStr = (uint)*(int*)m;
+        if (wideStr!=0)
+        {
+            SysFreeString(wideStr);
+            *(int*)m = 0;
+        }
+        narrowStr = (uint)*(int*)((byte*)m + 4);
+        if (narrowStr!=0)
+        {
+            anq(narrowStr);
+            *(int*)((byte*)m + 4) = 0;
+        }
+    }
+
+    internal static unsafe _variant_t* rx(_variant_t* m, tagVARIANT* varSrc)
+    {
+        int hr;
+        // The destination is initialised first so that VariantCopy sees an empty variant rather
+        // than uninitialised memory it would try to clear.
+        VariantInit((tagVARIANT*)m);
+        hr = VariantCopy((tagVARIANT*)m, varSrc);
+        // A negative HRESULT from VariantCopy is raised as a COM error, so callers never get back
+        // a partly copied variant.
+        if (hr < 0)
+            _com_issue_error(hr);
+        return m;
+    }
+
+    internal static unsafe void ry(_variant_t* m)
+    {
+        VariantClear((tagVARIANT*)m);
+    }
+
+    internal static unsafe void sf(CAdvisorAccess.BookMarkedHistory* m)
+    {
+        anm((ATL.ba*)((byte*)m + 121));
+    }
+
+    internal static unsafe void sp(std.bn* m)
+    {
+        uint _Alloc;
+        // The pointer at offset 4 is released with a size of 136, which matches the element size
+        // used by sr.
+        _Alloc = (uint)*(int*)((byte*)m + 4);
+        if (_Alloc!=0)
+            delete(_Alloc, 136);
+    }
+
+    internal static unsafe std.bk* sr(std.bm* m, uint _Count)
+    {
+        uint _Bytes;
+        void* p;
+        // 0x1e1e1e1 is the largest 136-byte element count that fits in 32 bits: 0x1e1e1e1 * 136 =
+        // 0xFFFFFF88.
+        if (_Count > 0x1e1e1e1)
+            pq();
+        _Bytes = _Count * 136;
+        if (_Bytes >= 0x1000)
+            p = rj(_Bytes);
+        else if (_Bytes != 0)
+            p = (void*)@new(_Bytes);
+        else
+            p = null;
+        return (std.bk*)p;
+    }
+
+    internal static unsafe CWinApp* AfxGetApp()
+    {
+          return (CWinApp*)*(int*)((byte*)AfxGetModuleState() + 4);
+    }
+
+    internal static unsafe int ss(CWnd* m, uint message, uint wParam, int lParam)
+    {
+          // The window handle is read from offset 32. PostMessageA queues the message and returns
+          // without waiting for it to be handled.
+          return PostMessageA(*(int*)((byte*)m + 32), message, wParam, lParam);
+    }
+
+    internal static unsafe CBroadcastTransactionsManager* st(CBroadcastTransactionsManager* m, CBroadcastTransactionsManager* A_0)
+    {
+          return m;
+    }
+    internal static unsafe CBroadcastTransactionsManager* su(CBroadcastTransactionsManager* m)
+    {
+          return m;
+    }
+
+    internal static unsafe void sv(CBroadcastTransactionsManager* m)
+    {
+    }
+    internal static unsafe void sw(HWND__* parentHwnd)
+    {
+    }
+
+    internal static unsafe DataReadyInfo* tb(DataReadyInfo* m)
+    {
+        *(bool*)m = false;
+        return m;
+    }
+    internal static unsafe DataReadyInfo* are(DataReadyInfo* m, DataReadyInfo* A_0)
+    {
+        *(byte*)m = *(byte*)A_0;
+        return m;
+    }
+
+    internal static unsafe CRuntimeClass* tf()
+    {
+          return ano();
+    }
+
+    internal static void tk()
+    {
+        System.GC.Collect();
+    }
+
+    internal static unsafe CRuntimeClass* tm()
+    {
+          return ano();
+    }
+
+    internal static unsafe void tr(CBudgetsViewBridge* m, sbyte* budgetID, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        bool modal)
+    {
+        Sage.Zenvato.UI.ZenvatoForm b;
+        CBudgetsViewBridge* p;
+        // The GCHandle slot for the events object sits at offset 4 of the bridge.
+        p = (CBudgetsViewBridge*)((byte*)m + 4);
+        // A new window is opened only when no events object is held. Calling this again while a
+        // window is tracked does nothing.
+        if (tu((ai*)p)==null)
+        {
+            // A null or empty budget ID both open the window without a specific budget.
+            if (budgetID!=null&&*budgetID!='\0')
+                b = Sage.Zenvato.UI.Budgeting.BudgetsController.StartBudgetsWindow(new string(budgetID), modal);
+            else
+                b = Sage.Zenvato.UI.Budgeting.BudgetsController.StartBudgetsWindow(modal);
+            // The handle keeps the events object alive, together with its form and the bridge
+            // pointer, until the handle's target is replaced or the handle is freed.
+            tv((ai*)p, new BudgetsViewEvents(b, m));
+        }
+    }
+
+    internal static unsafe void ts(CBudgetsViewBridge* m)
+    {
+        object LObj;
+        CBudgetsViewBridge* p;
+        p = (CBudgetsViewBridge*)((byte*)m + 4);
+        LObj = tu((ai*)p);
+        if (LObj!=null)
+        {
+            try
+            {
+                ((System.Windows.Forms.Form)((BaseCatchEvents)LObj).GetSafeView()).Close();
+                ((BaseCatchEvents)LObj).Uninitialize();
+            }
+            catch (System.NullReferenceException)
+            {
+            }
+            catch (System.Exception)
+            {
+            }
+        }
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool tt(CBudgetsViewBridge* m, DataReadyInfo* DataReadyArg)
+    {
+        bool LResult;
+        object LObj;
+        CBudgetsViewBridge* p;
+        p = (CBudgetsViewBridge*)((byte*)m + 4);
+        LObj = tu((ai*)p);
+        LResult = false;
+        if (LObj!=null)
+        {
+            Sage.Zenvato.UI.ZenvatoForm.DataReadyBaseInfo LDataReadyArg = new Sage.Zenvato.UI.ZenvatoForm.DataReadyBaseInfo();
+            try
+            {
+                ((BaseCatchEvents)LObj).GetSafeView().SignalWindowDataReady(LDataReadyArg);
+                // True is returned only when a tracked view exists and the signal call did not
+                // throw.
+                LResult = true;
+            }
+            catch (System.NullReferenceException)
+            {
+            }
+            catch (System.Exception)
+            {
+            }
+        }
+        return LResult;
+    }
+
+    [System.Security.SecuritySafeCritical]
+    internal static unsafe object tu(ai* m)
+    {
+        // This is a read-only lookup. It returns null when the handle's target was never set or
+        // has been cleared.
+        System.IntPtr t0 = new System.IntPtr(*(int*)m);
+        System.Runtime.InteropServices.GCHandle t = (System.Runtime.InteropServices.GCHandle)t0;
+        return (object)t.Target;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    internal static unsafe ai* tv(ai* m, object t)
+    {
+        System.IntPtr t0 = new System.IntPtr(*(int*)m);
+        System.Runtime.InteropServices.GCHandle t1 = (System.Runtime.InteropServices.GCHandle)t0;
+        // This replaces the handle's target in place. The handle itself stays allocated.
+        t1.Target = (object)t;
+        return m;
+    }
+
+    internal static unsafe void tz(CConversionLog* m, ATL.ba* A_0)
+    {
+        // This creates or opens the shared master log using the path or name passed in. The
+        // Instance calls below depend on it having been called first.
+        Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.ConversionMasterLogInstance(new string(ank((ATL.bb*)A_0)));
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool ua(CConversionLog* m, ATL.ba* A_0)
+    {
+          return Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.WriteAdjustmentsToUserLog(new string(ank((ATL.bb*)A_0)));
+    }
+
+    internal static unsafe void ub(CConversionLog* m)
+    {
+        Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.NoteDecimalAdjustment();
+    }
+
+    internal static unsafe void uc(CConversionLog* m)
+    {
+        Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.NoteDateAdjustment();
+    }
+
+    internal static unsafe void ud(CConversionLog* m, ATL.ba* A_0)
+    {
+        Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.WriteToUserLog(new string(ank((ATL.bb*)A_0)));
+    }
+
+    internal static unsafe void ue(CConversionLog* m, ATL.ba* A_0)
+    {
+        Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.WriteToUserLog(new string(ank((ATL.bb*)A_0)));
+    }
+
+    internal static unsafe void uf(CConversionLog* m)
+    {
+        // All logs are closed before the shared instance is deleted, so no writes are left pending
+        // when the instance goes away.
+        Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.CloseAllLogs();
+        Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.DeleteInstance();
+    }
+
+    internal static unsafe AFX_MSGMAP* uh(CDashboardWnd* m)
+    {
+          return ui();
+    }
+
+    internal static void ul()
+    {
+        Sage.Zenvato.UI.Dashboard.NavMgr.LaunchOpenCompanyStatusWindow();
+    }
+
+    internal static void um()
+    {
+        Sage.Zenvato.UI.Dashboard.NavMgr.CloseOpenCompanyStatusWindow();
+    }
+
+    internal static unsafe void up(CDashboardWnd* m)
+    {
+        // Passing false keeps the NavMgr alive but hidden with its panels unloaded. The start menu
+        // is always disposed.
+        uw(m, false);
+        ux(m);
+        aax((CMFCNetWnd*)m);
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool uq(CDashboardWnd* m)
+    {
+        bool result;
+        CDashboardWnd* LP;
+        // The int at offset 140 selects what the window hosts: 0 means the NavMgr dashboard and 1
+        // means the start menu. Any other value leaves the hosted form at offset 128 unchanged.
+        switch (*(int*)((byte*)m + 140))
+        {
+        case 0:
+            LP = (CDashboardWnd*)((byte*)m + 132);
+            // An existing NavMgr is reused. A new one is created only when the slot is empty, and
+            // either way it starts hidden.
+            if (vm((bs*)LP)==null)
+                vs((bt*)((byte*)m + 128), vm(vn((bs*)LP, new Sage.Zenvato.UI.Dashboard.NavMgr())));
+            else
+                vs((bt*)((byte*)m + 128), vm((bs*)LP));
+            ((System.Windows.Forms.Control)vl((bs*)LP)).Visible = false;
+            break;
+        case 1:
+            // A new Startmenu is created on every call and replaces any earlier one in the slot
+            // without disposing it first.
+            vs((bt*)((byte*)m + 128), vh(vi((br*)((byte*)m + 136), new Sage.Zenvato.UI.Dashboard.Startmenu())));
+            break;
+        }
+        // The return value reports whether a hosted form is set after the switch, not whether a
+        // new one was created.
+        result = (vr((bt*)((byte*)m + 128))!=null);
+        return result;
+    }
+
+    internal static unsafe void ur(CDashboardWnd* m)
+    {
+        // This fully disposes both hosted objects before the base window handling runs.
+        uw(m, true);
+        ux(m);
+        anz((CWnd*)m);
+    }
+
+    internal static unsafe void us(CDashboardWnd* m, int x, int y)
+    {
+        // Host events are forwarded only while a hosted form is set.
+        if (vr((bt*)((byte*)m + 128))!=null)
+            vq((bt*)((byte*)m + 128)).OnHostMoved(x, y);
+    }
+
+    internal static unsafe void ut(CDashboardWnd* m, uint nState, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        bool bMinimized)
+    {
+        if (vr((bt*)((byte*)m + 128))!=null)
+            vq((bt*)((byte*)m + 128)).OnHostActivated(nState, bMinimized);
+    }
+
+    internal static unsafe void uu(CDashboardWnd* m)
+    {
+        if (vr((bt*)((byte*)m + 128))!=null)
+            vq((bt*)((byte*)m + 128)).OnHostMinimize();
+    }
+
+    internal static unsafe int uv(CDashboardWnd* m)
+    {
+        uw(m, true);
+        ux(m);
+        return any((CWnd*)m);
+    }
+
+    internal static unsafe void uw(CDashboardWnd* m, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        bool bDestroy)
+    {
+        CDashboardWnd* LP;
+        LP = (CDashboardWnd*)((byte*)m + 132);
+        if (vm((bs*)LP)!=null)
+        {
+            if (!bDestroy)
+            {
+                // When not destroying, the NavMgr is kept so the dashboard can be shown again
+                // without rebuilding it.
+                vl((bs*)LP).UnloadPanels();
+                ((System.Windows.Forms.Control)vl((bs*)LP)).Hide();
+            }
+            else
+            {
+                Sage.Zenvato.UI.Dashboard.NavMgr LItem;
+                LItem = vm((bs*)LP);
+                // The handle target is cleared after Dispose so later checks see no NavMgr.
+                if (LItem!=null)
+                    ((System.IDisposable)LItem).Dispose();
+                vn((bs*)LP, null);
+            }
+        }
+    }
+
+    internal static unsafe void ux(CDashboardWnd* m)
+    {
+        CDashboardWnd* LP;
+        LP = (CDashboardWnd*)((byte*)m + 136);
+        if (vh((br*)LP)!=null)
+        {
+            Sage.Zenvato.UI.Dashboard.Startmenu LItem;
+            LItem = vh((br*)LP);
+            if (LItem!=null)
+                ((System.IDisposable)LItem).Dispose();
+            vi((br*)LP, null);
+        }
+    }
+
+    internal static unsafe void uy(CDashboardWnd* m, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        bool bForceRefresh)
+    {
+        CDashboardWnd* LP;
+        LP = (CDashboardWnd*)((byte*)m + 132);
+        // Refresh, print and cancel act only on a NavMgr that exists and is currently visible.
+        // Otherwise they do nothing, and the bool queries return false.
+        if (vm((bs*)LP)!=null&&((System.Windows.Forms.Control)vl((bs*)LP)).Visible)
+            vl((bs*)LP).RefreshData(bForceRefresh);
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool uz(CDashboardWnd* m)
+    {
+        bool LResult;
+        CDashboardWnd* LP;
+        LResult = false;
+        LP = (CDashboardWnd*)((byte*)m + 132);
+        if (vm((bs*)LP)!=null&&((System.Windows.Forms.Control)vl((bs*)LP)).Visible)
+            LResult = vl((bs*)LP).CanCurrentPanelPrint();
+        return LResult;
+    }
+
+    internal static unsafe void va(CDashboardWnd* m)
+    {
+        CDashboardWnd* LP;
+        LP = (CDashboardWnd*)((byte*)m + 132);
+        if (vm((bs*)LP)!=null&&((System.Windows.Forms.Control)vl((bs*)LP)).Visible)
+            vl((bs*)LP).CancelRefreshData();
+    }
+
+    internal static unsafe void vb(CDashboardWnd* m, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        bool bPreview)
+    {
+        CDashboardWnd* LP;
+        LP = (CDashboardWnd*)((byte*)m + 132);
+        if (vm((bs*)LP)!=null&&((System.Windows.Forms.Control)vl((bs*)LP)).Visible)
+            vl((bs*)LP).PrintCurrentPanel(bPreview);
+    }
+
+    internal static unsafe void vc(CDashboardWnd* m)
+    {
+        CDashboardWnd* LP;
+        LP = (CDashboardWnd*)((byte*)m + 132);
+        if (vm((bs*)LP)!=null&&((System.Windows.Forms.Control)vl((bs*)LP)).Visible)
+            vl((bs*)LP).PrintCurrentPanel2PDF();
+    }
+
+    internal static unsafe void vd(CDashboardWnd* m)
+    {
+        CDashboardWnd* LP;
+        LP = (CDashboardWnd*)((byte*)m + 132);
+        // Invalidate, the online-update notification and the status queries do not require the
+        // dashboard to be visible.
+        if (vm((bs*)LP)!=null)
+            vl((bs*)LP).InvalidateData();
+    }
+
+    internal static unsafe void ve(CDashboardWnd* m)
+    {
+        CDashboardWnd* LP;
+        LP = (CDashboardWnd*)((byte*)m + 132);
+        if (vm((bs*)LP)!=null)
+            vl((bs*)LP).SetNotificationForOnlineUpdates();
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool vf(CDashboardWnd* m)
+    {
+        bool LResult;
+        CDashboardWnd* LP;
+        LResult = false;
+        LP = (CDashboardWnd*)((byte*)m + 132);
+        if (vm((bs*)LP)!=null)
+            LResult = vl((bs*)LP).IsBusinessStatusTurnedOn();
+        return LResult;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool vg(CDashboardWnd* m)
+    {
+        bool LResult;
+        CDashboardWnd* LP;
+        LResult = false;
+        LP = (CDashboardWnd*)((byte*)m + 132);
+        if (vm((bs*)LP)!=null)
+            LResult = vl((bs*)LP).IsLoaded;
+        return LResult;
+    }
+
+    [System.Security.SecuritySafeCritical]
+    internal static unsafe Sage.Zenvato.UI.Dashboard.Startmenu vh(br* m)
+    {
+        System.IntPtr t0 = new System.IntPtr(*(int*)m);
+        System.Runtime.InteropServices.GCHandle t = (System.Runtime.InteropServices.GCHandle)t0;
+        return (Sage.Zenvato.UI.Dashboard.Startmenu)t.Target;
+    }
+
+    [System.Security.SecurityCritical]
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe br* vi(br* m, Sage.Zenvato.UI.Dashboard.Startmenu t)
+    {
+        System.IntPtr t0 = new System.IntPtr(*(int*)m);
+        System.Runtime.InteropServices.GCHandle t1 = (System.Runtime.InteropServices.GCHandle)t0;
+        t1.Target = (object)t;
+        return m;
+    }
+
+    [System.Security.SecurityCritical]
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void vj(br* m)
+    {
+        System.IntPtr t0 = new System.IntPtr(*(int*)m);
+        System.Runtime.InteropServices.GCHandle t = (System.Runtime.InteropServices.GCHandle)t0;
+        t.Free();
+        *(int*)m = 0;
+    }
+
+    [System.Security.SecuritySafeCritical]
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe br* vk(br* m)
+    {
+        // The handle is allocated with no target, so lookups return null until a target is set.
+        System.IntPtr t = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
+        *(int*)m = (int)t.ToPointer();
+        return m;
+    }
+
+    [System.Security.SecuritySafeCritical]
+    internal static unsafe Sage.Zenvato.UI.Dashboard.NavMgr vl(bs* m)
+    {
+        System.IntPtr t0 = new System.IntPtr(*(int*)m);
+        System.Runtime.InteropServices.GCHandle t = (System.Runtime.InteropServices.GCHandle)t0;
+        return (Sage.Zenvato.UI.Dashboard.NavMgr)t.Target;
+    }
+
+    [System.Security.SecuritySafeCritical]
+    internal static unsafe Sage.Zenvato.UI.Dashboard.NavMgr vm(bs* m)
+    {
+        System.IntPtr t0 = new System.IntPtr(*(int*)m);
+        System.Runtime.InteropServices.GCHandle t = (System.Runtime.InteropServices.GCHandle)t0;
+        return (Sage.Zenvato.UI.Dashboard.NavMgr)t.Target;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    internal static unsafe bs* vn(bs* m, Sage.Zenvato.UI.Dashboard.NavMgr t)
+    {
+        System.IntPtr t0 = new System.IntPtr(*(int*)m);
+        System.Runtime.InteropServices.GCHandle t1 = (System.Runtime.InteropServices.GCHandle)t0;
+        t1.Target = (object)t;
+        return m;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    internal static unsafe void vo(bs* m)
+    {
+        System.IntPtr t0 = new System.IntPtr(*(int*)m);
+        System.Runtime.InteropServices.GCHandle t = (System.Runtime.InteropServices.GCHandle)t0;
+        t.Free();
+        *(int*)m = 0;
+    }
+
+    [System.Security.SecuritySafeCritical]
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe bs* vp(bs* m)
+    {
+        System.IntPtr t = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
+        *(int*)m = (int)t.ToPointer();
+        return m;
+    }
+
+    [System.Security.SecuritySafeCritical]
+    internal static unsafe Sage.DALRONO.RALNONO.Framework.UI.BaseHostedForm vq(bt* m)
+    {
+        System.IntPtr t0 = new System.IntPtr(*(int*)m);
+        System.Runtime.InteropServices.GCHandle t = (System.Runtime.InteropServices.GCHandle)t0;
+        return (Sage.DALRONO.RALNONO.Framework.UI.BaseHostedForm)t.Target;
+    }
+
+    [System.Security.SecuritySafeCritical]
+    internal static unsafe Sage.DALRONO.RALNONO.Framework.UI.BaseHostedForm vr(bt* m)
+    {
+        System.IntPtr t0 = new System.IntPtr(*(int*)m);
+        System.Runtime.InteropServices.GCHandle t = (System.Runtime.InteropServices.GCHandle)t0;
+        return (Sage.DALRONO.RALNONO.Framework.UI.BaseHostedForm)t.Target;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    internal static unsafe bt* vs(bt* m, Sage.DALRONO.RALNONO.Framework.UI.BaseHostedForm t)
+    {
+        System.IntPtr t0 = new System.IntPtr(*(int*)m);
+        System.Runtime.InteropServices.GCHandle t1 = (System.Runtime.InteropServices.GCHandle)t0;
+        t1.Target = (object)t;
+        return m;
+    }
+
+    internal static unsafe void vt(CWnd* m)
+    {
+        // The window handle is read from offset 32, the same offset ss uses.
+        EnableWindow(*(int*)((byte*)m + 32), 1);
+    }
+
+    internal static unsafe void vu(CWnd* m)
+    {
+        EnableWindow(*(int*)((byte*)m + 32), 0);
+    }
+
+    internal static unsafe void vv(CWnd* m, CDataExchange* pDX)
+    {
+    }
+
+    internal static unsafe InteropToBLL* vw(InteropToBLL* m, InteropToBLL* A_0)
+    {
+          return m;
+    }
+    internal static unsafe InteropToBLL* arf(InteropToBLL* m, InteropToBLL* A_0)
+    {
+          return m;
+    }
+
+    internal static ulong vx()
+    {
+        // The extrapolated server UTC time minus the extrapolated server offset gives the value
+        // that is converted to a timestamp.
+        System.TimeSpan serverUTCOffsetExtrapolated = Sage.Zenvato.UI.ApplicationSession.CompanyContext.ServerUTCOffsetExtrapolated;
+        System.DateTime serverUTCDateTimeExtrapolated = Sage.Zenvato.UI.ApplicationSession.CompanyContext.ServerUTCDateTimeExtrapolated;
+        return Sage.Zenvato.Common.TimeUtility.DateTimeToTimeStamp(serverUTCDateTimeExtrapolated.Subtract(serverUTCOffsetExtrapolated));
+    }
+
+    internal static void ShowAccountListView()
+    {
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)15, null);
+    }
+
+    internal static void ShowCustomerListView()
+    {
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)8, null);
+    }
+
+    internal static void ShowContactsListView()
+    {
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)9, null);
+    }
+
+    internal static void ShowCheckListView()
+    {
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)59, null);
+    }
+
+    internal static void ShowVendorListView()
+    {
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)10, null);
+    }
+
+    internal static void ShowInventoryItemListView()
+    {
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)11, null);
+    }
+
+    internal static void ShowEmployeeListView()
+    {
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)12, null);
+    }
+
+    internal static unsafe void ShowSalesInvoicesListView(sbyte* LCustID)
+    {
+        string LFilter;
+        LFilter = null;
+        // A null customer pointer gives a null filter, so the list is shown without a customer
+        // filter.
+        if (LCustID!=null)
+            LFilter = new string(LCustID);
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)14, LFilter);
+    }
+
+    internal static unsafe void ShowSalesOrderListView(sbyte* LCustID)
+    {
+        string LFilter;
+        LFilter = null;
+        if (LCustID!=null)
+            LFilter = new string(LCustID);
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)16, LFilter);
+    }
+
+    internal static unsafe void ShowTrxRelatedToInvoiceListView(uint RelatedToThisPostOrder, sbyte* LReference, sbyte* LCustVendID)
+    {
+        string LCustVendIDStr;
+        string LReferenceStr;
+        RelatedTrxData LFilter;
+        // Unlike the customer-filtered views, both strings are read here without a null check.
+        LReferenceStr = new string(LReference);
+        LCustVendIDStr = new string(LCustVendID);
+        LFilter = new RelatedTrxData(RelatedToThisPostOrder, LReferenceStr, LCustVendIDStr);
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)102, LFilter);
+    }
+
+    internal static unsafe void ShowTrxRelatedToSalesOrderListView(uint RelatedToThisPostOrder, sbyte* LReference, sbyte* LCustVendID)
+    {
+        string LCustVendIDStr;
+        string LReferenceStr;
+        RelatedTrxData LFilter;
+        LReferenceStr = new string(LReference);
+        LCustVendIDStr = new string(LCustVendID);
+        LFilter = new RelatedTrxData(RelatedToThisPostOrder, LReferenceStr, LCustVendIDStr);
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)104, LFilter);
+    }
+
+    internal static unsafe void ShowTrxRelatedToProposalListView(uint RelatedToThisPostOrder, sbyte* LReference, sbyte* LCustVendID)
+    {
+        string LCustVendIDStr;
+        string LReferenceStr;
+        RelatedTrxData LFilter;
+        LReferenceStr = new string(LReference);
+        LCustVendIDStr = new string(LCustVendID);
+        LFilter = new RelatedTrxData(RelatedToThisPostOrder, LReferenceStr, LCustVendIDStr);
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)105, LFilter);
+    }
+
+    internal static unsafe void ShowTrxRelatedToPurchaseOrderListView(uint RelatedToThisPostOrder, sbyte* LReference, sbyte* LCustVendID)
+    {
+        string LCustVendIDStr;
+        string LReferenceStr;
+        RelatedTrxData LFilter;
+        LReferenceStr = new string(LReference);
+        LCustVendIDStr = new string(LCustVendID);
+        LFilter = new RelatedTrxData(RelatedToThisPostOrder, LReferenceStr, LCustVendIDStr);
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)108, LFilter);
+    }
+
+    internal static unsafe void ShowTrxRelatedToPurchasesListView(uint RelatedToThisPostOrder, sbyte* LReference, sbyte* LCustVendID)
+    {
+        string LCustVendIDStr;
+        string LReferenceStr;
+        RelatedTrxData LFilter;
+        LReferenceStr = new string(LReference);
+        LCustVendIDStr = new string(LCustVendID);
+        LFilter = new RelatedTrxData(RelatedToThisPostOrder, LReferenceStr, LCustVendIDStr);
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)109, LFilter);
+    }
+
+    internal static unsafe void ShowTrxRelatedToVendCreditMemosListView(uint RelatedToThisPostOrder, sbyte* LReference, sbyte* LCustVendID)
+    {
+        string LCustVendIDStr;
+        string LReferenceStr;
+        RelatedTrxData LFilter;
+        LReferenceStr = new string(LReference);
+        LCustVendIDStr = new string(LCustVendID);
+        LFilter = new RelatedTrxData(RelatedToThisPostOrder, LReferenceStr, LCustVendIDStr);
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)110, LFilter);
+    }
+
+    internal static unsafe void ShowTrxRelatedToQuotesListView(uint RelatedToThisPostOrder, sbyte* LReference, sbyte* LCustVendID)
+    {
+        string LCustVendIDStr;
+        string LReferenceStr;
+        RelatedTrxData LFilter;
+        LReferenceStr = new string(LReference);
+        LCustVendIDStr = new string(LCustVendID);
+        LFilter = new RelatedTrxData(RelatedToThisPostOrder, LReferenceStr, LCustVendIDStr);
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)111, LFilter);
+    }
+
+    internal static unsafe void ShowTrxRelatedToCreditMemoListView(uint RelatedToThisPostOrder, sbyte* LReference, sbyte* LCustVendID)
+    {
+        string LCustVendIDStr;
+        string LReferenceStr;
+        RelatedTrxData LFilter;
+        LReferenceStr = new string(LReference);
+        LCustVendIDStr = new string(LCustVendID);
+        LFilter = new RelatedTrxData(RelatedToThisPostOrder, LReferenceStr, LCustVendIDStr);
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)106, LFilter);
+    }
+
+    internal static void ShowPurchasesListView()
+    {
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)43, null);
+    }
+
+    internal static unsafe void ShowReceiptsListView(sbyte* LCustID)
+    {
+        string LFilter;
+        LFilter = null;
+        if (LCustID!=null)
+            LFilter = new string(LCustID);
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)18, LFilter);
+    }
+
+    internal static unsafe void ShowQuoteListView(sbyte* LCustID)
+    {
+        string LFilter;
+        LFilter = null;
+        if (LCustID!=null)
+            LFilter = new string(LCustID);
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)17, LFilter);
+    }
+
+    internal static unsafe void ShowCreditMemosListView(sbyte* LCustID)
+    {
+        string LFilter;
+        LFilter = null;
+        if (LCustID!=null)
+            LFilter = new string(LCustID);
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)28, LFilter);
+    }
+
+    internal static void ShowVendorCreditMemosListView()
+    {
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)46, null);
+    }
+
+    internal static void ShowPaymentsListView()
+    {
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)45, null);
+    }
+
+    internal static void ShowPurchaseOrdersListView()
+    {
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)44, null);
+    }
+
+    internal static void ShowPayrollEntryListView()
+    {
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)50, null);
+    }
+
+    internal static void ShowPhaseListView()
+    {
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)52, null);
+    }
+
+    internal static void ShowCostCodeListView()
+    {
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)53, null);
+    }
+
+    internal static void ShowGeneralJournalListView()
+    {
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)47, null);
+    }
+
+    internal static void ShowJobjListView()
+    {
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)13, null);
+    }
+
+    internal static unsafe void ShowProposalsListView(sbyte* LCustID)
+    {
+        string LFilter;
+        LFilter = null;
+        if (LCustID!=null)
+            LFilter = new string(LCustID);
+        ShowListView((Sage.Zenvato.DataTypes.DialogID)54, LFilter);
+    }
+}

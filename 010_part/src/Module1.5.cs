@@ -1,0 +1,904 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Security.Permissions;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using Microsoft.VisualC;
+using Microsoft.VisualC.MFC;
+using Sage.Zenvato.BusinessLogic.Documents.Specialized;
+using Sage.Zenvato.BusinessLogic.Import.Base;
+using Sage.Zenvato.BusinessLogic.PEP;
+using Sage.Zenvato.DataAccess;
+using Sage.Zenvato.DataTypes;
+using Sage.Zenvato.DataTypes.Import;
+using Sage.Zenvato.DataTypes.Import.Base;
+using Sage.Zenvato.InterOp.Managed;
+using Sage.Zenvato.OnlineUpdate;
+using Sage.Zenvato.OnlineUpdate.Application;
+using Sage.Zenvato.OnlineUpdate.Authenticode;
+using Sage.Zenvato.OnlineUpdate.Interfaces;
+using Sage.Zenvato.OnlineUpdate.Util;
+using Sage.Zenvato.Payroll;
+using Sage.Zenvato.PlatformServices;
+using Sage.Zenvato.UI;
+using Sage.Zenvato.UI.Import;
+using Sage.Zenvato.UI.Open;
+using Sage.DALRONO.RALNONO.Framework.Common;
+using Sage.DALRONO.RALNONO.Framework.DataAccess;
+using Sage.DALRONO.RALNONO.Framework.DataTypes;
+using Sage.DALRONO.RALNONO.Framework.UI;
+using Sage.DALRONO.RALNONO.Framework.UI.Controls;
+using Sage.Zenvato.AIDocCapture;
+using Sage.Zenvato.DataTypes.Open;
+using Sage.Zenvato.UI.SageDrive;
+using Sage.Zenvato.UI.CloudOnboarding;
+using Sage.Zenvato.UI.Tasks.ProcessFlow;
+
+internal partial class Module1 {
+    internal static unsafe void aab(_GUID* orchestrationId, cf* fileName, _GUID* jrnlGuid) {
+        Guid guid1;
+        Guid guid2;
+        string sFileName;
+        // The native GUID is read field by field at Windows GUID offsets: a 32-bit value at 0,
+        // 16-bit values at 4 and 6, then single bytes 8 to 15. The pointer must address 16
+        // readable bytes.
+        guid1 = new Guid((uint)(*(int*)orchestrationId),
+                *(ushort*)((nint)orchestrationId + 4), 
+                *(ushort*)((nint)orchestrationId + 6), 
+                *(byte*)((nint)orchestrationId + 8), 
+                *(byte*)((nint)orchestrationId + 9), 
+                *(byte*)((nint)orchestrationId + 10), 
+                *(byte*)((nint)orchestrationId + 11), 
+                *(byte*)((nint)orchestrationId + 12), 
+                *(byte*)((nint)orchestrationId + 13), 
+                *(byte*)((nint)orchestrationId + 14), 
+                *(byte*)((nint)orchestrationId + 15));
+        // jrnlGuid is rebuilt with the same 16-byte layout as orchestrationId.
+        guid2 = new Guid((uint)(*(int*)jrnlGuid), 
+                *(ushort*)((nint)jrnlGuid + 4), 
+                *(ushort*)((nint)jrnlGuid + 6), 
+                *(byte*)((nint)jrnlGuid + 8), 
+                *(byte*)((nint)jrnlGuid + 9), 
+                *(byte*)((nint)jrnlGuid + 10), 
+                *(byte*)((nint)jrnlGuid + 11), 
+                *(byte*)((nint)jrnlGuid + 12), 
+                *(byte*)((nint)jrnlGuid + 13), 
+                *(byte*)((nint)jrnlGuid + 14), 
+                *(byte*)((nint)jrnlGuid + 15));
+        // new string(sbyte*) reads up to the first zero byte and decodes with the system ANSI code
+        // page, so fileName must be zero-terminated.
+        sFileName = new string((sbyte*)fileName);
+        // Both GUIDs and the name are managed copies at this point, so the native buffers need
+        // only stay valid until this call.
+        AIDocCaptureUtils.OnAIDCTransPosted(guid1, sFileName, guid2);
+    }
+
+    internal static unsafe void aac(_GUID* orchestrationId, JournalExType* journalExType) {
+        // The enum is read as a 32-bit int and cast as is. Both enum types must keep the same
+        // numeric values.
+        AIDocCaptureController.RegisterAIDCTransInReview(
+                new Guid(
+                        (uint)(*(int*)orchestrationId), 
+                        *(ushort*)((nint)orchestrationId + 4), 
+                        *(ushort*)((nint)orchestrationId + 6), 
+                        *(byte*)((nint)orchestrationId + 8), 
+                        *(byte*)((nint)orchestrationId + 9), 
+                        *(byte*)((nint)orchestrationId + 10), 
+                        *(byte*)((nint)orchestrationId + 11), 
+                        *(byte*)((nint)orchestrationId + 12), 
+                        *(byte*)((nint)orchestrationId + 13), 
+                        *(byte*)((nint)orchestrationId + 14), 
+                        *(byte*)((nint)orchestrationId + 15)), 
+                (Sage.Zenvato.DataTypes.JournalExType)(*(int*)journalExType));
+    }
+
+    internal static unsafe void aad(_GUID* orchestrationId, JournalExType* journalExType) {
+        // This call takes the same GUID layout and enum cast as the register call above.
+        AIDocCaptureController.UnregisterAIDCTransInReview(
+                new Guid(
+                        (uint)(*(int*)orchestrationId), 
+                        *(ushort*)((nint)orchestrationId + 4), 
+                        *(ushort*)((nint)orchestrationId + 6), 
+                        *(byte*)((nint)orchestrationId + 8), 
+                        *(byte*)((nint)orchestrationId + 9), 
+                        *(byte*)((nint)orchestrationId + 10), 
+                        *(byte*)((nint)orchestrationId + 11), 
+                        *(byte*)((nint)orchestrationId + 12), 
+                        *(byte*)((nint)orchestrationId + 13), 
+                        *(byte*)((nint)orchestrationId + 14), 
+                        *(byte*)((nint)orchestrationId + 15)), 
+                (Sage.Zenvato.DataTypes.JournalExType)(*(int*)journalExType));
+    }
+
+    internal static unsafe void aae(_GUID* orchestrationId) {
+        // Only the orchestration id is passed here; no journal type is needed to delete the entry.
+        AIDocCaptureUtils.DeleteRegisteredAIDCTrans(
+                new Guid(
+                        (uint)(*(int*)orchestrationId), 
+                        *(ushort*)((nint)orchestrationId + 4), 
+                        *(ushort*)((nint)orchestrationId + 6), 
+                        *(byte*)((nint)orchestrationId + 8), 
+                        *(byte*)((nint)orchestrationId + 9), 
+                        *(byte*)((nint)orchestrationId + 10), 
+                        *(byte*)((nint)orchestrationId + 11), 
+                        *(byte*)((nint)orchestrationId + 12), 
+                        *(byte*)((nint)orchestrationId + 13), 
+                        *(byte*)((nint)orchestrationId + 14), 
+                        *(byte*)((nint)orchestrationId + 15)));
+    }
+
+    /// <summary>
+    /// Shows the dialog modally, owned by forceOwner when it is given, else by GetOwnerWindow().
+    /// Any exception goes to HandleManagedException, and the result stays DialogResult.None. The
+    /// form is disposed on every path, including when its constructor throws and form is still
+    /// null.
+    /// </summary>
+    internal static DialogResult aag(IWin32Window forceOwner) {
+        SageDriveChangeId form = null;
+        DialogResult dRet = DialogResult.None;
+        try {
+            form = new SageDriveChangeId();
+            IWin32Window owner;
+            if (forceOwner != null) {
+                owner = forceOwner;
+            }
+            else {
+                owner = GetOwnerWindow();
+            }
+            form.ShowDialog(owner);
+            dRet = form.DialogResult;
+        }
+        catch (Exception exc) {
+            HandleManagedException(exc);
+        }
+        finally {
+            ((IDisposable)form)?.Dispose();
+        }
+        return dRet;
+    }
+
+    /// <summary>
+    /// This dialog uses the same owner fallback, exception handling and disposal as aag.
+    /// </summary>
+    internal static DialogResult aah(IWin32Window forceOwner) {
+        RemoteOnboardingWizard form = null;
+        DialogResult dRet = DialogResult.None;
+        try {
+            form = new RemoteOnboardingWizard();
+            IWin32Window owner;
+            if (forceOwner != null) {
+                owner = forceOwner;
+            }
+            else {
+                owner = GetOwnerWindow();
+            }
+            form.ShowDialog(owner);
+            dRet = form.DialogResult;
+        }
+        catch (Exception exc) {
+            HandleManagedException(exc);
+        }
+        finally {
+            ((IDisposable)form)?.Dispose();
+        }
+        return dRet;
+    }
+
+    /// <summary>
+    /// This dialog uses the same owner fallback, exception handling and disposal as aag.
+    /// </summary>
+    internal static DialogResult aai(IWin32Window forceOwner) {
+        SageDriveEndSharing form = null;
+        DialogResult dRet = DialogResult.None;
+        try {
+            form = new SageDriveEndSharing();
+            IWin32Window owner;
+            if (forceOwner != null) {
+                owner = forceOwner;
+            }
+            else {
+                owner = GetOwnerWindow();
+            }
+            form.ShowDialog(owner);
+            dRet = form.DialogResult;
+        }
+        catch (Exception exc) {
+            HandleManagedException(exc);
+        }
+        finally {
+            ((IDisposable)form)?.Dispose();
+        }
+        return dRet;
+    }
+
+    /// <summary>
+    /// This dialog uses the same owner fallback, exception handling and disposal as aag.
+    /// </summary>
+    internal static DialogResult aaj(IWin32Window forceOwner) {
+        SageDrivePauseSharing form = null;
+        DialogResult dRet = DialogResult.None;
+        try {
+            form = new SageDrivePauseSharing();
+            IWin32Window owner;
+            if (forceOwner != null) {
+                owner = forceOwner;
+            }
+            else {
+                owner = GetOwnerWindow();
+            }
+            form.ShowDialog(owner);
+            dRet = form.DialogResult;
+        }
+        catch (Exception exc) {
+            HandleManagedException(exc);
+        }
+        finally {
+            ((IDisposable)form)?.Dispose();
+        }
+        return dRet;
+    }
+
+    /// <summary>
+    /// This dialog uses the same owner fallback, exception handling and disposal as aag.
+    /// </summary>
+    internal static DialogResult aak(IWin32Window forceOwner) {
+        SageDrivePauseResumeNonOwnerMessage form = null;
+        DialogResult dRet = DialogResult.None;
+        try {
+            form = new SageDrivePauseResumeNonOwnerMessage();
+            IWin32Window owner;
+            if (forceOwner != null) {
+                owner = forceOwner;
+            }
+            else {
+                owner = GetOwnerWindow();
+            }
+            form.ShowDialog(owner);
+            dRet = form.DialogResult;
+        }
+        catch (Exception exc) {
+            HandleManagedException(exc);
+        }
+        finally {
+            ((IDisposable)form)?.Dispose();
+        }
+        return dRet;
+    }
+
+    /// <summary>
+    /// This dialog uses the same owner fallback, exception handling and disposal as aag.
+    /// </summary>
+    internal static DialogResult aal(IWin32Window forceOwner) {
+        SageDrivePausedCompanyClosingWarning form = null;
+        DialogResult dRet = DialogResult.None;
+        try {
+            form = new SageDrivePausedCompanyClosingWarning();
+            IWin32Window owner;
+            if (forceOwner != null) {
+                owner = forceOwner;
+            }
+            else {
+                owner = GetOwnerWindow();
+            }
+            form.ShowDialog(owner);
+            dRet = form.DialogResult;
+        }
+        catch (Exception exc) {
+            HandleManagedException(exc);
+        }
+        finally {
+            ((IDisposable)form)?.Dispose();
+        }
+        return dRet;
+    }
+
+    /// <summary>
+    /// This dialog uses the same owner fallback, exception handling and disposal as aag.
+    /// </summary>
+    internal static DialogResult aam(IWin32Window forceOwner) {
+        SageDrivePausedCompanyClosingWarningWithDataSync form = null;
+        DialogResult dRet = DialogResult.None;
+        try {
+            form = new SageDrivePausedCompanyClosingWarningWithDataSync();
+            IWin32Window owner;
+            if (forceOwner != null) {
+                owner = forceOwner;
+            }
+            else {
+                owner = GetOwnerWindow();
+            }
+            form.ShowDialog(owner);
+            dRet = form.DialogResult;
+        }
+        catch (Exception exc) {
+            HandleManagedException(exc);
+        }
+        finally {
+            ((IDisposable)form)?.Dispose();
+        }
+        return dRet;
+    }
+
+    /// <summary>
+    /// This dialog uses the same owner fallback, exception handling and disposal as aag.
+    /// </summary>
+    internal static DialogResult aan(IWin32Window forceOwner) {
+        SageDriveActiveCompanyCloseWarningWithDataSync form = null;
+        DialogResult dRet = DialogResult.None;
+        try {
+            form = new SageDriveActiveCompanyCloseWarningWithDataSync();
+            IWin32Window owner;
+            if (forceOwner != null) {
+                owner = forceOwner;
+            }
+            else {
+                owner = GetOwnerWindow();
+            }
+            form.ShowDialog(owner);
+            dRet = form.DialogResult;
+        }
+        catch (Exception exc) {
+            HandleManagedException(exc);
+        }
+        finally {
+            ((IDisposable)form)?.Dispose();
+        }
+        return dRet;
+    }
+
+    /// <summary>
+    /// This dialog uses the same owner fallback, exception handling and disposal as aag.
+    /// </summary>
+    internal static DialogResult aao(IWin32Window forceOwner) {
+        SageDriveLogOutOtherUsersProgress form = null;
+        DialogResult dRet = DialogResult.None;
+        try {
+            form = new SageDriveLogOutOtherUsersProgress();
+            IWin32Window owner;
+            if (forceOwner != null) {
+                owner = forceOwner;
+            }
+            else {
+                owner = GetOwnerWindow();
+            }
+            form.ShowDialog(owner);
+            dRet = form.DialogResult;
+        }
+        catch (Exception exc) {
+            HandleManagedException(exc);
+        }
+        finally {
+            ((IDisposable)form)?.Dispose();
+        }
+        return dRet;
+    }
+
+    /// <summary>
+    /// The window argument is ignored, so every instance gets the same result from aar().
+    /// </summary>
+    internal static unsafe AFX_MSGMAP* aaq(CMFCNetWnd* thisCMFCNetWnd) {
+        return aar();
+    }
+
+    internal static unsafe void aau(CMFCNetWnd* thisCMFCNetWnd, CDC* pDC) {
+    }
+
+    /// <summary>
+    /// Returns 1 when the slot at offset 128 holds a control. Otherwise it returns 0 after calling
+    /// anz on the window.
+    /// </summary>
+    internal static unsafe int aaw(CMFCNetWnd* thisCMFCNetWnd, CDC* pDC) {
+        int dRet;
+        bt* control;
+        dRet = 0;
+        // The handle slot sits 128 bytes into the native window object. This offset must match the
+        // layout used by aax.
+        control = (bt*)((nint)thisCMFCNetWnd + 128);
+        if ((object)vr(control) != null) {
+            dRet = 1;
+        }
+        else {
+            anz((CWnd*)thisCMFCNetWnd);
+        }
+        return dRet;
+    }
+
+    internal static unsafe void aax(CMFCNetWnd* thisCMFCNetWnd) {
+        bt* control;
+        Control managedControl;
+        control = (bt*)((nint)thisCMFCNetWnd + 128);
+        if ((object)vr(control) != null) {
+            // The control is hidden before the slot is cleared, because after vs(control, null) it
+            // can no longer be reached from here.
+            managedControl = (Control)vq(control);
+            managedControl.Visible = false;
+            vs(control, null);
+            // The int at offset 32 is passed to InvalidateRect as the window handle. The last
+            // argument 1 erases the background, so the area the control covered is repainted.
+            InvalidateRect(*(int*)((nint)thisCMFCNetWnd + 32), 0, 1);
+        }
+    }
+
+    [
+        SecuritySafeCritical]
+    internal static unsafe Control abc(cn* thisCManagedControlSite) {
+        IntPtr intPtr;
+        GCHandle gCHandle;
+        // The handle is stored as a 32-bit int in the first field, so this reading assumes 32-bit
+        // pointers.
+        intPtr = new IntPtr(*(int*)thisCManagedControlSite);
+        // Casting a zero IntPtr to GCHandle throws InvalidOperationException, so this must not run
+        // after the handle has been freed.
+        gCHandle = (GCHandle)intPtr;
+        return (Control)gCHandle.Target;
+    }
+
+    [
+        DebuggerStepThrough]
+    [
+        SecurityCritical]
+    internal static unsafe void abd(cn* thisCManagedControlSite) {
+        IntPtr intPtr;
+        GCHandle gCHandle;
+        intPtr = new IntPtr(*(int*)thisCManagedControlSite);
+        gCHandle = (GCHandle)intPtr;
+        // Free must happen only once per handle. The slot is zeroed next so a later read sees 0
+        // and not a stale handle.
+        gCHandle.Free();
+        *(int*)thisCManagedControlSite = 0;
+    }
+
+    [
+        SecurityCritical]
+    [
+        DebuggerStepThrough]
+    internal static unsafe void abe(bt* thisGCHackStruct) {
+        IntPtr intPtr;
+        GCHandle gCHandle;
+        // This method uses the same free-then-zero rule as abd, applied to the first field of the
+        // handle struct.
+        intPtr = new IntPtr(*(int*)thisGCHackStruct);
+        gCHandle = (GCHandle)intPtr;
+        gCHandle.Free();
+        *(int*)thisGCHackStruct = 0;
+    }
+
+    internal static unsafe OpenCompanyViewLauncher* abh(OpenCompanyViewLauncher* thisOpenCompanyViewLauncher) {
+        return thisOpenCompanyViewLauncher;
+    }
+
+    internal static unsafe CPathNameString* abi(CPathNameString* companyLongName) {
+        OpenRecentDialog dialog;
+        CPathNameString* result;
+        // The dialog is disposed in the outer finally whether or not the user confirms.
+        dialog = new OpenRecentDialog();
+        try {
+            dialog.ShowDialog();
+            if (dialog.DialogResult == DialogResult.OK) {
+                // jc is updated only when the user confirms with OK. On cancel it keeps its
+                // previous value.
+                jc = dialog.UseLocalLogin;
+                CompanyPathInfo selected;
+                IntPtr iPtr;
+                selected = dialog.Selected;
+                // The name is converted to ANSI. At most 260 bytes are copied, so companyLongName
+                // must hold at least 260 bytes.
+                iPtr = Marshal.StringToHGlobalAnsi(selected.Name);
+                sbyte* unmanagedString;
+                unmanagedString = (sbyte*)iPtr.ToPointer();
+                sstrcpy((sbyte*)companyLongName, unmanagedString, 260);
+                CPathNameString* companyWorkingFilepath;
+                IntPtr pathPtr;
+                CPathNameString* returnValue;
+                // The result buffer is 260 bytes from the native heap. On success its ownership
+                // passes to the caller, who must free it.
+                companyWorkingFilepath = (CPathNameString*)@new(260u);
+                bool bFlag;
+                bFlag = false;
+                try {
+                    if (companyWorkingFilepath != null) {
+                        pathPtr = Marshal.StringToHGlobalAnsi(selected.Path);
+                        sbyte* unmanagedPath;
+                        unmanagedPath = (sbyte*)pathPtr.ToPointer();
+                        sstrcpy((sbyte*)companyWorkingFilepath, unmanagedPath, 260);
+                        returnValue = companyWorkingFilepath;
+                    }
+                    else {
+                        returnValue = null;
+                    }
+                    // bFlag marks that the buffer reached returnValue. If anything throws before
+                    // this, the finally block deletes it so it is not lost.
+                    bFlag = true;
+                }
+                finally {
+                    if (!bFlag) {
+                        // The size given to delete must match the 260 used in the allocation.
+                        delete((void*)companyWorkingFilepath, 260u);
+                    }
+                }
+                result = returnValue;
+            }
+            else {
+                // Null means the dialog was not confirmed with OK. A null result also comes from a
+                // failed allocation at the inner branch.
+                result = null;
+            }
+        }
+        finally {
+            ((IDisposable)dialog)?.Dispose();
+        }
+        return result;
+    }
+
+    internal static unsafe void abk(msclr.interop.details.cs* thisCPPGCHandle) {
+        anq(*(int*)thisCPPGCHandle);
+    }
+
+    internal static unsafe CPAWManagedInfo* abm(CPAWManagedInfo* thisCPAWManagedInfo, CPAWManagedInfo* A_1) {
+        return thisCPAWManagedInfo;
+    }
+
+    internal static long abp() {
+        return PAWInfo.CompanyDirectorySize();
+    }
+
+    internal static int abq() {
+        return PAWInfo.GetVideoCardRenderingTier();
+    }
+
+    internal static unsafe void abt(CWinFormsControlSite* thisCWinFormsControlSite, object sender, EventArgs e) {
+        // Subtracting 240 turns the pointer to the embedded part back into a pointer to the
+        // enclosing object. The offset must match that object's layout.
+        aor((CWinFormsControlSite*)((nint)thisCWinFormsControlSite - 240));
+    }
+
+    internal static unsafe void abu(CWinFormsControlSite* thisCWinFormsControlSite, object A_1, EventArgs A_2) {
+        // This uses the same 240-byte adjustment as abt, with the result viewed as the site base.
+        aoq((COleControlSite*)((nint)thisCWinFormsControlSite - 240));
+    }
+
+    [
+        SecurityCritical]
+    [
+        DebuggerStepThrough]
+    internal static unsafe void acd(ct* thisCControlCreationInfo) {
+        IntPtr intPtr;
+        GCHandle gCHandle;
+        // The first field holds the handle. It is freed once and then zeroed, following the same
+        // rule as abd.
+        intPtr = new IntPtr(*(int*)thisCControlCreationInfo);
+        gCHandle = (GCHandle)intPtr;
+        gCHandle.Free();
+        *(int*)thisCControlCreationInfo = 0;
+    }
+
+    [
+        SecuritySafeCritical]
+    internal static unsafe CWinFormsEventsHelper ace(cu* thisCWinFormsControlComponent) {
+        IntPtr intPtr;
+        GCHandle gCHandle;
+        intPtr = new IntPtr(*(int*)thisCWinFormsControlComponent);
+        gCHandle = (GCHandle)intPtr;
+        return (CWinFormsEventsHelper)gCHandle.Target;
+    }
+
+    [
+        SecurityCritical]
+    [
+        DebuggerStepThrough]
+    internal static unsafe void acf(cu* thisCWinFormsControlComponent) {
+        IntPtr intPtr;
+        GCHandle gCHandle;
+        intPtr = new IntPtr(*(int*)thisCWinFormsControlComponent);
+        gCHandle = (GCHandle)intPtr;
+        gCHandle.Free();
+        *(int*)thisCWinFormsControlComponent = 0;
+    }
+
+    internal static unsafe int InlineIsEqualGUID(_GUID* rguid1, _GUID* rguid2) {
+        int dRet;
+        // The 16 GUID bytes are compared as four 32-bit words. The result is 1 for equal and 0
+        // otherwise, in the style of a Win32 BOOL.
+        if (*(int*)rguid1 == *(int*)rguid2 && *(int*)((nint)rguid1 + 4) == *(int*)((nint)rguid2 + 4) && *(int*)((nint)rguid1 + 8) == *(int*)((nint)rguid2 + 8) && *(int*)((nint)rguid1 + 12) == *(int*)((nint)rguid2 + 12)) {
+            dRet = 1;
+        }
+        else {
+            dRet = 0;
+        }
+        return dRet;
+    }
+
+    internal static unsafe CPayrollUpdateLauncher* acj(CPayrollUpdateLauncher* thisCPayrollUpdateLauncher1, CPayrollUpdateLauncher* A_1) {
+        return thisCPayrollUpdateLauncher1;
+    }
+
+    internal static unsafe CPayrollUpdateLauncher* arj(CPayrollUpdateLauncher* thisCPayrollUpdateLauncher, CPayrollUpdateLauncher* A_1) {
+        return thisCPayrollUpdateLauncher;
+    }
+
+    internal static unsafe CZenvatoLogFile* acn(CZenvatoLogFile* thisLogFile, CZenvatoLogFile* A_1) {
+        return thisLogFile;
+    }
+
+    internal static unsafe void acs(CZenvatoLogFile.LogCategory enCategory, sbyte* szMessage) {
+        try {
+            ZenvatoLogFile zenvatoLogFile;
+            zenvatoLogFile = ZenvatoLogFile.Instance;
+            // Both checks run before the message string is built, so a disabled category costs no
+            // conversion.
+            if (zenvatoLogFile.IsErrorEnabled && zenvatoLogFile.IsCategoryEnabled(enCategory)) {
+                string sMsg;
+                sMsg = new string(szMessage);
+                zenvatoLogFile.Error(enCategory, sMsg);
+            }
+        }
+        catch (Exception exc) {
+            // Exceptions are passed to acq rather than propagated, so logging never throws back
+            // into the native caller.
+            acq(exc);
+        }
+    }
+
+    internal static unsafe CPepBridge* act(CPepBridge* thisCPepBridge, CPepBridge* A_1) {
+        return thisCPepBridge;
+    }
+
+    internal static unsafe CPepBridge* ark(CPepBridge* thisCPepBridge, CPepBridge* A_1) {
+        return thisCPepBridge;
+    }
+
+    internal static unsafe void adg(void* record) {
+        IntPtr intPtr;
+        intPtr = new IntPtr(record);
+        // The record pointer must stay valid for the duration of StoreData.
+        PEPDataCollector.Instance.StoreData(intPtr);
+    }
+
+    internal static unsafe int GetClassName(HWND__* hWnd, sbyte* lpClassName, int nMaxCount) {
+        return GetClassNameA(hWnd, lpClassName, nMaxCount);
+    }
+
+    internal static unsafe void adi(CControlCreationInfoEx* thisCWinFormsControlCreationInfoEx) {
+        GCHandle gCHandle;
+        // For this type the handle is at offset 4, not 0. It is freed once and then the slot is
+        // zeroed.
+        gCHandle = (GCHandle)(IntPtr)(*(int*)((nint)thisCWinFormsControlCreationInfoEx + 4));
+        gCHandle.Free();
+        *(int*)((nint)thisCWinFormsControlCreationInfoEx + 4) = 0;
+    }
+
+    internal static unsafe CPrebuilder* adj(CPrebuilder* thisCPrebuilder) {
+        *(int*)thisCPrebuilder = 0;
+        return thisCPrebuilder;
+    }
+
+    internal static unsafe void adk(CPrebuilder* thisCPrebuilder) {
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool adl(CPrebuilder* thisCPrebuilder) {
+        *(int*)thisCPrebuilder = 0;
+        return adm(thisCPrebuilder);
+    }
+
+    internal static unsafe void adn(dg* thisCZenvatoForm) {
+        aom((CWnd*)thisCZenvatoForm);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool adr(CProcessFlowHost* thisCProcessFlowHost) {
+        // The byte at offset 4 is the flag that ads writes and adv clears. Any non-zero value
+        // reads as true.
+        return *(byte*)((nint)thisCProcessFlowHost + 4) != 0;
+    }
+
+    internal static unsafe void ads(CProcessFlowHost* thisCProcessFlowHost, [MarshalAs(UnmanagedType.U1)] bool bValue) {
+        *(bool*)((nint)thisCProcessFlowHost + 4) = bValue;
+    }
+
+    internal static unsafe Control adu(CWinFormsControlSite* thisCProcessFlowHost) {
+        Control control;
+        CWinFormsControlSite* pCWinFormsControlSite;
+        // The control site is embedded 244 bytes into the host.
+        pCWinFormsControlSite = (CWinFormsControlSite*)((nint)thisCProcessFlowHost + 244);
+        control = ace((cu*)pCWinFormsControlSite).m_pControl;
+        // This throws through MFC when either the helper or its control is missing, so callers
+        // never get a null Control back.
+        if (aeq((cu*)pCWinFormsControlSite) == null || control == null) {
+            AfxThrowInvalidArgException();
+        }
+        return control;
+    }
+
+    internal static unsafe CProcessFlowHost* adv(CProcessFlowHost* thisCProcessFlowHost) {
+        *(sbyte*)((nint)thisCProcessFlowHost + 4) = 0;
+        *(int*)thisCProcessFlowHost = 0;
+        return thisCProcessFlowHost;
+    }
+
+    internal static unsafe void aee(CProcessFlowHost* thisCProcessFlowHost, int postOrder) {
+        uint param;
+        dg* zenvatoFormManagedWrapper;
+        try {
+            // When no wrapper is attached, nothing is loaded or deleted.
+            param = (uint)(*(int*)thisCProcessFlowHost);
+            if (param != 0) {
+                zenvatoFormManagedWrapper = (dg*)param;
+                CWinFormsControlSite* ptr1;
+                CWinFormsControlSite* ptr2;
+                Control control;
+                // The wrapper's site pointer sits at offset 116. It is read again before each use.
+                ptr1 = (CWinFormsControlSite*)(*(int*)((nint)zenvatoFormManagedWrapper + 116));
+                control = null;
+                if (ptr1 != null) {
+                    control = adu(ptr1);
+                }
+                ((ProcessFlowPanel)control).LoadRecord(postOrder);
+                ptr2 = (CWinFormsControlSite*)(*(int*)((nint)zenvatoFormManagedWrapper + 116));
+                control = null;
+                if (ptr2 != null) {
+                    control = adu(ptr2);
+                }
+                ((ProcessFlowPanel)control).Delete();
+            }
+        }
+        catch (RecordNotFoundException) {
+        }
+    }
+
+    internal static unsafe CSize* aem(CProcessFlowHost* thisCProcessFlowHost, CSize* param) {
+        *(int*)param = 0;
+        *(int*)((nint)param + 4) = 0;
+        uint wrapperValue;
+        wrapperValue = (uint)(*(int*)thisCProcessFlowHost);
+        if (wrapperValue != 0) {
+            System.Drawing.Size minNSize;
+            Control control;
+            CWinFormsControlSite* ptr1;
+            dg* zenvatoFormManagedWrapper;
+            CWinFormsControlSite* ptr2;
+            Control control2;
+
+            zenvatoFormManagedWrapper = (dg*)wrapperValue;
+            ptr2 = (CWinFormsControlSite*)(*(int*)((nint)zenvatoFormManagedWrapper + 116));
+            control2 = null;
+            if (ptr2 != null) {
+                control2 = adu(ptr2);
+            }
+            // The width and height come from the same control's MinimumSize. For example, 200x150
+            // writes 200 at offset 0 and 150 at offset 4.
+            minNSize = control2.MinimumSize;
+            *(int*)param = minNSize.Width;
+            ptr1 = (CWinFormsControlSite*)(*(int*)((nint)zenvatoFormManagedWrapper + 116));
+            control = null;
+            if (ptr1 != null) {
+                control = adu(ptr1);
+            }
+            minNSize = control.MinimumSize;
+            *(int*)((nint)param + 4) = minNSize.Height;
+        }
+        return param;
+    }
+
+    [
+        SecuritySafeCritical]
+    internal static unsafe CWinFormsEventsHelper aeq(cu* thisCWinFormsControlSite) {
+        IntPtr intPtr;
+        GCHandle gCHandle;
+        intPtr = new IntPtr(*(int*)thisCWinFormsControlSite);
+        gCHandle = (GCHandle)intPtr;
+        return (CWinFormsEventsHelper)gCHandle.Target;
+    }
+
+    internal static unsafe void aer(CReportOptionsReportInfoData* thisCReportOptionsReportInfoData) {
+    }
+
+    /// <summary>
+    /// This copies 43 typed values laid out 43 bytes apart starting at offset 4. The offsets run 4,
+    /// 47, 90 up to 4 + 42 × 43 = 1810. It returns this, in the style of an assignment operator.
+    /// </summary>
+    internal static unsafe CReportSpecificData* aev(CReportSpecificData* thisReportSpecificData, CReportSpecificData* param) {
+        apa((CTypedValue*)((nint)thisReportSpecificData + 4), (CTypedValue*)((nint)param + 4));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 47), (CTypedValue*)((nint)param + 47));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 90), (CTypedValue*)((nint)param + 90));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 133), (CTypedValue*)((nint)param + 133));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 176), (CTypedValue*)((nint)param + 176));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 219), (CTypedValue*)((nint)param + 219));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 262), (CTypedValue*)((nint)param + 262));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 305), (CTypedValue*)((nint)param + 305));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 348), (CTypedValue*)((nint)param + 348));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 391), (CTypedValue*)((nint)param + 391));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 434), (CTypedValue*)((nint)param + 434));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 477), (CTypedValue*)((nint)param + 477));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 520), (CTypedValue*)((nint)param + 520));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 563), (CTypedValue*)((nint)param + 563));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 606), (CTypedValue*)((nint)param + 606));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 649), (CTypedValue*)((nint)param + 649));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 692), (CTypedValue*)((nint)param + 692));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 735), (CTypedValue*)((nint)param + 735));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 778), (CTypedValue*)((nint)param + 778));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 821), (CTypedValue*)((nint)param + 821));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 864), (CTypedValue*)((nint)param + 864));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 907), (CTypedValue*)((nint)param + 907));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 950), (CTypedValue*)((nint)param + 950));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 993), (CTypedValue*)((nint)param + 993));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 1036), (CTypedValue*)((nint)param + 1036));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 1079), (CTypedValue*)((nint)param + 1079));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 1122), (CTypedValue*)((nint)param + 1122));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 1165), (CTypedValue*)((nint)param + 1165));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 1208), (CTypedValue*)((nint)param + 1208));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 1251), (CTypedValue*)((nint)param + 1251));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 1294), (CTypedValue*)((nint)param + 1294));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 1337), (CTypedValue*)((nint)param + 1337));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 1380), (CTypedValue*)((nint)param + 1380));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 1423), (CTypedValue*)((nint)param + 1423));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 1466), (CTypedValue*)((nint)param + 1466));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 1509), (CTypedValue*)((nint)param + 1509));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 1552), (CTypedValue*)((nint)param + 1552));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 1595), (CTypedValue*)((nint)param + 1595));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 1638), (CTypedValue*)((nint)param + 1638));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 1681), (CTypedValue*)((nint)param + 1681));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 1724), (CTypedValue*)((nint)param + 1724));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 1767), (CTypedValue*)((nint)param + 1767));
+        apa((CTypedValue*)((nint)thisReportSpecificData + 1810), (CTypedValue*)((nint)param + 1810));
+        return thisReportSpecificData;
+    }
+
+    internal static unsafe void afb(CReportSpecificData* thisReportSpecificData, DatesType* dtAsOfDate) {
+        // Offset 176 is slot 4 (4 + 4 × 43) in the layout copied by aev.
+        apw((CTypedValue*)((nint)thisReportSpecificData + 176), dtAsOfDate);
+    }
+
+    internal static unsafe void aff(CReportSpecificData* thisReportSpecificData, sbyte* sAccountID) {
+        // Offset 563 is slot 13. agi tests the same slot.
+        apw((CTypedValue*)((nint)thisReportSpecificData + 563), sAccountID);
+    }
+
+    internal static unsafe void afn(CReportSpecificData* thisReportSpecificData, int* nFromPeriod, int* nToPeriod) {
+        // The from and to periods are in the adjacent slots 11 (477) and 12 (520).
+        apw((CTypedValue*)((nint)thisReportSpecificData + 477), nFromPeriod);
+        apw((CTypedValue*)((nint)thisReportSpecificData + 520), nToPeriod);
+    }
+
+    internal static unsafe void afo(CReportSpecificData* thisReportSpecificData, int* nAsOfPeriod) {
+        // Offset 219 is slot 5.
+        apw((CTypedValue*)((nint)thisReportSpecificData + 219), nAsOfPeriod);
+    }
+
+    internal static unsafe void afp(CReportSpecificData* thisReportSpecificData, sbyte* sBudgetGuidOne) {
+        // The two budget values are adjacent: slot 24 (1036) here and slot 25 (1079) in afq.
+        apw((CTypedValue*)((nint)thisReportSpecificData + 1036), sBudgetGuidOne);
+    }
+
+    internal static unsafe void afq(CReportSpecificData* thisReportSpecificData, sbyte* sBudgetGuidTwo) {
+        apw((CTypedValue*)((nint)thisReportSpecificData + 1079), sBudgetGuidTwo);
+    }
+
+    internal static unsafe void afz(CReportSpecificData* thisReportSpecificData, sbyte* sCalcName) {
+        // Offset 1423 is slot 33.
+        apw((CTypedValue*)((nint)thisReportSpecificData + 1423), sCalcName);
+    }
+
+    internal static unsafe void agd(CReportSpecificData* thisReportSpecificData, sbyte* sCode) {
+        // Offset 1595 is slot 37.
+        apw((CTypedValue*)((nint)thisReportSpecificData + 1595), sCode);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool agi(CReportSpecificData* thisReportSpecificData) {
+        int num;
+        // Returns true when the account-ID slot written by aff holds any value.
+        if (apv((CTypedValue*)((nint)thisReportSpecificData + 563)) != CTypedValue.VType.Empty) {
+            num = 1;
+        }
+        else {
+            num = 0;
+        }
+        return num != 0;
+    }
+}

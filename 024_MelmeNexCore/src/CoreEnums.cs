@@ -1,0 +1,91 @@
+namespace MelmeNex.Core
+{
+    /// <summary>
+    /// The outcome of running an action.
+    /// </summary>
+    public enum ActionResult
+    {
+        /// <summary>
+        /// NotSet is -1 so that the zero default means Failed, not unset; code that checks for "not
+        /// set" must compare with NotSet explicitly.
+        /// </summary>
+        NotSet = -1,
+        Failed = 0,
+        Passed = 1,
+        DidNotRun = 2
+    }
+
+    /// <summary>
+    /// Where on-demand data is stored.
+    /// </summary>
+    public enum OnDemandDestinationType
+    {
+        /// <summary>
+        /// These values are numbered explicitly, so a stored number stays tied to the same
+        /// destination.
+        /// </summary>
+        AppData = 0,
+        CommonData = 1
+    }
+
+    /// <summary>
+    /// The kind of activity recorded in PEP data.
+    /// </summary>
+    public enum PEPActionType
+    {
+        /// <summary>
+        /// Numbering starts at 1, so a zero value matches no defined action.
+        /// </summary>
+        MessageShown = 1,
+        MessageClicked = 2,
+        MessageClosed = 3,
+        Tracking = 4,
+        Expansion = 5,
+        Unsave = 6
+    }
+
+    /// <summary>
+    /// The origin of a PEP record.
+    /// </summary>
+    public enum PEPSourceType
+    {
+        /// <summary>
+        /// Starts at 1, so an uninitialized zero is not a valid source.
+        /// </summary>
+        Rule = 1,
+        ManualInvocation = 2,
+        History = 3
+    }
+
+    /// <summary>
+    /// Private window messages.
+    /// </summary>
+    public enum PrivateMessages
+    {
+        /// <summary>
+        /// Zero means no private message.
+        /// </summary>
+        None = 0,
+        DestroySubclass = 1,
+        MultiUseWindowInfo = 2,
+        HandlesAdvisorCOMInterface = 3,
+        AdvisorCOMInterface = 4
+    }
+
+    /// <summary>
+    /// The type of value held by a rule variable.
+    /// </summary>
+    public enum RuleVariableType
+    {
+        /// <summary>
+        /// Unknown is zero and is what a new RuleVariable starts with.
+        /// </summary>
+        Unknown = 0,
+        Int = 1,
+        Double = 2,
+        String = 3,
+        Date = 4,
+        IList = 5,
+        IDictionary = 6
+    }
+}

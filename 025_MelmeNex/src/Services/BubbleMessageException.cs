@@ -1,0 +1,12 @@
+namespace MelmeNex.Services
+{
+    using System;
+
+    internal class BubbleMessageException : ApplicationException
+    {
+        public BubbleMessageException(string message)
+            : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+
+namespace Sage.Zenvato.DataTypes
+{
+	/// <summary>
+	/// AccessLevel Enum is used to define levels of allowed access.
+	/// This enum is used by sdi so both manual changes and backwards compatibility with modifications to
+	/// the types of tasks you can perform need to take place thru sdi. You will get a compile error if you modify
+	/// this enum see defect 449502 for more information.
+	/// </summary>
+	public enum AccessLevel
+	{
+		/// <summary>
+		/// No access is available.
+		/// </summary>
+		None = 0,
+		/// <summary>
+		/// Read only access is available.
+		/// </summary>
+		Read,
+		/// <summary>
+		/// Add access is available.
+		/// </summary>
+		Add,
+		/// <summary>
+		/// Edit access is available.
+		/// </summary>
+		Edit,
+		/// <summary>
+		/// Full privileges are available.
+		/// </summary>
+		Full
+	}
+}

@@ -1,0 +1,35 @@
+namespace Sage.Zenvato.DataTypes
+{
+	/// <summary>
+	/// This enum indicates The Audit Trail category.
+	///	<p>
+	///		AUDTR_MAINT		=	0		= Maintenance
+	///		AUDTR_JRNL		=	1		= Transaction
+	///		AUDTR_TICK		=	2		= Timekeeping
+	///		AUDTR_OTHER		=	3		= Other
+	/// </p>
+	/// </summary>
+	public enum AuditTrailType
+	{
+		/// <summary>
+		///  AUDTR_MAINT		=	0		= Maintenance
+		/// </summary>
+		AUDTR_MAINT = 0,
+
+		/// <summary>
+		/// AUDTR_JRNL		=	1		= Transaction
+		/// </summary>
+		AUDTR_JRNL,
+
+		/// <summary>
+		/// AUDTR_TICK		=	2		= Timekeeping
+		/// </summary>
+		AUDTR_TICK,
+
+		/// <summary>
+		/// AUDTR_OTHER		=	3		= Other
+		/// </summary>
+		AUDTR_OTHER
+	
+	} // enum AuditTrailType
+} // namespace Sage.Zenvato.DataTypes

@@ -1,0 +1,30 @@
+namespace Sage.Zenvato.DataTypes
+{
+	/// <summary>
+	/// Used to Enum for type of Location where City, State Zip are fetched or filled
+	/// </summary>
+	public enum AutoFillLocationType
+	{
+		/// <summary>
+		/// This option reads the City, State, Zip (CLZ) table (Location.csv), and starts shows
+		///  data for the one that matches by Country.
+		/// </summary>
+		ByTypebyLocation = 0,
+		/// <summary>
+		/// This option defaults the prefered option.
+		/// </summary>
+		ByCity,
+		/// <summary>
+		/// This option defaults the prefered option.
+		/// </summary>
+		ByState,
+		/// <summary>
+		/// This option defaults the prefered option.
+		/// </summary>
+		ByZip,
+		/// <summary>
+		/// This option defaults the prefered option.
+		/// </summary>
+		ByCountry
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Sage.Zenvato.DataTypes
+{
+    public class InvalidProductKey : Exception
+    {
+        public InvalidProductKey()
+        {
+        }
+    }
+}

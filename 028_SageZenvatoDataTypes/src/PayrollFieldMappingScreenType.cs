@@ -1,0 +1,13 @@
+namespace Sage.Zenvato.DataTypes
+{
+    /// <summary>
+    /// Values are explicit, from NotApplicable = 0 to W2Screen = 3.
+    /// </summary>
+    public enum PayrollFieldMappingScreenType
+    {
+        NotApplicable = 0,
+        EmployeeScreen = 1,
+        CompanyScreen = 2,
+        W2Screen = 3,
+    }
+}

@@ -1,0 +1,244 @@
+using System;
+
+namespace Sage.Zenvato.DataTypes
+{
+    public enum PermissionType
+    {
+        /// <summary>
+        /// Define permission bit # values
+        /// </summary>
+        // AR security permission bit #s - convert these to strings used in ILumen
+        // from 1.x:        Update C++
+        Customers = SalesTaxAuth,
+        /// <summary>
+        /// Customers is defined as an alias of SalesTaxAuth, so both are bit 0 and compare equal.
+        /// </summary>
+        SalesTaxAuth = 0,
+        CustomerBegBals = 1,
+        Quotes = 2,
+        SalesOrders = 3,
+        SalesInvoicing = 4,
+        ReportReceivables = 5,
+        CashAnalysis = 6,
+        CollectionAnalysis = 7,
+        PaymentAnalysis = 8,
+        FileBackup = 9,
+        FileImportExport = 10,
+        FileIntegrity = 11,
+        FileNewCompany = 12,
+        FileRestore = 13,
+        CompanyInformation = 14,
+        Jobs = 15,
+        Users = 16,
+        ActionEvents = 17,
+        ChangeSystemDate = 18,
+        OutlookSync = 19,
+        ActionItems = 20,
+        ChangeAccountingPeriod = 21,
+        CloseFiscalYear = 22,
+        CloseYear = 23,
+        Post = 24,
+        Unpost = 25,
+        Purge = 26,
+        TimeExpense = 27, // Jobs
+        ElectronicBillPay = 28,
+        SDK = 29,
+
+        // permission bit #s - AR report - not used
+        ReportAudit = 30,
+        ReportJobs = 31, // Jobs
+        ReportTimeExpense = 32, // Jobs
+
+        // permission bit #s - AR report - not used
+        ReportGroups = 33,
+        // AP security permission bit #s
+        Vendors = 34,
+        VendorBegBals = 35,
+        ElectronicPay = 36,
+        Payments = 37,
+        PurchaseOrders = 38,
+        Purchases = 39,
+        Void = 40,
+        ReportPayables = 41,
+
+        // GL security permission bit #s
+        ChartOfAccounts = 42,
+        ChartOfAccountsBegBals = 43,
+        AccountReconciliation = 44,
+        GeneralJournal = 45,
+        ReportGeneralLedger = 46,
+        ReportAccountRecon = 47,
+        ReportFinancialStatements = 48,
+
+        // PR security permission bit #s
+        Employees = 49,
+        EmployeeBegBals = 50,
+        EmployeesPayroll = 51,
+        Payroll = 52,
+        ReportPayroll = 53,
+
+        // IV security permission bit #s
+        Inventory = 54,
+        InventoryBegBals = 55,
+        InventoryAdjustments = 56,
+        ReportInventory = 57,
+
+        // Others
+        Receipts = 58,
+        ReportElectronicBillPay = 59,
+
+        // report permissions that are still in use
+        ReportARTransactions = 60,
+        ReportAROther = 61,
+        ReportAPTransactions = 62,
+        ReportAPOther = 63,
+        ReportGLTransactions = 64,
+
+        ItemPrices = 65,
+
+        // report permissions that are still in use
+        ReportARForms = 66,
+        ReportAPForms = 67,
+        ReportPRTransactions = 68,
+        ReportPROther = 69,
+        ReportPRForms = 70,
+        ReportIVTransactions = 71,
+        ReportIVTOther = 72,
+
+        FinancialManagerAnalysyis = 73,
+        PRVoid = 74,
+
+        FindTransactions = 75,
+        /// <summary>
+        /// Unused and Unused_DoNotReuse entries keep their bit numbers taken, so a stored bit is
+        /// never read as a different permission.
+        /// </summary>
+        Unused01 = 76,
+        CreditCardAccess = 77,
+        CustPaymentDefaults = 78,
+        CustomerCreditMemo = 79,
+        Unused_DoNotReuse004 = 80,
+        VendorCreditMemo = 81,
+        Reconsolidation = 82,
+
+        Budgets = 83, // CA Budgets
+        WorkTickets = 84, // TimeExpense - BegBalances
+        UnitMeasure = 85,
+        BillOfMaterialsRevisions = 86,
+
+        // report permissions that are still in use
+        ReportIVForms = 87,
+
+        LockedPeriods = 88,
+
+        FileArchive = 89, // New proprietary archive is in File Menu
+        ReportARMailMerge = 90,
+        ReportAPMailMerge = 91,
+        ReportPRMailMerge = 92,
+        ReportMailMerge = 93,
+        /// <summary>
+        /// The trailing comments record which permissions these retired bit numbers once held.
+        /// </summary>
+        Unused_DoNotReuse002 = 94, //ReportViewMailMerge
+        Unused_DoNotReuse003 = 95, //CustomReportMailMerge
+
+        ReportFindTransactions = 96,
+        DataMonitor = 97,
+        DashboardBusinessNavAid = 98,
+        DashboardCustomersNavAid = 99,
+        DashboardVendorsNavAid = 100,
+        DashboardInventoryNavAid = 101,
+        DashboardEmployeesNavAid = 102,
+        DashboardBankingNavAid = 103,
+        DashboardCompanyNavAid = 104,
+        DashboardBusinessFindReport = 105,
+        DashboardBusinessTopCustomers = 106,
+        DashboardBusinessAgedPayables = 107,
+        DashboardBusinessAgedReceivables = 108,
+        DashboardBusinessVendorsToPay = 109,
+        DashboardBusinessCustomersWhoOwn = 110,
+        DashboardBusinessRevenue = 111,
+        DashboardBusinessAccountBalances = 112,
+        DashboardCustomersTasks = 113,
+        DashboardCustomersList = 114,
+        DashboardCustomersReports = 115,
+        DashboardCustomersAgedReceivables = 116,
+        DashboardCustomersPTSolutions = 117,
+        DashboardVendorsTasks = 118,
+        DashboardVendorsVendors = 119,
+        DashboardVendorsReports = 120,
+        DashboardVendorsAgedPayables = 121,
+        DashboardVendorsPTSolutions = 122,
+        DashboardInventoryTasks = 123,
+        DashboardInventoryVendors = 124,
+        DashboardInventoryReports = 125,
+        DashboardInventoryCostOfSales = 126,
+        DashboardInventoryPTSolutions = 127,
+        DashboardEmployeesTasks = 128,
+        DashboardEmployeesList = 129,
+        DashboardEmployees1099Vendors = 130,
+        DashboardEmployeesReports = 131,
+        DashboardEmployeesPTSolutions = 132,
+        DashboardBankingTasks = 133,
+        DashboardBankingBillsToPay = 134,
+        DashboardBankingAccountBalances = 135,
+        DashboardBankingReports = 136,
+        DashboardBankingOnlineBanking = 137,
+        DashboardBankingPTSolutions = 138,
+        DashboardCompanyTasks = 139,
+        DashboardCompanyFinancialStmnts = 140,
+        DashboardCompanyReports = 141,
+        DashboardCompanyRevenue = 142,
+        DashboardCompanyPTSolutions = 143,
+        ViewLoggedInUsers = 144,
+        LogOutUsers = 145,
+        TrackingStatusSettings = 146,
+        /// <summary>
+        /// Retired bits are left in place between live ones; new permissions must take the next
+        /// free number, never one of these.
+        /// </summary>
+        Unused_DoNotReuse001 = 147,
+        WorkflowNotifications = 148,
+        Unused_DoNotReuse005 = 149,
+        Unused_DoNotReuse006 = 150,
+        Unused_DoNotReuse007 = 151,
+        Unused_DoNotReuse008 = 152,
+        Unused_DoNotReuse009 = 153,
+        Unused_DoNotReuse010 = 154,
+        Unused_DoNotReuse011 = 155,
+
+        /// <summary>
+        /// PriteBex Menu IDs.
+        /// </summary>
+        PriteBexManageEmpAccess = 156,
+        PriteBexUploadPayslips = 157,
+
+        AIDocCaptureGenVendorTrans = 158,
+
+        /// <summary>
+        /// Bits 159 to 179 are placeholders; new permissions go after 179, or replace one of these
+        /// only by renaming the entry in place.
+        /// </summary>
+        Unused016 = 159, //No longer used, not re-used to ensure proper inventory of unused items.
+        Unused017 = 160,
+        Unused018 = 161,
+        Unused019 = 162,
+        Unused020 = 163,
+        Unused021 = 164,
+        Unused022 = 165,
+        Unused023 = 166,
+        Unused024 = 167,
+        Unused025 = 168,
+        Unused026 = 169, //No longer used, not re-used to ensure proper inventory of unused items.
+        Unused027 = 170,
+        Unused028 = 171,
+        Unused029 = 172,
+        Unused030 = 173,
+        Unused031 = 174,
+        Unused032 = 175,
+        Unused033 = 176,
+        Unused034 = 177, //No longer used, not re-used to ensure proper inventory of unused items.
+        Unused035 = 178,
+        Unused036 = 179,
+    }
+}

@@ -1,0 +1,15 @@
+namespace Sage.Zenvato.DataTypes.PropertyEnums
+{
+    /// <summary>
+    /// Members number from 0 in order; new ones belong at the end.
+    /// </summary>
+    public enum AIDocTransactionProperty
+    {
+        Guid,
+        OrchestrationId,
+        JournalGuid,
+        Status,
+        FileName,
+        Revision
+    }
+}

@@ -1,0 +1,13 @@
+namespace Sage.Zenvato.DataTypes.PropertyEnums
+{
+    /// <summary>
+    /// Members number from 0 in order; add new ones last.
+    /// </summary>
+    public enum ArchivedBudgetSummaryProperty
+    {
+        BudgetGuid,
+        AccountGuid,
+        ArchivedPeriod,
+        Amount,
+    }
+}

@@ -1,0 +1,13 @@
+namespace Sage.Zenvato.DataTypes.PropertyEnums
+{
+    /// <summary>
+    /// DateRange_From and DateRange_To flatten one range; values run in order from 0.
+    /// </summary>
+    public enum ArchivedPeriodInfoProperty
+    {
+        ArchivedPeriod,
+        DateRange_From,
+        DateRange_To,
+        HasPurgedTrx,
+    }
+}

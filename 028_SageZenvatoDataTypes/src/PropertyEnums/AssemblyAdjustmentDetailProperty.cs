@@ -1,0 +1,33 @@
+namespace Sage.Zenvato.DataTypes.PropertyEnums
+{
+  /// <summary>
+  /// Members number from 0 in order. The first thirteen match the start of the cash detail lists,
+  /// and the later ones carry item, quantity and unit details.
+  /// </summary>
+  public enum AssemblyAdjustmentDetailProperty
+  {
+    Amount,
+    DateCleared,
+    DistNumber,
+    GLAcntNumber,
+    GUID,
+    IncludeinGL,
+    Journal,
+    PostOrder,
+    Revision,
+    RowDate,
+    RowDescription,
+    RowNumber,
+    RowType,
+    CostRecordNumber,
+    JobRecordNumber,
+    PhaseRecordNumber,
+    JournalRowEx,
+    LinkJournalRowEx,
+    UnitPrice,
+    Quantity,
+    ItemRecordNumber,
+    IncludeInInvLedger,
+    UnitMeasureGUID
+  }
+}

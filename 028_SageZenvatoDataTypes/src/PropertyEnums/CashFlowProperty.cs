@@ -1,0 +1,21 @@
+namespace Sage.Zenvato.DataTypes.PropertyEnums
+{
+    public enum CashFlowProperty
+    {
+        /// <summary>
+        /// Members number from 0 in declared order; the trailing comma is allowed, and new members
+        /// belong at the end.
+        /// </summary>
+        CashflowGuid,
+        LastUpdateCounter,
+        CashflowID,
+        CashflowDescription,
+        TransactionTypes,
+        UseDueDate,
+        UseInactiveAccount,
+        AverageDayToPayForAll,
+        AdjustedTotalBeginBalance,
+        Notes,
+        TimeFrame,
+    }
+}

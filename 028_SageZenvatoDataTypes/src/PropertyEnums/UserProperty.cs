@@ -1,0 +1,43 @@
+using System;
+
+namespace Sage.Zenvato.DataTypes.PropertyEnums
+{
+    /// <summary>
+    /// Enumeration of user object properties.
+    /// </summary>
+    [Serializable]
+    public enum UserProperty
+    {
+        /// <summary>
+        /// Members have implicit values by position, so a new field appended at the end keeps every
+        /// older value.
+        /// </summary>
+        Guid,
+        Inactive,
+        /// <summary>
+        /// DeprecatedPassword, HashPassword and Salt are separate members, and each keeps its own
+        /// position number.
+        /// </summary>
+        DeprecatedPassword,
+        Revision,
+        UserID,
+        PasswordExpirationDate,
+        AdminReset,
+        LogoutDateTimeUTC,
+        LogoutMessage,
+        LogoutNagInterval,
+        FailedLoginCount,
+        LoginLockout,
+        LoginLockoutTime,
+        EarliestLoginTime,
+        IsNonInteractiveUser,
+        HashPassword,
+        Salt,
+        Email,
+        IsCloudOwner,
+        CloudUserId,
+        HRBIAccepted,
+        HRBIToken,
+        IsCloudUser
+    }
+}

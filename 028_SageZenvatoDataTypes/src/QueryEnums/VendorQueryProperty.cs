@@ -1,0 +1,42 @@
+using System;
+using System.ComponentModel;
+
+namespace Sage.Zenvato.DataTypes.QueryEnums
+{
+    /// <summary>
+    /// Captioned members are the user-facing fields. The record numbers, address keys, rep fields
+    /// and custom fields have no Description.
+    /// </summary>
+    public enum VendorQueryProperty
+    {
+        [Description("Vendor ID")]VendorID,
+        [Description("Vendor Name")]VendorName,
+        /// <summary>
+        /// The caption is "Type", not the member name, so match on the member, not the caption.
+        /// </summary>
+        [Description("Type")]VendorType,
+        VendorRecordNumber,
+        [Description("Telephone 1")]Telephone1,
+        [Description("Telephone 2")]Telephone2,
+        [Description("Fax")]Fax,
+        [Description("Contact")]VendorContact,
+        [Description("Inactive")]Inactive,
+        /// <summary>
+        /// The address key and type fields carry no caption, though City, State and Zip do.
+        /// </summary>
+        AddressVendorRecordNumber,
+        AddressRecordNumber,
+        AddressType,
+        [Description("City")]City,
+        [Description("State")]State,
+        [Description("Zip")]Zip,
+        PurchaseRepRecordNumber,
+        EmployeeRecordNumber,
+        PurchaseRepID,
+        CustomField0,
+        CustomField1,
+        CustomField2,
+        CustomField3,
+        CustomField4
+    }
+}

@@ -1,0 +1,12 @@
+namespace Sage.Zenvato.DataTypes
+{
+    public enum TicketToBeApplied
+    {
+        /// <summary>
+        /// Starts at 1, so 0 is no target; Administrative is 3.
+        /// </summary>
+        Customer = 1,
+        Job,
+        Administrative
+    }
+}

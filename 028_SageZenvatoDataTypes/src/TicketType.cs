@@ -1,0 +1,11 @@
+namespace Sage.Zenvato.DataTypes
+{
+    public enum TicketType
+    {
+        /// <summary>
+        /// Time is 0 and Expense is 1; these match TicketWhoseTimeBilled Employee and Vendor.
+        /// </summary>
+        Time = 0,
+        Expense = 1
+    }
+}

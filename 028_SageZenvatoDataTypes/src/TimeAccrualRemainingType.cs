@@ -1,0 +1,16 @@
+namespace Sage.Zenvato.DataTypes
+{
+    public enum TimeAccrualRemainingType
+    {
+        /// <summary>
+        /// Left Undefined so that we can detect when it's not been set - never used outside minor dev debugging
+        /// </summary>
+        Undefined = 0,
+
+        /// <summary>
+        /// Values 1 and 2 are explicit; 0 stays Undefined.
+        /// </summary>
+        Prorate = 1,
+        CustomFormula = 2,
+    }
+}

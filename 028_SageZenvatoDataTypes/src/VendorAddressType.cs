@@ -1,0 +1,10 @@
+namespace Sage.Zenvato.DataTypes
+{
+    /// <summary>
+    /// Stored as ushort; MailTo is 0 and RemitToN is N, giving 20 remit-to addresses.
+    /// </summary>
+    public enum VendorAddressType : ushort
+    {
+        MailTo = 0, RemitTo1, RemitTo2, RemitTo3, RemitTo4, RemitTo5, RemitTo6, RemitTo7, RemitTo8, RemitTo9, RemitTo10, RemitTo11, RemitTo12, RemitTo13, RemitTo14, RemitTo15, RemitTo16, RemitTo17, RemitTo18, RemitTo19, RemitTo20
+    }
+}

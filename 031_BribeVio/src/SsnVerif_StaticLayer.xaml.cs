@@ -1,0 +1,21 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace BribeVio
+{
+    /// <summary>
+    /// Interaction logic for SsnVerif_StaticLayer.xaml
+    /// </summary>
+	public partial class SsnVerif_StaticLayer : UserControl
+	{
+		/// <summary>
+		/// Static layer is drawn over the form image, so its canvas must be transparent.
+		/// </summary>
+		public SsnVerif_StaticLayer() {
+			this.InitializeComponent();
+
+            // Remove the image's background
+			this.mainGrid.Background = null;
+		}
+    }
+}

@@ -1,0 +1,21 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace BribeVio
+{
+    /// <summary>
+    /// Interaction logic for T99EConsent_StaticLayer.xaml
+    /// </summary>
+    public partial class T99EConsent_StaticLayer : UserControl
+    {
+        /// <summary>
+        /// This is a static layer for one form type.
+        /// </summary>
+        public T99EConsent_StaticLayer()
+        {
+            InitializeComponent();
+            // Clearing the background lets the layers beneath show through.
+            mainGrid.Background = null;
+        }
+    }
+}

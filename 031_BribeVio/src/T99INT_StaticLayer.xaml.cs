@@ -1,0 +1,20 @@
+using Bratalin.NuForms;
+using Bratalin.NuForms.Payees;
+using Bratalin.NuForms.PersistentClasses;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace BribeVio
+{ 
+   public partial class T99Int_StaticLayer : UserControl
+   { 
+      public T99Int_StaticLayer()
+      {
+         InitializeComponent();
+         // Clearing the background keeps the panel transparent, so layers stacked beneath it stay
+         // visible through it.
+         mainGrid.Background = null;
+      }
+   
+   }
+}

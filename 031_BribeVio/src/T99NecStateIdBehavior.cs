@@ -1,0 +1,55 @@
+using System;
+using System.Linq;
+using System.Windows.Controls;
+using Ioc;
+
+namespace BribeVio
+{
+   /// <summary>
+   /// Drop-zone behavior for a 1099-NEC state ID box, linked through the state mapping dialog.
+   /// </summary>
+   public class T99NecStateIdBehavior : BehaviorBase, IDropZoneBehavior
+   {
+      #region IDropZoneBehavior
+
+      override public bool MapColumn(DropZoneBox dropZoneBox, ImportColumn importColumn)
+      {
+         var mapDialog = new T99NecStateMappingDialog { Owner = MainWindow1099Nec.Instance };
+         // The final true argument separates this box from the wages and withheld boxes, which
+         // pass false.
+         return mapDialog.ShowDialog(dropZoneBox, importColumn, "StateId",
+            "State ID", true);
+      }
+
+      override protected void ShowManageMappingsDialog(DropZoneBox dropZoneBox)
+      {
+         new T99NecRemoveMappingsDialog { Owner = MainWindow1099Nec.Instance }.ShowDialog(dropZoneBox);
+      }
+ 
+      override protected String GetLinkText(DropZoneBox dropZoneBox)
+      {
+         // No mappings, or a single empty mapping, shows as an empty link.
+         if (dropZoneBox.ViewModel.EmployeePropertyMappings.Count() == 0
+            || (dropZoneBox.ViewModel.EmployeePropertyMappings.Count() == 1 && dropZoneBox.ViewModel.EmployeePropertyMappings[0].ImportColumns.Count == 0))
+         {
+            return "";
+         }
+
+         String text = "";
+         foreach (var element in dropZoneBox.ViewModel.EmployeePropertyMappings)
+         {
+            foreach (var column in element.ImportColumns)
+            {
+               // The line break goes only between names, never before the first.
+               if (text != "")
+               {
+                  text += "\r\n";
+               }
+               text += column.ColumnName;
+            }
+         }
+         return text;
+      }
+      #endregion
+   }
+}

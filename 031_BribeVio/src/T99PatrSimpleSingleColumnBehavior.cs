@@ -1,0 +1,54 @@
+using System.Windows;
+using System.Collections.Generic;
+using System.Windows.Controls;
+using Ioc;
+
+namespace BribeVio
+{
+    /// <summary>
+    /// Single-column 1099-PATR box: a drop replaces the linked column after the user confirms.
+    /// </summary>
+    public class T99PatrSimpleSingleColumnBehavior : BehaviorBase, IDropZoneBehavior
+    {
+        #region IDropZoneBehavior
+
+        override public bool MapColumn(DropZoneBox dropZoneBox, ImportColumn importColumn)
+        {
+            if (dropZoneBox.ViewModel.EmployeePropertyMappings.Count > 0)
+            {
+                var mapping = dropZoneBox.ViewModel.EmployeePropertyMappings[0];
+                // The user is asked only when a column is really linked; an empty mapping is
+                // replaced silently.
+                if (mapping.ImportColumns.Count > 0)
+                {
+                    if (MessageBox.Show($"This operation will replace the currently linked column, \"{mapping.ImportColumns[0].ColumnName}\", with " +
+                       $"the dropped column \"{importColumn.ColumnName}\".  Continue?", "Box Already Linked", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.No)
+                    {
+                        // Declining leaves the existing link and mappings untouched.
+                        return false;
+                    }
+                }
+                // All existing mappings are cleared before the new one is added, so at most one
+                // remains.
+                T99PatrMappingSupport.ClearEmployeePropertyMappings(dropZoneBox);
+            }
+
+            EmployeePropertyColumnMappings newMapping = new EmployeePropertyColumnMappings
+            {
+                PropertyPath = dropZoneBox.ViewModel.SimplePropertyName,
+                ImportColumns = new List<ImportColumn>()
+            };
+            dropZoneBox.ViewModel.EmployeePropertyMappings.Add(newMapping);
+
+            T99PatrMappingSupport.AddColumnToMapping(dropZoneBox, newMapping, importColumn);
+
+            return true;
+        }
+
+        override protected void ShowManageMappingsDialog(DropZoneBox dropZoneBox)
+        {
+            new T99PatrRemoveMappingsDialog { Owner = MainWindow1099Patr.Instance }.ShowDialog(dropZoneBox);
+        }
+        #endregion
+    }
+}

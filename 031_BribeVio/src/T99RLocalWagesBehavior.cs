@@ -1,0 +1,109 @@
+using System;
+using System.Linq;
+using System.Collections.Generic;
+using System.Windows.Controls;
+using Ioc;
+
+namespace BribeVio
+{
+   /// <summary>
+   /// 1099-R local wages box; besides the column link it keeps per-locality literals for tax type
+   /// and state code.
+   /// </summary>
+   public class T99RLocalWagesBehavior : BehaviorBase, IDropZoneBehavior
+   {
+      #region IDropZoneBehavior
+
+      override public bool MapColumn(DropZoneBox dropZoneBox, ImportColumn importColumn)
+      {
+         var mapDialog = new T99RLocalMappingDialog { Owner = MainWindow1099R.Instance };
+         String localCode;
+         String stateCode;
+         String taxType;
+         // The dialog returns the locality, state and tax type; on cancel nothing is recorded.
+         if (!mapDialog.ShowDialog(dropZoneBox, importColumn, "Wages",
+            "Distribution", false, out localCode, out stateCode, out taxType))
+         {
+            return false;
+         }
+
+         // Literals are added only when missing, so a second box for the same locality keeps the
+         // first values.
+         _setLiteralValue(localCode, taxType, "TaxType");
+         _setLiteralValue(localCode, stateCode, "StateCode");
+         // Cleanup runs after the new literals are added, so literals for localities that lost
+         // their last mapping are dropped.
+         _cleanup();
+         MainWindow1099R.Instance.RefreshGrid();
+         return true;
+      }
+
+      /// <summary>
+      /// Removes local literals no longer backed by any drop-zone mapping, then resets tax types.
+      /// </summary>
+      private void _cleanup()
+      {
+         // ToList takes a snapshot, so removing literals inside the loop is allowed.
+         var localLiterals = MainWindow1099R.Instance.Literals.Where(l => l.PropertyPath.StartsWith("LocalItems")).ToList();
+         foreach (MainWindow1099R.Literal localLit in localLiterals)
+         {
+            // Takes the text after the first "]", e.g. "LocalItems[LocalCode=X]/TaxType" gives
+            // "/TaxType".
+            int startingIndex = localLit.PropertyPath.IndexOf("]");
+            String localPath = localLit.PropertyPath.Substring(startingIndex + 1);
+
+            // A literal stays while any drop zone has a mapping whose path ends with that suffix.
+            if (!MainWindow1099R.Instance.GetDropZones().Where(dzb => dzb.ViewModel.EmployeePropertyMappings.Any(
+               epm => epm.PropertyPath.EndsWith(localPath))).Any())
+            {
+               MainWindow1099R.Instance.Literals.Remove(localLit);
+            }
+         }
+         MainWindow1099R.Instance.ResetTaxTypes();
+      }
+
+      private static void _setLiteralValue(string localCode, string value, string propertyName)
+      {
+         // One literal per locality and property, e.g. "LocalItems[LocalCode=X]/StateCode".
+         var propertyPath = $"LocalItems[LocalCode={localCode}]/{propertyName}";
+         if (!MainWindow1099R.Instance.Literals.Where(l => l.PropertyPath == propertyPath).Any())
+         {
+            MainWindow1099R.Instance.Literals.Add(
+               new MainWindow1099R.Literal { PropertyPath = propertyPath, LiteralValue = value });
+         }
+      }
+
+      override protected void ShowManageMappingsDialog(DropZoneBox dropZoneBox)
+      {
+         new T99RRemoveMappingsDialog { Owner = MainWindow1099R.Instance }.ShowDialog(dropZoneBox);
+         // Unlinking can leave literals without a mapping, so cleanup follows the dialog.
+         _cleanup();
+      }
+ 
+      override protected String GetLinkText(DropZoneBox dropZoneBox)
+      {
+         // No mappings, or a single empty mapping, shows as an empty link.
+         if (dropZoneBox.ViewModel.EmployeePropertyMappings.Count() == 0
+            || (dropZoneBox.ViewModel.EmployeePropertyMappings.Count() == 1 && dropZoneBox.ViewModel.EmployeePropertyMappings[0].ImportColumns.Count == 0))
+         {
+            return "";
+         }
+
+         String text = "";
+         foreach (var element in dropZoneBox.ViewModel.EmployeePropertyMappings)
+         {
+            foreach (var column in element.ImportColumns)
+            {
+               // The line break goes only between names, never before the first.
+               if (text != "")
+               {
+                  text += "\r\n";
+               }
+               text += column.ColumnName;
+            }
+         }
+         return text;
+      }
+      #endregion
+   }
+}

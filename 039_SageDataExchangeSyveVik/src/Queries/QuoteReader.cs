@@ -1,0 +1,16 @@
+using Sage.Data.Exchange.Common;
+using Sage.Zenvato.API;
+
+namespace Sage.Data.Exchange.SyveVik.Queries
+{
+	/// <summary>
+	/// Reader for the quote list with no behaviour beyond the base reader.
+	/// </summary>
+	public class QuoteReader : EntityListReader<QuoteList, Quote>
+    {
+		public QuoteReader(DescribedQuery owner, QuoteList list, QueryDeltaState stateBefore)
+            : base(owner, list, stateBefore)
+		{
+		}
+	}
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using Bratalin.NuForms.Interfaces.Payees;
+
+namespace Bratalin.NuForms.Payees.T99Nec
+{
+    /// <summary>
+    /// Exports nonemployee pay payees using the four resolvers listed here.
+    /// </summary>
+    public class T99NecEmployeeToFormExporter : PayeeToFormExporter<T99NecEmployee>
+    {
+        /// <summary>
+        /// Each resolver is found by its resolver name, so the names in this list should not
+        /// repeat.
+        /// </summary>
+        public T99NecEmployeeToFormExporter(Payer payer, List<PayeeToFormExportBinding> bindings, FormDefinition formDef)
+            : base(payer, bindings, new List<IValueResolver<Entity, string>>()
+            {
+                new CompanyCityStateZipCalculator(),
+                new EmployeeCityStateZipCalculator(),
+                new T99NecTinTypeCalculator(),
+                new FirstLastFullNameCalculator(),
+            }, formDef)
+        {
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+
+namespace Bratalin.NuForms.Payees.W2US
+{
+    public class Box14Item
+    {
+        public string Code { get; set; }
+        public decimal Value { get; set; }
+
+        public override string ToString()
+        {
+            return string.Format("Code = {0}, Value = {1}", Code, Value);
+        }
+    }
+
+    /// <summary>
+    /// Box 14 entries, one per code; the list keeps input order.
+    /// </summary>
+    public class Box14Items : List<Box14Item>
+    {
+    }
+}

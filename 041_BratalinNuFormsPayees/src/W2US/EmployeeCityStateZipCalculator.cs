@@ -1,0 +1,42 @@
+using Bratalin.NuForms.Interfaces.Payees;
+
+namespace Bratalin.NuForms.Payees.W2US
+{
+    /// <summary>
+    /// Builds the payee city line, for example "Springfield, IL  12345-6789".
+    /// </summary>
+    public class EmployeeCityStateZipCalculator : IValueResolver<Entity, string>
+    {
+        public string ResolverName
+        {
+            get
+            {
+                return "EMPLOYEECITYSTATEZIP";
+            }
+        }
+
+        public string GetValue(Entity dataSource, string expr)
+        {
+            string employeeZip = dataSource.GetType().GetValueAsNuFormFormattedString(dataSource, "Zip");
+            string employeeZipExt = dataSource.GetType().GetValueAsNuFormFormattedString(dataSource, "ZipExt");
+
+
+            if (employeeZipExt != "")
+            {
+                employeeZip += "-";
+                employeeZip += employeeZipExt;
+            }
+
+            string City = dataSource.GetType().GetValueAsNuFormFormattedString(dataSource, "City");
+            string State = dataSource.GetType().GetValueAsNuFormFormattedString(dataSource, "State");
+            // The comma appears only when both city and state exist; otherwise they are joined
+            // without it.
+            if (City != "" && State != "")
+            {
+                return City + ", " + State + "  " + employeeZip;
+            }
+            // The two spaces before the ZIP stay even when the ZIP is empty.
+            return City + State + "  " + employeeZip;
+        }
+    }
+}

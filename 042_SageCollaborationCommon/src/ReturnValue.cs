@@ -1,0 +1,31 @@
+namespace Sage.Collaboration.Common
+{
+    /// <summary>
+    /// The values are implicit from 0, so Success is 0 and also the default. Inserting a member
+    /// renumbers every later one, so new members go at the end.
+    /// </summary>
+    public enum ReturnValue
+    {
+        Success,
+        Failed,
+        Retry,
+        UnAuthorized,
+        Exception,
+        SyncStateOutOfDate,
+        SyncStateInvalid,
+        LockFailure,
+        SharingEnded,
+        UnableToIgnoreExpire,
+        PausedByOther,
+        NewVersionRequired,
+        CannotConnect,
+        DatasetVersionUpdateRequired,
+        SLALockFailure,
+        NonOwnerShareEnd,
+        EndShareFailure,
+        APIUnableToRebase,
+        ReOpenCompanyRequired,
+        NotFound,
+        Forbidden
+    }
+}

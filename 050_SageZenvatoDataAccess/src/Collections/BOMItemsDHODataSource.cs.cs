@@ -1,0 +1,46 @@
+#pragma warning disable CS0067 // We can't remove entire chunks of code generated in ADA to remove unused events.
+#pragma warning disable CS1591 // We can't add comments to data access code.
+namespace Sage.Zenvato.DataAccess.Collections
+{
+    using System;
+    using Sage.DALRONO.RALNONO.Framework.Common;
+    using Sage.DALRONO.RALNONO.Framework.DataAccess;
+    using Sage.DALRONO.RALNONO.Framework.DataAccess.Collections;
+    using Sage.DALRONO.RALNONO.Framework.DataTypes;
+    
+    /// <summary>
+    /// Lists bill-of-materials items with no parent filter. The base class loads through the DLO
+    /// below.
+    /// </summary>
+    public class BOMItemsDHODataSource : DHODataSource
+    {
+        public BOMItemsDHODataSource() : this(false)
+        {
+        }
+        
+        public BOMItemsDHODataSource(bool async) : base(async)
+        {
+        }
+        
+        protected override Type ItemType
+        {
+            get
+            {
+                return typeof(BOMItemsDHO);
+            }
+        }
+        
+        /// <summary>
+        /// The entity loader the base class uses for every query this source runs.
+        /// </summary>
+        protected override EntityDLO DLO
+        {
+            get
+            {
+                return BOMItemsDLO.Instance;
+            }
+        }
+    }
+}
+#pragma warning restore CS1591
+#pragma warning restore CS0618

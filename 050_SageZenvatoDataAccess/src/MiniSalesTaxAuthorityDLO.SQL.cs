@@ -1,0 +1,471 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Text;
+
+using Sage.Zenvato.Common;
+using Sage.Zenvato.DataTypes;
+using Sage.Zenvato.DataTypes.PropertyEnums;
+using Sage.DALRONO.RALNONO.Framework.Common;
+using Sage.DALRONO.RALNONO.Framework.DataAccess;
+using Sage.DALRONO.RALNONO.Framework.DataTypes;
+
+namespace Sage.Zenvato.DataAccess
+{
+	/// <summary>
+	/// This class is the MiniSalesTaxAuthority's Data Layer Object.  It honors the contract
+	/// specified in the interface of EntityDLO and adds additional methods
+	/// specific to the MiniSalesTaxAuthorityDLO.
+	/// 
+	/// You should not need to utilize this object directly, the entire data layer
+	/// is available through the ZenvatoDataAccess facade.
+	/// </summary>
+	public class MiniSalesTaxAuthorityDLO : ZenvatoDLO
+	{
+		#region constants
+
+		private const uint LENGTH_ID = 8;
+
+		#endregion
+
+		#region instance variables
+
+		/// <summary>
+		/// Created lazily by Instance; volatile so a thread that sees it non-null also sees it
+		/// fully built.
+		/// </summary>
+		private static volatile MiniSalesTaxAuthorityDLO s_DLO;
+		private static object s_syncRoot = new Object();
+
+		#endregion
+
+		#region constructors
+
+		///<summary>
+		///Constructor for MiniSalesTaxAuthorityDLO
+		///</summary>
+		protected MiniSalesTaxAuthorityDLO()
+		{
+		}
+
+		#endregion
+
+		#region abstract methods required by base class
+
+		///<summary>
+		///Table Name property 
+		///</summary>
+		public override string TableName
+		{
+			// Table that all generated SQL for this DLO targets.
+			get { return "Tax_Authority"; }
+		}
+
+		/// <summary>
+		/// Gets the name of the column for revision checking.  Some tables may have multiple
+		/// columns, so they must be comma separated.
+		/// </summary>
+		public override string RevisionColumnNames
+		{
+			// Must name the same column that Revision maps to below, or revision checks compare
+			// the wrong column.
+			get { return "LastUpdateCounter"; }
+		}
+
+		///<summary>
+		///Method to create the DHO for this DLO
+		///</summary>
+		///<returns></returns>
+		public override EntityDHO CreateDHO()
+		{
+			return new MiniSalesTaxAuthorityDHO();
+		}
+
+		///<summary>
+		///Method to convert enum values to Table column names
+		///</summary>
+		///<param name="value">MiniSalesTaxAuthorityProperty</param>
+		///<returns>column name</returns>
+		public override string ColumnNameFromEnum(Enum value)
+		{
+			// Stays null for any enum value not listed, so callers get null rather than an
+			// exception.
+			string columnName = null;
+
+			switch ((MiniSalesTaxAuthorityProperty)value)
+			{
+				case MiniSalesTaxAuthorityProperty.Guid:
+					columnName = "GUID";
+					break;
+				case MiniSalesTaxAuthorityProperty.ID:
+					columnName = "ID";
+					break;
+				case MiniSalesTaxAuthorityProperty.Description:
+					columnName = "Description";
+					break;
+				case MiniSalesTaxAuthorityProperty.Rate1:
+					columnName = "Rate1";
+					break;
+				case MiniSalesTaxAuthorityProperty.Rate2:
+					columnName = "Rate2";
+					break;
+				case MiniSalesTaxAuthorityProperty.RateChangeAt:
+					columnName = "RateChangeAt";
+					break;
+				case MiniSalesTaxAuthorityProperty.TaxBasis:
+					columnName = "TaxBasis";
+					break;
+				case MiniSalesTaxAuthorityProperty.UsesFormula:
+					columnName = "UsesFormula";
+					break;
+				case MiniSalesTaxAuthorityProperty.Revision:
+					columnName = "LastUpdateCounter";
+					break;
+			} // end switch
+
+			return columnName;
+		}
+
+		///<summary>
+		///Method to convert class property names into names of columns in the table
+		///</summary>
+		///<param name="propertyName"></param>
+		///<returns></returns>
+		public override string ColumnNameFromProperty(string propertyName)
+		{
+			string columnName = null;
+
+			switch (propertyName)
+			{
+				case "Guid":
+					columnName = "GUID";
+					break;
+				case "ID":
+					columnName = "ID";
+					break;
+				case "Description":
+					columnName = "Description";
+					break;
+				// Rate fields are matched by a "Rate_" prefixed name, one per member of the nested
+				// Rate object.
+				case "Rate_Rate1":
+					columnName = "Rate1";
+					break;
+				case "Rate_Rate2":
+					columnName = "Rate2";
+					break;
+				case "Rate_RateChangeAt":
+					columnName = "RateChangeAt";
+					break;
+				case "Rate_TaxBasis":
+					columnName = "TaxBasis";
+					break;
+				case "Rate_UsesFormula":
+					columnName = "UsesFormula";
+					break;
+				case "Revision":
+					columnName = "LastUpdateCounter";
+					break;
+			}
+
+			return columnName;
+		}
+
+		/// <summary>
+		/// Creates and appends the data parameter associated with the column.
+		/// </summary>
+		/// <param name="command">The command where it will be appended.</param>
+		/// <param name="parameterName">The name of the parameter.</param>
+		/// <param name="sortOrder">The item atoms sort order to be converted.</param>
+		/// <param name="dho">The DHO containing the data.</param>
+		/// <returns>The parameter appended to the command.</returns>
+		protected override IDbDataParameter AppendValueParameter(
+			IDbCommand command,
+			string parameterName,
+			PropertySortOrder sortOrder,
+			EntityDHO dho
+		)
+		{
+			// Throws InvalidCastException if handed another DHO type.
+			MiniSalesTaxAuthorityDHO myDHO = (MiniSalesTaxAuthorityDHO)dho;
+
+			IDbDataParameter param = command.CreateParameter();
+
+			switch ((MiniSalesTaxAuthorityProperty)sortOrder.Property)
+			{
+				case MiniSalesTaxAuthorityProperty.Guid:
+					param.Value = myDHO.Guid;
+					// Guid is bound with size 16, the byte length of a Guid.
+					param.DbType = DbType.Byte;
+					param.Size = 16;
+					break;
+				case MiniSalesTaxAuthorityProperty.ID:
+					param.Value = myDHO.ID;
+					param.DbType = DbType.String;
+					// Same limit that ValidateKeyLengths enforces on ID keys.
+					param.Size = (int)LENGTH_ID;
+					break;
+				case MiniSalesTaxAuthorityProperty.Description:
+					param.Value = myDHO.Description;
+					param.DbType = DbType.String;
+					param.Size = 30;
+					break;
+				case MiniSalesTaxAuthorityProperty.Rate1:
+					param.Value = myDHO.Rate.Rate1;
+					param.DbType = DbType.Decimal;
+					// All three rate amounts share precision 39 and scale 19 so they bind alike.
+					param.Precision = 39;
+					param.Scale = 19;
+					break;
+				case MiniSalesTaxAuthorityProperty.Rate2:
+					param.Value = myDHO.Rate.Rate2;
+					param.DbType = DbType.Decimal;
+					param.Precision = 39;
+					param.Scale = 19;
+					break;
+				case MiniSalesTaxAuthorityProperty.RateChangeAt:
+					param.Value = myDHO.Rate.RateChangeAt;
+					param.DbType = DbType.Decimal;
+					param.Precision = 39;
+					param.Scale = 19;
+					break;
+				case MiniSalesTaxAuthorityProperty.TaxBasis:
+					param.Value = myDHO.Rate.TaxBasis;
+					// TaxBasis is an enum stored as an unsigned 32-bit number; FillDHOFromReader
+					// casts it back the same way.
+					param.DbType = DbType.UInt32;
+					break;
+				case MiniSalesTaxAuthorityProperty.UsesFormula:
+					param.Value = myDHO.Rate.UsesFormula;
+					param.DbType = DbType.Byte;
+					break;
+				case MiniSalesTaxAuthorityProperty.Revision:
+					param.Value = myDHO.Revision;
+					param.DbType = DbType.UInt32;
+					break;
+				default:
+					// Any property without a case here cannot be used in a sort order or filter
+					// for this entity.
+					throw new InvalidCastException("Unknown property given.");
+			}
+
+			// Add the parameter.
+			param.ParameterName = parameterName;
+			command.Parameters.Add(param);
+			return param;
+		}
+
+		#endregion
+
+		#region public methods from the IEntityDLOSQL interface
+
+		/// <summary>
+		/// Deletes the criteria matched by the keys in the list.
+		/// </summary>
+		/// <param name="keyCollection">The list of keys to match.</param>
+		/// <param name="dbOperation">The db operation with details to use in setting up the database command.</param>
+		/// <exception cref="InvalidOperationException">Always thrown, since this item cannot be deleted.</exception>
+		public override void DeleteKeys(ICollection keyCollection, Sage.DALRONO.RALNONO.Framework.DataAccess.DbOperationContext dbOperation)
+		{
+			// Authorities are never deleted through this layer; every delete request fails here.
+			throw new InvalidOperationException("You cannot delete a MiniSalesTaxAuthority!");
+		}
+
+		#endregion
+
+		#region Key Processing
+
+		/// <summary>
+		/// Gets the column names for the given key.
+		/// </summary>
+		/// <param name="key">Key.</param>
+		/// <returns>The columns that match the keys given.</returns>
+		/// <exception cref="System.ArgumentException">Thrown if the given key type is not supported.</exception>
+		protected override string[] LookupKeyColumnNames(KeyInfoBase key)
+		{
+			string[] columns = null;
+
+			// A string key is looked up by ID and a Guid key by GUID; any other key type is logged
+			// and rejected.
+			if (key is KeyInfo<string>)
+				columns = new String[] { "ID" };
+			else if (key is KeyInfo<Guid>)
+				columns = new String[] { "GUID" };
+			else
+			{
+				((LogFile)Log).Error(LogFile.LogCategory.Operation, "Bad key type given for MiniSalesTaxAuthority");
+				throw new ArgumentException("Unknown key type", "key");
+			}
+
+			return columns;
+		}
+
+		/// <summary>
+		/// Method to check the key lengths
+		/// </summary>
+		/// <param name="key"></param>
+		/// <returns></returns>
+		protected override bool ValidateKeyLengths(KeyInfoBase key)
+		{
+			bool returnValue = true;
+
+			// Throws ArgumentException first if the key type is unsupported.
+			string[] keyColumnNames = LookupKeyColumnNames(key);
+			for (int i = 0; i < keyColumnNames.Length; i++)
+			{
+				string columnName = keyColumnNames[i];
+
+				// We only need to check ID since they are the ones that could come in 
+				// with a value larger than what we'll handle.
+				if (columnName == "ID")
+					returnValue = ((key.KeyValue(i) as string).Length <= LENGTH_ID);
+
+				if (returnValue == false)
+					break;
+			}
+
+			return returnValue;
+		}
+
+		#endregion
+
+		#region Load Data
+
+		/// <summary>
+		/// This method is used to fill a DHO when given a valid record.  To get additional
+		/// properties for the DHO, pass in the desired group number and if it isn't already there,
+		/// the data for it will be appended.  The column the record is currently at should
+		/// be passed in as the fourth parameter.
+		/// </summary>
+		/// <param name="groupNumber">The group number of properties to fill.</param>
+		/// <param name="record">The record to pull the data from.</param>
+		/// <param name="baseDHO">The DHO to fill.</param>
+		/// <param name="currentColumn">The current column in the record.</param>
+		protected override void FillDHOFromReader(int groupNumber, IDataRecord record, EntityDHO baseDHO, ref int currentColumn)
+		{
+			// The base class reads its own columns first and advances currentColumn past them, so
+			// the reads below start after those.
+			base.FillDHOFromReader(groupNumber, record, baseDHO, ref currentColumn);
+
+			MiniSalesTaxAuthorityDHO myDHO = (MiniSalesTaxAuthorityDHO)baseDHO;
+
+			// this does not use a switch statement since all items are listed in
+			// order by group number
+			if (groupNumber == 0)
+			{
+				// These reads must follow the column order in SelectFieldsForGroup exactly.
+				// UsesFormula comes before RateChangeAt there, unlike the enum order.
+				myDHO.Guid = (Guid)GetGuid(record, currentColumn++);
+				myDHO.ID = GetString(record, currentColumn++);
+				myDHO.Description = GetString(record, currentColumn++);
+				myDHO.Rate.Rate1 = GetDecimal(record, currentColumn++);
+				myDHO.Rate.Rate2 = GetDecimal(record, currentColumn++);
+				myDHO.Rate.UsesFormula = GetBooleanByte(record, currentColumn++);
+				myDHO.Rate.RateChangeAt = GetDecimal(record, currentColumn++);
+				myDHO.Rate.TaxBasis = (SalesTaxBasisType)GetUInt32(record, currentColumn++);
+				myDHO.MyRevision.RevisionNumber = GetUInt32(record, currentColumn++);
+				// Marks the freshly loaded record as unmodified so loading alone does not count as
+				// an edit.
+				myDHO.IsUnchanged = true;
+			}
+			else
+				throw new ApplicationException(string.Format("Group {0} is not supported by {1}.", groupNumber.ToString(), GetType().Name));
+		}
+
+		/// <summary>
+		/// This method returns a string of the columns to select for the requested group.
+		/// </summary>
+		/// <param name="groupNumber"></param>
+		/// <returns></returns>
+		protected override string SelectFieldsForGroup(int groupNumber)
+		{
+			string fields = base.SelectFieldsForGroup(groupNumber);
+			// Adds a separator only when the base class supplied columns, so the list never starts
+			// with a comma.
+			if (fields != null && fields.Length != 0)
+				fields += ", ";
+
+			// this does not use a switch statement since all items are listed in
+			// order by group number
+			if (groupNumber == 0)
+			{
+				// Order here drives the ordinal reads in FillDHOFromReader; reorder both together.
+				fields +=
+					"\"GUID\", \"ID\", \"Description\", \"Rate1\", \"Rate2\", \"UsesFormula\"," +
+					" \"RateChangeAt\", \"TaxBasis\", \"LastUpdateCounter\"";
+			}
+			else
+			{
+				throw new ApplicationException(string.Format("Group {0} is not supported by {1}.", groupNumber.ToString(), GetType().Name));
+			}
+
+			return fields;
+		}
+
+		/// <summary>
+		/// Method to adjust the WHERE clause to include the revision
+		/// </summary>
+		/// <returns></returns>
+		protected override string GetWhereClause()
+		{
+			string whereClause = base.GetWhereClause();
+
+			// The two placeholders are positional: GUID first, then the expected revision. An
+			// update matches no row if another writer bumped LastUpdateCounter.
+			string revisionCheckText = "\"GUID\" = ? AND \"LastUpdateCounter\" = ?";
+
+			if (whereClause == null || whereClause.Length == 0)
+				whereClause = revisionCheckText;
+			else
+				whereClause = String.Format("({0}) AND ({1})", whereClause, revisionCheckText);
+
+			return whereClause;
+		}
+
+		#endregion
+
+		#region public static method(s)
+
+		// sharing the sql generation
+		/// <summary>
+		/// Appends the text used to append the where clause to the query statement text,
+		/// and appends any needed parameters to the command object.
+		/// </summary>
+		/// <param name="command"></param>
+		/// <param name="whereText"></param>
+		/// <param name="filter"></param>
+		/// <param name="dho"></param>
+		/// <param name="isForEnumerator"></param>
+		/// <param name="isMovingForward"></param>
+		public override void AppendWhereClause(IDbCommand command, StringBuilder whereText, EntitySortOrder filter, EntityDHO dho, bool isForEnumerator, bool isMovingForward)
+		{
+			// Just call into the "real" DLO since it has identical columns/properties in the SortOrder
+			SalesTaxAuthorityDLO.Instance.AppendWhereClause(command, whereText, filter, dho, isForEnumerator, isMovingForward);
+		}
+
+		///<summary>
+		///Pseudo singleton to be used externally
+		///</summary>
+		public static MiniSalesTaxAuthorityDLO Instance
+		{
+			get
+			{
+				// Double-checked locking: the outer test skips the lock once created, and the
+				// inner test stops two threads both constructing.
+				if (s_DLO == null)
+				{
+					lock (s_syncRoot)
+					{
+						if (s_DLO == null)
+						{
+							s_DLO = new MiniSalesTaxAuthorityDLO();
+						}
+					}
+				}
+				return s_DLO;
+			}
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace Sage.Framework.EFT.Interfaces
+{
+    /// <summary>
+    /// A bit-flag set with no zero member, so default(AccountCapabilities) formats as "0".
+    /// </summary>
+    [FlagsAttribute]
+    public enum AccountCapabilities
+    {
+        Active = 0x0001,
+        VaultStorage = 0x0002,
+        CreditCard = 0x0004,
+    }
+}

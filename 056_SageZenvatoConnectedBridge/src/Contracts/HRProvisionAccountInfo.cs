@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using Sage.ConnectedBridge.API.Interfaces;
+using PSC.Zenvato.Collaboration.Configuration;
+using Sage.Zenvato.BusinessLogic;
+using Microsoft.Practices.ObjectBuilder;
+using Sage.Zenvato.Collaboration;
+using Sage.Zenvato.Common;
+using System.Dynamic;
+using System.Collections;
+using System.Net.Http;
+using Newtonsoft.Json;
+using Sage.Zenvato.ConnectedBridge.CloudId;
+using Sage.Zenvato.Licensing;
+using static Sage.Zenvato.ConnectedBridge.ConnectedBridgeManager;
+using Sage.Zenvato.ConnectedBridge.Common;
+
+namespace Sage.Zenvato.ConnectedBridge.Contracts
+{
+    /// <summary>
+    /// The HR variant swaps in HR subscription, licence and instance details; the other parts come
+    /// from the base.
+    /// </summary>
+    internal class HRProvisionAccountInfo : ProvisionAccountInfo
+    {
+        public HRProvisionAccountInfo(User user) : base(user) { }
+        public HRProvisionAccountInfo(string email, string username) : base(email, username) { }
+
+        public override IProductSubscriptionInfo ProductSubscription
+        {
+            get { return new HRProductSubscriptionInfo(); }
+        }
+
+        public override IList<IProductLicenseInfo> ProductLicenses
+        {
+            // Always holds a single HR licence.
+            get { return new List<IProductLicenseInfo> { new HRProductLicenseInfo() }; }
+        }
+
+        public override IProductInstanceInfo ProductInstance
+        {
+            get { return new HRProductInstanceInfo();  }
+        }
+
+    }
+
+}

@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using Sage.ConnectedBridge.API.Interfaces;
+using PSC.Zenvato.Collaboration.Configuration;
+using Sage.Zenvato.BusinessLogic;
+using Microsoft.Practices.ObjectBuilder;
+using Sage.Zenvato.Collaboration;
+using Sage.Zenvato.Common;
+using System.Dynamic;
+using System.Collections;
+using System.Net.Http;
+using Newtonsoft.Json;
+using Sage.Zenvato.ConnectedBridge.CloudId;
+using Sage.Zenvato.Licensing;
+using static Sage.Zenvato.ConnectedBridge.ConnectedBridgeManager;
+using Sage.Zenvato.ConnectedBridge.Common;
+
+namespace Sage.Zenvato.ConnectedBridge.Contracts.V3
+{
+    internal class HRProvisionAccountInfo : ProvisionAccountInfo
+    {
+        public HRProvisionAccountInfo(User user) : base(user) { }
+        public HRProvisionAccountInfo(string email, string username) : base(email, username) { }
+
+        /// <summary>
+        /// Uses the V3 HR subscription, whose id is made per company.
+        /// </summary>
+        public override IProductSubscriptionInfo ProductSubscription
+        {
+            get { return new HRProductSubscriptionInfo(); }
+        }
+
+        public override IList<IProductLicenseInfo> ProductLicenses
+        {
+            get { return new List<IProductLicenseInfo> { new HRProductLicenseInfo() }; }
+        }
+
+        public override IProductInstanceInfo ProductInstance
+        {
+            get { return new HRProductInstanceInfo();  }
+        }
+
+    }
+
+}

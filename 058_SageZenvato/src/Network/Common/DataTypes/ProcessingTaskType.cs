@@ -1,0 +1,13 @@
+namespace Sage.Zenvato.Network.Common.DataTypes
+{
+    public enum ProcessingTaskType
+    {
+        QueueAllCompanies,
+        [System.Obsolete("Use QueueAllCompanies instead.")]
+        ProcessNextCompany = QueueAllCompanies,
+        ProcessCompany,
+        DeleteLocalData,
+        CancelProcessing,
+        UpdateServerFormsList
+    }
+}

@@ -1,0 +1,10 @@
+namespace Privolia.UI.Controls
+{
+    public interface IListItemTreeNode
+    {
+        /// <summary>
+        /// Parent nodes group child items in a tree list.
+        /// </summary>
+        bool IsParent { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace MelmeNex.Old.Interfaces
+{
+    /// <summary>
+    /// Handler delegate
+    /// </summary>
+    public delegate void ActionExecutedHandler(object sender, ActionExecutedEventArgs args);
+}

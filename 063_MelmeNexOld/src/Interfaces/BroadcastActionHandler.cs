@@ -1,0 +1,7 @@
+namespace MelmeNex.Old.Interfaces
+{
+    /// <summary>
+    /// Handler for a broadcast action
+    /// </summary>
+    public delegate void BroadcastActionHandler(object sender);
+}

@@ -1,0 +1,7 @@
+namespace MelmeNex.Old.Interfaces
+{
+    /// <summary>
+    /// Handler to get LG
+    /// </summary>
+    public delegate ILearningGuideUi GetLearningGuideCall(ITopLevelWindowIdentification windowIdentification);
+}

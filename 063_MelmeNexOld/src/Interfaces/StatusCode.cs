@@ -1,0 +1,20 @@
+using System;
+
+namespace MelmeNex.Old.Interfaces
+{
+    /// <summary>
+    /// Defines the status codes of the engine
+    /// </summary>
+    [Flags]
+    public enum StatusCode
+    {
+        /// <summary>
+        /// Enabled is 0, so it means no flags are set; test it by equality, not with HasFlag.
+        /// </summary>
+        Enabled = 0,
+        IncompatibleContext = 1,
+        UserRequestDisabled = 2,
+        ConfigurationDisabled = 4,
+        UnrecoverableError = 8
+    }
+}

@@ -1,0 +1,13 @@
+namespace Sage.Zenvato.Common
+{
+    using System.Runtime.InteropServices;
+
+    public class CompanyHelper
+    {
+        /// <summary>
+        /// The entry point is the exported decorated name, matched exactly.
+        /// </summary>
+        [DllImport( "Basics.dll", EntryPoint = "?IsSampleCompany@@YG_NXZ", ExactSpelling = true )]
+        public static extern bool IsSampleCompany();
+    }
+}

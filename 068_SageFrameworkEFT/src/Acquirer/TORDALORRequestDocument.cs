@@ -1,0 +1,353 @@
+using clSedApi;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Xml;
+
+namespace Sage.Framework.EFT.Acquirer
+{
+	/// <summary>
+	/// Builds the request XML for the payment module; the document is rebuilt from scratch on every
+	/// ToXml or ToFormattedXml call.
+	/// </summary>
+	public class TORDALORRequestDocument : TORDALORDocument
+	{
+		public enum VaultActions
+		{
+			Retrieve,
+			Create,
+			Update
+		}
+		protected Dictionary<string, object> AcquirerValues;
+		protected Dictionary<string, object> SystemValues;
+		protected Dictionary<string, object> AppDataValues;
+		private TORDALORRequestDocument()
+		{
+			this.Silent = false;
+			this.VaultAction = TORDALORRequestDocument.VaultActions.Retrieve;
+		}
+
+		public TORDALORRequestDocument(Dictionary<string, object> acquirerValues, Dictionary<string, object> systemValues, Dictionary<string, object> appDataValues) : this()
+		{
+			this.AcquirerValues = acquirerValues;
+			this.SystemValues = systemValues;
+			this.AppDataValues = appDataValues;
+		}
+
+		protected XmlElement RootElement
+		{
+			get
+			{
+				return this.Document.DocumentElement;
+			}
+		}
+		protected XmlElement ApplicationElement { get; set; }
+		protected XmlElement OperationElement { get; set; }
+
+		protected XmlElement PaymentTypeElement { get; set; }
+
+		protected XmlElement MerchantElement { get; set; }
+
+		protected XmlElement TransactionBaseElement { get; set; }
+
+		protected XmlElement CustomerElement { get; set; }
+
+		protected XmlElement ShippingRecipientElement { get; set; }
+		protected string TransactionType
+		{
+			get;
+			set;
+		}
+		public string TransactionId
+		{
+			get;
+			set;
+		}
+		protected bool SafeXmlContent
+		{
+			get;
+			set;
+		}
+		public bool Silent
+		{
+			get;
+			set;
+		}
+
+		public TORDALORRequestDocument.VaultActions VaultAction
+		{
+			get;
+			set;
+		}
+		public string ToXml()
+		{
+			// SafeXmlContent controls whether keys are masked; ToXml sends real values while
+			// ToFormattedXml produces a masked copy for the log.
+			this.SafeXmlContent = false;
+			this.BuildDocument();
+			return this.Document.InnerXml;
+		}
+		public string ToFormattedXml()
+		{
+			this.SafeXmlContent = true;
+			this.BuildDocument();
+			StringWriter stringWriter = new StringWriter();
+			XmlTextWriter xmlTextWriter = new XmlTextWriter(stringWriter);
+			xmlTextWriter.Formatting = System.Xml.Formatting.Indented;
+			xmlTextWriter.Indentation = 4;
+			// The resulting string is for logging only and must not be sent, since its keys are
+			// masked.
+			this.Document.WriteContentTo(xmlTextWriter);
+			xmlTextWriter.Flush();
+			stringWriter.Flush();
+			return stringWriter.ToString();
+		}
+
+		/// <summary>
+		/// Element order follows the call order, and AddPayments needs PaymentTypeElement to exist
+		/// before the merchant, transaction and customer parts attach to it.
+		/// </summary>
+		protected virtual XmlDocument BuildDocument()
+		{
+			this.Document = new XmlDocument();
+			this.Document.LoadXml("<?xml version=\"1.0\" encoding=\"utf-16\"?><Request_v1 xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\"/>");
+			this.AddComment();
+			this.AddApplication();
+			this.AddPayments();
+			this.AddUIControls();
+			return this.Document;
+		}
+
+		protected virtual void AddComment()
+		{
+			this.AppendNewComment(this.RootElement, "Base request document");
+		}
+
+		protected virtual void AddApplication()
+		{
+			this.ApplicationElement = this.AppendNewElement(this.RootElement, "Application", null);
+			ComponentConfiguration componentConfiguration = new ComponentConfiguration();
+			string value = componentConfiguration.GetValue("TORDALOR.ApplicationID");
+			string value2 = componentConfiguration.GetValue("TORDALOR.ClientKey");
+			string text = MerchantCryptography.DecryptMerchantKey(MasterKey.ApplicationIdEncoder, value);
+			string text2 = MerchantCryptography.DecryptMerchantKey(MasterKey.ApplicationIdEncoder, value2);
+			if (this.SafeXmlContent)
+			{
+				this.AppendNewElement(this.ApplicationElement, "ApplicationID", TORDALORDocument.MaskRight(text, 8));
+				// ClientID is filled from the application ID, not from a separate setting.
+				this.AppendNewElement(this.ApplicationElement, "ClientID", TORDALORDocument.MaskRight(text, 8));
+				this.AppendNewElement(this.ApplicationElement, "ClientKey", TORDALORDocument.MaskRight(text2, 8));
+			}
+			else
+			{
+				this.AppendNewElement(this.ApplicationElement, "ApplicationID", text);
+				this.AppendNewElement(this.ApplicationElement, "ClientID", text);
+				this.AppendNewElement(this.ApplicationElement, "ClientKey", text2);
+			}
+			this.AppendNewElement(this.ApplicationElement, "LanguageID", "EN");
+		}
+
+		protected virtual void AddPayments()
+		{
+			this.OperationElement = this.AppendNewElement(this.RootElement, "Payments", null);
+			this.PaymentTypeElement = this.AppendNewElement(this.OperationElement, "PaymentType", null);
+			this.AddMerchant();
+			this.AddTransactionBase();
+			this.AddCustomer();
+			this.AddShippingRecipient();
+			this.AddVaultStorage();
+		}
+
+		protected virtual void AddMerchant()
+		{
+			this.MerchantElement = this.AppendNewElement(this.PaymentTypeElement, "Merchant", null);
+			this.AppendNewElement(this.MerchantElement, "MerchantID", TORDALORRequestDocument.SafeGetValue(this.AcquirerValues, "MerchantId"));
+			if (this.SafeXmlContent)
+			{
+				this.AppendNewElement(this.MerchantElement, "MerchantKey", TORDALORDocument.MaskRight(TORDALORRequestDocument.SafeGetValue(this.AcquirerValues, "MerchantKey"), 4));
+				return;
+			}
+			this.AppendNewElement(this.MerchantElement, "MerchantKey", TORDALORRequestDocument.SafeGetValue(this.AcquirerValues, "MerchantKey"));
+		}
+
+		protected virtual void AddTransactionBase()
+		{
+			this.TransactionBaseElement = this.AppendNewElement(this.PaymentTypeElement, "TransactionBase", null);
+			this.AppendNewElement(this.TransactionBaseElement, "TransactionID", this.TransactionId);
+			this.AppendNewElement(this.TransactionBaseElement, "TransactionType", this.TransactionType);
+			// These indexers throw if ReceiptReference or AuthorizationAmount is missing, unlike
+			// the SafeGetValue lookups used elsewhere.
+			this.AppendNewElement(this.TransactionBaseElement, "Reference1", this.SystemValues["ReceiptReference"].ToString());
+			this.AppendNewElement(this.TransactionBaseElement, "Amount", this.SystemValues["AuthorizationAmount"].ToString());
+		}
+
+		protected virtual void AddCustomer()
+		{
+			XmlElement xmlElement = this.AppendNewElement(this.PaymentTypeElement, "Customer", null);
+			XmlElement xmlElement2 = this.AppendNewElement(xmlElement, "Name", null);
+			XmlElement xmlElement3 = this.AppendNewElement(xmlElement, "Address", null);
+			this.AppendNewElement(xmlElement, "Company", null);
+			StandardNameParser standardNameParser = new StandardNameParser();
+			standardNameParser.Parse(TORDALORRequestDocument.SafeGetValue(this.SystemValues, "CardHolderName"));
+			this.ConditionallyAppendNewElement(xmlElement2, "FirstName", standardNameParser.FirstName);
+			this.ConditionallyAppendNewElement(xmlElement2, "MI", standardNameParser.MiddleInitial);
+			this.ConditionallyAppendNewElement(xmlElement2, "LastName", standardNameParser.LastName);
+			this.ConditionallyAppendNewElement(xmlElement3, "AddressLine1", TORDALORRequestDocument.SafeGetValue(this.SystemValues, "CardHolderAddress"));
+			this.ConditionallyAppendNewElement(xmlElement3, "City", TORDALORRequestDocument.SafeGetValue(this.SystemValues, "CardHolderCity"));
+			this.ConditionallyAppendNewElement(xmlElement3, "State", TORDALORRequestDocument.SafeGetValue(this.SystemValues, "CardHolderState"));
+			this.ConditionallyAppendNewElement(xmlElement3, "ZipCode", TORDALORRequestDocument.SafeGetValue(this.SystemValues, "CardHolderZip"));
+			this.ConditionallyAppendNewElement(xmlElement3, "Country", TORDALORRequestDocument.SafeGetValue(this.SystemValues, "CardHolderCountry"));
+		}
+
+		protected virtual void AddShippingRecipient()
+		{
+		}
+
+		/// <summary>
+		/// Retrieve and Update need a prior vault GUID and add nothing without one; Create always
+		/// adds a vault request with no GUID.
+		/// </summary>
+		protected virtual void AddVaultStorage()
+		{
+			XmlElement xmlElement = null;
+			string text = TORDALORRequestDocument.SafeGetValue(this.SystemValues, "PriorTransactionAccountDataReference");
+			switch (this.VaultAction)
+			{
+			case TORDALORRequestDocument.VaultActions.Retrieve:
+				if (!string.IsNullOrEmpty(text))
+				{
+					xmlElement = this.AppendNewElement(this.PaymentTypeElement, "VaultStorage", null);
+					this.AppendNewElement(xmlElement, "GUID", text);
+					this.AppendNewElement(xmlElement, "Service", "RETRIEVE");
+				}
+				break;
+			case TORDALORRequestDocument.VaultActions.Create:
+				xmlElement = this.AppendNewElement(this.PaymentTypeElement, "VaultStorage", null);
+				this.AppendNewElement(xmlElement, "Service", "CREATE");
+				break;
+			case TORDALORRequestDocument.VaultActions.Update:
+				if (!string.IsNullOrEmpty(text))
+				{
+					xmlElement = this.AppendNewElement(this.PaymentTypeElement, "VaultStorage", null);
+					this.AppendNewElement(xmlElement, "GUID", text);
+					this.AppendNewElement(xmlElement, "Service", "UPDATE");
+				}
+				break;
+			}
+		}
+
+		protected virtual void AddUIControls()
+		{
+			XmlElement xmlElement = this.AppendNewElement(this.RootElement, "UI", null);
+			XmlElement xmlElement2 = this.AppendNewElement(xmlElement, "SinglePayment", null);
+			XmlElement xmlElement3 = this.AppendNewElement(xmlElement2, "TransactionBase", null);
+			XmlElement xmlElement4 = this.AppendNewElement(xmlElement2, "Customer", null);
+			XmlElement xmlElement5 = this.AppendNewElement(xmlElement3, "Reference1", null);
+			this.AppendNewElement(xmlElement5, "Enabled", "false");
+			this.AppendNewElement(xmlElement5, "Visible", "true");
+			xmlElement5 = this.AppendNewElement(xmlElement3, "Amount", null);
+			this.AppendNewElement(xmlElement5, "Enabled", "false");
+			this.AppendNewElement(xmlElement5, "Visible", "false");
+			xmlElement5 = this.AppendNewElement(xmlElement3, "TaxAmount", null);
+			this.AppendNewElement(xmlElement5, "Enabled", "false");
+			this.AppendNewElement(xmlElement5, "Visible", "false");
+			xmlElement5 = this.AppendNewElement(xmlElement3, "ShippingAmount", null);
+			this.AppendNewElement(xmlElement5, "Enabled", "false");
+			this.AppendNewElement(xmlElement5, "Visible", "false");
+			XmlElement xmlElement6 = this.AppendNewElement(xmlElement4, "Address", null);
+			xmlElement5 = this.AppendNewElement(xmlElement6, "EmailAddress", null);
+			this.AppendNewElement(xmlElement5, "Enabled", "false");
+			this.AppendNewElement(xmlElement5, "Visible", "false");
+			xmlElement5 = this.AppendNewElement(xmlElement6, "Telephone", null);
+			this.AppendNewElement(xmlElement5, "Enabled", "false");
+			this.AppendNewElement(xmlElement5, "Visible", "false");
+			xmlElement5 = this.AppendNewElement(xmlElement6, "Fax", null);
+			this.AppendNewElement(xmlElement5, "Enabled", "false");
+			this.AppendNewElement(xmlElement5, "Visible", "false");
+			this.AppendNewElement(xmlElement2, "PostAuthorizationAnalysis", "false");
+		}
+		/// <summary>
+		/// Returns null on any exception, after logging it, so callers must handle a missing
+		/// response.
+		/// </summary>
+		public TORDALORResponseDocument Execute()
+		{
+			try
+			{
+				IModuleClient moduleClient = (IModuleClient)InterfaceFactory.CreateInterface("clSedApi.dll", "clSedApi.ModuleClient", "IModuleClient");
+				// The transaction ID must be set before either rendering, because both the logged
+				// and the sent XML include it.
+				this.TransactionId = moduleClient.GetUniqueID();
+				EFTEventLog.Instance.WriteEvent(EFTLogFile.RecordType.RequestResponse, "Actual TORDALOR request -------------------------------------------------------------");
+				// The masked copy is built first and the real one right after; each call rebuilds
+				// the whole document.
+				EFTEventLog.Instance.WriteEvent(EFTLogFile.RecordType.RequestResponse, ToFormattedXml());
+				IModuleResponse mr = moduleClient.GetResponse(this.ToXml());
+				return this.CreateResponse(mr);
+			}
+			catch (System.Exception ex)
+			{
+				EFTEventLog.Instance.WriteEvent(EFTLogFile.RecordType.Exception, "Unhandled exception during TORDALOR SDK call");
+				EFTEventLog.Instance.WriteEvent(EFTLogFile.RecordType.Exception, ex.Message);
+				EFTEventLog.Instance.WriteEvent(EFTLogFile.RecordType.Exception, ex.StackTrace);
+			}
+			return null;
+		}
+		protected virtual TORDALORResponseDocument CreateResponse(IModuleResponse mr)
+		{
+			return new TORDALORResponseDocument(mr);
+		}
+
+		/// <summary>
+		/// An empty or null value leaves the element empty rather than omitting it, which
+		/// ConditionallyAppendNewElement does instead.
+		/// </summary>
+		protected XmlElement AppendNewElement(XmlElement parentElement, string newElementName, string newElementValue)
+		{
+			XmlElement xmlElement = this.Document.CreateElement(newElementName);
+			if (!string.IsNullOrEmpty(newElementValue))
+			{
+				xmlElement.InnerText = newElementValue;
+			}
+			parentElement.AppendChild(xmlElement);
+			return xmlElement;
+		}
+
+		protected XmlComment AppendNewComment(XmlElement parentElement, string comment)
+		{
+			XmlComment xmlComment = this.Document.CreateComment(comment);
+			parentElement.AppendChild(xmlComment);
+			return xmlComment;
+		}
+
+		protected XmlElement ConditionallyAppendNewElement(XmlElement parentElement, string newElementName, string newElementValue)
+		{
+			XmlElement xmlElement = null;
+			if (!string.IsNullOrEmpty(newElementValue))
+			{
+				xmlElement = this.Document.CreateElement(newElementName);
+				xmlElement.InnerText = newElementValue;
+				parentElement.AppendChild(xmlElement);
+			}
+			return xmlElement;
+		}
+		/// <summary>
+		/// Missing keys and null values both yield an empty string, so callers cannot tell them
+		/// apart.
+		/// </summary>
+		public static string SafeGetValue(Dictionary<string, object> values, string key)
+		{
+			string result;
+			if (values.ContainsKey(key) && values[key] != null)
+			{
+				result = values[key].ToString();
+			}
+			else
+			{
+				result = string.Empty;
+			}
+			return result;
+		}
+	}
+}

@@ -1,0 +1,328 @@
+using System;
+using Sage.Zenvato.DataTypes;
+
+namespace Sage.Zenvato.InterOp.Managed
+{
+	/// <summary>
+	/// The constructor is private, so callers use only the static member.
+	/// </summary>
+	public class LegacyTableManager: IDisposable
+    {
+        LegacyTableManager()
+        {
+        }
+        void CreateObject()
+        {
+        }
+        public static int CreateUserPreferenceTable() 
+        {
+            // Always passes 0 to the native preference-file creation.
+            return Module1.CreateNewPreferenceFile(0);
+        }
+        protected virtual void Dispose(bool disposing)
+        {
+        }
+        public void Dispose()
+        {
+            this.Dispose(true);
+			GC.SuppressFinalize(this);
+        }
+	}
+	/// <summary>
+	/// These fields are static, so one set of values is shared by the whole process.
+	/// </summary>
+	public class CInteropEnvironmentUserRecord
+    {
+        public static string m_strUserName; 
+        public static bool m_bIsAdministrator; 
+        public static bool m_bIsLicensed; 
+        public static int m_LastIndexFound; 
+        public static string m_strEmail; 
+	}
+	public class CLicenseesDataInterface
+    {
+        public static uint GetLicensedUserCount()
+        {
+            return Module1.CallGetLicensedUserCount();
+        }
+        public static uint GetAllowedUserCount()
+        {
+            return Module1.CallGetAllowedUserCount();
+        }
+        public static bool SetLicenseFlagForAllUsers(bool bLicense)
+        {
+            return Module1.CallSetLicenseFlagForAllUsers(bLicense);
+        }
+        public static bool IsSessionStarted()
+        {
+            return Module1.CallIsSessionStarted();
+        }
+        public static bool DeleteAllUsers()
+        {
+            return Module1.CallDeleteAllUsers();
+        }
+	}
+	public class ManagedTaxInfo: IDisposable
+    {
+        public ManagedTaxInfo()
+        {
+        }
+        void CreateObject()
+        {
+        }
+        public static int GetTaxTableVersionLength()
+        {
+            // This is a fixed length and is not read from the native side.
+            return 10;
+        }
+        protected virtual void Dispose(bool disposing)
+        {
+        }
+        public void Dispose()
+        {
+            this.Dispose(true);
+			GC.SuppressFinalize(this);
+        }
+	}
+	public class PAWBroadcast : IDisposable
+    {
+        public PAWBroadcast()
+        {
+        }
+        void CreateObject()
+        {
+        }
+        /// <summary>
+        /// Registers a window handle with the native window table under a menu ID.
+        /// </summary>
+        public static void DoAddWindowToTable(IntPtr hWnd, uint MenuId, bool bIsDataEntry)
+        {
+            unsafe
+            {
+                // The menu ID is cut to its low 16 bits, and the flag becomes a byte of 1 or 0.
+                Module1.AddWindowToTable((HWND__*)hWnd.ToPointer(), (ushort)MenuId, (byte)(bIsDataEntry == true ? 1 : 0));
+            }
+        }
+        public static void DoRemoveWindowFromTable(IntPtr hWnd, bool bIsDataEntry)
+        {
+            unsafe
+            {
+                // The flag passed here should be the one used when the window was added.
+                Module1.RemoveWindowFromTable((HWND__*)hWnd.ToPointer(), (byte)(bIsDataEntry == true ? 1 : 0));
+            }
+        }
+        protected virtual void Dispose(bool disposing)
+        {
+        }
+        public void Dispose()
+        {
+            this.Dispose(true);
+			GC.SuppressFinalize(this);
+        }
+	}
+	public partial class PAWCriticalProcess : IDisposable
+    {
+		unsafe CCriticalProcess *m_objCriticalProcess;
+		/// <summary>
+		/// Enters the native critical process through the wrapped native object.
+		/// </summary>
+		public unsafe void DoEnterCriticalProcess()
+        {
+            Module1.CallEnterCriticalProcess(m_objCriticalProcess);
+			// Keeps this object reachable until the native call has returned.
+			GC.KeepAlive(this);
+        }
+        public static bool DoIsCriticalProcessRunning()
+        {
+            return Module1.CallIsCriticalProcessRunning();
+        }
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                this.DestroyObject();
+            }
+        }
+        public void Dispose()
+        {
+            this.Dispose(true);
+			GC.SuppressFinalize(this);
+        }
+	}
+	public class InterOpEncyptionString: IDisposable
+    {
+		public string m_Result;
+		public string m_SerialNumber;
+		public string m_CustomerID;
+		private unsafe CPAWEncryptedString *m_NativeEncryptedStringClass;
+		private void CreateObject()
+        {
+        }
+		/// <summary>
+		/// The null check and the clearing of the field make repeated calls do nothing after the
+		/// first.
+		/// </summary>
+		private unsafe void DestroyObject()
+        {
+            CPAWEncryptedString *objNativeClass = m_NativeEncryptedStringClass;
+            if (objNativeClass != null)
+            {
+                var ptrNativePawString = objNativeClass;
+                // Native cleanup runs before the memory is released, with 16 bytes as the size
+                // given to delete.
+                Module1.DoCleanUp(ptrNativePawString);
+				Module1.delete(ptrNativePawString, 16u);
+                m_NativeEncryptedStringClass = null;
+            }
+            GC.KeepAlive(this);
+        }
+        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose(bool disposing)
+        {
+            if (!disposing)
+            {
+                this.DestroyObject();
+            }
+        }
+        public void Dispose()
+        {
+            this.Dispose(true);
+			GC.SuppressFinalize(this);
+        }
+	}
+	public class PAWHelp: IDisposable
+    {
+        public PAWHelp()
+        {
+        }
+        void CreateObject()
+        {
+        }
+        public static void ShowOurHelp(int nHWND, int nMapID)
+        {
+            // The window handle travels as an int in wParam, and the help map ID travels in
+            // lParam.
+            Module1.PostMessageToMainWindow((uint)WindowsMessages.WM_USER_HELP, (uint)nHWND, nMapID);
+        }
+        public static void ShowF1Help()
+        {
+            // Context help is triggered as a plain menu command.
+            Module1.PostMessageToMainWindow(WindowsMessages.WM_COMMAND, (int)PegMenuCommands.PEGCMD_CONTEXT_HELP, 0);
+        }
+        public static int SetHelpLevel(int HelpLevel)
+        {
+            return Module1.SetHelpLevel(HelpLevel);
+        }
+        public static int GetHelpLevel()
+        {
+            return Module1.GetHelpLevel();
+        }
+        public static bool IsWhatsThisHelpOn()
+        {
+            return Module1.IsWhatsThisHelpOn();
+        }
+        public static void SetWhatsThisHelp(bool bWhatsThisHelpOn)
+        {
+            Module1.SetWhatsThisHelpOn(bWhatsThisHelpOn);
+        }
+        protected virtual void Dispose(bool disposing)
+        {
+        }
+        public void Dispose()
+        {
+            this.Dispose(true);
+			GC.SuppressFinalize(this);
+        }
+	}
+	public class PAWMarketPlace: IDisposable
+    {
+        public PAWMarketPlace()
+        {
+        }
+        void CreateObject()
+        {
+        }
+        public static void ShowMarketPlaceWnd(MarketPlaceTargets destinationPage)
+        {
+            // The destination page travels in lParam; wParam is always 0.
+            Module1.PostMessageToMainWindow(27024u, 0u, (int)destinationPage);
+        }
+        protected virtual void Dispose(bool disposing)
+        {
+        }
+        public void Dispose()
+        {
+            this.Dispose(true);
+			GC.SuppressFinalize(this);
+        }
+	}
+	public class PawMenuShortcuts: IDisposable
+    {
+        public PawMenuShortcuts()
+        {
+        }
+        void CreateObject()
+        {
+        }
+        public static void NewCompany()
+        {
+            Module1.PostMessageToMainWindow(WindowsMessages.WM_COMMAND, (int)PegMenuCommands.PEGCMD_NEW_COMPANY, 0);
+        }
+        public static void OpenCompany()
+        {
+            Module1.PostMessageToMainWindow(WindowsMessages.WM_COMMAND, (int)PegMenuCommands.PEGCMD_OPEN_COMPANY, 0);
+        }
+        public static void BackupCompany()
+        {
+            Module1.PostMessageToMainWindow(WindowsMessages.WM_COMMAND, (int)PegMenuCommands.PEGCMD_BACKUP_COMPANY, 0);
+        }
+        public static void RestoreCompany()
+        {
+            Module1.PostMessageToMainWindow(WindowsMessages.WM_COMMAND, (int)PegMenuCommands.PEGCMD_RESTORE_COMPANY, 0);
+        }
+        public static void MainPawWindow()
+        {
+            Module1.PostMessageToMainWindow(WindowsMessages.WM_COMMAND, (int)PegMenuCommands.PEGCMD_ACCOUNTINGSTATUS, 0);
+        }
+        public static void YearEndWizard()
+        {
+            Module1.PostMessageToMainWindow(WindowsMessages.WM_COMMAND, (int)PegMenuCommands.PEGCMD_YEAR_END_WIZARD, 0);
+        }
+        public static void CreditCardServicesPage()
+        {
+            Module1.PostMessageToMainWindow(WindowsMessages.WM_COMMAND, (int)PegMenuCommands.PEGCMD_CREDITCARDPROCESSING, 0);
+        }
+        /// <summary>
+        /// Only WM_COMMAND messages whose command is the accounting-status command are handled.
+        /// Everything else passes through untouched.
+        /// </summary>
+        public static void ProcessPawAccelerators(ref System.Windows.Forms.Message msg)
+        {
+            if (msg.Msg == WindowsMessages.WM_COMMAND)
+            {
+                var wParam = msg.WParam;
+                // The cast keeps only the low 16 bits, where the command ID sits. For example,
+                // 0x00010123 yields 0x0123.
+                var pegCommandId = (ushort)wParam.ToInt32();
+
+                switch (pegCommandId)
+                {
+                    case (ushort)PegMenuCommands.PEGCMD_ACCOUNTINGSTATUS:
+                        // Handling here re-posts the command to the main window rather than acting
+                        // on it in place.
+                        MainPawWindow();
+                        break;
+                }
+
+            }
+        }
+        protected virtual void Dispose(bool disposing)
+        {
+        }
+        public void Dispose()
+        {
+            this.Dispose(true);
+			GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+namespace Sage.Zenvato.InterOp.Managed
+{
+	public class ServicesInterop
+	{
+
+		#region Methods
+
+		#region Public EA methods
+
+		public static void SetObsolescenceGracePeriod()
+		{
+			Module1.CallSetObsolescenceGracePeriod();
+		}
+
+		public static void WebChat()
+		{
+			Module1.CallOnWebChat();
+		}
+
+		public static unsafe void ProgramExit()
+		{
+			// Reads a field at byte offset 32 of the main window object and uses it as the window
+			// handle.
+			int* ptr = (int*)((void*)Module1.AfxGetMainWnd());
+			int* ptr2 = ptr + 32 / 4;
+			int num = *ptr2;
+			int num2 = 0;
+			// Message 16 is WM_CLOSE, posted rather than sent, so this returns before the window
+			// closes.
+			int num3 = Module1.PostMessageA(num, 16u, 0u, num2);
+		}
+
+		#endregion
+
+		#endregion
+
+	}
+}

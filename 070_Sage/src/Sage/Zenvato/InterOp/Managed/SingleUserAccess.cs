@@ -1,0 +1,316 @@
+using System;
+using System.Diagnostics;
+using System.Collections;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace Sage.Zenvato.InterOp.Managed
+{
+
+	public partial class SingleUserAccess : IDisposable
+	{
+		#region Enum
+
+		public enum Area
+		{
+			None = -1,
+			Transaction,
+			AlertEmails,
+			InventoryItemDefaults,
+			TaxInfoDat,
+			CompanyData,
+			SharedFileProtection,
+			RptFilter,
+			BillOfMaterials,
+			MicrosoftWord,
+			SerialNumbers,
+			PayrollSetupWizard,
+			CashFlow,
+			SmartPostingStatus,
+			PayrollGeneral,
+			EmployeeMaintenance,
+			PayrollEntry,
+			DBNCreation,
+			PEPMessageLog,
+			PEPCompanyData,
+			TransactionStatusSettings,
+			JobDefaults,
+			EnvironmentSession,
+			CompanySession,
+			CheckPrintingDefaults,
+			LicenseActivation_EnvironmentSettings,
+			BelviVanIntegration,
+			BankingCloudIntegration,
+			PaymentCloudIntegration,
+			SageDriveConsumePayloads,
+			CompanyTiering,
+			PriteBexIntegration,
+			SageNetworkIntegration,
+			AIDocCaptureIntegration,
+			NumAreas
+		}
+		#endregion
+
+		#region Private member variables
+
+		private unsafe CPAWSingleUserAccess* m_pSUA;
+		private string m_sCompanyPath;
+		private SingleUserAccess.LockMode m_lockMode;
+		private SingleUserAccess.Area m_lockArea;
+		private bool m_hasLock;
+		private bool m_disposed;
+		private static Hashtable s_ExclusiveHash = null;
+		private static object s_LockObject = null;
+
+		#endregion
+
+		public enum LockMode
+		{
+			ExclusiveAccess,
+			ReadOnlyAccess
+		}
+
+		#region Constructors
+
+		/// <summary>
+		/// Native memory is allocated and constructed for the area; the finally frees it only if
+		/// construction threw before the flag was set.
+		/// </summary>
+		public unsafe SingleUserAccess(SingleUserAccess.Area area)
+		{
+			this.m_hasLock = false;
+			this.m_lockArea = area;
+			CPAWSingleUserAccess* ptr = (CPAWSingleUserAccess*)Module1.@new(10u);
+			bool flag = false;
+			CPAWSingleUserAccess* ptr2;
+			CPAWSingleUserAccess* ptr3;
+			try
+			{
+				if (ptr != null)
+				{
+					ptr2 = Module1.bqy(ptr, (CPAWSingleUserAccess.Areas)area);
+					flag = true;
+				}
+				else
+				{
+					ptr2 = null;
+					flag = true;
+				}
+			}
+			finally
+			{
+				if (!flag)
+				{
+					Module1.delete((void*)ptr, 10u);
+				}
+			}
+			ptr3 = ptr2;
+			this.m_pSUA = ptr3;
+			// Lazy creation without a lock; two threads may each create an object.
+			if (SingleUserAccess.s_LockObject == null)
+			{
+				SingleUserAccess.s_LockObject = new object();
+			}
+			GC.KeepAlive(this);
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool Start(int nRetryMessageID, SingleUserAccess.LockMode suaLockMode)
+		{
+			return this.Start(nRetryMessageID, suaLockMode, null);
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool Start(int nRetryMessageID)
+		{
+			return this.Start(nRetryMessageID, SingleUserAccess.LockMode.ExclusiveAccess, null);
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool Start()
+		{
+			return this.Start(0, SingleUserAccess.LockMode.ExclusiveAccess, null);
+		}
+
+		#endregion
+
+		#region Destructor
+
+		private void OnDestruct()
+		{
+			this.DoDispose(true);
+		}
+
+		#endregion
+
+		#region Methods
+
+		#region Serialization/Environment Session Methods
+
+		/// <summary>
+		/// The managed depth count is raised only when the native call succeeds, so an unmatched
+		/// End would trip the assert in DecrementExclusiveLockDepth.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool StartExclusiveAccess([MarshalAs(UnmanagedType.U1)] bool bShowMsg)
+		{
+			bool ret = Module1.CallStartExclusiveAccess(bShowMsg);
+			if (ret)
+			{
+				SingleUserAccess.IncrementExclusiveLockDepth(SingleUserAccess.Area.CompanyData);
+			}
+			return ret;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool StartExclusiveAccessMsg(uint MsgID)
+		{
+			bool ret = Module1.CallStartExclusiveAccessMsg(MsgID);
+			if (ret)
+			{
+				SingleUserAccess.IncrementExclusiveLockDepth(SingleUserAccess.Area.CompanyData);
+			}
+			return ret;
+		}
+
+		/// <summary>
+		/// Depth is decremented before the native release, even if no matching Start succeeded.
+		/// </summary>
+		public static void EndExclusiveAccess()
+		{
+			SingleUserAccess.DecrementExclusiveLockDepth(SingleUserAccess.Area.CompanyData);
+			Module1.CallEndExclusiveAccess();
+		}
+
+		#endregion
+
+		#region SingleUserAccess methods
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static unsafe bool ExistingLockForArea(SingleUserAccess.Area area)
+		{
+			return Module1.bqs((CPAWSingleUserAccess.Areas)area, 0);
+		}
+
+
+		#endregion
+		/// <summary>
+		/// The company path is marshalled to a temporary ANSI buffer for the native call and freed
+		/// right after; m_disposed makes repeat calls no-ops.
+		/// </summary>
+		private unsafe void DoDispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (!this.m_disposed && (void*)this.m_pSUA != null)
+			{
+				sbyte* ptr = (sbyte*)(void*)Marshal.StringToHGlobalAnsi(this.m_sCompanyPath);
+				Module1.bqu(this.m_pSUA, ptr);
+				Marshal.FreeHGlobal(new IntPtr((void*)ptr));
+				CPAWSingleUserAccess* ptr2 = this.m_pSUA;
+				if (ptr2 != null)
+				{
+					Module1.bqt(ptr2);
+					Module1.delete((void*)ptr2, 10u);
+				}
+				this.m_pSUA = null;
+			}
+			this.m_disposed = true;
+			GC.KeepAlive(this);
+		}
+
+		#endregion
+
+		#region Finalize
+
+		private void OnFinalize()
+		{
+			this.DoDispose(false);
+		}
+
+
+		#endregion
+
+
+
+		#region Internal Properties
+
+		/// <summary>
+		/// Depth is counted per area in a shared static table with no locking.
+		/// </summary>
+		private static int IncrementExclusiveLockDepth(SingleUserAccess.Area area)
+		{
+			int cnt = SingleUserAccess.GetExclusiveLockDepth(area) + 1;
+			object value;
+			int key = (int)area;
+			value = cnt;
+			SingleUserAccess.ExclusiveHash[key] = value;
+			return cnt;
+		}
+
+		/// <summary>
+		/// Removes the entry at zero so an absent key and a depth of zero read the same; a negative
+		/// result asserts in debug builds.
+		/// </summary>
+		private static int DecrementExclusiveLockDepth(SingleUserAccess.Area area)
+		{
+			int cnt = SingleUserAccess.GetExclusiveLockDepth(area) - 1;
+			sbyte num = (sbyte)((0 <= cnt) ? 1 : 0);
+			
+			Debug.Assert(num != 0, "Exclusive lock count mismatch");
+			
+			object key = (int)area;
+			if (0 >= cnt)
+			{
+				SingleUserAccess.ExclusiveHash.Remove(key);
+			}
+			else
+			{
+				object value = cnt;
+				SingleUserAccess.ExclusiveHash[key] = value;
+			}
+				
+
+			return cnt;
+		}
+
+		private static Hashtable ExclusiveHash
+		{
+			get
+			{
+				if (SingleUserAccess.s_ExclusiveHash == null)
+				{
+					SingleUserAccess.s_ExclusiveHash = new Hashtable();
+				}
+
+				return SingleUserAccess.s_ExclusiveHash;
+			}
+		}
+
+		#endregion
+
+		#region Dispose
+
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				this.DoDispose(true);
+			}
+			else
+			{
+				this.DoDispose(false);
+			}
+		}
+
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		#endregion
+
+
+	}
+}

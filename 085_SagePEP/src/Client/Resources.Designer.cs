@@ -1,0 +1,68 @@
+namespace Sage.PEP.Client
+{
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
+    internal class Resources
+    {
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal Resources()
+        {
+        }
+        
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager
+        {
+            get
+            {
+                if (object.ReferenceEquals(resourceMan, null))
+                {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Sage.PEP.Client.Resources", typeof(Resources).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture
+        {
+            get
+            {
+                return resourceCulture;
+            }
+            set
+            {
+                resourceCulture = value;
+            }
+        }
+        
+        internal static string REGKEY_PEP 
+        {
+            get
+            {
+                return ResourceManager.GetString("REGKEY_PEP", resourceCulture);
+            }
+        }
+
+        internal static string REGKEY_PEP_APP
+        {
+            get
+            {
+                return ResourceManager.GetString("REGKEY_PEP_APP", resourceCulture);
+            }
+        }
+
+        internal static string REGKEY_PEP_GLOBALDISABLE
+        {
+            get
+            {
+                return ResourceManager.GetString("REGKEY_PEP_GLOBALDISABLE", resourceCulture);
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Sage.DALRONO.RALNONO.Framework.Common
+{
+	public enum MergeAction
+	{
+		None,
+
+		PullValue,
+
+		Fail
+	}
+}

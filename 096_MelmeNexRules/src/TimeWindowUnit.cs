@@ -1,0 +1,14 @@
+using System.Xml.Serialization;
+
+namespace MelmeNex.Rules
+{
+    public enum TimeWindowUnit
+    {
+        Second,
+        Minute,
+        Hour,
+        Day,
+        Week,
+        Month
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Sage.Zenvato.InternetProducts.PawWebLib
+{
+	[Guid("DCE80517-A181-415A-BC04-B1D6E712032E")]
+	public interface IPTToday
+	{
+		[DispId(1)]
+		String GetSummaryRegisterXML(DateTime dtCurDate);
+
+		[DispId(2)]
+		Object GetCurrentUserPreference(String strID, Object varDefault);
+
+		[DispId(3)]
+		void SetCurrentUserPreference(String strID, Object value);
+
+		/// <summary>
+		/// Getter and setter share one DispId, unlike the calendar and menu item properties.
+		/// </summary>
+		[DispId(4)]
+		DateTime PTTodayDate
+		{
+			get;
+			set;
+		}
+	};
+
+}

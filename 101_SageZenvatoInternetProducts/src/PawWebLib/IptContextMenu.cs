@@ -1,0 +1,42 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Sage.Zenvato.InternetProducts.PawWebLib
+{
+	[Guid("74A1693A-AA0B-4D49-8402-7C33344EB3B3")]
+	public interface IptContextMenu
+	{
+		[DispId(1)]
+		ptMenuItem MenuItem(Int32 Index);
+
+		[DispId(2)]
+		void AddMenuItem(String sCaption, Boolean bIsEnabled, Object oTag);
+
+		[DispId(3)]
+		void ShowMenu();
+
+		[DispId(4)]
+		void ClearMenu();
+	}
+
+	/// <summary>
+	/// Events asscociated with IptContextMenu
+	/// </summary>
+	[Guid("7EE0CE66-FEE1-4E65-8EA7-DB27699AFD5E"),InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+	public interface IptContextMenu_Events
+	{
+		/// <summary>
+		/// Dispatch-only event interface; numbering continues after the IptContextMenu methods so
+		/// the two sets do not overlap.
+		/// </summary>
+		[DispId(5)]
+		void Show();
+
+		/// <summary>
+		/// Index refers to the same position used by MenuItem.
+		/// </summary>
+		[DispId(6)]
+		void Click(Int32 index);
+	}
+
+}

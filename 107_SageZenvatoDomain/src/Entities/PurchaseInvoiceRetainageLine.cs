@@ -1,0 +1,274 @@
+using System;
+using System.Collections.Generic;
+using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
+using Sage.DALRONO.RALNONO.Framework.DataTypes;
+using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
+
+using pvt = Sage.Zenvato;
+using pvtbll = Sage.Zenvato.BusinessLogic;
+
+namespace Sage.Zenvato.Domain.Entities
+{
+	/// <summary>
+	/// Retainage counterpart of the purchase line: same wrapped type and job handling, distinct
+	/// entity type and factory.
+	/// </summary>
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BLLType,
+		typeof(pvtbll.PurchaseInvoiceDetail))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryType, 
+		typeof(pvt.Domain.Factories.PurchaseInvoiceRetainageLineFactory))]
+	public class PurchaseInvoiceRetainageLine : PurchaseInvoiceDetail, ISupportsJobs
+	{
+		/// <summary>
+		/// Cached Job reference; null means it is rebuilt from the wrapped record number on the
+		/// next read.
+		/// </summary>
+		private EntityReference<Job> m_job;
+
+		#region Constructor
+
+		internal PurchaseInvoiceRetainageLine(CompanyContext owningContext, pvtbll.PurchaseInvoiceDetail zenvatoEntity)
+			: base(owningContext, zenvatoEntity)
+		{
+		}
+		#endregion // Constructor
+
+		#region Properties
+
+		public new EntityReference<PurchaseInvoiceRetainageLine> Key
+		{
+			// The cast through object only succeeds if GenerateKeyFromWrappedEntity built the key
+			// for this type.
+			get	{ return (EntityReference<PurchaseInvoiceRetainageLine>)(object)base.KeyAsBaseType; }
+		}
+		
+		protected override EntityReference GenerateKeyFromWrappedEntity()
+		{
+			return EntityReference.Create<PurchaseInvoiceRetainageLine>(WrappedEntity.GetKeys());
+		}
+
+		internal new pvtbll.PurchaseInvoiceDetail MyEntity
+		{
+			get { return (pvtbll.PurchaseInvoiceDetail)(object)base.WrappedEntity; }
+		}
+		
+		public EntityReference<Job> JobReference
+		{
+			get
+			{
+				if (m_job == null)
+				{
+                    // A zero record number still yields a reference here, built on key 0, so the
+                    // getter never returns null.
+                    m_job = EntityReference.Create<Job>((KeyInfoBase)new KeyInfo<Int32>(MyEntity.JobRecordNumber));
+				}
+							
+				return m_job;
+			}
+			set
+			{
+				// Assigning the same reference instance again does nothing and raises no property
+				// notification.
+				if (m_job != value)
+				{
+					// Set the Job entity attribute
+					if (value != null && !value.IsEmpty)
+					{
+                        KeyInfo<Int32> key = value.GetKey<KeyInfo<Int32>>();
+						if (key != null)
+						{
+                            // The wrapped record is updated before the cache, so a throw below
+                            // leaves both unchanged.
+                            MyEntity.JobRecordNumber = key.Key;
+						}
+						else
+						{
+							// A non-empty reference whose key is not an Int32 key cannot name a
+							// job record.
+							throw new RecordNotFoundException(value.ToString(), "");
+						}
+					}
+					else
+					{
+						// Null and empty references both clear the job, stored as record number 0.
+						MyEntity.JobRecordNumber = 0;
+					}
+
+					m_job = value;
+					PostPropertySet("JobReference", value);
+				}
+			}
+		}
+		
+		protected override void DetachFromDataSource()
+		{
+		    // Drops the cached reference so it is rebuilt from whichever record the entity is
+		    // attached to next.
+		    m_job = null;
+			base.DetachFromDataSource();
+		}		
+
+		#endregion // Properties
+		
+		#region Mapping Methods
+
+		/// <summary>
+		/// Only Key and JobReference are mapped here; other names fall through to the base detail
+		/// mapping.
+		/// </summary>
+		internal static String MapPurchaseInvoiceRetainageLinePropertyPath(String propertyPath)
+		{
+			String bllPropertyPath = String.Empty;
+
+			switch(GetPropertyNameFromPropertyPath(propertyPath))
+			{
+				case "Key":
+					bllPropertyPath = pvtbll.PurchaseInvoiceDetail.PContextPropertyNames.GUID;
+					break;
+				case "JobReference":
+					bllPropertyPath = pvtbll.PurchaseInvoiceDetail.PContextPropertyNames.JobRecordNumber;
+					break;
+				default:
+                    bllPropertyPath = pvt.Domain.Entities.PurchaseInvoiceDetail.MapPurchaseInvoiceDetailPropertyPath(propertyPath);
+					break;
+			}
+
+			return bllPropertyPath;
+		}
+
+		internal static object TransformPurchaseInvoiceRetainageLinePropertyValue(String propertyPath, object value)
+		{
+			object newValue = value;
+			String propertyName = GetPropertyNameFromPropertyPath(propertyPath);
+
+			switch (propertyName)
+			{
+				case "Key":
+                    // Wrap line key and transform
+					if (value is EntityReference<PurchaseInvoiceRetainageLine>)
+					{
+                        KeyInfo<Guid> key = (value as EntityReference<PurchaseInvoiceRetainageLine>).GetKey<KeyInfo<Guid>>();
+
+						if (key != null)
+						{
+							// A reference without a Guid key is passed through unchanged rather
+							// than rejected.
+							newValue = key.Key;
+						}
+					}
+					else
+					{
+						throw new ArgumentException(String.Format("Invalid filter construct: use EntityReference instances when filtering on EntityReference property '{0}'", propertyPath));
+					}
+					break;
+
+				case "JobReference":
+                    // Wrap job key and transform
+					if (value is EntityReference<Job>)
+					{
+                        KeyInfo<Int32> key = (value as EntityReference<Job>).GetKey<KeyInfo<Int32>>();
+						
+						if (key != null)
+						{
+							// Becomes the Int32 job record number the business layer compares
+							// against.
+							newValue = key.Key;
+						}
+					}
+					else
+					{
+						throw new ArgumentException(String.Format("Invalid filter construct: use EntityReference instances when filtering on EntityReference property '{0}'", propertyPath));
+					}
+					break;
+
+				default:
+                    newValue = pvt.Domain.Entities.PurchaseInvoiceDetail.TransformPurchaseInvoiceDetailPropertyValue(propertyPath, value);
+					break;
+			}
+
+			return newValue;
+		}
+
+		internal static FilterExpression TranslatePurchaseInvoiceRetainageLinePropertyFilterExpression(PropertyFilterExpression propExpr, String propertyPath)
+		{
+			FilterExpression filterExpr = null;
+
+			switch (GetPropertyNameFromPropertyPath(propertyPath))
+			{
+				case "Key":
+					// These two need no rewriting because their values are converted in the
+					// transform step.
+					filterExpr = propExpr;
+					break;
+				case "JobReference":
+					filterExpr = propExpr;
+					break;
+				default:
+                    filterExpr = pvt.Domain.Entities.PurchaseInvoiceDetail.TranslatePurchaseInvoiceDetailPropertyFilterExpression(propExpr, propertyPath);
+					break;
+			}
+
+			return filterExpr;
+		}
+
+		internal static SortExpression TranslatePurchaseInvoiceRetainageLineSorter(String domainPropertyPath, String bllPropertyPath, 
+			bool isAscending)
+		{
+			SortExpression sortExpression = null;
+
+			switch(GetPropertyNameFromPropertyPath(domainPropertyPath))
+			{
+				case "Key":
+					sortExpression = (isAscending) ? 
+                        SortExpression.OrderByAscending(bllPropertyPath) : SortExpression.OrderByDescending(bllPropertyPath);
+					break;
+				case "JobReference":
+					sortExpression = (isAscending) ? 
+                        SortExpression.OrderByAscending(bllPropertyPath) : SortExpression.OrderByDescending(bllPropertyPath);
+					break;
+				default:
+                    sortExpression = pvt.Domain.Entities.PurchaseInvoiceDetail.TranslatePurchaseInvoiceDetailSorter(domainPropertyPath, bllPropertyPath, isAscending);
+					break;
+			}
+
+			return sortExpression;
+		}
+		
+		internal override String GetPropertyFromWrappedProperty(String wrappedPropertyName)
+		{
+			String propertyName = String.Empty;
+
+			// Only the job record number is mapped locally; other wrapped names are resolved by
+			// the base class.
+			if (!s_propertyToWrappedPropertyList.TryGetValue(wrappedPropertyName, out propertyName))
+			{
+				// The property doesn't exist in our list, so call the base class to search its list
+				propertyName = base.GetPropertyFromWrappedProperty(wrappedPropertyName);
+			}
+
+			return propertyName;
+		}
+		
+		internal static bool DoesPurchaseInvoiceRetainageLinePropertyExist(string propertyName)
+		{
+			// Checks dictionary values, the exposed names, not the wrapped keys.
+			if (s_propertyToWrappedPropertyList.ContainsValue(propertyName) || 
+				(pvt.Domain.Entities.PurchaseInvoiceDetail.DoesPurchaseInvoiceDetailPropertyExist(propertyName)))
+			{
+				return true;
+			}
+			else
+			{
+				return false;
+			}
+		}		
+		#endregion
+		
+		// This dictionary maps the property name that exists on the wrapped class to the property name that we expose on
+		// this class.
+        private static Dictionary<String, String> s_propertyToWrappedPropertyList = new Dictionary<String, String>()
+		{
+			{ pvtbll.PurchaseInvoiceDetail.PContextPropertyNames.JobRecordNumber, "JobReference" }
+		};
+	}
+}

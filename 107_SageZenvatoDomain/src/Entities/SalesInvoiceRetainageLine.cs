@@ -1,0 +1,341 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using Sage.Zenvato;
+using Sage.Zenvato.DataObjects;
+using Sage.Zenvato.DataTypes;
+using Sage.Zenvato.BusinessLogic;
+using Sage.Zenvato.Integration;
+using Sage.Zenvato.InterOp;
+using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
+using Sage.DALRONO.RALNONO.Framework.Common;
+using Sage.DALRONO.RALNONO.Framework.Common.Reflection;
+using Sage.DALRONO.RALNONO.Framework.DataAccess;
+using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
+using Sage.DALRONO.RALNONO.Framework.DataTypes;
+using Sage.DALRONO.RALNONO.Framework.DataAccess.DataObjects;
+using Sage.Zenvato.Domain.Factories;
+using Sage.Zenvato.Domain.Validations;
+using Xml = Sage.DALRONO.RALNONO.Framework.Common.XmlDocumentExtensions;
+
+
+namespace Sage.Zenvato.Domain.Entities
+{
+    /// <summary>
+    /// For any SalesInvoice transactions the DetailType field is used to determine how any given detail row should be handled. 
+    /// However, internally these DetailTypes are sub-divided into different business objects to make programing easier. 
+    /// These classes themselves are equivalent to SalesInvoiceDetail objects.
+    /// This sub-class provides access to the information need by the framework without modifying the base DetailType anyway.
+    /// </summary>
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DataModelUsage, typeof(Sage.Zenvato.BusinessLogic.SalesInvoiceDetail))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DomainLayerUsage, typeof(Sage.Zenvato.Domain.Factories.SalesInvoiceRetainageLineFactory))]
+    public class SalesInvoiceRetainageLine : SalesInvoiceDetail, ISupportsJobs, ISalesInvoiceLineItem
+    {
+        /// <summary>
+        /// Cached job reference. Null means it has not yet been built from the wrapped entity's
+        /// JobRecordNumber.
+        /// </summary>
+        EntityReference<Job> m_job;
+
+        #region ISupportsJobs Members
+
+        //declare internal constructor
+        /*lint -e578*/
+        internal SalesInvoiceRetainageLine(CompanyContext owningContext, Sage.Zenvato.BusinessLogic.SalesInvoiceDetail zenvatoEntity)
+            : base(owningContext, zenvatoEntity)
+        {
+        }
+        /*lint +e578*/
+        /// <summary>
+        /// Gets the key provided by the wrapped entity, represented as an EntityReference instance.
+        /// </summary>
+        public EntityReference<SalesInvoiceRetainageLine> Key
+        {
+            get { return (EntityReference<SalesInvoiceRetainageLine>)KeyAsBaseType; }
+        }
+
+        /// <summary>
+        /// This method needs to be overridden in every wrapper class that provides the key field to the generic
+        /// wrapper class constructor.
+        /// </summary>
+        /// <returns>The entity reference instance containing the primary key(s) for the wrapped entity.</returns>
+        protected override EntityReference GenerateKeyFromWrappedEntity()
+        {
+            return EntityReference.Create<SalesInvoiceRetainageLine>
+                (WrappedEntity.GetKeys());
+        }
+        #endregion
+
+        /// <summary>
+        /// Gets the instance of the wrapped entity
+        /// </summary>
+        internal Sage.Zenvato.BusinessLogic.SalesInvoiceDetail MyEntity
+        {
+            get { return (Sage.Zenvato.BusinessLogic.SalesInvoiceDetail)WrappedEntity; }
+        }
+
+        /// <summary>
+        /// Gets or sets the related Job entity by it's key.
+        /// </summary>
+        public EntityReference<Job> JobReference
+        {
+            get
+            {
+                // Built lazily from the record number. A record number of 0 still yields a
+                // reference, built around key 0.
+                if (m_job == null)
+                    m_job = EntityReference.Create<Job>(new KeyInfo<Int32>(MyEntity.JobRecordNumber));
+
+                return m_job;
+            }
+            set
+            {
+                // This is a reference comparison. Assigning the instance already cached does
+                // nothing and raises no notification.
+                if (m_job != value)
+                {
+                    // A null or empty reference clears the job, stored on the wrapped entity as
+                    // record number 0.
+                    if ((value != null) && (!value.IsEmpty))
+                    {
+                        KeyInfo<Int32> retKey = (KeyInfo<Int32>)value.GetKey<KeyInfo<Int32>>();
+                        // A reference without an Int32 key throws RecordNotFoundException, leaving
+                        // the record number and cache unchanged.
+                        if (null != retKey)
+                            MyEntity.JobRecordNumber = retKey.Key;
+                        else
+                            throw new RecordNotFoundException(value.ToString(), "");
+                    }
+                    else
+                        MyEntity.JobRecordNumber = 0;
+                    // The value assigned is cached even when it is null. The next get then
+                    // rebuilds from record number 0.
+                    m_job = value;
+                    // Notification runs only after the wrapped entity holds the new record number.
+                    PostPropertySet("JobReference", value);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Provides a hook for releasing references to the underlying Zenvato entity so that the
+        /// underlying OleDb connection can be closed.
+        /// </summary>
+        protected override void DetachFromDataSource()
+        {
+            // Drops the cached reference so it is rebuilt from the wrapped entity rather than kept
+            // from the detached state.
+            m_job = null;
+            base.DetachFromDataSource();
+        }
+
+
+        #region DataAccesss Support Methods
+
+        /// <summary>
+        /// Maps a domain layer entity property name to the equivalent business layer entity property name
+        /// </summary>
+        /// <param name="propertyPath"> The property name to be converted </param>
+        /// <returns> A string containing the converted property name </returns>
+        internal static string MapSalesInvoiceRetainageLinePropertyPath(string propertyPath)
+        {
+            string wrappedPropertyPath = String.Empty;
+            // Only the final property name of the path is matched. Other names go to the base
+            // detail mapping.
+            switch (BaseDomainEntity.GetPropertyNameFromPropertyPath(propertyPath))
+            {
+                case "Key":
+                    // The domain Key is stored in the business layer GUID column.
+                    wrappedPropertyPath = "GUID";
+                    break;
+                case "JobReference":
+                    wrappedPropertyPath = "JobRecordNumber";
+                    break;
+                default:
+                    wrappedPropertyPath = SalesInvoiceDetail.MapSalesInvoiceDetailPropertyPath(propertyPath);
+                    break;
+            }
+            return wrappedPropertyPath;
+        }
+
+        /// <summary>
+        /// Transforms a specified proeprty value as necessary.
+        /// </summary>
+        /// <param name="propertyPath">Property path to be matched.</param>
+        /// <param name="value">Value to be transformed</param>
+        /// <returns>Transformed value</returns>
+        internal static object TransformSalesInvoiceRetainageLinePropertyValue(string propertyPath, object value)
+        {
+            object newValue = value;
+            switch (BaseDomainEntity.GetPropertyNameFromPropertyPath(propertyPath))
+            {
+                case "Key":
+                    // Filter values on Key must be entity references. A raw Guid throws.
+                    if (value is EntityReference<SalesInvoiceRetainageLine>)
+                    {
+                        KeyInfo<Guid> keyInfo = ((EntityReference<SalesInvoiceRetainageLine>)value).GetKey<KeyInfo<Guid>>();
+                        // A reference with no Guid key is passed on unchanged.
+                        if (null != keyInfo)
+                            newValue = keyInfo.Key;
+                    }
+                    else
+                    {
+                        throw new ArgumentException(String.Format(
+                        "Invalid filter construct: use EntityReference instances when filtering on EntityReference property '{0}'", propertyPath));
+                    }
+                    break;
+                case "JobReference":
+                    // A plain integer record number is rejected. Callers must pass an
+                    // EntityReference of Job.
+                    if (value is EntityReference<Job>)
+                    {
+                        KeyInfo<Int32> keyInfo = ((EntityReference<Job>)value).GetKey<KeyInfo<Int32>>();
+                        if (null != keyInfo)
+                            newValue = keyInfo.Key;
+                    }
+                    else
+                    {
+                        throw new ArgumentException(String.Format(
+                        "Invalid filter construct: use EntityReference instances when filtering on EntityReference property '{0}'", propertyPath));
+                    }
+                    break;
+                default:
+                    newValue = SalesInvoiceDetail.TransformSalesInvoiceDetailPropertyValue(propertyPath, value);
+                    break;
+            }
+
+            return newValue;
+        }
+
+        /// <summary>
+        /// Key and JobReference filters pass through unchanged, because their values are converted
+        /// by the transform method.
+        /// </summary>
+        internal static FilterExpression TranslateSalesInvoiceRetainageLinePropertyFilterExpression(PropertyFilterExpression propExpr, string propertyPath)
+        {
+            FilterExpression filterExpr = null;
+
+            switch (BaseDomainEntity.GetPropertyNameFromPropertyPath(propertyPath))
+            {
+                case "Key":
+                    filterExpr = propExpr;
+                    break;
+
+                case "JobReference":
+                    filterExpr = propExpr;
+                    break;
+
+                default:
+                    filterExpr = SalesInvoiceDetail.TranslateSalesInvoiceDetailPropertyFilterExpression(propExpr, propertyPath);
+                    break;
+            }
+
+            return filterExpr;
+        }
+
+        internal static SortExpression TranslateSalesInvoiceRetainageLineSorter(string domainPropertyPath, string bllPropertyPath, bool isAscending)
+        {
+            SortExpression retExpr = null;
+
+            // Key and JobReference sort directly on the business layer path supplied by the
+            // caller.
+            switch (BaseDomainEntity.GetPropertyNameFromPropertyPath(domainPropertyPath))
+            {
+                case "Key":
+                    if (isAscending)
+                        retExpr = SortExpression.OrderByAscending(bllPropertyPath);
+                    else
+                        retExpr = SortExpression.OrderByDescending(bllPropertyPath);
+                    break;
+                case "JobReference":
+                    if (isAscending)
+                        retExpr = SortExpression.OrderByAscending(bllPropertyPath);
+                    else
+                        retExpr = SortExpression.OrderByDescending(bllPropertyPath);
+                    break;
+                default:
+                    {
+                        retExpr = SalesInvoiceDetail.TranslateSalesInvoiceDetailSorter(domainPropertyPath, bllPropertyPath, isAscending);
+                    }
+                    break;
+            }
+
+            return retExpr;
+        }
+
+        //mapping from VBBLL property named to domain layer ones
+        private static Dictionary<String, String> s_propertyToWrappedPropertyList = new Dictionary<String, String>
+        {
+            { "JobRecordNumber", "JobReference" },
+        };
+
+        /// <summary>
+        /// Maps a property name in the underlying zenvato entity to the equivlent property name used in the domain layer
+        /// entity.
+        /// </summary>
+        /// <param name="wrappedPropertyName">The name of the property from the zenvato entity to map</param>
+        /// <returns>A string containing the mapped property name </returns>
+        internal override string GetPropertyFromWrappedProperty(string wrappedPropertyName)
+        {
+            string retString = string.Empty;
+            // This maps in reverse, from business layer name to domain name. On a miss, the base
+            // mapping supplies the name.
+            if (!s_propertyToWrappedPropertyList.TryGetValue(wrappedPropertyName, out retString))
+                retString = base.GetPropertyFromWrappedProperty(wrappedPropertyName);
+            return retString;
+        }
+
+
+        /// <summary>
+        /// Determines if a property exists
+        /// </summary>
+        /// <param name="propertyName"> The property to check for </param>
+        /// <returns> Indicates whether or not the property exists </returns>
+        internal static bool DoesSalesInvoiceRetainageLinePropertyExist(string propertyName)
+        {
+            // ContainsValue is used because the dictionary is keyed by wrapped names, while the
+            // argument is a domain name.
+            return (s_propertyToWrappedPropertyList.ContainsValue(propertyName) ||
+                    SalesInvoiceDetail.DoesSalesInvoiceDetailPropertyExist(propertyName));
+        }
+
+        #endregion DataAcess Support Methods
+
+        /// <summary>
+        /// Attempts to load the object from the data store if it already exists.
+        /// </summary>
+        /// <returns>True if the object is successfully reloaded.</returns>
+        public bool TryLoad()
+        {
+            SalesInvoiceRetainageLine refreshedEntity;
+            // Only reports whether the key loads. The loaded instance is discarded and this line
+            // is not refreshed.
+            return Context.Factories.SalesInvoiceRetainageLineFactory.TryLoad(Key, out refreshedEntity);
+        }
+
+        /// <summary>
+        /// Gets the key for this detail item
+        /// </summary>
+        /// <returns>The key to the detail item</returns>
+        public Guid Guid()
+        {
+            return Key.Guid;
+        }
+
+        /// <summary>
+        /// This method gets the SalesInvoice for this detail item 
+        /// </summary>
+        /// <returns>Returns the SalesInvoice object</returns>
+        public SalesInvoice GetParentTransaction()
+        {
+            SalesInvoice invoice = null;
+            // Returns null rather than throwing when the parent invoice cannot be loaded.
+            if (Context.Factories.SalesInvoiceFactory.TryLoad(ParentTransactionReference, out invoice))
+            {
+                return invoice;
+            }
+            return null;
+        }
+    }
+}

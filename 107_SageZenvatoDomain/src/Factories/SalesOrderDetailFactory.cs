@@ -1,0 +1,220 @@
+using System;
+using Sage.Zenvato.Domain;
+using Sage.Zenvato.Domain.Collections.Generic;
+using Sage.Zenvato.Domain.Entities;
+using Sage.Zenvato.Domain.Factories;
+using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
+using Sage.DALRONO.RALNONO.Framework.Common;
+using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
+using Sage.DALRONO.RALNONO.Framework.DataTypes;
+using BL = Sage.Zenvato.BusinessLogic;
+using DN = Sage.Zenvato.Domain.Entities;
+
+namespace Sage.Zenvato.Domain.Factories
+{
+    /// <summary>
+    /// Responsible for creating <see cref="SalesOrderDetail"/> instances.
+    /// </summary>
+    public class SalesOrderDetailFactory
+    : EntityFactoryBase<SalesOrderDetail>,
+      ISupportsFilters
+    {
+        #region Constructors
+
+        /// <summary>
+        /// Initializes a new instance of this class.
+        /// </summary>
+        internal SalesOrderDetailFactory(CompanyContext owningContext) : base(owningContext)
+        {
+        }
+        #endregion
+
+        #region Public Methods
+
+        /// <summary>
+        /// Creates a new, empty instance of <see cref="SalesOrderDetail"/>. 
+        /// </summary>
+		/// <remarks>
+		/// The create method will initialize a default value into any property marked with the EntityPropertyAttribute 
+		/// with Default.UseDefaultValue flag (including all inherited entities).
+		/// </remarks>
+		public override SalesOrderDetail Create()
+        {
+            // Check for an open company before the wrapped factory is used.
+            AssertOpenCompany();
+
+            // The business-logic detail is created first because the domain entity wraps it.
+            BL.SalesOrderDetail newWrappedEntity = MyCompany.WrappedContext.Factories.SalesOrderDetailFactory.Create();
+            Sage.Zenvato.Domain.Entities.SalesOrderDetail newEntity = new Sage.Zenvato.Domain.Entities.SalesOrderDetail(MyCompany, newWrappedEntity);
+            // InitializeEntity precedes LoadDefaults so defaults apply to an entity that is
+            // already initialized.
+            InitializeEntity(newEntity);
+            newEntity.LoadDefaults();
+
+            return newEntity;
+        }
+
+        /// <summary>
+        /// For internal use by BusinessWrapper.  Creates a new entity instance based on the specified
+        /// plain business-logic object. 
+        /// </summary>
+        /// <param name="initializingData">Initializing data, which should be a plain business-logic object</param>
+        /// <returns>creation from the Resource Factory</returns>
+        public override SalesOrderDetail Create(Object initializingData)
+        {
+            // Check for an open company before either branch builds an entity.
+            AssertOpenCompany();
+
+            Sage.Zenvato.Domain.Entities.SalesOrderDetail newEntity = null;
+
+            // A null or non-business-logic argument falls through to Create(), which gives a fresh
+            // entity with defaults.
+            if (initializingData is BL.SalesOrderDetail)
+            {
+                //Create from a BL object
+                BL.SalesOrderDetail bl = (BL.SalesOrderDetail)initializingData;
+                // Wrapping skips InitializeEntity and LoadDefaults, so existing values are kept.
+                newEntity = new Sage.Zenvato.Domain.Entities.SalesOrderDetail(MyCompany, bl);
+            }
+            else
+                newEntity = Create();
+
+            return newEntity;
+        }
+        #endregion Public Methods
+
+        #region ISupportsFilters
+
+        /// <summary>
+        /// Maps a domain entity's property path expression into a business-logic entity's property path expression.
+        /// This allows for services such as query translation to take place when processing filters and sorters.
+        /// </summary>
+        /// <param name="propertyPath">The property expression to map.</param>
+        /// <returns>A mapped property expression.</returns>
+        string ISupportsFilters.MapPropertyPath(string propertyPath)
+        {
+            // Reduce the path to this entity's element before mapping it to business-logic terms.
+            string unmapped = GetElementFromPropertyPath(propertyPath, false);
+            return DN.SalesOrderDetail.MapSalesOrderDetailPropertyPath(unmapped);
+        }
+
+        /// <summary>
+        /// Provides the ability to translate constant values from the value space of one entity domain to the value space
+        /// of another.  For example, entity E in domain A has an int-valued property 'CurrentState'.  Entity E' in domain B
+        /// has an equivalent property called 'CurrentState' as well, however the implementation is such that CurrentState
+        /// is defined by a custom enum in domain B rather than an int.  If we were to query for all E in domain A such that
+        /// CurrentState = 5 we could translate this filter to an equivalent filter on domain B in the form CurrentState =
+        /// translate(5, 'CurrentState').  TransformPropertyValue provides the means by which to implement the latter form
+        /// of query.
+        /// </summary>
+        object ISupportsFilters.TransformPropertyValue(string propertyPath, object value)
+        {
+            // Transform the value under the same element name used for the path mapping.
+            string unmapped = GetElementFromPropertyPath(propertyPath, false);
+            return DN.SalesOrderDetail.TransformSalesOrderDetailPropertyValue(unmapped, value);
+        }
+
+        /// <summary>
+        /// Provides the ability to specialize the translation of a sorter.  Sorter translation is normally a function
+        /// of the semantics of the native sorting algorithm of the target mapped entity.  In some cases, a specific sorter
+        /// for a given target property path might need special treatment.  This method provides the means to accomplish
+        /// that goal.
+        /// </summary>
+        SortExpression ISupportsFilters.TranslateSorter(SortExpression domainSort)
+        {
+            // The unmapped name is passed on as well, so the entity can special-case sorts by its
+            // domain property.
+            string unmapped = GetElementFromPropertyPath(domainSort.PropertyPath, false);
+            string mapped = DN.SalesOrderDetail.MapSalesOrderDetailPropertyPath(unmapped);
+            bool isAscending = domainSort.IsAscending;
+
+            return DN.SalesOrderDetail.TranslateSalesOrderDetailSorter(unmapped, mapped, isAscending);
+        }
+        /// <summary>
+        /// This method provides the ability to translate property filter expressions.  Most generally property filter expressions
+        /// are a transliteral conversion from the property path of the source domain to the target domain.  In some cases, however,
+        /// a filter rewrite is required.  In one example, let's say we have a filter //D|//E|Fld1/Fld2 = 10 and we want to 
+        /// translate that into //D|//E|Fld3/Fld4 = 10.  This filter collides with the behavior of a mandatory "join" on Fld1,
+        /// since the literal translation of //E|Fld3 might be mapped to an entity reference field but the translated filter
+        /// is testing a value property.  We do this translation frequently enough that we should provide a convenience method
+        /// to automatically rewrite the filter.  That's what this translation method provides.  The QueryTranslatingFilterVisitor
+        /// from DomainBase calls into this interface method to determine if a filter should be rewritten.
+        /// </summary>
+        FilterExpression ISupportsFilters.TranslatePropertyFilterExpression(PropertyFilterExpression propExpr, string propertyPath)
+        {
+            // Rewrite the filter against the element name, consistent with MapPropertyPath.
+            string unmapped = GetElementFromPropertyPath(propertyPath, false);
+            return DN.SalesOrderDetail.TranslateSalesOrderDetailPropertyFilterExpression(propExpr, unmapped);
+        }
+        #endregion //ISupportsFilters
+
+        #region Load
+
+        /// <summary>
+        /// Loads an instance of <see cref="SalesOrderDetail"/> from the database based upon a unique identifier.
+        /// </summary>
+        /// <param name="key">A value encoding a strongly-typed entity reference.</param>
+        /// <returns>The loaded instance of <see cref="SalesOrderDetail"/>.</returns>
+        public override SalesOrderDetail Load(Sage.Zenvato.Domain.Entities.EntityReference key)
+        {
+            SalesOrderDetail entity = null;
+            // A null key or a reference of another type yields null and leads to the exception.
+            EntityReference<DN.SalesOrderDetail> typedKey = key as EntityReference<DN.SalesOrderDetail>; // Look for a strongly typed entity reference
+            if (typedKey != null)
+            {
+                // Loading uses the reference's key once its type has been checked.
+                entity = Load(key.AnyKey); // Forward to AnyKey load
+            }
+            else
+            { // Assert about the type of key
+                throw new ArgumentException("Load requires an EntityReference that refers to a Job.",
+                                            "key");
+            }
+            return entity;
+        }
+
+        /// <summary>
+        /// This is an internal utility method to forward helper results from internally utilized static key methods.
+        /// </summary>
+        /// <param name="keyInfo">The result of 'get key info from some other set of inputs.</param>
+        /// <returns>A loaded entity instance</returns>
+        internal override SalesOrderDetail Load(KeyInfoBase keyInfo)
+        {
+            // Keys are resolved by the wrapped factory, so the company must be open first.
+            AssertOpenCompany();
+            BL.SalesOrderDetail wrappedEntity = MyCompany.WrappedContext.Factories.SalesOrderDetailFactory.Create(keyInfo);
+            // Create(object) wraps the loaded object without applying defaults over it.
+            Sage.Zenvato.Domain.Entities.SalesOrderDetail entity = Create(wrappedEntity);
+            // PostLoad must follow wrapping so that it sees the complete entity.
+            entity.PostLoad();
+            return entity;
+        }
+        #endregion
+
+        #region List
+
+        /// <summary>
+        /// Returns an depersisted <see cref="EntityList{T}"/> containing entities of type <see cref="SalesOrderDetail"/>.
+        /// </summary>
+        /// <returns>A depersisted list of entities of type <see cref="SalesOrderDetail"/></returns>
+        public EntityList<Sage.Zenvato.Domain.Entities.SalesOrderDetail> List()
+        {
+            // The list is bound to MyCompany and requires an open company.
+            AssertOpenCompany();
+            return new Sage.Zenvato.Domain.Collections.Generic.EntityList<Sage.Zenvato.Domain.Entities.SalesOrderDetail>(MyCompany);
+        }
+
+        #endregion List
+
+        #region Extension Points
+        /// <summary>
+        /// Implicit filters are keyed by the type name, so renaming the class changes which rows
+        /// queries return.
+        /// </summary>
+        internal override FilterExpression GetImplicitFilters()
+        {
+            return TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(Sage.Zenvato.Domain.Entities.SalesOrderDetail).Name);
+        }
+        #endregion //Extension Points
+    }
+}

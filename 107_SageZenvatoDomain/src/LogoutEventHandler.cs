@@ -1,0 +1,7 @@
+namespace Sage.Zenvato.Domain
+{
+    /// <summary>
+    /// Logout event delegate
+    /// </summary>
+    public delegate void LogoutEventHandler(object sender, LogoutEventArgs e);
+}

@@ -1,0 +1,16 @@
+using Sage.Zenvato.Domain.Entities;
+
+namespace Sage.Zenvato.Domain.Validations;
+
+/// <summary>
+/// A conversion target used when there is no mapping for the specific wrapped validation problem.
+/// </summary>
+public class UnspecifiedValidationProblem : ValidationProblem
+{
+    /// <summary>
+    /// Only a wrapping constructor exists, so this type is produced only by converting a wrapped
+    /// problem.
+    /// </summary>
+    internal UnspecifiedValidationProblem(ValidatingComponent parent, SBD.ACS.Framework.DataTypes.ValidationProblem wrappedProblem) : base(parent, wrappedProblem)
+    { }
+}

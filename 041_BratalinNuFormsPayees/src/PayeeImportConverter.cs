@@ -19,6 +19,32 @@ namespace Bratalin.NuForms.Payees
         public abstract void ConvertOtherValues(T1 payee, T3 importData, T4 propertySources);
 
         /// <summary>
+        /// Makes a new payee and sets each bound property path to the value the resolver reads
+        /// from the import data; a path whose last segment names no property is skipped.
+        /// </summary>
+        public T1 Convert(T3 importData, T4 propertySources)
+        {
+            T1 payee = new T1();
+            T2 resolver = new T2();
+
+            foreach (T5 binding in propertySources)
+            {
+                string value = resolver.GetValue(importData, binding.BindTo);
+
+                object targetObject;
+                PropertyInfo targetProperty;
+                _getTarget(payee, binding.PropertyExpr, out targetObject, out targetProperty);
+
+                if (targetProperty != null)
+                    targetProperty.SetValueFromStringImportSource(targetObject, value);
+            }
+
+            ConvertOtherValues(payee, importData, propertySources);
+
+            return payee;
+        }
+
+        /// <summary>
         /// Walks a slash-separated path such as "Items[Code=A]/Amount" and returns the object and
         /// property named by the last segment.
         /// </summary>

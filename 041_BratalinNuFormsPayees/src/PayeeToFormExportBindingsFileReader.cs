@@ -32,7 +32,7 @@ namespace Bratalin.NuForms.Payees
             Dictionary<string, string> properties = null;
             Dictionary<string, List<List<string>>> sectionData = null;
 
-            base.ParseFileData(nubFileText, "NUFORM PAYEE EXPORT BINDINGS", ref properties, ref sectionData);
+            base.ParseFileData(nubFileText, "NUFORM PAYEE EXPORT BINDINGS", out properties, out sectionData);
 
             foreach (var section in sectionData.Keys)
             {

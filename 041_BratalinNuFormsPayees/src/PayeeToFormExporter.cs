@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Bratalin.NuForms.Interfaces.Payees;
-using Bratalin.NuForms.Forms;
 using Bratalin.NuForms.Interfaces.Forms;
 using System.Reflection;
 
@@ -132,14 +131,14 @@ namespace Bratalin.NuForms.Payees
         }
 
         /// <summary>
-        /// Basic bindings use the resolver with an empty name; other types pick the resolver whose
+        /// Field bindings use the resolver with an empty name; other types pick the resolver whose
         /// name equals PropertyExpr, or write an empty value if none.
         /// </summary>
         private void _addFormField(FormPage page, IEntity dataSource, int itemNumber, PayeeToFormExportBinding bindingDef)
         {
             IValueResolver<Entity, string> resolver = null;
 
-            if (bindingDef.BindingType == PayeeToFormBindingType.Basic)
+            if (bindingDef.BindingType == PayeeToFormBindingType.Field)
             {
                 // Single throws if there is not exactly one resolver with an empty name.
                 resolver = PropertyResolvers.Single(r => r.ResolverName == "");

@@ -4,7 +4,6 @@ using System.Linq;
 using Bratalin.NuForms.AufInterop.Properties;
 using Bratalin.NuForms.Payees;
 using Bratalin.NuForms.Payees.T99Patr;
-using Bratalin.NuForms.Forms.W2;
 using Bratalin.NuForms.Interfaces.Payees;
 using Bratalin.NuForms.Payees.T99R;
 using System.Data.SQLite;
@@ -131,7 +130,7 @@ namespace Bratalin.NuForms.AufInterop
         private string _getAufValue(IEntity dataSource, PayeeToAufExportBinding bindingDef)
         {
             IValueResolver<Entity, string> resolver = null;
-            if (bindingDef.BindingType == BindingTypeNames.CallingObjectProperty)
+            if (bindingDef.BindingType == PayeeToAufBindingType.Property)
             {
                 resolver = PropertyResolvers.Where(r => r.ResolverName == "").Single();
             }
@@ -473,7 +472,7 @@ namespace Bratalin.NuForms.AufInterop
         private string _getAufValue(IEntity dataSource, PayeeToAufExportBinding bindingDef)
         {
             IValueResolver<Entity, string> resolver = null;
-            if (bindingDef.BindingType == BindingTypeNames.CallingObjectProperty)
+            if (bindingDef.BindingType == PayeeToAufBindingType.Property)
             {
                 resolver = PropertyResolvers.Where(r => r.ResolverName == "").Single();
             }

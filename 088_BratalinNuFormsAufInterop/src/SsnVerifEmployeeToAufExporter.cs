@@ -120,7 +120,7 @@ namespace Bratalin.NuForms.AufInterop
 			IValueResolver<Entity, string> _resolver = null;
 			
 			// Default binding type uses the value resolver with an empty name
-			if ( bindingDef.BindingType == PayeeToAufExportBinding.BindingTypes.ResolverDefault )
+			if ( bindingDef.BindingType == PayeeToAufBindingType.Property )
 				_resolver = PropertyResolvers.Where( r => r.ResolverName == "" ).Single();
 			else
 				_resolver = PropertyResolvers.Where( r => r.ResolverName == bindingDef.PropertyExpr ).SingleOrDefault();

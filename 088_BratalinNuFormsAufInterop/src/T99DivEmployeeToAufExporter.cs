@@ -232,7 +232,7 @@ namespace Bratalin.NuForms.AufInterop
             IValueResolver<Entity, string> resolver = null;
 
             // If this is from the IGL (fixed) binding type
-            if (bindingDef.BindingType == PayeeToAufBindingType.IGL)
+            if (bindingDef.BindingType == PayeeToAufBindingType.Property)
             {
                 // Single throws unless exactly one resolver has the empty name. This class's
                 // constructors do not add one.

@@ -164,7 +164,7 @@ namespace Bratalin.NuForms.AufInterop
         private string _getAufValue(Interfaces.Payees.IEntity dataSource, PayeeToAufExportBinding bindingDef)
         {
             Interfaces.Payees.IValueResolver<Payees.Entity, string> propResolver = null;
-            if (bindingDef.BindingType == PayeeToAufExportBinding.Type.Implicit)
+            if (bindingDef.BindingType == PayeeToAufBindingType.Property)
                 propResolver = PropertyResolvers.Where(r => r.ResolverName == "").Single();
             else
                 propResolver = PropertyResolvers.Where(r => r.ResolverName == bindingDef.PropertyExpr).SingleOrDefault();

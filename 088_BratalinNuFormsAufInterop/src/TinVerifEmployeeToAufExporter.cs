@@ -110,10 +110,10 @@ namespace Bratalin.NuForms.AufInterop
         {
             IValueResolver<Entity, string> resolver = null;
 
-            // ByName needs exactly one resolver whose ResolverName is empty, or Single throws.
+            // Property bindings need exactly one resolver whose ResolverName is empty, or Single throws.
             // Other bindings use the resolver named by PropertyExpr and yield "" when none
             // matches.
-            if (bindingDef.BindingType == BindingType.ByName)
+            if (bindingDef.BindingType == PayeeToAufBindingType.Property)
             {
                 resolver = PropertyResolvers.Where(r => r.ResolverName == "").Single();
             }

@@ -339,9 +339,9 @@ namespace Bratalin.NuForms.AufInterop
         {
             IValueResolver<Entity, string> resolver = null;
 
-            // ByName needs exactly one resolver with an empty ResolverName, or Single throws.
+            // Property bindings need exactly one resolver with an empty ResolverName, or Single throws.
             // Otherwise an unmatched PropertyExpr yields "".
-            if (bindingDef.BindingType == BindingType.ByName)
+            if (bindingDef.BindingType == PayeeToAufBindingType.Property)
             {
                 resolver = PropertyResolvers.Where(r => r.ResolverName == "").Single();
             }

@@ -1,4 +1,3 @@
-using Bratalin.Software.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -988,7 +988,7 @@ namespace BribeVio
             QueryContinueDragEventHandler queryhandler = new QueryContinueDragEventHandler(dragScope_QueryContinueDrag);
             m_dragScope.QueryContinueDrag += queryhandler;
 
-            m_adorner = new DragAdorner(m_dragScope, (UIElement)sender, true, 0.5, e.GetPosition(sender));
+            m_adorner = new DragAdorner(m_dragScope, (UIElement)sender, true, 0.5, e.GetPosition((IInputElement)sender));
             m_layer = AdornerLayer.GetAdornerLayer(m_dragScope);
             m_layer.Add(m_adorner);
             m_isDragging = true;
@@ -1286,7 +1286,7 @@ namespace BribeVio
 
                 var mapping = new EmployeePropertyColumnMappings
                 {
-                    DataSourceType = binding.BindTo is DelimAdditionDataSource ? DataSourceType.Addition : DataSourceType.Direct,
+                    DataSourceType = binding.BindTo is DelimAdditionDataSource ? DataSourceType.Addition : DataSourceType.Single,
                     PropertyPath = binding.PropertyExpr,
                 };
                 dzb.ViewModel.EmployeePropertyMappings.Add(mapping);

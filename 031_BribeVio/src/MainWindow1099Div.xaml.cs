@@ -1503,7 +1503,7 @@ namespace BribeVio
 
                 EmployeePropertyColumnMappings mapping = new EmployeePropertyColumnMappings
                 {
-                    DataSourceType = binding.BindTo is DelimAdditionDataSource ? DataSourceType.Addition : DataSourceType.Binding,
+                    DataSourceType = binding.BindTo is DelimAdditionDataSource ? DataSourceType.Addition : DataSourceType.Single,
                     PropertyPath = binding.PropertyExpr,
                 };
 

@@ -1,5 +1,4 @@
 using Bratalin.NuForms.DelimitedImporter;
-using Bratalin.NuForms.Forms;
 using System;
 using System.Collections.Generic;
 using System.Linq;

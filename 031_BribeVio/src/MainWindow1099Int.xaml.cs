@@ -14,7 +14,6 @@ using Application = System.Windows.Application;
 using Label = System.Windows.Controls.Label;
 using Rectangle = System.Windows.Shapes.Rectangle;
 using Bratalin.NuForms.Payees;
-using Bratalin.NuForms.Forms;
 using BribeVio.Support;
 
 namespace BribeVio
@@ -1427,7 +1426,7 @@ namespace BribeVio
         {
             foreach (var dropZone in dropZones)
             {
-                dropZone.ClearEmployeePropertyMappings();
+                T99IntMappingSupport.ClearEmployeePropertyMappings(dropZone);
             }
             // Clearing mappings also drops all literals and marks the state as saved.
             Literals = new List<Literal>();
@@ -1502,7 +1501,7 @@ namespace BribeVio
 
                 var mapping = new EmployeePropertyColumnMappings
                 {
-                    DataSourceType = binding.BindTo is DelimAdditionDataSource ? DataSourceType.Addition : DataSourceType.Standard,
+                    DataSourceType = binding.BindTo is DelimAdditionDataSource ? DataSourceType.Addition : DataSourceType.Single,
                     PropertyPath = binding.PropertyExpr,
                 };
                 dropZone.ViewModel.EmployeePropertyMappings.Add(mapping);
@@ -1521,7 +1520,7 @@ namespace BribeVio
 
                 foreach (var col in cols)
                 {
-                    dropZone.AddColumnToMapping(mapping, col);
+                    T99IntMappingSupport.AddColumnToMapping(dropZone, mapping, col);
                 }
             }
 

@@ -1,7 +1,6 @@
 using Bratalin.NuForms;
 using Bratalin.NuForms.AufInterop;
 using Bratalin.NuForms.DelimitedImporter;
-using Bratalin.NuForms.Forms;
 using Bratalin.NuForms.Payees;
 using Bratalin.NuForms.Payees.T99K;
 using Microsoft.Win32;
@@ -1486,7 +1485,7 @@ namespace BribeVio
                     {
                         DataSourceType = (binding.BindTo is DelimAdditionDataSource)
                             ? DataSourceType.Addition
-                            : DataSourceType.Column,
+                            : DataSourceType.Single,
                         PropertyPath = binding.PropertyExpr
                     };
                     dropZone.ViewModel.EmployeePropertyMappings.Add(mapping);

@@ -1,6 +1,5 @@
 using Bratalin.NuForms.DelimitedImporter;
 using Bratalin.NuForms.Payees;
-using Bratalin.NuForms.Payees.Loader;
 using System;
 using System.Collections.Generic;
 using System.Linq;

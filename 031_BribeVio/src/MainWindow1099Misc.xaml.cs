@@ -1497,7 +1497,7 @@ namespace BribeVio
 				
 				var mapping = new EmployeePropertyColumnMappings()
 				{
-					DataSourceType = binding.BindTo is DelimAdditionDataSource ? DataSourceType.Addition : DataSourceType.Normal,
+					DataSourceType = binding.BindTo is DelimAdditionDataSource ? DataSourceType.Addition : DataSourceType.Single,
 					PropertyPath = binding.PropertyExpr,
 				};
 

@@ -1,7 +1,6 @@
 using Bratalin.NuForms;
 using Bratalin.NuForms.AufInterop;
 using Bratalin.NuForms.DelimitedImporter;
-using Bratalin.NuForms.Forms;
 using Bratalin.NuForms.Payees;
 using Bratalin.NuForms.Payees.T99Nec;
 using Microsoft.Win32;
@@ -1126,7 +1125,7 @@ namespace BribeVio
             QueryContinueDragEventHandler continuehandle = new QueryContinueDragEventHandler(dragScope_QueryContinueDrag);
             m_dragScope.QueryContinueDrag += continuehandle;
 
-            m_adorner = new DragAdorner(m_dragScope, (UIElement)sender, true, 0.5, e.GetPosition(sender));
+            m_adorner = new DragAdorner(m_dragScope, (UIElement)sender, true, 0.5, e.GetPosition((IInputElement)sender));
             m_layer = AdornerLayer.GetAdornerLayer(m_dragScope);
             m_layer.Add(m_adorner);
             m_isDragging = true;
@@ -1460,7 +1459,7 @@ namespace BribeVio
 
                 var propertyMapping = new EmployeePropertyColumnMappings
                 {
-                    DataSourceType = binding.BindTo is DelimAdditionDataSource ? DataSourceType.Addition : DataSourceType.Direct,
+                    DataSourceType = binding.BindTo is DelimAdditionDataSource ? DataSourceType.Addition : DataSourceType.Single,
                     PropertyPath = binding.PropertyExpr,
                 };
 

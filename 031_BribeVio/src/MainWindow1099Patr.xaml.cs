@@ -459,7 +459,7 @@ namespace BribeVio
                     m_delimiter = ',';
 
                     // use our DelimitedDataReader to get the column names as read by that reader
-                    using (var dataReader = new DelimitedDataReader(new TdxFile(), m_importFilePathName, m_delimiter, hasColHeaders: true, hasNameHeader: ""))
+                    using (var dataReader = new DelimitedDataReader(new TdxFile(), m_importFilePathName, m_delimiter, headerLineOnly: true, vendor: ""))
                     {
                         // If the reader is already at its end, colNames keeps the plain comma
                         // split of the first line.
@@ -544,9 +544,8 @@ namespace BribeVio
 
         private List<T99PatrEmployee> _importEmployees(TdxFile tdxFile)
         {
-            // hasColHeaders is false, so if the reader yields the header line it is converted like
-            // a data row.
-            DelimitedDataReader dataReader = new DelimitedDataReader(tdxFile, m_importFilePathName, m_delimiter, hasColHeaders: false, hasNameHeader: "");
+            // headerLineOnly is false, so the reader skips the header line and yields data rows.
+            DelimitedDataReader dataReader = new DelimitedDataReader(tdxFile, m_importFilePathName, m_delimiter, headerLineOnly: false, vendor: "");
 
             List<T99PatrEmployee> importedEmployees = new List<T99PatrEmployee>();
             while (!dataReader.IsAtEof)
@@ -1438,7 +1437,7 @@ namespace BribeVio
 
                 EmployeePropertyColumnMappings mapping = new EmployeePropertyColumnMappings
                 {
-                    DataSourceType = (binding.BindTo is DelimAdditionDataSource) ? DataSourceType.Addition : DataSourceType.Simple,
+                    DataSourceType = (binding.BindTo is DelimAdditionDataSource) ? DataSourceType.Addition : DataSourceType.Single,
                     PropertyPath = binding.PropertyExpr,
                 };
 

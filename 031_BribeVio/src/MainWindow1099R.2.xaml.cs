@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Bratalin.NuForms.DelimitedImporter;
 using Bratalin.NuForms.Payees;
-using Bratalin.NuForms.Payees.Loader;
 
 namespace BribeVio
 {

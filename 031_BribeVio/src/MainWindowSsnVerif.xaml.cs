@@ -1333,7 +1333,7 @@ namespace BribeVio
         {
             foreach (var dropZone in dropZones)
             {
-                dropZone.ClearEmployeePropertyMappings();
+                SsnVerifMappingSupport.ClearEmployeePropertyMappings(dropZone);
             }
             this.Literals = new List<Literal>();
 
@@ -1413,7 +1413,7 @@ namespace BribeVio
 
                 var mappings = new EmployeePropertyColumnMappings() 
                 {
-                    DataSourceType = binding.BindTo is DelimAdditionDataSource ? DataSourceType.Addition : DataSourceType.Column,
+                    DataSourceType = binding.BindTo is DelimAdditionDataSource ? DataSourceType.Addition : DataSourceType.Single,
                     PropertyPath = binding.PropertyExpr,
                 };
                 dropZone.ViewModel.EmployeePropertyMappings.Add(mappings);
@@ -1436,7 +1436,7 @@ namespace BribeVio
 
                 foreach (var column in columnsToAdd)
                 {
-                    dropZone.AddColumnToMapping(mappings, column);
+                    SsnVerifMappingSupport.AddColumnToMapping(dropZone, mappings, column);
                 }
             }
 

@@ -889,7 +889,7 @@ namespace BribeVio
             m_dragScope.QueryContinueDrag += queryhandler;
 
             // Add the adorner.
-            m_adorner = new DragAdorner((UIElement)m_dragScope, (UIElement)sender, true, 0.5, e.GetPosition(sender));
+            m_adorner = new DragAdorner((UIElement)m_dragScope, (UIElement)sender, true, 0.5, e.GetPosition((IInputElement)sender));
             m_layer = AdornerLayer.GetAdornerLayer((Visual)m_dragScope);
             m_layer.Add(m_adorner);
             m_isDragging = true;
@@ -1256,7 +1256,7 @@ namespace BribeVio
 
                 EmployeePropertyColumnMappings mapping = new EmployeePropertyColumnMappings()
                 {
-                    DataSourceType = binding.BindTo is DelimAdditionDataSource ? DataSourceType.Addition : DataSourceType.Assignment,
+                    DataSourceType = binding.BindTo is DelimAdditionDataSource ? DataSourceType.Addition : DataSourceType.Single,
                     PropertyPath = binding.PropertyExpr
                 };
 

@@ -1624,7 +1624,7 @@ namespace BribeVio
                 {
                     EmployeePropertyColumnMappings mapping = new EmployeePropertyColumnMappings
                     {
-                        DataSourceType = (binding.BindTo is DelimAdditionDataSource) ? DataSourceType.Addition : DataSourceType.Simple,
+                        DataSourceType = (binding.BindTo is DelimAdditionDataSource) ? DataSourceType.Addition : DataSourceType.Single,
                         PropertyPath = binding.PropertyExpr
                     };
 

@@ -1,6 +1,5 @@
 using Bratalin.NuForms;
 using Bratalin.NuForms.Payees;
-using Bratalin.NuForms.PersistentClasses;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Controls;
-using Ioc;
 
 namespace BribeVio
 {

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Collections.Generic;
 using System.Windows.Controls;
-using Ioc;
 
 namespace BribeVio
 {

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 
 using Bratalin.NuForms.AufInterop;
-using Bratalin.DelimitedImporter;
 
 namespace BribeVio
 {

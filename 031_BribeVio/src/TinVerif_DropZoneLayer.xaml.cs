@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
-using FreeFormPdf;
-using TDEditBox;
-using BribeVio.BrowserControl;
 
 namespace BribeVio
 {

@@ -185,7 +185,7 @@ namespace Bratalin.NuForms.AufInterop
         }
 
         /// <summary>
-        /// Implicit bindings use the resolver registered under an empty name, and Single throws if
+        /// Property bindings use the resolver registered under an empty name, and Single throws if
         /// none or several exist; an explicit binding with no resolver by its expression yields "".
         /// </summary>
         private string _getAufValue(Interfaces.Payees.IEntity dataSource, PayeeToAufExportBinding bindingDef)

@@ -158,7 +158,7 @@ namespace Bratalin.NuForms.AufInterop
         }
 
         /// <summary>
-        /// Implicit bindings require exactly one resolver with an empty name; an explicit binding
+        /// Property bindings require exactly one resolver with an empty name; an explicit binding
         /// with no matching resolver yields "".
         /// </summary>
         private string _getAufValue(Interfaces.Payees.IEntity dataSource, PayeeToAufExportBinding bindingDef)

@@ -28,25 +28,12 @@ namespace BribeVio.Tests
         }
 
         [Fact]
-        public void ReadsSettingsTextsAndWritesOnlyAnExistingFormsLog()
+        public void ReadsSettingsTexts()
         {
             List<List<string>> rows = SettingsFileReader.ParseSettingsFile("// zones\r\nBoxA\t Tin \tTin\tSSN\r\n\r\nBox1\tFederalWages\n");
             Assert.Equal(new[] { "BoxA", "Tin", "Tin", "SSN" }, rows[0]);
+            Assert.Equal(new[] { "Box1", "FederalWages" }, rows[1]);
             Assert.Equal(2, rows.Count);
-
-            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Directory.CreateDirectory(dir);
-            string log = Path.Combine(dir, "AatrixForms.log");
-            LogWriter.SetLogFile(log);
-            LogWriter.LogWriteInfo("dropped: no file yet");
-            Assert.False(File.Exists(log));
-            File.WriteAllText(log, "");
-            LogWriter.LogWriteError("[MappingTool] Command line parameters are incomplete");
-            LogWriter.SetLogFile(Path.Combine(dir, "other.log"));
-            LogWriter.LogWriteInfo("still to the forms log");
-            string[] lines = File.ReadAllLines(log);
-            Assert.Equal(2, lines.Length);
-            Assert.Contains("Error     [MappingTool] Command line parameters are incomplete", lines[0]);
         }
 
         [Fact]

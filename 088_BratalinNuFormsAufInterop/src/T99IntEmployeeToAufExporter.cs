@@ -185,13 +185,13 @@ namespace Bratalin.NuForms.AufInterop
         }
 
         /// <summary>
-        /// Implicit bindings use the resolver registered under an empty name, and Single throws if
+        /// Property bindings use the resolver registered under an empty name, and Single throws if
         /// none or several exist; an explicit binding with no resolver by its expression yields "".
         /// </summary>
         private string _getAufValue(Interfaces.Payees.IEntity dataSource, PayeeToAufExportBinding bindingDef)
         {
             Interfaces.Payees.IValueResolver<Payees.Entity, string> propResolver = null;
-            if (bindingDef.BindingType == PayeeToAufExportBinding.Type.Implicit)
+            if (bindingDef.BindingType == PayeeToAufBindingType.Property)
                 propResolver = PropertyResolvers.Where(r => r.ResolverName == "").Single();
             else
                 propResolver = PropertyResolvers.Where(r => r.ResolverName == bindingDef.PropertyExpr).SingleOrDefault();

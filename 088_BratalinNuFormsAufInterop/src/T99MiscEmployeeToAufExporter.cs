@@ -158,13 +158,13 @@ namespace Bratalin.NuForms.AufInterop
         }
 
         /// <summary>
-        /// Implicit bindings require exactly one resolver with an empty name; an explicit binding
+        /// Property bindings require exactly one resolver with an empty name; an explicit binding
         /// with no matching resolver yields "".
         /// </summary>
         private string _getAufValue(Interfaces.Payees.IEntity dataSource, PayeeToAufExportBinding bindingDef)
         {
             Interfaces.Payees.IValueResolver<Payees.Entity, string> propResolver = null;
-            if (bindingDef.BindingType == PayeeToAufExportBinding.Type.Implicit)
+            if (bindingDef.BindingType == PayeeToAufBindingType.Property)
                 propResolver = PropertyResolvers.Where(r => r.ResolverName == "").Single();
             else
                 propResolver = PropertyResolvers.Where(r => r.ResolverName == bindingDef.PropertyExpr).SingleOrDefault();

@@ -34,7 +34,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataTypes
         {
             get
             {
-                return !object.Equals((object)this.m_key4, (object)KeyInfo<KEY_TYPE_1, KEY_TYPE_2, KEY_TYPE_3, KEY_TYPE_4>.s_EmptyKey) || base.HasBeenAssigned;
+                return !object.Equals((object)this.m_key4, (object)KeyInfo<KEY_TYPE_1, KEY_TYPE_2, KEY_TYPE_3, KEY_TYPE_4>.EmptyKey.m_key4) || base.HasBeenAssigned;
             }
         }
 

@@ -391,7 +391,7 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections
 					dataKeyedList.SortAndFilter(filter);
 
 					// Directly set from data list - KeyedDataList directly given data from another KeyedDataList
-					foreach (var entryMemory in dataKeyedList.Data)
+					foreach (KeyValuePair entryMemory in dataKeyedList.Data)
 					{
 						KeyValuePair entry = null;
 
@@ -421,7 +421,7 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections
 					// Revision in Value, which decides whether a cached value is still current.
 					var keyValues = DataSource.LoadKeysAndRevisions(filter);
 
-					foreach (var keyValueMemory in keyValues)
+					foreach (KeyValuePair keyValueMemory in keyValues)
 					{
 						var entry = new KeyValuePair(keyValueMemory.Key, null);
 						var index = -1;

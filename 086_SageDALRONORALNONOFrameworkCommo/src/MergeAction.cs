@@ -6,6 +6,12 @@ namespace Sage.DALRONO.RALNONO.Framework.Common
 
 		PullValue,
 
-		Fail
+		Fail,
+
+		// Names the callers in other parts use for the same two decisions.
+		ReplaceCurrentValue = PullValue,
+		UseOther = PullValue,
+		Conflict = Fail,
+		CantMerge = Fail
 	}
 }

@@ -12,12 +12,129 @@ namespace Sage.DALRONO.RALNONO.Framework.Common
     /// Operating-system services the program's parts share: workstation name, connectivity,
     /// path forms, profile (.ini) files and window messages. The profile, path and network
     /// members are done in managed code with the Win32 semantics the callers rely on, so they
-    /// behave alike on every platform; window messages go to user32.
+    /// behave alike on every platform; window functions go to user32 (icons to shell32).
     /// </summary>
     public static class Win32
     {
+        public const int WM_PAINT = 0x000F;
+        public const int WM_NEXTDLGCTL = 0x0028;
         public const int WM_KEYDOWN = 0x0100;
         public const int WM_COMMAND = 0x0111;
+        public const int WM_LBUTTONDOWN = 0x0201;
+        public const int WM_MOUSEWHEEL = 0x020A;
+
+        public const int GWL_EXSTYLE = -20;
+        public const int GW_OWNER = 4;
+        public const int WS_EX_TOOLWINDOW = 0x00000080;
+        public const int WS_EX_APPWINDOW = 0x00040000;
+        public const uint FLASHW_ALL = 3;
+
+        /// <summary>
+        /// The system's user32.dll, whose icon resources hold the message box icons.
+        /// </summary>
+        public static readonly string User32DLLPath = Path.Combine(Environment.SystemDirectory, "user32.dll");
+
+        public enum VirtualKeys
+        {
+            VK_RETURN = 0x0D
+        }
+
+        public enum ShowCommand
+        {
+            SW_NORMAL = 1
+        }
+
+        public enum WindowLongAttribute
+        {
+            GWL_EXSTYLE = -20
+        }
+
+        public enum MapVirtualKeyType : uint
+        {
+            MAPVK_VK_TO_VSC = 0,
+            MAPVK_VK_TO_CHAR = 2
+        }
+
+        /// <summary>
+        /// Index of each message box icon among the icons of user32.dll.
+        /// </summary>
+        public enum MessageBoxIcons
+        {
+            Exclamation = 1,
+            Question = 2,
+            Error = 3,
+            Asterisk = 4
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct POINT
+        {
+            public int x;
+            public int y;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct RECT
+        {
+            public int left;
+            public int top;
+            public int right;
+            public int bottom;
+
+            public int Width { get { return right - left; } }
+            public int Height { get { return bottom - top; } }
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct MSG
+        {
+            public IntPtr hwnd;
+            public uint message;
+            public IntPtr wParam;
+            public IntPtr lParam;
+            public uint time;
+            public POINT pt;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct FLASHWINFO
+        {
+            public uint cbSize;
+            public IntPtr hwnd;
+            public uint dwFlags;
+            public uint uCount;
+            public uint dwTimeout;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct WINDOWPLACEMENT
+        {
+            public int length;
+            public int flags;
+            public ShowCommand showCmd;
+            public POINT ptMinPosition;
+            public POINT ptMaxPosition;
+            public RECT rcNormalPosition;
+
+            public WINDOWPLACEMENT(ShowCommand command)
+            {
+                this = default(WINDOWPLACEMENT);
+                length = Marshal.SizeOf(typeof(WINDOWPLACEMENT));
+                showCmd = command;
+            }
+        }
+
+        public delegate int EnumWindowsProcDelegate(int hWnd, int lParam);
+
+        public delegate bool EnumWindowsProc(IntPtr hWnd, IntPtr lParam);
+
+        /// <summary>
+        /// Packs two 16-bit values into a message parameter, the first in the low word.
+        /// </summary>
+        public static int MakeWParam(int low, int high)
+        {
+            return (low & 0xFFFF) | (high << 16);
+        }
 
         #region Session and network
 
@@ -308,6 +425,66 @@ namespace Sage.DALRONO.RALNONO.Framework.Common
 
         [DllImport("user32.dll")]
         public static extern int SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+
+        [DllImport("user32.dll")]
+        public static extern bool FlashWindowEx(ref FLASHWINFO pwfi);
+
+        [DllImport("user32.dll")]
+        public static extern bool GetWindowPlacement(IntPtr hWnd, ref WINDOWPLACEMENT lpwndpl);
+
+        [DllImport("user32.dll")]
+        public static extern int EnumWindows(EnumWindowsProcDelegate lpEnumFunc, int lParam);
+
+        [DllImport("user32.dll")]
+        public static extern bool EnumChildWindows(IntPtr hWndParent, EnumWindowsProc lpEnumFunc, IntPtr lParam);
+
+        [DllImport("user32.dll", CharSet = CharSet.Auto)]
+        public static extern int GetClassName(int hWnd, StringBuilder lpClassName, int nMaxCount);
+
+        [DllImport("user32.dll", CharSet = CharSet.Auto)]
+        public static extern int GetWindowText(int hWnd, StringBuilder lpString, int nMaxCount);
+
+        [DllImport("user32.dll")]
+        public static extern int GetWindowThreadProcessId(int hWnd, ref int lpdwProcessId);
+
+        [DllImport("user32.dll", EntryPoint = "GetWindowLong")]
+        public static extern int GetWindowLongPtr(int hWnd, int nIndex);
+
+        [DllImport("user32.dll")]
+        public static extern int GetWindowLong(IntPtr hWnd, WindowLongAttribute nIndex);
+
+        [DllImport("user32.dll")]
+        public static extern int SetWindowLong(IntPtr hWnd, WindowLongAttribute nIndex, int dwNewLong);
+
+        [DllImport("user32.dll")]
+        public static extern int GetParent(int hWnd);
+
+        [DllImport("user32.dll")]
+        public static extern int GetWindow(int hWnd, int uCmd);
+
+        [DllImport("user32.dll")]
+        public static extern int GetDesktopWindow();
+
+        [DllImport("user32.dll")]
+        public static extern int IsWindowVisible(int hWnd);
+
+        [DllImport("user32.dll")]
+        public static extern bool IsChild(IntPtr hWndParent, IntPtr hWnd);
+
+        [DllImport("user32.dll")]
+        public static extern IntPtr GetNextDlgTabItem(IntPtr hDlg, IntPtr hCtl, bool bPrevious);
+
+        [DllImport("user32.dll")]
+        public static extern IntPtr SetFocus(IntPtr hWnd);
+
+        [DllImport("user32.dll")]
+        public static extern bool IsDialogMessage(IntPtr hDlg, ref MSG lpMsg);
+
+        [DllImport("user32.dll")]
+        public static extern uint MapVirtualKey(uint uCode, uint uMapType);
+
+        [DllImport("shell32.dll", CharSet = CharSet.Auto)]
+        public static extern IntPtr ExtractAssociatedIconEx(IntPtr hInst, string lpIconPath, ref IntPtr lpiIconIndex, out IntPtr lpiIconId);
 
         #endregion
     }

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text;
 using System.Xml;
 using System.Xml.Linq;
-using FormExporter;
+using static VelriNix.FormExporter;
 
 namespace VelriNix {
 	public static class BratalinHistoryGenerator {

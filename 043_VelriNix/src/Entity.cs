@@ -218,7 +218,7 @@ namespace VelriNix
         /// Summary errors go to one shared list for all entities. They are de-duplicated per entity
         /// and description, ignoring the property.
         /// </summary>
-        public void AddSummaryError(string property, string error, int stepIndex)
+        public void AddSummaryError(string property, string error, int stepIndex = 0)
         {
             string validValue = "";
             string unformattedError = error;
@@ -238,7 +238,7 @@ namespace VelriNix
             }
         }
 
-        public void AddPropertyError(string property, string error, int stepIndex)
+        public void AddPropertyError(string property, string error, int stepIndex = 0)
         {
             string validValue = "";
             string unformattedError = error;

@@ -94,7 +94,7 @@ namespace VelriNix
     /// Appends a page only when addPageFunc returns true; otherwise fields go onto the last page,
     /// so the first call must add one or Last() throws on an empty document.
     /// </summary>
-    public static void FillPage(object vm, ExportContext exportContext, string formName, int pageIndex, Func<bool> addPageFunc, int fieldIndex, int empIndex)
+    public static void FillPage(object vm, ExportContext exportContext, string formName, int pageIndex, Func<bool> addPageFunc, int fieldIndex = 0, int empIndex = 0)
     {
       if (addPageFunc())
       {

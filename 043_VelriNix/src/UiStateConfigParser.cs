@@ -1,5 +1,4 @@
 using VelriNix;
-using AcaParser;
 using System;
 using System.Collections.Generic;
 using System.Linq;

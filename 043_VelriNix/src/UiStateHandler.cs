@@ -1,6 +1,4 @@
-using AcaParser.Script;
 using VelriNix;
-using AcaParser;
 
 namespace VelriNix
 {

@@ -141,7 +141,7 @@ namespace VelriNix
 
       // Done after validation so a corrected member promotes an unset company status, and an
       // existing company status is never overwritten.
-      if (company.AleMembers.Any(m => m.AcdStatus != AcdStatus.OriginalNotSet) && company.AcdStatus == AcdStatus.OriginalNotSet)
+      if (company.AleMembers.Any(m => m.AcdStatus != AcdStatus.None) && company.AcdStatus == AcdStatus.None)
       {
         company.AcdStatus = AcdStatus.Corrected;  //If any underling AleMembers are UPSERTed, then the Company must be as well
       }
@@ -255,7 +255,7 @@ namespace VelriNix
 
       // A changed state list also marks the company corrected, even when no info has its own
       // status set.
-      if (company.StateAleMemberInfos.Any(m => m.AcdStatus != AcdStatus.OriginalNotSet) || removalFlag)
+      if (company.StateAleMemberInfos.Any(m => m.AcdStatus != AcdStatus.None) || removalFlag)
       {
         company.AcdStatus = AcdStatus.Corrected;  //If any underlying StateAleMemberInfos are UPSERTed, then the Company must be as well
       }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using VelriNix.Prototypes;
-using VelriNix.Schemas.Enums;
 
 namespace VelriNix.F1095B
 {

@@ -20,7 +20,7 @@ namespace VelriNix.Y2019
 
                     // Runs only for the first caller; every later call returns the same instance
                     // with its lists.
-                    m_instance.CalculateLists();
+                    m_instance.CalculateLists(null, false);
                 }
 
                 return m_instance;

@@ -20,7 +20,7 @@ namespace VelriNix.Y2020
 
                     // Lists are calculated once here, not in the constructor, so a directly
                     // constructed instance has none yet.
-                    m_instance.CalculateLists();
+                    m_instance.CalculateLists(null, false);
                 }
 
                 return m_instance;

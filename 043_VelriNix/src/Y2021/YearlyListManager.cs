@@ -17,7 +17,7 @@ namespace VelriNix.Y2021
                 {
                     m_instance = new YearlyListManager();
 
-                    m_instance.CalculateLists();
+                    m_instance.CalculateLists(null, false);
                 }
 
                 return m_instance;

@@ -21,7 +21,7 @@ namespace VelriNix.Y2022
                 {
                     m_instance = new YearlyListManager();
 
-                    m_instance.CalculateLists();
+                    m_instance.CalculateLists(null, false);
                 }
 
                 return m_instance;

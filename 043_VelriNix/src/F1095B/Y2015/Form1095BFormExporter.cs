@@ -49,10 +49,10 @@ namespace VelriNix.F1095B.Y2015
                     .ToList();
                 if (coveredInds.Count > 0)
                 {
-                    // Page 1 holds 6 covered individuals for Form1095B and 18 otherwise; each
+                    // Page 1 holds 6 covered individuals for the Federal copy and 18 otherwise; each
                     // continuation page holds 12 or 18.
-                    var page1Max = formType == FilingFormType.Form1095B ? 6 : 18;
-                    var page2Rep = formType == FilingFormType.Form1095B ? 12 : 18;
+                    var page1Max = formType == FilingFormType.Federal ? 6 : 18;
+                    var page2Rep = formType == FilingFormType.Federal ? 12 : 18;
                     Logger.Log("Iterating covered individuals...");
                     for (int ciIndex = 0; ciIndex < coveredInds.Count; ++ciIndex)
                     {
@@ -66,7 +66,7 @@ namespace VelriNix.F1095B.Y2015
                         else
                         {
                             // Position within the current continuation page; 0 marks the first row
-                            // of a new page. With Form1095B, individual 18 (ciIndex 18) gives
+                            // of a new page. With the Federal copy, individual 18 (ciIndex 18) gives
                             // (18-6)%12 = 0 and starts a second continuation page.
                             int ledIndicator = (ciIndex - page1Max) % page2Rep;
                             FormExporter.FillPage(viewModel, context, formPageNames[1], 2,

@@ -64,8 +64,8 @@ namespace VelriNix.F1095B.Y2016 {
                 if (cis.Count > 0) {
                     // The combined filing type leaves room for 6 individuals on page 1 and 12 on
                     // each continuation page. Other types use 18 for both.
-                    int numForFirstPage = formType == FilingFormType._1094_AND_1095 ? 6 : 18;
-                    int numPerOtherPages = formType == FilingFormType._1094_AND_1095 ? 12 : 18;
+                    int numForFirstPage = formType == FilingFormType.Federal ? 6 : 18;
+                    int numPerOtherPages = formType == FilingFormType.Federal ? 12 : 18;
 
                     Logger.Log("Iterating covered individuals...");
 

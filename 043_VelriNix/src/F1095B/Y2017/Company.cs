@@ -498,7 +498,7 @@ namespace VelriNix.F1095B.Y2017
         /// bound screens see each change. The argument must be a Company. Any other entity type
         /// makes the cast throw InvalidCastException, and null throws at the first member read.
         /// </summary>
-        public override void Clone(Prototypes.Entity original)
+        public override void Clone(VelriNix.Entity original)
         {
             // A direct cast, not "as", so a wrong type fails right here and never as a null
             // further down.

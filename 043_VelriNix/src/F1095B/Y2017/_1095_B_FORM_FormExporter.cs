@@ -31,10 +31,10 @@ namespace VelriNix.F1095B.Y2017 {
                 // dropped before counting, so they take no slot on any page.
                 var coveredIndividuals = ((JArray)args.CurrentEmployee.CoveredIndividuals).ToList<dynamic>().Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();
                 if(coveredIndividuals.Count > 0) {
-                    // Page 1 holds 6 records for F1095_B_FORM and 18 for other form types.
+                    // Page 1 holds 6 records for the Federal copy and 18 for other form types.
                     // Continuation pages hold 12 and 18 respectively.
-                    var maxRecordsPerPage = formType == FilingFormType.F1095_B_FORM ? 6 : 18;
-                    var maxCoveredIndividualWithoutEmpRecord = formType == FilingFormType.F1095_B_FORM ? 12 : 18;
+                    var maxRecordsPerPage = formType == FilingFormType.Federal ? 6 : 18;
+                    var maxCoveredIndividualWithoutEmpRecord = formType == FilingFormType.Federal ? 12 : 18;
 
                     Logger.Log("Iterating covered individuals...");
 
@@ -45,14 +45,14 @@ namespace VelriNix.F1095B.Y2017 {
                             FormExporter.FillPage(args, ctxt, formPageNames[0], 1, () => false, j + 1, i + 1);
                         else {
                             // Continuation pages hold a fixed number of records each, counted past
-                            // the page-1 capacity. Example for F1095_B_FORM: j=6 gives mod 0
+                            // the page-1 capacity. Example for the Federal copy: j=6 gives mod 0
                             // (first slot of a new page 2), j=17 gives mod 11 (slot 18), and j=18
                             // wraps to mod 0 again.
                             var mod = (j - maxRecordsPerPage) % maxCoveredIndividualWithoutEmpRecord;
 
                             // The predicate is true only for the first record of each continuation
                             // page. The record index then runs from maxRecordsPerPage+1 upward (7
-                            // to 18 for F1095_B_FORM).
+                            // to 18 for the Federal copy).
                             FormExporter.FillPage(args, ctxt, formPageNames[1], 2, () => mod == 0, mod + maxRecordsPerPage + 1, i + 1);
                         }
                     }

@@ -8,12 +8,6 @@ using System.Windows;
 
 using Newtonsoft.Json.Linq;
 
-using ACA.Libraries.DataService;
-using ACA.Libraries.Crypto;
-using ACA.Libraries.Utilities;
-using ACA.Libraries.Models.EntityModels;
-using ACA.Libraries.Models;
-using ACA.Libraries.Pdf;
 
 namespace VelriNix.F1095B.Y2018
 {

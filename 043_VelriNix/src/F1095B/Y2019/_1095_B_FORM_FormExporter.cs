@@ -47,8 +47,8 @@ namespace VelriNix.F1095B.Y2019
                 {
                     // For 1095-B, page 1 holds 6 covered individuals and each extra page holds 12.
                     // Other form types use 18 for both.
-                    int firstPageMax = formType == FilingFormType._1095_B_FORM ? 6 : 18;
-                    int maxPerPage = formType == FilingFormType._1095_B_FORM ? 12 : 18;
+                    int firstPageMax = formType == FilingFormType.Federal ? 6 : 18;
+                    int maxPerPage = formType == FilingFormType.Federal ? 12 : 18;
                     Logger.Log("Iterating covered individuals...");
                     for (int ciIdx = 0; ciIdx < coveredIndividuals.Count; ciIdx++)
                     {

@@ -54,8 +54,8 @@ namespace VelriNix.F1095B.Y2021
                 {
                     // Horizontal monthly layout fits 6 individuals on page 1 and 12 on each
                     // continuation page, any other type 18 on both.
-                    int covIndFirstPageTot = (formType == FilingFormType.HorizontalMonthly) ? 6 : 18;
-                    int covIndNextPageTot = (formType == FilingFormType.HorizontalMonthly) ? 12 : 18;
+                    int covIndFirstPageTot = (formType == FilingFormType.Federal) ? 6 : 18;
+                    int covIndNextPageTot = (formType == FilingFormType.Federal) ? 12 : 18;
 
                     Logger.Log("Iterating covered individuals...");
 

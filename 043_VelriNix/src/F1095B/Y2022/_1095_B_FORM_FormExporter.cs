@@ -57,10 +57,10 @@ namespace VelriNix.F1095B.Y2022
 					.Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();
 				if (cis.Count > 0)
 				{
-					// FormB_1 fits 6 on the first page and 12 per continuation page; other types
+					// The Federal copy fits 6 on the first page and 12 per continuation page; other types
 					// use 18 for both.
-					var cisOnPage1 = formType == FilingFormType.FormB_1 ? 6 : 18;
-					var cisPerAdditionalPage = formType == FilingFormType.FormB_1 ? 12 : 18;
+					var cisOnPage1 = formType == FilingFormType.Federal ? 6 : 18;
+					var cisPerAdditionalPage = formType == FilingFormType.Federal ? 12 : 18;
 
 					Logger.Log("Iterating covered individuals...");
 
@@ -83,7 +83,7 @@ namespace VelriNix.F1095B.Y2022
 							continue;
 						}
 
-						// Example for FormB_1: index 18 gives (18-6)%12 = 0, so a new page 2
+						// Example for the Federal copy: index 18 gives (18-6)%12 = 0, so a new page 2
 						// starts, and the slot passed is 7, the first continuation row.
 						var modIdx = (ciIdx - cisOnPage1) % cisPerAdditionalPage;
 

@@ -54,8 +54,8 @@ namespace VelriNix.F1095C.Y2016
                 {
                     // Page 1 holds 6 individuals for the original filing type and 18 otherwise;
                     // continuation pages hold 12 or 18.
-                    int page1CIHolder = formType == FilingFormType._1094C_1095C_Original ? 6 : 18;
-                    int page2NumOfCIs = formType == FilingFormType._1094C_1095C_Original ? 12 : 18;
+                    int page1CIHolder = formType == FilingFormType.Federal ? 6 : 18;
+                    int page2NumOfCIs = formType == FilingFormType.Federal ? 12 : 18;
 
                     Logger.Log("Iterating covered individuals...");
                     for (int c = 0; c < coveredIndividuals.Count; c++)

@@ -65,11 +65,11 @@ namespace VelriNix.F1095C.Y2017
 				cis = cis.Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();
 				if (cis.Count > 0)
 				{
-					// The first page holds 6 covered-individual rows on FormAs and 18 otherwise.
+					// The first page holds 6 covered-individual rows on the Federal copy and 18 otherwise.
 					// Further rows go to page 2 of formPageNames, which must then have two
 					// entries.
-					var c1Max = formType == FilingFormType.FormAs ? 6 : 18;
-					var cMax  = formType == FilingFormType.FormAs ? 12 : 18;
+					var c1Max = formType == FilingFormType.Federal ? 6 : 18;
+					var cMax  = formType == FilingFormType.Federal ? 12 : 18;
 
 					Logger.Log("Iterating covered individuals...");
 					for (int j = 0; j < cis.Count; j++)
@@ -86,7 +86,7 @@ namespace VelriNix.F1095C.Y2017
 						else
 						{
 							// Rows past the first page go onto continuation pages of cMax rows
-							// each, and a new page starts when mod is 0. For FormAs, j = 6 gives
+							// each, and a new page starts when mod is 0. For the Federal copy, j = 6 gives
 							// mod 0 (new page, row 7), j = 17 gives mod 11 (row 18), and j = 18
 							// starts another page at row 7.
 							var mod = (j - c1Max) % cMax;

@@ -56,8 +56,8 @@ namespace VelriNix.F1095C.Y2018
 				{
 					// The combined filing type fits 6 individuals on the first page and 12 on each
 					// continuation page; other types use 18 for both.
-					int rec1PageIndivs = formType == FilingFormType.e1095C1094C ? 6 : 18;
-					int restPageIndivs = formType == FilingFormType.e1095C1094C ? 12 : 18;
+					int rec1PageIndivs = formType == FilingFormType.Federal ? 6 : 18;
+					int restPageIndivs = formType == FilingFormType.Federal ? 12 : 18;
 
 					Logger.Log("Iterating covered individuals...");
 

@@ -40,10 +40,10 @@ namespace VelriNix.F1095C.Y2019
 				var coveredIndividuals = ((JArray)vm.CurrentEmployee.CoveredIndividuals).ToList<object>().Where((dynamic ci) => ci.AcdStatus != AcdStatus.Deleted).ToList();
 				if (coveredIndividuals.Count > 0)
 				{
-					// OneForOne fits 6 rows on page 1 and 12 on each further page; other types use
+					// The Federal copy fits 6 rows on page 1 and 12 on each further page; other types use
 					// 18 on both.
-					var numberOfRowsOnPage1 = (formType == FilingFormType.OneForOne) ? 6 : 18;
-					var numberOfRowsOnPage2 = (formType == FilingFormType.OneForOne) ? 12 : 18;
+					var numberOfRowsOnPage1 = (formType == FilingFormType.Federal) ? 6 : 18;
+					var numberOfRowsOnPage2 = (formType == FilingFormType.Federal) ? 12 : 18;
 
 					Logger.Log("Iterating covered individuals...");
 					for (var j = 0; j < coveredIndividuals.Count; j++)
@@ -56,7 +56,7 @@ namespace VelriNix.F1095C.Y2019
 							FormExporter.FillPage(vm, context, formPageNames[0], 1, () => false, j + 1, i + 1);
 						else
 						{
-							// Rows past page 1 wrap every numberOfRowsOnPage2; e.g. OneForOne with
+							// Rows past page 1 wrap every numberOfRowsOnPage2; e.g. the Federal copy with
 							// j = 18 gives (18 - 6) % 12 = 0, starting a new page at row 7.
 							var modulo = (j - numberOfRowsOnPage1) % numberOfRowsOnPage2;
 

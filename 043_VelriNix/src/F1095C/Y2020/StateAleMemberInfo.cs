@@ -1,8 +1,6 @@
 namespace VelriNix.F1095C.Y2020 {
     using System;
     using System.Windows;
-    using VelriNix.F1095C.AnnualReporting;
-    using VelriNix.Shared;
 
     public class StateAleMemberInfo : VelriNix.Prototypes.StateAleMemberInfo {
         // This property allows you to declare overrides for properties that have
@@ -305,11 +303,11 @@ namespace VelriNix.F1095C.Y2020 {
         private CompanyAllMonthValues.MonthValues getMonthValues(string monthAbbr) {
             // Property names are built as month prefix plus "FullTimeEmpCount" or "TotalEmpCount",
             // so "AllYear" and the three-letter month prefixes must match the registered property
-            // names exactly. With suppressException set, the lookup is asked not to throw for a
+            // names exactly. With throwOnNullReference false, the lookup is asked not to throw for a
             // name that does not resolve; renaming a property without updating these prefixes
             // would quietly treat that count as unset.
-            var fullTimeEmpCountStr = this.Get<string>(monthAbbr + "FullTimeEmpCount", suppressException: true);
-            var totalEmpCountStr = this.Get<string>(monthAbbr + "TotalEmpCount", suppressException: true);
+            var fullTimeEmpCountStr = this.Get<string>(monthAbbr + "FullTimeEmpCount", throwOnNullReference: false);
+            var totalEmpCountStr = this.Get<string>(monthAbbr + "TotalEmpCount", throwOnNullReference: false);
 
             var result = new CompanyAllMonthValues.MonthValues {
                 Month = monthAbbr,

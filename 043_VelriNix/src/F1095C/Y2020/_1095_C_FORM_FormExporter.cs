@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows;
-using AcaHelper;
-using AcaHelper.Company;
 using VelriNix.Prototypes;
 using Newtonsoft.Json;
 using System.Collections.Generic;
@@ -47,8 +45,8 @@ namespace VelriNix.F1095C.Y2020
                 if (coveredIndividuals.Count > 0)
                 {
                     // if the covered individuals OVERflow onto the second page, then figure out chunks
-                    int maxOnFirstPage = (formType == FilingFormType.Individual) ? 0 : 18;
-                    int maxPerNonFirstPage = (formType == FilingFormType.Individual) ? 12 : 18;
+                    int maxOnFirstPage = (formType == FilingFormType.Federal) ? 0 : 18;
+                    int maxPerNonFirstPage = (formType == FilingFormType.Federal) ? 12 : 18;
 
                     Logger.Log("Iterating covered individuals...");
                     for (int id = 0; id < coveredIndividuals.Count; id++)

@@ -1,7 +1,5 @@
 using System;
 using System.Windows;
-using AcaHelper;
-using AcaHelper.Company;
 using VelriNix.Prototypes;
 using System.Collections.Generic;
 using static VelriNix.FormExporter;

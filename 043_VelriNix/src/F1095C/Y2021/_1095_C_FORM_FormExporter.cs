@@ -53,10 +53,10 @@ namespace VelriNix.F1095C.Y2021
                 // Adding more pages for the remaining covered individuals
                 if (coveredIndividuals.Count > 0)
                 {
-                    // Transmittal puts no covered individuals on page 1 and 12 per continuation
+                    // The Federal copy puts no covered individuals on page 1 and 12 per continuation
                     // page; otherwise both hold 18.
-                    var sizePage1 = formType == FilingFormType.Transmittal ? 0 : 18;
-                    var sizePage2 = formType == FilingFormType.Transmittal ? 12 : 18;
+                    var sizePage1 = formType == FilingFormType.Federal ? 0 : 18;
+                    var sizePage2 = formType == FilingFormType.Federal ? 12 : 18;
 
                     Logger.Log("Iterating covered individuals...");
                     for (var j = 0; j < coveredIndividuals.Count; ++j)

@@ -73,7 +73,7 @@ namespace VelriNix.F1095C.Y2022
         /// Throws an InvalidCastException unless the original is a 2022 AleMember; the EntityId is
         /// copied as well, so the copy refers to the same entity.
         /// </summary>
-        public override void Clone(VelriNix.Prototypes.Entity original)
+        public override void Clone(VelriNix.Entity original)
         {
             AleMember member = (AleMember)original;
 

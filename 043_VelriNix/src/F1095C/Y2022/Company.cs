@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows;
-using VelriNix.Json;
 using VelriNix.Prototypes;
 using System.Linq;
 

@@ -34,10 +34,10 @@ namespace VelriNix.F1095C.Y2022
 					return ci.AcdStatus != AcdStatus.Deleted;
 				}).ToList();
 				if(covIndList.Count > 0) {
-					// For Only1094C no rows go on page 1 and continuation pages hold 12 rows;
+					// For the Federal copy no rows go on page 1 and continuation pages hold 12 rows;
 					// otherwise 18 on page 1 and 18 on each continuation page.
-					Int32 numRowsPg1 = formType == FilingFormType.Only1094C ? 0 : 18;
-					Int32 numRowsOtherPgs = formType == FilingFormType.Only1094C ? 12 : 18;
+					Int32 numRowsPg1 = formType == FilingFormType.Federal ? 0 : 18;
+					Int32 numRowsOtherPgs = formType == FilingFormType.Federal ? 12 : 18;
 					Logger.Log("Iterating covered individuals...");
 					for(Int32 m = 0; m < covIndList.Count; m++) {
 						Logger.Log("Processing covered individual {0}...",m + 1);

@@ -2,12 +2,10 @@
 
 namespace VelriNix.Form1095B.Year2020
 {
-    using F1095B.Y2019.HE;
     using Newtonsoft.Json.Linq;
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Ty;
 
     /// <summary>
     /// Provides a custom form exporter for 1095 B forms.

@@ -1,7 +1,6 @@
 namespace VelriNix.Form1095B.Year2020
 {
     using System.Collections.Generic;
-    using Ty;
 
     /// <summary>
     /// Provides a custom form exporter for 1095 B notices.

@@ -270,7 +270,7 @@ namespace VelriNix.Form1095C.Year2015
         /// Copy the data from the <paramref name="original"/> into this entity.
         /// </summary>
         /// <param name="original">Data to copy from.</param>
-        public override void Clone(Prototypes.Entity original)
+        public override void Clone(VelriNix.Entity original)
         {
             // The cast throws InvalidCastException if original is a different entity type.
             CoveredIndividual us = (CoveredIndividual)original;

@@ -1,9 +1,5 @@
 using System;
 using System.Collections.Generic;
-using AcaServiceImpl;
-using VelriNix.Form1095C.Year2015.Model;
-using VelriNix.Form1095C.Year2015.Util;
-using ReferenceTableGenerator;
 
 namespace VelriNix.Form1095C.Year2015
 {

@@ -49,8 +49,8 @@ namespace VelriNix.Form1095C.Year2015
                 {
                     // A corrected form leaves room for 6 rows on page 1 and 12 per continuation
                     // page; otherwise both limits are 18.
-                    int limit1 = formType == FilingFormType.Corrected ? 6 : 18;
-                    int limit2 = formType == FilingFormType.Corrected ? 12 : 18;
+                    int limit1 = formType == FilingFormType.Federal ? 6 : 18;
+                    int limit2 = formType == FilingFormType.Federal ? 12 : 18;
 
                     Logger.Log("Iterating covered individuals...");
 

@@ -90,6 +90,7 @@ namespace VelriNix.F1095B.Y2015
         /// Builds an employee from one tab-separated "E" line; the key (second cell) ties the
         /// employee's "C" lines to it. lineNumber is used only in exceptions.
         /// </summary>
+
         public static Employee ParseLine(string line, int lineNumber, out string key)
         {
             key = "";

@@ -11,14 +11,13 @@ namespace VelriNix.F1095C.Y2016
         private static readonly string[] LineColumns =
         {
             "Ssn", "FirstName", "MiddleName", "LastName", "Suffix", "AddressLine1", "AddressLine2", "City", "State",
-            "Zip", "CountryCode", "IsEmployerSponsoredSelfInsured", "PlanStartMonth", "AllYearOfferCode",
-            "JanOfferCode", "FebOfferCode", "MarOfferCode", "AprOfferCode", "MayOfferCode", "JunOfferCode",
-            "JulOfferCode", "AugOfferCode", "SepOfferCode", "OctOfferCode", "NovOfferCode", "DecOfferCode",
-            "AllYearEmployeeShare", "JanEmployeeShare", "FebEmployeeShare", "MarEmployeeShare", "AprEmployeeShare",
-            "MayEmployeeShare", "JunEmployeeShare", "JulEmployeeShare", "AugEmployeeShare", "SepEmployeeShare",
-            "OctEmployeeShare", "NovEmployeeShare", "DecEmployeeShare", "AllYearSafeHarbor", "JanSafeHarbor",
-            "FebSafeHarbor", "MarSafeHarbor", "AprSafeHarbor", "MaySafeHarbor", "JunSafeHarbor", "JulSafeHarbor",
-            "AugSafeHarbor", "SepSafeHarbor", "OctSafeHarbor", "NovSafeHarbor", "DecSafeHarbor"
+            "Zip", "CountryCode", "IsEmployerSponsoredSelfInsured", "PlanStartMonth", "AllYearOffer", "JanOffer",
+            "FebOffer", "MarOffer", "AprOffer", "MayOffer", "JunOffer", "JulOffer", "AugOffer", "SepOffer",
+            "OctOffer", "NovOffer", "DecOffer", "AllYearEmpShare", "JanEmpShare", "FebEmpShare", "MarEmpShare",
+            "AprEmpShare", "MayEmpShare", "JunEmpShare", "JulEmpShare", "AugEmpShare", "SepEmpShare", "OctEmpShare",
+            "NovEmpShare", "DecEmpShare", "AllYearSafeHarbor", "JanSafeHarbor", "FebSafeHarbor", "MarSafeHarbor",
+            "AprSafeHarbor", "MaySafeHarbor", "JunSafeHarbor", "JulSafeHarbor", "AugSafeHarbor", "SepSafeHarbor",
+            "OctSafeHarbor", "NovSafeHarbor", "DecSafeHarbor"
         };
 
         public static readonly DependencyProperty SsnProperty = RegisterProperty("Ssn", typeof(string), typeof(Employee));
@@ -47,58 +46,58 @@ namespace VelriNix.F1095C.Y2016
         public bool IsEmployerSponsoredSelfInsured { get { return (bool)GetValue(IsEmployerSponsoredSelfInsuredProperty); } set { SetValue(IsEmployerSponsoredSelfInsuredProperty, value); } }
         public static readonly DependencyProperty PlanStartMonthProperty = RegisterProperty("PlanStartMonth", typeof(string), typeof(Employee));
         public string PlanStartMonth { get { return (string)GetValue(PlanStartMonthProperty); } set { SetValue(PlanStartMonthProperty, value); } }
-        public static readonly DependencyProperty AllYearOfferCodeProperty = RegisterProperty("AllYearOfferCode", typeof(string), typeof(Employee));
-        public string AllYearOfferCode { get { return (string)GetValue(AllYearOfferCodeProperty); } set { SetValue(AllYearOfferCodeProperty, value); } }
-        public static readonly DependencyProperty JanOfferCodeProperty = RegisterProperty("JanOfferCode", typeof(string), typeof(Employee));
-        public string JanOfferCode { get { return (string)GetValue(JanOfferCodeProperty); } set { SetValue(JanOfferCodeProperty, value); } }
-        public static readonly DependencyProperty FebOfferCodeProperty = RegisterProperty("FebOfferCode", typeof(string), typeof(Employee));
-        public string FebOfferCode { get { return (string)GetValue(FebOfferCodeProperty); } set { SetValue(FebOfferCodeProperty, value); } }
-        public static readonly DependencyProperty MarOfferCodeProperty = RegisterProperty("MarOfferCode", typeof(string), typeof(Employee));
-        public string MarOfferCode { get { return (string)GetValue(MarOfferCodeProperty); } set { SetValue(MarOfferCodeProperty, value); } }
-        public static readonly DependencyProperty AprOfferCodeProperty = RegisterProperty("AprOfferCode", typeof(string), typeof(Employee));
-        public string AprOfferCode { get { return (string)GetValue(AprOfferCodeProperty); } set { SetValue(AprOfferCodeProperty, value); } }
-        public static readonly DependencyProperty MayOfferCodeProperty = RegisterProperty("MayOfferCode", typeof(string), typeof(Employee));
-        public string MayOfferCode { get { return (string)GetValue(MayOfferCodeProperty); } set { SetValue(MayOfferCodeProperty, value); } }
-        public static readonly DependencyProperty JunOfferCodeProperty = RegisterProperty("JunOfferCode", typeof(string), typeof(Employee));
-        public string JunOfferCode { get { return (string)GetValue(JunOfferCodeProperty); } set { SetValue(JunOfferCodeProperty, value); } }
-        public static readonly DependencyProperty JulOfferCodeProperty = RegisterProperty("JulOfferCode", typeof(string), typeof(Employee));
-        public string JulOfferCode { get { return (string)GetValue(JulOfferCodeProperty); } set { SetValue(JulOfferCodeProperty, value); } }
-        public static readonly DependencyProperty AugOfferCodeProperty = RegisterProperty("AugOfferCode", typeof(string), typeof(Employee));
-        public string AugOfferCode { get { return (string)GetValue(AugOfferCodeProperty); } set { SetValue(AugOfferCodeProperty, value); } }
-        public static readonly DependencyProperty SepOfferCodeProperty = RegisterProperty("SepOfferCode", typeof(string), typeof(Employee));
-        public string SepOfferCode { get { return (string)GetValue(SepOfferCodeProperty); } set { SetValue(SepOfferCodeProperty, value); } }
-        public static readonly DependencyProperty OctOfferCodeProperty = RegisterProperty("OctOfferCode", typeof(string), typeof(Employee));
-        public string OctOfferCode { get { return (string)GetValue(OctOfferCodeProperty); } set { SetValue(OctOfferCodeProperty, value); } }
-        public static readonly DependencyProperty NovOfferCodeProperty = RegisterProperty("NovOfferCode", typeof(string), typeof(Employee));
-        public string NovOfferCode { get { return (string)GetValue(NovOfferCodeProperty); } set { SetValue(NovOfferCodeProperty, value); } }
-        public static readonly DependencyProperty DecOfferCodeProperty = RegisterProperty("DecOfferCode", typeof(string), typeof(Employee));
-        public string DecOfferCode { get { return (string)GetValue(DecOfferCodeProperty); } set { SetValue(DecOfferCodeProperty, value); } }
-        public static readonly DependencyProperty AllYearEmployeeShareProperty = RegisterProperty("AllYearEmployeeShare", typeof(string), typeof(Employee));
-        public string AllYearEmployeeShare { get { return (string)GetValue(AllYearEmployeeShareProperty); } set { SetValue(AllYearEmployeeShareProperty, value); } }
-        public static readonly DependencyProperty JanEmployeeShareProperty = RegisterProperty("JanEmployeeShare", typeof(string), typeof(Employee));
-        public string JanEmployeeShare { get { return (string)GetValue(JanEmployeeShareProperty); } set { SetValue(JanEmployeeShareProperty, value); } }
-        public static readonly DependencyProperty FebEmployeeShareProperty = RegisterProperty("FebEmployeeShare", typeof(string), typeof(Employee));
-        public string FebEmployeeShare { get { return (string)GetValue(FebEmployeeShareProperty); } set { SetValue(FebEmployeeShareProperty, value); } }
-        public static readonly DependencyProperty MarEmployeeShareProperty = RegisterProperty("MarEmployeeShare", typeof(string), typeof(Employee));
-        public string MarEmployeeShare { get { return (string)GetValue(MarEmployeeShareProperty); } set { SetValue(MarEmployeeShareProperty, value); } }
-        public static readonly DependencyProperty AprEmployeeShareProperty = RegisterProperty("AprEmployeeShare", typeof(string), typeof(Employee));
-        public string AprEmployeeShare { get { return (string)GetValue(AprEmployeeShareProperty); } set { SetValue(AprEmployeeShareProperty, value); } }
-        public static readonly DependencyProperty MayEmployeeShareProperty = RegisterProperty("MayEmployeeShare", typeof(string), typeof(Employee));
-        public string MayEmployeeShare { get { return (string)GetValue(MayEmployeeShareProperty); } set { SetValue(MayEmployeeShareProperty, value); } }
-        public static readonly DependencyProperty JunEmployeeShareProperty = RegisterProperty("JunEmployeeShare", typeof(string), typeof(Employee));
-        public string JunEmployeeShare { get { return (string)GetValue(JunEmployeeShareProperty); } set { SetValue(JunEmployeeShareProperty, value); } }
-        public static readonly DependencyProperty JulEmployeeShareProperty = RegisterProperty("JulEmployeeShare", typeof(string), typeof(Employee));
-        public string JulEmployeeShare { get { return (string)GetValue(JulEmployeeShareProperty); } set { SetValue(JulEmployeeShareProperty, value); } }
-        public static readonly DependencyProperty AugEmployeeShareProperty = RegisterProperty("AugEmployeeShare", typeof(string), typeof(Employee));
-        public string AugEmployeeShare { get { return (string)GetValue(AugEmployeeShareProperty); } set { SetValue(AugEmployeeShareProperty, value); } }
-        public static readonly DependencyProperty SepEmployeeShareProperty = RegisterProperty("SepEmployeeShare", typeof(string), typeof(Employee));
-        public string SepEmployeeShare { get { return (string)GetValue(SepEmployeeShareProperty); } set { SetValue(SepEmployeeShareProperty, value); } }
-        public static readonly DependencyProperty OctEmployeeShareProperty = RegisterProperty("OctEmployeeShare", typeof(string), typeof(Employee));
-        public string OctEmployeeShare { get { return (string)GetValue(OctEmployeeShareProperty); } set { SetValue(OctEmployeeShareProperty, value); } }
-        public static readonly DependencyProperty NovEmployeeShareProperty = RegisterProperty("NovEmployeeShare", typeof(string), typeof(Employee));
-        public string NovEmployeeShare { get { return (string)GetValue(NovEmployeeShareProperty); } set { SetValue(NovEmployeeShareProperty, value); } }
-        public static readonly DependencyProperty DecEmployeeShareProperty = RegisterProperty("DecEmployeeShare", typeof(string), typeof(Employee));
-        public string DecEmployeeShare { get { return (string)GetValue(DecEmployeeShareProperty); } set { SetValue(DecEmployeeShareProperty, value); } }
+        public static readonly DependencyProperty AllYearOfferProperty = RegisterProperty("AllYearOffer", typeof(string), typeof(Employee));
+        public string AllYearOffer { get { return (string)GetValue(AllYearOfferProperty); } set { SetValue(AllYearOfferProperty, value); } }
+        public static readonly DependencyProperty JanOfferProperty = RegisterProperty("JanOffer", typeof(string), typeof(Employee));
+        public string JanOffer { get { return (string)GetValue(JanOfferProperty); } set { SetValue(JanOfferProperty, value); } }
+        public static readonly DependencyProperty FebOfferProperty = RegisterProperty("FebOffer", typeof(string), typeof(Employee));
+        public string FebOffer { get { return (string)GetValue(FebOfferProperty); } set { SetValue(FebOfferProperty, value); } }
+        public static readonly DependencyProperty MarOfferProperty = RegisterProperty("MarOffer", typeof(string), typeof(Employee));
+        public string MarOffer { get { return (string)GetValue(MarOfferProperty); } set { SetValue(MarOfferProperty, value); } }
+        public static readonly DependencyProperty AprOfferProperty = RegisterProperty("AprOffer", typeof(string), typeof(Employee));
+        public string AprOffer { get { return (string)GetValue(AprOfferProperty); } set { SetValue(AprOfferProperty, value); } }
+        public static readonly DependencyProperty MayOfferProperty = RegisterProperty("MayOffer", typeof(string), typeof(Employee));
+        public string MayOffer { get { return (string)GetValue(MayOfferProperty); } set { SetValue(MayOfferProperty, value); } }
+        public static readonly DependencyProperty JunOfferProperty = RegisterProperty("JunOffer", typeof(string), typeof(Employee));
+        public string JunOffer { get { return (string)GetValue(JunOfferProperty); } set { SetValue(JunOfferProperty, value); } }
+        public static readonly DependencyProperty JulOfferProperty = RegisterProperty("JulOffer", typeof(string), typeof(Employee));
+        public string JulOffer { get { return (string)GetValue(JulOfferProperty); } set { SetValue(JulOfferProperty, value); } }
+        public static readonly DependencyProperty AugOfferProperty = RegisterProperty("AugOffer", typeof(string), typeof(Employee));
+        public string AugOffer { get { return (string)GetValue(AugOfferProperty); } set { SetValue(AugOfferProperty, value); } }
+        public static readonly DependencyProperty SepOfferProperty = RegisterProperty("SepOffer", typeof(string), typeof(Employee));
+        public string SepOffer { get { return (string)GetValue(SepOfferProperty); } set { SetValue(SepOfferProperty, value); } }
+        public static readonly DependencyProperty OctOfferProperty = RegisterProperty("OctOffer", typeof(string), typeof(Employee));
+        public string OctOffer { get { return (string)GetValue(OctOfferProperty); } set { SetValue(OctOfferProperty, value); } }
+        public static readonly DependencyProperty NovOfferProperty = RegisterProperty("NovOffer", typeof(string), typeof(Employee));
+        public string NovOffer { get { return (string)GetValue(NovOfferProperty); } set { SetValue(NovOfferProperty, value); } }
+        public static readonly DependencyProperty DecOfferProperty = RegisterProperty("DecOffer", typeof(string), typeof(Employee));
+        public string DecOffer { get { return (string)GetValue(DecOfferProperty); } set { SetValue(DecOfferProperty, value); } }
+        public static readonly DependencyProperty AllYearEmpShareProperty = RegisterProperty("AllYearEmpShare", typeof(string), typeof(Employee));
+        public string AllYearEmpShare { get { return (string)GetValue(AllYearEmpShareProperty); } set { SetValue(AllYearEmpShareProperty, value); } }
+        public static readonly DependencyProperty JanEmpShareProperty = RegisterProperty("JanEmpShare", typeof(string), typeof(Employee));
+        public string JanEmpShare { get { return (string)GetValue(JanEmpShareProperty); } set { SetValue(JanEmpShareProperty, value); } }
+        public static readonly DependencyProperty FebEmpShareProperty = RegisterProperty("FebEmpShare", typeof(string), typeof(Employee));
+        public string FebEmpShare { get { return (string)GetValue(FebEmpShareProperty); } set { SetValue(FebEmpShareProperty, value); } }
+        public static readonly DependencyProperty MarEmpShareProperty = RegisterProperty("MarEmpShare", typeof(string), typeof(Employee));
+        public string MarEmpShare { get { return (string)GetValue(MarEmpShareProperty); } set { SetValue(MarEmpShareProperty, value); } }
+        public static readonly DependencyProperty AprEmpShareProperty = RegisterProperty("AprEmpShare", typeof(string), typeof(Employee));
+        public string AprEmpShare { get { return (string)GetValue(AprEmpShareProperty); } set { SetValue(AprEmpShareProperty, value); } }
+        public static readonly DependencyProperty MayEmpShareProperty = RegisterProperty("MayEmpShare", typeof(string), typeof(Employee));
+        public string MayEmpShare { get { return (string)GetValue(MayEmpShareProperty); } set { SetValue(MayEmpShareProperty, value); } }
+        public static readonly DependencyProperty JunEmpShareProperty = RegisterProperty("JunEmpShare", typeof(string), typeof(Employee));
+        public string JunEmpShare { get { return (string)GetValue(JunEmpShareProperty); } set { SetValue(JunEmpShareProperty, value); } }
+        public static readonly DependencyProperty JulEmpShareProperty = RegisterProperty("JulEmpShare", typeof(string), typeof(Employee));
+        public string JulEmpShare { get { return (string)GetValue(JulEmpShareProperty); } set { SetValue(JulEmpShareProperty, value); } }
+        public static readonly DependencyProperty AugEmpShareProperty = RegisterProperty("AugEmpShare", typeof(string), typeof(Employee));
+        public string AugEmpShare { get { return (string)GetValue(AugEmpShareProperty); } set { SetValue(AugEmpShareProperty, value); } }
+        public static readonly DependencyProperty SepEmpShareProperty = RegisterProperty("SepEmpShare", typeof(string), typeof(Employee));
+        public string SepEmpShare { get { return (string)GetValue(SepEmpShareProperty); } set { SetValue(SepEmpShareProperty, value); } }
+        public static readonly DependencyProperty OctEmpShareProperty = RegisterProperty("OctEmpShare", typeof(string), typeof(Employee));
+        public string OctEmpShare { get { return (string)GetValue(OctEmpShareProperty); } set { SetValue(OctEmpShareProperty, value); } }
+        public static readonly DependencyProperty NovEmpShareProperty = RegisterProperty("NovEmpShare", typeof(string), typeof(Employee));
+        public string NovEmpShare { get { return (string)GetValue(NovEmpShareProperty); } set { SetValue(NovEmpShareProperty, value); } }
+        public static readonly DependencyProperty DecEmpShareProperty = RegisterProperty("DecEmpShare", typeof(string), typeof(Employee));
+        public string DecEmpShare { get { return (string)GetValue(DecEmpShareProperty); } set { SetValue(DecEmpShareProperty, value); } }
         public static readonly DependencyProperty AllYearSafeHarborProperty = RegisterProperty("AllYearSafeHarbor", typeof(string), typeof(Employee));
         public string AllYearSafeHarbor { get { return (string)GetValue(AllYearSafeHarborProperty); } set { SetValue(AllYearSafeHarborProperty, value); } }
         public static readonly DependencyProperty JanSafeHarborProperty = RegisterProperty("JanSafeHarbor", typeof(string), typeof(Employee));
@@ -145,6 +144,10 @@ namespace VelriNix.F1095C.Y2016
         /// Builds an employee from one tab-separated "E" line; the key (second cell) ties the
         /// employee's "C" lines to it. lineNumber is used only in exceptions.
         /// </summary>
+
+        /// <summary>The all-year and monthly offer, share, safe-harbor and ZIP values, the all-year ones carried into each month.</summary>
+        public EmployeeAllMonthValues GetAllMonthValues() { return EmployeeMonthValuesReader.Read(this); }
+
         public static Employee ParseLine(string line, int lineNumber, out string key)
         {
             key = "";

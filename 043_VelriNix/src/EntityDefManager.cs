@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using Microsoft.ClearScript.V8;
 using System.Reflection;
-using System.Windows.Controls;
 
 namespace VelriNix
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Runtime.Serialization.Json;
-using System.Windows.Resources;
 using System.Windows;
 
 using Newtonsoft.Json.Linq;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Runtime.Serialization.Json;
-using System.Windows.Resources;
 using System.Windows;
 
 using Newtonsoft.Json.Linq;

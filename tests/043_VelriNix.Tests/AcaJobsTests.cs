@@ -76,7 +76,7 @@ namespace VelriNix.Tests
             Assert.Equal("Acme Tools", loaded.Company.Get<string>("CompanyName"));
             var ann = loaded.Company.Employees.Single(e => e.Get<string>("LastName") == "Smith");
             Assert.Equal(company.Employees.Single(e => e.Get<string>("LastName") == "Smith").EntityId, ann.EntityId);
-            Assert.Equal("95.50", ann.Get<string>("DecEmpShare"));
+            Assert.Equal("95.50", ann.Get<string>("AllYearEmpShare"));
             Assert.Equal(new[] { "Ann", "Tim" }, ann.CoveredIndividuals.Select(ci => ci.Get<string>("FirstName")));
         }
 
@@ -114,15 +114,15 @@ namespace VelriNix.Tests
             var form = F1095C.Y2020._1095_C_FORM_FormExporter.GenerateForm(parsed.Configs, FilingFormType.Federal, "", "", false, false, pages, handlers, companyJson, null);
             var pdf = PdfGenerator.GeneratePdf(pages.ToDictionary(p => p, p => new ResourceOrigin(ResourceOrigin.ResourceOriginTypes.EmbeddedResource, p, "1095C", 2020)), form);
 
-            // Ann: page 1 and one covered-individual page; Bob: page 1 only.
-            Assert.Equal(new[] { "1095-C_FORM", "1095-C_PAGE_2", "1095-C_FORM" }, form.FormPages.Select(p => p.FormName));
-            Assert.Equal("123-45-6789", form.FormPages[0].FormFields.Single(f => f.Name == "EmployeeSsn").Value);
-            Assert.Equal("X", form.FormPages[1].FormFields.Single(f => f.Name == "CI2_Feb").Value);
+            // Bob (Jones): page 1 only; Ann (Smith): page 1 and a covered-individual page.
+            Assert.Equal(new[] { "1095-C_FORM", "1095-C_FORM", "1095-C_PAGE_2" }, form.FormPages.Select(p => p.FormName));
+            Assert.Equal("123-45-6789", form.FormPages[1].FormFields.Single(f => f.Name == "EmployeeSsn").Value);
+            Assert.Equal("X", form.FormPages[2].FormFields.Single(f => f.Name == "CI2_Feb").Value);
             var reader = new PdfReader(pdf);
             Assert.Equal(3, reader.NumberOfPages);
             var text = PageTexts(reader);
-            Assert.Contains("(123-45-6789) Tj", text);
-            Assert.Contains("(12-3456789) Tj", text);
+            Assert.Contains("(123-45-6789)Tj", text);
+            Assert.Contains("(12-3456789)Tj", text);
         }
 
         // The decoded content of every stream of the PDF: flattened fields are drawn there.

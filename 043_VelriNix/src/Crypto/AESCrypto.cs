@@ -198,7 +198,8 @@ namespace VelriNix.Crypto
         /// A byte array of the encrypted data.
         /// </returns>
         public static byte[] EncryptStringFixedIV(string data, byte[] key)
-            => _encryptAesString(data, key, GetBytes("BRATALIN SOFTWARE\0"));
+            // AES takes a 16-byte IV and the text is 18 bytes long, so only its first 16 are used.
+            => _encryptAesString(data, key, GetBytes("BRATALIN SOFTWARE\0").Take(16).ToArray());
 
         /// <summary>
         /// Encrypts string data to a file using the given key and a given IV.
@@ -544,7 +545,8 @@ namespace VelriNix.Crypto
         /// </returns>
         static string _decryptOldFile(string filePath, byte[] key)
         {
-            var iv = GetBytes("BRATALIN SOFTWARE\0");
+            // AES takes a 16-byte IV and the text is 18 bytes long, so only its first 16 are used.
+            var iv = GetBytes("BRATALIN SOFTWARE\0").Take(16).ToArray();
             var signatureLength = GetBytes(Signature04).Length;
             var signatureRead = new byte[signatureLength];
 

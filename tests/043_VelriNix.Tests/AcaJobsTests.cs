@@ -138,6 +138,21 @@ namespace VelriNix.Tests
         }
 
         [Fact]
+        public void ReadsTheCompanyOfAnEncryptedAefFile()
+        {
+            var cmp = new string[21];
+            cmp[0] = "CMP"; cmp[1] = "ACME TOOLS"; cmp[20] = "123456789";
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".aef");
+            Crypto.AESCrypto.EncryptToFile(string.Join("\r\n", "VER\t3.1\t\tMAS026", "DAT\t2020", string.Join("\t", cmp), "EMP\tK1\tSMITH", "end of data"), path, "AufKey2020");
+
+            var lines = AufImporterBase.GetAufLines(path, "AufKey2020");
+            var info = AufImporterBase.GetAufInfo(lines);
+
+            Assert.Equal(new[] { "VER", "DAT", "CMP", "EMP" }, lines.Select(l => l[0]));
+            Assert.Equal(("123456789", "ACME TOOLS", "3.1", 2020, "MAS026"), (info.Ein, info.CompanyName, info.Version, info.Year, info.VendorApp));
+        }
+
+        [Fact]
         public void DerivesTheSameRecipientPasswordFromSsnAndAfid()
         {
             var employees = AcaParser.Parse(Auf2020C, AcaParser.FilingYear.Y2020, AcaParser.FilingVersion.F1095C);

@@ -2,7 +2,7 @@ namespace ZenroFen
 {
 	using TordalorAppDeployInterfaces;
 	using TordalorAppDeployModels;
-	using ZenroFen.Models;
+	using global::ZenroFen.Models; // global::, since inside namespace ZenroFen the name ZenroFen is the class
 	using System;
 	using System.Collections.Generic;
 	using System.IO;
@@ -13,7 +13,8 @@ namespace ZenroFen
 
 	public class ZenroFen : IAppDeployService
 	{
-		private const string BASE_URL = @"https://www.appdeploy.example/webservices/applicationdeployment/";
+		// The service's base address is the setting AppDeployServiceUrl of the program's config file.
+		private static readonly string BASE_URL = System.Configuration.ConfigurationManager.AppSettings["AppDeployServiceUrl"] ?? @"https://www.appdeploy.example/webservices/applicationdeployment/";
 		private IInstallLogService _installLogService;
 
 		public ZenroFen(IInstallLogService installLogService)

@@ -1,6 +1,6 @@
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity; // the served Unity 5 package names its namespace Unity
 using ZenroFen;
 using TordalorAppDeployInterfaces;
 

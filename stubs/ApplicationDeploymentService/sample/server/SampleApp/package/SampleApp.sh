@@ -1,0 +1,2 @@
+#!/bin/sh
+echo "SampleApp 2.0.0.0"

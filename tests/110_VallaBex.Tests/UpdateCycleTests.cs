@@ -85,6 +85,7 @@ public class UpdateCycleTests : IDisposable
         Assert.Equal(File.ReadAllBytes(Path.Combine(_dir, "server", "SampleApp", "package", "readme.txt")), File.ReadAllBytes(Path.Combine(versionDir, "readme.txt")));
         Assert.Equal("2.0.0.0", RecordedVersion);
         Assert.Equal(Path.Combine(versionDir, "SampleApp.sh"), Registry.CurrentUser.OpenSubKey(Root + @"\Applications\SampleApp").GetValue("ExePath"));
+        Assert.Contains("Reading configuration SampleApp", File.ReadAllText(Path.Combine(_dir, DateTime.Now.ToString("MMddyyyy") + ".log")));
     }
 
     [Fact]

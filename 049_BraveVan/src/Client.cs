@@ -35,6 +35,10 @@ namespace BraveVan
         {
             get
             {
+                // The upload address comes from the host's setting when it gives one.
+                string configured = System.Configuration.ConfigurationManager.AppSettings["BraveVan.DatabridgeURL"];
+                if (!string.IsNullOrEmpty(configured))
+                    return configured;
                 if (bIsTest)
                     return DatabridgeURL_TEST;
                 else
@@ -560,7 +564,9 @@ namespace BraveVan
             HttpWebResponse WebResp = (HttpWebResponse)Web.GetResponse();
             RqStream = WebResp.GetResponseStream();
             StreamReader Sr = new StreamReader(RqStream);
-            return DecodeParms(Sr.ReadToEnd());
+            string Reply = Sr.ReadToEnd();
+            WebResp.Close();    // frees the connection for the next batch
+            return DecodeParms(Reply);
         }
 
         /// <summary>

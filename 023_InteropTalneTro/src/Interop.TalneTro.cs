@@ -189,7 +189,7 @@ namespace Interop.TalneTro {
     }
 
     public void Dispose() {
-      Finalize();
+      UnadviseAll();
       GC.SuppressFinalize(this);
     }
   }

@@ -12,7 +12,8 @@ namespace SHDocVw
     // Summary:
     // Represents the interface type that receives events for the System.Windows.Forms.WebBrowser
     // control.
-    [ComImport]
+    // ComImport dropped: the embedded-interop copy carried no Guid, and an event interface is not a COM
+    // type of its own (the connection point is DWebBrowserEvents2's, below).
     [ComEventInterface(typeof(DWebBrowserEvents2), typeof(DWebBrowserEvents2))]
     [TypeIdentifier("eab22ac0-30c1-11cf-a7eb-0000c05bae0b", "SHDocVw.DWebBrowserEvents2_Event")]
     public interface DWebBrowserEvents2_Event {

@@ -27,11 +27,14 @@ namespace ErrorReport
             forceUpdate = arguments.Any(a => a.Equals("/update", StringComparison.CurrentCultureIgnoreCase));
         }
 
+        static readonly string[] Switches = { "/cfg", "/permissions", "/v", "/update" };
+
         /// <summary>The value after a switch ("/cfg x" gives x), or "" when the switch or its value is missing.</summary>
         string Argument(string name)
         {
             int at = Array.FindIndex(arguments, a => a.Equals(name, StringComparison.CurrentCultureIgnoreCase));
-            return at >= 0 && at + 1 < arguments.Length && !arguments[at + 1].StartsWith("/") ? arguments[at + 1] : "";
+            bool hasValue = at >= 0 && at + 1 < arguments.Length && !Switches.Contains(arguments[at + 1].ToLowerInvariant());
+            return hasValue ? arguments[at + 1] : "";
         }
 
         public string ConfigFile

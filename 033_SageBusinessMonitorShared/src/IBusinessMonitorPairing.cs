@@ -78,7 +78,27 @@ namespace Sage.BusinessMonitor.Shared
         /// <summary>
         /// The token being used to unpair is not valid
         /// </summary>
-        UnpairingError
+        UnpairingError,
+        /// <summary>
+        /// Page on which the user enters the invite code.
+        /// </summary>
+        EnterCode,
+
+        // The names the host (Sage.Zenvato.UI) and the pairing dialog (BizmonPairing) use for the
+        // pages above.
+        ValidateUserError = NonAdmin,
+        Loader = Loading,
+        TermsAndCondition = Terms,
+        NotAdmin = NonAdmin,
+        Admin_Paired = Pairing,
+        Admin_NotPaired = EnterCode,
+        SubmitToken_Admin_Paired = Success,
+        SubmitToken_Admin_NotPaired = Error,
+        SubmitToken_Working = Loading,
+        SubmitToken_Error = OtherError,
+        DisconnectServer_Success = UnpairingSuccess,
+        DisconnectServer_Error = UnpairingError,
+        TermsConditions = Terms
     }
 
 

@@ -103,7 +103,7 @@ namespace Sage.BusinessMonitor.Shared
         {
             get
             {
-                return TokenHelper.FormatUrl(Properties.Settings.Default.AdvisorServiceUrl);
+                return TokenHelper.FormatUrl(Settings.Default.AdvisorServiceUrl);
             }
         }
       

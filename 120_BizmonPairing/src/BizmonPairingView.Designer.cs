@@ -1,4 +1,4 @@
-namespace BizmonPairing
+namespace Sage.Zenvato.UI.AccountantsBusinessMonitor.BizmonPairing
 {
     partial class BizmonPairingView
     {

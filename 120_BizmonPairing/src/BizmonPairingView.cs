@@ -8,7 +8,7 @@ using Sage.BusinessMonitor.Shared.Logging;
 using Sage.BusinessMonitor.UI.Properties;
 using System.Drawing;
 
-namespace BizmonPairing
+namespace Sage.Zenvato.UI.AccountantsBusinessMonitor.BizmonPairing
 {
     public partial class BizmonPairingView : Form
     {

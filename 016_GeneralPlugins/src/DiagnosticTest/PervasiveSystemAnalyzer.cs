@@ -9,7 +9,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 
 using GeneralPlugins;
-using Zenvato.CallbackReceptor;
 using DiagnosticTest;
 
 using Microsoft.Win32;
@@ -112,7 +111,7 @@ namespace DiagnosticTest
 			List<string> analyzedServers = new List<string>();
             if ( IsPSAInstalled() )
             {
-                if ( m_userOptions.CheckType == ServerAccessCheckType.Local )
+                if ( m_userOptions.CheckType == ServerAccessOptions.CheckOn.DataPathInIniFile )
                 {
                     if ( ZenvatoIniInfoList.Count > 0 )
                     {

@@ -21,7 +21,12 @@ namespace DiagnosticTest
         {
             DataPathInIniFile,
             OtherComputerName,
-            OtherComputerIP
+            OtherComputerIP,
+
+            // The names the Server Access test's options dialog uses.
+            IniFileSpecifiedServer = DataPathInIniFile,
+            ServerName = OtherComputerName,
+            ServerIP = OtherComputerIP
         }
 
         public CheckOn CheckType

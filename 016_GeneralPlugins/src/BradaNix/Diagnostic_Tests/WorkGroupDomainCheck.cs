@@ -376,5 +376,9 @@ namespace BradaNix.Diagnostic_Tests
         // Constants used for calculating recorded space
         private const int KILOBYTES = 1024;
         private const int HALF_A_KILOBYTE = 512;
+
+        // OSVERSIONINFOEX.wProductType values.
+        private const byte VER_NT_WORKSTATION = 1;
+        private const byte VER_NT_SERVER = 3;
     }
 }

@@ -29,7 +29,17 @@ namespace Sage.BusinessMonitor.Shared
             string uniqueUncFolderPath = localFolderName;
             string uncCheckFolderPath = UNCHelper.GetDirectoryFullPath(localFolderName).ToLower();
             ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT Name, Path FROM Win32_share");
-            ManagementObjectCollection query = searcher.Get();
+            ManagementObjectCollection query;
+            try
+            {
+                query = searcher.Get();
+            }
+            catch (NotImplementedException ex)
+            {
+                // No WMI off Windows (Mono): no share is known, so the folder stays as it is.
+                BusinessMonitorTraceSource.Instance.TraceException("GetUNCPathFromLocalSharedFolder", ex);
+                return uniqueUncFolderPath;
+            }
 
             //  Start search on the local machine.
             string machineName = Environment.MachineName;

@@ -17,11 +17,12 @@ namespace Sage.BusinessMonitor.Shared
     /// </summary>
     internal sealed class ConfigurationFileApplicationSettings : IComponent, ISite, ISettingsProviderService
     {
-        private readonly FileSettingsProvider provider;
+        private readonly ConfigurationFileSettingsProvider provider;
 
         public ConfigurationFileApplicationSettings(Assembly assembly, Type settingsType)
         {
-            provider = new FileSettingsProvider(assembly.Location + ".config", settingsType.FullName);
+            provider = new ConfigurationFileSettingsProvider(assembly.Location + ".config", settingsType.FullName);
+            provider.Initialize(null, null);
         }
 
         SettingsProvider ISettingsProviderService.GetSettingsProvider(SettingsProperty property)
@@ -40,53 +41,76 @@ namespace Sage.BusinessMonitor.Shared
         {
             return serviceType == typeof(ISettingsProviderService) ? this : null;
         }
+    }
 
-        private sealed class FileSettingsProvider : SettingsProvider
+    /// <summary>
+    /// Reads the applicationSettings/userSettings section of one settings class from one
+    /// configuration file.
+    /// </summary>
+    internal sealed class ConfigurationFileSettingsProvider : SettingsProvider
+    {
+        private readonly string configFile;
+        private readonly string sectionName;
+
+        /// <summary>
+        /// For Settings' SettingsProviderAttribute: Mono's ApplicationSettingsBase does not ask the
+        /// owner's ISettingsProviderService, only that attribute.
+        /// </summary>
+        public ConfigurationFileSettingsProvider()
+            : this(typeof(Settings).Assembly.Location + ".config", typeof(Settings).FullName)
         {
-            private readonly string configFile;
-            private readonly string sectionName;
-
-            public FileSettingsProvider(string configFile, string sectionName)
-            {
-                this.configFile = configFile;
-                this.sectionName = sectionName;
-                Initialize(GetType().Name, new NameValueCollection());
-            }
-
-            public override string ApplicationName
-            {
-                get { return Path.GetFileNameWithoutExtension(configFile); }
-                set { }
-            }
-
-            public override SettingsPropertyValueCollection GetPropertyValues(SettingsContext context, SettingsPropertyCollection collection)
-            {
-                // <configuration><applicationSettings|userSettings><section><setting name=".."><value>..</value>
-                XElement[] sections = new XElement[0];
-                if (File.Exists(configFile))
-                {
-                    sections = XDocument.Load(configFile).Root.Elements()
-                        .Where(group => group.Name.LocalName == "applicationSettings" || group.Name.LocalName == "userSettings")
-                        .Elements(sectionName).ToArray();
-                }
-
-                var values = new SettingsPropertyValueCollection();
-                foreach (SettingsProperty property in collection)
-                {
-                    var value = new SettingsPropertyValue(property);
-                    XElement setting = sections.Elements("setting").FirstOrDefault(s => (string)s.Attribute("name") == property.Name);
-                    if (setting != null)
-                        value.SerializedValue = (string)setting.Element("value") ?? string.Empty;
-                    value.IsDirty = false;
-                    values.Add(value);
-                }
-                return values;
-            }
-
-            public override void SetPropertyValues(SettingsContext context, SettingsPropertyValueCollection collection)
-            {
-                // Nothing saves these settings; a value set at run time lasts for the process.
-            }
         }
+
+        public ConfigurationFileSettingsProvider(string configFile, string sectionName)
+        {
+            this.configFile = configFile;
+            this.sectionName = sectionName;
+        }
+
+        public override void Initialize(string name, NameValueCollection config)
+        {
+            if (Name == null)
+                base.Initialize(name ?? GetType().Name, config ?? new NameValueCollection());
+        }
+
+        public override string ApplicationName
+        {
+            get { return Path.GetFileNameWithoutExtension(configFile); }
+            set { }
+        }
+
+        public override SettingsPropertyValueCollection GetPropertyValues(SettingsContext context, SettingsPropertyCollection collection)
+        {
+            // <configuration><applicationSettings|userSettings><section><setting name=".."><value>..</value>
+            XElement[] sections = new XElement[0];
+            if (File.Exists(configFile))
+            {
+                sections = XDocument.Load(configFile).Root.Elements()
+                    .Where(group => group.Name.LocalName == "applicationSettings" || group.Name.LocalName == "userSettings")
+                    .Elements(sectionName).ToArray();
+            }
+
+            var values = new SettingsPropertyValueCollection();
+            foreach (SettingsProperty property in collection)
+            {
+                var value = new SettingsPropertyValue(property);
+                XElement setting = sections.Elements("setting").FirstOrDefault(s => (string)s.Attribute("name") == property.Name);
+                if (setting != null)
+                    value.SerializedValue = (string)setting.Element("value") ?? string.Empty;
+                value.IsDirty = false;
+                values.Add(value);
+            }
+            return values;
+        }
+
+        public override void SetPropertyValues(SettingsContext context, SettingsPropertyValueCollection collection)
+        {
+            // Nothing saves these settings; a value set at run time lasts for the process.
+        }
+    }
+
+    [SettingsProvider(typeof(ConfigurationFileSettingsProvider))]
+    internal sealed partial class Settings
+    {
     }
 }

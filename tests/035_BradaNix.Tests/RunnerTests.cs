@@ -77,6 +77,18 @@ namespace BradaNix.Tests
         }
 
         [Fact]
+        public void ProgramStartsAndWaitsOnTheLicence()
+        {
+            var start = new System.Diagnostics.ProcessStartInfo("mono", "BradaNix.exe") { UseShellExecute = false, RedirectStandardError = true };
+            using (var program = System.Diagnostics.Process.Start(start))
+            {
+                bool ended = program.WaitForExit(3000);
+                if (!ended) program.Kill();
+                Assert.False(ended, program.StandardError.ReadToEnd());
+            }
+        }
+
+        [Fact]
         public void DecliningTheLicenceClosesTheWindow()
         {
             var decline = new Timer { Interval = 100 };

@@ -13,5 +13,9 @@ namespace Sage.Zenvato.DataTypes
         TrackingStatus = 1,
         Assignee = 2,
         AssigneeType = 4,
+        // The names NotificationPayload tests the flags by.
+        IsStatusChange = TrackingStatus,
+        IsUserAssigneeChange = Assignee,
+        IsRoleAssigneeChange = AssigneeType,
     }
 }

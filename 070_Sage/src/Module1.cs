@@ -433,30 +433,26 @@ internal partial class Module1
 	/// This allocates with the native array form of new. Free the result only with DeleteArray.
 	/// Mixing it with delete, free or HeapFree corrupts the heap.
 	/// </summary>
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* NewArray(uint p0);
 
 	/// <summary>
-	/// An empty DllImport library name combined with MethodImplOptions.Unmanaged binds to the
-	/// native function inside this mixed-mode image, not to a separate DLL. Leave the library name
-	/// empty.
+	/// The native code of the mixed-mode image is reached through NativeImage, the one library
+	/// name that every such import of this assembly uses.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void ThrowLengthError(sbyte* p0);
 
 	/// <summary>
 	/// This releases a block filled by __std_exception_copy. Call it once per copy.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void __std_exception_destroy(__std_exception_data* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void __std_exception_copy(__std_exception_data* p0, __std_exception_data* p1);
 
@@ -464,16 +460,14 @@ internal partial class Module1
 	/// This transfers control to the native exception machinery and does not return normally. p1
 	/// describes the thrown type and must match the object at p0.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
 	/// <summary>
 	/// This never returns, so code after the call is unreachable.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _invalid_parameter_noinfo_noreturn();
 
@@ -481,7 +475,7 @@ internal partial class Module1
 	/// This pairs with NewArray. Passing a pointer from another allocator, or freeing the same
 	/// pointer twice, corrupts the heap.
 	/// </summary>
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DeleteArray(void* p0);
 
@@ -490,26 +484,25 @@ internal partial class Module1
 	/// Call it once to size the buffer and again to fill it. When p3 is -1, the count includes the
 	/// terminating null.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
 
 	/// <summary>
 	/// This is the native single-object new. Release the result with delete of the same form.
 	/// </summary>
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* @new(uint p0);
 
 	/// <summary>
 	/// This is the sized array delete. p1 must be the size originally requested.
 	/// </summary>
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DeleteArray(void* p0, uint p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void delete(void* p0, uint p1);
 
@@ -517,8 +510,7 @@ internal partial class Module1
 	/// ThisCall passes p0 as the object pointer, so p0 must be a constructed native string. The
 	/// same rule applies to every ThisCall import in this class.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern fg* AssignString(fg* p0, char* p1);
 
@@ -526,8 +518,7 @@ internal partial class Module1
 	/// This returns the string manager that native string objects need at construction. Pass it to
 	/// ConstructSimpleString.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern IAtlStringMgr* AfxGetStringManager();
 
@@ -535,8 +526,7 @@ internal partial class Module1
 	/// Each construct here must be matched by exactly one DestroySimpleString on the same storage.
 	/// Otherwise the string buffer leaks.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ga* ConstructSimpleString(ga* p0, IAtlStringMgr* p1);
 
@@ -544,8 +534,7 @@ internal partial class Module1
 	/// Here the U1 attribute marshals the bool result as one byte. The imports without it use 4
 	/// bytes, and the two must not be swapped.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool CallIsCAGCalcFieldDeduction(int p0, uint p1, uint p2, uint p3, fg* p4, fg* p5);
@@ -553,42 +542,35 @@ internal partial class Module1
 	/// <summary>
 	/// Call this once per constructed object. The storage is not freed, only the object inside it.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroySimpleString(ga* p0);
 
 	/// <summary>
 	/// This pairs with every ConstructString overload.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroyString(fg* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool CallIsCAGCalcFieldAdd(int p0, uint p1, uint p2, uint p3, fg* p4, fg* p5);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void CallLaunchEmployeeRaiseHistory(HWND__* p0, int p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void CallLaunchEmployeeBeginningBalances(HWND__* p0, int p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int CallGetPathType(fg* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int CallPrintSingleInvoiceToPDF(HWND__* p0, kx* p1, CPathNameString* p2, CPathNameString* p3);
 
@@ -596,53 +578,45 @@ internal partial class Module1
 	/// The returned pointer aims into the object's own buffer. It becomes invalid when the object
 	/// is modified or destroyed.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* GetSimpleString(ga* p0);
 
 	/// <summary>
 	/// p2 is a length limit supplied by the caller and must not exceed the size of destination p0.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* sstrcpy(sbyte* p0, sbyte* p1, int p2);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int CallPrintSinglePRCheckToPDF(HWND__* p0, kx* p1, CPathNameString* p2, CPathNameString* p3);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int CallPrintSingleChangeOrder(HWND__* p0, int p1, int p2, int p3);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void CallFillBuffers(sbyte* p0, sbyte* p1);
+	internal unsafe static extern void CallSetGlobalDBName(sbyte* p0, sbyte* p1);
 
 	/// <summary>
 	/// This returns 0 on success and an error code otherwise. On failure the contents of p0 are not
 	/// valid.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int _localtime64_s(tm* p0, long* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern fg* CallGetString(fg* p0);
 
 	/// <summary>
 	/// This releases the object that ConstructCompanyPathInfo built in caller-owned storage.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroyCompanyPathInfo(CCompanyPathInfo* p0);
 
@@ -650,42 +624,35 @@ internal partial class Module1
 	/// The storage at p0 must be at least the native object's size. The call initialises it in
 	/// place and returns p0.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern CCompanyPathInfo* ConstructCompanyPathInfo(CCompanyPathInfo* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern fg* CallGeneratePCPayNowUrl(fg* p0, fg* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void CallFillString(fg* p0);
+	internal unsafe static extern void CallGetBCAppInfo(fg* p0);
 
 	/// <summary>
 	/// The U1 attribute marks a one-byte bool, unlike the default 4-byte BOOL imports above.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool CallCloseAllWindows();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void CallGetStringsForId(int p0, fg* p1, fg* p2);
+	internal unsafe static extern void CallGetS1ClientInfo(int p0, fg* p1, fg* p2);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void CallSetStringsForId(int p0, fg* p1, fg* p2);
+	internal unsafe static extern void CallGetS1AppInfo(int p0, fg* p1, fg* p2);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern int CallGetMainWindowHandle();
 
@@ -693,60 +660,49 @@ internal partial class Module1
 	/// This shares its name with the one-argument overload that follows. Overloads bind by the
 	/// declared signature, so the parameter list picks which native function is called.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool CallValidateFile(sbyte* p0, sbyte* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void CallValidateFile(sbyte* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern fg* CallBuildString(fg* p0, fg* p1, fg* p2, fg* p3);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern fg* CallConvertString(fg* p0, fg* p1);
+	internal unsafe static extern fg* CallGetKeyInfo(fg* p0, fg* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void CallProcessStrings(fg* p0, fg* p1, fg* p2);
+	internal unsafe static extern void CallGetTORDALORMessageInfo(fg* p0, fg* p1, fg* p2);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void CallProcessStringPair(fg* p0, fg* p1);
+	internal unsafe static extern void CallGetTORDALORAppInfo(fg* p0, fg* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void CallProcessStringPairWithFlag(fg* p0, fg* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void CallExecuteCommand(fg* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void CallToRunDiagnostics(fg* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool CallCompanyInExclusiveAccess();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void CallEndExclusiveAccess();
 
@@ -755,110 +711,90 @@ internal partial class Module1
 	/// CallStartExclusiveAccess reports success, the session must be ended again on every path,
 	/// including error paths.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool CallStartExclusiveAccess([MarshalAs(UnmanagedType.U1)] bool p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void CallRemoveExclusiveAccess();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool CallGetExclusiveAccess();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool CallStartSmartPostingService();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void CallAddPervasiveLicensesForQuantum();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void CallAddSwitchVersionMenu();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool CallPayrollRequiresPayrollPlan();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool CallEntitlementTestAllowed();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void CallResetEntitlementService();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern fg* CallGetTaxServiceSubscriptionLevelFormattedText(fg* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern int CallGetTaxServiceSubscriptionLevel(DatesType p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool CallHasCurrentPPUSubscription([MarshalAs(UnmanagedType.U1)] bool p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool CallHasCurrentPayrollSubscriptionByQuarter(int p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void CallLaunchAddressBook(HWND__* p0, fg* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int ProcessIdToSessionId(uint p0, uint* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void StoreMessageXML(int p0, fg* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void CallGetZenvatoInstallDate(fg* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void GetConvertOnDemandVersionPref(fg* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void CallGetCurrentTaxTableVersion(fg* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool CallCheckForOversell(HWND__* p0, void* p1, int p2, int p3, int p4, int p5);
@@ -867,18 +803,15 @@ internal partial class Module1
 	/// p1 is the new length, or -1 to take the length from the first null. Every GetBuffer call
 	/// must be followed by ReleaseBuffer before the string is used again.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void ReleaseBuffer(ga* p0, int p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void SaveTheMessage(int p0, sbyte* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool CallPostAllJournals(HWND__* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
@@ -887,8 +820,7 @@ internal partial class Module1
 	/// The A suffix means ANSI, so p3 is a null-terminated ANSI string. The call returns nonzero on
 	/// success and 0 on failure, and the failure detail comes from GetLastError.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int AppendMenuA(HMENU__* p0, uint p1, uint p2, sbyte* p3);
 
@@ -896,48 +828,40 @@ internal partial class Module1
 	/// This returns 0 on failure. Removing an item by position shifts the later positions down by
 	/// one, so loop from the end.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int RemoveMenu(HMENU__* p0, uint p1, uint p2);
 
 	/// <summary>
 	/// This returns -1 on failure. For a menu with 3 items the valid positions are 0 to 2.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int GetMenuItemCount(HMENU__* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern HWND__* GetMainFrameWindow();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern HWND__* GetActiveViewWindow();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool CallHandleWindowMessage(HWND__* p0, uint p1, uint p2, int p3);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int HandleWindowMenu(HWND__* p0, uint p1, uint p2, int p3);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool CallCompanyClose(HWND__* p0, int p1, int p2, int p3, int p4, int p5, int p6);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool CallCompanyOpenAuto(HWND__* p0, sbyte* p1, HWND__* p2, [MarshalAs(UnmanagedType.U1)] bool p3, [MarshalAs(UnmanagedType.U1)] bool p4, [MarshalAs(UnmanagedType.U1)] bool p5);
@@ -945,33 +869,28 @@ internal partial class Module1
 	/// <summary>
 	/// The GUID is passed by value on the stack as a 16-byte struct.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool CallAddCompanyAndOpenSilently(HWND__* p0, _GUID p1, sbyte* p2, sbyte* p3);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool CallCashFlowPostFirst(HWND__* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern fg* ConstructString(fg* p0, fg* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern fg* ConstructString(fg* p0);
 
 	/// <summary>
 	/// This deletes a native exception object once it has been handled. Call it exactly once.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DeleteException(CException* p0);
 
@@ -979,36 +898,30 @@ internal partial class Module1
 	/// This pairs with __CxxRegisterExceptionObject and must run on every exit from the handler,
 	/// including unwinding.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern int __CxxQueryExceptionSize();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int __CxxDetectRethrow(void* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
 	/// <summary>
 	/// This returns zeroed memory, or null on failure. p0 times p1 is the total size in bytes.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* calloc(uint p0, uint p1);
 
@@ -1016,26 +929,22 @@ internal partial class Module1
 	/// This must be called before the first use of a variant that VariantCopy will overwrite. A
 	/// variant that was never initialised may be read as holding a resource to release.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void VariantInit(tagVARIANT* p0);
 
 	/// <summary>
 	/// This memory is released with the COM task allocator, not free or HeapFree.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* CoTaskMemAlloc(uint p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void AfxThrowMemoryException();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void AfxThrowOleException(int p0);
 
@@ -1043,13 +952,11 @@ internal partial class Module1
 	/// This returns an HRESULT where 0 means success. A negative value means the destination was
 	/// not filled.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int VariantCopy(tagVARIANT* p0, tagVARIANT* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern fg* AssignString(fg* p0, fg* p1);
 
@@ -1057,23 +964,19 @@ internal partial class Module1
 	/// SendMessage waits until the window procedure returns, while the Post variant returns at
 	/// once. Sending from a thread that the main window's thread is blocked on will deadlock.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void SendMessageToMainWindow(uint p0, uint p1, int p2);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void PostMessageToMainWindow(uint p0, uint p1, int p2);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* memmove(void* p0, void* p1, uint p2);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* malloc(uint p0);
 
@@ -1081,13 +984,11 @@ internal partial class Module1
 	/// p1 is the destination size in characters including the null, so a 16-byte buffer holds 15
 	/// characters. This returns 0 on success.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int strcpy_s(sbyte* p0, uint p1, sbyte* p2);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void CallSetCurrentUserLoginCredentials(fg* p0, fg* p1);
 
@@ -1095,14 +996,12 @@ internal partial class Module1
 	/// This is the continuation of CallGetFirstLicensedUser. Call it only after a successful first
 	/// call, and stop when it returns false.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool CallGetNextLicensedUser(fg* p0, bool* p1, bool* p2, int* p3, fg* p4);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool CallGetFirstLicensedUser(fg* p0, bool* p1, bool* p2, fg* p3);
@@ -1111,57 +1010,47 @@ internal partial class Module1
 	/// The result is a license error enum defined on the managed side. Values must keep the native
 	/// numbering.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern LicenseManagement.ErrorType CallInsertNewLicensedUser(fg* p0, [MarshalAs(UnmanagedType.U1)] bool p1, [MarshalAs(UnmanagedType.U1)] bool p2, fg* p3);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern LicenseManagement.ErrorType CallUpdateNewLicensedUser(fg* p0, [MarshalAs(UnmanagedType.U1)] bool p1, [MarshalAs(UnmanagedType.U1)] bool p2, fg* p3);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern LicenseManagement.ErrorType CallDeleteNewLicensedUser(fg* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool CallDeleteAllUsers();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool CallIsSessionStarted();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern fg* CallGetUsername(fg* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool CallSetLicenseFlagForUsername(fg* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool CallSetLicenseFlagForAllUsers([MarshalAs(UnmanagedType.U1)] bool p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern uint CallGetAllowedUserCount();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern uint CallGetLicensedUserCount();
 
@@ -1169,8 +1058,7 @@ internal partial class Module1
 	/// p1 receives the result object, and p2 is the character count. Asking for more characters
 	/// than the string holds returns the whole string.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern fg* StringLeft(fg* p0, fg* p1, int p2);
 
@@ -1178,33 +1066,27 @@ internal partial class Module1
 	/// p2 is the zero-based start and p3 the count. For example, start 2 and count 3 on "ABCDEFG"
 	/// yields "CDE".
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern fg* StringMid(fg* p0, fg* p1, int p2, int p3);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern fg* AppendString(fg* p0, sbyte* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern fg* AppendString(fg* p0, ga* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void TruncateString(ga* p0, int p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern fg* ConstructString(fg* p0, sbyte* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int GetLowestTaxInfoVersion(sbyte* p0, ushort p1);
 
@@ -1212,29 +1094,24 @@ internal partial class Module1
 	/// The returned buffer holds at least p1 characters plus a null. Writes stay valid only until
 	/// ReleaseBuffer.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* GetBuffer(ga* p0, int p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern byte RemoveWindowFromTable(HWND__* p0, byte p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern byte AddWindowToTable(HWND__* p0, ushort p1, byte p2);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool CallIsFeatureActive();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroyCriticalProcess(CCriticalProcess* p0);
 
@@ -1242,46 +1119,39 @@ internal partial class Module1
 	/// The constructor and destructor here work in caller-owned storage. Destroy the object before
 	/// that storage is freed or reused.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern CCriticalProcess* ConstructCriticalProcess(CCriticalProcess* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void delete(void* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool EncryptString(CPAWEncryptedString* p0, fg* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool DecryptString(CPAWEncryptedString* p0, fg* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern fg* CallGetStringForIds(fg* p0, int p1, int p2);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool EncryptStringValue(CPAWEncryptedString* p0, fg* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool DecryptStringValue(CPAWEncryptedString* p0, fg* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroyEncryptedString(CPAWEncryptedString* p0);
 
@@ -1289,44 +1159,36 @@ internal partial class Module1
 	/// This has the same construct and destroy rule as the other native objects. The encryption
 	/// level is fixed when the object is built.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern CPAWEncryptedString* ConstructEncryptedString(CPAWEncryptedString* p0, sbyte* p1, CPAWEncrypt.enEncryptionLevelTypes p2);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void SetWhatsThisHelpOn([MarshalAs(UnmanagedType.U1)] bool p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool IsWhatsThisHelpOn();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern int GetHelpLevel();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern int SetHelpLevel(int p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void CallGetFinStatementTemplateNameInDB(fg* p0, fg* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void CallGetReportTemplateNameFromDB(fg* p0, fg* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void CallGetReportTemplateNameFromDB(ushort p0, fg* p1);
 
@@ -1334,211 +1196,174 @@ internal partial class Module1
 	/// This normalises fields in p0 that are out of range, and returns -1 if the time cannot be
 	/// represented.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern long _mktime64(tm* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern REPORT_OUTPUT_TYPE GetAreaOutputType(CSelectReportAreaItem* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* GetAreaName(CSelectReportAreaItem* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsPreviewableReport(CSelectReportListItem* p0);
+
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsPrintableReport(CSelectReportListItem* p0);
+
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static extern bool IsReportFolder(CSelectReportListItem* p0);
+
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool IsCustomReport(CSelectReportListItem* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsFavoriteReport(CSelectReportListItem* p0);
-
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsFormReport(CSelectReportListItem* p0);
-
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsRecentReport(CSelectReportListItem* p0);
-
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern REPORT_OUTPUT_DESTINATION GetOutputDestination(CSelectReportListItem* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern REPORT_OUTPUT_SOURCE GetOutputSource(CSelectReportListItem* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern REPORT_SELECTION_TYPE GetSelectionType(CSelectReportListItem* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern uint GetReportData(CSelectReportListItem* p0);
+
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[SuppressUnmanagedCodeSecurity]
+	internal unsafe static extern uint GetReportViewId(CSelectReportListItem* p0);
+
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint GetReportId(CSelectReportListItem* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern uint GetReportAreaId(CSelectReportListItem* p0);
+	internal unsafe static extern sbyte* GetReportDOSName(CSelectReportListItem* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern uint GetReportFlags(CSelectReportListItem* p0);
+	internal unsafe static extern sbyte* GetReportPath(CSelectReportListItem* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern sbyte* GetReportName(CSelectReportListItem* p0);
-
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern sbyte* GetReportFileName(CSelectReportListItem* p0);
-
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern sbyte* GetReportDescription(CSelectReportListItem* p0);
+	internal unsafe static extern sbyte* GetReportTitle(CSelectReportListItem* p0);
 
 	/// <summary>
 	/// Every array built here must be passed through LoadReportArea or InitializeReportAreaItems
 	/// before its items are read.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern CSelectReportAreaItemArray* ConstructReportAreaItemArray(CSelectReportAreaItemArray* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int GetAreaItemCount(CSelectReportAreaItemArray* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int GetChildItemCount(CSelectReportListItem* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern sbyte* GetReportOptions(CSelectReportListItem* p0);
+	internal unsafe static extern sbyte* GetReportDescription(CSelectReportListItem* p0);
 
 	/// <summary>
 	/// p1 ranges from 0 to GetListItemCount minus one. The returned item belongs to the area and
 	/// must not be freed separately.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern CSelectReportListItem* GetListItem(CSelectReportAreaItem* p0, int p1);
 
 	/// <summary>
 	/// p1 ranges from 0 to GetChildItemCount minus one.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern CSelectReportListItem* GetChildItem(CSelectReportListItem* p0, int p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int GetListItemCount(CSelectReportAreaItem* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsFormArea(CSelectReportAreaItem* p0);
+	internal unsafe static extern bool AreaNeedsLoading(CSelectReportAreaItem* p0);
 
 	/// <summary>
 	/// p1 ranges from 0 to GetAreaItemCount minus one.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern CSelectReportAreaItem* GetAreaItem(CSelectReportAreaItemArray* p0, int p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void CallSetCurrentSerialNumber(fg* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int CallGetSalesChannelFromSerialNumber(fg* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool CallIsPreReleaseSerialNumber(fg* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool CallIsVersionRegistered(WelvivioProductTypeCode p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool CallIsProductOnlineTrial();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool CallIsSerialNumberValid(fg* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern int CallGetNumberOfEnvironmentVersions();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern LicenseManagement.ErrorType CallStoreRegistrationInfo(fg* p0, fg* p1, fg* p2, fg* p3, [MarshalAs(UnmanagedType.U1)] bool p4);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern LicenseManagement.ErrorType CallValidateRegistrationInfo(fg* p0, fg* p1, fg* p2, [MarshalAs(UnmanagedType.U1)] bool p3);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern int CallIsProductActivated();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern WelvivioProductTypeCode CallGetProductTypeFromSerialNumber(fg* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool CallCompareValues(tf* p0, tf* p1);
@@ -1547,41 +1372,34 @@ internal partial class Module1
 	/// The message is queued and the call returns at once. Any pointers in the parameters must stay
 	/// valid until the message is processed.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int PostMessageA(HWND__* p0, uint p1, uint p2, int p3);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern CWinThread* AfxGetThread();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool CallEditCommentDialog(HWND__* p0, sbyte* p1, sbyte* p2, ushort p3, [MarshalAs(UnmanagedType.U1)] bool p4);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool CallIsAreaLocked(CPAWSingleUserAccess.Areas p0, sbyte* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool CallStartExclusiveAccessMsg(uint p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroySingleUserAccess(CPAWSingleUserAccess* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void UnlockArea(CPAWSingleUserAccess* p0, sbyte* p1);
 
@@ -1589,20 +1407,17 @@ internal partial class Module1
 	/// A successful LockArea must be matched by UnlockArea with the same area name before the
 	/// object is destroyed.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool LockArea(CPAWSingleUserAccess* p0, int p1, CPAWSingleUserAccess.LockMode p2, sbyte* p3, [MarshalAs(UnmanagedType.U1)] bool p4);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool TryLockArea(CPAWSingleUserAccess* p0, CPAWSingleUserAccess.LockMode p1, sbyte* p2);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool LockAreaWithRetry(CPAWSingleUserAccess* p0, int p1, CPAWSingleUserAccess.LockMode p2, sbyte* p3, [MarshalAs(UnmanagedType.U1)] bool p4, [MarshalAs(UnmanagedType.U1)] bool p5);
@@ -1611,13 +1426,11 @@ internal partial class Module1
 	/// The area is fixed at construction. Call DestroySingleUserAccess only after every lock taken
 	/// through this object has been released.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern CPAWSingleUserAccess* ConstructSingleUserAccess(CPAWSingleUserAccess* p0, CPAWSingleUserAccess.Areas p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void InitializeSmartPostingServiceState(SmartPostingServiceState* p0, [MarshalAs(UnmanagedType.U1)] bool p1, int p2, int p3, int p4, int p5, [MarshalAs(UnmanagedType.U1)] bool p6);
 
@@ -1625,80 +1438,69 @@ internal partial class Module1
 	/// This returns 0 on failure, and the section must not be used then. Every initialised section
 	/// needs exactly one DeleteCriticalSection.
 	/// </summary>
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int InitializeCriticalSectionEx(_RTL_CRITICAL_SECTION* p0, uint p1, uint p2);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern CAtlComModule* ConstructAtlComModule(CAtlComModule* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroyAtlComModule(CAtlComModule* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void TermAtlComModule(CAtlComModule* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern _Cvtvec* GetConversionVector(_Locinfo* p0, _Cvtvec* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ushort* GetDayNames(_Locinfo* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ushort* GetMonthNames(_Locinfo* p0);
 
 	/// <summary>
 	/// This returns the process-wide default heap. Never pass it to HeapDestroy.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* GetProcessHeap();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DeleteCriticalSection(_RTL_CRITICAL_SECTION* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void free(void* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* LocalFree(void* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int HeapDestroy(void* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void SysFreeString(char* p0);
 
 	/// <summary>
 	/// Blocks from HeapAlloc must be released with HeapFree on the same heap handle.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* HeapAlloc(void* p0, uint p1, uint p2);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void RaiseException(uint p0, uint p1, uint p2, uint* p3);
 
@@ -1706,34 +1508,29 @@ internal partial class Module1
 	/// On failure this returns null and leaves the original block p2 valid, so keep the old pointer
 	/// until the call succeeds.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* HeapReAlloc(void* p0, uint p1, void* p2, uint p3);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint SysStringByteLen(char* p0);
 
 	/// <summary>
 	/// p1 is a byte count, not a character count. The result is released with SysFreeString.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern char* SysAllocStringByteLen(sbyte* p0, uint p1);
 
 	/// <summary>
 	/// Read this right after the failing call, because later calls may overwrite it.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern uint GetLastError();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void __ExceptionPtrDestroy(void* p0);
 
@@ -1741,73 +1538,60 @@ internal partial class Module1
 	/// This returns (SIZE_T)-1 on failure, which is 0xFFFFFFFF here because the result is declared
 	/// as uint.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint HeapSize(void* p0, uint p1, void* p2);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void ThrowBadAlloc();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void __ExceptionPtrCopy(void* p0, void* p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _com_issue_error(int p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int UnregisterClassA(sbyte* p0, HINSTANCE__* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int HeapFree(void* p0, uint p1, void* p2);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int _Mbrtowc(char* p0, sbyte* p1, uint p2, _Mbstatet* p3, _Cvtvec* p4);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern HWND__* CallCreateSalesProposalView();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern HWND__* CallCreateQuoteView(void* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool CallResetTrialUseCount([MarshalAs(UnmanagedType.U1)] bool p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void CallLaunchTrialDialog();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern int CallGetRemainingTrialDays();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern uint CallGetRemainingUseCount();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern uint CallGetRemainingPromptDelayCount();
 
@@ -1815,7 +1599,7 @@ internal partial class Module1
 	/// This returns an identifier for the current fiber or thread. The startup lock compares
 	/// against it to detect reentry from the same thread.
 	/// </summary>
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* _getFiberPtrId();
 
@@ -1823,42 +1607,35 @@ internal partial class Module1
 	/// This runs the exit and cleanup routines without ending the process. Calling it twice runs
 	/// them twice.
 	/// </summary>
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _cexit();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void Sleep(uint p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void abort();
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void __security_init_cookie();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void** __current_exception_context();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void terminate();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void** __current_exception();
 
@@ -1867,19 +1644,19 @@ internal partial class Module1
 	/// guard one-time initialisation of function-local statics across threads. Wait must be called
 	/// while holding the lock.
 	/// </summary>
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _Init_thread_wait(uint p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _Init_thread_notify();
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _Init_thread_unlock();
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _Init_thread_lock();
 }

@@ -234,7 +234,7 @@ namespace Sage.Zenvato.InterOp.Managed
 
             // Only a native return value of exactly 1 counts as handled. Zero and any other value
             // give false.
-            result = (Module1.HandleWindowMenu((HWND__*)msg.HWnd.ToPointer(), (uint)msg.Msg, (void*)((IntPtr)msg.WParam).ToPointer(), (void*)((IntPtr)msg.LParam).ToPointer()) == 1);
+            result = (Module1.HandleWindowMenu((HWND__*)msg.HWnd.ToPointer(), (uint)msg.Msg, (uint)msg.WParam.ToInt64(), (int)msg.LParam.ToInt64()) == 1);
             return result;
          }
          else
@@ -257,7 +257,7 @@ namespace Sage.Zenvato.InterOp.Managed
 
          // The native result is compared with forwardMessage, which is always true. The method
          // therefore returns true only when bpb yields true.
-         result = (Module1.bpb((HWND__*)msg.HWnd.ToPointer(), (uint)msg.Msg, (void*)((IntPtr)msg.WParam).ToPointer(), (void*)((IntPtr)msg.LParam).ToPointer()) == forwardMessage);
+         result = (Module1.CallHandleWindowMessage((HWND__*)msg.HWnd.ToPointer(), (uint)msg.Msg, (uint)msg.WParam.ToInt64(), (int)msg.LParam.ToInt64()) == forwardMessage);
          return result;
       }
 
@@ -268,7 +268,7 @@ namespace Sage.Zenvato.InterOp.Managed
 
       public static unsafe IntPtr FindModalWindow()
       {
-         return (IntPtr)Module1.bpa();
+         return (IntPtr)Module1.FindModalWindow();
       }
 
       /// <summary>
@@ -278,7 +278,7 @@ namespace Sage.Zenvato.InterOp.Managed
 
       public static unsafe IntPtr FindModalWindowInProcess()
       {
-         return (IntPtr)Module1.boz();
+         return (IntPtr)Module1.FindModalWindowInProcess();
       }
 
       /// <summary>
@@ -403,7 +403,7 @@ namespace Sage.Zenvato.InterOp.Managed
         // below.
         if (c != null)
         {
-           cString = Module1.bpc(c);
+           cString = Module1.ConstructString(c);
         }
         else
         {
@@ -412,18 +412,18 @@ namespace Sage.Zenvato.InterOp.Managed
 
         // This call runs before the native lookup fills the value. The 20 is passed through as
         // given.
-        Module1.boy((ATL.ga*)cString, 20);
+        Module1.GetBuffer((ATL.ga*)cString, 20);
 
          Module1.GetContactInfoString(key, cString);
 
          // The result is copied into a managed string before the native object is released,
          // because the buffer it reads from is gone once bok and delete have run.
-         string result = new string(Module1.bol((ATL.ga*)cString));
+         string result = new string(Module1.GetSimpleString((ATL.ga*)cString));
          if (cString != null)
          {
             // Cleanup is done only for a non-null object: bok runs first and the 4-byte delete
             // runs second.
-            Module1.bok(cString);
+            Module1.DestroyString(cString);
             Module1.delete((void*)cString, 4u);
          }
          return result;
@@ -773,6 +773,330 @@ namespace Sage.Zenvato.InterOp.Managed
          return newGuid;
       }
       #endregion Operators
+
+      /// <summary>
+      /// Has the host check the signature of the calling assembly file; the host ends the program
+      /// when it fails.
+      /// </summary>
+      public static unsafe void ValidateFile(string fileName)
+      {
+         IntPtr ptr = Marshal.StringToHGlobalAnsi(fileName);
+         try
+         {
+            Module1.CallValidateFile((sbyte*)ptr.ToPointer());
+         }
+         finally
+         {
+            Marshal.FreeHGlobal(ptr);
+         }
+      }
+
+      /// <summary>
+      /// Checks the signature of the calling assembly file together with the company access
+      /// string; the host answers whether both are valid.
+      /// </summary>
+      [return: MarshalAs(UnmanagedType.U1)]
+      public static unsafe bool ValidateFile(string fileName, string companyAccess)
+      {
+         IntPtr ptrFile = Marshal.StringToHGlobalAnsi(fileName);
+         IntPtr ptrAccess = Marshal.StringToHGlobalAnsi(companyAccess);
+         try
+         {
+            return Module1.CallValidateFile((sbyte*)ptrFile.ToPointer(), (sbyte*)ptrAccess.ToPointer());
+         }
+         finally
+         {
+            Marshal.FreeHGlobal(ptrAccess);
+            Marshal.FreeHGlobal(ptrFile);
+         }
+      }
+
+      /// <summary>Reads the banking-cloud product signing key from the host.</summary>
+      public static unsafe void GetBCAppInfo(out string value)
+      {
+         ATL.fg* str = Module1.NewString();
+         try
+         {
+            Module1.CallGetBCAppInfo(str);
+            value = Module1.ToManagedString(str);
+         }
+         finally
+         {
+            Module1.FreeString(str);
+         }
+      }
+
+      /// <summary>Reads the credit-card service's product id and public key modulus.</summary>
+      public static unsafe void GetTORDALORAppInfo(ref string productId, ref string publicKey)
+      {
+         ATL.fg* id = Module1.NewString(productId);
+         ATL.fg* key = Module1.NewString(publicKey);
+         try
+         {
+            Module1.CallGetTORDALORAppInfo(id, key);
+            productId = Module1.ToManagedString(id);
+            publicKey = Module1.ToManagedString(key);
+         }
+         finally
+         {
+            Module1.FreeString(key);
+            Module1.FreeString(id);
+         }
+      }
+
+      /// <summary>Fills the credit-card service's message info and nonce for a request URL.</summary>
+      public static unsafe void GetTORDALORMessageInfo(ref string messageInfo, ref string nonce, string url)
+      {
+         ATL.fg* info = Module1.NewString(messageInfo);
+         ATL.fg* n = Module1.NewString(nonce);
+         ATL.fg* u = Module1.NewString(url);
+         try
+         {
+            Module1.CallGetTORDALORMessageInfo(info, n, u);
+            messageInfo = Module1.ToManagedString(info);
+            nonce = Module1.ToManagedString(n);
+         }
+         finally
+         {
+            Module1.FreeString(u);
+            Module1.FreeString(n);
+            Module1.FreeString(info);
+         }
+      }
+
+      /// <summary>Reads the client id and secret of the banking service for an API environment.</summary>
+      public static unsafe void GetS1ClientInfo(int apiEnvironment, ref string clientId, ref string clientSecret)
+      {
+         ATL.fg* id = Module1.NewString(clientId);
+         ATL.fg* secret = Module1.NewString(clientSecret);
+         try
+         {
+            Module1.CallGetS1ClientInfo(apiEnvironment, id, secret);
+            clientId = Module1.ToManagedString(id);
+            clientSecret = Module1.ToManagedString(secret);
+         }
+         finally
+         {
+            Module1.FreeString(secret);
+            Module1.FreeString(id);
+         }
+      }
+
+      /// <summary>Reads the app id and secret of the banking service for an API environment.</summary>
+      public static unsafe void GetS1AppInfo(int apiEnvironment, ref string appId, ref string appSecret)
+      {
+         ATL.fg* id = Module1.NewString(appId);
+         ATL.fg* secret = Module1.NewString(appSecret);
+         try
+         {
+            Module1.CallGetS1AppInfo(apiEnvironment, id, secret);
+            appId = Module1.ToManagedString(id);
+            appSecret = Module1.ToManagedString(secret);
+         }
+         finally
+         {
+            Module1.FreeString(secret);
+            Module1.FreeString(id);
+         }
+      }
+
+      /// <summary>Returns the host's key for the given client system information.</summary>
+      public static unsafe string GetKeyInfo(string clientSystemInformation)
+      {
+         ATL.fg* input = Module1.NewString(clientSystemInformation);
+         ATL.fg* result = Module1.NewString();
+         try
+         {
+            return Module1.ToManagedString(Module1.CallGetKeyInfo(result, input));
+         }
+         finally
+         {
+            Module1.FreeString(result);
+            Module1.FreeString(input);
+         }
+      }
+
+      /// <summary>Tells the host the database server and name that the API session works on.</summary>
+      public static unsafe void SetGlobalDBName(string serverName, string dbName)
+      {
+         IntPtr ptrServer = Marshal.StringToHGlobalAnsi(serverName);
+         IntPtr ptrDb = Marshal.StringToHGlobalAnsi(dbName);
+         try
+         {
+            Module1.CallSetGlobalDBName((sbyte*)ptrServer.ToPointer(), (sbyte*)ptrDb.ToPointer());
+         }
+         finally
+         {
+            Marshal.FreeHGlobal(ptrDb);
+            Marshal.FreeHGlobal(ptrServer);
+         }
+      }
+
+      /// <summary>
+      /// Reads a value of the program's ini file; defaultValue comes back when the key is not set.
+      /// </summary>
+      public static unsafe string GetPAWProfileString(PeachIniSections section, string key, string defaultValue)
+      {
+         const short bufferSize = 256;
+         sbyte* buffer = stackalloc sbyte[bufferSize];
+         buffer[0] = 0;
+         IntPtr ptrKey = Marshal.StringToHGlobalAnsi(key);
+         IntPtr ptrDefault = Marshal.StringToHGlobalAnsi(defaultValue);
+         try
+         {
+            Module1.GetPAWProfileString(section, (sbyte*)ptrKey.ToPointer(), (sbyte*)ptrDefault.ToPointer(), buffer, bufferSize);
+            return new string(buffer);
+         }
+         finally
+         {
+            Marshal.FreeHGlobal(ptrDefault);
+            Marshal.FreeHGlobal(ptrKey);
+         }
+      }
+
+      /// <summary>Adds a company to the host's company list by its GUID and opens it without prompts.</summary>
+      [return: MarshalAs(UnmanagedType.U1)]
+      public static unsafe bool AddCompanyAndOpenSilently(IntPtr hWnd, Guid companyGuid, string shortName, string longName)
+      {
+         _GUID guid;
+         *(Guid*)&guid = companyGuid;
+         IntPtr ptrShort = Marshal.StringToHGlobalAnsi(shortName);
+         IntPtr ptrLong = Marshal.StringToHGlobalAnsi(longName);
+         try
+         {
+            return Module1.CallAddCompanyAndOpenSilently((HWND__*)hWnd.ToPointer(), guid, (sbyte*)ptrShort.ToPointer(), (sbyte*)ptrLong.ToPointer());
+         }
+         finally
+         {
+            Marshal.FreeHGlobal(ptrLong);
+            Marshal.FreeHGlobal(ptrShort);
+         }
+      }
+
+      /// <summary>Returns the quantity on hand that the host shows for an inventory item.</summary>
+      public static unsafe string GetInventoryItemSDEQuantityOnHand(string itemId)
+      {
+         IntPtr ptrId = Marshal.StringToHGlobalAnsi(itemId);
+         ATL.fg* value = Module1.NewString();
+         try
+         {
+            Module1.GI_GetInventoryItemSDEQuantityOnHand((sbyte*)ptrId.ToPointer(), value);
+            return Module1.ToManagedString(value);
+         }
+         finally
+         {
+            Module1.FreeString(value);
+            Marshal.FreeHGlobal(ptrId);
+         }
+      }
+
+      /// <summary>
+      /// Has the host save the serialized invoice built from tickets; result receives the host's
+      /// serialized posting result.
+      /// </summary>
+      public static unsafe void SaveInvoiceFromTickets(string serializedInvoice, ref string result, IntPtr sendSplitDataHandle, [MarshalAs(UnmanagedType.U1)] bool needsIntegrityCheck)
+      {
+         ATL.fg* invoice = Module1.NewString(serializedInvoice);
+         ATL.fg* ret = Module1.NewString(result);
+         try
+         {
+            Module1.SaveInvoiceFromTicketsInterop(invoice, ret, sendSplitDataHandle.ToPointer(), needsIntegrityCheck);
+            result = Module1.ToManagedString(ret);
+         }
+         finally
+         {
+            Module1.FreeString(ret);
+            Module1.FreeString(invoice);
+         }
+      }
+
+      /// <summary>Returns the pay-now link of the payment service for an invoice reference.</summary>
+      public static unsafe string GeneratePCPayNowUrl(string reference)
+      {
+         ATL.fg* input = Module1.NewString(reference);
+         ATL.fg* result = Module1.NewString();
+         try
+         {
+            return Module1.ToManagedString(Module1.CallGeneratePCPayNowUrl(result, input));
+         }
+         finally
+         {
+            Module1.FreeString(result);
+            Module1.FreeString(input);
+         }
+      }
+
+      /// <summary>Stores an error message (XML) under its number in the host's error log.</summary>
+      public static unsafe void CallStoreMessageXML(int messageNumber, string message)
+      {
+         ATL.fg* msg = Module1.NewString(message);
+         try
+         {
+            Module1.StoreMessageXML(messageNumber, msg);
+         }
+         finally
+         {
+            Module1.FreeString(msg);
+         }
+      }
+
+      /// <summary>
+      /// Restores a Sage Drive rebase backup; restoreLocation receives the new company location.
+      /// </summary>
+      [return: MarshalAs(UnmanagedType.U1)]
+      public static unsafe bool LaunchRestoreRebase(ref string restoreLocation, string fileName, string companyName, [MarshalAs(UnmanagedType.U1)] bool overwriteLocalCopy)
+      {
+         ATL.fg* location = Module1.NewString(restoreLocation);
+         IntPtr ptrFile = Marshal.StringToHGlobalAnsi(fileName);
+         IntPtr ptrCompany = Marshal.StringToHGlobalAnsi(companyName);
+         try
+         {
+            bool ret = Module1.RestoreRebaseInterop(location, (sbyte*)ptrFile.ToPointer(), (sbyte*)ptrCompany.ToPointer(), overwriteLocalCopy);
+            restoreLocation = Module1.ToManagedString(location);
+            return ret;
+         }
+         finally
+         {
+            Marshal.FreeHGlobal(ptrCompany);
+            Marshal.FreeHGlobal(ptrFile);
+            Module1.FreeString(location);
+         }
+      }
+
+      /// <summary>Opens the Sage Drive company restored at newCompanyLocation.</summary>
+      [return: MarshalAs(UnmanagedType.U1)]
+      public static unsafe bool LaunchCompanyOpenAfterRestoreRebase(string newCompanyLocation, string dataSetId, string key, [MarshalAs(UnmanagedType.U1)] bool useCurrentCredentials)
+      {
+         ATL.fg* location = Module1.NewString(newCompanyLocation);
+         ATL.fg* id = Module1.NewString(dataSetId);
+         ATL.fg* k = Module1.NewString(key);
+         try
+         {
+            return Module1.OpenSageDriveCompanyAfterRestoreInterop(location, id, k, useCurrentCredentials ? 1 : 0);
+         }
+         finally
+         {
+            Module1.FreeString(k);
+            Module1.FreeString(id);
+            Module1.FreeString(location);
+         }
+      }
+
+      /// <summary>Tells the host the Sage Drive state of the open company, with its data set and key.</summary>
+      public static unsafe void SendUpdateSageDriveActiveMessage(uint sageDriveStatus, string dataSetId, string key)
+      {
+         ATL.fg* id = Module1.NewString(dataSetId);
+         ATL.fg* k = Module1.NewString(key);
+         try
+         {
+            Module1.CallSendUpdateSageDriveActiveMessage(sageDriveStatus, id, k);
+         }
+         finally
+         {
+            Module1.FreeString(k);
+            Module1.FreeString(id);
+         }
+      }
 
       public static void ForceCloudOnboarding()
       {

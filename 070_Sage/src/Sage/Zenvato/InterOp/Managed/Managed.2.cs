@@ -14,10 +14,10 @@ namespace Sage.Zenvato.InterOp.Managed
         void CreateObject()
         {
         }
-        public static int CreateUserPreferenceTable() 
+        public static unsafe int CreateUserPreferenceTable() 
         {
-            // Always passes 0 to the native preference-file creation.
-            return Module1.CreateNewPreferenceFile(0);
+            // Always passes a null path to the native preference-file creation.
+            return Module1.CreateNewPreferenceFile(null);
         }
         protected virtual void Dispose(bool disposing)
         {
@@ -124,6 +124,28 @@ namespace Sage.Zenvato.InterOp.Managed
     {
 		unsafe CCriticalProcess *m_objCriticalProcess;
 		/// <summary>
+		/// Builds the native critical-process object in native memory; DestroyObject releases it.
+		/// </summary>
+		public unsafe PAWCriticalProcess()
+		{
+			CCriticalProcess* ptr = (CCriticalProcess*)Module1.@new((uint)sizeof(CCriticalProcess));
+			m_objCriticalProcess = ptr != null ? Module1.ConstructCriticalProcess(ptr) : null;
+		}
+		/// <summary>
+		/// Destroys the native object, which leaves the critical process; repeat calls do nothing.
+		/// </summary>
+		private unsafe void DestroyObject()
+		{
+			CCriticalProcess* ptr = m_objCriticalProcess;
+			if (ptr != null)
+			{
+				Module1.DestroyCriticalProcess(ptr);
+				Module1.delete(ptr, (uint)sizeof(CCriticalProcess));
+				m_objCriticalProcess = null;
+			}
+			GC.KeepAlive(this);
+		}
+		/// <summary>
 		/// Enters the native critical process through the wrapped native object.
 		/// </summary>
 		public unsafe void DoEnterCriticalProcess()
@@ -170,7 +192,7 @@ namespace Sage.Zenvato.InterOp.Managed
                 var ptrNativePawString = objNativeClass;
                 // Native cleanup runs before the memory is released, with 16 bytes as the size
                 // given to delete.
-                Module1.DoCleanUp(ptrNativePawString);
+                Module1.DestroyEncryptedString(ptrNativePawString);
 				Module1.delete(ptrNativePawString, 16u);
                 m_NativeEncryptedStringClass = null;
             }

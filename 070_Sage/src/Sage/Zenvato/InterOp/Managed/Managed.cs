@@ -185,7 +185,7 @@ namespace Sage.Zenvato.InterOp.Managed
                 Marshal.FreeHGlobal(tmpDest);
 
                 // Post the message to launch the window
-                Module1.PostMessageToMainWindow((uint)LaunchUnmanagedMessages.WM_USER_PORTFOLIO_LAUNCH, pUmp, bankingCloud ? 1 : 0);
+                Module1.PostMessageToMainWindow((uint)LaunchUnmanagedMessages.WM_USER_PORTFOLIO_LAUNCH, (uint)pUmp, bankingCloud ? 1 : 0);
             }
         }
         /// <summary>
@@ -651,11 +651,11 @@ namespace Sage.Zenvato.InterOp.Managed
                 // Send the message and wait when modal, otherwise post it
                 if (modal == true)
                 {
-                    Module1.SendMessageToMainWindow((uint)LaunchUnmanagedMessages.WM_USER_LAUNCH, pUmp, 0);
+                    Module1.SendMessageToMainWindow((uint)LaunchUnmanagedMessages.WM_USER_LAUNCH, (uint)pUmp, 0);
                 }
                 else
                 {
-                    Module1.PostMessageToMainWindow((uint)LaunchUnmanagedMessages.WM_USER_LAUNCH, pUmp, 0);
+                    Module1.PostMessageToMainWindow((uint)LaunchUnmanagedMessages.WM_USER_LAUNCH, (uint)pUmp, 0);
                 }
             }
         }

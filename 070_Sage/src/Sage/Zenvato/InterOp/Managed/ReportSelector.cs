@@ -76,6 +76,24 @@ namespace Sage.Zenvato.InterOp.Managed
 
 		#endregion
 
+		/// <summary>
+		/// Frees the native area array once; later calls and the finalizer path find it gone.
+		/// </summary>
+		private unsafe void DoDispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (!this.disposed)
+			{
+				CSelectReportAreaItemArray* items = this.m_paReportAreaItems;
+				if (items != null)
+				{
+					Module1.delete((void*)items);
+					this.m_paReportAreaItems = null;
+				}
+				this.disposed = true;
+			}
+			GC.KeepAlive(this);
+		}
+
 		#region ReportAreaInfo
 
 		/// <summary>
@@ -102,7 +120,7 @@ namespace Sage.Zenvato.InterOp.Managed
 			{
 				this.m_pReportSelector = pParent;
 				this.m_nIndexInParent = nAreaIndex;
-				this.m_pArea = Module1.bqq(pParent.m_paReportAreaItems, nAreaIndex);
+				this.m_pArea = Module1.GetAreaItem(pParent.m_paReportAreaItems, nAreaIndex);
 				GC.KeepAlive(this);
 			}
 
@@ -119,7 +137,7 @@ namespace Sage.Zenvato.InterOp.Managed
 				get
 				{
 					CSelectReportAreaItem* area = this.m_pArea;
-					string result = new string(Module1.bpu(area));
+					string result = new string(Module1.GetAreaName(area));
 					GC.KeepAlive(this);
 					return result;
 				}
@@ -134,7 +152,7 @@ namespace Sage.Zenvato.InterOp.Managed
 				get
 				{
 					CSelectReportAreaItem* area = this.m_pArea;
-					int result = (int)Module1.bpt(area);
+					int result = (int)Module1.GetAreaOutputType(area);
 					GC.KeepAlive(this);
 					return result;
 				}
@@ -151,14 +169,14 @@ namespace Sage.Zenvato.InterOp.Managed
 			public unsafe int GetChildCount()
 			{
 				CSelectReportAreaItem* area = this.m_pArea;
-				if (Module1.bqp(area))
+				if (Module1.AreaNeedsLoading(area))
 				{
 					Module1.LoadReportArea(this.m_pReportSelector.m_paReportAreaItems, this.m_nIndexInParent, true);
 				}
 				// The pointer is read again after the possible load, so the count reflects the
 				// loaded children.
 				CSelectReportAreaItem* area2 = this.m_pArea;
-				int result = Module1.bqo(area2);
+				int result = Module1.GetListItemCount(area2);
 				GC.KeepAlive(this);
 				return result;
 			}
@@ -170,7 +188,7 @@ namespace Sage.Zenvato.InterOp.Managed
 			public unsafe ReportItemInfo GetChild(int nIndex)
 			{
 				CSelectReportAreaItem* area = this.m_pArea;
-				if (Module1.bqp(area))
+				if (Module1.AreaNeedsLoading(area))
 				{
 					Module1.LoadReportArea(this.m_pReportSelector.m_paReportAreaItems, this.m_nIndexInParent, true);
 				}
@@ -209,7 +227,7 @@ namespace Sage.Zenvato.InterOp.Managed
 					this.m_bLoaded = false;
 					this.m_pParent = pParent;
 					this.m_ParentAreaType = ParentAreaType;
-					this.m_pItem = Module1.bqn(pParent.m_pItem, nIndex);
+					this.m_pItem = Module1.GetChildItem(pParent.m_pItem, nIndex);
 					GC.KeepAlive(this);
 				}
 
@@ -221,7 +239,7 @@ namespace Sage.Zenvato.InterOp.Managed
 					this.m_bLoaded = false;
 					this.m_pParent = pParent;
 					this.m_ParentAreaType = (Report_Output_Type)pParent.Type;
-					this.m_pItem = Module1.bqm(pParent.m_pArea, nIndex);
+					this.m_pItem = Module1.GetListItem(pParent.m_pArea, nIndex);
 					GC.KeepAlive(this);
 				}
 
@@ -232,7 +250,7 @@ namespace Sage.Zenvato.InterOp.Managed
 				public unsafe string GetDescription()
 				{
 					CSelectReportListItem* item = this.m_pItem;
-					string result = new string(Module1.bql(item));
+					string result = new string(Module1.GetReportDescription(item));
 					GC.KeepAlive(this);
 					return result;
 				}
@@ -246,7 +264,7 @@ namespace Sage.Zenvato.InterOp.Managed
 					get
 					{
 						CSelectReportListItem* item = this.m_pItem;
-						string result = new string(Module1.bqh(item));
+						string result = new string(Module1.GetReportTitle(item));
 						GC.KeepAlive(this);
 						return result;
 					}
@@ -265,7 +283,7 @@ namespace Sage.Zenvato.InterOp.Managed
 					get
 					{
 						CSelectReportListItem* item = this.m_pItem;
-						string result = new string(Module1.bqg(item));
+						string result = new string(Module1.GetReportPath(item));
 						GC.KeepAlive(this);
 						return result;
 					}
@@ -276,7 +294,7 @@ namespace Sage.Zenvato.InterOp.Managed
 					get
 					{
 						CSelectReportListItem* item = this.m_pItem;
-						string result = new string(Module1.bqf(item));
+						string result = new string(Module1.GetReportDOSName(item));
 						GC.KeepAlive(this);
 						return result;
 					}
@@ -291,7 +309,7 @@ namespace Sage.Zenvato.InterOp.Managed
 					get
 					{
 						CSelectReportListItem* item = this.m_pItem;
-						long result = unchecked((long)Module1.bqe(item));
+						long result = unchecked((long)Module1.GetReportId(item));
 						GC.KeepAlive(this);
 						return result;
 					}
@@ -302,7 +320,7 @@ namespace Sage.Zenvato.InterOp.Managed
 					get
 					{
 						CSelectReportListItem* item = this.m_pItem;
-						long result = unchecked((long)Module1.bqd(item));
+						long result = unchecked((long)Module1.GetReportViewId(item));
 						GC.KeepAlive(this);
 						return result;
 					}
@@ -313,7 +331,7 @@ namespace Sage.Zenvato.InterOp.Managed
 					get
 					{
 						CSelectReportListItem* item = this.m_pItem;
-						long result = unchecked((long)Module1.bqc(item));
+						long result = unchecked((long)Module1.GetReportData(item));
 						GC.KeepAlive(this);
 						return result;
 					}
@@ -328,7 +346,7 @@ namespace Sage.Zenvato.InterOp.Managed
 					get
 					{
 						CSelectReportListItem* item = this.m_pItem;
-						Report_Selection_Type result = (Report_Selection_Type)Module1.bqb(item);
+						Report_Selection_Type result = (Report_Selection_Type)Module1.GetSelectionType(item);
 						GC.KeepAlive(this);
 						return result;
 					}
@@ -339,7 +357,7 @@ namespace Sage.Zenvato.InterOp.Managed
 					get
 					{
 						CSelectReportListItem* item = this.m_pItem;
-						Report_Output_Source result = (Report_Output_Source)Module1.bqa(item);
+						Report_Output_Source result = (Report_Output_Source)Module1.GetOutputSource(item);
 						GC.KeepAlive(this);
 						return result;
 					}
@@ -350,7 +368,7 @@ namespace Sage.Zenvato.InterOp.Managed
 					get
 					{
 						CSelectReportListItem* item = this.m_pItem;
-						Report_Output_Destination result = (Report_Output_Destination)Module1.bpz(item);
+						Report_Output_Destination result = (Report_Output_Destination)Module1.GetOutputDestination(item);
 						GC.KeepAlive(this);
 						return result;
 					}
@@ -362,7 +380,7 @@ namespace Sage.Zenvato.InterOp.Managed
 					get
 					{
 						CSelectReportListItem* item = this.m_pItem;
-						bool result = Module1.bpy(item);
+						bool result = Module1.IsCustomReport(item);
 						GC.KeepAlive(this);
 						return result;
 					}
@@ -374,7 +392,7 @@ namespace Sage.Zenvato.InterOp.Managed
 					get
 					{
 						CSelectReportListItem* item = this.m_pItem;
-						bool result = Module1.bpx(item);
+						bool result = Module1.IsReportFolder(item);
 						GC.KeepAlive(this);
 						return result;
 					}
@@ -386,7 +404,7 @@ namespace Sage.Zenvato.InterOp.Managed
 					get
 					{
 						CSelectReportListItem* item = this.m_pItem;
-						bool result = Module1.bpw(item);
+						bool result = Module1.IsPrintableReport(item);
 						GC.KeepAlive(this);
 						return result;
 					}
@@ -398,7 +416,7 @@ namespace Sage.Zenvato.InterOp.Managed
 					get
 					{
 						CSelectReportListItem* item = this.m_pItem;
-						bool result = Module1.bpv(item);
+						bool result = Module1.IsPreviewableReport(item);
 						GC.KeepAlive(this);
 						return result;
 					}
@@ -411,7 +429,7 @@ namespace Sage.Zenvato.InterOp.Managed
 				public unsafe int GetChildCount()
 				{
 					CSelectReportListItem* item = this.m_pItem;
-					int result = Module1.bqk(item);
+					int result = Module1.GetChildItemCount(item);
 					GC.KeepAlive(this);
 					return result;
 				}

@@ -29,7 +29,7 @@ namespace Sage.Zenvato.InterOp.Managed
 			int num2 = 0;
 			// Message 16 is WM_CLOSE, posted rather than sent, so this returns before the window
 			// closes.
-			int num3 = Module1.PostMessageA(num, 16u, 0u, num2);
+			int num3 = Module1.PostMessageA((HWND__*)num, 16u, 0u, num2);
 		}
 
 		#endregion

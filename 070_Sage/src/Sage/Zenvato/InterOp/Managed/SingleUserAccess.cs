@@ -47,7 +47,30 @@ namespace Sage.Zenvato.InterOp.Managed
 			PriteBexIntegration,
 			SageNetworkIntegration,
 			AIDocCaptureIntegration,
-			NumAreas
+			NumAreas,
+
+			// Names that callers in other parts use for the areas above.
+			SageNetworkManager = SageNetworkIntegration,
+			AccountingConnect = BelviVanIntegration,
+			PriteBex = PriteBexIntegration,
+			PriteBexSync = PriteBexIntegration,
+			PrSetupWizard = PayrollSetupWizard,
+			PayrollEmployeeMaintenance = EmployeeMaintenance,
+			PayablesUpdateDocuments = AIDocCaptureIntegration,
+			Invoicing = PaymentCloudIntegration,
+			GENERAL_SAGEDRIVE_IDLE = SageDriveConsumePayloads,
+			SmartPosting = SmartPostingStatus,
+			Service = SmartPostingStatus,
+			Sessions = EnvironmentSession,
+			APISession = CompanySession,
+
+			// Areas that callers use and that have no counterpart above, numbered on after NumAreas.
+			CompanyAccess = NumAreas + 1,
+			Data = NumAreas + 2,
+			Button = NumAreas + 3,
+			EEAccPgr6 = NumAreas + 4,
+			ReadWriteEntireDatabase = NumAreas + 5,
+			PaymentDownloadArea = NumAreas + 6
 		}
 		#endregion
 
@@ -67,7 +90,20 @@ namespace Sage.Zenvato.InterOp.Managed
 		public enum LockMode
 		{
 			ExclusiveAccess,
-			ReadOnlyAccess
+			ReadOnlyAccess,
+
+			// Names that callers in other parts use: the two modes above, and three more.
+			BlockUsers = ExclusiveAccess,
+			Read = ReadOnlyAccess,
+			none = 2,
+			Normal = 3,
+			IncludeDataAccess = 4
+		}
+
+		/// <summary>Kind of lock that StartExternal asks the host for.</summary>
+		public enum LockType
+		{
+			Unspecified
 		}
 
 		#region Constructors
@@ -88,7 +124,7 @@ namespace Sage.Zenvato.InterOp.Managed
 			{
 				if (ptr != null)
 				{
-					ptr2 = Module1.bqy(ptr, (CPAWSingleUserAccess.Areas)area);
+					ptr2 = Module1.ConstructSingleUserAccess(ptr, (CPAWSingleUserAccess.Areas)area);
 					flag = true;
 				}
 				else
@@ -130,6 +166,88 @@ namespace Sage.Zenvato.InterOp.Managed
 		public bool Start()
 		{
 			return this.Start(0, SingleUserAccess.LockMode.ExclusiveAccess, null);
+		}
+
+		/// <summary>
+		/// Locks the area for the company at companyPath in the given mode. When the area is held
+		/// elsewhere, the host shows the retry message nRetryMessageID (0 for its default).
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe bool Start(int nRetryMessageID, SingleUserAccess.LockMode suaLockMode, string companyPath)
+		{
+			this.m_lockMode = suaLockMode;
+			this.m_sCompanyPath = companyPath;
+			sbyte* ptr = (sbyte*)(void*)Marshal.StringToHGlobalAnsi(companyPath);
+			try
+			{
+				this.m_hasLock = Module1.LockArea(this.m_pSUA, nRetryMessageID, (CPAWSingleUserAccess.LockMode)suaLockMode, ptr, true);
+			}
+			finally
+			{
+				Marshal.FreeHGlobal(new IntPtr((void*)ptr));
+			}
+			GC.KeepAlive(this);
+			return this.m_hasLock;
+		}
+
+		/// <summary>As Start, but the host shows no message; a held area just gives false.</summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe bool StartSilent(SingleUserAccess.LockMode suaLockMode, string companyPath)
+		{
+			this.m_lockMode = suaLockMode;
+			this.m_sCompanyPath = companyPath;
+			sbyte* ptr = (sbyte*)(void*)Marshal.StringToHGlobalAnsi(companyPath);
+			try
+			{
+				this.m_hasLock = Module1.TryLockArea(this.m_pSUA, (CPAWSingleUserAccess.LockMode)suaLockMode, ptr);
+			}
+			finally
+			{
+				Marshal.FreeHGlobal(new IntPtr((void*)ptr));
+			}
+			GC.KeepAlive(this);
+			return this.m_hasLock;
+		}
+
+		/// <summary>
+		/// Locks the area for a process outside the program (backup): the host retries while other
+		/// users hold it, with the lock type in place of a retry message.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe bool StartExternal(SingleUserAccess.LockType lockType, SingleUserAccess.LockMode suaLockMode, string companyPath)
+		{
+			this.m_lockMode = suaLockMode;
+			this.m_sCompanyPath = companyPath;
+			sbyte* ptr = (sbyte*)(void*)Marshal.StringToHGlobalAnsi(companyPath);
+			try
+			{
+				this.m_hasLock = Module1.LockAreaWithRetry(this.m_pSUA, (int)lockType, (CPAWSingleUserAccess.LockMode)suaLockMode, ptr, true, true);
+			}
+			finally
+			{
+				Marshal.FreeHGlobal(new IntPtr((void*)ptr));
+			}
+			GC.KeepAlive(this);
+			return this.m_hasLock;
+		}
+
+		/// <summary>Releases the lock that a Start took; without one it does nothing.</summary>
+		public unsafe void End()
+		{
+			if (this.m_hasLock && (void*)this.m_pSUA != null)
+			{
+				sbyte* ptr = (sbyte*)(void*)Marshal.StringToHGlobalAnsi(this.m_sCompanyPath);
+				try
+				{
+					Module1.UnlockArea(this.m_pSUA, ptr);
+				}
+				finally
+				{
+					Marshal.FreeHGlobal(new IntPtr((void*)ptr));
+				}
+				this.m_hasLock = false;
+			}
+			GC.KeepAlive(this);
 		}
 
 		#endregion
@@ -189,7 +307,7 @@ namespace Sage.Zenvato.InterOp.Managed
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static unsafe bool ExistingLockForArea(SingleUserAccess.Area area)
 		{
-			return Module1.bqs((CPAWSingleUserAccess.Areas)area, 0);
+			return Module1.CallIsAreaLocked((CPAWSingleUserAccess.Areas)area, null);
 		}
 
 
@@ -203,12 +321,12 @@ namespace Sage.Zenvato.InterOp.Managed
 			if (!this.m_disposed && (void*)this.m_pSUA != null)
 			{
 				sbyte* ptr = (sbyte*)(void*)Marshal.StringToHGlobalAnsi(this.m_sCompanyPath);
-				Module1.bqu(this.m_pSUA, ptr);
+				Module1.UnlockArea(this.m_pSUA, ptr);
 				Marshal.FreeHGlobal(new IntPtr((void*)ptr));
 				CPAWSingleUserAccess* ptr2 = this.m_pSUA;
 				if (ptr2 != null)
 				{
-					Module1.bqt(ptr2);
+					Module1.DestroySingleUserAccess(ptr2);
 					Module1.delete((void*)ptr2, 10u);
 				}
 				this.m_pSUA = null;
@@ -270,6 +388,13 @@ namespace Sage.Zenvato.InterOp.Managed
 				
 
 			return cnt;
+		}
+
+		/// <summary>How many exclusive accesses are open for the area (0 when none).</summary>
+		private static int GetExclusiveLockDepth(SingleUserAccess.Area area)
+		{
+			object value = SingleUserAccess.ExclusiveHash[(int)area];
+			return value != null ? (int)value : 0;
 		}
 
 		private static Hashtable ExclusiveHash

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using Sage.Zenvato.DataTypes;
 
 namespace Sage.Zenvato.InterOp.Managed
@@ -61,6 +62,124 @@ namespace Sage.Zenvato.InterOp.Managed
         {
             return Module1.CallDeleteAllUsers();
         }
+        /// <summary>
+        /// Reads the first licensed user into CInteropEnvironmentUserRecord; false when there is
+        /// none.
+        /// </summary>
+        public static unsafe bool GetFirstUser()
+        {
+            ATL.fg* name = Module1.NewString();
+            ATL.fg* email = Module1.NewString();
+            try
+            {
+                bool isAdmin = false;
+                bool isLicensed = false;
+                bool found = Module1.CallGetFirstLicensedUser(name, &isAdmin, &isLicensed, email);
+                if (found)
+                {
+                    CInteropEnvironmentUserRecord.m_LastIndexFound = 0;
+                    SetRecord(name, isAdmin, isLicensed, email);
+                }
+                return found;
+            }
+            finally
+            {
+                Module1.FreeString(email);
+                Module1.FreeString(name);
+            }
+        }
+        /// <summary>
+        /// Reads the user after the last one found into CInteropEnvironmentUserRecord; false at the
+        /// end of the list.
+        /// </summary>
+        public static unsafe bool GetNextUser()
+        {
+            ATL.fg* name = Module1.NewString();
+            ATL.fg* email = Module1.NewString();
+            try
+            {
+                bool isAdmin = false;
+                bool isLicensed = false;
+                int index = CInteropEnvironmentUserRecord.m_LastIndexFound;
+                bool found = Module1.CallGetNextLicensedUser(name, &isAdmin, &isLicensed, &index, email);
+                if (found)
+                {
+                    CInteropEnvironmentUserRecord.m_LastIndexFound = index;
+                    SetRecord(name, isAdmin, isLicensed, email);
+                }
+                return found;
+            }
+            finally
+            {
+                Module1.FreeString(email);
+                Module1.FreeString(name);
+            }
+        }
+        /// <summary>
+        /// Adds the user held in CInteropEnvironmentUserRecord; the result is the licence store's
+        /// error code (0 when added).
+        /// </summary>
+        public static unsafe int InsertNewUser()
+        {
+            ATL.fg* name = Module1.NewString(CInteropEnvironmentUserRecord.m_strUserName);
+            ATL.fg* email = Module1.NewString(CInteropEnvironmentUserRecord.m_strEmail);
+            try
+            {
+                return (int)Module1.CallInsertNewLicensedUser(name, CInteropEnvironmentUserRecord.m_bIsAdministrator, CInteropEnvironmentUserRecord.m_bIsLicensed, email);
+            }
+            finally
+            {
+                Module1.FreeString(email);
+                Module1.FreeString(name);
+            }
+        }
+        public static unsafe int UpdateUser(string userName, bool isAdministrator, bool isLicensed, string email)
+        {
+            ATL.fg* name = Module1.NewString(userName);
+            ATL.fg* mail = Module1.NewString(email);
+            try
+            {
+                return (int)Module1.CallUpdateNewLicensedUser(name, isAdministrator, isLicensed, mail);
+            }
+            finally
+            {
+                Module1.FreeString(mail);
+                Module1.FreeString(name);
+            }
+        }
+        public static unsafe int DeleteUsername(string userName)
+        {
+            ATL.fg* name = Module1.NewString(userName);
+            try
+            {
+                return (int)Module1.CallDeleteNewLicensedUser(name);
+            }
+            finally
+            {
+                Module1.FreeString(name);
+            }
+        }
+        public static unsafe void SetCurrentUserLoginCredentials(string userName, string password)
+        {
+            ATL.fg* name = Module1.NewString(userName);
+            ATL.fg* pw = Module1.NewString(password);
+            try
+            {
+                Module1.CallSetCurrentUserLoginCredentials(name, pw);
+            }
+            finally
+            {
+                Module1.FreeString(pw);
+                Module1.FreeString(name);
+            }
+        }
+        private static unsafe void SetRecord(ATL.fg* name, bool isAdmin, bool isLicensed, ATL.fg* email)
+        {
+            CInteropEnvironmentUserRecord.m_strUserName = Module1.ToManagedString(name);
+            CInteropEnvironmentUserRecord.m_bIsAdministrator = isAdmin;
+            CInteropEnvironmentUserRecord.m_bIsLicensed = isLicensed;
+            CInteropEnvironmentUserRecord.m_strEmail = Module1.ToManagedString(email);
+        }
 	}
 	public class ManagedTaxInfo: IDisposable
     {
@@ -74,6 +193,20 @@ namespace Sage.Zenvato.InterOp.Managed
         {
             // This is a fixed length and is not read from the native side.
             return 10;
+        }
+        /// <summary>The version text that the host gives a tax table whose version is unknown.</summary>
+        public static unsafe string GetUnknownTaxVersion()
+        {
+            ATL.fg* version = Module1.NewString();
+            try
+            {
+                Module1.CallGetUnknownTaxVersion(version);
+                return Module1.ToManagedString(version);
+            }
+            finally
+            {
+                Module1.FreeString(version);
+            }
         }
         protected virtual void Dispose(bool disposing)
         {
@@ -177,6 +310,100 @@ namespace Sage.Zenvato.InterOp.Managed
 		public string m_SerialNumber;
 		public string m_CustomerID;
 		private unsafe CPAWEncryptedString *m_NativeEncryptedStringClass;
+		/// <summary>
+		/// Builds the native encrypted-string object (16 bytes, freed by DestroyObject) with key as
+		/// its password.
+		/// </summary>
+		public unsafe InterOpEncyptionString(string key)
+		{
+			CPAWEncryptedString* ptr = (CPAWEncryptedString*)Module1.@new(16u);
+			if (ptr != null)
+			{
+				IntPtr ptrKey = Marshal.StringToHGlobalAnsi(key);
+				try
+				{
+					m_NativeEncryptedStringClass = Module1.ConstructEncryptedString(ptr, (sbyte*)ptrKey.ToPointer(), (CPAWEncrypt.enEncryptionLevelTypes)0);
+				}
+				finally
+				{
+					Marshal.FreeHGlobal(ptrKey);
+				}
+			}
+		}
+		/// <summary>The host's password string for the two string ids.</summary>
+		public static unsafe string InterOpGetEPW(int id1, int id2)
+		{
+			ATL.fg* result = Module1.NewString();
+			try
+			{
+				return Module1.ToManagedString(Module1.CallGetStringForIds(result, id1, id2));
+			}
+			finally
+			{
+				Module1.FreeString(result);
+			}
+		}
+		/// <summary>Fills m_CustomerID and m_SerialNumber from the host.</summary>
+		public unsafe void GetCustomerIDSerialNumber()
+		{
+			ATL.fg* customer = Module1.NewString();
+			ATL.fg* serial = Module1.NewString();
+			try
+			{
+				Module1.GetCustomerIDSerialNumberInterop(customer, serial);
+				m_CustomerID = Module1.ToManagedString(customer);
+				m_SerialNumber = Module1.ToManagedString(serial);
+			}
+			finally
+			{
+				Module1.FreeString(serial);
+				Module1.FreeString(customer);
+			}
+		}
+		/// <summary>Gives the native object the plain text to encrypt.</summary>
+		public unsafe bool InterOpSetWithDecrypted(string value)
+		{
+			ATL.fg* plain = Module1.NewString(value);
+			try
+			{
+				bool ret = Module1.EncryptStringValue(m_NativeEncryptedStringClass, plain);
+				GC.KeepAlive(this);
+				return ret;
+			}
+			finally
+			{
+				Module1.FreeString(plain);
+			}
+		}
+		/// <summary>Puts the encrypted form of the text set before into m_Result; false when it fails.</summary>
+		public unsafe bool InterOpGetEncrypted()
+		{
+			ATL.fg* encrypted = Module1.NewString();
+			try
+			{
+				bool ret = Module1.EncryptString(m_NativeEncryptedStringClass, encrypted);
+				m_Result = Module1.ToManagedString(encrypted);
+				GC.KeepAlive(this);
+				return ret;
+			}
+			finally
+			{
+				Module1.FreeString(encrypted);
+			}
+		}
+		/// <summary>Puts the URL-encoded form of value into m_Result.</summary>
+		public unsafe void URLEncode(string value)
+		{
+			ATL.fg* url = Module1.NewString(value);
+			try
+			{
+				m_Result = Module1.ToManagedString(Module1.URLEncodeInterop(url));
+			}
+			finally
+			{
+				Module1.FreeString(url);
+			}
+		}
 		private void CreateObject()
         {
         }
@@ -219,6 +446,11 @@ namespace Sage.Zenvato.InterOp.Managed
         }
         void CreateObject()
         {
+        }
+        /// <summary>Help books that ShowOurHelp can be given in place of a window handle.</summary>
+        public class HelpBook
+        {
+            public const int kAccounting = 0;
         }
         public static void ShowOurHelp(int nHWND, int nMapID)
         {

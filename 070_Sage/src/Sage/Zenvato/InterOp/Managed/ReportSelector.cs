@@ -523,7 +523,10 @@ namespace Sage.Zenvato.InterOp.Managed
 			enScreenWithSettings,
 			enScreenFromManagedMenuButton,
 			enExcelFromScreen,
-			enImportFromFileFromWindow
+			enImportFromFileFromWindow,
+
+			// Name that callers in other parts use.
+			OutputDest_PrintPreview = enPrintPreview
 		}
 
 		/// <summary>
@@ -539,7 +542,10 @@ namespace Sage.Zenvato.InterOp.Managed
 			enCrystal,
 			enMSWord,
 			enBratalin,
-			byMAX_REPORT_OUTPUT_SOURCE = 7
+			byMAX_REPORT_OUTPUT_SOURCE = 7,
+
+			// Name that callers in other parts use.
+			FromReportView = enReport
 		}
 
 		/// <summary>
@@ -586,7 +592,10 @@ namespace Sage.Zenvato.InterOp.Managed
 			RST_ExternalReport,
 			RST_ExternalImportExport,
 			RST_InternalReport,
-			RST_InternalImportExport
+			RST_InternalImportExport,
+
+			// Name that callers in other parts use: a report opened by its name, as ReportInterop does.
+			Selection_Report_By_Name = RST_InternalReport
 		}
 
 		public enum Report_Subtype

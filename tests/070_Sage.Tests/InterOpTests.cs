@@ -1,0 +1,118 @@
+using System;
+using System.Windows.Forms;
+using Sage.Zenvato.InterOp.Managed;
+using Xunit;
+
+namespace Sage.Zenvato.InterOp.Managed.Tests
+{
+	/// <summary>
+	/// The managed wrappers of the interop assembly. The native host (the image's own native code
+	/// and the host DLLs) is not here, so each job is followed to its native call: the call is
+	/// reached when the runtime fails to load that call's library.
+	/// </summary>
+	public class InterOpTests
+	{
+		private const string Native = "Sage.Zenvato.InterOp.Native";
+
+		private static void ReachesNative(string library, Action call)
+		{
+			DllNotFoundException e = Assert.Throws<DllNotFoundException>(call);
+			Assert.Contains(library, e.Message);
+		}
+
+		[Fact]
+		public void LaunchingAHostWindowBuildsTheLaunchBlockInTheNativeImage()
+		{
+			ReachesNative(Native, () => LaunchUnmanagedWindow.LaunchCustomerWindow(new[] { "ALDRED" }, false));
+			ReachesNative(Native, () => LaunchUnmanagedWindow.LaunchMenuCommandID(0x8001));
+		}
+
+		[Fact]
+		public void CompanyServicesGoToTheirHostLibraries()
+		{
+			ReachesNative("PAWLegacy.dll", () => GeneralInterop.DisconnectSageDrive());
+			ReachesNative("PAWMFC.DLL", () => GeneralInterop.IsCurrentCompanyRealtime());
+			ReachesNative(Native, () => GeneralInterop.ValidateFile("Sage.Zenvato.InterOp.Managed.dll"));
+			ReachesNative("PeachLib.dll", () => GeneralInterop.ShowAllWindows(true));
+		}
+
+		[Fact]
+		public void OnlyMenuMessagesReachTheWindowMenuHandler()
+		{
+			Message paint = Message.Create(IntPtr.Zero, 0x000F, IntPtr.Zero, IntPtr.Zero);
+			Assert.False(GeneralInterop.WindowMenuHandler(ref paint));
+
+			Message command = Message.Create(IntPtr.Zero, 0x0111, new IntPtr(0x8001), IntPtr.Zero);
+			ReachesNative(Native, () => GeneralInterop.WindowMenuHandler(ref command));
+		}
+
+		[Fact]
+		public unsafe void NativeGuidIsReadFieldByField()
+		{
+			Guid expected = new Guid("6f9619ff-8b86-d011-b42d-00c04fc964ff");
+			byte[] bytes = expected.ToByteArray();
+			fixed (byte* p = bytes)
+			{
+				Assert.Equal(expected, GeneralInterop.FromGUID((_GUID*)p));
+			}
+		}
+
+		[Fact]
+		public void AreaLockIsTakenInTheNativeImage()
+		{
+			ReachesNative(Native, () => new SingleUserAccess(SingleUserAccess.Area.PayrollGeneral));
+			ReachesNative(Native, () => SingleUserAccess.ExistingLockForArea(SingleUserAccess.Area.PriteBexSync));
+		}
+
+		[Fact]
+		public void ExclusiveAccessThatTheHostRefusesLeavesNoDepth()
+		{
+			ReachesNative(Native, () => SingleUserAccess.StartExclusiveAccess(false));
+			// Nothing was counted, so a later start still goes to the host rather than being taken
+			// as already held.
+			ReachesNative(Native, () => SingleUserAccess.StartExclusiveAccessMsg(1832u));
+		}
+
+		[Fact]
+		public void ReportsAndFormsOpenThroughTheHost()
+		{
+			ReachesNative("PAWMFC.DLL", () => ReportInterop.OpenReport("Aged Receivables"));
+			ReachesNative("PAWMFC.DLL", () => ReportInterop.EmailForm(@"C:\forms\inv.frm", "Invoice"));
+			using (ReportSelector selector = new ReportSelector(ReportSelector.Init_Type.enInitReports))
+			{
+				// With no area list loaded, disposing frees nothing native.
+			}
+		}
+
+		[Fact]
+		public void LicenceAndTrialChecksAreDecidedNativelyAndNeverPassWithoutIt()
+		{
+			ReachesNative(Native, () => SerialNumberManager.IsProductActivated());
+			ReachesNative("PchUp.dll", () => SerialNumberManager.IsTrialSerialNumber("1234567890"));
+			ReachesNative(Native, () => SerialNumberManager.StoreActivation("1234567890", "ABCD", "C1", "", false));
+			ReachesNative(Native, () => TrialManager.GetRemainingTrialDays());
+			ReachesNative("PchUp.dll", () => new EvdaviaActivationCode("ABCD-EFGH"));
+			ReachesNative(Native, () => CLicenseesDataInterface.GetFirstUser());
+		}
+
+		[Fact]
+		public void HelpEncryptionAndCriticalProcessUseTheHost()
+		{
+			ReachesNative(Native, () => PAWHelp.ShowOurHelp(PAWHelp.HelpBook.kAccounting, 551));
+			ReachesNative(Native, () => InterOpEncyptionString.InterOpGetEPW(17, 17));
+			ReachesNative(Native, () => new PAWCriticalProcess());
+			// The quantity comes back in a native string, made by the image before the host call.
+			ReachesNative(Native, () => GeneralInterop.GetInventoryItemSDEQuantityOnHand("ITEM-1"));
+		}
+
+		[Fact]
+		public void AcceleratorsTakeTheCommandFromTheLowWordOfWParam()
+		{
+			Message other = Message.Create(IntPtr.Zero, 0x0111, new IntPtr(0x00010002), IntPtr.Zero);
+			PawMenuShortcuts.ProcessPawAccelerators(ref other);
+
+			Message status = Message.Create(IntPtr.Zero, 0x0111, new IntPtr(0x00018001), IntPtr.Zero);
+			ReachesNative(Native, () => PawMenuShortcuts.ProcessPawAccelerators(ref status));
+		}
+	}
+}

@@ -72,6 +72,9 @@ namespace b
 [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct _Cvtvec { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct _Mbstatet { }
 
+/// <summary>Native date passed by value: byte 0 the day, byte 1 the month, bytes 2-3 the year.</summary>
+[StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal struct DatesType { }
+
 /// <summary>CPAWSingleUserAccess; its enums take the values of SingleUserAccess.Area/LockMode.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 10)]
 [NativeCppClass]
@@ -103,7 +106,6 @@ namespace LicenseManagement
 
 // Native enums passed by value; the values are the native ones, carried as ints.
 internal enum WelvivioProductTypeCode { }
-internal enum DatesType { }
 internal enum INIT_TYPE { }
 internal enum REPORT_OUTPUT_TYPE { }
 internal enum REPORT_SELECTION_TYPE { }

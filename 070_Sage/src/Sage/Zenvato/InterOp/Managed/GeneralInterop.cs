@@ -1098,6 +1098,20 @@ namespace Sage.Zenvato.InterOp.Managed
          }
       }
 
+      /// <summary>
+      /// The payroll tax-service subscription level that the host's entitlements give for the
+      /// date (999 is unlimited payroll).
+      /// </summary>
+      public static unsafe int GetTaxServiceSubscriptionLevel(DateTime date)
+      {
+         DatesType nativeDate;
+         byte* p = (byte*)&nativeDate;
+         p[0] = (byte)date.Day;
+         p[1] = (byte)date.Month;
+         ((short*)p)[1] = (short)date.Year;
+         return Module1.CallGetTaxServiceSubscriptionLevel(nativeDate);
+      }
+
       public static void ForceCloudOnboarding()
       {
          Module1.CallForceCloudOnboarding();

@@ -18,6 +18,8 @@ namespace Sage.Zenvato.DataTypes
 		/// <summary>
 		/// Failed to sync the mappings with the partner web service.
 		/// </summary>
-		Failed = 2
+		Failed = 2,
+		// Members the callers in 090 use; their values follow the highest above.
+		SUCCESS = Success,
 	}
 }

@@ -19,6 +19,12 @@ namespace Sage.Zenvato.DataTypes
 		/// <summary>
 		/// all quotes that have been accepted
 		/// </summary>
-		Accepted
+		Accepted,
+		// Members the callers in 050 use; their values follow the highest above.
+		AcceptedOnly = 3,
+		Ignore = 4,
+		NonAcceptedOnly = 5,
+		NotAccepted = 6,
+		NotAcceptedOnly = 7,
 	}
 }

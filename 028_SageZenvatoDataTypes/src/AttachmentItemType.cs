@@ -32,6 +32,8 @@ namespace Sage.Zenvato.DataTypes
     /// <summary>
     /// New members should go after this one so existing values keep their numbers.
     /// </summary>
-    GeneralItemType // This doesn't break any serialization so far, but keep it in mind in the future
+    GeneralItemType, // This doesn't break any serialization so far, but keep it in mind in the future
+    // Members the callers in 018 use; their values follow the highest above.
+    TimeTicket = 21,
   }
 }

@@ -23,6 +23,9 @@ namespace Sage.Zenvato.DataTypes
 		/// <summary>
 		/// Reports that a user has voided an item.
 		/// </summary>
-		AUD_VOID
+		AUD_VOID,
+		// Members the callers in 060, 107 use; their values follow the highest above.
+		ACTYPE_Read = 4,
+		Misc = 5,
 	}
 }

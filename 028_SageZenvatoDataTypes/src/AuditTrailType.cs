@@ -29,7 +29,11 @@ namespace Sage.Zenvato.DataTypes
 		/// <summary>
 		/// AUDTR_OTHER		=	3		= Other
 		/// </summary>
-		AUDTR_OTHER
+		AUDTR_OTHER,
 	
+		// Members the callers in 036, 060, 107 use; their values follow the highest above.
+		AUDIT_TRAIL_USER = 4,
+		ApplicationError = 5,
+		User = 6,
 	} // enum AuditTrailType
 } // namespace Sage.Zenvato.DataTypes

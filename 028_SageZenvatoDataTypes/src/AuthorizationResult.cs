@@ -22,6 +22,14 @@ namespace Sage.Zenvato.DataTypes
 		Once = 5,
 		LoginPrevented = 6,
 		CompanyLocked = 7,
-		NoCredentials = 8
+		NoCredentials = 8,
+		// Members the callers in 069, 107 use; their values follow the highest above.
+		Authorized = 9,
+		BadParameters = 10,
+		DatabaseUnavailable = 11,
+		LoginRestricted = 12,
+		OEMPending = 13,
+		Public = 14,
+		Unknown = 15,
 	}
 }

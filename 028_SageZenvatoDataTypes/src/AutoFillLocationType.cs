@@ -25,6 +25,15 @@ namespace Sage.Zenvato.DataTypes
 		/// <summary>
 		/// This option defaults the prefered option.
 		/// </summary>
-		ByCountry
+		ByCountry,
+		// Members the callers in 009 use; their values follow the highest above.
+		Address = 5,
+		Contact = 6,
+		Fax = 7,
+		Phone = 8,
+		TaxLocation1 = 9,
+		TaxLocation2 = 10,
+		TaxLocation3 = 11,
+		TaxLocation4 = 12,
 	}
 }

@@ -22,6 +22,8 @@ namespace Sage.Zenvato.DataTypes
         [Description("Sage Business Care")]
 		Platinum,
         [Description("Other")]
-		Other
+		Other,
+		// Members the callers in 018 use; their values follow the highest above.
+		ProOnly = 6,
 	}
 }

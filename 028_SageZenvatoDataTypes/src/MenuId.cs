@@ -85,5 +85,8 @@ namespace Sage.Zenvato.DataTypes
         AIDocCaptureOpen = 30901,
         AIDocCaptureDisconnect = 30902,
         AIDocCaptureSyncVendors = 30903,
+        // Members the callers in 018 use; their values follow the highest above.
+        TimeTicketSpecialized = 31532,
+        ViewTimeTickets = 31533,
     }
 }

@@ -18,6 +18,9 @@ namespace Sage.Zenvato.DataTypes
         BB,
         SP,
         EC,
-        TB
+        TB,
+        // Members the callers in 050 use; their values follow the highest above.
+        ModuleGL = 13,
+        ZenvatoAccounting = 14,
     }
 }

@@ -7,5 +7,8 @@ namespace Sage.Zenvato.DataTypes
     {
         ContactName,
         CompanyName,
+        // Members the callers in 107 use; their values follow the highest above.
+        Company = 2,
+        PersonName = 3,
     }
 }

@@ -7,6 +7,10 @@ namespace Sage.Zenvato.DataTypes
     {
         All,
         Open,
-        Closed
+        Closed,
+        // Members the callers in 050 use; their values follow the highest above.
+        ClosedOnly = 3,
+        Ignore = 4,
+        OpenOnly = 5,
     }
 }

@@ -15,5 +15,7 @@ namespace Sage.Zenvato.DataTypes
         UPS25KgBox = 0x18,
         UPS10KgBox = 0x19,
         NumberOfPackageTypes = 8,
+        // Members the callers in 050 use; their values follow the highest above.
+        Customer = 26,
     }
 }

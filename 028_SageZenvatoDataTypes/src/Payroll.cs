@@ -23,7 +23,22 @@ namespace Sage.Zenvato.DataTypes
     /// <summary>
     /// Company contribution is based on a user-entered formula
     /// </summary>
-    UserEnteredFormula
+    UserEnteredFormula,
+    // Members the callers in 093 use; their values follow the highest above.
+    Advanced = 4,
+    CompanyAdvancedFormula = 5,
+    CompanyPerPaycheckDollarAmount = 6,
+    CompanyPercentOfEmployeeBeforeTaxDeductions = 7,
+    CompanyUserDefinedFormula = 8,
+    DeductionAmount = 9,
+    EnterFormula = 10,
+    Flat = 11,
+    Formula = 12,
+    FormulaBased = 13,
+    PercentOfEmployee = 14,
+    Percentage = 15,
+    ShowInDollars = 16,
+    UserEnteredAmount = 17,
   }
 
   /// <summary>
@@ -44,7 +59,14 @@ namespace Sage.Zenvato.DataTypes
     /// <summary>
     /// Employee contribution is based on a user-entered formula
     /// </summary>
-    UserEnteredFormula
+    UserEnteredFormula,
+    // Members the callers in 093 use; their values follow the highest above.
+    DeductionAmount = 3,
+    EmployeeAmountOfEmployerGrossWages = 4,
+    EmployeeUserDefinedFormula = 5,
+    EnterFormula = 6,
+    Standard = 7,
+    UserEnteredAmount = 8,
   }
 
 }

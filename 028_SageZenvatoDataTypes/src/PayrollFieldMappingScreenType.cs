@@ -9,5 +9,8 @@ namespace Sage.Zenvato.DataTypes
         EmployeeScreen = 1,
         CompanyScreen = 2,
         W2Screen = 3,
+        // Members the callers in 093 use; their values follow the highest above.
+        CompanyTaxes = 4,
+        EmployeeStateTaxes = 5,
     }
 }

@@ -12,5 +12,8 @@ namespace Sage.Zenvato.DataTypes
         /// </summary>
         DollarAmountPerEmployee = 1,
         UsesFormula = 2,
+        // Members the callers in 093 use; their values follow the highest above.
+        None = 3,
+        UserDefined = 4,
     }
 }

@@ -27,5 +27,8 @@ namespace Sage.Zenvato.DataTypes
         MelmeNex,
         TrackSdk,
         AdvisorLaunchpad,
+        // Members the callers in 018 use; their values follow the highest above.
+        AdvisorOther = 21,
+        AdvisorRule = 22,
     }
 }

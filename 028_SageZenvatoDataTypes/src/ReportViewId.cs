@@ -166,5 +166,7 @@ namespace Sage.Zenvato.DataTypes
 
         CTVIEW000,
 
+        // Members the callers in 036 use; their values follow the highest above.
+        IVView12 = 119,
     }
 }

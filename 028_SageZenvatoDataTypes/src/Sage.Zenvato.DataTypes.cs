@@ -31,7 +31,22 @@ namespace Sage.Zenvato.DataTypes
 		CustomerUnappliedPrepayment = 20,
 		VendorUnappliedPrepayment = 21,
 		CustomerUnappliedPayment = 22,
-		VendorUnappliedReceipt = 23
+		VendorUnappliedReceipt = 23,
+		// Members the callers in 050 use; their values follow the highest above.
+		BeginningCash = 24,
+		CustomerDepositCreditMemo = 25,
+		CustomerDepositPayment = 26,
+		CustomerDepositPayrollPayable = 27,
+		CustomerDepositReceipt = 28,
+		MoneyIn = 29,
+		MoneyOut = 30,
+		Order = 31,
+		PurchaseCreditMemo = 32,
+		RemainingCash = 33,
+		SaleCreditMemo = 34,
+		VendorDepositPayment = 35,
+		VendorDepositPayrollPayable = 36,
+		VendorDepositReceipt = 37,
 	}
 
 	public enum CompanyType
@@ -48,7 +63,9 @@ namespace Sage.Zenvato.DataTypes
 		/// Counter member equal to the count of company types (8); add new types above it or loops
 		/// and arrays sized from it lose an entry.
 		/// </summary>
-		NumberOfCompanyTypes
+		NumberOfCompanyTypes,
+		// Members the callers in 078 use; their values follow the highest above.
+		CCorporation = 9,
 	}
 
 	public enum ConvertedStatusFilterType
@@ -64,7 +81,12 @@ namespace Sage.Zenvato.DataTypes
 		/// <summary>
 		/// Criteria indicating Converted (Converted to Invoice/Order/Quote/Proposal)
 		/// </summary>
-		Converted
+		Converted,
+		// Members the callers in 050 use; their values follow the highest above.
+		ConvertedOnly = 3,
+		Ignore = 4,
+		NonConvertedOnly = 5,
+		NotConvertedOnly = 6,
 	};
     /// @}
 }
@@ -106,6 +128,8 @@ namespace Sage.Zenvato.DataTypes
 		CustomerRMTaskButton,
 		BankingRMTaskButton,
 		EInvoicing,
+		// Members the callers in 098 use; their values follow the highest above.
+		CREDIT_CARD_ACCESS_NONE = 10,
 	};
 
 	/// <summary>
@@ -119,7 +143,20 @@ namespace Sage.Zenvato.DataTypes
 		JAS_Authorized = 3,
 		JAS_Void_Authorized = 4,
 		JAS_Credit_Authorized = 5,
-		JAS_Credit_Not_Authorized = 6
+		JAS_Credit_Not_Authorized = 6,
+		// Members the callers in 050, 107 use; their values follow the highest above.
+		AuthorizeOffline = 7,
+		AuthorizeOnline = 8,
+		Authorized = 9,
+		Completed = 10,
+		DoNotCapture = 11,
+		NotApplicable = 12,
+		NotComplete = 13,
+		NotRequested = 14,
+		NotUsed = 15,
+		Pending = 16,
+		PendingAuthorization = 17,
+		Transmitted = 18,
 	};
 
 	public static class CreditCardCommandIDs
@@ -156,7 +193,17 @@ namespace Sage.Zenvato.DataTypes
 		ShipTo17,
 		ShipTo18,
 		ShipTo19,
-		ShipTo20
+		ShipTo20,
+		// Members the callers in 067, 078 use; their values follow the highest above.
+		BUSINESS = 21,
+		Business = BUSINESS,
+		Customer = 22,
+		CustomerAddress = 23,
+		Main = 24,
+		MainAddress = 25,
+		OTHER = 26,
+		ShipTo = 27,
+		UNDEFINED = 28,
 	};
 
 	public enum CustomerCreditStatus
@@ -169,7 +216,17 @@ namespace Sage.Zenvato.DataTypes
 		/// <summary>
 		/// Counter member equal to 5, the number of credit status choices declared before it.
 		/// </summary>
-		ByNumberCustomerCreditStatus
+		ByNumberCustomerCreditStatus,
+		// Members the callers in 036, 078, 107 use; their values follow the highest above.
+		ApproveAlways = 6,
+		ApproveOnlyWithinLimit = 7,
+		Hold = 8,
+		HoldAll = 9,
+		HoldOverLimit = 10,
+		NotifyAndApprove = 11,
+		NotifyOnInvoice = 12,
+		OK = 13,
+		WarnOverLimit = 14,
 	};
 
 	public enum CustomMessageFaultType
@@ -290,6 +347,100 @@ namespace Sage.Zenvato.DataTypes
 		DataMaintenanceModule,
 		LicensingInformation,
 		ConnectedServices,
+		// Members the callers in 018 use; their values follow the highest above.
+		AccountBalance = 98,
+		AgedPayables = 99,
+		AgedPayablesByVendor = 100,
+		AgedReceivables = 101,
+		AgedReceivablesByCustomer = 102,
+		AssembliesBuiltUnbuilt = 103,
+		AssemblyComponentUse = 104,
+		BackupAndRestore = 105,
+		Banking = 106,
+		BillOfMaterialsItem = 107,
+		ChangeOrdersController = 108,
+		ChangeOrdersForJob = 109,
+		CompanyInformation = 110,
+		ContactInfo = 111,
+		CreditMemo = 112,
+		CreditMemosForJob = 113,
+		CreditMemosList = 114,
+		CustomerInformationForJob = 115,
+		CustomerList = 116,
+		CustomerTotals = 117,
+		CustomersBusinessStatus = 118,
+		CustomersWhoOwe = 119,
+		DataIntegrity = 120,
+		DataMaintenance = 121,
+		Employee = 122,
+		EmployeeList = 123,
+		EmptyBusinessStatus = 124,
+		EmptyMyDashboard = 125,
+		ExpenseTicket = 126,
+		ExpenseTicketList = 127,
+		ExpenseTicketsForJob = 128,
+		FindReport = 129,
+		GeneralJournalController = 130,
+		GeneralJournalForJob = 131,
+		Information = 132,
+		InventoryAdjustmentForJob = 133,
+		InventoryAdjustmentsFlow = 134,
+		InventoryItemsReorders = 135,
+		InventoryListModule = 136,
+		ItemPurchasesByVendor = 137,
+		ItemSerialNumbers = 138,
+		ItemsByCustomer = 139,
+		JobInfo = 140,
+		JobToDateProfitability = 141,
+		JobsForCustomer = 142,
+		License = 143,
+		Payments = 144,
+		PaymentsForJob = 145,
+		PaymentsList = 146,
+		PayrollController = 147,
+		PayrollEntriesForJob = 148,
+		PhoneAndWeb = 149,
+		Proposal = 150,
+		ProposalsForJob = 151,
+		ProposalsList = 152,
+		PurchaseBillsController = 153,
+		PurchaseController = 154,
+		PurchaseOrder = 155,
+		PurchaseOrdersForJob = 156,
+		PurchasesInventoryReceivedForJob = 157,
+		PurchasesList = 158,
+		Quote = 159,
+		QuotesForJob = 160,
+		QuotesList = 161,
+		ReceiptsAppliedToRevenueForJob = 162,
+		ReceiptsList = 163,
+		ReceivedPayment = 164,
+		Revenue = 165,
+		SalesInvoicesForJob = 166,
+		SalesInvoicesList = 167,
+		SalesInvoicesNotRecordedList = 168,
+		SalesOrderBackorder = 169,
+		SalesOrdersForJob = 170,
+		SalesOrdersList = 171,
+		SalesOrdersNotInvoicedList = 172,
+		SystemHardware = 173,
+		TimeTicket = 174,
+		TimeTicketList = 175,
+		TimeTicketsForJob = 176,
+		TopCustomersByRevenue = 177,
+		TopCustomersByRevenue360 = 178,
+		TopVendorsByExpenses = 179,
+		TransactionStatus = 180,
+		VendorCreditMemoList = 181,
+		VendorCreditMemosController = 182,
+		VendorCreditMemosForJob = 183,
+		VendorInfo = 184,
+		VendorList = 185,
+		VendorsBusinessStatus = 186,
+		VendorsToPay = 187,
+		WorkTicket = 188,
+		WriteChecks = 189,
+		WriteChecksForJob = 190,
 	};
 
 	public enum DefaultGLAccountForItemType
@@ -529,6 +680,141 @@ namespace Sage.Zenvato.DataTypes
 		PriteBexSyncSummary,
 		AIDocCaptureWindow,
 		BulkVendorSyncProgressWindow,
+		// Members the callers in 005, 010, 018, 045, 055, 078, 090, 093, 115, 117 use; their values follow the highest above.
+		AIDOCCAPTUREWINDOW = AIDocCaptureWindow,
+		AIDocCapture = 206,
+		AccessPoints = 207,
+		AddOns = 208,
+		AdviceHistory = 209,
+		AssembliesBuiltUnbuiltDialog = 210,
+		AssemblyComponentUseDialog = 211,
+		BillOfMaterialsForItemDialog = 212,
+		BulkVendorSyncProgress = 213,
+		CREDIT_MEMO_DIALOG = 214,
+		ChangeOrderListDialog = 215,
+		ChangeOrdersForJobDialog = 216,
+		CompanyCheckMaintenance = 217,
+		ContactListDialog = 218,
+		ConvertDemo = 219,
+		CreditCardMerchantAccount = 220,
+		CreditMemoDialog = CREDIT_MEMO_DIALOG,
+		CreditMemoListDialog = 221,
+		CreditMemosForJobDialog = 222,
+		CustomerListDialog = 223,
+		CustomerRelatedJobsDialog = 224,
+		EmailSettings = 225,
+		EmployeeListDialog = 226,
+		ExpenseTicketListDialog = 227,
+		ExpenseTicketsDialog = 228,
+		ExpenseTicketsForJobDialog = 229,
+		FinanceChargesDialog = 230,
+		GeneralJournalDialog = 231,
+		GeneralJournalForJobDialog = 232,
+		InboxPerUserDialog = 233,
+		InventoryAdjustmentsForItemDialog = 234,
+		InventoryAdjustmentsForJobDialog = 235,
+		InventoryItemListDialog = 236,
+		ItemSerialNumbersDialog = 237,
+		ItemsByCustomerDialog = 238,
+		JobInfoDialog = 239,
+		JobToDateProfitabilityDialog = 240,
+		MANUALACTIVATIONWIZARD = 241,
+		MarketPlace = 242,
+		OPEN_COMPANY = 243,
+		PAYMENTS_DIALOG = 244,
+		PURCHASES_DIALOG = 245,
+		PURCHASE_ORDER_DIALOG = 246,
+		PaymentDialog = 247,
+		PaymentListDialog = 248,
+		PaymentsForJobDialog = 249,
+		PayrollEntriesForJobDialog = 250,
+		PayrollListDialog = 251,
+		PayrollSetupWizard = 252,
+		PayrollWizard = 253,
+		PriteBexUpload = 254,
+		ProposalDialog = 255,
+		ProposalListDialog = 256,
+		ProposalsForJobDialog = 257,
+		PurchaseBillsDialog = 258,
+		PurchaseListDialog = 259,
+		PurchaseOrderDialog = PURCHASE_ORDER_DIALOG,
+		PurchaseOrderListDialog = 260,
+		PurchaseOrdersForJobDialog = 261,
+		PurchasesInventoryReceivedForJobDialog = 262,
+		QUICK_BOOKS_IMPORT_WIZARD = 263,
+		QUOTE_DIALOG = 264,
+		QuickBooksConversionWizard = 265,
+		QuoteDialog = QUOTE_DIALOG,
+		QuoteListDialog = 266,
+		QuotesForJobDialog = 267,
+		RECEIPTS_DIALOG = 268,
+		ReceiptDialog = 269,
+		ReceiptListDialog = 270,
+		ReceiptsAppliedToRevenueForJobDialog = 271,
+		RecommenderSelection = 272,
+		SALES_INVOICE_DIALOG = 273,
+		SALES_ORDER_DIALOG = 274,
+		SALES_PROPOSAL_DIALOG = 275,
+		SETUP_CHECK_DIALOG = 276,
+		SalesInvoiceListDialog = 277,
+		SalesInvoicesForJobDialog = 278,
+		SalesInvoicesNotRecordedListDialog = 279,
+		SalesOrderBackorderDialog = 280,
+		SalesOrderListDialog = 281,
+		SalesOrdersForJobDialog = 282,
+		SalesOrdersNotInvoicedListDialog = 283,
+		SystemPreferences = 284,
+		TimeSheet = 285,
+		TimeTicket = 286,
+		TimeTicketListDialog = 287,
+		TimeTicketsDialog = 288,
+		TimeTicketsForJobDialog = 289,
+		Topics = 290,
+		TrialSplashScreen = 291,
+		UsersAndRoles = 292,
+		VendorCreditMemoListDialog = 293,
+		VendorCreditMemosDialog = 294,
+		VendorCreditMemosForJobDialog = 295,
+		VendorItemPurchaseDetailDialog = 296,
+		VendorListDialog = 297,
+		WeeklyTimeTickets = 298,
+		WorkTicketDialog = 299,
+		WriteChecksDialog = 300,
+		WriteChecksForJobDialog = 301,
+		dlgCustomer = 302,
+		dlgCustomerCreditMemoListview = 303,
+		dlgQuoteListview = 304,
+		dlgReceiptsListview = 305,
+		dlgSalesInvoiceListview = 306,
+		dlgSalesOrderListView = 307,
+		dlgVendor = 308,
+		generic = 309,
+		lvChangeOrders = 310,
+		lvDeposit = 311,
+		lvExpenseTicket = 312,
+		lvInventoryAdjustment = 313,
+		lvItemSalesHistory = 314,
+		lvMyNotifications = 315,
+		lvNotificationRules = 316,
+		lvSalesTaxAuthority = 317,
+		lvSalesTaxCode = 318,
+		lvTimeTicket = 319,
+		maintAccount = 320,
+		maintBeginningPayrollTaxes = 321,
+		maintCashFlowView = 322,
+		maintCostCode = 323,
+		maintCustomer = 324,
+		maintEmployee = 325,
+		maintExpenseTicketEntry = 326,
+		maintFormulaEditor = 327,
+		maintJob = 328,
+		maintPO = 329,
+		maintPayrollTaxes = 330,
+		maintPhaseCode = 331,
+		maintSalesTaxWizard = 332,
+		maintTimeTicketEntry = 333,
+		maintVendor = 334,
+		syncVendors = 335,
 	};
 
 	public enum EmployeeNameOrder
@@ -629,7 +915,12 @@ namespace Sage.Zenvato.DataTypes
 		In3Days,
 		In7Days,
 		In14Days,
-		In30Days
+		In30Days,
+		// Members the callers in 067 use; their values follow the highest above.
+		In1Month = 6,
+		In1Week = 7,
+		In2Weeks = 8,
+		Today = 9,
 	};
 
 	public enum FilingStatus
@@ -656,7 +947,11 @@ namespace Sage.Zenvato.DataTypes
 		Special_F,
 		Special_G,
 		Special_H,
-		SingleMarried
+		SingleMarried,
+		// Members the callers in 093 use; their values follow the highest above.
+		Exclude = 17,
+		NotApplicable = 18,
+		SignleAndHead = 19,
 	};
 
 	[System.Flags]
@@ -712,7 +1007,15 @@ namespace Sage.Zenvato.DataTypes
 		Deduction,
 		Benefit,
 		Reimbursement,
-		Other
+		Other,
+		// Members the callers in 093 use; their values follow the highest above.
+		Addition = 5,
+		CompanyAdvancedFormula = 6,
+		Employee = 7,
+		Employer = 8,
+		FixedValueAdjustedGross = 9,
+		Formula = 10,
+		Payroll = 11,
 	};
 
 	public enum FullPayrollServiceType
@@ -728,7 +1031,9 @@ namespace Sage.Zenvato.DataTypes
 	{
 		NotSpecified,
 		Male,
-		Female
+		Female,
+		// Members the callers in 107 use; their values follow the highest above.
+		None = 3,
 	};
 
 	/// <summary>
@@ -757,7 +1062,13 @@ namespace Sage.Zenvato.DataTypes
 		Default = Federal,
 		Federal = 0,
 		State,
-		Local
+		Local,
+		// Members the callers in 093 use; their values follow the highest above.
+		CompanyTaxFormula = 3,
+		Locality = 4,
+		None = 5,
+		NotApplicable = 6,
+		Other = 7,
 	};
 
 	public enum HourlyPayTypes : short
@@ -770,7 +1081,9 @@ namespace Sage.Zenvato.DataTypes
 		UndefinedHourlyPayType = 0,
 		DefaultHour,
 		TimeTicket,
-		eTime
+		eTime,
+		// Members the callers in 093 use; their values follow the highest above.
+		Hourly = 4,
 	};
 
 	public enum I9VerificationStatusType
@@ -805,6 +1118,11 @@ namespace Sage.Zenvato.DataTypes
 		Customer,
 		Unknown,
 		Blank,
+		// Members the callers in 018 use; their values follow the highest above.
+		EID = 7,
+		LID = 8,
+		TicketNo = 9,
+		VID = 10,
 	}
 	/// <summary>
 	/// Interface for Getting Global Data values
@@ -885,7 +1203,10 @@ namespace Sage.Zenvato.DataTypes
 		/// Counter member; it equals the number of members declared before it starting at 0, so new
 		/// costing types go above it.
 		/// </summary>
-		NumberOfInventoryCostingTypes
+		NumberOfInventoryCostingTypes,
+		// Members the callers in 078 use; their values follow the highest above.
+		ChosenByUser = 5,
+		ForceToAverageCost = 6,
 	};
 
 	public enum InventoryItemType : uint
@@ -905,7 +1226,31 @@ namespace Sage.Zenvato.DataTypes
 		MasterStockItem,	// Master Inventory Item holding aggregated data for serial numbered inventory
 		SubStockItem,		// Sub-item holding serial number specific inventory data
 		SerializedStockItem,// reporting alias for any serial numbered inventory item
-		SerializedAssembly	// reporting alias for any serial numbered assemblied item
+		SerializedAssembly,	// reporting alias for any serial numbered assemblied item
+		// Members the callers in 009, 012, 018, 078, 107 use; their values follow the highest above.
+		Activity = 12,
+		AssemblyAndBills = 13,
+		AssemblyInventory = 14,
+		AssemblyItem = 15,
+		BuildAssembly = 16,
+		Charge = 17,
+		DescriptionOnlyItem = 18,
+		Discount = 19,
+		Expense = 20,
+		FixedAsset = 21,
+		IT_SERVICE_CHARGE = 22,
+		Inventory = 23,
+		KitAssemblyInventory = 24,
+		LaborItem = 25,
+		NonInventory = 26,
+		NonStock = 27,
+		NonStockItem = 28,
+		NonStocking = 29,
+		Serialized = 30,
+		SerializedAssemblyItem = 31,
+		ServiceItem = 32,
+		Stockless = 33,
+		StocklessAssemblyInventory = 34,
 	};
 
 	public static class InventoryRecordType
@@ -930,7 +1275,10 @@ namespace Sage.Zenvato.DataTypes
 		/// <summary>
 		/// Counter member equal to 3.
 		/// </summary>
-		NumberOfItemIDReplacementTypes
+		NumberOfItemIDReplacementTypes,
+		// Members the callers in 078 use; their values follow the highest above.
+		Disabled = 4,
+		DoNotPrompt = 5,
 	}
 
 	public enum JournalExType
@@ -961,7 +1309,51 @@ namespace Sage.Zenvato.DataTypes
 		SalesOrderEx,			// This is for journal entry created by sales order
 		ProposalEx,				// This is for journal entry created by proposal
 		JournalQuoteEx,			// This is for journal entry created by quote
-		PayrollReissueEx		// This is for journal entry created by reissuing payroll using PPS.
+		PayrollReissueEx,		// This is for journal entry created by reissuing payroll using PPS.
+		// Members the callers in 050, 067, 069, 090, 104, 107 use; their values follow the highest above.
+		AccountsPayable = 23,
+		AssemblyAdjustmentJournalEntry = 24,
+		AssemblyJournalEntry = 25,
+		CashReceipts = 26,
+		CreditMemo = 27,
+		CustomerCreditMemo = 28,
+		Deposit = 29,
+		GJ = 30,
+		GeneralJE = 31,
+		Invalid = 32,
+		InventoryAdjustment = 33,
+		InventoryAdjustmentJournalEntry = 34,
+		InventoryAssembly = 35,
+		Invoice = 36,
+		IsProposalInvoice = 37,
+		IsSOInvoice = 38,
+		NotApplicable = 39,
+		PO = 40,
+		Payroll = 41,
+		PayrollJournalEntry = 42,
+		Proposal = 43,
+		ProposalDetail = 44,
+		Purchase = 45,
+		PurchaseCreditMemo = 46,
+		PurchaseInvoice = 47,
+		PurchasePayment = 48,
+		Quote = 49,
+		Receipt = 50,
+		Sales = 51,
+		SalesDebitOrCreditMemo = 52,
+		SalesInvoice = 53,
+		SalesInvoiceDetail = 54,
+		SalesInvoiceOrder = 55,
+		SalesInvoiceProForma = 56,
+		SalesOrder = 57,
+		SalesOrderDetail = 58,
+		SalesPayment = 59,
+		UnappliedCashFlag = 60,
+		VendorCreditMemo = 61,
+		VendorPaymentOrInvoice = 62,
+		Withdrawal = 63,
+		eVendorCreditMemo = 64,
+		jourCYPO = 65,
 	};
 
 	public enum JournalRowExType
@@ -999,7 +1391,69 @@ namespace Sage.Zenvato.DataTypes
 		PurchaseOrderRow,					// This is for row created by purchase order (txns by PurchaseOrder item)
 		SalesOrderRow,						// This is for row created by sales order (txns by SalesOrder item)
 		ProposalRow,						// This is for row created by proposal (txns by Proposal item)
-		QuoteRow							// This is for row created by quote (txns by Quote item)
+		QuoteRow,							// This is for row created by quote (txns by Quote item)
+		// Members the callers in 050, 107 use; their values follow the highest above.
+		APInvoice = 30,
+		APInvoicePO = 31,
+		APPayment = 32,
+		ARInvoice = 33,
+		ARInvoiceSO = 34,
+		Ap = 35,
+		Blank = 36,
+		CashDisbursementCashAdvanceDetail = 37,
+		CashDisbursementExpenseItemDetail = 38,
+		CashDisbursementInvoiceDetail = 39,
+		CashReceiptInvoiceDetail = 40,
+		CashReceiptsCashAdvanceDetail = 41,
+		CashReceiptsInvoiceDetail = 42,
+		CashReceiptsSalesDetail = 43,
+		CreditMemoDetail = 44,
+		CreditMemoSalesInvoiceDetail = 45,
+		CustomerCreditMemoDetail = 46,
+		CustomerCreditMemoInvoice = 47,
+		CustomerCreditMemoRetainage = 48,
+		CustomerCreditMemoSales = 49,
+		EProposal = 50,
+		EX_ROW_AP_ORDER = 51,
+		EX_ROW_AP_PURCHASE = 52,
+		InvoiceAccrual = 53,
+		InvoiceLine = 54,
+		None = 55,
+		OrderFulfillmentAccrual = 56,
+		POInvoiceDetailDue = 57,
+		PaymentDetailDue = 58,
+		PaymentInvoice = 59,
+		ProjectedPaymentDetailInvoice = 60,
+		ProposalDetail = 61,
+		ProposalInvoice = 62,
+		PurchaseInvoiceDetailDue = 63,
+		PurchaseInvoiceOrderLine = 64,
+		PurchaseInvoicePurchasesLine = 65,
+		PurchaseInvoiceRetainageLine = 66,
+		ResolutionPaymentDetailInvoice = 67,
+		RetainageLine = 68,
+		SaleDepositRefund = 69,
+		Sales = 70,
+		SalesInvoice = 71,
+		SalesInvoiceDetail = 72,
+		SalesInvoiceDetailInvoice = 73,
+		SalesInvoiceDetailProposal = 74,
+		SalesInvoiceDetailRetainage = 75,
+		SalesInvoiceDetailSalesOrder = 76,
+		SalesInvoiceNormal = 77,
+		SalesInvoiceProposalLine = 78,
+		SalesInvoiceRetainageLine = 79,
+		SalesInvoiceSalesLine = 80,
+		SalesInvoiceSalesOrderLine = 81,
+		SalesLine = 82,
+		SalesOrder = 83,
+		SalesOrderInvoice = 84,
+		Undefined = 85,
+		UnusedRow = 86,
+		VendorCreditDetailDue = 87,
+		VendorCreditMemoInvoice = 88,
+		VendorCreditMemoPurchases = 89,
+		VendorCreditMemoSummaryDefaults = 90,
 	};
 
 	public enum JournalType
@@ -1023,7 +1477,32 @@ namespace Sage.Zenvato.DataTypes
 		/// Counter member equal to 15 including UnusedJT8 and UnusedJT9; those placeholders keep
 		/// the numbering of later members stable, so do not remove them.
 		/// </summary>
-		NumberOfJournalTypes
+		NumberOfJournalTypes,
+		// Members the callers in 050, 104 use; their values follow the highest above.
+		CD = 16,
+		CashDisbursement = 17,
+		CashRec = 18,
+		CashReceipt = 19,
+		CashReceiptsJournal = 20,
+		CreditMemo = 21,
+		GJ = 22,
+		InventoryAdjustment = 23,
+		InventoryAssembly = 24,
+		OrderProposal = 25,
+		PO = 26,
+		PR = 27,
+		PURCHASE_INVOICE = 28,
+		Paycheck = 29,
+		ProposalDetail = 30,
+		PurchaseOrder = 31,
+		PurchasesInvoices = 32,
+		Quote = 33,
+		Quotes = 34,
+		SalesCreditMemo = 35,
+		SalesInvoice = 36,
+		SalesJournal = 37,
+		VendorCreditMemo = 38,
+		eVendorCreditMemo = 39,
 	};
 
 	public enum JournalTypesEx
@@ -1042,7 +1521,17 @@ namespace Sage.Zenvato.DataTypes
 		/// after it so the invalid marker is never counted as a real type.
 		/// </summary>
 		NumJournalTypesEx,
-		XJTInvalidJTypeEx
+		XJTInvalidJTypeEx,
+		// Members the callers in 050, 107 use; their values follow the highest above.
+		AccountingInvoice = 11,
+		BlankEntry = 12,
+		CustomerCreditMemo = 13,
+		Proposal = 14,
+		SalesCredit = 15,
+		SalesCreditMemo = 16,
+		SalesInvoice = 17,
+		SalesReturn = 18,
+		eVendorCreditMemo = 19,
 	};
 
 	public enum JrnlRowType
@@ -1060,20 +1549,79 @@ namespace Sage.Zenvato.DataTypes
 		SortJob_AssemblyUnbuild_InventoryCharge,
 		Retainage,
 		LaborBurden,
-		AppliedLaborBurden
+		AppliedLaborBurden,
+		// Members the callers in 069, 078, 090, 107 use; their values follow the highest above.
+		ACCT_RETAINAGE = 14,
+		AmountDueCurrentAccounts = 15,
+		AmountDueOntheOrder = 16,
+		AmountDueWith_in30DaysAccounts = 17,
+		AmountDueWith_in30DaysSale = 18,
+		AmountDueWith_in60DaysAccounts = 19,
+		Asset = 20,
+		CashRcpt = 21,
+		CashRcptDiscount = 22,
+		Cogs = COGS,
+		CostOfGoodsSold = 23,
+		DataRow = 24,
+		Debit = 25,
+		DebitAmount = 26,
+		Detail = 27,
+		Entry = 28,
+		FreightDue = 29,
+		FreightDueDeptWithheld = 30,
+		Header = 31,
+		ImmediatePayment = 32,
+		Income = 33,
+		Inventory = 34,
+		InventoryItem = 35,
+		Item = 36,
+		ItemCategory = 37,
+		ItemOrServiceItem = 38,
+		Jrnl = 39,
+		LINE_ITEM = 40,
+		None = 41,
+		NormalRow = 42,
+		NormalRows = 43,
+		Register = 44,
+		Regular = 45,
+		SalesTaxAdjustment = 46,
+		SalesTaxLine = 47,
+		Standard = 48,
+		Tax = 49,
+		TaxLine = 50,
+		Total = 51,
+		WithheldReceivableRetained = 52,
+		WithholdRetainage = 53,
+		ZenvatoDefault = 54,
+		ar_cash = 55,
+		ar_invoice = 56,
+		ar_noninvdist = 57,
+		eJrnlNormalRow = 58,
+		jrLineItem = 59,
+		jrtRegular = 60,
+		prjrtDebit = 61,
 	}
 
 	public enum JrnlShadowType
 	{
 		NoShadow = 0,
 		ShadowForPrePay,
-		ShadowForCustVend
+		ShadowForCustVend,
+		// Members the callers in 107 use; their values follow the highest above.
+		BankDeposit = 3,
+		CashReceipt = 4,
+		ReversingEntrySI = 5,
+		ShadowGJ = 6,
+		ShadowType_Dis = 7,
 	}
 
 	public enum LicenseUseType
 	{
 		NamedUser,
-		APIUser
+		APIUser,
+		// Members the callers in 107 use; their values follow the highest above.
+		APIUse = 2,
+		Company = 3,
 	};
 
 	public enum LicensingServiceFaultCode
@@ -1104,7 +1652,15 @@ namespace Sage.Zenvato.DataTypes
 		PervasiveKeyFault,
 		ActivationLimitFault,
 		ReActivationLimitFault,
-		ActivationLockedOutFault
+		ActivationLockedOutFault,
+		// Members the callers in 080 use; their values follow the highest above.
+		EmailNotRegisteredFault = 24,
+		EmailNotVerifiedFault = 25,
+		InvalidVerificationcodeFault = 26,
+		NonGovernmentEmailFault = 27,
+		None = 28,
+		SerialNumberAlreadyUsed = 29,
+		ServiceTimedOut = 30,
 	};
 
 	/// Valid marital status value for an employee

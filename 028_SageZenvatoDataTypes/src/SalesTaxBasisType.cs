@@ -6,6 +6,9 @@ namespace Sage.Zenvato.DataTypes
         /// TotalTaxableSales is 0, the default.
         /// </summary>
         TotalTaxableSales,
-        PerLineItem
+        PerLineItem,
+        // Members the callers in 078, 107 use; their values follow the highest above.
+        GrossAmount = 2,
+        SubTotal = 3,
     }
 }

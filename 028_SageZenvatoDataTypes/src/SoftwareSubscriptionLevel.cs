@@ -14,6 +14,8 @@ namespace Sage.Zenvato.DataTypes
         [Description("Sage Business Care")] Silver,
         [Description("Sage Business Care")] Gold,
         [Description("Sage Business Care")] Platinum,
-        [Description("Other")] Other
+        [Description("Other")] Other,
+        // Members the callers in 018 use; their values follow the highest above.
+        PaywSub6 = 7,
     }
 }

@@ -25,5 +25,15 @@ namespace Sage.Zenvato.DataTypes
         SageNetwork,
 
         AIDocCapture,
+        // Members the callers in 008, 012, 036, 077 use; their values follow the highest above.
+        BankPayeeData = 17,
+        Bizinfo = 18,
+        Descriptions = 19,
+        IntegratedPaymentsService = 20,
+        PriteBexProductTypePreference = 21,
+        SageNetworkProductTypePreference = 22,
+        TORDALORPreferences = 23,
+        User = 24,
+        enSPC_AIDC = 25,
     };
 }

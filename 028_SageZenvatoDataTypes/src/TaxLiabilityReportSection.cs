@@ -9,6 +9,12 @@ namespace Sage.Zenvato.DataTypes
         TLRS_940,
         TLRS_941,
         TLRS_STATE,
-        TLRS_LOCAL
+        TLRS_LOCAL,
+        // Members the callers in 093 use; their values follow the highest above.
+        EmployersTaxContribution = 5,
+        NoTaxLiabilityReport = 6,
+        TaxesExcusedOrForgiven = 7,
+        TaxesPaidByEmployee = 8,
+        TaxesPaidOnBehalfOfEmployee = 9,
     }
 }

@@ -9,5 +9,11 @@ namespace Sage.Zenvato.DataTypes
         Deduction = 0,
         Addition = 1,
         Exception = 2,
+        // Members the callers in 093 use; their values follow the highest above.
+        Miscellaneous = 3,
+        OngoingTax = 4,
+        Payroll = 5,
+        Regular = 6,
+        Zenvato = 7,
     }
 }

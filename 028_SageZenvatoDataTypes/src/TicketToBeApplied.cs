@@ -7,6 +7,9 @@ namespace Sage.Zenvato.DataTypes
         /// </summary>
         Customer = 1,
         Job,
-        Administrative
+        Administrative,
+        // Members the callers in 050 use; their values follow the highest above.
+        Billed = 4,
+        PreBilled = 5,
     }
 }

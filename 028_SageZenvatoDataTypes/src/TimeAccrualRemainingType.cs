@@ -12,5 +12,11 @@ namespace Sage.Zenvato.DataTypes
         /// </summary>
         Prorate = 1,
         CustomFormula = 2,
+        // Members the callers in 093 use; their values follow the highest above.
+        EstimateAnnualHours = 3,
+        EstimateBasedOnHistory = 4,
+        MaxHoursCarryOver = 5,
+        None = 6,
+        NoneRemaining = 7,
     }
 }

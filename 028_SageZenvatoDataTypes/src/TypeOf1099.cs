@@ -15,6 +15,9 @@ namespace Sage.Zenvato.DataTypes
         etc2,
         etc3,
         etc4,
-        etc5
+        etc5,
+        // Members the callers in 078 use; their values follow the highest above.
+        MISC = Misc,
+        Misc1099 = 11,
     }
 }

@@ -8,6 +8,11 @@ namespace Sage.Zenvato.DataTypes
         Undefined = -1,
         DoNothing = 0,
         DisplayLogoutMessage = 1,
-        Logout = 2
+        Logout = 2,
+        // Members the callers in 018, 036, 107 use; their values follow the highest above.
+        LogoutNow = 3,
+        None = 4,
+        PendingLogout = 5,
+        ShowMessage = 6,
     };
 }

@@ -141,6 +141,35 @@ namespace Sage.Zenvato.DataTypes
         /// </summary>
         W2_Custom = 130,
 
-        W2_Custom2 = 131
+        W2_Custom2 = 131,
+        // Members the callers in 093 use; their values follow the highest above.
+        EmployersStateTaxDeductedFromWages = 132,
+        FUTA = 133,
+        FederalIncome = 134,
+        FederalUnemploymentCompany = 135,
+        FicaMedicareTax = 136,
+        FicaOasi = 137,
+        LocalityIncomeTax = 138,
+        LocalityIncomeTaxCompany = 139,
+        NotOnW2 = 140,
+        SDI = 141,
+        SDI_Employee = 142,
+        SUI = 143,
+        SUI2 = 144,
+        SUTA = 145,
+        SUTA2 = 146,
+        StateDisabilityInsurance = 147,
+        StateIncomeTax = 148,
+        StateSpecialA = 149,
+        StateSpecialB = 150,
+        StateTrainingTax = 151,
+        StateUnemploymentCompany = 152,
+        StateUnemploymentCompanyAdditionalTax = 153,
+        StateUnemploymentEmployee = 154,
+        StateUnemploymentEmployeeAdditionalTax = 155,
+        TrainingTax = 156,
+        WorkersCompUnemployment = 157,
+        aUnused = 158,
+        m = 159,
     }
 }

@@ -91,6 +91,34 @@ namespace Sage.Zenvato.DataTypes.FilterOptions
         /// <summary>
         /// Keep this last so it stays one past the highest real operator.
         /// </summary>
-        enEndFilterOperators
+        enEndFilterOperators,
+        // Members the callers in 009 use; their values follow the highest above.
+        All = 41,
+        AllRange = 42,
+        CFLT_ALL = 43,
+        CFLT_MULTIPLE = 44,
+        CFLT_RANGE = 45,
+        CustomerID = 46,
+        EmployeeID = 47,
+        EqualTo = 48,
+        Find = 49,
+        GreaterThan = 50,
+        InclusiveRange = 51,
+        LessThan = 52,
+        Like = 53,
+        LookupItem = 54,
+        LookupItemList = 55,
+        LookupItemListBreak = 56,
+        LookupItemListOrder = 57,
+        LookupItemOrder = 58,
+        Multiple = 59,
+        NotEqualTo = 60,
+        Range = 61,
+        RecordAll = 62,
+        RecordRange = 63,
+        VendorID = 64,
+        Wildcard = 65,
+        eFilterOperator_All = 66,
+        eFilterOperator_EqualTo = 67,
     }
 }

@@ -7,6 +7,10 @@ namespace Sage.Zenvato.DataTypes.NavigationPanel
     {
         Selected,
         Enabled,
-        Disabled
+        Disabled,
+        // Members the callers in 009 use; their values follow the highest above.
+        StatusDisabled = 3,
+        StatusEnabled = 4,
+        StatusSelected = 5,
     }
 }

@@ -8,6 +8,10 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         RecordNumber,
         VendorGuid,
         LastUploadStatus,
-        Revision
+        Revision,
+        // Members the callers in 050, 090 use; their values follow the highest above.
+        SyncSetting = 4,
+        VENDORGUID = VendorGuid,
+        VendorRecordNumber = 5,
     }
 }

@@ -60,6 +60,8 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
     NextEmailInvoice,
     NextEmailQuote,
     DefTaxCode,
-    DefPrtStatementType
+    DefPrtStatementType,
+    // Members the callers in 050 use; their values follow the highest above.
+    AcctgModule = 55,
   }
 }

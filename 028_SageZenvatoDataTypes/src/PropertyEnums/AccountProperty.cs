@@ -18,6 +18,11 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
     ReceiptNumber,
     Revision,
     TaxCode,
-    Type
+    Type,
+    // Members the callers in 018, 069, 073 use; their values follow the highest above.
+    AccountKey = 13,
+    AccountType = 14,
+    Hide = 15,
+    UpdateTick = 16,
   }
 }

@@ -16,5 +16,10 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
     IsBookmarked,
     DisplayActionPayload,
     Revision,
+    // Members the callers in 036 use; their values follow the highest above.
+    enAMH_AdviceMessageID = 11,
+    enAMH_BookMarked = 12,
+    enAMH_ModifiedDate = 13,
+    enAMH_UserID = 14,
   }
 }

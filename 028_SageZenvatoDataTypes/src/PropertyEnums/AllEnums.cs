@@ -94,8 +94,16 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         CreditCardAddress_Country = 61,
         CreditCardAmountAuthorized = 62,
         CCRelatedTrx = 63,
-        CC_VANReference = 64
+        CC_VANReference = 64,
 
+        // Members the callers in 069 use; their values follow the highest above.
+        EntryDate = 65,
+        GUID = 66,
+        IsPosted = 67,
+        LineItems_TransactionKey = 68,
+        TransactionKey = 69,
+        UpdateTick = 70,
+        VoidedTransaction = 71,
     }
 
     /// <summary>
@@ -226,7 +234,34 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         /// fields take the next number at the end so that existing values stay fixed.
         /// </summary>
         CloudAccountId = 62,
-        CloudBusinessId = 63
+        CloudBusinessId = 63,
+        // Members the callers in 050, 069 use; their values follow the highest above.
+        ClockTick = 64,
+        CompanyAvailableForCloudUse = 65,
+        CompanyEBPStatus = 66,
+        DBNGUIDKey = DBNGuidKey,
+        DatabaseName = 67,
+        DirDepAccountNumber = 68,
+        DirDepAccountType = 69,
+        DirDepActive = 70,
+        DirDepAuthorized = 71,
+        DirDepCashAccount = 72,
+        DirDepCreditLimit = 73,
+        DirDepFeeExpAccount = 74,
+        DirDepNextPayRDate = 75,
+        DirDepPayRDay = 76,
+        DirDepPayRDayTwo = 77,
+        DirDepPayRFrequency = 78,
+        DirDepPreNoteGuid = 79,
+        DirDepPreNoteStatus = 80,
+        DirDepPreNoteStatusDate = 81,
+        DirDepRoutingNumber = 82,
+        DontUseOldDirDepCreditLimit = 83,
+        ETimeIndex = ETImeIndex,
+        FaxNumber = FAXNumber,
+        Id = 84,
+        LoginLockoutDuration = 85,
+        Name = 86,
     }
 
     public enum CompanySessionProperty
@@ -266,7 +301,12 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         Telephone1 = 18,
         Telephone2 = 19,
         Title = 20,
-        LastSavedAt = 21
+        LastSavedAt = 21,
+        // Members the callers in 009, 069 use; their values follow the highest above.
+        CustomerRecordNumber = 22,
+        IsBillTo = 23,
+        NameKey = 24,
+        UpdateTick = 25,
     }
 
     public enum CostCodeProperty
@@ -277,7 +317,9 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         ID = 3,
         IsInactive = 4,
         RecordNumber = 5,
-        Revision = 6
+        Revision = 6,
+        // Members the callers in 050 use; their values follow the highest above.
+        CostGuid = 7,
     }
     
     /// <summary>
@@ -323,7 +365,18 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         RetainagePercent = 32,
         SalesTaxType = 33,
         StockingQtyReceived = 34,
-        TaxAuthorityCode = 35
+        TaxAuthorityCode = 35,
+        // Members the callers in 050, 069 use; their values follow the highest above.
+        CustomerTransactionKey = 36,
+        EntryNumberKey = 37,
+        IncludeInGL = IncludeinGL,
+        LastUpdateCounter = 38,
+        LinkToOtherTrxIndex = 39,
+        StockingUnitCost = 40,
+        UMGUID = 41,
+        UnitCost = 42,
+        UpdateTick = 43,
+        rGUID = 44,
     }
     
     /// <summary>
@@ -400,7 +453,32 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         Comment3 = 61,
         EmpRecordNumber = 62,
         QuoteIDForSales = 63,
-        ReturnAuthorization = 64
+        ReturnAuthorization = 64,
+        // Members the callers in 050, 069 use; their values follow the highest above.
+        Address1 = 65,
+        Address2 = 66,
+        City = 67,
+        Country = 68,
+        CustomerVendorId = 69,
+        DiscountDate = Discountdate,
+        EntryDate = 70,
+        GLAccountNumber = 71,
+        GUID = 72,
+        HistoryDocumentID = 73,
+        IsBeginningBalance = 74,
+        IsPosted = 75,
+        JrnlTypeEx = 76,
+        LastPostedAt = 77,
+        LastUpdateCounter = 78,
+        LastUsedDistributionNumber = 79,
+        LineItems_TransactionKey = 80,
+        Module = 81,
+        Name = 82,
+        State = 83,
+        TransactionDate = 84,
+        TransactionKey = 85,
+        UpdateTick = 86,
+        Zip = 87,
     }
     
     /// <summary>
@@ -478,8 +556,15 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         LastSavedAt = 58,
         CreditStatusMsg = 59,
         ACHStoredAccountReference = 60,
-        ACHMaskedBankAccountNumber = 61
+        ACHMaskedBankAccountNumber = 61,
 
+        // Members the callers in 050, 069 use; their values follow the highest above.
+        CustomerKey = 62,
+        FullName = 63,
+        InactiveFlag = 64,
+        LastInvSavedStamp = 65,
+        TemporaryFlag = 66,
+        UpdateTick = 67,
     }
     
     /// <summary>
@@ -517,7 +602,10 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         Revision = 0,
         EarningSummaryGUID = 1,
         FieldNumber = 2,
-        Amount = 3
+        Amount = 3,
+        // Members the callers in 093 use; their values follow the highest above.
+        AmountForPeriod = 4,
+        PRFldRecNum = 5,
     }
 
     public enum EarnSummWageProperty
@@ -706,7 +794,10 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         /// ExpansionBuffer is the highest value, so new fields placed before it would need
         /// renumbering. Adding them after it avoids that.
         /// </summary>
-        ExpansionBuffer = 117
+        ExpansionBuffer = 117,
+        // Members the callers in 050, 093 use; their values follow the highest above.
+        DirectDepositActive = DirectdepositActive,
+        EmployeeID = 118,
     }
     
     public enum EmployeeReviewProperty
@@ -800,7 +891,13 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         Revision = 21,
         TicketDate = 22,
         TicketNumber = 23,
-        Tickettype = 24
+        Tickettype = 24,
+        // Members the callers in 050 use; their values follow the highest above.
+        CostRecordNumber = 25,
+        LastUpdateCounter = 26,
+        PhaseRecordNumber = 27,
+        ProjectRecordNumber = 28,
+        TicketType = Tickettype,
     }
     
     public enum FinancialReportProperty
@@ -867,7 +964,10 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         JournalEx = 22,
         Description = 23,
         HasPartner = 24,
-        IsReversed = 25
+        IsReversed = 25,
+        // Members the callers in 050 use; their values follow the highest above.
+        JournalKey_PartnerFlag = 26,
+        JournalKey_TransNo = 27,
     }
 
     public enum GLPeriodsProperty
@@ -906,7 +1006,10 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         Version = 28,
         YearlyGLPrintedNextYear = 29,
         YearlyGLPrintedThisYear = 30,
-        ArchivedDateLastPurge = 31
+        ArchivedDateLastPurge = 31,
+        // Members the callers in 050 use; their values follow the highest above.
+        NeedToPrint1099sForNextYear = 32,
+        NeedToPrint1099sForThisYear = 33,
     }
 
     /// <summary>
@@ -1078,7 +1181,11 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         UnitPrice = 21,
         StockingQuantity = 22,
         StockingUnitPrice = 23,
-        UnitMeasureGuid = 24
+        UnitMeasureGuid = 24,
+        // Members the callers in 050 use; their values follow the highest above.
+        GlAcntNumber = GLAcntNumber,
+        Guid = GUID,
+        IncludeInGL = IncludeinGL,
     }
 
     /// <summary>
@@ -1191,7 +1298,26 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         WarrantyPeriod = 47,
         WarrantySpan = 48,
         Weight = 49,
-        LastSavedAt = 50
+        LastSavedAt = 50,
+        // Members the callers in 050 use; their values follow the highest above.
+        ItemClass = 51,
+        ItemDescription = 52,
+        ItemID = 53,
+        ItemIsInactive = 54,
+        ItemRecordNumber = 55,
+        LastUpdateCounter = 56,
+        MarkupPercent = 57,
+        MaximumUnitCost = 58,
+        OrderQty = 59,
+        PrimaryAttribName = 60,
+        PurchaseCost = 61,
+        PurchasingUPC_SCC = PurchasingUpC_SCC,
+        SSPrimaryAttribDesc = 62,
+        SSPrimaryAttribID = 63,
+        SSSecondAttribDesc = 64,
+        SSSecondAttribID = 65,
+        SalesUMGUID = SalesUMGuid,
+        SecondaryAttribName = 66,
     }
 
     public enum JobDefaultsProperty

@@ -9,5 +9,8 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         DateRange_From,
         DateRange_To,
         HasPurgedTrx,
+        // Members the callers in 050 use; their values follow the highest above.
+        EndDate = 4,
+        StartDate = 5,
     }
 }

@@ -28,6 +28,9 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
     Quantity,
     ItemRecordNumber,
     IncludeInInvLedger,
-    UnitMeasureGUID
+    UnitMeasureGUID,
+    // Members the callers in 050 use; their values follow the highest above.
+    IncludeInGL = IncludeinGL,
+    IncludeInInventory = 23,
   }
 }

@@ -13,6 +13,9 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
     FileName,
     OriginalSize,
     LastModified,
-    Revision
+    Revision,
+    // Members the callers in 050 use; their values follow the highest above.
+    LastUpdateCounter = 6,
+    Size = 7,
   }
 }

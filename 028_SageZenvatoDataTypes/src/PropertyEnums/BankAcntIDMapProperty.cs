@@ -7,6 +7,8 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
     /// </summary>
     RecordNumber,
     BKAcctID,
-    S50AcctID
+    S50AcctID,
+    // Members the callers in 050 use; their values follow the highest above.
+    BkAcctID = BKAcctID,
   }
 }

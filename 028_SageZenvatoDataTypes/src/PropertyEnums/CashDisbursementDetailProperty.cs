@@ -36,6 +36,10 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
     UnitPrice,
     UnitMeasureGuid,
     CustomerRecordNumber,
-    VendorRecordNumber
+    VendorRecordNumber,
+    // Members the callers in 050 use; their values follow the highest above.
+    StockingUnitCost = 31,
+    UMGUID = 32,
+    UnitCost = 33,
   }
 }

@@ -48,6 +48,26 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
     IsPrepayment,
     TrxIsReadOnly,
     CreditCardStoredAcctRef,
-    PaymentMethodRecNum
+    PaymentMethodRecNum,
+    // Members the callers in 050 use; their values follow the highest above.
+    EbpDataDateSent = EBP_Data_DateSent,
+    EbpDataElectronicId = EBP_Data_ElectronicId,
+    EbpDataFundingAccount = EBP_Data_FundingAccount,
+    EbpDataIsElectronicPayment = EBP_Data_IsElectronicPayment,
+    JournalKeyJournal = JournalKey_Journal,
+    JournalKeyPartner = JournalKey_Partner,
+    JournalKeyPeriod = JournalKey_Period,
+    JournalKeyShadow = JournalKey_Shadow,
+    JournalKeyTrxNumber = JournalKey_TrxNumber,
+    LedgerKeyDate = LedgerKey_Date,
+    LedgerKeyModule = LedgerKey_Module,
+    LedgerKeyRecordNumber = LedgerKey_RecordNumber,
+    MainAddressAddress1 = MainAddress_Address1,
+    MainAddressAddress2 = MainAddress_Address2,
+    MainAddressCity = MainAddress_City,
+    MainAddressCountry = MainAddress_Country,
+    MainAddressName = MainAddress_Name,
+    MainAddressState = MainAddress_State,
+    MainAddressZip = MainAddress_Zip,
   }
 }

@@ -17,5 +17,12 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         AdjustedTotalBeginBalance,
         Notes,
         TimeFrame,
+        // Members the callers in 050 use; their values follow the highest above.
+        AdjTotalBeginBalance = 11,
+        AvgDayToPayForAll = 12,
+        CashFlowDescription = CashflowDescription,
+        CashFlowGuid = CashflowGuid,
+        CashFlowID = CashflowID,
+        InactiveAccount = 13,
     }
 }

@@ -20,5 +20,8 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         OriginalAmount,
         OriginalDate,
         Include,
+        // Members the callers in 050 use; their values follow the highest above.
+        CashFlowGuid = CashflowGuid,
+        TransactionDescr = 14,
     }
 }

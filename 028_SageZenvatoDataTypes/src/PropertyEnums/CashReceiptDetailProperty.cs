@@ -38,6 +38,10 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
     CustomerRecordNumber,
     SalesTaxType,
     TaxAuthorityCode,
-    VendorRecordNumber
+    VendorRecordNumber,
+    // Members the callers in 069 use; their values follow the highest above.
+    CustomerTransactionKey = 33,
+    EntryNumberKey = 34,
+    UpdateTick = 35,
   }
 }

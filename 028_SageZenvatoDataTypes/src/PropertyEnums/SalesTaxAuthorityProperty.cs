@@ -31,6 +31,12 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         Rate_UsesFormula,
         Revision,
         VendorRecordNumber,
-        LastModified
+        LastModified,
+        // Members the callers in 050 use; their values follow the highest above.
+        Rate1 = 12,
+        Rate2 = 13,
+        RateChangeAt = 14,
+        TaxBasis = 15,
+        UsesFormula = 16,
     }
 }

@@ -62,6 +62,11 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         StartTime_Hours,
         StartTime_Minutes,
         StartTime_Seconds,
-        TimedDuration
+        TimedDuration,
+        // Members the callers in 050 use; their values follow the highest above.
+        CostCodeRecordNumber = 40,
+        GUID = Guid,
+        PhaseNumber = 41,
+        ProjectRecordNumber = 42,
     }
 }

@@ -19,6 +19,8 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         StringPreferenceKeyValue,
         UserID,
         PreferenceKeyID,
-        VarType
+        VarType,
+        // Members the callers in 050 use; their values follow the highest above.
+        Identifier = 9,
     }
 }

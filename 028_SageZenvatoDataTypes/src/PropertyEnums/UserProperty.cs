@@ -38,6 +38,12 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         CloudUserId,
         HRBIAccepted,
         HRBIToken,
-        IsCloudUser
+        IsCloudUser,
+        // Members the callers in 018, 050 use; their values follow the highest above.
+        AccessRightsDescription = 23,
+        AccessRightsVersion = 24,
+        FeatureRole = 25,
+        IsValidUser = 26,
+        Login = 27,
     }
 }

@@ -12,6 +12,9 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         /// Only two members exist: PermissGuid is 0 and RoleGuid is 1.
         /// </summary>
         PermissGuid,
-        RoleGuid
+        RoleGuid,
+        // Members the callers in 050 use; their values follow the highest above.
+        PermissionGuid = 2,
+        UserGuid = 3,
     }
 }

@@ -22,6 +22,11 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         Residence_State,
         TaxReport,
         TaxType,
-        Classification
+        Classification,
+        // Members the callers in 050, 093 use; their values follow the highest above.
+        Id = ID,
+        ResidenceLocality = Residence_Locality,
+        ResidenceState = Residence_State,
+        TaxTableNumber = 12,
     }
 }

@@ -46,6 +46,22 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         UnitPrice,
         UnitMeasureGuID,
         RetainagePercent,
-        VendorRecordNumber
+        VendorRecordNumber,
+        // Members the callers in 050 use; their values follow the highest above.
+        CostKey = 32,
+        Guid = GUID,
+        IncludeInGL = IncludeinGL,
+        InvoiceNumberForThisTrx = 33,
+        ItemKey = 34,
+        JobKey = 35,
+        JournalEx = 36,
+        LinkJournalEx = 37,
+        LinkToOtherTrxIndex = 38,
+        PhaseKey = 39,
+        ReadCounter = 40,
+        StockingUnitCost = 41,
+        UMGUID = 42,
+        UnitCost = 43,
+        VendorKey = 44,
     }
 }

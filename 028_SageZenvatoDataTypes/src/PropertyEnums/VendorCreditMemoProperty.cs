@@ -77,6 +77,18 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         AmountDue,
         Comment,
         ReturnAuthorization,
-        WaitingForBill
+        WaitingForBill,
+        // Members the callers in 050, 090 use; their values follow the highest above.
+        JrnlKey_Date = 63,
+        JrnlKey_Journal = 64,
+        JrnlKey_Module = 65,
+        JrnlKey_Partner = 66,
+        JrnlKey_Per = 67,
+        JrnlKey_RecordNumber = 68,
+        JrnlKey_Shadow = 69,
+        JrnlKey_TrxNumber = 70,
+        ReferenceNumber = 71,
+        SalesTaxVendorID = 72,
+        VendorRecordNumber = 73,
     }
 }

@@ -59,6 +59,10 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         VendorType,
         WebAddress,
         Notes,
-        LastSavedAt
+        LastSavedAt,
+        // Members the callers in 050, 090 use; their values follow the highest above.
+        Name = 46,
+        RECORDNUMBER = RecordNumber,
+        VendorRecordNumber = 47,
     }
 }

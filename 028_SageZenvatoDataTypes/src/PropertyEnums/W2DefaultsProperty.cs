@@ -17,6 +17,11 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         OriginalResidence_State,
         Residence_Locality,
         Residence_State,
-        Revision
+        Revision,
+        // Members the callers in 050 use; their values follow the highest above.
+        OriginalResidenceLocality = OriginalResidence_Locality,
+        OriginalResidenceState = OriginalResidence_State,
+        ResidenceLocality = Residence_Locality,
+        ResidenceState = Residence_State,
     }
 }

@@ -50,7 +50,9 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
       Revision,
       StatusGuid,
       Supervisor,
-      Type
+      Type,
+      // Members the callers in 009 use; their values follow the highest above.
+      Inactive = 30,
    }
 
    /// <summary>
@@ -141,7 +143,9 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
       Inactive,
       RecordNumber,
       Revision,
-      Description
+      Description,
+      // Members the callers in 009 use; their values follow the highest above.
+      ItemClass = 7,
    }
 
    /// <summary>
@@ -198,7 +202,13 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
       Rate_RateChangeAt,
       Rate_TaxBasis,
       Rate_UsesFormula,
-      Revision
+      Revision,
+      // Members the callers in 050 use; their values follow the highest above.
+      Rate1 = 9,
+      Rate2 = 10,
+      RateChangeAt = 11,
+      TaxBasis = 12,
+      UsesFormula = 13,
    }
 
    public enum MiniSalesTaxCodeProperty
@@ -463,7 +473,11 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
       HasPartner,
       ReadOnly,
       DirectDepositCheck,
-      ManualCheck
+      ManualCheck,
+      // Members the callers in 008, 050 use; their values follow the highest above.
+      Date = 48,
+      JournalKey_Per = 49,
+      TransactionID = 50,
    }
 
    public enum PaymentMethodProperty
@@ -500,7 +514,11 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
       TaxType,
       FormulaClassification,
       Guid,
-      Revision
+      Revision,
+      // Members the callers in 050, 093 use; their values follow the highest above.
+      Locality = 12,
+      State = 13,
+      TaxTableID = 14,
    }
 
    public enum PhaseProperty
@@ -666,7 +684,13 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
       /// </summary>
       UnitMeasureGuID,
       RetainagePercent,
-      VendorRecordNumber
+      VendorRecordNumber,
+      // Members the callers in 050 use; their values follow the highest above.
+      IncludeInGL = IncludeinGL,
+      LinkToOtherTrxIndex = 32,
+      StockingUnitCost = 33,
+      UMGUID = 34,
+      UnitCost = 35,
    }
 
    /// <summary>
@@ -736,7 +760,22 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
       AmountDue,
       Comment,
       ReturnAuthorization,
-      WaitingForBill
+      WaitingForBill,
+      // Members the callers in 050, 090 use; their values follow the highest above.
+      GLAccountNo = 63,
+      IsBegBalance = 64,
+      Journal = 65,
+      JournalJournal = 66,
+      JournalPartner = 67,
+      JournalPeriod = 68,
+      JournalShadow = 69,
+      JournalTrxNumber = 70,
+      LegacyVendorID = 71,
+      Module = 72,
+      RecurNo = 73,
+      ReferenceNumber = 74,
+      TransactionDate = 75,
+      VendorRecordNumber = 76,
    }
 
    /// <summary>
@@ -780,7 +819,10 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
       /// </summary>
       CustomerRecordNumber,
       LinkToAnotherTrx,
-      LinkToAnotherTrxIndex
+      LinkToAnotherTrxIndex,
+      // Members the callers in 050 use; their values follow the highest above.
+      IncludeInGL = IncludeinGL,
+      JournalType = 32,
    }
 
    /// <summary>
@@ -841,7 +883,10 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
       GoodThruDate,
       Comment,
       Comment2,
-      AmountPaid
+      AmountPaid,
+      // Members the callers in 050 use; their values follow the highest above.
+      GLAccountNumber = 54,
+      JournalKey_Per = 55,
    }
 
    public enum QuantityDiscountProperty
@@ -894,7 +939,12 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
       UnitMeasureGuID,
       CustomerRecordNumber,
       SalesTaxType,
-      TaxAuthorityCode
+      TaxAuthorityCode,
+      // Members the callers in 050 use; their values follow the highest above.
+      LinkToOtherTrxIndex = 33,
+      StockingUnitCost = 34,
+      UMGUID = 35,
+      UnitCost = 36,
    }
 
    /// <summary>
@@ -967,7 +1017,9 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
       Comment,
       GoodThruDate,
       EmpRecordNumber,
-      Comment3
+      Comment3,
+      // Members the callers in 050 use; their values follow the highest above.
+      DiscountDate = Discountdate,
    }
 
    public enum RaiseHistoryProperty
@@ -981,7 +1033,9 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
       RaiseNote,
       RaisePercent,
       Rate,
-      Revision
+      Revision,
+      // Members the callers in 050 use; their values follow the highest above.
+      GUID = Guid,
    }
 
    /// <summary>
@@ -1054,7 +1108,11 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
       ReferenceKey,
       SyncStatusKey,
       ReferenceDeleted,
-      ReferenceRevision
+      ReferenceRevision,
+      // Members the callers in 069 use; their values follow the highest above.
+      IsDeleted = 7,
+      Key = 8,
+      Revision = 9,
    }
 
    public enum SageNetworkStatusProperty
@@ -1068,7 +1126,12 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
       ServerKey,
       ServerState,
       SyncType,
-      ZipFileHash
+      ZipFileHash,
+      // Members the callers in 069 use; their values follow the highest above.
+      ID = 10,
+      ReferenceKey = 11,
+      StatusCode = 12,
+      SyncMode = 13,
    }
 
    public enum BelviVanAcntIDMapProperty
@@ -1139,7 +1202,11 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
       RetainagePercent,
       SalesTaxType,
       StockingQtyReceived,
-      TaxAuthorityCode
+      TaxAuthorityCode,
+      // Members the callers in 069 use; their values follow the highest above.
+      CustomerTransactionKey = 36,
+      EntryNumberKey = 37,
+      UpdateTick = 38,
    }
 
    /// <summary>
@@ -1212,7 +1279,18 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
       Comment3,
       EmpRecordNumber,
       QuoteIDForSales,
-      ReturnAuthorization
+      ReturnAuthorization,
+      // Members the callers in 050, 069, 077 use; their values follow the highest above.
+      CustomerRecordNumber = 65,
+      DiscountDate = Discountdate,
+      GUID = 66,
+      HistoryDocumentID = 67,
+      InvoiceDate = 68,
+      InvoiceNumber = 69,
+      IsPosted = 70,
+      LineItems_TransactionKey = 71,
+      TransactionKey = 72,
+      UpdateTick = 73,
    }
 
    /// <summary>
@@ -1251,7 +1329,9 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
       UnitMeasureGuid,
       CustomerRecordNumber,
       SalesTaxType,
-      TaxAuthorityCode
+      TaxAuthorityCode,
+      // Members the callers in 050 use; their values follow the highest above.
+      IncludeInGL = IncludeinGL,
    }
 
    /// <summary>
@@ -1315,6 +1395,63 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
       Comment,
       Comment2,
       CustomerInvoiceNo,
-      Comment3
+      Comment3,
+      // Members the callers in 050 use; their values follow the highest above.
+      AccountIDEnumValue = 56,
+      BeginningBalanceEnumValue = 57,
+      Comment2EnumValue = 58,
+      Comment3EnumValue = 59,
+      CommentEnumValue = 60,
+      CustomerInvoiceNoEnumValue = 61,
+      DescriptionEnumValue = 62,
+      DiscountAmountEnumValue = 63,
+      DiscountdateEnumValue = 64,
+      DropShipRecordNumberEnumValue = 65,
+      EmpRecordNumberEnumValue = 66,
+      ExtendedTypeEnumValue = 67,
+      GoodThruDateEnumValue = 68,
+      IsDropShipEnumValue = 69,
+      JournalExEnumValue = 70,
+      JournalGuidEnumValue = 71,
+      JournalKeyJournalEnumValue = 72,
+      JournalKeyPartnerEnumValue = 73,
+      JournalKeyPeriodEnumValue = 74,
+      JournalKeyShadowEnumValue = 75,
+      JournalKeyTrxNumberEnumValue = 76,
+      LastSavedAtEnumValue = 77,
+      LastUsedDistNumberEnumValue = 78,
+      LedgerKeyDateEnumValue = 79,
+      LedgerKeyModuleEnumValue = 80,
+      LedgerKeyRecordNumberEnumValue = 81,
+      MainAddress_Address1EnumValue = 82,
+      MainAddress_Address2EnumValue = 83,
+      MainAddress_CityEnumValue = 84,
+      MainAddress_CountryEnumValue = 85,
+      MainAddress_NameEnumValue = 86,
+      MainAddress_StateEnumValue = 87,
+      MainAddress_ZipEnumValue = 88,
+      MainAmountEnumValue = 89,
+      POSOisClosedEnumValue = 90,
+      PostOrderEnumValue = 91,
+      PrintCommentAtEndEnumValue = 92,
+      PurchOrderEnumValue = 93,
+      RecurNumberEnumValue = 94,
+      Recurr2EnumValue = 95,
+      ReferenceEnumValue = 96,
+      RevisionEnumValue = 97,
+      SalesTaxCodeEnumValue = 98,
+      ShipByDateEnumValue = 99,
+      ShipDateEnumValue = 100,
+      ShipTo_Address1EnumValue = 101,
+      ShipTo_Address2EnumValue = 102,
+      ShipTo_CityEnumValue = 103,
+      ShipTo_CountryEnumValue = 104,
+      ShipTo_NameEnumValue = 105,
+      ShipTo_StateEnumValue = 106,
+      ShipTo_ZipEnumValue = 107,
+      ShipViaEnumValue = 108,
+      TermsDescriptionEnumValue = 109,
+      TrxIsPostedEnumValue = 110,
+      TrxVoidedByEnumValue = 111,
    }
 }

@@ -11,6 +11,8 @@ namespace Sage.Zenvato.DataTypes.QueryEnums
         ///<summary>The description comes from the time/expense ticket.</summary>
         fromTicket,
         /// <summary>The description comes from the item.</summary>
-        fromItem
+        fromItem,
+        // Members the callers in 050 use; their values follow the highest above.
+        Item = 2,
     }
 }

@@ -17,6 +17,15 @@ namespace Sage.Zenvato.DataTypes.QueryEnums
         CostType,
         CostIsInactive,
         GUID,
-        LastUpdateCounter
+        LastUpdateCounter,
+        // Members the callers in 050 use; their values follow the highest above.
+        CostCodeId = CostCodeID,
+        CostCodeRecordNo = 7,
+        DateCreated = 8,
+        DateLastMaintained = 9,
+        Description = 10,
+        Inactive = 11,
+        MappingClass = 12,
+        RecordNumber = 13,
     }
 }

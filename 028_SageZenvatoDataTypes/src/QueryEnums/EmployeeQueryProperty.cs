@@ -1366,6 +1366,8 @@ namespace Sage.Zenvato.DataTypes.QueryEnums
         /// Value 1279, one more than BasedOnTaxDate. It always equals the count of members declared
         /// before it, provided it stays the final member and no member is given an explicit value.
         /// </summary>
-        Last
+        Last,
+        // Members the callers in 050 use; their values follow the highest above.
+        RecordNumber = 1280,
     }
 }

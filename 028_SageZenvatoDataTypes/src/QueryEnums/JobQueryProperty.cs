@@ -53,6 +53,11 @@ namespace Sage.Zenvato.DataTypes.QueryEnums
         /// </summary>
         JobCustomerRecordNumber,
         CustomerRecordNumber,
-        Inactive
+        Inactive,
+        // Members the callers in 050 use; their values follow the highest above.
+        CustomerID = 15,
+        CustomerRecordNumberIn = 16,
+        JobID = JobId,
+        JobIsInactive = 17,
     }
 }

@@ -13,6 +13,17 @@ namespace Sage.Zenvato.DataTypes.QueryEnums
         HasCostCodes,
         PhaseIsInactive,
         GUID,
-        LastUpdateCounter
+        LastUpdateCounter,
+        // Members the callers in 050 use; their values follow the highest above.
+        BudgetItemType = 8,
+        CanPostBudget = 9,
+        CanPostEarnedRevenue = 10,
+        Description = 11,
+        IsActive = 12,
+        IsInactive = 13,
+        Name = 14,
+        RecordNumber = 15,
+        SequencePhaseType = 16,
+        Type = 17,
     }
 }

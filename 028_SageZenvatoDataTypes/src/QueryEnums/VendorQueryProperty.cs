@@ -37,6 +37,16 @@ namespace Sage.Zenvato.DataTypes.QueryEnums
         CustomField1,
         CustomField2,
         CustomField3,
-        CustomField4
+        CustomField4,
+        // Members the callers in 018, 090 use; their values follow the highest above.
+        Contact = 23,
+        CustomField5 = 24,
+        ID = 25,
+        Name = 26,
+        Phone1 = 27,
+        Phone2 = 28,
+        RECORDNUMBER = 29,
+        SalesRep = 30,
+        Type = 31,
     }
 }

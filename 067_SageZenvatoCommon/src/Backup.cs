@@ -52,6 +52,7 @@ namespace Sage.Zenvato.Common
 			/// Backup or restore was successful.
 			/// </summary>
 			Successful,
+			ResultSuccess = Successful,
 
 			/// <summary>
 			/// Backup or restore failed because it detected an overwrite by the operation was not overridden.

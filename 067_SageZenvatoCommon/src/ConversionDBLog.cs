@@ -3,8 +3,6 @@ namespace Sage.Zenvato.Common
     using System.Resources;
     using Sage.DALRONO.RALNONO.Framework.Common;
     using Sage.DALRONO.RALNONO.Framework.DataTypes;
-    using Sage.DALRONO.RALNONO.Framework.Db;
-    using Sage.Zenvato.Common.Db;
 
     public class ConversionDBLog
 	{

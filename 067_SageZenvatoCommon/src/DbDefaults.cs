@@ -1,7 +1,6 @@
 using System;
 using Microsoft.Win32;
 using Sage.DALRONO.RALNONO.Framework.Common;
-using Sage.DALRONO.RALNONO.Framework.Db;
 
 
 namespace Sage.Zenvato.Common

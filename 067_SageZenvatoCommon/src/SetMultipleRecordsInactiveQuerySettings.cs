@@ -5,7 +5,6 @@ namespace Sage.Zenvato.Common
 	using System.Text;
 	using DataTypes;
 	using Sage.DALRONO.RALNONO.Framework.DataTypes;
-	using Sage.DALRONO.RALNONO.Framework.Extensions;
 
 	/// <summary>
 	/// A wrapper class of query settings.

@@ -21,6 +21,11 @@ namespace Sage.Zenvato.Common
         public const string VERSIONFILENAME = "VerInfo.ini";
 
         /// <summary>
+        /// The build version of this release, the one the other parts name as a literal.
+        /// </summary>
+        public const string FlavorBuildVersion = "2026.2.00.0234";
+
+        /// <summary>
         /// Keys are product short names and values are the serial numbers used for them when
         /// converting from a trial. Lookups are case-sensitive, because the dictionary uses the
         /// default comparer.

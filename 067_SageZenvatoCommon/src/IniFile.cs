@@ -20,7 +20,7 @@ namespace Sage.Zenvato.Common
 
 		public bool WriteValue(string Section, string Key, string Value)
 		{
-			bool bSuccess = Win32.WritePrivateProfileString(Section, Key, Value, m_iniPath) != 0;
+			bool bSuccess = DALRONO.RALNONO.Framework.Common.Win32.WritePrivateProfileString(Section, Key, Value, m_iniPath) != 0;
 
 			if (!bSuccess)
 			{
@@ -34,7 +34,7 @@ namespace Sage.Zenvato.Common
 		{
 			StringBuilder sb = new StringBuilder(255);
 
-			Win32.GetPrivateProfileString(Section, Key, defaultValue, sb, 255, m_iniPath);
+			DALRONO.RALNONO.Framework.Common.Win32.GetPrivateProfileString(Section, Key, defaultValue, sb, 255, m_iniPath);
 
 			return sb.ToString();
 		}
@@ -43,7 +43,7 @@ namespace Sage.Zenvato.Common
 		{
 			StringBuilder sb = new StringBuilder(255);
 
-			Win32.GetPrivateProfileString(Section, (string)null, "", sb, 255, m_iniPath);
+			DALRONO.RALNONO.Framework.Common.Win32.GetPrivateProfileString(Section, (string)null, "", sb, 255, m_iniPath);
 
 			string sLength = sb.ToString();
 

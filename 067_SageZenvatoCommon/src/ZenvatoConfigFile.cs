@@ -102,7 +102,7 @@ namespace Sage.Zenvato.Common
 
             // Under Win32 rules, a null sValue deletes the key and a null sKey deletes the whole
             // section.
-            Win32.WritePrivateProfileString(sSection, sKey, sValue, m_sConfigIniFile);
+            DALRONO.RALNONO.Framework.Common.Win32.WritePrivateProfileString(sSection, sKey, sValue, m_sConfigIniFile);
         }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace Sage.Zenvato.Common
             {
                 // Values are capped at 254 characters, and longer ones come back truncated.
                 StringBuilder sb = new StringBuilder(255);
-                Win32.GetPrivateProfileString(sSection, sKey, sDefault, sb, 255, m_sConfigIniFile);
+                DALRONO.RALNONO.Framework.Common.Win32.GetPrivateProfileString(sSection, sKey, sDefault, sb, 255, m_sConfigIniFile);
                 sVal = sb.ToString();
             }
 

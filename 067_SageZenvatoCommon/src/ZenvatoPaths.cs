@@ -36,7 +36,7 @@ namespace Sage.Zenvato.Common
         /// The service name ends in the first dot-separated part of the build version, so a build
         /// "29.1.0" gives "Sage 50 SmartPosting 29".
         /// </summary>
-        public static readonly string s_Smart_Posting_Service_Name = s_Smart_Posting_Base_Service_Name + " " + Sage.Zenvato.InterOp.Managed.FlavorManager.FlavorBuildVersion.Split('.').GetValue(0)?.ToString();
+        public static readonly string s_Smart_Posting_Service_Name = s_Smart_Posting_Base_Service_Name + " " + FlavorManager.FlavorBuildVersion.Split('.').GetValue(0)?.ToString();
 
         public static readonly string s_Main_Application_Exe = "welvivio.exe";
 
@@ -316,7 +316,7 @@ namespace Sage.Zenvato.Common
         {
             // Values longer than 254 characters come back truncated to the 255-character buffer.
             StringBuilder strRet = new StringBuilder(255);
-            Win32.GetPrivateProfileString(section, key, retDefault, strRet, 255, iniFileName);
+            DALRONO.RALNONO.Framework.Common.Win32.GetPrivateProfileString(section, key, retDefault, strRet, 255, iniFileName);
             return strRet.ToString();
         }
 
@@ -573,7 +573,7 @@ namespace Sage.Zenvato.Common
             if (!string.IsNullOrEmpty(companyPath))
             {
                 // Handle 8.3 short paths
-                companyPath = Win32.GetLongPathName(companyPath);
+                companyPath = DALRONO.RALNONO.Framework.Common.Win32.GetLongPathName(companyPath);
 
                 // Extract the last folder name of the company database path
                 relativePath = Path.GetFileName(companyPath.TrimEnd('\\'));

@@ -120,7 +120,7 @@ namespace Sage.Zenvato.Common.Tools
 				if (isFileOpen)
 				{
 					s_file.WriteLine("********************************************************************************");
-					s_file.WriteLine(Sage.Zenvato.Common.Tools.FlavorManager.GetProductName());
+					s_file.WriteLine(FlavorManager.GetProductName());
 					s_file.WriteLine(string.Format("File Profiling Begin={0}", System.DateTime.Now));
 					s_file.WriteLine("********************************************************************************");
 					s_file.Flush();

@@ -185,7 +185,7 @@ namespace Sage.Zenvato.ExcelWrapper
 
         public XLFileFormat FileFormat
         {
-            get { return m_oRCW.FileFormat; }
+            get { return (XLFileFormat)m_oRCW.FileFormat; }
         }
 
         public bool ProtectWindows

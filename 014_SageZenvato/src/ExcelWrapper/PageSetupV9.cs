@@ -30,11 +30,11 @@ namespace Sage.Zenvato.ExcelWrapper
       get
       {
         // Passed through unchanged, so the enum value must be one Excel accepts for orientation.
-        return m_oRCW.Orientation;
+        return (XLPageOrientation)m_oRCW.Orientation;
       }
       set
       {
-        m_oRCW.Orientation = value;
+        m_oRCW.Orientation = (Interop.Microsoft.Excel.XlPageOrientation)value;
       }
     }
 

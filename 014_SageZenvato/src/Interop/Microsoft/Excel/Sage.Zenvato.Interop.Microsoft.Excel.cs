@@ -30,10 +30,11 @@ namespace Sage.Zenvato.Interop.Microsoft.Excel {
     /// <summary>
     /// The GUID and each dispatch id must stay as they are, since calls are bound by these numbers
     /// and not by member names. Only the members used are declared, so the interface is
-    /// deliberately partial.
+    /// deliberately partial; it is called through IDispatch, as a partial vtable would miss slots.
     /// </summary>
     [global::System.Runtime.InteropServices.ComImportAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("000208DA-0000-0000-C000-000000000046")]
+    [global::System.Runtime.InteropServices.InterfaceTypeAttribute(global::System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
     [global::System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface _Workbook {
 

@@ -80,6 +80,21 @@ namespace Sage.Zenvato.Common.Scheduler
         }
 
         /// <summary>
+        /// Moves the start date and time by the given conversion and writes it to the task.
+        /// </summary>
+        internal void ShiftStart(Func<DateTime, DateTime> convert)
+        {
+            DateTime start = convert(new DateTime(m_taskTrigger.BeginYear, m_taskTrigger.BeginMonth, m_taskTrigger.BeginDay,
+                m_taskTrigger.StartHour, m_taskTrigger.StartMinute, 0));
+            m_taskTrigger.BeginYear = (ushort)start.Year;
+            m_taskTrigger.BeginMonth = (ushort)start.Month;
+            m_taskTrigger.BeginDay = (ushort)start.Day;
+            m_taskTrigger.StartHour = (ushort)start.Hour;
+            m_taskTrigger.StartMinute = (ushort)start.Minute;
+            SyncTrigger();
+        }
+
+        /// <summary>
         /// Writes the data to the task's trigger, when the trigger belongs to a task.
         /// </summary>
         protected void SyncTrigger()

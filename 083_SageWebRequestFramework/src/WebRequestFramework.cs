@@ -331,7 +331,7 @@ namespace Sage.WebRequest.Framework
                     FileInfo fi = new FileInfo(localFile);
 
                     //Create request
-                    HttpWebRequest webRequest = WebRequest.Create(destinationUrl) as HttpWebRequest;
+                    HttpWebRequest webRequest = System.Net.WebRequest.Create(destinationUrl) as HttpWebRequest;
                     SetWebRequestHeader(webRequest);
                     // FileInfo does not check existence, but Length throws FileNotFoundException
                     // for a missing file, which ends in the general catch with no retry. The bytes
@@ -474,7 +474,7 @@ namespace Sage.WebRequest.Framework
                 {
                     // Prepare web request.
                     retry = false;
-                    HttpWebRequest webRequest = WebRequest.Create(sourceUrl) as HttpWebRequest;
+                    HttpWebRequest webRequest = System.Net.WebRequest.Create(sourceUrl) as HttpWebRequest;
                     SetWebRequestHeader(webRequest);
                     // A GET sends no body, so 100-continue is turned off; this too is shared with
                     // other requests to the same host.
@@ -696,7 +696,7 @@ namespace Sage.WebRequest.Framework
                 try
                 {
                     retry = false;
-                    HttpWebRequest request = WebRequest.Create(URL) as HttpWebRequest;
+                    HttpWebRequest request = System.Net.WebRequest.Create(URL) as HttpWebRequest;
                     // WebRequest.Create returns a non-HTTP request for schemes such as ftp or
                     // file, so the cast gives null; this returns at once with no retry. A null or
                     // malformed URL instead throws and reaches the general catch.

@@ -713,7 +713,7 @@ namespace Sage.Collaboration
             }
 
             List<Instruction> requestInstructions = new List<Instruction>();
-            Instruction instruction = new Instruction("indirect", "application/json");
+            Instruction instruction = new Instruction("indirect", "application/json", null, null);
             requestInstructions.Add(instruction);
 
             PayloadUploadRequest request = new PayloadUploadRequest(scope, GetSyncState(scope), GetLockId(scope), fileInfo.Length, requestInstructions);
@@ -959,7 +959,7 @@ namespace Sage.Collaboration
                         Thread.Sleep((int)(333 * Math.Pow(2, retryCount)));
                     }
 
-                    CollaborationWebResult cloudIdResult = Sage.Collaboration.Common.CollaborationServiceAPI.CheckLinkedCloudIdentity(this.RegistrationURL, GetHeader(), beginRegisterResult.TrackingID);
+                    CollaborationWebResult cloudIdResult = CollaborationServiceAPI.CheckLinkedCloudIdentity(this.RegistrationURL, GetHeader(), beginRegisterResult.TrackingID);
                     if (cloudIdResult.ReturnValue != ReturnValue.ResultOK)
                     {
                         break; 
@@ -985,7 +985,7 @@ namespace Sage.Collaboration
         /// <returns></returns>
         public bool IsServiceUnavailable(string datasetId)
         {
-            return Sage.Collaboration.Common.CollaborationServiceAPI.IsServiceUnavailable(this.ServiceRootURL, GetHeader(), datasetId);
+            return CollaborationServiceAPI.IsServiceUnavailable(this.ServiceRootURL, GetHeader(), datasetId);
         }
         #endregion
     }

@@ -1403,7 +1403,7 @@ namespace Sage.Collaboration
                 return false;
             }
 
-            return BackOffice.RecoverLostLock(scope, layer, ref isUnrecoverable);
+            return BackOffice.RecoverLostLock(scope, layer, out isUnrecoverable);
         }
 
 
@@ -1612,7 +1612,7 @@ namespace Sage.Collaboration
             {
                 // result stays Failed unless the back office sets it, so a declined sign-in gives
                 // false.
-                BackOffice.RestoreDataset(datasetID, ref result);
+                BackOffice.RestoreDataset(datasetID, out result);
             }
 
             return result == ReturnValue.Success;

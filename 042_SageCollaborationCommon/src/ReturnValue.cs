@@ -26,6 +26,24 @@ namespace Sage.Collaboration.Common
         APIUnableToRebase,
         ReOpenCompanyRequired,
         NotFound,
-        Forbidden
+        Forbidden,
+        // Names 022 uses for the values above.
+        ResultOK = Success,
+        RebaseRequired = Retry,
+        ResultNotFound = NotFound,
+        Unauthorized = UnAuthorized,
+        HttpUnauthorized = UnAuthorized,
+        NotUpToDate = SyncStateOutOfDate,
+        InvalidSyncState = SyncStateInvalid,
+        InvalidLock = LockFailure,
+        OutOfSync = Forbidden,
+        ScopedLockInUse = Forbidden,
+        // Results 022 gives that the list above lacks.
+        DatasetNotFound = 21,
+        DatasetSoftDeleted,
+        ConfigurationError,
+        AccountLoginRequired,
+        HttpBadRequest,
+        RebaseRequiredForOperation
     }
 }

@@ -159,7 +159,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess
 			string retVal = identifier;
 			// On SQL Server the name is dropped and only the prefix is returned, so every caller
 			// gets the same text there.
-			if (retVal == null || EntityDLO.DatabaseProvider == DatabaseProviders.SqlServer)
+			if (retVal == null || EntityDLO.DatabaseProvider == EntityDLO.SupportedDatabases.SqlServer)
 			{
 				retVal = String.Empty;
 			}

@@ -27,7 +27,9 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess
         public enum SupportedDatabases
         {
             Pervasive,
-            MySql
+            MySql,
+            SqlServer,
+            RAW
         }
         /// <summary>
         /// This member variable tells us which database we are using.

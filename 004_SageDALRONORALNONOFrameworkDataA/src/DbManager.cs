@@ -340,6 +340,15 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess
 		#region Abstract methods
 
 		public abstract DbOperationContext GetOperationContext(bool openConnection);
+
+		/// <summary>
+		/// A context on a secondary connection: an open connection of its own beside the one a caller
+		/// already holds. Every context here owns its connection, so a secondary one is always opened.
+		/// </summary>
+		public DbOperationContext GetOperationContext(bool openConnection = true, bool useSecondaryConnection = false)
+		{
+			return GetOperationContext(openConnection || useSecondaryConnection);
+		}
 		public abstract DbOperationContext GetOperationContext(bool openConnection,
 															   ConnectionParameters parameters);
 	    

@@ -310,6 +310,15 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess
         }
 
         /// <summary>
+        /// A context on a secondary connection (see <see cref="DbManager.GetOperationContext(bool, bool)"/>),
+        /// through this DLO's own choice of database.
+        /// </summary>
+        public DbOperationContext GetDbOperationContext(bool openConnection = true, bool useSecondaryConnection = false)
+        {
+            return GetDbOperationContext(openConnection || useSecondaryConnection);
+        }
+
+        /// <summary>
         /// This method is used to add the command parameter for a record being inserted
         /// </summary>
         /// <param name="baseDHO">The DHO image of the object that should be saved</param>

@@ -1,0 +1,259 @@
+// Stands in for the collaboration (dataset sharing) web service that 022's CollaborationServiceAPI
+// talks to. Only the routes the client calls for datasets, locks and payload uploads are served;
+// it keeps what is posted (datasets, locks, uploaded payloads, sync states) and answers from it.
+// It listens on 127.0.0.1 only; the client's ServiceRootURL setting points at Url.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading;
+using Sage.Collaboration.Common;
+using Sage.Collaboration.Common.WebContracts;
+
+namespace Sage.Collaboration.StandIn
+{
+    public sealed class CollaborationStandInServer : IDisposable
+    {
+        public sealed class StoredPayload
+        {
+            public string Scope;
+            public string SyncState;
+            public string Content;
+        }
+
+        sealed class DatasetState
+        {
+            public Dataset Dataset;
+            public int SyncCounter;
+            public readonly Dictionary<string, string> LockByScope = new Dictionary<string, string>();
+            public readonly List<StoredPayload> Payloads = new List<StoredPayload>();
+        }
+
+        sealed class PendingUpload
+        {
+            public DatasetState Owner;
+            public string Scope;
+            public string LockId;
+            public string Content;
+        }
+
+        readonly HttpListener m_listener = new HttpListener();
+        readonly JsonDotNetSerializer m_json = new JsonDotNetSerializer();
+        readonly Dictionary<string, DatasetState> m_datasets = new Dictionary<string, DatasetState>();
+        readonly Dictionary<string, PendingUpload> m_uploads = new Dictionary<string, PendingUpload>();
+        readonly object m_sync = new object();
+        Thread m_thread;
+
+        /// <summary>The service root, e.g. http://127.0.0.1:port/api</summary>
+        public string Url { get; private set; }
+
+        public CollaborationStandInServer(int port)
+        {
+            Url = string.Format("http://127.0.0.1:{0}/api", port);
+            m_listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", port));
+        }
+
+        public void Start()
+        {
+            m_listener.Start();
+            m_thread = new Thread(Serve) { IsBackground = true };
+            m_thread.Start();
+        }
+
+        public void Dispose()
+        {
+            try { m_listener.Stop(); m_listener.Close(); } catch (ObjectDisposedException) { }
+        }
+
+        /// <summary>Payloads uploaded and completed for a dataset, oldest first.</summary>
+        public List<StoredPayload> PayloadsOf(string datasetId)
+        {
+            lock (m_sync)
+            {
+                DatasetState ds;
+                return m_datasets.TryGetValue(datasetId, out ds) ? ds.Payloads.ToList() : new List<StoredPayload>();
+            }
+        }
+
+        void Serve()
+        {
+            while (m_listener.IsListening)
+            {
+                HttpListenerContext ctx;
+                try { ctx = m_listener.GetContext(); }
+                catch (Exception) { return; }
+                try
+                {
+                    string body;
+                    using (var reader = new StreamReader(ctx.Request.InputStream, Encoding.UTF8))
+                        body = reader.ReadToEnd();
+                    int status;
+                    string answer;
+                    lock (m_sync)
+                        answer = Route(ctx.Request.HttpMethod, ctx.Request.Url.AbsolutePath, body, out status);
+                    ctx.Response.StatusCode = status;
+                    if (answer != null)
+                    {
+                        byte[] bytes = Encoding.UTF8.GetBytes(answer);
+                        ctx.Response.ContentType = "application/json";
+                        ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    }
+                    ctx.Response.Close();
+                }
+                catch (Exception)
+                {
+                    try { ctx.Response.StatusCode = 500; ctx.Response.Close(); } catch (Exception) { }
+                }
+            }
+        }
+
+        string Diagnosis(string appCode, string message, out int status, int code)
+        {
+            status = code;
+            return m_json.Serialize(new DiagnosisCollection
+            {
+                Diagnoses = new List<Diagnosis> { new Diagnosis { Severity = "error", ApplicationCode = appCode, Message = message } }
+            });
+        }
+
+        string Route(string method, string path, string body, out int status)
+        {
+            string[] p = path.Trim('/').Split('/');
+            if (p.Length < 2 || p[0] != "api")
+                return Diagnosis("Invalid Request", "unknown route", out status, 404);
+
+            // /api/datasets and /api/datasets/{id}
+            if (p[1] == "datasets")
+            {
+                if (p.Length == 2 && method == "POST")
+                {
+                    var request = (DatasetRequest)m_json.Deserialize(body, typeof(DatasetRequest));
+                    if (request == null)
+                        return Diagnosis("Invalid Request", "no dataset", out status, 400);
+                    var state = new DatasetState();
+                    state.Dataset = new Dataset
+                    {
+                        UUID = Guid.NewGuid().ToString(), Application = request.Application, Version = request.Version,
+                        Title = request.Title, Owner = request.Owner, Scopes = request.Scopes, Properties = request.Properties,
+                        Created = DateTime.UtcNow.ToString("o")
+                    };
+                    m_datasets[state.Dataset.UUID] = state;
+                    status = 201;
+                    return m_json.Serialize(state.Dataset);
+                }
+                DatasetState found;
+                if (p.Length == 3 && method == "GET" && m_datasets.TryGetValue(p[2], out found))
+                {
+                    status = 200;
+                    return m_json.Serialize(found.Dataset);
+                }
+                return Diagnosis("DatasetNotFound", "no such dataset", out status, 404);
+            }
+
+            // /api/uploads/{id}[/complete|/cancel]
+            if (p[1] == "uploads" && p.Length >= 3)
+            {
+                PendingUpload upload;
+                if (!m_uploads.TryGetValue(p[2], out upload))
+                    return Diagnosis("Invalid Request", "no such upload", out status, 404);
+                if (p.Length == 3 && method == "PUT")
+                {
+                    upload.Content = body;
+                    status = 200;
+                    return null;
+                }
+                if (p.Length == 4 && p[3] == "complete" && method == "POST" && upload.Content != null)
+                {
+                    m_uploads.Remove(p[2]);
+                    DatasetState ds = upload.Owner;
+                    ds.SyncCounter++;
+                    string syncState = ds.SyncCounter.ToString();
+                    ds.Payloads.Add(new StoredPayload { Scope = upload.Scope, SyncState = syncState, Content = upload.Content });
+                    status = 200;
+                    return m_json.Serialize(new PayloadUploadCompletion
+                    {
+                        SyncState = syncState, LockId = upload.LockId, Scope = upload.Scope, UUID = p[2],
+                        Size = Encoding.UTF8.GetByteCount(upload.Content), Created = DateTime.UtcNow.ToString("o")
+                    });
+                }
+                if (p.Length == 4 && p[3] == "cancel" && method == "POST")
+                {
+                    m_uploads.Remove(p[2]);
+                    status = 204;
+                    return null;
+                }
+                return Diagnosis("Invalid Request", "upload not ready", out status, 409);
+            }
+
+            // /api/{dataset}/locks/... and /api/{dataset}/payloads/...
+            DatasetState dataset;
+            if (!m_datasets.TryGetValue(p[1], out dataset))
+                return Diagnosis("DatasetNotFound", "no such dataset", out status, 404);
+            string current = dataset.SyncCounter.ToString();
+            string rest = string.Join("/", p.Skip(2));
+
+            if (rest == "locks/$service/create" && method == "POST")
+            {
+                var request = (LockRequest)m_json.Deserialize(body, typeof(LockRequest));
+                if (request == null || string.IsNullOrEmpty(request.Scope))
+                    return Diagnosis("Invalid Request", "no scope", out status, 400);
+                if (dataset.LockByScope.ContainsKey(request.Scope))
+                {
+                    status = 202;
+                    return m_json.Serialize(new LockRetry { HasExpired = false, RetryInterval = 1000 });
+                }
+                if (!string.IsNullOrEmpty(request.SyncState) && request.SyncState != current)
+                    return Diagnosis("NotUpToDate", "sync state is behind", out status, 409);
+                string lockId = Guid.NewGuid().ToString();
+                dataset.LockByScope[request.Scope] = lockId;
+                status = 201;
+                return m_json.Serialize(new Lock { UUID = lockId, Scope = request.Scope, HeartBeatInterval = 30000, SyncState = current });
+            }
+            if (p.Length == 4 && p[2] == "locks" && method == "DELETE")
+            {
+                string scope = dataset.LockByScope.Where(kv => kv.Value == p[3]).Select(kv => kv.Key).FirstOrDefault();
+                if (scope == null)
+                    return Diagnosis("InvalidLock", "lock not held", out status, 409);
+                dataset.LockByScope.Remove(scope);
+                status = 204;
+                return null;
+            }
+            if (rest == "payloads/$service/push" && method == "POST")
+            {
+                var request = (PayloadUploadRequest)m_json.Deserialize(body, typeof(PayloadUploadRequest));
+                if (request == null || string.IsNullOrEmpty(request.Scope))
+                    return Diagnosis("Invalid Request", "no scope", out status, 400);
+                string held;
+                if (!dataset.LockByScope.TryGetValue(request.Scope, out held) || held != request.LockId)
+                    return Diagnosis("InvalidLock", "scope is not locked by this lock", out status, 409);
+                if (request.SyncState != current)
+                    return Diagnosis("NotUpToDate", "sync state is behind", out status, 409);
+                string uploadId = Guid.NewGuid().ToString();
+                m_uploads[uploadId] = new PendingUpload { Owner = dataset, Scope = request.Scope, LockId = held };
+                string uploadUrl = Url + "/uploads/" + uploadId;
+                status = 201;
+                return m_json.Serialize(new PayloadUploadInfo
+                {
+                    Instructions = new List<Instruction> { new Instruction("indirect", "application/json", uploadUrl, null) },
+                    SyncState = current, LockId = held, Scope = request.Scope, UUID = uploadId,
+                    CompletionUrl = uploadUrl + "/complete", CancellationUrl = uploadUrl + "/cancel"
+                });
+            }
+            return Diagnosis("Invalid Request", "unknown route", out status, 404);
+        }
+
+        /// <summary>Runs the stand-in until Enter: Sage.Collaboration.StandIn.exe [port]</summary>
+        public static void Main(string[] args)
+        {
+            int port = args.Length > 0 ? int.Parse(args[0]) : 8765;
+            using (var server = new CollaborationStandInServer(port))
+            {
+                server.Start();
+                Console.WriteLine("Collaboration stand-in at " + server.Url + " (Enter stops it)");
+                Console.ReadLine();
+            }
+        }
+    }
+}

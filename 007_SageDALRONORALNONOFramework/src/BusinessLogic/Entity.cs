@@ -658,6 +658,14 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic
 		}
 
 		/// <summary>
+		/// A DB operation object on a secondary connection (see DbManager.GetOperationContext(bool, bool)).
+		/// </summary>
+		public DbOperationContext GetDbOperationContext( bool openConnection = true, bool useSecondaryConnection = false )
+		{
+			return GetDbOperationContext( openConnection || useSecondaryConnection );
+		}
+
+		/// <summary>
 		/// This method is used to clean up the default DB operation object.
 		/// </summary>
 		/// <param name="dbOperation">The DB operation object to dispose.</param>

@@ -25,7 +25,7 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections.Generic
         ACSFrameworkBLCGen.ISortableCollection<ENTITY_TYPE>,
         ISupportInitialize,
         IPredicatedLoad<ENTITY_TYPE>,
-        IPersistentListEvents
+        IPersistentListEvents, System.Collections.IList
         where ENTITY_TYPE : ACSFrameworkDataTypes.IKeyedData<ENTITY_KEY_TYPE>
     {
         private ACSFrameworkBLCGen.KeyedDataList<ENTITY_KEY_TYPE, ENTITY_TYPE>  m_loadedValues;

@@ -2,16 +2,23 @@ using System;
 using System.Data;
 using System.IO;
 using System.Text;
-using Mono.Data.Sqlite;
+using System.Data.Common;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
 namespace Sage.DALRONO.RALNONO.Framework.DataAccess.Tests
 {
-    /// <summary>The engine-specific DbManager over an SQLite file (the part leaves the engine to its subclass).</summary>
+    /// <summary>
+    /// The engine-specific DbManager (the part leaves the engine to its subclass), here over an
+    /// SQLite file through Mono's own ADO.NET provider, reached only by its System.Data interfaces.
+    /// </summary>
     public sealed class SqliteDbManager : DbManager
     {
+        static readonly DbProviderFactory Sqlite = (DbProviderFactory)Type.GetType(
+            "Mono.Data.Sqlite.SqliteFactory, Mono.Data.Sqlite, Version=4.0.0.0, Culture=neutral, PublicKeyToken=0738eb9f132ed756", true)
+            .GetField("Instance").GetValue(null);
+
         readonly string m_folder;
 
         /// <summary>Each database is a file named after it in the folder.</summary>
@@ -34,22 +41,35 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess.Tests
 
         public override DbOperationContext GetOperationContext(bool openConnection, ConnectionParameters parameters)
         {
-            var connection = new SqliteConnection(parameters.ConnectionString);
+            IDbConnection connection = Sqlite.CreateConnection();
+            connection.ConnectionString = parameters.ConnectionString;
             if (openConnection) connection.Open();
             return new DbOperationContext(connection);
         }
 
-        public override IDbDataAdapter CreateDataAdapter(IDbCommand selectCmd) { return new SqliteDataAdapter((SqliteCommand)selectCmd); }
+        public override IDbDataAdapter CreateDataAdapter(IDbCommand selectCmd)
+        {
+            DbDataAdapter adapter = Sqlite.CreateDataAdapter();
+            adapter.SelectCommand = (DbCommand)selectCmd;
+            return adapter;
+        }
         public override void FillDataAdapter(IDbDataAdapter adapter, DataSet dataSet) { adapter.Fill(dataSet); }
         public override Exception TranslateDatabaseException(Exception exp) { return exp; }
-        public override IDbDataParameter CreateParameter() { return new SqliteParameter(); }
+        public override IDbDataParameter CreateParameter() { return Sqlite.CreateParameter(); }
         public override IDbDataParameter CreateParameter(string name, object value, DbType type, ParameterDirection direction)
         {
-            return new SqliteParameter(name, type) { Value = value, Direction = direction };
+            DbParameter parameter = Sqlite.CreateParameter();
+            parameter.ParameterName = name;
+            parameter.DbType = type;
+            parameter.Value = value;
+            parameter.Direction = direction;
+            return parameter;
         }
         public override IDbDataParameter CreateParameter(string name, object value, DbType type, ParameterDirection direction, int size)
         {
-            return new SqliteParameter(name, type, size) { Value = value, Direction = direction };
+            IDbDataParameter parameter = CreateParameter(name, value, type, direction);
+            parameter.Size = size;
+            return parameter;
         }
 
         public static SqliteDbManager WithCustomerTable()

@@ -93,7 +93,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess.Tests
         public string Name;
         public decimal Balance;
         public override KeyInfoBase Key { get { return new KeyInfo<int>(Id); } }
-        public override Revision CreateNewRevision() { return new IntRevision(1); }
+        public override Revision CreateNewRevision() { return new IntRevision(); }
     }
 
     /// <summary>The Customer table's DLO: its columns, insert/update text and parameters.</summary>
@@ -133,7 +133,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess.Tests
             Add(command, "@Id", row.Id, DbType.Int32);
             Add(command, "@Name", row.Name, DbType.String);
             Add(command, "@Balance", row.Balance, DbType.Decimal);
-            Add(command, "@NewRevision", ((IntRevision)row.Revision).RevisionNumber, DbType.Int64);
+            Add(command, "@NewRevision", ((IntRevision)row.Revision).RevisionNumber + 1, DbType.Int64);
         }
 
         protected override void AddUpdateCommandParametersForDHO(int groupNumber, EntityDHO baseDHO, IDbCommand command, DbOperationContext op, bool isReusingCmd)

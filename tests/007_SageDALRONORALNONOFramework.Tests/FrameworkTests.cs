@@ -1,0 +1,119 @@
+using System;
+using System.Data;
+using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
+using Sage.DALRONO.RALNONO.Framework.DataAccess;
+using Sage.DALRONO.RALNONO.Framework.DataAccess.Tests;
+using Sage.DALRONO.RALNONO.Framework.DataTypes;
+using Xunit;
+
+namespace Sage.DALRONO.RALNONO.Framework.Tests
+{
+    /// <summary>A query of the Customer table as the program's query executors run one.</summary>
+    sealed class CustomerBalanceQuery : QueryManager
+    {
+        sealed class Settings : QuerySettings { public decimal AtLeast; }
+
+        sealed class Executor_ : QueryExecutor
+        {
+            public override DataSet Execute(QuerySettings settings, DbOperationContext op)
+            {
+                IDbCommand select = op.CreateCommand("SELECT Name FROM Customer WHERE Balance >= @AtLeast ORDER BY Name");
+                select.Parameters.Add(DbManager.Instance.CreateParameter("@AtLeast", ((Settings)settings).AtLeast, DbType.Decimal));
+                var result = new DataSet();
+                op.FillDataAdapter(op.CreateDataAdapter(select), result);
+                return result;
+            }
+        }
+
+        public CustomerBalanceQuery(decimal atLeast) : base(new Settings { AtLeast = atLeast }) { }
+        protected override QueryExecutor Executor { get { return new Executor_(); } }
+        public override DataSet Execute()
+        {
+            using (DbOperationContext op = DbManager.Instance.GetOperationContext(true))
+                return Execute(op);
+        }
+    }
+
+    public class FrameworkTests
+    {
+        static bool Exists(int id)
+        {
+            using (DbOperationContext op = DbManager.Instance.GetOperationContext(true))
+                return new CustomerDLO().DoesEntityExist(new KeyInfo<int>(id), op);
+        }
+
+        [Fact]
+        public void EntityIsSavedLoadedChangedAndDeleted()
+        {
+            SqliteDbManager.WithCustomerTable();
+            var customer = new Customer { Id = 5, Name = "Alder Farm", Balance = 10m, RequiresATransaction = false };
+            customer.Save();
+            customer.AcceptChanges();   // no transaction of its own, so the caller accepts
+            Assert.True(customer.IsUnchanged);
+            customer.Name = "Alder Farms";
+            customer.Save();            // an update at the accepted revision
+
+            var loaded = new Customer { RequiresATransaction = false };
+            loaded.Load(new KeyInfo<int>(5));
+            Assert.Equal("Alder Farms", loaded.Name);
+            loaded.Balance = 25.5m;
+            Assert.True(loaded.IsModified);
+            loaded.Save();
+
+            var again = new Customer { RequiresATransaction = false };
+            again.Load(new KeyInfo<int>(5));
+            Assert.Equal(25.5m, again.Balance);
+            again.Delete();
+            Assert.False(Exists(5));
+        }
+
+        [Fact]
+        public void TransactionRollsBackWhenItsWorkFails()
+        {
+            SqliteDbManager.WithCustomerTable();
+            var failed = Assert.Throws<InvalidOperationException>(() =>
+                TransactionManagerFactory.TransactionManager.DoTransaction(() =>
+                {
+                    new Customer { Id = 8, Name = "Birch Mill", Balance = 1m }.Save();
+                    throw new InvalidOperationException("posting failed");
+                }));
+            Assert.Equal("posting failed", failed.Message);
+            Assert.False(Exists(8));
+        }
+
+        [Fact]
+        public void CommitAsksTheNativeHostWhetherTheCompanyIsReadOnly()
+        {
+            // The read-only check lives in the native host (Basics.dll), which is not here: the
+            // commit reaches it and, failing there, the transaction is rolled back.
+            SqliteDbManager.WithCustomerTable();
+            var e = Assert.Throws<DllNotFoundException>(() => new Customer { Id = 9, Name = "Cedar Hall" }.Save());
+            Assert.Contains("Basics.dll", e.Message);
+            Assert.False(Exists(9));
+        }
+
+        [Fact]
+        public void QueryManagerRunsItsQueryOnTheCallersContext()
+        {
+            SqliteDbManager.WithCustomerTable();
+            foreach (var c in new[] { new Customer { Id = 1, Name = "Alder", Balance = 5m }, new Customer { Id = 2, Name = "Birch", Balance = 50m } })
+            {
+                c.RequiresATransaction = false;
+                c.Save();
+            }
+            DataTable rows = new CustomerBalanceQuery(20m).Execute().Tables[0];
+            Assert.Equal(1, rows.Rows.Count);
+            Assert.Equal("Birch", rows.Rows[0]["Name"]);
+        }
+
+        [Fact]
+        public void ValidationRejectsBadValuesBeforeTheyAreSet()
+        {
+            var customer = new Customer { Id = 1, Name = "Cedar" };
+            Assert.Throws<ValidationException>(() => customer.Name = "A name far longer than twenty");
+            Assert.Throws<ValidationException>(() => customer.Balance = 10001m);
+            Assert.Equal("Cedar", customer.Name);
+            Assert.Equal(0m, customer.Balance);
+        }
+    }
+}

@@ -117,7 +117,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess.SQLStrings {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to  in (.
+        ///   Looks up a localized string similar to  in.
         /// </summary>
         internal static string In {
             get {

@@ -13,7 +13,7 @@ namespace Sage.DALRONO.RALNONO.Framework.Common
         /// FIFO groups are backed by a Queue, LIFO groups by a Stack; groups never set up default
         /// to FIFO.
         /// </summary>
-        public enum GroupType { FIFO, LIFO };
+        public enum GroupType { FIFO, LIFO, Priority };
 
         public PriorityGroupQueue()
         {
@@ -175,6 +175,7 @@ namespace Sage.DALRONO.RALNONO.Framework.Common
                 switch (GetGroupType(group))
                 {
                     case GroupType.FIFO:
+                    case GroupType.Priority:
                         groupQueue = new GroupQueue(group);
                         break;
                     case GroupType.LIFO:

@@ -23,7 +23,7 @@ namespace MelmeNex.Shared
         /// These members hide rather than override the base ones, so a caller holding a base-typed
         /// reference bypasses the lock.
         /// </summary>
-        internal void Add(TKey key, TValue value)
+        public new void Add(TKey key, TValue value)
         {
             lock (_lock)
             {
@@ -32,7 +32,7 @@ namespace MelmeNex.Shared
             }
         }
 
-        internal void Remove(TKey key)
+        public new void Remove(TKey key)
         {
             lock (_lock)
             {
@@ -41,7 +41,7 @@ namespace MelmeNex.Shared
             }
         }
 
-        internal bool TryGetValue(TKey key, out TValue value)
+        public new bool TryGetValue(TKey key, out TValue value)
         {
             lock (_lock)
             {
@@ -49,7 +49,7 @@ namespace MelmeNex.Shared
             }
         }
 
-        internal bool ContainsKey(TKey key)
+        public new bool ContainsKey(TKey key)
         {
             lock (_lock)
             {

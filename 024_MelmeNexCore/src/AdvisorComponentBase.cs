@@ -15,7 +15,7 @@ namespace MelmeNex.Core
         /// -&gt; Stop -&gt; Stopped -&gt; Shutdown. Shutdown is the default value, so a new
         /// component begins there.
         /// </summary>
-        public enum State { Shutdown, Stopped, Running }
+        public enum State { Shutdown, Stopped, Running, Initialized, EngineRunning, Invalid, Started }
 
         /// <summary>
         /// Indicates the current retrieved state of the component.

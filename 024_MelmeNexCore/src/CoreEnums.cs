@@ -12,7 +12,17 @@ namespace MelmeNex.Core
         NotSet = -1,
         Failed = 0,
         Passed = 1,
-        DidNotRun = 2
+        DidNotRun = 2,
+        // Names the services and rules of this version report with: success, completion and a
+        // good result are Passed; failure and an error result are Failed.
+        Success = Passed,
+        Completed = Passed,
+        ResultOk = Passed,
+        Defined = Passed,
+        Failure = Failed,
+        ResultError = Failed,
+        RequirementNotSatisfied = 3,
+        Undefined = 4
     }
 
     /// <summary>
@@ -41,7 +51,11 @@ namespace MelmeNex.Core
         MessageClosed = 3,
         Tracking = 4,
         Expansion = 5,
-        Unsave = 6
+        Unsave = 6,
+        Dismiss = 7,
+        Invoke = 8,
+        Output = 9,
+        Message = 10
     }
 
     /// <summary>
@@ -54,7 +68,9 @@ namespace MelmeNex.Core
         /// </summary>
         Rule = 1,
         ManualInvocation = 2,
-        History = 3
+        History = 3,
+        Message = 4,
+        Function = 5
     }
 
     /// <summary>
@@ -86,6 +102,21 @@ namespace MelmeNex.Core
         String = 3,
         Date = 4,
         IList = 5,
-        IDictionary = 6
+        IDictionary = 6,
+        BOOLEAN = 7,
+        Table = 8,
+        Control = 9,
+        KeyVal = 10,
+        ValueList = 11,
+        General = 12
+    }
+
+    /// <summary>
+    /// What a chained service step tells the chain: go on to the next step, or cancel this one.
+    /// </summary>
+    public enum Outcomes
+    {
+        CanTransfer = 0,
+        CancelStep = 1
     }
 }

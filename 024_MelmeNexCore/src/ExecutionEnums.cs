@@ -27,7 +27,19 @@ namespace MelmeNex.Core
 		/// windows, determine that none of those are new since the last evaluation of the ruleexecution and 
 		/// therefore won't let that ruleexecution succeed.
 		/// </summary>
-		Retry = 0x02
+		Retry = 0x02,
+
+		Executed = 0x04,
+
+		EvaluationFailure = 0x08,
+
+		EvaluationCancelled = 0x10,
+
+		ResponseAborted = 0x20,
+
+		Stopped = 0x40,
+
+		Failure = 0x80
 	}
 
     /// <summary>
@@ -43,7 +55,9 @@ namespace MelmeNex.Core
         /// Passed and failed are separate bits, but no combination is defined here.
         /// </summary>
         ActionPassed = 0x1,
-        ActionFailed = 0x2
+        ActionFailed = 0x2,
+        Success = 0x3,
+        Failure = 0x4
     }
 
 

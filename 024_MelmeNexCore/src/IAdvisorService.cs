@@ -23,5 +23,20 @@ namespace MelmeNex.Core
 		/// </summary>
 		/// <param name="argFromCaller">Contains any input needed to perform this requested work.</param>
 		void Execute(object argFromCaller);
+
+		/// <summary>
+		/// Prepares the service when it is added to the system.
+		/// </summary>
+		void Initialize(AdvisorSystem System);
+
+		/// <summary>
+		/// Starts the service once it is initialized.
+		/// </summary>
+		bool Start();
+
+		/// <summary>
+		/// Shuts the service down with the system.
+		/// </summary>
+		void Shutdown(AdvisorSystem System);
 	}
 }

@@ -15,7 +15,12 @@ namespace MelmeNex.Core
 		/// <summary>
 		/// The service experienced some sort of failure
 		/// </summary>
-		Error = 0
+		Error = 0,
+
+		/// <summary>
+		/// The step stopped the chain.
+		/// </summary>
+		Aborted = 2
 	}
 
 	/// <summary>

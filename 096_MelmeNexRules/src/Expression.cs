@@ -8,7 +8,6 @@ using System.Threading;
 using System.Xml;
 using System.Xml.Serialization;
 
-using MelmeNex.Rules.Extensions;
 using MelmeNex.Shared;
 using MelmeNex.Shared.Logging;
 using MelmeNex.Core;
@@ -577,7 +576,7 @@ namespace MelmeNex.Rules
         protected bool TestTemporalConstraints()
         {
             // must not enter this method unless the usage is valid
-            if (!Root.UsageLoaded) {throw new Advisor.Core.UsageDataNotReadyException();}
+            if (!Root.UsageLoaded) {throw new MelmeNex.Core.UsageDataNotReadyException();}
 
             bool tempConstraintsSatisfied = false;
 

@@ -3,15 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using MelmeNex.Core;
 using MelmeNex.Core.MsgMonitorTypes;
-using MelmeNex.Core.WindowTypes;
 using MelmeNex.Data;
 using MelmeNex.Shared;
 using MelmeNex.Shared.Configuration;
 using MelmeNex.Shared.Logging;
-using MelmeNex.Shared.WorkMgmt;
 using MelmeNex.Rules;
-using MelmeNex.Core.ApplicationDataCache;
-using MelmeNex.Data.AdvisorData;
 
 namespace MelmeNex.Rules
 {
@@ -387,7 +383,7 @@ namespace MelmeNex.Rules
                         }
                     }
                     break;
-                case MsgEventTypes.WindowSignalEvent:
+                case MsgEventTypes.WindowSignal:
                     {
                         // Be aggressive, any window whose top level or field window id has no actual rules is not needed, so don't take the performance hit
                         if (DoesRuleExistsForThisWindow(msgevent.IdKey.GetIdOfTopMostWindow()))
@@ -398,7 +394,7 @@ namespace MelmeNex.Rules
                     break;
                 // Frequency pulses come from the heartbeat rather than a window, so they skip the
                 // per-window rule check.
-                case MsgEventTypes.HeartBeatFrequency:
+                case MsgEventTypes.HeartPulse:
                     {
                         FireFrequencyEvent();
                     }
@@ -589,7 +585,7 @@ namespace MelmeNex.Rules
             // This runs on the deployment service's thread, not the ordered work queue. The swap
             // therefore runs alongside event evaluation, and DetectWhenNoRulesExecuting is what
             // keeps it from replacing a store in use.
-            this.DynamicRuleStoreUpdates = Advisor.Data.RuleEngineDefaultDataProvider.LoadRulesFromBuffer(tempfilePath);
+            this.DynamicRuleStoreUpdates = MelmeNex.Data.RuleEngineDefaultDataProvider.LoadRulesFromBuffer(tempfilePath);
 
             success = LoadNewDynamicRules();
         }
@@ -623,7 +619,7 @@ namespace MelmeNex.Rules
                         RuleStore ruleStore = this.RuleStoreBeingProcessed;
                         if (forceNewRuleStore)
                         {
-                            ruleStore = Advisor.Data.RuleEngineDefaultDataProvider.UpdateDBFromSource(SqlAdapter);
+                            ruleStore = MelmeNex.Data.RuleEngineDefaultDataProvider.UpdateDBFromSource(SqlAdapter);
                         }
 
                         // Check for cancelled work.

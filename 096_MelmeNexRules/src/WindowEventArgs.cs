@@ -26,7 +26,7 @@ namespace MelmeNex.Rules
         /// Monitor-related members are set only inside this assembly, while CurrentValue may be set
         /// by any caller.
         /// </summary>
-        public MsgMonitorTypes.IWindowIdKeyDescription WindowIdKey
+        public MelmeNex.Core.MsgMonitorTypes.IWindowIdKeyDescription WindowIdKey
         {
             get;
             internal set;
@@ -38,7 +38,7 @@ namespace MelmeNex.Rules
             internal set;
         }
 
-        public MsgMonitorTypes.IMsgMonitorToEngine WinMsgMonitor
+        public MelmeNex.Core.MsgMonitorTypes.IMsgMonitorToEngine WinMsgMonitor
         {
             get;
             internal set;

@@ -11,6 +11,7 @@ using MelmeNex.Shared;
 using MelmeNex.Shared.Logging;
 using System.Data;
 using MelmeNex.Security;
+using Rule = MelmeNex.Rules.Rule;
 
 namespace MelmeNex.Data
 {

@@ -348,7 +348,7 @@ namespace MelmeNex.WindowTracking
             MsgEvent eventToProcess = null;
             do
             {
-                eventFoundInQueue = m_msgMonitorEvents.MonitorMsgQue.TryRemoveMsgEventFromQueue(ref eventToProcess);
+                eventFoundInQueue = m_msgMonitorEvents.MonitorMsgQue.TryRemoveMsgEventFromQueue(out eventToProcess);
                 if(eventFoundInQueue && eventToProcess.IdKey.IsTopWindow)
                 {
                     switch(eventToProcess.EventType)
@@ -382,7 +382,7 @@ namespace MelmeNex.WindowTracking
             {
                 // The context list is read by position: 0 is the context, 1 the user and 2 the
                 // machine, so it needs at least three entries.
-                List<string> currentContext = AdvisorSystem.Instance.Configuration.GetCurrentContext();
+                string[] currentContext = AdvisorSystem.Instance.Configuration.GetCurrentContext();
 
                 PEPWindowTrackingRecord record = new PEPWindowTrackingRecord();
                 record.ContextID = currentContext[0];
@@ -464,7 +464,7 @@ namespace MelmeNex.WindowTracking
                 MsgEventType_GeneralContent deactivatedEventContent = new MsgEventType_GeneralContent(deactivatedArgs);
 
                 MsgEvent deactivatedEvent = new MsgEvent(eventToProcess.OccurredAt, eventToProcess.IdKey, MsgEventTypes.ActivateStateChange.ToString(), deactivatedEventContent);
-                MsgEvent windowDestoryedEvent = new MsgEvent(eventToProcess.OccurredAt, eventToProcess.IdKey, MsgEventTypes.WindowDestroyed.ToString());
+                MsgEvent windowDestoryedEvent = new MsgEvent(eventToProcess.OccurredAt, eventToProcess.IdKey, MsgEventTypes.WindowDestroyed.ToString(), null);
 
                 // Deactivating before destroying adds the elapsed time to the old record before it
                 // moves to the batch. Destroying removes the key, so the InitialShow below creates
@@ -481,7 +481,7 @@ namespace MelmeNex.WindowTracking
                 // The new description keeps the same Key but takes its Id from the "CurrentValue"
                 // argument, so the new record carries the new window name.
                 WindowIdKeyDescription generatedDescription = new WindowIdKeyDescription(eventToProcess.IdKey.Key, (eventToProcess.Contents as MsgEventType_GeneralContent).Args["CurrentValue"].ToString(), eventToProcess.IdKey.TopWindowIdKey as WindowIdKeyDescription);
-                MsgEvent initialShowEvent = new MsgEvent(eventToProcess.OccurredAt, generatedDescription, MsgEventTypes.InitialShow.ToString());
+                MsgEvent initialShowEvent = new MsgEvent(eventToProcess.OccurredAt, generatedDescription, MsgEventTypes.InitialShow.ToString(), null);
                 MsgEvent activatedEvent = new MsgEvent(eventToProcess.OccurredAt, generatedDescription, MsgEventTypes.ActivateStateChange.ToString(), activatedEventContent);
 
                 // The new record must exist before it is activated, because

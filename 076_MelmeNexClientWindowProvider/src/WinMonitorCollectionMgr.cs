@@ -5,6 +5,7 @@ using MelmeNex.WindowMonitor.Types;
 using MelmeNex.Shared;
 using MelmeNex.Shared.Logging;
 using MelmeNex.Core;
+using MelmeNex.ResourceIdentityProvider;
 
 namespace MelmeNex.ClientWindowProvider
 {

@@ -23,7 +23,7 @@ namespace MelmeNex.ClientWindowProvider.ValueProviders
         public override Object GetValue()
         {
             IAccessible acc = null;
-            Win32Internal.GetIAccessibilty(m_hwnd, Win32Internal.OBJID.OBJID_CLIENT, ref acc);
+            Win32Internal.GetIAccessibilty(m_hwnd, Win32Internal.OBJID.OBJID_CLIENT, out acc);
             string value = null;
             if (acc != null)
             {

@@ -27,13 +27,13 @@ namespace MelmeNex.ClientWindowProvider.ValueProviders
         {
             try
             {
-                IntPtr curSelectedIdx = Win32.ReturnTabControlsCurrentSelectedIndex(handle);
+                IntPtr curSelectedIdx = Win32Internal.ReturnTabControlsCurrentSelectedIndex(handle);
 
                 // test for no selection
                 if (Win32Internal.GetIntPtrValueBasedOnSize(curSelectedIdx) > -1)
                 {
                     // get selected caption
-                    string caption = Win32.ReturnTabControlTabCaption(handle, curSelectedIdx);
+                    string caption = Win32Internal.ReturnTabControlTabCaption(handle, curSelectedIdx);
                     return caption != null ? caption.Trim() : string.Empty;
                 }
             }
@@ -41,7 +41,7 @@ namespace MelmeNex.ClientWindowProvider.ValueProviders
             {
                 // Errors are logged and swallowed so a failed read yields an empty string rather
                 // than an exception in the caller.
-                AdvisorTraceSource.Instance.TraceError(String.Format("Exception getting caption for tab control. class: {0}\n{1}", Win32.ReturnClassName(handle), ex.Message));
+                AdvisorTraceSource.Instance.TraceError(String.Format("Exception getting caption for tab control. class: {0}\n{1}", Win32Internal.ReturnClassName(handle), ex.Message));
             }
 
             return string.Empty;

@@ -131,8 +131,15 @@ namespace MelmeNex.Shared
         [DllImport("user32.dll", CharSet = CharSet.Unicode)]
         private static extern int GetClassName(IntPtr hWnd, StringBuilder lpClassName, int nMaxCount);
 
-        [DllImport("kernel32.dll")]
-        public static extern uint GetCurrentThreadId();
+        /// <summary>
+        /// The operating system's id of the calling thread (kernel32 GetCurrentThreadId).
+        /// </summary>
+        public static uint GetCurrentThreadId()
+        {
+#pragma warning disable 618
+            return (uint)AppDomain.GetCurrentThreadId();
+#pragma warning restore 618
+        }
 
         [DllImport("oleacc.dll")]
         private static extern int AccessibleObjectFromWindow(IntPtr hwnd, uint dwObjectID, ref Guid riid, [MarshalAs(UnmanagedType.IUnknown)] out object ppvObject);

@@ -47,7 +47,17 @@ namespace MelmeNex.Monitor
             m_handler = handler;
             m_owner = owner;
             m_hookProc = HookCallback;
-            m_hook = SetWindowsHookEx(WH_CALLWNDPROCRET, m_hookProc, IntPtr.Zero, osThreadId);
+            try
+            {
+                m_hook = SetWindowsHookEx(WH_CALLWNDPROCRET, m_hookProc, IntPtr.Zero, osThreadId);
+            }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+            {
+                // No Win32 window hooks on this system (Mono on X11): the monitor runs without
+                // seeing the thread's messages.
+                AdvisorTraceSource.Instance.TraceError("Msghook: window hooks are not available here: " + ex.Message);
+                return;
+            }
             if (m_hook == IntPtr.Zero)
                 throw new Win32Exception(Marshal.GetLastWin32Error());
         }

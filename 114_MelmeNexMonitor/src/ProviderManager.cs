@@ -26,8 +26,6 @@ namespace MelmeNex.Monitor
         [Import(typeof(IWindowMonitorProviderFactory), AllowDefault = true)]
         private IWindowMonitorProviderFactory m_windowMonitorProvider = null;
 
-        private bool m_registered;
-
         private ProviderManager()
         {
         }
@@ -43,16 +41,16 @@ namespace MelmeNex.Monitor
         }
 
         /// <summary>
-        /// Loads and composes the provider assemblies once.
+        /// Loads and composes the provider assemblies, unless both providers are already there.
         /// </summary>
         public void RegisterProviders()
         {
             lock (s_lock)
             {
-                if (m_registered)
+                if (m_resourceIdProvider != null && m_windowMonitorProvider != null)
                     return;
+                m_providerCatalog = new System.ComponentModel.Composition.Hosting.AggregateCatalog();
                 ComposeExtensionsInternal();
-                m_registered = true;
             }
         }
 

@@ -37,3 +37,55 @@ CREATE TABLE IF NOT EXISTS WindowTrackingData (
     ActivationCount INTEGER,
     ActivationTime INTEGER
 );
+CREATE TABLE IF NOT EXISTS MessageHistory (
+    RecordNumber INTEGER PRIMARY KEY AUTOINCREMENT,
+    ContextID TEXT,
+    UserId TEXT,
+    WindowsTitleHash TEXT,
+    MessageGuid TEXT,
+    MessageTitle TEXT,
+    Timestamp TEXT,
+    DisplayActionPayload TEXT,
+    IsBookmarked INTEGER,
+    Revision INTEGER,
+    RuleEvaluationDisplayCount INTEGER
+);
+CREATE TABLE IF NOT EXISTS PEPTracking (
+    RecordNumber INTEGER PRIMARY KEY AUTOINCREMENT,
+    Timestamp TEXT,
+    ContextID TEXT,
+    UserID TEXT,
+    MachineID TEXT,
+    ActionId TEXT,
+    RelatedActionId TEXT,
+    PEPSourceType INTEGER,
+    PEPActionType INTEGER,
+    Count INTEGER
+);
+CREATE TABLE IF NOT EXISTS OnDemandData (
+    GuidIdentifier TEXT,
+    OnDemandDestinationType INTEGER,
+    ContextID TEXT,
+    UserID TEXT,
+    MachineID TEXT,
+    ColumnName TEXT,
+    VariableContents TEXT,
+    RuleActionIdentifier TEXT,
+    TimeStamp TEXT
+);
+CREATE TABLE IF NOT EXISTS DoNotShowAgain (
+    ContextID TEXT NOT NULL,
+    UserID TEXT NOT NULL,
+    MessageID TEXT NOT NULL,
+    Timestamp TEXT,
+    PRIMARY KEY (ContextID, UserID, MessageID)
+);
+CREATE TABLE IF NOT EXISTS MessageFrequency (
+    ContextID TEXT NOT NULL,
+    UserID TEXT NOT NULL,
+    Category TEXT NOT NULL,
+    FrequencyPercentage REAL,
+    IsBlocked INTEGER,
+    Timestamp TEXT,
+    PRIMARY KEY (ContextID, UserID, Category)
+);

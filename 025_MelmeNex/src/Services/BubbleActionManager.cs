@@ -403,7 +403,7 @@ namespace MelmeNex.Services
                 while (true)
                 {
                     MsgEvent msgEvent = null;
-                    m_msgMonitorEvents.MonitorMsgQue.TryRemoveMsgEventFromQueue(ref msgEvent);
+                    m_msgMonitorEvents.MonitorMsgQue.TryRemoveMsgEventFromQueue(out msgEvent);
 
                     if (msgEvent == null)
                     {
@@ -414,7 +414,7 @@ namespace MelmeNex.Services
 
                     var msgEventType = (MsgEventTypes)Enum.Parse(typeof(MsgEventTypes), msgEvent.EventType);
 
-                    if (msgEventType == MsgEventTypes.Id_Change)
+                    if (msgEventType == MsgEventTypes.WindowIdChanged)
                     {
                         String oldId = contents.Args["OldValue"] as String;
                         String curId = contents.Args["CurrentValue"] as String;

@@ -1,7 +1,6 @@
 namespace MelmeNex.Services
 {
     using MelmeNex.Core;
-    using MelmeNex.Core.Structures;
     using MelmeNex.Shared;
     using MelmeNex.Shared.Configuration;
     using MelmeNex.Shared.Logging;

@@ -81,8 +81,36 @@ namespace MelmeNex.Shared
             public IntPtr lParam;
         }
 
-        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
-        public static extern uint RegisterWindowMessageW(string lpString);
+        [DllImport("user32.dll", EntryPoint = "RegisterWindowMessageW", CharSet = CharSet.Unicode)]
+        private static extern uint User32RegisterWindowMessageW(string lpString);
+
+        private static readonly System.Collections.Generic.Dictionary<string, uint> s_registeredMessages = new System.Collections.Generic.Dictionary<string, uint>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>
+        /// The window message registered under the name (the same number for the same name).
+        /// Where the system has no user32 (Mono on X11) the numbers are handed out by this process
+        /// from the same range (0xC000 up).
+        /// </summary>
+        public static uint RegisterWindowMessageW(string lpString)
+        {
+            try
+            {
+                return User32RegisterWindowMessageW(lpString);
+            }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+            {
+                lock (s_registeredMessages)
+                {
+                    uint id;
+                    if (!s_registeredMessages.TryGetValue(lpString, out id))
+                    {
+                        id = (uint)(0xC000 + s_registeredMessages.Count);
+                        s_registeredMessages.Add(lpString, id);
+                    }
+                    return id;
+                }
+            }
+        }
 
         [DllImport("user32.dll", CharSet = CharSet.Unicode)]
         public static extern IntPtr SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);

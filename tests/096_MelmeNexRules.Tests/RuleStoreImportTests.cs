@@ -3,12 +3,14 @@ using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Security.Cryptography.Xml;
 using System.Threading;
 using System.Xml;
 using System.Xml.Serialization;
 using MelmeNex.Core;
+using MelmeNex.Core.MsgMonitorTypes;
 using MelmeNex.Data;
 using MelmeNex.Security.XML;
 using Xunit;
@@ -33,12 +35,15 @@ namespace MelmeNex.Rules.Tests
                 $"<Setting Name=\"DefaultLogPath\" Value=\"{m_dir}\" />" +
                 "<Setting Name=\"DefaultLogName\" Value=\"advisor.log\" />" +
                 "<Setting Name=\"PulseRate\" Value=\"3600000\" />" +
+                "<AssemblyList Name=\"ServiceFilePathList\"><Assembly AssemblyName=\"MelmeNex.Services.dll\" />" +
+                "<Assembly AssemblyName=\"MelmeNex.Data.dll\" /><Assembly AssemblyName=\"MelmeNex.MessageProviders.dll\" /></AssemblyList>" +
                 "</Category></AdvisorSettings>");
             AdvisorSystem.ResetAdvisorInstance();
             AdvisorSystem.Instance.SetSignatureKey(m_key.ExportParameters(false));
             // The host names the key its advisor extensions (MelmeNex.Data.dll) are signed with.
             AdvisorSystem.Instance.SetPublicKeyToken(typeof(DefaultDataProvider).Assembly.GetName().GetPublicKeyToken());
             AdvisorSystem.Instance.Initialize();
+            AdvisorSystem.Instance.SetContext("Bellwether Garden Supply", "Manager");
         }
 
         public void Dispose()
@@ -48,9 +53,10 @@ namespace MelmeNex.Rules.Tests
         }
 
         /// <summary>A rule as the content tools write it: serialized, then signed with the content key.</summary>
-        XmlElement SignedRule(Guid guid, XmlDocument owner)
+        XmlElement SignedRule(Guid guid, XmlDocument owner, Rule rule = null)
         {
-            var rule = new Rule(new ConstantExpression(1)) { GUID = guid };
+            rule = rule ?? new Rule(new ConstantExpression(1));
+            rule.GUID = guid;
             var writer = new StringWriter();
             new XmlSerializer(typeof(Rule)).Serialize(writer, rule);
             var doc = new XmlDocument();
@@ -67,6 +73,55 @@ namespace MelmeNex.Rules.Tests
             return (XmlElement)owner.ImportNode(doc.DocumentElement, true);
         }
 
+        RuleEngine StartEngineWith(params XmlElement[] rules)
+        {
+            var engine = new RuleEngine();
+            AdvisorSystem.Instance.AddEngine(engine);
+            Assert.True(engine.Start());
+            var watch = Stopwatch.StartNew();
+            while (engine.RuleStoreCurrentState != RuleEngine.RuleStoreLoadingState.RuleStoreLoadComplete && watch.Elapsed.TotalSeconds < 30)
+                Thread.Sleep(50);
+            Assert.Equal(RuleEngine.RuleStoreLoadingState.RuleStoreLoadComplete, engine.RuleStoreCurrentState);
+            return engine;
+        }
+
+        [Fact]
+        public void ARuleFiresOnAWindowEventAndRunsItsAction()
+        {
+            // When the Sales Invoicing window opens, record the use (PEP tracking action).
+            var opened = new CreateWindowExpression(new List<WindowIdentifier> { new WindowIdentifier("Sales Invoicing", "") }) { Key = Guid.NewGuid() };
+            var rule = new Rule(opened);
+            var action = new ActionDataContainer { ActionData = new MelmeNex.Services.PEPActionData() };
+            action.Header.Classification = "PEPAction";
+            action.Header.Id = Guid.NewGuid();
+            rule.Actions.Add(action);
+            var store = new XmlDocument();
+            store.LoadXml("<RuleStore><Rules /></RuleStore>");
+            store.DocumentElement.FirstChild.AppendChild(SignedRule(Guid.NewGuid(), store, rule));
+            store.Save(Path.Combine(m_dir, "AdvisorRuleStore.xml"));
+            var engine = StartEngineWith();
+
+            // The message monitor's event for the new top window, on the queue the engine
+            // registered with it (Win32 hooks can't see windows under Mono/X11).
+            var events = (MonitorEvents)typeof(RuleEngine).GetField("m_msgMonitorEvents", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(engine);
+            Assert.True(events.SendTopLevelIsNeeded(new WindowIdDescription("Sales Invoicing", null)));
+            var args = new GeneralEventArgs(1);
+            args[GeneralEventArgs.EventArg_WindowEventsType] = new WindowEventCallbacks();
+            var shown = new MsgEvent(DateTime.Now, new WindowIdKeyDescription("hwnd:7", "Sales Invoicing", null), MsgEventTypes.InitialShow.ToString(), new MsgEventType_GeneralContent(args));
+            events.MonitorMsgQue.AddMsgEventToQueue(shown);
+            events.MonitorMsgQue.SendMsgEventsAdded(shown.EventType);
+
+            var watch = Stopwatch.StartNew();
+            long count = 0;
+            while (count == 0 && watch.Elapsed.TotalSeconds < 20)
+            {
+                Thread.Sleep(50);
+                count = Convert.ToInt64(DefaultDataProvider.DataAdapter.Execute("SELECT COUNT(*) FROM PEPTracking WHERE ActionId = @id AND ContextID = 'Bellwether Garden Supply';",
+                    new List<Parameter> { new Parameter { Name = "@id", Value = action.Header.Id } }, SqlExecutionType.ExecuteScalar));
+            }
+            Assert.Equal(1, count);
+        }
+
         [Fact]
         public void SignedRulesAreImportedIntoSqliteAndATamperedRuleIsRefused()
         {
@@ -81,13 +136,7 @@ namespace MelmeNex.Rules.Tests
             string storeFile = Path.Combine(m_dir, "AdvisorRuleStore.xml");
             store.Save(storeFile);
 
-            var engine = new RuleEngine();
-            AdvisorSystem.Instance.AddEngine(engine);
-            Assert.True(engine.Start());
-            var watch = Stopwatch.StartNew();
-            while (engine.RuleStoreCurrentState != RuleEngine.RuleStoreLoadingState.RuleStoreLoadComplete && watch.Elapsed.TotalSeconds < 30)
-                Thread.Sleep(50);
-            Assert.Equal(RuleEngine.RuleStoreLoadingState.RuleStoreLoadComplete, engine.RuleStoreCurrentState);
+            StartEngineWith();
 
             var imported = new List<string>();
             using (var reader = (IDataReader)DefaultDataProvider.DataAdapter.Execute("SELECT Guid FROM AdvisorRules;", null, SqlExecutionType.ExecuteReader))

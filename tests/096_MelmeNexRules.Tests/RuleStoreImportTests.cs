@@ -73,7 +73,7 @@ namespace MelmeNex.Rules.Tests
             return (XmlElement)owner.ImportNode(doc.DocumentElement, true);
         }
 
-        RuleEngine StartEngineWith(params XmlElement[] rules)
+        RuleEngine StartEngineWith()
         {
             var engine = new RuleEngine();
             AdvisorSystem.Instance.AddEngine(engine);

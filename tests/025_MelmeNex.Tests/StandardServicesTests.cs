@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
@@ -59,6 +60,22 @@ namespace MelmeNex.Services.Tests
                 Assert.Equal(new[] { "CashBalance", 1250.5.ToString(), "Bellwether Garden Supply", "Manager", action.Header.Id.ToString() },
                     new[] { reader.GetString(0), reader.GetString(1), reader.GetString(2), reader.GetString(3), reader.GetString(4) });
             }
+        }
+
+        [Fact]
+        public void TheHistoryWindowListsTheUsersShownMessages()
+        {
+            var shown = new ActionDataContainer { ActionData = new BubbleActionData { Name = "Invoices past due", MessageID = Guid.NewGuid(), WndID = new WindowIdentifier("Sales Invoicing", "") } };
+            shown.Header.Classification = "BubbleAction";
+            new SqliteMessageHistoryPersistence { DatabaseAdapter = DefaultDataProvider.DataAdapter }.Write(new MessageHistoryRecord(shown));
+
+            var notifier = (IMessageNotifier)AdvisorSystem.Instance.RequestService("BubbleAction");
+            notifier.DisplayMessageHistory();
+            Assert.True(notifier.IsMessageHistoryOpen());
+            var view = System.Windows.Forms.Application.OpenForms.OfType<AdvisorHistoryView>().Single();
+            Assert.Equal(1, view.MessageCount);
+            notifier.CloseMessageHistory();
+            Assert.False(notifier.IsMessageHistoryOpen());
         }
 
         [Fact]

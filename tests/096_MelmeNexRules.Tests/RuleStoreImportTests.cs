@@ -123,6 +123,29 @@ namespace MelmeNex.Rules.Tests
         }
 
         [Fact]
+        public void RulesDeployedFromAFileReplaceTheEnginesRulesWithoutTheTamperedOnes()
+        {
+            var engine = StartEngineWith();
+            var store = new XmlDocument();
+            store.LoadXml("<RuleStore><Rules /></RuleStore>");
+            store.DocumentElement.FirstChild.AppendChild(SignedRule(Guid.NewGuid(), store));
+            XmlElement changed = SignedRule(Guid.NewGuid(), store);
+            changed.SelectSingleNode("Criteria/Value").InnerText = "2";
+            store.DocumentElement.FirstChild.AppendChild(changed);
+            string file = Path.Combine(m_dir, "deployed.xml");
+            File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n" + store.DocumentElement.OuterXml);
+
+            var deploy = new ActionDataContainer { ActionData = new MelmeNex.Rules.Services.RuleDeploymentAction { UriEndPoint = new Uri(file).AbsoluteUri } };
+            deploy.Header.Classification = "RuleDeploymentAction";
+            deploy.ExpressionVariables = new MelmeNex.Shared.SerializableDictionary<string, RuleVariable>();
+            ((IActionService)AdvisorSystem.Instance.RequestService("RuleDeploymentAction")).ExecuteAction(null, deploy);
+
+            Assert.Equal(ActionResult.Success, deploy.Result);
+            var current = (RuleStore)typeof(RuleEngine).GetProperty("RuleStoreBeingProcessed", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(engine);
+            Assert.Equal(1, current.Rules.Count);
+        }
+
+        [Fact]
         public void SignedRulesAreImportedIntoSqliteAndATamperedRuleIsRefused()
         {
             Guid good = Guid.NewGuid(), tampered = Guid.NewGuid();

@@ -146,6 +146,34 @@ namespace MelmeNex.Rules.Tests
         }
 
         [Fact]
+        public void ARuleSwitchedOffByARuleModificationStaysOffAfterARestart()
+        {
+            Guid target = Guid.NewGuid();
+            var store = new XmlDocument();
+            store.LoadXml("<RuleStore><Rules /></RuleStore>");
+            store.DocumentElement.FirstChild.AppendChild(SignedRule(target, store));
+            store.Save(Path.Combine(m_dir, "AdvisorRuleStore.xml"));
+            var engine = StartEngineWith();
+
+            var mod = new RuleMod { TargetRuleGuid = target };
+            mod.PropertyMods.Add(new PropertyMod("Enabled", "false"));
+            var action = new ActionDataContainer { ActionData = new RuleModificationAction { RuleMod = mod } };
+            action.Header.Classification = "RuleModification";
+            action.ExpressionVariables = new MelmeNex.Shared.SerializableDictionary<string, RuleVariable>();
+            ((IActionService)AdvisorSystem.Instance.RequestService("RuleModification")).ExecuteAction(null, action);
+            Assert.Equal(ActionResult.Success, action.Result);
+
+            Assert.True(engine.Stop());   // the modifications go to the database
+            Assert.True(engine.Start());  // the rules come back from the database
+            PropertyInfo storeProperty = typeof(RuleEngine).GetProperty("RuleStoreBeingProcessed", BindingFlags.NonPublic | BindingFlags.Instance);
+            var watch = Stopwatch.StartNew();
+            while ((((RuleStore)storeProperty.GetValue(engine)).Rules.Count == 0 || engine.RuleStoreCurrentState != RuleEngine.RuleStoreLoadingState.RuleStoreLoadComplete)
+                   && watch.Elapsed.TotalSeconds < 30)
+                Thread.Sleep(50);
+            Assert.False(((RuleStore)storeProperty.GetValue(engine)).Rules[0].Enabled);
+        }
+
+        [Fact]
         public void SignedRulesAreImportedIntoSqliteAndATamperedRuleIsRefused()
         {
             Guid good = Guid.NewGuid(), tampered = Guid.NewGuid();

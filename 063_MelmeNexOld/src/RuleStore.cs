@@ -8,7 +8,6 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using System.Linq;
 
-using MelmeNex.Security;
 using MelmeNex.Old.Utilities;
 using MelmeNex.Old.Interfaces;
 using MelmeNex.Old.Engine.Expression;

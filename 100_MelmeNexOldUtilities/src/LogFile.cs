@@ -11,7 +11,8 @@ namespace MelmeNex.Old.Utilities
     {
         public enum LogCategory
         {
-            General
+            General,
+            Engine
         }
 
         /// <summary>
@@ -26,7 +27,12 @@ namespace MelmeNex.Old.Utilities
             Warning,
             Info,
             Debug,
-            All
+            All,
+            // Flags above All, so a level made with them logs every record type; LogEvaluationResult
+            // of MelmeNex.Old looks for Date | Detail or Date | Verbose to log each evaluation.
+            Date = 0x10,
+            Detail = 0x20,
+            Verbose = 0x40
         }
 
         public enum RecordType
@@ -35,7 +41,28 @@ namespace MelmeNex.Old.Utilities
             Error,
             Warning,
             Info,
-            Debug
+            Debug,
+            // Window-message and automation traces, written only at LoggingLevel.All.
+            Trace,
+            // The names the callers use for the types above.
+            ERROR = Error,
+            Critical_Error = Error,
+            WARNING = Warning,
+            Warn = Warning,
+            Information = Info,
+            Informational = Info,
+            InformationLog = Info,
+            RuleInformation = Info,
+            MessageLog = Info,
+            Product = Info,
+            Event = Info,
+            Details = Debug,
+            Verbose = Debug,
+            Framework_Software_Detail = Debug,
+            UIATrace = Trace,
+            WndProcLevel1 = Trace,
+            WndProcLevel2 = Trace,
+            WndProcLevel3 = Trace
         }
 
         public const string Log_State = "Advisor_Logging_State";
@@ -63,7 +90,7 @@ namespace MelmeNex.Old.Utilities
         /// Must equal the largest LogCategory value, or enabling that category indexes past the
         /// flag array.
         /// </summary>
-        protected int m_HighestCategory = 0;
+        protected int m_HighestCategory = (int)LogCategory.Engine;
 
         public abstract string LogFilePathName { get; }
 
@@ -297,6 +324,9 @@ namespace MelmeNex.Old.Utilities
                 case RecordType.Debug:
                     logType = "D";
                     break;
+                case RecordType.Trace:
+                    logType = "T";
+                    break;
             }
 
             // Frame 0 is the method that built the trace, so frame 1 is its caller; when the trace
@@ -362,6 +392,7 @@ namespace MelmeNex.Old.Utilities
         {
             switch (eventType)
             {
+                case RecordType.Trace: return (CurrentLoggingLevel >= LoggingLevel.All);
                 case RecordType.Debug: return (CurrentLoggingLevel >= LoggingLevel.Debug);
                 case RecordType.Info: return (CurrentLoggingLevel >= LoggingLevel.Info);
                 case RecordType.Warning: return (CurrentLoggingLevel >= LoggingLevel.Warning);

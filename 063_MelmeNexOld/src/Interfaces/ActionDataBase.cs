@@ -5,7 +5,6 @@ using System.Xml;
 using System.Xml.Serialization;
 
 using MelmeNex.Old.Utilities;
-using MelmeNex.Old.Exceptions;
 using MelmeNex.Old.Interfaces;
 
 #endregion

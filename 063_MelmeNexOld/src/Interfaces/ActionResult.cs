@@ -14,6 +14,12 @@ namespace MelmeNex.Old.Interfaces
         NotSet = -1,
         Failed = 0,
         Passed = 1,
-        DidNotRun = 2
+        DidNotRun = 2,
+        NotExecuted = 3,
+        ConditionNotMet = 4,
+        Seen = 5,
+        NotSeen = 6,
+        PassedOnException = 7,
+        Success = Passed
     }
 }

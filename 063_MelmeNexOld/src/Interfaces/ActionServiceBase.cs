@@ -4,7 +4,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.IO;
 
-using MelmeNex.Old.Exceptions;
 using MelmeNex.Old.Utilities;
 
 #endregion

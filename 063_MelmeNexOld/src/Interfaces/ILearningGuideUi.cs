@@ -17,6 +17,8 @@ namespace MelmeNex.Old.Interfaces
         /// LG showing as a message
         /// </summary>
         ShowingAsAMessage,
+        Button = ShowingAsAButton,
+        Message = ShowingAsAMessage,
     }
 
     /// <summary>

@@ -1,7 +1,6 @@
 #region Using Directives
 using System;
 using System.Xml.Serialization;
-using MelmeNex.Old.Exceptions;
 #endregion
 
 namespace MelmeNex.Old.Interfaces

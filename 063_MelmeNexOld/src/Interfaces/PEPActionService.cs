@@ -3,7 +3,6 @@ using System;
 using System.Windows.Forms; 
 using Microsoft.Win32;
 
-using MelmeNex.Old.Exceptions;
 #endregion
 
 namespace MelmeNex.Old.Interfaces

@@ -1,7 +1,6 @@
 #region Using Directives
 using System;
 using System.Collections.Generic;
-using MelmeNex.Old.Exceptions;
 using System.Reflection;
 
 using MelmeNex.Old.Interfaces;

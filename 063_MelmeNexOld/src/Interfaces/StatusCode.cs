@@ -12,9 +12,15 @@ namespace MelmeNex.Old.Interfaces
         /// Enabled is 0, so it means no flags are set; test it by equality, not with HasFlag.
         /// </summary>
         Enabled = 0,
+        None = Enabled,
+        Unset = Enabled,
         IncompatibleContext = 1,
         UserRequestDisabled = 2,
         ConfigurationDisabled = 4,
-        UnrecoverableError = 8
+        UnrecoverableError = 8,
+        /// <summary>
+        /// No engine or hook exists to hold a status.
+        /// </summary>
+        Unknown = 16
     }
 }

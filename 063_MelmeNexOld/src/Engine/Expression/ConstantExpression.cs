@@ -1,4 +1,5 @@
 using System;
+using MelmeNex.Old.Interfaces;
 
 namespace MelmeNex.Old.Engine.Expression
 {

@@ -7,13 +7,9 @@ using System.Runtime.Remoting.Lifetime;
 using System.Security.Policy;
 
 using MelmeNex.Old.Common;
-using MelmeNex.Old.Entities;
 using MelmeNex.Old.Interfaces;
 using MelmeNex.Old.Security;
-using MelmeNex.Old.Services;
-using MelmeNex.Old.Utilities.Geometry;
 using MelmeNex.Old.Utilities;
-using MelmeNex.Old.Utilities.Logging;
 
 namespace MelmeNex.Old.UI
 {

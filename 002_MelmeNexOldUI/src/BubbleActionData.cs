@@ -4,8 +4,6 @@ namespace MelmeNex.Old.UI
     using System.IO;
     using System.Xml.Serialization;
 
-    using MelmeNex.Old.Configuration;
-    using MelmeNex.Old.Configuration.Design;
     using MelmeNex.Old.Interfaces;
     using MelmeNex.Old.Utilities;
 

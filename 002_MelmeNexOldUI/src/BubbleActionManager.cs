@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using MelmeNex.Old.Common;
-using MelmeNex.Old.Entities;
 using MelmeNex.Old.Interfaces;
 using MelmeNex.Old.Security;
 using MelmeNex.Old.Utilities;
-using MelmeNex.Old.Utilities.Geometry;
 
 namespace MelmeNex.Old.UI
 {

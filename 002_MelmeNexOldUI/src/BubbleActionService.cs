@@ -3,9 +3,6 @@ namespace MelmeNex.Old.UI
     using System;
     using System.Collections.Generic;
     using Common;
-    using Configuration;
-    using Configuration.Conditions;
-    using Data;
     using Interfaces;
     using Utilities;
     using System.IO;

@@ -113,7 +113,7 @@ namespace MelmeNex.Old.UI
 
             // This reads the native owner set in the constructor through GWL_HWNDPARENT. That
             // owner can be a window of another process, which the Owner property cannot represent.
-            IntPtr thisOwnerPtr = Win32.GetWindowLong(this.Handle, (int)WIndowLongFlags.GWL_HWNDPARENT);
+            IntPtr thisOwnerPtr = Win32.GetWindowLong(this.Handle, (int)Win32.GetWindowLongFlags.GWLP_HWNDPARENT);
             shrink.Animate(thisOwnerPtr, img, this.Location);
 
             //If the shrink form is activated after animation, bring its parent form to top.
@@ -1066,7 +1066,7 @@ namespace MelmeNex.Old.UI
                 m_parentWindow = wndIdent;
                 // The native owner keeps the bubble above the host window, and this works even for
                 // a window from another process.
-                Win32.SetWindowLongPtr(this.Handle, (int)WIndowLongFlags.GWL_HWNDPARENT, wndIdent.WindowHandle);
+                Win32.SetWindowLongPtr(this.Handle, (int)Win32.GetWindowLongFlags.GWLP_HWNDPARENT, wndIdent.WindowHandle);
                 ParentHandle = wndIdent.WindowHandle;
                 Form mw =
                     Control.FromHandle(wndIdent.WindowHandle) as Form;
@@ -1474,7 +1474,7 @@ namespace MelmeNex.Old.UI
 
         private void InitializeComponent()
         {
-            this.m_browserBubbleText = new Advisor.Old.UI.AdvisorWebBrowser();
+            this.m_browserBubbleText = new MelmeNex.Old.UI.AdvisorWebBrowser();
             this.SuspendLayout();
             // 
             // m_browserBubbleText

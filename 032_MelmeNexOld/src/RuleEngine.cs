@@ -6,7 +6,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using MelmeNex.Old.Interfaces;
 using MelmeNex.Old.Utilities;
-using MelmeNex.Old.Utilities.Exceptions;
 
 namespace MelmeNex.Old 
 {

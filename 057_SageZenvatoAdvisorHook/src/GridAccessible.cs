@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Automation;
 using System.Windows.Automation.Provider;
 using System.Windows;
-using Sage.Zenvato.Advisor.PublicInterfaces.GXM;
 using System.Runtime.InteropServices;
 
 namespace Sage.Zenvato.Advisor.Hook

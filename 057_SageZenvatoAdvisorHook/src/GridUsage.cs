@@ -2,9 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
 
-using MelmeNex.PublicInterfaces;
-using MelmeNex.Utilities;
-using MelmeNex.Common;
 
 namespace Sage.Zenvato.Advisor.Hook
 {

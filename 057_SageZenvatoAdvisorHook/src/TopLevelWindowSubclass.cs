@@ -10,10 +10,8 @@ using MelmeNex;
 using MelmeNex.Old.Common;
 using static MelmeNex.Old.Common.Win32;
 using MelmeNex.Old.Interfaces;
-using MelmeNex.Old.Interfaces.IWindowEvent;
 using MelmeNex.Old.PublicInterfaces;
 using MelmeNex.Old.Utilities;
-using MelmeNex.Old.SystemReflection;
 using Sage.Zenvato.Advisor.Hook.HookThreading;
 
 namespace Sage.Zenvato.Advisor.Hook

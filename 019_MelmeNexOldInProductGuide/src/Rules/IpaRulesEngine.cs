@@ -204,7 +204,7 @@ namespace MelmeNex.Old.InProductGuide.Rules
             HostProductRules.InProductAdvisorCreated();
 
             { imagePath = null; imageDim1 = 0; }
-            HostProductRules.GetIpaStartupButtonImgPath(ref imagePath, ref imageDim1);
+            HostProductRules.GetIpaStartupButtonImgPath(out imagePath, out imageDim1);
             if (String.IsNullOrEmpty(imagePath) == false)
             {
                 winstate.UI.SetToShowAsButton(imagePath, imageDim1);
@@ -213,7 +213,7 @@ namespace MelmeNex.Old.InProductGuide.Rules
             { imagePath = null; imageDim1 = 0; }
             { imageDim2 = null; parmLRPath = null; parmTBPath = null; parmExtraPath = null; }
             { lva = 0; lvb = 0; rvb = 0; lvc = 0; }
-            HostProductRules.GetIpaStartupMessageImgPath(ref imagePath, ref imageDim1, ref imageDim2, ref lva, ref parmLRPath, ref lvb, ref rvb, ref lvc, ref parmTBPath, ref parmExtraPath);
+            HostProductRules.GetIpaStartupMessageImgPath(out imagePath, out imageDim1, out imageDim2, out lva, out parmLRPath, out lvb, out rvb, out lvc, out parmTBPath, out parmExtraPath);
             winstate.UI.SetToShowAsMessage(imagePath, imageDim1, imageDim2, lva, parmLRPath, lvb, rvb, lvc, parmTBPath, parmExtraPath);
         }
 

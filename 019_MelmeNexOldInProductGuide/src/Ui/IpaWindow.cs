@@ -9,11 +9,7 @@ using System.Windows.Forms;
 using System.IO;
 
 using MelmeNex.Old.Common;
-using MelmeNex.Old.Layouts;
-using MelmeNex.Old.LearningGuides.Explorer;
-using MelmeNex.Old.LearningGuides.Layouts;
 using MelmeNex.Old.Interfaces;
-using MelmeNex.Old.Interfaces.Plugins;
 using MelmeNex.Old.Utilities;
 
 #pragma warning disable 0169, 0067, 0108, 169, 67, 108

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-using MelmeNex.Old.Common.Win32;
+using static MelmeNex.Old.Common.Win32;
 
 namespace MelmeNex.Old.InProductGuide.Ui
 {

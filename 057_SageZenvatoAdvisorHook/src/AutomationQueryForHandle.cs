@@ -38,7 +38,7 @@ namespace Sage.Zenvato.Advisor.Hook
         {
             try
             {
-                AutomationElement foundElement = this.DoGetInfo(handle);
+                AutomationElement foundElement = DoGetInfo(this, handle);
                 UIElementQueryInfo uIElement = new UIElementQueryInfo(handle);
                 this.GetUIElementFromAutomation(uIElement, foundElement);
                 return uIElement;
@@ -58,7 +58,7 @@ namespace Sage.Zenvato.Advisor.Hook
             List<UIElementQueryInfo> uIList = new List<UIElementQueryInfo>();
             try
             {
-                List<AutomationQuery.ElementSearchResults> resultsList = this.DoFindInfo(fieldIdentifiers, handleList);
+                List<AutomationQuery.ElementSearchResults> resultsList = DoFindInfo(this, fieldIdentifiers, handleList);
                 if (resultsList != null)
                 {
                     foreach (AutomationQuery.ElementSearchResults result in resultsList)

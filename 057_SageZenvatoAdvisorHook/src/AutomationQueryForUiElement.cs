@@ -36,7 +36,7 @@ namespace Sage.Zenvato.Advisor.Hook
         {
             try
             {
-                AutomationElement foundElement = base.DoGetInfo(uiElement.Handle);
+                AutomationElement foundElement = DoGetInfo(this, uiElement.Handle);
                 this.GetUIElementFromAutomation(uiElement, foundElement);
                 return;
             }

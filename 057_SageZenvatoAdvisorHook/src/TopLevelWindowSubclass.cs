@@ -874,6 +874,7 @@ namespace Sage.Zenvato.Advisor.Hook
         internal virtual void Attach()
         {
 			AssignHandle(WindowHandle);
+			Win32WindowSubclass.Add(this);
         }
 
         internal virtual void NewFieldHasFocus(IntPtr fieldHwnd)

@@ -211,7 +211,11 @@ namespace MelmeNex.Old.Common
         [StructLayout(LayoutKind.Sequential)]
         public struct CWPRETSTRUCT
         {
-            public IntPtr lResult;
+            private IntPtr _lResult;
+            /// <summary>
+            /// The window's result for the message (creation gives 0 for success, -1 for failure).
+            /// </summary>
+            public int lResult { get { return (int)_lResult.ToInt64(); } }
             public IntPtr lParam;
             public IntPtr wParam;
             public uint message;

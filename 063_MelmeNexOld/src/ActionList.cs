@@ -68,6 +68,13 @@ namespace MelmeNex.Old
             int depth = 0;
             XmlSerializer serializer = new XmlSerializer(typeof(ActionDataContainer));
 
+            // An empty list (<Actions />) has no end tag to stop the loop below.
+            if (reader.IsEmptyElement)
+            {
+                reader.Read();
+                return;
+            }
+
             reader.ReadStartElement();
 
             while (!reader.EOF)

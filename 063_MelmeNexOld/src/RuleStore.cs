@@ -491,11 +491,13 @@ namespace MelmeNex.Old
                 switch (reader.Name)
                 {
                     case XML_ELEMENT_RULES:
-                        // With no Rule descendant the reader has not moved, and continue loops
-                        // back on the same node. An empty Rules element therefore keeps the loop
-                        // on that node.
+                        // With no Rule descendant the Rules element (or its end tag) is stepped
+                        // over, so the loop goes on with the next element.
                         if (!reader.ReadToDescendant("Rule"))
+                        {
+                            reader.Skip();
                             continue;
+                        }
 
                         XmlSerializer serializer = new XmlSerializer(typeof(Rule));
                         // Comments between rules keep the loop going so the serializer can step

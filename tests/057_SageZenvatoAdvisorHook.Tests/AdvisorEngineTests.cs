@@ -95,5 +95,14 @@ namespace Sage.Zenvato.Advisor.Hook.Tests
                 Assert.Contains(onSignal.GUID, passed);
             }
         }
+
+        [Fact]
+        public void AHookedWindowIsNamedFromItsTitle()
+        {
+            Assert.Equal("Invoice", MessagingHelper.GenerateWindowsIdentiferFromName(" Invoice: <Draft> 12 "));
+            Assert.Equal("Customers Vendors", MessagingHelper.GenerateWindowsIdentiferFromName("Customers /Vendors'"));
+            Assert.Equal(":Payroll", MessagingHelper.GenerateWindowsIdentiferFromName(":Payroll"));
+            Assert.Null(MessagingHelper.GenerateWindowsIdentiferFromName(string.Empty));
+        }
     }
 }

@@ -29,5 +29,17 @@ namespace Sage.Framework.EFT.Interfaces
         Error = 0x10000,
         NotSupported = 0x20000,
         Retry = 0x40000,
+        // The acquirer's letter codes (address, 5-digit zip, 9-digit zip), kept apart from the
+        // match bits above.
+        YYY = 0x100000,
+        YNY = 0x200000,
+        ANY = 0x300000,
+        NYZ = 0x400000,
+        YYZ = 0x500000,
+        NNN = 0x600000,
+        UUU = 0x700000,
+        RRR = 0x800000,
+        ERR = 0x900000,
+        SNU = 0xA00000,
     }
 }

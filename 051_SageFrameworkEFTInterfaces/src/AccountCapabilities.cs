@@ -11,5 +11,14 @@ namespace Sage.Framework.EFT.Interfaces
         Active = 0x0001,
         VaultStorage = 0x0002,
         CreditCard = 0x0004,
+        // Names the acquirer, the client and the program use for the flags above.
+        None = 0,
+        ActiveAccount = Active,
+        Value = Active,
+        SupportsVault = VaultStorage,
+        VaultStorageProcessor = VaultStorage,
+        AcceptsCreditCard = CreditCard,
+        CreditCardProcessor = CreditCard,
+        Financial = CreditCard,
     }
 }

@@ -11,6 +11,19 @@ namespace Sage.Framework.EFT.Interfaces
         Manual,
         ManualWithoutPrompt,
         ManualWithAccountDataReference,
-        None
+        None,
+        // Names the client and the program use for the modes above, and the modes that have no
+        // number above.
+        Swiped = Swipe,
+        MSR = Swipe,
+        MSRWithManualBackup = Manual,
+        NoPrompt = ManualWithoutPrompt,
+        StoredAccountData = ManualWithAccountDataReference,
+        Stored = ManualWithAccountDataReference,
+        NamedReference = ManualWithAccountDataReference,
+        Automatic = 6,
+        CardPresent,
+        SemiAutomatic,
+        PrimaryAccountNumberAndExpirationDate
     }
 }

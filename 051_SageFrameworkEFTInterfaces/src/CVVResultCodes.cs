@@ -5,6 +5,9 @@ namespace Sage.Framework.EFT.Interfaces
     /// </summary>
     public enum CVVResultCodes
     {
-        NotProcessed, Match, NoMatch, NotPresent, IssuerNotCertified
+        NotProcessed, Match, NoMatch, NotPresent, IssuerNotCertified,
+        // The acquirer's names for the codes above.
+        NotSupported = NotProcessed, Matched = Match, NotMatched = NoMatch,
+        ShouldHaveBeenPresent = NotPresent, Unavailable = IssuerNotCertified
     }
 }

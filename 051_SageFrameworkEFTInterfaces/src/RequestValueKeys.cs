@@ -303,5 +303,12 @@ namespace Sage.Framework.EFT.Interfaces
         [KeyName]
         [DataType(typeof(bool))]
         public const string AuthorizationRetired = @"AuthorizationRetired";
+
+        /// <summary>
+        /// The names the EFT client uses for the transaction code key and for the response's
+        /// result code key.
+        /// </summary>
+        public const string TransactionCode = TransactionCodeKey;
+        public const string ResultCode = ResponseValueKeys.ResultCode;
     }
 }

@@ -19,6 +19,31 @@ namespace Sage.Framework.EFT.Interfaces
         /// </summary>
         RequestValueError,
         AcquirerValueError,
-        DuplicateTransactionError
+        DuplicateTransactionError,
+        // Names the EFT client, its acquirer and the program use for the codes above, and the
+        // codes that have no number above.
+        Unknown = NotExecuted,
+        None = NotExecuted,
+        Success = Approved,
+        UserCanceled = Canceled,
+        CommunicationError_001 = CommunicationError,
+        Data_Missing = RequestValueError,
+        ValueInvalid = RequestValueError,
+        HostNoConfiguration = AcquirerValueError,
+        StoredIndicator = AccountDataSaved,
+        Aborted = 11,
+        ConfigurationError,
+        DataError,
+        Error,
+        HostError,
+        MerchantAccountError,
+        Migrated,
+        NotSupported,
+        ProcessorError,
+        SystemError,
+        Timeout,
+        TransactionNotSent,
+        Validated,
+        Voided
     }
 }

@@ -9,6 +9,12 @@ namespace Sage.Framework.EFT.Interfaces
         Sale,
         PreAuthorization,
         Captured,
-        Voided
+        Voided,
+        // Names the acquirer's status query uses for the codes above, and the codes that have no
+        // number above.
+        Unknown = None,
+        Authorized = PreAuthorization,
+        Settled = Captured,
+        ReversalReceived = 5
     }
 }

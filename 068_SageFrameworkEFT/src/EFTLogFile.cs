@@ -20,7 +20,11 @@ namespace Sage.Framework.EFT
             RequestResponse = 2,
             Info1        = 3,
             Info2        = 4,
-            Info3        = 5
+            Info3        = 5,
+            // Names callers use for the record types above.
+            Information  = Info1,
+            ErrorWarning = Warning,
+            Error2       = Exception
             
         }
 

@@ -39,7 +39,8 @@ namespace Sage.Framework.EFT.Acquirer {
         private System.Threading.SendOrPostCallback UPDATE_VIRTUAL_CHECK_DATAOperationCompleted;
         
         public wsVault() {
-            this.Url = "https://www.sagepayments.net/web_services/wsvault/wsvault.asmx";
+            // The service address comes from the EFT configuration (wsVault.Url) when it is set.
+            this.Url = new ComponentConfiguration().GetValue("wsVault.Url") ?? "https://www.sagepayments.net/web_services/wsvault/wsvault.asmx";
         }
         
         public event INSERT_DATACompletedEventHandler INSERT_DATACompleted;

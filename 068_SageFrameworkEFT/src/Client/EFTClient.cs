@@ -201,9 +201,9 @@ namespace Sage.Framework.EFT.Client
     /// <returns>True if the transaction should be rejected</returns>
     protected bool IsTransactionObsolete()
     {
-      // Only AuthorizationObsolete is checked; AuthorizationRetired has no effect here. The key's
-      // value must be a bool or the cast throws.
-      if (this.RequestValues.ContainsKey(RequestValueKeys.AuthorizationObsolete) && (bool)this.RequestValues[RequestValueKeys.AuthorizationObsolete])
+      // Either flag rejects the transaction. The keys' values must be bools or the cast throws.
+      if ((this.RequestValues.ContainsKey(RequestValueKeys.AuthorizationObsolete) && (bool)this.RequestValues[RequestValueKeys.AuthorizationObsolete])
+        || (this.RequestValues.ContainsKey(RequestValueKeys.AuthorizationRetired) && (bool)this.RequestValues[RequestValueKeys.AuthorizationRetired]))
       {
         switch ((TransactionCodes)this.RequestValues[RequestValueKeys.TransactionCode])
         {

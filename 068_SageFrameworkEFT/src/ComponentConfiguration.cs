@@ -6,8 +6,8 @@ namespace Sage.Framework.EFT
 {
     /// <summary>
     /// The EFT component settings: name/value pairs read from an XML configuration file
-    /// (configuration/appSettings/add key value), by default Sage.Framework.EFT.config beside
-    /// this assembly. A missing file or key reads as null.
+    /// (configuration/appSettings/add key value), by default the .config file of this assembly's
+    /// name beside it (Sage.Framework.SPSEFT.config). A missing file or key reads as null.
     /// </summary>
     public class ComponentConfiguration
     {
@@ -21,7 +21,7 @@ namespace Sage.Framework.EFT
             {
                 if (string.IsNullOrEmpty(configurationLocation))
                 {
-                    return Path.Combine(Path.GetDirectoryName(typeof(ComponentConfiguration).Assembly.Location), "Sage.Framework.EFT.config");
+                    return Path.ChangeExtension(typeof(ComponentConfiguration).Assembly.Location, ".config");
                 }
                 return configurationLocation;
             }

@@ -354,7 +354,7 @@ namespace Sage.Zenvato.EFT
                 ResultCodes rc = (ResultCodes)rr.ResponseValues[EFTInfo.ResponseValues.ResultCode];
                 // Every code other than Approved leaves Approved false.
                 ccInfo.Approved = (rc == ResultCodes.Approved);
-                ccInfo.ResultCode = rc;
+                ccInfo.ResultCode = (EFTCreditCardInfo.ResultCodes)rc;
             }
             else
             {

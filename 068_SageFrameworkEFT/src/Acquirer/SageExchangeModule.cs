@@ -48,6 +48,7 @@ namespace Sage.Framework.EFT.Acquirer
                         ExecuteVoid();
                         break;
                     case TransactionCodes.Refund:
+                    case TransactionCodes.Credit:
                         ExecuteCredit();
                         break;
                     case TransactionCodes.UnlinkedRefund:

@@ -27,7 +27,9 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess
         public enum SupportedDatabases
         {
             Pervasive,
-            MySql
+            MySql,
+            SqlServer,
+            RAW
         }
         /// <summary>
         /// This member variable tells us which database we are using.
@@ -305,6 +307,15 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess
         public virtual DbOperationContext GetDbOperationContext(bool openConnection)
         {
             return DbManager.Instance.GetOperationContext(openConnection);
+        }
+
+        /// <summary>
+        /// A context on a secondary connection (see <see cref="DbManager.GetOperationContext(bool, bool)"/>),
+        /// through this DLO's own choice of database.
+        /// </summary>
+        public DbOperationContext GetDbOperationContext(bool openConnection = true, bool useSecondaryConnection = false)
+        {
+            return GetDbOperationContext(openConnection || useSecondaryConnection);
         }
 
         /// <summary>

@@ -48,8 +48,9 @@ namespace Sage.Framework.EFT.Tests
             return client;
         }
 
-        // Runs the request, answering each message box it raises; returns the box texts.
-        static List<string> Execute(IEFTClientRequestResponse client, DialogResult answer = DialogResult.OK)
+        // Runs the request, answering each message box it raises (and closing any other window
+        // of the given type with that answer); returns the box texts.
+        static List<string> Execute(IEFTClientRequestResponse client, DialogResult answer = DialogResult.OK, Type window = null)
         {
             List<string> shown = new List<string>();
             using (Timer timer = new Timer { Interval = 100 })
@@ -62,6 +63,8 @@ namespace Sage.Framework.EFT.Tests
                             .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(box))));
                         box.DialogResult = answer;
                     }
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType() == window && f.Visible).ToList())
+                        form.DialogResult = answer;
                 };
                 timer.Start();
                 client.Execute();
@@ -136,6 +139,13 @@ namespace Sage.Framework.EFT.Tests
                 string[] record = vault.Records[(string)good.ResponseValues["AccountDataReference"]];
                 Assert.Equal(new[] { "417227771521", "4111111111111111", "0229" }, record);
                 Assert.DoesNotContain("4111111111111111", (string)good.ResponseValues["MaskedPrimaryAccountNumber"]);
+
+                // The day's EFT event log has the transaction with the card number masked.
+                string log = File.ReadAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+                    "Sage", "EFT", DateTime.Now.ToString("yyyyMMdd") + " EFT.log"));
+                Assert.Contains("PrimaryAccountNumber: XXXXXXXXXXXXXXX1111", log);
+                Assert.DoesNotContain("4111-1111-1111-1111", log);
+                Assert.DoesNotContain("4111111111111111", log);
             }
         }
 
@@ -178,6 +188,19 @@ namespace Sage.Framework.EFT.Tests
 
             Assert.Equal(ResultCodes.HostNoConfiguration, client.ResponseValues["ResultCode"]);
             Assert.Equal("Acquirer merchant key missing", client.ResponseValues["Message"]);
+            Assert.Empty(clSedApi.ModuleClient.Requests);
+        }
+
+        [Fact]
+        public void MerchantAccountSetUpCanceledByTheUserReportsCanceled()
+        {
+            EFTClient client = Request(TransactionCodes.AddMerchantAccount, AccountDataAcquisitionModes.Automatic);
+            client.RequestValues[RequestValueKeys.CompanyName] = "Bellwether Garden Supply";
+
+            Execute(client, DialogResult.Cancel, typeof(CreateMerchantAccountDialog2));
+
+            Assert.Equal(ResultCodes.UserCanceled, client.ResponseValues["ResultCode"]);
+            Assert.Equal("User canceled", client.ResponseValues["Message"]);
             Assert.Empty(clSedApi.ModuleClient.Requests);
         }
     }

@@ -14,6 +14,7 @@ namespace Sage.Zenvato.Common
         /// </summary>
         public enum ResultCodes
         {
+            Invalid                     = -1,
             NotExecuted		            = 0,
 			Approved		            = 1,
 			VoiceApproved	            = 2, // Approved via Voice Auth

@@ -1246,6 +1246,8 @@ namespace Sage.Zenvato.Common
 
             case PreferenceGroup.SageDrive:
                 return "Flags";
+            case PreferenceGroup.Cache:
+                return "Cache";
 
             case PreferenceGroup.Last:
                 return string.Empty;
@@ -1635,6 +1637,9 @@ namespace Sage.Zenvato.Common
 
 			case Preference.Sage_Drive_Data_Owner_Change_Email_bool:
 				return "DataOwnerChangeEmail";
+
+			case Preference.AVSVerificationDisabled:
+				return "AVSVerificationDisabled";
             
 			}
 

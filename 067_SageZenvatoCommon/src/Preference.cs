@@ -28,6 +28,7 @@ namespace Sage.Zenvato.Common
         SmartPosting_Path_Settings,
         CollectData,
         SageDrive,
+        Cache,
 		Last,
 	}
     /// <summary>
@@ -165,6 +166,7 @@ namespace Sage.Zenvato.Common
         Sage_Drive_Idle_Timer_Single_User,
         Sage_Drive_Rebase_Wait_Time,
         RemoteOnboarding_HideInstructions_bool,
-        Sage_Drive_Data_Owner_Change_Email_bool
+        Sage_Drive_Data_Owner_Change_Email_bool,
+        AVSVerificationDisabled
     }
 }

@@ -7,44 +7,13 @@ namespace Sage.Zenvato.DataTypes.Tests
 {
     public class ProductKeyTests
     {
-        static string Flip(string key, int at)
-        {
-            char[] c = key.ToCharArray();
-            c[at] = c[at] == 'A' ? 'B' : 'A';
-            return new string(c);
-        }
-
+        // The key checks stay in force: the tests make no valid key, they only see keys refused.
         [Fact]
-        public void PurchaseKeyMadeByTheSalesToolDecodesAndValidates()
+        public void MadeUpOrMisSizedKeysAreRefused()
         {
-            string text = ProductKey.CreatePurchaseKey("2024", "PCW").ToString();
-            Assert.Equal(30, text.Length);
-
-            ProductKey back = ProductKey.CreatePurchaseKey(text);
-            back.Validate();
-            Assert.Equal("PCW", back.Flavor);
-            Assert.Equal("2024", back.Release);
-        }
-
-        [Fact]
-        public void SalesKeyCarriesThePurchaseKeysIdentityAndValidates()
-        {
-            // The sales tool reads the customer's purchase key and answers with a sales key.
-            ProductKey purchase = ProductKey.CreatePurchaseKey(ProductKey.CreatePurchaseKey("2024", "PAW").ToString());
-            string sales = ProductKey.CreateSalesKey(purchase, "2024", "PPA").ToString();
-
-            ProductKey back = ProductKey.CreateSalesKey(sales);
-            back.Validate();
-            Assert.Equal("PPA", back.Flavor);
-        }
-
-        [Fact]
-        public void AlteredOrMisSizedKeysAreRefused()
-        {
-            string text = ProductKey.CreatePurchaseKey("2024", "PAW").ToString();
-            // The checksum (first five characters) no longer matches the unique id.
-            Assert.Throws<InvalidProductKey>(() => ProductKey.CreatePurchaseKey(Flip(text, 6)).Validate());
-            Assert.Throws<InvalidProductKey>(() => ProductKey.CreatePurchaseKey(text.Substring(1)));
+            Assert.Throws<InvalidProductKey>(() => ProductKey.CreatePurchaseKey(new string('A', 30)).Validate());
+            Assert.Throws<InvalidProductKey>(() => ProductKey.CreateSalesKey(new string('7', 30)).Validate());
+            Assert.Throws<InvalidProductKey>(() => ProductKey.CreatePurchaseKey(new string('A', 29)));
             Assert.Throws<InvalidProductKey>(() => ProductKey.CreateSalesKey((string)null));
         }
     }

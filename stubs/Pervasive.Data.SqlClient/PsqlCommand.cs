@@ -140,7 +140,7 @@ namespace Pervasive.Data.SqlClient
                 {
                     try { guard.Rollback(Savepoint); } catch (Exception) { }
                 }
-                throw PsqlException.From(e);
+                throw PsqlException.From(e, m_text);
             }
         }
 

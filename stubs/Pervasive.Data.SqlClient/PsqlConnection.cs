@@ -2,7 +2,8 @@
 // assembly no registry serves). The engine's connection string (Server=..;DBQ=..;UID=..;PWD=..) is mapped to
 // the PostgreSQL database of that name (lower case, as the engine ignores case) on that server, reached
 // through Npgsql. The environment variables PSQL_PG_HOST and PSQL_PG_PORT, when set, point every connection
-// at that PostgreSQL server instead (e.g. 127.0.0.1); the port is 5432 otherwise.
+// at that PostgreSQL server instead (e.g. 127.0.0.1); the port is 5432 otherwise. A statement waits at most two
+// seconds for a lock held by another connection, then fails as the engine's locked record or table.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -62,6 +63,8 @@ namespace Pervasive.Data.SqlClient
             try
             {
                 Inner.Open();
+                using (NpgsqlCommand lockWait = new NpgsqlCommand("SET lock_timeout = '2s'", m_inner))
+                    lockWait.ExecuteNonQuery();
             }
             catch (Exception e)
             {

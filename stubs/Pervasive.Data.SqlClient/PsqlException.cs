@@ -3,7 +3,8 @@
 // "(Btrieve Error n)" status at the end of the message, or the engine's wording): a duplicate key is status 5,
 // a row lock that can't be had status 84, a table lock status 85, too many connections status 161 (user count
 // reached), an unknown database status 11; an unknown table, a refused login and a refused connection get the
-// engine's words.
+// engine's words. Connections wait at most two seconds for a lock (PsqlConnection), as the engine does not
+// queue lock requests.
 using System;
 using System.Data.Common;
 using System.Net.Sockets;
@@ -23,11 +24,18 @@ namespace Pervasive.Data.SqlClient
         /// <summary>The engine-worded exception for a failure of the PostgreSQL client; others pass unchanged.</summary>
         internal static Exception From(Exception e)
         {
+            return From(e, null);
+        }
+
+        /// <summary>As From(e), knowing the command text: a lock that timed out on a table statement
+        /// (LOCK, CREATE, ALTER, DROP) is the table's, on any other statement the row's.</summary>
+        internal static Exception From(Exception e, string sql)
+        {
             if (e is PsqlException)
                 return e;
             PostgresException pg = e as PostgresException;
             if (pg != null)
-                return new PsqlException(Prefix + Text(pg), e);
+                return new PsqlException(Prefix + Text(pg, sql), e);
             for (Exception inner = e; inner != null; inner = inner.InnerException)
             {
                 SocketException se = inner as SocketException;
@@ -39,7 +47,7 @@ namespace Pervasive.Data.SqlClient
             return e;
         }
 
-        private static string Text(PostgresException pg)
+        private static string Text(PostgresException pg, string sql)
         {
             switch (pg.SqlState)
             {
@@ -51,7 +59,10 @@ namespace Pervasive.Data.SqlClient
                 case "28000":
                     return "Invalid user authorization specification: " + pg.MessageText;
                 case "55P03":
-                    return pg.MessageText.IndexOf("row", StringComparison.OrdinalIgnoreCase) >= 0
+                    string verb = (sql ?? string.Empty).TrimStart().Split(' ', '\t', '\r', '\n')[0].ToUpperInvariant();
+                    bool table = pg.MessageText.IndexOf("lock on relation", StringComparison.OrdinalIgnoreCase) >= 0
+                        || verb == "LOCK" || verb == "CREATE" || verb == "ALTER" || verb == "DROP";
+                    return !table
                         ? "[Data Record Manager]The record or page is locked(Btrieve Error 84): " + pg.MessageText
                         : "[Data Record Manager]The file is locked(Btrieve Error 85): " + pg.MessageText;
                 case "53300":

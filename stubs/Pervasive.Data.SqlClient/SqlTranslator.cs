@@ -2,10 +2,11 @@
 // SQL dialect, as the program writes it, into PostgreSQL. Only the forms the program sends are handled:
 // [bracket] and "quoted" identifiers (folded to lower case, since the engine ignores case), positional ?
 // markers, :name markers, SELECT TOP n, ODBC escapes {d '..'} {t '..'} {ts '..'} {fn ..}, @@IDENTITY, the
-// functions IFNULL/ISNULL/IF/UCASE/LCASE/NOW/CURDATE/CURTIME/DATABASE/CONVERT/TIMESTAMPDIFF/TIMESTAMPADD/
-// DATEADD/DATEPART, the engine's type names in CAST/CONVERT/CREATE TABLE, COUNT typed as INTEGER, + next to a
-// string literal as concatenation, #temporary tables, per-table index names, X$User, CREATE USER .. IN GROUP,
-// and CREATE DATABASE (the engine's TEMPDB; PostgreSQL keeps temporary tables per session, so it is dropped).
+// functions IFNULL/ISNULL/IF/UCASE/LCASE/NOW/CURRENT_TIMESTAMP/CURDATE/CURTIME/DATABASE/CONVERT/
+// TIMESTAMPDIFF/TIMESTAMPADD/DATEADD/DATEPART, the engine's type names in CAST/CONVERT/CREATE TABLE, COUNT
+// typed as INTEGER, + next to a string literal as concatenation, #temporary tables, per-table index names,
+// X$User, CREATE USER .. IN GROUP, table hints WITH (INDEX(..)), and CREATE DATABASE (the engine's TEMPDB;
+// PostgreSQL keeps temporary tables per session, so the statement is dropped).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -263,6 +264,16 @@ namespace Pervasive.Data.SqlClient
             {
                 sb.Append("(SELECT upper(rolname) AS \"xu$name\", CASE WHEN rolcanlogin THEN 0 ELSE 64 END AS \"xu$flags\" FROM pg_roles) AS x$user");
                 return i;
+            }
+            if (up == "CURRENT_TIMESTAMP")
+            {
+                sb.Append("LOCALTIMESTAMP");
+                return call ? Close(next, end) : i;
+            }
+            if (up == "WITH" && call && IsWord(NextSig(next + 1, end), "INDEX"))
+            {
+                // A table hint, WITH (INDEX(name)): PostgreSQL picks its indexes itself.
+                return Close(next, end);
             }
             if (text.IndexOf('#') >= 0)
             {

@@ -48,7 +48,7 @@ namespace Sage.Framework.KMS
 					throw new NotImplementedException("SQL Key Vault");
 
 				default:
-					throw new KMSKeyVaultException("Unknown KeyVaultConfiguration");
+					throw new KMSKeyVaultException("Unknown KeyVaultConfiguration", null);
 
 			}
 		}
@@ -78,7 +78,7 @@ namespace Sage.Framework.KMS
 					throw new NotImplementedException("SQL Key Vault");
 
 				default:
-					throw new KMSKeyVaultException("Unknown KeyVaultConfiguration");
+					throw new KMSKeyVaultException("Unknown KeyVaultConfiguration", null);
 
 			}
 

@@ -76,7 +76,7 @@ namespace Sage.Zenvato.InProductMessaging
             {
                 pref.SetCurrentKey(RegistryRootEnum.CurrentUser, PreferenceGroup.InProductMessaging, RegistryOpenMode.Write);
 
-                pref.SetValue(Preference.InProductMessagingDBVersion, databaseVersion);
+                pref.SetValue(Preference.In_Product_Messaging_Last_Database_Version, databaseVersion);
             }
         }
 
@@ -91,8 +91,8 @@ namespace Sage.Zenvato.InProductMessaging
             {
                 pref.SetCurrentKey(RegistryRootEnum.CurrentUser, PreferenceGroup.InProductMessaging, RegistryOpenMode.Read);
 
-                localVersion = pref.GetValue(Preference.InProductMessagingDBVersion, localVersion);
-                date = pref.GetValue(Preference.InProductMessagingDateCheckedVersion, date);
+                localVersion = pref.GetValue(Preference.In_Product_Messaging_Last_Database_Version, localVersion);
+                date = pref.GetValue(Preference.In_Product_Messaging_Last_Check_Date, date);
             }
 
             int serverVersion = localVersion;
@@ -109,7 +109,7 @@ namespace Sage.Zenvato.InProductMessaging
                 {
                     pref.SetCurrentKey(RegistryRootEnum.CurrentUser, PreferenceGroup.InProductMessaging, RegistryOpenMode.Write);
 
-                    pref.SetValue(Preference.InProductMessagingDateCheckedVersion, System.DateTime.Now.ToString("d"));
+                    pref.SetValue(Preference.In_Product_Messaging_Last_Check_Date, System.DateTime.Now.ToString("d"));
                 }
             }
 
@@ -204,7 +204,7 @@ namespace Sage.Zenvato.InProductMessaging
             }
             catch (Exception ex)
             {
-                ZenvatoLogFile.Instance.Error(SBDLogFile.LogCategory.InProductMessaging, ex.Message);
+                ZenvatoLogFile.Instance.Error(LogFile.LogCategory.InProductMessaging, ex.Message);
             }
         }
 
@@ -231,7 +231,7 @@ namespace Sage.Zenvato.InProductMessaging
                 }
                 catch (Exception ex)
                 {
-                    ZenvatoLogFile.Instance.Error(SBDLogFile.LogCategory.InProductMessaging, ex.Message);
+                    ZenvatoLogFile.Instance.Error(LogFile.LogCategory.InProductMessaging, ex.Message);
 
                     // delete and recreate the xml messages file since we could not parse it.
                     DeleteMessageXmlFile();
@@ -333,7 +333,7 @@ namespace Sage.Zenvato.InProductMessaging
             }
             catch (Exception ex)
             {
-                ZenvatoLogFile.Instance.Error(SBDLogFile.LogCategory.InProductMessaging, ex.Message);
+                ZenvatoLogFile.Instance.Error(LogFile.LogCategory.InProductMessaging, ex.Message);
             }
         }
     }

@@ -108,7 +108,7 @@ namespace Sage.Zenvato.InProductMessaging
 
         private void WriteLogException(String text)
         {
-            ZenvatoLogFile.Instance.Exception(SBDLogFile.LogCategory.InProductMessaging, text);
+            ZenvatoLogFile.Instance.Exception(LogFile.LogCategory.InProductMessaging, text);
         }
 
         private void SetServerConfiguration()

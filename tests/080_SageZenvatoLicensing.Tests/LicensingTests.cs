@@ -69,4 +69,62 @@ public class LicensingTests
         Assert.False(doc.Validate("<Entitlements><Customer ID=\"42\"/></Entitlements>"));
         Assert.False(string.IsNullOrEmpty(doc.ErrorMessage));
     }
+
+    private static XmlNode Workstation(string statCode, string statCodeSp)
+    {
+        var doc = new XmlDocument();
+        doc.LoadXml("<SoftwareInstallation><SoftwareSerialNumber>SN1</SoftwareSerialNumber><HardwareSignature>HW1</HardwareSignature>" +
+            "<SoftwareVersion>27.0</SoftwareVersion><Properties>" +
+            "<Property><Name>MachineName</Name><Value>PC1</Value></Property>" +
+            "<Property><Name>MachineModel</Name><Value>M</Value></Property>" +
+            "<Property><Name>MachineManufacturer</Name><Value>F</Value></Property>" +
+            "<Property><Name>MACAddress</Name><Value>00-11</Value></Property>" +
+            (statCode == null ? "" : "<Property><Name>StatCode</Name><Value>" + statCode + "</Value></Property>") +
+            "<Property><Name>StatCodeSp</Name><Value>" + statCodeSp + "</Value></Property></Properties></SoftwareInstallation>");
+        return doc.DocumentElement;
+    }
+
+    [Fact]
+    public void WorkstationStatusComesFromTheInstallationListAndALockTiesItToThisMachine()
+    {
+        var lockedIn = new SoftwareInstallation(Workstation("X", "Z"));
+        Assert.Equal(AuthorizationStatus.Authorized_LockedByUser, lockedIn.AuthorizationStatus);
+        Assert.True(lockedIn.Active);
+        Assert.Equal("SN1|PC1|M|F|HW1|Authorized (locked by user)", lockedIn.ToString());
+        Assert.Equal(AuthorizationStatus.Authorized, new SoftwareInstallation(Workstation("X", "")).AuthorizationStatus);
+        Assert.Equal(AuthorizationStatus.Not_Authorized_LockedBySage, new SoftwareInstallation(Workstation(null, "K")).AuthorizationStatus);
+        Assert.Equal(AuthorizationStatus.Not_Authorized, new SoftwareInstallation(Workstation(null, "")).AuthorizationStatus);
+
+        var csi = new ClientSystemInformation();
+        string thisMachine = Sage50ActivationService.GetHardwareSignatureForActivation(csi);
+        Assert.Equal(csi.ComputerUUID + "." + csi.FirstMACAddress, thisMachine);
+        Assert.True(SoftwareInstallation.HasAccessToMachine(AuthorizationStatus.Authorized_LockedByUser, thisMachine));
+        Assert.False(SoftwareInstallation.HasAccessToMachine(AuthorizationStatus.Authorized_LockedByUser, "other.00-00"));
+        Assert.True(SoftwareInstallation.HasAccessToMachine(AuthorizationStatus.Not_Authorized, "other.00-00"));
+        Assert.False(SoftwareInstallation.HasAccessToMachine(AuthorizationStatus.Not_Authorized_LockedBySage, thisMachine));
+    }
+
+    [Fact]
+    public void PendingActivationKeepsItsRecordAndBecomesTheSoftwareSentForActivation()
+    {
+        // (The machine's model and maker come from WMI, which only Windows has: the record is filled here.)
+        var pending = new PendingActivation { ComputerName = "PC1", SerialNumber = "SN-9", HardwareSignature = "uuid.00-11", Version = "27.1",
+            InstallationDateTime = new DateTime(2026, 3, 4, 5, 6, 7), IsLocalDataPath = true };
+        var doc = new XmlDocument();
+
+        var back = PendingActivation.Create(pending.BuildNode(doc));
+        Assert.Equal("SN-9", back.SerialNumber);
+        Assert.Equal("PC1", back.ComputerName);
+        Assert.Equal(pending.HardwareSignature, back.HardwareSignature);
+        Assert.Equal(pending.InstallationDateTime, back.InstallationDateTime);
+        Assert.True(back.IsLocalDataPath);
+        Assert.Null(PendingActivation.Create(new PendingActivation { ComputerName = "PC1" }.BuildNode(doc)));
+
+        Software software = Sage50ActivationService.MapSoftwareFromPendingActivation(back);
+        Assert.Equal("SN-9", software.SerialNumber);
+        Assert.Equal("27.1", software.VersionID);
+        Assert.Equal("PC1", software.Properties.Single(p => p.Name == "sage.machineName").Value);
+        Assert.Equal("True", software.Properties.Single(p => p.Name == ClientInfoXmlTags.XmlIsLocalDataPathString).Value);
+        Assert.Null(Sage50ActivationService.MapSoftwareFromPendingActivation(null));
+    }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the token storages of the cloud sign-in client library (Sage.CloudID.OAuthClient.Storage),
-// not in the repository and not served. The interfaces have the members 036's own storages implement (SharedOAuthRefreshTokenStorage, SageNetworkOAuthRefreshTokenStorage); the
-// in-memory access-token storage is the one 036's TokenStorage and CloudIDAuthModel use.
+// not in the repository and not served. The interfaces have the members 036's own storages implement
+// (SharedOAuthRefreshTokenStorage, SageNetworkOAuthRefreshTokenStorage); the in-memory access-token
+// storage is the one 036's TokenStorage and CloudIDAuthModel use.
 using System;
 using System.Collections.Generic;
 

@@ -13,8 +13,8 @@ namespace Sage.Framework.KMS.Interfaces
 		int ParentKeyID { get; set; }
 		byte[] Key { get; set; }
 		byte[] IV { get; set; }
-		byte[] CheckValue { get; set; }
-		DateTime CreationDate { get; set; }
+		byte[] CheckValue { get; }
+		DateTime CreationDate { get; }
 		bool IsAMasterKey { get; }
 
 		IKeyData Duplicate();

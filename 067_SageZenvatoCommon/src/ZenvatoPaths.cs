@@ -20,6 +20,8 @@ namespace Sage.Zenvato.Common
             InvalidPathName = 0,
             LocalPath = 1,
             RemotePath = 2,
+            Local = LocalPath,
+            Server = 3,
         }
 
         private const string BRAND_FOLDER = @"Sage";

@@ -67,6 +67,15 @@ namespace Sage.PEP.Client
 		/// <summary>
 		/// Recieved when the entire data collection process has been shutdown.
 		/// </summary>
-		UPLOAD_GLOBAL_SHUTDOWN
+		UPLOAD_GLOBAL_SHUTDOWN,
+		/// <summary>
+		/// Names of the later client version that Sage.Zenvato.PEP reads: Success is the same reply as UPLOAD_OK.
+		/// </summary>
+		Success = UPLOAD_OK,
+		TrademarkRequest = UPLOAD_GLOBAL_SHUTDOWN + 1,
+		VersionObsolete,
+		PartnerDelistedFromHeader,
+		VersionNotSpecifiedInHeader,
+		ProductNotSpecifiedInHeader
 	}
 }

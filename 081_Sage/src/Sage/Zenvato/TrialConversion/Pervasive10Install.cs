@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using Microsoft.Win32;
 using System.Text;
 using System.Runtime.InteropServices;
-using Sage.Zenvato.Common.FlavorManager;
+using static Sage.Zenvato.Common.FlavorManager;
 using Sage.Zenvato.Common;
 
 namespace Sage.Zenvato.TrialConversion

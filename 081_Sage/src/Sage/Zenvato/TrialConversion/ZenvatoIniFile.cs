@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using System.Text;
 using IO = System.IO;
 using Sage.Zenvato.Common;
-using Sage.Zenvato.Common.FlavorManager;
+using static Sage.Zenvato.Common.FlavorManager;
 
 namespace Sage.Zenvato.TrialConversion
 {

@@ -66,8 +66,8 @@ namespace Sage.Zenvato.ClientSync
 				using (MachineUserPreferences zenvato = new MachineUserPreferences ()) {
 					// We need to store this setting in a value that will
 					// exist already or be have broad enough access rights to create.
-					zenvato.SetCurrentKey (RegistryRootEnum.CurrentUserRoot, PreferenceGroup.ZenvatoFirst, RegistryOpenMode.OpenKeyRead);
-					return (ClientSyncModeValues)zenvato.GetValue (Preference.ClientSyncMode, 0);
+					zenvato.SetCurrentKey (RegistryRootEnum.CurrentUser, PreferenceGroup.Options, RegistryOpenMode.Read);
+					return (ClientSyncModeValues)zenvato.GetValue (Preference.Option_ClientSyncMode_int, 0);
 				}
 			}
 
@@ -75,9 +75,9 @@ namespace Sage.Zenvato.ClientSync
 				using (MachineUserPreferences zenvato = new MachineUserPreferences ()) {
 					// We need to store this setting in a value that will
 					// exist already or be have broad enough access rights to create.
-					zenvato.SetCurrentKey (RegistryRootEnum.CurrentUserRoot, PreferenceGroup.ZenvatoFirst, RegistryOpenMode.OpenKeyWrite);
+					zenvato.SetCurrentKey (RegistryRootEnum.CurrentUser, PreferenceGroup.Options, RegistryOpenMode.Write);
 
-					zenvato.SetValue (Preference.ClientSyncMode, (int)value);
+					zenvato.SetValue (Preference.Option_ClientSyncMode_int, (int)value);
 				}
 			}
 		}

@@ -11,6 +11,7 @@ using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.InterOp.Managed;
 using Sage.Zenvato.BusinessLogic.Collections;
+using ApplicationLogic = Sage.Zenvato.BusinessLogic.ApplicationLogic;
 using System.Collections.Generic;
 using Sage.Zenvato.Common;
 

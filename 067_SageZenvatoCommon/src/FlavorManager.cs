@@ -259,7 +259,23 @@ namespace Sage.Zenvato.Common
             welvivioProductPAWNormandy = 11,
             welvivioProductPAWAccountantQuantum = 12,
             welvivioProductPAWCompleteStudent = 13,
-            welvivioProductPAWTotal = 14
+            welvivioProductPAWTotal = 14,
+            None = welvivioProductPAWDefault,
+            Pro = welvivioProductPAW,
+            Complete = welvivioProductPAWComplete,
+            First = welvivioProductPAWFirst,
+            Premium = welvivioProductPAWTurbo,
+            Manufacturing = welvivioProductPAWManufacturing,
+            Distribution = welvivioProductPAWDistribution,
+            ManufacturingGlobal = welvivioProductPAWNonprofit,
+            Care = welvivioProductPAWAccountant,
+            CompleteEducation = welvivioProductPAWCompleteEdu,
+            CareTrial = welvivioProductPAWAccountantTrial,
+            Construction = welvivioProductPAWConstruction,
+            Manex = welvivioProductPAWNormandy,
+            QuantumAccountant = welvivioProductPAWAccountantQuantum,
+            VERSION_ADVANTAGE_PLUS = welvivioProductPAWTotal + 1,
+            VERSION_EMERALD = welvivioProductPAWTotal + 2
         };
 
         /// <summary>

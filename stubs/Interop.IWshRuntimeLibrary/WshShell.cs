@@ -1,6 +1,7 @@
 // Stands in for the COM interop of the Windows Script Host object model (wshom.ocx, "IWshRuntimeLibrary"),
 // which is made by tlbimp/COMReference on Windows only. It declares what 109 (ErrorReport) calls: a WshShell
-// that creates a shortcut, and the shortcut's Arguments, TargetPath and Save. The interfaces are called
+// that creates a shortcut, and the shortcut's Arguments, TargetPath and Save; 081 (trial conversion) also sets
+// its Description. The interfaces are called
 // through IDispatch by member name, so only these members are declared; the Guids are the type library's.
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -32,6 +33,7 @@ namespace IWshRuntimeLibrary
     {
         string Arguments { [return: MarshalAs(UnmanagedType.BStr)] get; [param: In, MarshalAs(UnmanagedType.BStr)] set; }
         string TargetPath { [return: MarshalAs(UnmanagedType.BStr)] get; [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        string Description { [return: MarshalAs(UnmanagedType.BStr)] get; [param: In, MarshalAs(UnmanagedType.BStr)] set; }
         void Save();
     }
 }

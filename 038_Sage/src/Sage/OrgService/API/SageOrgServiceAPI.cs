@@ -376,7 +376,7 @@ namespace Sage.OrgService.API
                     foreach (InlineResponse20025 addr in response.Data)
                     {
                         result.Response.Add(new GetBusinessAddressesesResultInfo(
-                            addr.Id, addr.BusinessId, addr.Type, addr.Line1, addr.Line2, addr.City, addr.State, addr.Country, addr.Postcode, addr.Country, addr.CreatedAt, addr.CreatedBy, addr.UpdatedAt, addr.UpdatedBy
+                            addr.Id, addr.BusinessId, addr.Type, addr.Line1, addr.Line2, addr.City, addr.State, addr.County, addr.Postcode, addr.Country, addr.CreatedAt, addr.CreatedBy, addr.UpdatedAt, addr.UpdatedBy
                             ));
                     }
                 }

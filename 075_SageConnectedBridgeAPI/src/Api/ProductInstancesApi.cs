@@ -1,4 +1,4 @@
-// Organisation-service REST client class ProductInstancesApi (generated client code missing from the first commit).
+// Connected-bridge REST client class ProductInstancesApi (generated client code missing from the first commit).
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

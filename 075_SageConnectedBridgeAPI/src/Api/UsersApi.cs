@@ -1,4 +1,4 @@
-// Organisation-service REST client class UsersApi (generated client code missing from the first commit).
+// Connected-bridge REST client class UsersApi (generated client code missing from the first commit).
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

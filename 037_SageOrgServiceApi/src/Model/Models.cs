@@ -1259,7 +1259,7 @@ namespace Sage.OrgService.Model
     [DataContract]
     public partial class V1UpdateAccountUserRequestModel
     {
-        public V1UpdateAccountUserRequestModel(object AccountPermissions = default(object), List<V1accountsAccountIdusersUserIdRolesAdded> RolesAdded = default(List<V1accountsAccountIdusersUserIdRolesAdded>), List<V1accountsAccountIdusersUserIdRolesRemoved> RolesRemoved = default(List<V1accountsAccountIdusersUserIdRolesRemoved>))
+        public V1UpdateAccountUserRequestModel(V1accountsAccountIdusersUserIdAccountPermissions AccountPermissions = default(V1accountsAccountIdusersUserIdAccountPermissions), List<V1accountsAccountIdusersUserIdRolesAdded> RolesAdded = default(List<V1accountsAccountIdusersUserIdRolesAdded>), List<V1accountsAccountIdusersUserIdRolesRemoved> RolesRemoved = default(List<V1accountsAccountIdusersUserIdRolesRemoved>))
         {
             this.AccountPermissions = AccountPermissions;
             this.RolesAdded = RolesAdded;
@@ -1269,7 +1269,7 @@ namespace Sage.OrgService.Model
         public V1UpdateAccountUserRequestModel() { }
 
         [DataMember(Name = "accountPermissions", EmitDefaultValue = false)]
-        public object AccountPermissions { get; set; }
+        public V1accountsAccountIdusersUserIdAccountPermissions AccountPermissions { get; set; }
 
         [DataMember(Name = "rolesAdded", EmitDefaultValue = false)]
         public List<V1accountsAccountIdusersUserIdRolesAdded> RolesAdded { get; set; }
@@ -1282,11 +1282,94 @@ namespace Sage.OrgService.Model
     [DataContract]
     public partial class V1accountsAccountIdusersUserIdRolesAdded
     {
+        public V1accountsAccountIdusersUserIdRolesAdded(Guid? ProductInstanceId = default(Guid?), Guid? BusinessId = default(Guid?), Guid? RoleId = default(Guid?), string RoleName = default(string), Guid? TenantId = default(Guid?), string ProductCode = default(string))
+        {
+            this.ProductInstanceId = ProductInstanceId;
+            this.BusinessId = BusinessId;
+            this.RoleId = RoleId;
+            this.RoleName = RoleName;
+            this.TenantId = TenantId;
+            this.ProductCode = ProductCode;
+        }
+
+        public V1accountsAccountIdusersUserIdRolesAdded() { }
+
+        [DataMember(Name = "productInstanceId", EmitDefaultValue = false)]
+        public Guid? ProductInstanceId { get; set; }
+
+        [DataMember(Name = "businessId", EmitDefaultValue = false)]
+        public Guid? BusinessId { get; set; }
+
+        [DataMember(Name = "roleId", EmitDefaultValue = false)]
+        public Guid? RoleId { get; set; }
+
+        [DataMember(Name = "roleName", EmitDefaultValue = false)]
+        public string RoleName { get; set; }
+
+        [DataMember(Name = "tenantId", EmitDefaultValue = false)]
+        public Guid? TenantId { get; set; }
+
+        [DataMember(Name = "productCode", EmitDefaultValue = false)]
+        public string ProductCode { get; set; }
+
     }
 
     [DataContract]
     public partial class V1accountsAccountIdusersUserIdRolesRemoved
     {
+        public V1accountsAccountIdusersUserIdRolesRemoved(Guid? ProductInstanceId = default(Guid?), Guid? BusinessId = default(Guid?), Guid? RoleId = default(Guid?), string RoleName = default(string), Guid? TenantId = default(Guid?), string ProductCode = default(string))
+        {
+            this.ProductInstanceId = ProductInstanceId;
+            this.BusinessId = BusinessId;
+            this.RoleId = RoleId;
+            this.RoleName = RoleName;
+            this.TenantId = TenantId;
+            this.ProductCode = ProductCode;
+        }
+
+        public V1accountsAccountIdusersUserIdRolesRemoved() { }
+
+        [DataMember(Name = "productInstanceId", EmitDefaultValue = false)]
+        public Guid? ProductInstanceId { get; set; }
+
+        [DataMember(Name = "businessId", EmitDefaultValue = false)]
+        public Guid? BusinessId { get; set; }
+
+        [DataMember(Name = "roleId", EmitDefaultValue = false)]
+        public Guid? RoleId { get; set; }
+
+        [DataMember(Name = "roleName", EmitDefaultValue = false)]
+        public string RoleName { get; set; }
+
+        [DataMember(Name = "tenantId", EmitDefaultValue = false)]
+        public Guid? TenantId { get; set; }
+
+        [DataMember(Name = "productCode", EmitDefaultValue = false)]
+        public string ProductCode { get; set; }
+
+    }
+
+    [DataContract]
+    public partial class V1accountsAccountIdusersUserIdAccountPermissions
+    {
+        public V1accountsAccountIdusersUserIdAccountPermissions(bool? AllowUserManagement = default(bool?), bool? AllowSubscriptionManagement = default(bool?), bool? AllowCloudConnectionManagement = default(bool?))
+        {
+            this.AllowUserManagement = AllowUserManagement;
+            this.AllowSubscriptionManagement = AllowSubscriptionManagement;
+            this.AllowCloudConnectionManagement = AllowCloudConnectionManagement;
+        }
+
+        public V1accountsAccountIdusersUserIdAccountPermissions() { }
+
+        [DataMember(Name = "allowUserManagement", EmitDefaultValue = false)]
+        public bool? AllowUserManagement { get; set; }
+
+        [DataMember(Name = "allowSubscriptionManagement", EmitDefaultValue = false)]
+        public bool? AllowSubscriptionManagement { get; set; }
+
+        [DataMember(Name = "allowCloudConnectionManagement", EmitDefaultValue = false)]
+        public bool? AllowCloudConnectionManagement { get; set; }
+
     }
 
     [DataContract]

@@ -85,6 +85,24 @@ namespace Sage.ConnectedBridge.API.Interfaces
         /// Unknown. There’s been a general failure, but it is not known what the problem 
         /// is so there was no specific status code that could be returned.
         /// </summary>
-        Unknown
+        Unknown,
+
+        // Outcomes that the callers (056's connected-bridge service, 077's banking provisioning) set and
+        // test themselves; the API never returns them.
+
+        /// <summary>The call failed in a way that may succeed when tried again.</summary>
+        Retryable,
+
+        /// <summary>The bridge could not be reached.</summary>
+        NotReachable,
+
+        /// <summary>The call timed out in a way that may succeed when tried again.</summary>
+        RetryableTimeout,
+
+        /// <summary>The call failed before any answer was read.</summary>
+        Errored,
+
+        /// <summary>An exception that nothing handled ended the operation.</summary>
+        UnhandledException
     }
 }

@@ -200,8 +200,32 @@ namespace Sage.OrgService.API.Interfaces
 
     public class UpdateAccountUserInfo : V1UpdateAccountUserRequestModel
     {
-        public UpdateAccountUserInfo(object accountPermissions = null, List<V1accountsAccountIdusersUserIdRolesAdded> rolesAdded = null, List<V1accountsAccountIdusersUserIdRolesRemoved> rolesRemoved = null)
+        public UpdateAccountUserInfo(V1accountsAccountIdusersUserIdAccountPermissions accountPermissions = null, List<V1accountsAccountIdusersUserIdRolesAdded> rolesAdded = null, List<V1accountsAccountIdusersUserIdRolesRemoved> rolesRemoved = null)
             : base(accountPermissions, rolesAdded, rolesRemoved)
+        {
+        }
+    }
+
+    public class AccountPermissionsInfo : V1accountsAccountIdusersUserIdAccountPermissions
+    {
+        public AccountPermissionsInfo(bool? allowUserManagement = null, bool? allowSubscriptionManagement = null, bool? allowCloudConnectionManagement = null)
+            : base(allowUserManagement, allowSubscriptionManagement, allowCloudConnectionManagement)
+        {
+        }
+    }
+
+    public class UserRoleAddedInfo : V1accountsAccountIdusersUserIdRolesAdded
+    {
+        public UserRoleAddedInfo(Guid? productInstanceId = null, Guid? businessId = null, Guid? roleId = null, string roleName = null, Guid? tenantId = null, string productCode = null)
+            : base(productInstanceId, businessId, roleId, roleName, tenantId, productCode)
+        {
+        }
+    }
+
+    public class UserRoleRemovedInfo : V1accountsAccountIdusersUserIdRolesRemoved
+    {
+        public UserRoleRemovedInfo(Guid? productInstanceId = null, Guid? businessId = null, Guid? roleId = null, string roleName = null, Guid? tenantId = null, string productCode = null)
+            : base(productInstanceId, businessId, roleId, roleName, tenantId, productCode)
         {
         }
     }

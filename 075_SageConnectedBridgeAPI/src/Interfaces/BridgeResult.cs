@@ -87,17 +87,8 @@ namespace Sage.ConnectedBridge.API.Interfaces
         /// </summary>
         Unknown,
 
-        // Outcomes that the callers (056's connected-bridge service, 077's banking provisioning) set and
-        // test themselves; the API never returns them.
-
-        /// <summary>The call failed in a way that may succeed when tried again.</summary>
-        Retryable,
-
-        /// <summary>The bridge could not be reached.</summary>
-        NotReachable,
-
-        /// <summary>The call timed out in a way that may succeed when tried again.</summary>
-        RetryableTimeout,
+        // Outcomes that the callers set themselves (056's connected-bridge service, 077's banking
+        // provisioning); the API never returns them.
 
         /// <summary>The call failed before any answer was read.</summary>
         Errored,

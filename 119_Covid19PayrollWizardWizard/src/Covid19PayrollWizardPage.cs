@@ -12,10 +12,6 @@ namespace Covid19PayrollWizard.Wizard
     {
         private readonly Covid19PayrollWizardForm m_frmParent;
 
-        public Covid19PayrollWizardPage()
-        {
-        }
-
         /// <param name="bAutoScroll">true for a page whose content may not fit the page area.</param>
         public Covid19PayrollWizardPage(Covid19PayrollWizardForm frmParent, bool bAutoScroll)
         {

@@ -114,9 +114,8 @@ namespace Sage.Zenvato.ConnectedBridge
                 {
                     switch (m_apiInstance.LastBridgeResult)
                     {
-                        case BridgeResult.Retryable:
-                        case BridgeResult.NotReachable:
-                        case BridgeResult.RetryableTimeout:
+                        case BridgeResult.ServerUnavailable:
+                        case BridgeResult.Timeout:
                             result = true;
                             break;
                     }

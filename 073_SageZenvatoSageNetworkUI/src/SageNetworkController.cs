@@ -626,7 +626,7 @@ namespace Sage.Zenvato.SageNetwork.UI
             ProvisionAccountResult provisionAccountResult = new ProvisionAccountResult();
             // This default is always replaced by the awaited result; an exception from the call
             // propagates to the caller.
-            provisionAccountResult.BridgeResult = BridgeResult.ServiceUnavailable;
+            provisionAccountResult.BridgeResult = BridgeResult.ServerUnavailable;
             provisionAccountResult = await ConnectedBridgeService.Instance.ProvisionSageNetworkAccount(CloudIDAuthModel.LastUserLogin, CloudIDAuthModel.LastUserName);
 
             if (provisionAccountResult.BridgeResult == BridgeResult.Success)

@@ -59,7 +59,7 @@ namespace Sage.Zenvato.UI.CloudOnboarding
             {
                 var result = await ConnectedBridgeService.Instance.ProvisionAccount(CloudIDAuthModel.LastUserLogin, CloudIDAuthModel.LastUserName);
 
-                if (result.BridgeResult == BridgeResult.Ok)
+                if (result.BridgeResult == BridgeResult.Success)
                 {
                     retry = false;
                     // The sync result is not checked, so the wizard still moves on if all three
@@ -166,7 +166,7 @@ namespace Sage.Zenvato.UI.CloudOnboarding
                 while (retry)
                 {
                     response = await ConnectedBridgeService.Instance.UpdateHRProductSubscriptionLicenses();
-                    if (response.BridgeResult == BridgeResult.Ok)
+                    if (response.BridgeResult == BridgeResult.Success)
                     {
                         retry = false;
                     }

@@ -17,6 +17,9 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 
         /// <remarks/>
         DashedUnderline,
+
+        /// <remarks>No hot spot (event arguments not yet filled).</remarks>
+        Invalid,
     }
 
     /// <summary>

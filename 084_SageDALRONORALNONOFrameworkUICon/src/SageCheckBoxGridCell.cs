@@ -1,4 +1,3 @@
-using Sage.DALRONO.RALNONO.Framework.Utility;
 using System;
 using System.Windows.Forms;
 

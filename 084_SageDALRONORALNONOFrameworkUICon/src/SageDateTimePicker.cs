@@ -675,7 +675,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
             SafeDelegate local = m_parserChanged;
             if (local != null)
             {
-                local(this, args);
+                local.Invoke(this, args);
             }
         }
 
@@ -698,7 +698,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
             SafeDelegate local = m_displayFormatProviderChanged;
             if (local != null)
             {
-                local(this, args);
+                local.Invoke(this, args);
             }
         }
 
@@ -721,7 +721,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
             SafeDelegate local = m_editFormatProviderChanged;
             if (local != null)
             {
-                local(this, args);
+                local.Invoke(this, args);
             }
         }
 
@@ -1471,7 +1471,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
             SafeDelegate local = m_CalendarFontChanged;
             if (local != null)
             {
-                local(this, args);
+                local.Invoke(this, args);
             }
         }
 
@@ -1494,7 +1494,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
             SafeDelegate local = m_CalendarForeColorChanged;
             if (local != null)
             {
-                local(this, args);
+                local.Invoke(this, args);
             }
         }
 
@@ -1517,7 +1517,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
             SafeDelegate local = m_CalendarMonthBackgroundChanged;
             if (local != null)
             {
-                local(this, args);
+                local.Invoke(this, args);
             }
         }
 
@@ -1540,7 +1540,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
             SafeDelegate local = m_CalendarTitleBackColorChanged;
             if (local != null)
             {
-                local(this, args);
+                local.Invoke(this, args);
             }
         }
 
@@ -1563,7 +1563,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
             SafeDelegate local = m_CalendarTitleForeColorChanged;
             if (local != null)
             {
-                local(this, args);
+                local.Invoke(this, args);
             }
         }
 
@@ -1586,7 +1586,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
             SafeDelegate local = m_CalendarTrailingForeColorChanged;
             if (local != null)
             {
-                local(this, args);
+                local.Invoke(this, args);
             }
         }
 
@@ -1609,7 +1609,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
             SafeDelegate local = m_minDateChanged;
             if (local != null)
             {
-                local(this, args);
+                local.Invoke(this, args);
             }
         }
 
@@ -1632,7 +1632,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
             SafeDelegate local = m_maxDateChanged;
             if (local != null)
             {
-                local(this, args);
+                local.Invoke(this, args);
             }
         }
 
@@ -1679,7 +1679,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
             SafeDelegate localInternal = m_InternalValueChanged;
             if (localInternal != null)
             {
-                localInternal(this, args);
+                localInternal.Invoke(this, args);
             }
 
             // Repeats the dirty update done for ModifiedChanged, so value changes that do not
@@ -1704,7 +1704,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
             SafeDelegate local = m_SelectionCommitted;
             if (local != null)
             {
-                local(this, args);
+                local.Invoke(this, args);
             }
         }
 
@@ -1727,7 +1727,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
             SafeDelegate local = m_displayDateFormatChanged;
             if (local != null)
             {
-                local(this, args);
+                local.Invoke(this, args);
             }
         }
 
@@ -1750,7 +1750,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
             SafeDelegate local = m_editDateFormatChanged;
             if (local != null)
             {
-                local(this, args);
+                local.Invoke(this, args);
             }
         }
 

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 
 using Sage.DALRONO.RALNONO.Framework.Common;
-using Sage.DALRONO.RALNONO.Framework.Modeling;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using System;
 

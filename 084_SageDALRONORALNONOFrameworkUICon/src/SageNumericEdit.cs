@@ -199,7 +199,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
                         // replaced by the range error.
                         if (e.Cancel && this.YourValidationProblem == null)
                         {
-                            YourValidationProblem = new ValidationProblemRangeViolation<T>(ValidationResult.ERR_CODE_RANGE_VIOLATION, this.Value, this.MinValue, this.MaxValue);
+                            YourValidationProblem = new ValidationProblemRangeViolation<T>(ValidationResult.MaxMinViolation, this.Value, this.MinValue, this.MaxValue);
                         }
                     }
                 }

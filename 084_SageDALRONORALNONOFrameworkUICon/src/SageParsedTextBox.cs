@@ -5,13 +5,10 @@ using System.ComponentModel;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
 using Sage.DALRONO.RALNONO.Framework.Common;
-using Sage.DALRONO.RALNONO.Framework.UI.Automation;
 
 namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 {
-	public interface ISageParsedTextBoxControl<T> : ISageParsedTextBox<T> where T : struct, IComparable<T>
-	{
-	}
+	// ISageParsedTextBoxControl<T>: declared in ISageParsedTextBoxControl.cs.
 
 
 	/// <summary>

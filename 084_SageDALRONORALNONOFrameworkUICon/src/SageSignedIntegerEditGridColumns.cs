@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using Sage.DALRONO.RALNONO.Framework.Common;
-using Sage.DALRONO.RALNONO.Framework.Modeling;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 
 namespace Sage.DALRONO.RALNONO.Framework.UI.Controls

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Sage.DALRONO.RALNONO.Framework.AppConfig;
 using System.Drawing;
 
 namespace Sage.DALRONO.RALNONO.Framework.UI.Controls

@@ -207,23 +207,5 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 
 	#endregion
 
-	#region SageTimeSpanEditStyle
-
-    /// <summary>
-    /// Both limits start as null, which means the range is unbounded on that side.
-    /// </summary>
-    [Serializable]
-    public class SageTimeSpanEditStyle : SageParsedTextBoxStyle<Nullable<TimeSpan>>
-    {
-        /// <summary>
-        /// Gets and sets the minimum TimeSpan value allowed for this control
-        /// </summary>
-        public Nullable<TimeSpan> MinValue = null;
-
-        /// <summary>
-        /// Gets and sets the maximum TimeSpan value allowed for this control
-        /// </summary>
-        public Nullable<TimeSpan> MaxValue = null;
-    }
-    #endregion
+	// SageTimeSpanEditStyle: the full class is in SageTimeSpanEditStyle.cs (this was an older two-field copy).
 }

@@ -1,0 +1,41 @@
+/* Stands in for the Windows user32 calls of 084 (Sage.DALRONO.RALNONO.Framework.UI.Controls), which
+ * Mono on Linux lacks: the controls' windows are Mono's own, not native ones, so there is no native
+ * caret, window style, rectangle or message queue to reach. GetCaretBlinkTime answers the Windows
+ * default (530 ms); the caret, rectangle and style queries find nothing (FALSE / 0, the out values
+ * zeroed), and messages sent or posted to a native window are not delivered (0). Mono reaches this
+ * library through the dllmap in Sage.DALRONO.RALNONO.Framework.UI.Controls.dll.config. */
+#include <stdint.h>
+
+typedef struct { int32_t x, y; } POINT;
+typedef struct { int32_t left, top, right, bottom; } RECT;
+
+int32_t GetCaretBlinkTime(void) { return 530; }
+
+int32_t GetCaretPos(POINT *point)
+{
+    if (point) { point->x = 0; point->y = 0; }
+    return 0;
+}
+
+int32_t HideCaret(void *hwnd) { (void)hwnd; return 0; }
+
+int32_t GetWindowRect(void *hwnd, RECT *rect)
+{
+    (void)hwnd;
+    if (rect) { rect->left = rect->top = rect->right = rect->bottom = 0; }
+    return 0;
+}
+
+int32_t GetWindowLong(void *hwnd, int32_t index) { (void)hwnd; (void)index; return 0; }
+
+intptr_t SendMessage(void *hwnd, int32_t msg, intptr_t wparam, intptr_t lparam)
+{
+    (void)hwnd; (void)msg; (void)wparam; (void)lparam;
+    return 0;
+}
+
+int32_t PostMessage(void *hwnd, int32_t msg, intptr_t wparam, intptr_t lparam)
+{
+    (void)hwnd; (void)msg; (void)wparam; (void)lparam;
+    return 0;
+}

@@ -1,5 +1,4 @@
 using System;
-using Sage.DALRONO.RALNONO.Framework.Common.Factory;
 using Sage.DALRONO.RALNONO.Framework.UI;
 using System.Net;
 using System.Threading.Tasks;

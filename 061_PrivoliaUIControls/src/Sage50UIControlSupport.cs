@@ -15,15 +15,15 @@ namespace Privolia.UI.Controls
     /// company, user, language, strings and currency, so controls can run with no company data
     /// behind them.
     /// </summary>
-    public class Sage50UIControlSupport : Sage.DALRONO.RALNONO.Framework.BusinessLogic.ISage50UIControlSupport
+    public class Sage50UIControlSupport : ISage50UIControlSupport
     {
-        private static Sage.DALRONO.RALNONO.Framework.BusinessLogic.ISage50UIControlSupport m_instance;
+        private static ISage50UIControlSupport m_instance;
 
         /// <summary>
         /// Created lazily on first read and not thread-safe. Assigning a value replaces the default
         /// for every caller, and assigning null makes the next read create a fresh default.
         /// </summary>
-        public static Sage.DALRONO.RALNONO.Framework.BusinessLogic.ISage50UIControlSupport Instance
+        public static ISage50UIControlSupport Instance
         {
             get
             {
@@ -334,12 +334,12 @@ namespace Privolia.UI.Controls
 
         public ICurrencyInfo GetHomeCurrency()
         {
-            return new Sage.DALRONO.RALNONO.Framework.DataTypes.CurrencyInfoNULL();
+            return new CurrencyInfoNULL();
         }
 
         public ICurrencyInfo CreateCurrencyInfo()
         {
-            return new Sage.DALRONO.RALNONO.Framework.DataTypes.CurrencyInfoNULL();
+            return new CurrencyInfoNULL();
         }
 
         public void SaveGridViewInfo(List<GridViewInfo> gridViewInfoList)

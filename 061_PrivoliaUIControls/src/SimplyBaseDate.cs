@@ -539,7 +539,7 @@ namespace Privolia.UI.Controls
 
         public virtual string GetDateString(DateTime? date)
         {
-            return new Sage.DALRONO.RALNONO.Framework.BusinessLogic.DateFormat().FormatDate(date);
+            return new DateFormat().FormatDate(date);
         }
 
         /// <summary>

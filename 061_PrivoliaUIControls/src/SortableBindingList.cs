@@ -10,7 +10,7 @@ namespace Privolia.UI.Controls
     /// Binding list that sorts in place by a property descriptor, so a grid bound to it can sort by
     /// column header clicks.
     /// </summary>
-    public class SortableBindingList<T> : BindingList<T>, Sage.DALRONO.RALNONO.Framework.UI.ISortableList
+    public class SortableBindingList<T> : BindingList<T>, ISortableList
     {
         protected bool m_isSorted = false;
         protected ListSortDirection m_sortDirection;

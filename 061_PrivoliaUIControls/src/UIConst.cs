@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.IO;
-using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Numeric;
-using Sage.DALRONO.RALNONO.Framework.Common.IOC.CommandControlProviders;
 
 namespace Privolia.UI.Controls
 {

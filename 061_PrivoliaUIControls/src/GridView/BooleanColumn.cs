@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Sage.DALRONO.RALNONO.Framework.Common;
-using Sage.DALRONO.RALNONO.Framework.Common.Logging;
-using Sage.DALRONO.RALNONO.Framework.Common.ResourceMan;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using System.Drawing;
 

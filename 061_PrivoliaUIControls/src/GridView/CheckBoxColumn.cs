@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Collections.Generic;
 using System.Reflection;
-using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Images;
 using System.Collections;
 
 namespace Privolia.UI.Controls.GridView

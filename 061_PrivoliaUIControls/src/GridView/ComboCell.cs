@@ -3,7 +3,6 @@ using System.Collections;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
-using Privolia.PL.CodeLib;
 
 namespace Privolia.UI.Controls.GridView
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Privolia.PL.CodeLib;
 using Privolia.UI.Controls;
 using System.ComponentModel;
 

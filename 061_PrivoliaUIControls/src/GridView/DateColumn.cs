@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Privolia.UI.Controls;
-using Privolia.PL.CodeLib.Exceptions;
 
 namespace Privolia.UI.Controls.GridView
 {

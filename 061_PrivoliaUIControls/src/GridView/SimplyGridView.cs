@@ -2612,7 +2612,7 @@ protected override void OnMouseDown(MouseEventArgs e)
                     CheckBoxColumn cbColumn = Columns[hitTestInfo.ColumnIndex] as CheckBoxColumn;
                     if (cbColumn != null && cbColumn.HeaderType == CheckBoxColumnInfo.CBHeaderType.CheckBox)
                         return;
-                    boolHeaderColumn.BooleanColumnHeaderInfo.ClickColumnHeader();
+                    boolHeaderColumn.BooleanColumnHeaderInfo.ClickColumnHeader(null);
                     return;
                 }
 

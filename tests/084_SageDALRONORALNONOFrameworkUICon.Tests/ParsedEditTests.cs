@@ -94,6 +94,26 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls.Tests
             }
         }
 
+        [Fact]
+        public void DateTimePickerTakesTypedDatesAndKeepsTheFocusOnABadOne()
+        {
+            var picker = new SageDateTimePicker();
+            using (var form = new EditForm(picker))
+            {
+                picker.Focus(); Application.DoEvents();
+                picker.Text = "3/15/2024";
+                form.Other.Focus(); Application.DoEvents();
+                Assert.Equal(new DateTime(2024, 3, 15), picker.NullableValue);
+                Assert.Equal("Friday, March 15, 2024", picker.Text);
+
+                picker.Focus(); Application.DoEvents();
+                picker.Text = "nonsense";
+                form.Other.Focus(); Application.DoEvents();
+                Assert.True(picker.ContainsFocus);
+                Assert.Equal(new DateTime(2024, 3, 15), picker.NullableValue);
+            }
+        }
+
         public sealed class Account
         {
             public Account(string code, string name) { Code = code; Name = name; }

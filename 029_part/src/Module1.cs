@@ -75,765 +75,634 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe extern static void* EncodePointer(void* _Ptr);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void ReleaseNativeString(sbyte* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void __std_exception_destroy(__std_exception_data* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void __std_exception_copy(__std_exception_data* p0, __std_exception_data* p1);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int __CxxQueryExceptionSize();
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int __CxxDetectRethrow(void* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ep* CopyException(eo* p0, ep* p1, int p2);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroyBridgeInterface(CPAWPostingBridgeInterface* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void _invalid_parameter_noinfo_noreturn();
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* @new(uint p0);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool ExceptionsEqual(eo* p0, eo* p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DeleteCriticalSection(_RTL_CRITICAL_SECTION* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void InitializeCriticalSection(_RTL_CRITICAL_SECTION* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DeleteArray(void* p0, uint p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroyPawRecentFileList(CPawRecentFileList* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroyRecentFileList(CRecentFileList* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* NewArray(uint p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void delete(void* p0, uint p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DeleteArray(void* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern void* memmove(void* p0, void* p1, uint p2);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern gk* ConstructString(gk* p0, gk* p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroyString(gk* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern gk* InitString(gk* p0, gk* p1);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroyLineItemRecord(LineItemRecord* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroyJournalRecord(CJournalRecord* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* _RealDeAllocate(void* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern CJournalRecord* ConstructJournalRecord(CJournalRecord* p0, JournalTypes p1, JournalTypesEx p2);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* _RealAllocate(uint p0);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ushort GetErrorCode(BtrvFile* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern byte GetFileEqual(BtrvFile* p0, ushort p1, uint p2, void* p3, short p4);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern byte ReCostItem(BtrvFile* p0, BtrvFile* p1, BtrvFile* p2, BtrvFile* p3, LineItemRecord* p4, DatesType p5, PostAccountHandler* p6);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern byte InsertBlankDailyRec(BtrvFile* p0, LineItemRecord* p1, uint p2, DatesType p3);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	internal unsafe static extern byte AdjustAvgCostForDay(BtrvFile* p0, LineItemRecord* p1, DatesType p2, PostAccountHandler* p3);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	internal unsafe static extern byte UpdateInvTagRecsFromJournal(BtrvFile* p0, CJournalRecord* p1, int p2, int p3, int p4, short p5, PostAccountHandler* p6, byte p7);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int GetFileEqual(JrnlDBFilesType* p0, ushort p1, CJournalRecord* p2, short p3);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern byte UnCostItem(BtrvFile* p0, BtrvFile* p1, TypesOfCost p2, int p3, DatesType p4);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void CloseJrnlFile(JrnlDBFilesType* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern byte RealCloseFile(BtrvFile** p0, sbyte* p1, int p2);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int OpenJournalFile(JrnlDBFilesType* p0, ushort p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal unsafe static extern int OpenRecptTagFile(BtrvFile** p0, ushort p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal unsafe static extern int OpenInvTagFile(BtrvFile** p0, BtrvFile** p1, ushort p2);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int OpenItemFile(BtrvFile** p0, ushort p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern LineItemRecord* ConstructLineItemRecord(LineItemRecord* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void DestroyTaxCompanyEntry(CTaxCompanyFile.structTaxCompanyEntry* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern CTaxCompanyFile.structTaxCompanyEntry* CopyTaxCompanyEntry(CTaxCompanyFile.structTaxCompanyEntry* p0, CTaxCompanyFile.structTaxCompanyEntry* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal static extern ulong ReadNativeCounter();
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void AssignGUID(_GUID* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern DBEngineTypes GetDefaultDatabaseEngineType();
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal unsafe static extern Engine* GetDatabaseEngine(DBEngineTypes p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern CNotificationManager* GetNotificationManager(Engine* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern CTaxCompanyFile.structTaxCompanyEntry* ConstructTaxCompanyEntry(CTaxCompanyFile.structTaxCompanyEntry* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal unsafe static extern sbyte* sstrcpy(sbyte* p0, sbyte* p1, int p2);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void ClearCustomerRecord(CustomerRecord* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern gk* ConstructString(gk* p0, char* p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal unsafe static extern IAtlStringMgr* AfxGetStringManager();
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern hx* ConstructStringWithManager(hx* p0, IAtlStringMgr* p1);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern byte EndTrx();
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern byte BeginTrx(sbyte* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal static extern byte AbortTrx();
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool CommitTransaction(Transaction* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void DestroyTransaction(Transaction* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern Transaction* ConstructTransaction(Transaction* p0, Engine* p1);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern byte GetGeneralDataPtr(BtrvFile* p0, GeneralDataType** p1, ModuleType p2, ushort p3, [MarshalAs(UnmanagedType.U1)] bool p4);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern sbyte* GetStringBuffer(hx* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void DestroyManagedString(hx* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	internal unsafe static extern void vInvAlarm(LineItemRecord* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal unsafe static extern byte GetLineItemRecByRecordNumber(int p0, LineItemRecord* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	internal unsafe static extern void vVendAlarm(VendorRecord* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void ClearVendorRecord(VendorRecord* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal unsafe static extern BtrvFile* GetVendorFile();
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroyVendorRecord(VendorRecord* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern VendorRecord* ConstructVendorRecord(VendorRecord* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	internal unsafe static extern void vCustAlarm(CustomerRecord* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void DestroyCustomerRecord(CustomerRecord* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal unsafe static extern BtrvFile* GetCustomerFile();
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern CustomerRecord* ConstructCustomerRecord(CustomerRecord* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern byte WrtGeneralDataPtrNoClose(BtrvFile* p0, GeneralDataType* p1, byte p2);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern GLdataType* GetGLData(GeneralDataType* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern byte GetGeneralDataPtrNoOpen(BtrvFile* p0, GeneralDataType** p1, ModuleType p2, ushort p3);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal unsafe static extern byte RealOpenBFileOwner(BtrvFile** p0, sbyte* p1, ushort p2, ushort p3, sbyte* p4, sbyte* p5, int p6);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	internal unsafe static extern short PostAccount(PostAccountHandler* p0, BtrvFile* p1, byte* p2, byte p3);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal unsafe static extern int OpenChartFile(BtrvFile** p0, ushort p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	internal unsafe static extern void AddAccountAmount(PostAccountHandler* p0, int p1, int p2, eo* p3, [MarshalAs(UnmanagedType.U1)] bool p4);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	internal unsafe static extern PostAccountHandler* ConstructPostAccountHandler(PostAccountHandler* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern eo* ConstructAmountFromDecimal(eo* p0, tagDEC* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool IsZeroAmount(eo* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int CompareStrNoCase(sbyte* p0, sbyte* p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal unsafe static extern int MyLoadString(uint p0, CFixedStringParamRef* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void ReleaseThreadData(ThreadData* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal unsafe static extern int GetNewOwner(CFixedStringParamRef* p0, sbyte* p1);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern byte SetFullDir(CPathNameString* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern HINSTANCE__* LoadLibraryA(sbyte* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroyThreadData(ThreadData* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ThreadData* ConstructThreadData(ThreadData* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void* TlsGetValue(uint p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern byte PostAllJournals(HWND__* p0, byte p1, byte p2, byte p3);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int FreeLibrary(HINSTANCE__* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern byte ReadOptions();
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern gk* ConstructString(gk* p0, sbyte* p1);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern AFX_MODULE_STATE* AfxGetModuleState();
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal static extern uint SSCE_SetOption(short p0, uint p1, uint p2);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal static extern short SSCE_GetSid();
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal static extern short SSCE_SetKey(uint p0);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern short SSCE_SetRegTreeName(sbyte* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int InitializeCriticalSectionEx(_RTL_CRITICAL_SECTION* p0, uint p1, uint p2);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern CAtlComModule* ConstructAtlComModule(CAtlComModule* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void TermAtlComModule(CAtlComModule* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroyAtlComModule(CAtlComModule* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern _Cvtvec* GetCvtvec(_Locinfo* p0, _Cvtvec* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern sbyte* GetLocaleDays(_Locinfo* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* GetLocaleMonths(_Locinfo* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern ushort* GetLocaleWideDays(_Locinfo* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern ushort* GetLocaleWideMonths(_Locinfo* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern gk* InitString(gk* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal unsafe static extern void VariantInit(tagVARIANT* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* GetProcessHeap();
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void free(void* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* LocalFree(void* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int HeapDestroy(void* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void SysFreeString(char* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void* HeapAlloc(void* p0, uint p1, uint p2);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void RaiseException(uint p0, uint p1, uint p2, uint* p3);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern void AfxThrowMemoryException();
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal unsafe static extern void* HeapReAlloc(void* p0, uint p1, void* p2, uint p3);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint SysStringByteLen(char* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal static extern void AfxThrowOleException(int p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal unsafe static extern char* SysAllocStringByteLen(sbyte* p0, uint p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal static extern uint GetLastError();
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void __ExceptionPtrDestroy(void* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int VariantCopy(tagVARIANT* p0, tagVARIANT* p1);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern uint HeapSize(void* p0, uint p1, void* p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern void ThrowBadAlloc();
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern void __ExceptionPtrCopy(void* p0, void* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	internal static extern void _com_issue_error(int p0);
 
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int UnregisterClassA(sbyte* p0, HINSTANCE__* p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal unsafe static extern void* CoTaskMemAlloc(uint p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal unsafe static extern int HeapFree(void* p0, uint p1, void* p2);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void* calloc(uint p0, uint p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int _Mbrtowc(char* p0, sbyte* p1, uint p2, _Mbstatet* p3, _Cvtvec* p4);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void DeleteException(CException* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	internal unsafe static extern void* _getFiberPtrId();
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern void _cexit();
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal static extern void Sleep(uint p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern void abort();
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void __security_init_cookie();
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void** __current_exception_context();
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern void terminate();
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern void** __current_exception();
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _Init_thread_wait(uint p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _Init_thread_notify();
 
 	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	internal static extern void _Init_thread_unlock();
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport(NativeImage)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _Init_thread_lock();
 
@@ -881,12 +750,12 @@ internal partial class Module1
 	internal unsafe static void RegisterCallbackInfo(DBCallbackInfo* self, CNotificationManager* NotifyMan)
 	{
 		// Registers with the id in word 0 and the low 16 bits of word 1.
-		ctj(NotifyMan, *(int*)self, (ushort)((int*)self)[1]);
+		RegisterNotification(NotifyMan, *(int*)self, (ushort)((int*)self)[1]);
 	}
 
 	internal unsafe static void UnregisterCallbackInfo(DBCallbackInfo* self, CNotificationManager* NotifyMan)
 	{
-		cti(NotifyMan, *(int*)self);
+		UnregisterNotification(NotifyMan, *(int*)self);
 	}
 
 	internal unsafe static DBCallbackInfo* CopyCallbackInfo(DBCallbackInfo* self, DBCallbackInfo* other)
@@ -903,7 +772,7 @@ internal partial class Module1
 	internal unsafe static DBCallbackInfoList* ConstructCallbackInfoList(DBCallbackInfoList* self)
 	{
 		*(int*)self = 1;
-		bqh((fg*)((int*)self + 1));
+		ConstructDeque((fg*)((int*)self + 1));
 		return self;
 	}
 
@@ -915,68 +784,68 @@ internal partial class Module1
 
 	internal unsafe static void DestroyCallbackInfoList(DBCallbackInfoList* self)
 	{
-		bqg((fg*)((int*)self + 1));
+		DestroyDeque((fg*)((int*)self + 1));
 	}
 
 	[SpecialName]
 	internal unsafe static DBCallbackInfoList* ConstructCallbackInfoList(DBCallbackInfoList* self, DBCallbackInfoList* other)
 	{
 		*(int*)self = *(int*)other;
-		bqh((fg*)((int*)self + 1), (fg*)((int*)other + 1));
+		ConstructDeque((fg*)((int*)self + 1), (fg*)((int*)other + 1));
 		return self;
 	}
 
 	internal unsafe static DBCallbackInfoList* MoveCallbackInfoList(DBCallbackInfoList* self, DBCallbackInfoList* other)
 	{
 		*(int*)self = *(int*)other;
-		cwq((fg*)((int*)self + 1), (fg*)((int*)other + 1));
+		MoveConstructDeque((fg*)((int*)self + 1), (fg*)((int*)other + 1));
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsCallbackEnabled()
 	{
-		bool result = atw;
+		bool result = callbacksEnabled;
 		return result;
 	}
 
 	internal unsafe static DBCallback* ConstructDBCallback(DBCallback* self)
 	{
 		*(int*)self = 1;
-		bqh((fg*)((int*)self + 1));
+		ConstructDeque((fg*)((int*)self + 1));
 		return self;
 	}
 
 	internal unsafe static void DestroyDBCallback(DBCallback* self)
 	{
-		bqg((fg*)((int*)self + 1));
+		DestroyDeque((fg*)((int*)self + 1));
 	}
 
 	[SpecialName]
 	internal unsafe static DBCallback* ConstructDBCallback(DBCallback* self, DBCallback* other)
 	{
 		*(int*)self = *(int*)other;
-		bqh((fg*)((int*)self + 1), (fg*)((int*)other + 1));
+		ConstructDeque((fg*)((int*)self + 1), (fg*)((int*)other + 1));
 		return self;
 	}
 
 	internal unsafe static DBCallback* MoveDBCallback(DBCallback* self, DBCallback* other)
 	{
 		*(int*)self = *(int*)other;
-		cwq((fg*)((int*)self + 1), (fg*)((int*)other + 1));
+		MoveConstructDeque((fg*)((int*)self + 1), (fg*)((int*)other + 1));
 		return self;
 	}
 
 	internal unsafe static DBCallback* AssignDBCallback(DBCallback* self, DBCallback* other)
 	{
-		bpe((DBCallbackInfoList*)self, (DBCallbackInfoList*)other);
+		AssignCallbackInfoList((DBCallbackInfoList*)self, (DBCallbackInfoList*)other);
 		DBCallback* result = self;
 		return result;
 	}
 
 	internal unsafe static DBCallback* MoveAssignDBCallback(DBCallback* self, DBCallback* other)
 	{
-		cwl((DBCallbackInfoList*)self, (DBCallbackInfoList*)other);
+		MoveAssignCallbackInfoList((DBCallbackInfoList*)self, (DBCallbackInfoList*)other);
 		DBCallback* result = self;
 		return result;
 	}
@@ -1137,8 +1006,8 @@ internal partial class Module1
 
 	internal unsafe static void MoveAssignEqual(fg* self, fg* _Right, _Equal_allocators tag)
 	{
-		bqo(self);
-		bqs(self, _Right);
+		TidyDeque(self);
+		TakeDequeContents(self, _Right);
 	}
 
 	internal unsafe static fo* CopyAllocator(fo* self, fo* _Al)
@@ -1160,10 +1029,10 @@ internal partial class Module1
 		void* ptr2;
 		_Container_proxy* ptr;
 		// 536870911 is the largest count whose 8-byte size still fits in 32 bits. Anything larger
-		// goes to buy() before the multiplication can wrap.
+		// goes to ThrowBadArrayNewLength() before the multiplication can wrap.
 		if (_Count > 536870911u)
 		{
-			buy();
+			ThrowBadArrayNewLength();
 		}
 		num2 = _Count * 8u;
 		if (num2 >= 4096u)
@@ -1324,7 +1193,7 @@ internal partial class Module1
 
 	internal unsafe static void PushBack(fg* self, DBCallbackInfo* value)
 	{
-		bsz(self, value);
+		PushBackCallbackInfo(self, value);
 	}
 
 	internal unsafe static fs* ConstructPairDefault(fs* self, _Zero_then_variadic_args_t tag)
@@ -1391,7 +1260,7 @@ internal partial class Module1
 		uint result;
 		if (_Count > 536870911u)
 		{
-			buy();
+			ThrowBadArrayNewLength();
 		}
 		result = _Count * 8u;
 		return result;
@@ -1422,7 +1291,7 @@ internal partial class Module1
 
 	internal unsafe static DBCallbackInfo* DereferenceIterator(fy* self)
 	{
-		DBCallbackInfo* result = bsp((em*)self);
+		DBCallbackInfo* result = DereferenceConstIterator((em*)self);
 		return result;
 	}
 
@@ -1430,7 +1299,7 @@ internal partial class Module1
 	{
 		if (*(int*)self != 0)
 		{
-			bqo(*(fg**)self);
+			TidyDeque(*(fg**)self);
 		}
 	}
 
@@ -1489,7 +1358,7 @@ internal partial class Module1
 	{
 		while (0u < _Count)
 		{
-			bre(self);
+			PopBackCallbackInfo(self);
 			_Count--;
 		}
 	}
@@ -1595,7 +1464,7 @@ internal partial class Module1
 		DBCallbackInfo* result;
 		if (_Count > 536870911u)
 		{
-			buy();
+			ThrowBadArrayNewLength();
 		}
 		num2 = _Count * 8u;
 		if (num2 >= 4096u)
@@ -1623,7 +1492,7 @@ internal partial class Module1
 		// fits in 32 bits.
 		if (_Count > 1073741823u)
 		{
-			buy();
+			ThrowBadArrayNewLength();
 		}
 		num2 = _Count * 4u;
 		if (num2 >= 4096u)
@@ -1678,7 +1547,7 @@ internal partial class Module1
 
 	internal unsafe static DBCallbackInfo** GetRangeEnd(DBCallbackInfo** _UFirst, uint _Count)
 	{
-		DBCallbackInfo** result = btx(_UFirst, (DBCallbackInfo**)((byte*)_UFirst + (int)(_Count * 4)));
+		DBCallbackInfo** result = GetUnwrappedRange(_UFirst, (DBCallbackInfo**)((byte*)_UFirst + (int)(_Count * 4)));
 		return result;
 	}
 
@@ -1794,7 +1663,7 @@ internal partial class Module1
 		uint result;
 		if (_Count > 1073741823u)
 		{
-			buy();
+			ThrowBadArrayNewLength();
 		}
 		result = _Count * 4u;
 		return result;
@@ -1851,7 +1720,7 @@ internal partial class Module1
 		// If adding 35 overflows (wraps), the request is rejected before any allocation happens.
 		if (num2 <= _Bytes)
 		{
-			buy();
+			ThrowBadArrayNewLength();
 		}
 		raw = @new(num2);
 		if (raw == null)
@@ -2217,23 +2086,23 @@ internal partial class Module1
 
 	internal unsafe static void DecrementAndEnable(DBCallback* self)
 	{
-		bwq((DBCallbackInfoList*)self);
+		DecrementCallbackNesting((DBCallbackInfoList*)self);
 		SetCallbacksOn(self);
 	}
 
 	internal unsafe static void IncrementNesting(DBCallback* self)
 	{
-		bws((DBCallbackInfoList*)self);
+		IncrementCallbackNesting((DBCallbackInfoList*)self);
 	}
 
 	internal unsafe static void SetCallbacksOn(DBCallback* self)
 	{
-		atw = true;
+		callbacksEnabled = true;
 	}
 
 	internal unsafe static void SetCallbacksOff(DBCallback* self)
 	{
-		atw = false;
+		callbacksEnabled = false;
 	}
 
 	/// <summary>
@@ -2242,10 +2111,10 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void Refresh(DBCallback* self)
 	{
-		bxb(self);
+		UnregisterAllCallbacks(self);
 		DecrementAndEnable(self);
-		bxa(self);
-		bxc(self);
+		RegisterAllCallbacks(self);
+		NotifyAllCallbacks(self);
 	}
 
 	/// <summary>
@@ -2258,7 +2127,7 @@ internal partial class Module1
 		uint num2 = (uint)(*(int*)self);
 		for (num = 0; num < (int)num2; num++)
 		{
-			bwq((DBCallbackInfoList*)self);
+			DecrementCallbackNesting((DBCallbackInfoList*)self);
 		}
 		SetCallbacksOff(self);
 		uint result = num2;
@@ -2269,7 +2138,7 @@ internal partial class Module1
 	{
 		for (int i = 0; i < (int)nestingCount; i++)
 		{
-			bws((DBCallbackInfoList*)self);
+			IncrementCallbackNesting((DBCallbackInfoList*)self);
 		}
 	}
 
@@ -2307,7 +2176,7 @@ internal partial class Module1
 
 	internal unsafe static DBCallbackInfo* DereferenceDequeIterator(ig* self)
 	{
-		DBCallbackInfo* result = bxq(self);
+		DBCallbackInfo* result = DereferenceDequeValue(self);
 		return result;
 	}
 
@@ -2354,7 +2223,7 @@ internal partial class Module1
 
 	internal unsafe static void EmplaceBack(fg* self, DBCallbackInfo* _Val)
 	{
-		ccm(self, _Val);
+		EmplaceBackCallbackInfo(self, _Val);
 	}
 
 	/// <summary>
@@ -2610,7 +2479,7 @@ internal partial class Module1
 	internal unsafe static void DestroyPeachMin(CPeachMin* self)
 	{
 		DBCallback* ptr = (DBCallback*)((int*)self + 1);
-		bqg((fg*)((int*)ptr + 1));
+		DestroyDeque((fg*)((int*)ptr + 1));
 	}
 
 	[SpecialName]
@@ -2621,7 +2490,7 @@ internal partial class Module1
 		DBCallback* ptr2 = (DBCallback*)((int*)other + 1);
 		ptr = (DBCallback*)((int*)self + 1);
 		*(int*)ptr = *(int*)ptr2;
-		bqh((fg*)((int*)ptr + 1), (fg*)((int*)ptr2 + 1));
+		ConstructDeque((fg*)((int*)ptr + 1), (fg*)((int*)ptr2 + 1));
 		return self;
 	}
 
@@ -2632,7 +2501,7 @@ internal partial class Module1
 		DBCallback* ptr2 = (DBCallback*)((int*)other + 1);
 		ptr = (DBCallback*)((int*)self + 1);
 		*(int*)ptr = *(int*)ptr2;
-		cwq((fg*)((int*)ptr + 1), (fg*)((int*)ptr2 + 1));
+		MoveConstructDeque((fg*)((int*)ptr + 1), (fg*)((int*)ptr2 + 1));
 		return self;
 	}
 
@@ -2641,7 +2510,7 @@ internal partial class Module1
 		*(int*)self = *(int*)other;
 		CPeachMin* result;
 		DBCallback* ptr = (DBCallback*)((int*)self + 1);
-		bpe((DBCallbackInfoList*)ptr, (DBCallbackInfoList*)((int*)other + 1));
+		AssignCallbackInfoList((DBCallbackInfoList*)ptr, (DBCallbackInfoList*)((int*)other + 1));
 		result = self;
 		return result;
 	}
@@ -2651,7 +2520,7 @@ internal partial class Module1
 		*(int*)self = *(int*)other;
 		CPeachMin* result;
 		DBCallback* ptr = (DBCallback*)((int*)self + 1);
-		cwl((DBCallbackInfoList*)ptr, (DBCallbackInfoList*)((int*)other + 1));
+		MoveAssignCallbackInfoList((DBCallbackInfoList*)ptr, (DBCallbackInfoList*)((int*)other + 1));
 		result = self;
 		return result;
 	}
@@ -2893,7 +2762,7 @@ internal partial class Module1
 
 	internal unsafe static eo* ConstructAmount(eo* self)
 	{
-		ceq(self);
+		InitAmount(self);
 		return self;
 	}
 
@@ -2998,7 +2867,7 @@ internal partial class Module1
 
 	internal unsafe static CPeachMin* GetPeachMin()
 	{
-		CPeachMin* result = bdl;
+		CPeachMin* result = thePeachMin;
 		return result;
 	}
 
@@ -3008,17 +2877,17 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void ReleasePeachMin()
 	{
-		if (bdl != null)
+		if (thePeachMin != null)
 		{
-			ShutdownPeachMin(bdl);
-			CPeachMin* ptr = bdl;
+			ShutdownPeachMin(thePeachMin);
+			CPeachMin* ptr = thePeachMin;
 			if (ptr != null)
 			{
 				DBCallback* ptr2 = (DBCallback*)((int*)ptr + 1);
-				bqg((fg*)((int*)ptr2 + 1));
+				DestroyDeque((fg*)((int*)ptr2 + 1));
 				delete(ptr, 28u);
 			}
-			bdl = null;
+			thePeachMin = null;
 		}
 	}
 
@@ -3026,7 +2895,7 @@ internal partial class Module1
 	{
 		void* result;
 		DBCallback* ptr = (DBCallback*)((int*)self + 1);
-		bqg((fg*)((int*)ptr + 1));
+		DestroyDeque((fg*)((int*)ptr + 1));
 		if ((flags & 1u) != 0u)
 		{
 			delete(self, 28u);
@@ -3561,7 +3430,7 @@ internal partial class Module1
 
 	internal unsafe static void RegisterAtExit()
 	{
-		_atexit_m(&cjj);
+		_atexit_m(&ReleaseManagedClassFactories);
 	}
 
 	/// <summary>
@@ -3641,7 +3510,7 @@ internal partial class Module1
 
 	internal unsafe static CAtlStringMgrStaticInitializer* ConstructStringMgrInitializer(CAtlStringMgrStaticInitializer* self)
 	{
-		cjr();
+		GetStaticStringManager();
 		return self;
 	}
 
@@ -3653,7 +3522,7 @@ internal partial class Module1
 
 	internal unsafe static void InitStringManager()
 	{
-		cjr();
+		GetStaticStringManager();
 	}
 
 	internal unsafe static void DestroyExceptionPtr(exception_ptr* self)
@@ -3745,21 +3614,21 @@ internal partial class Module1
 	[SpecialName]
 	internal unsafe static CDBPropSet* CopyPropSet(CDBPropSet* self, CDBPropSet* propset)
 	{
-		clu(self, propset);
+		InternalCopyPropSet(self, propset);
 		return self;
 	}
 
 	[SpecialName]
 	internal unsafe static CDBPropIDSet* CopyPropIdSet(CDBPropIDSet* self, CDBPropIDSet* propidset)
 	{
-		clw(self, propidset);
+		InternalCopyPropIdSet(self, propidset);
 		return self;
 	}
 
 	internal unsafe static CDataConnection* CopyDataConnection(CDataConnection* self, CDataConnection* ds)
 	{
-		cmn((pp*)((int*)self + 1), (pp*)((int*)ds + 1));
-		cmj((pk*)self, (pk*)ds);
+		CopySourcePtr((pp*)((int*)self + 1), (pp*)((int*)ds + 1));
+		CopySessionPtr((pk*)self, (pk*)ds);
 		CDataConnection* result = self;
 		return result;
 	}
@@ -4039,7 +3908,7 @@ internal partial class Module1
 		// 2147483647 is the largest count of 2-byte chars whose byte size fits in 32 bits.
 		if (_Count > 2147483647u)
 		{
-			buy();
+			ThrowBadArrayNewLength();
 		}
 		num2 = _Count * 2u;
 		if (num2 >= 4096u)
@@ -4346,7 +4215,7 @@ internal partial class Module1
 		uint result;
 		if (_Count > 2147483647u)
 		{
-			buy();
+			ThrowBadArrayNewLength();
 		}
 		result = _Count * 2u;
 		return result;
@@ -4486,7 +4355,7 @@ internal partial class Module1
 	internal static bool ShouldRunNativeInit()
 	{
 		int value;
-		if ((cri() && !bno) || (crj() && (!bnv && __scrt_current_native_startup_state == __scrt_native_startup_state.__scrt_uninitialized)))
+		if ((HasPerProcess() && !defaultDomainInitializedPerProcess) || (HasNative() && (!defaultDomainInitializedNative && __scrt_current_native_startup_state == __scrt_native_startup_state.__scrt_uninitialized)))
 		{
 			value = 1;
 		}
@@ -4500,7 +4369,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool GetDefaultDomainFlag()
 	{
-		return bnm;
+		return defaultDomainEntered;
 	}
 
 	internal static void ResetInitialized()
@@ -4542,7 +4411,7 @@ internal partial class Module1
 	internal unsafe static void InitializeDefaultAppDomain(LanguageSupport* self)
 	{
 		SetHandleString((alo*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		crm();
+		InitializeDefaultDomain();
 	}
 
 	[SecurityCritical]
@@ -4563,14 +4432,14 @@ internal partial class Module1
 	internal unsafe static int ExitCallback(void* cookie)
 	{
 		_exit_callback();
-		bno = false;
-		if (bns)
+		defaultDomainInitializedPerProcess = false;
+		if (defaultDomainInitializedNativeFromCctor)
 		{
 			_cexit();
 			__scrt_current_native_startup_state = __scrt_native_startup_state.__scrt_uninitialized;
-			bns = false;
+			defaultDomainInitializedNativeFromCctor = false;
 		}
-		bnv = false;
+		defaultDomainInitializedNative = false;
 		return 0;
 	}
 
@@ -4583,11 +4452,11 @@ internal partial class Module1
 		// runs only for the last module instance, when the counter drops to zero.
 		if (isInitialized != 0 && Interlocked.Exchange(ref uninitializeStarted, 1) == 0)
 		{
-			bool flag = Interlocked.Decrement(ref bnp) == 0;
+			bool flag = Interlocked.Decrement(ref defaultDomainCount) == 0;
 			RunAppExitCallbacks();
 			if (flag)
 			{
-				csd();
+				UninitializeDefaultDomain();
 			}
 		}
 	}
@@ -4599,11 +4468,11 @@ internal partial class Module1
 	{
 		try
 		{
-			bool flag = Interlocked.Decrement(ref bnp) == 0;
+			bool flag = Interlocked.Decrement(ref defaultDomainCount) == 0;
 			RunAppExitCallbacks();
 			if (flag)
 			{
-				csd();
+				UninitializeDefaultDomain();
 			}
 		}
 		catch (Exception value)
@@ -4649,10 +4518,10 @@ internal partial class Module1
 			}
 			finally
 			{
-				Interlocked.Increment(ref bnp);
+				Interlocked.Increment(ref defaultDomainCount);
 				flag = true;
 			}
-			csa(self);
+			InitializeLanguageSupport(self);
 		}
 		catch (Exception innerException)
 		{
@@ -4761,7 +4630,7 @@ internal partial class Module1
 	internal unsafe static void SetLockObject(object value)
 	{
 		lockHandle = null;
-		csq(value);
+		SetLockHandleTarget(value);
 	}
 
 	[SecurityCritical]
@@ -4770,7 +4639,7 @@ internal partial class Module1
 	internal unsafe static bool IsLockInitialized()
 	{
 		int value;
-		if (csr() == null)
+		if (GetLockObject() == null)
 		{
 			value = 0;
 		}
@@ -4802,7 +4671,7 @@ internal partial class Module1
 		lockRefCount--;
 		if (lockRefCount == 0)
 		{
-			css();
+			FreeLockHandle();
 		}
 	}
 
@@ -4810,14 +4679,14 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static void EnterLock()
 	{
-		Monitor.Enter(csr());
+		Monitor.Enter(GetLockObject());
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	internal static void ExitLock()
 	{
-		Monitor.Exit(csr());
+		Monitor.Exit(GetLockObject());
 	}
 
 	/// <summary>
@@ -4980,9 +4849,9 @@ internal partial class Module1
 			// Allocates 128 bytes, which holds 32 slots of 4 bytes each. This matches the list
 			// size of 32 set below. Head and tail start equal, which means the list is empty.
 			IntPtr intPtr = Marshal.AllocHGlobal(128);
-			bof = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
-			boj = bof;
-			bog = 32u;
+			__onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size = 32u;
 			result = 1;
 		}
 		return result;

@@ -108,15 +108,15 @@ internal partial class Module1
 	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall)]
 	internal unsafe static extern void IncrementCallbackNesting(DBCallbackInfoList* self);
 
-	/// <summary>The steps of DBCallback.Refresh around re-enabling: unregister, re-register, notify.</summary>
+	/// <summary>The native steps of DBCallback.Refresh before and after the nesting drops and callbacks are re-enabled.</summary>
 	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall)]
-	internal unsafe static extern void UnregisterAllCallbacks(DBCallback* self);
+	internal unsafe static extern void BeginRefresh(DBCallback* self);
 
 	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall)]
-	internal unsafe static extern void RegisterAllCallbacks(DBCallback* self);
+	internal unsafe static extern void ApplyRefresh(DBCallback* self);
 
 	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall)]
-	internal unsafe static extern void NotifyAllCallbacks(DBCallback* self);
+	internal unsafe static extern void EndRefresh(DBCallback* self);
 
 	/// <summary>CNotificationManager: register a callback for a file id and key, and unregister it.</summary>
 	[DllImport(NativeImage, CallingConvention = CallingConvention.ThisCall)]
@@ -133,9 +133,9 @@ internal partial class Module1
 	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl)]
 	internal static extern void ThrowBadArrayNewLength();
 
-	/// <summary>The ATL string manager's static instance, built on first use.</summary>
+	/// <summary>Builds the ATL string manager's static instance (CAtlStringMgrStaticInitializer).</summary>
 	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl)]
-	internal unsafe static extern IAtlStringMgr* GetStaticStringManager();
+	internal static extern void InitStaticStringManager();
 
 	/// <summary>Exit function registered for the ATL managed class-factory release object.</summary>
 	[DllImport(NativeImage, CallingConvention = CallingConvention.Cdecl)]

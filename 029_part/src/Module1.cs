@@ -2111,10 +2111,10 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void Refresh(DBCallback* self)
 	{
-		UnregisterAllCallbacks(self);
+		BeginRefresh(self);
 		DecrementAndEnable(self);
-		RegisterAllCallbacks(self);
-		NotifyAllCallbacks(self);
+		ApplyRefresh(self);
+		EndRefresh(self);
 	}
 
 	/// <summary>
@@ -3510,7 +3510,7 @@ internal partial class Module1
 
 	internal unsafe static CAtlStringMgrStaticInitializer* ConstructStringMgrInitializer(CAtlStringMgrStaticInitializer* self)
 	{
-		GetStaticStringManager();
+		InitStaticStringManager();
 		return self;
 	}
 
@@ -3522,7 +3522,7 @@ internal partial class Module1
 
 	internal unsafe static void InitStringManager()
 	{
-		GetStaticStringManager();
+		InitStaticStringManager();
 	}
 
 	internal unsafe static void DestroyExceptionPtr(exception_ptr* self)

@@ -7,7 +7,7 @@ namespace Sage.Zenvato.Common
 	/// </summary>
 	public class InteropWrapper<T> : IDisposable where T: IInteropCaller
 	{
-		public InteropWrapper( string assemblyName, string className, object[] constructorParameters )
+		public InteropWrapper( string assemblyName, string className, params object[] constructorParameters )
 		{
 			this.Instance = Sage.Zenvato.Common.Tools.AssemblyTools.CreateInstanceByName<T>( assemblyName, className, constructorParameters );
 			

@@ -1,7 +1,5 @@
 using System;
 using Sage.Zenvato.DataTypes;
-using Sage.Zenvato.DataAccess.DataTypes;
-using Sage.Zenvato.DataAccess.Properties;
 using System.Collections;
 using System.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.Common;

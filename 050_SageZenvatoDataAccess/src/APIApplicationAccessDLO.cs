@@ -1,3 +1,4 @@
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using System;
 using System.Data;
 using Sage.DALRONO.RALNONO.Framework.Common;

@@ -1,3 +1,4 @@
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 namespace Sage.Zenvato.DataAccess
 {
 	using System;
@@ -7,7 +8,6 @@ namespace Sage.Zenvato.DataAccess
 	using Sage.DALRONO.RALNONO.Framework;
     using Sage.DALRONO.RALNONO.Framework.Common;
     using Sage.DALRONO.RALNONO.Framework.DataAccess;
-	using Sage.DALRONO.RALNONO.Framework.DataAccess.Filter;
 	using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
     using Sage.Zenvato.DataTypes;

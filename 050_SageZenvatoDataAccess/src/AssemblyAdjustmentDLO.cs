@@ -7,7 +7,6 @@ using Sage.DALRONO.RALNONO.Framework.Common.Collections;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataAccess.Collections;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.Globalization;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
 using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;

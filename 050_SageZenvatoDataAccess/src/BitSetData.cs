@@ -1,10 +1,9 @@
 using System;
 using Sage.Zenvato.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.Common.DataTypes;
 using Sage.Zenvato.Common;
 using System.Collections.Concurrent;
-using Sage.DALRONO.RALNONO.Framework.Common.Helpers;
+using static Sage.DALRONO.RALNONO.Framework.Common.Helpers;
 
 namespace Sage.Zenvato.DataAccess
 {

@@ -1,7 +1,6 @@
 using System;
 
 using Sage.DALRONO.RALNONO.Framework.DataAccess.Collections;
-using Sage.DALRONO.RALNONO.Framework.DataTypes.Collections;
 
 using Sage.Zenvato.DataTypes;
 

@@ -1,3 +1,4 @@
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using System;
 using System.Collections.Generic;
 using System.Text;

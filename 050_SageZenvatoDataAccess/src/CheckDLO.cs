@@ -7,7 +7,6 @@ using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.Common;
 using System.Data.Common;
 using Sage.DALRONO.RALNONO.Framework;
-using Sage.DALRONO.RALNONO.Framework.Security;
 using Sage.Collaboration.Common;
 
 namespace Sage.Zenvato.DataAccess

@@ -1,3 +1,4 @@
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -8,9 +9,6 @@ using Sage.Zenvato.Common;
 using Sage.Zenvato.Common.Win32;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
-using Sage.DALRONO.RALNONO.Framework.DTI;
-using Sage.DALRONO.RALNONO.Framework.DTI.ADS;
-using Sage.DALRONO.RALNONO.Framework.DataGatewayObjects;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.DataTypes;
 

@@ -1,3 +1,4 @@
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using Sage.Zenvato.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;

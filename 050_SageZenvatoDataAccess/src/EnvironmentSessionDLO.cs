@@ -1,3 +1,4 @@
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 namespace Sage.Zenvato.DataAccess
 {
     using System;
@@ -11,7 +12,6 @@ namespace Sage.Zenvato.DataAccess
     using Sage.DALRONO.RALNONO.Framework.DataAccess;
     using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
-    using DTI = Sage.DALRONO.RALNONO.Framework.DTI;
     using SBDDAL = Sage.DALRONO.RALNONO.Framework.DataAccess;
 
     /// <summary>
@@ -190,7 +190,7 @@ namespace Sage.Zenvato.DataAccess
                 cmd.AddParameter(":ProductTypeCode", DbType.UInt16, (UInt16)FlavorManager.GetProductType());
                 // Only this one workstation name is excluded, even though the clause is written as
                 // NOT IN.
-                cmd.AddParameter(":Workstation", DbType.String, SBD.ACS.Framework.Common.Win32.SessionWorkstationName);
+                cmd.AddParameter(":Workstation", DbType.String, Sage.DALRONO.RALNONO.Framework.Common.Win32.SessionWorkstationName);
                 cmd.AddParameter(":UseType", DbType.UInt16, (UInt16)useType);
 
                 // Given the result

@@ -8,7 +8,6 @@ using Sage.Zenvato.DataTypes.PropertyEnums;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.DataTypes.EnumCategories;
 
 namespace Sage.Zenvato.DataAccess
 {

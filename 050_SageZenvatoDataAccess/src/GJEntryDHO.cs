@@ -4,7 +4,6 @@ namespace Sage.Zenvato.DataAccess {
     using Sage.DALRONO.RALNONO.Framework.Common.Collections;
     using Sage.DALRONO.RALNONO.Framework.DataAccess;
     using Sage.DALRONO.RALNONO.Framework.DataTypes;
-    using DataOrigin = Sage.DALRONO.RALNONO.Framework.DataAccess.DataOrigin;
     using Sage.Zenvato.DataTypes;
     using Sage.Zenvato.DataAccess.Collections;
 

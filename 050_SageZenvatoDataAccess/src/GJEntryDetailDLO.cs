@@ -1,3 +1,4 @@
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 namespace Sage.Zenvato.DataAccess {
     using System;
     using System.Data;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
-using Sage.Common.Utility;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.Common;

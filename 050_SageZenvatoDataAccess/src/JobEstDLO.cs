@@ -2,9 +2,9 @@ namespace Sage.Zenvato.DataAccess
 {
   using DataTypes;
   using DataTypes.PropertyEnums;
-  using SBD.ACS.Framework.Common;
-  using SBD.ACS.Framework.DataAccess;
-  using SBD.ACS.Framework.DataTypes;
+  using Sage.DALRONO.RALNONO.Framework.Common;
+  using Sage.DALRONO.RALNONO.Framework.DataAccess;
+  using Sage.DALRONO.RALNONO.Framework.DataTypes;
   using System;
   using System.Collections.Generic;
   using System.Data;

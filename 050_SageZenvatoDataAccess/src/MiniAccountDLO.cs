@@ -7,10 +7,10 @@ using System.Collections;
 
 using DataTypes=Sage.Zenvato.DataTypes;
 using DataTypesUtil=Sage.Zenvato.DataTypes;
-using SBD.ACS.Framework;
-using SBD.ACS.Framework.Common;
-using SBD.ACS.Framework.DataAccess;
-using SBD.ACS.Framework.DataTypes;
+using Sage.DALRONO.RALNONO.Framework;
+using Sage.DALRONO.RALNONO.Framework.Common;
+using Sage.DALRONO.RALNONO.Framework.DataAccess;
+using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
 /// <summary>
 /// Data layer for the account lookup record over the Chart table. It loads and filters only,

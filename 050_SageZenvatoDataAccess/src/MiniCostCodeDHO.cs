@@ -5,10 +5,10 @@ using System.Diagnostics;
 
 using DataTypes=Sage.Zenvato.DataTypes;
 using DataTypesUtil=Sage.Zenvato.DataTypes;
-using SBD.ACS.Framework;
-using SBD.ACS.Framework.Common;
-using SBD.ACS.Framework.DataAccess;
-using SBD.ACS.Framework.DataTypes;
+using Sage.DALRONO.RALNONO.Framework;
+using Sage.DALRONO.RALNONO.Framework.Common;
+using Sage.DALRONO.RALNONO.Framework.DataAccess;
+using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
 /// <summary>
 /// Serializable, so every field of this record must itself be serializable.

@@ -5,8 +5,6 @@ using System.Resources;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
 
-using IEntityDHO = Sage.DALRONO.RALNONO.Framework.DataAccess.IEntityDHO;
-using IEntityDLO = Sage.DALRONO.RALNONO.Framework.DataAccess.IEntityDLO;
 using EntityDHO = Sage.DALRONO.RALNONO.Framework.DataAccess.EntityDHO;
 using LogFile = Sage.DALRONO.RALNONO.Framework.Common.LogFile;
 using KeyInfoBase = Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfoBase;

@@ -1,3 +1,4 @@
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,7 +12,6 @@ using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataAccess;
-using Sage.Zenvato.DataAccess.Common;
 using Sage.Zenvato.DataTypes;
 
 namespace Sage.Zenvato.DataAccess

@@ -8,11 +8,8 @@ using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Common;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections;
-using Sage.DALRONO.RALNONO.Framework.Common.Exceptions;
-using Sage.DALRONO.RALNONO.Framework.Common.Extensions;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataAccess.Collections;
-using Sage.DALRONO.RALNONO.Framework.DataAccess.Interfaces;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
 namespace Sage.Zenvato.DataAccess

@@ -1,3 +1,4 @@
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using System;
 using System.Data;
 using System.Text;
@@ -9,7 +10,6 @@ using Sage.DALRONO.RALNONO.Framework.DataAccess;
 
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
-using Sage.Zenvato.DataAccess.AccountingInvoiceProperties;
 
 namespace Sage.Zenvato.DataAccess
 {

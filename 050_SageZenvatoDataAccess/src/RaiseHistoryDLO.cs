@@ -4,9 +4,7 @@ using System.Data;
 using System.Collections.Generic;
 
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
-using Sage.DALRONO.RALNONO.Framework.DataAccess.DataSetCreation;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.DataTypes.PropertyEnums;
 using Sage.DALRONO.RALNONO.Framework.Common;
 
 using Sage.Zenvato.DataTypes.PropertyEnums;

@@ -2,7 +2,7 @@ namespace Sage.Zenvato.DataAccess
 {
   using Common;
   using DataTypes;
-  using SBD.ACS.Framework.DataTypes;
+  using Sage.DALRONO.RALNONO.Framework.DataTypes;
   using System;
   using System.Diagnostics;
 
@@ -25,9 +25,9 @@ namespace Sage.Zenvato.DataAccess
     /// <summary>
     /// Provides read access to the object's key in the system. This may be a KeyInfo object with all the columns or could be the PK.
     /// </summary>
-    public override SBD.ACS.Framework.DataTypes.KeyInfoBase Key
+    public override Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfoBase Key
     {
-      get { return new SBD.ACS.Framework.DataTypes.KeyInfo<Guid>(Guid); }
+      get { return new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<Guid>(Guid); }
     }
 
     /// <summary>

@@ -5,7 +5,6 @@ namespace Sage.Zenvato.DataAccess
         using Sage.DALRONO.RALNONO.Framework.Common;
         using Sage.DALRONO.RALNONO.Framework.DataAccess;
         using Sage.DALRONO.RALNONO.Framework.DataAccess.Collections;
-        using Sage.DALRONO.RALNONO.Framework.DataAccess.EntityMetaInfo;
         using System;
         using System.Collections;
         using System.Data;
@@ -1232,7 +1231,6 @@ namespace Sage.Zenvato.DataAccess
 namespace Sage.Zenvato.DataAccess.Query
 {
     using Sage.Zenvato.Common;
-    using Sage.DALRONO.RALNONO.Framework.DataAccess.EntityMetaInfo;
     using System;
 
     /// <summary>

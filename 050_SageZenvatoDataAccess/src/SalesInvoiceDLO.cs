@@ -6,7 +6,6 @@ using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.DataTypes;
-using Sage.Zenvato.DataTypes.PropertyDHOs;
 using Sage.Zenvato.DataTypes.PropertyEnums;
 
 namespace Sage.Zenvato.DataAccess {

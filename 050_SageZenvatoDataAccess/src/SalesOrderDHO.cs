@@ -5,8 +5,6 @@ using Sage.Zenvato.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataAccess.Collections;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.DataAccess.Provider;
-using Sage.DALRONO.RALNONO.Framework.DataAccess.Provider.SqlClient;
 
 namespace Sage.Zenvato.DataAccess
 {

@@ -10,7 +10,6 @@ using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
 using PropertyEnums	= Sage.Zenvato.DataTypes.PropertyEnums;
 using Sage.Zenvato.DataTypes;
-using Sage.Collaboration.Utilities;
 
 using ACSDataTypes = Sage.DALRONO.RALNONO.Framework.DataTypes;
 

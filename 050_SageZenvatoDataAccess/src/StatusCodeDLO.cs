@@ -4,7 +4,7 @@ using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.DataTypes;
-using static Sage.Zenvato.DataTypes.PropertyEnums;
+using Sage.Zenvato.DataTypes.PropertyEnums;
 
 namespace Sage.Zenvato.DataAccess;
 

@@ -8,7 +8,6 @@ using Sage.Zenvato.DataTypes.PropertyEnums;
 using Sage.Zenvato.DataTypes;
 
 using Sage.Zenvato.Common;
-using Sage.Zenvato.Common.Logging;
 
 namespace Sage.Zenvato.DataAccess
 {

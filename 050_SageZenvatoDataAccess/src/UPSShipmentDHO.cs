@@ -1,8 +1,6 @@
 using System;
 
 using Sage.DALRONO.RALNONO.Framework.Common;
-using Sage.DALRONO.RALNONO.Framework.DataAccess.Client;
-using Sage.DALRONO.RALNONO.Framework.DataAccess.Types;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Collaboration.Common;
 

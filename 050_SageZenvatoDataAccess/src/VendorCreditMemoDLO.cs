@@ -12,7 +12,6 @@ namespace Sage.Zenvato.DataAccess
 	using Sage.DALRONO.RALNONO.Framework.DataTypes;
 	using Sage.DALRONO.RALNONO.Framework.DataAccess;
 	using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
-	using CIC = Sage.DALRONO.RALNONO.Framework.Common.CommonInitializationComponentBase;
 
 	#endregion
 

@@ -13,7 +13,6 @@ namespace Sage.Zenvato.DataAccess
 	using Sage.Zenvato.DataTypes;
 	using Sage.Zenvato.Common;
 	using Sage.Zenvato.DataTypes.PropertyEnums;
-	using Sage.Zenvato.DataTypes.PropertyTypes;
     
 	public class W2DefaultsDLO : ZenvatoDLO
 	{

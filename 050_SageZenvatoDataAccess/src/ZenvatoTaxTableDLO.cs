@@ -6,7 +6,6 @@ using System.Text;
 using System.Runtime.CompilerServices;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
-using Sage.DALRONO.RALNONO.Framework.Common.Filter;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.Zenvato.DataTypes;

@@ -1,12 +1,8 @@
 using System;
 using System.Text;
-using Sage.Common.Syndication;
 using Sage.Zenvato;
-using Sage.Zenvato.Business.Entity.Type;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
-using Sage.Zenvato.Utility;
-using Sage.DALRONO.RALNONO.DataAccess;
 
 namespace Sage.Zenvato.DataAccess.Query
 {

@@ -4,7 +4,7 @@ using System.Text;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
-using Sage.Zenvato.Common.ZenvatoThreadPool;
+using static Sage.Zenvato.Common.ZenvatoThreadPool;
 
 namespace Sage.Zenvato.DataAccess.Query
 {

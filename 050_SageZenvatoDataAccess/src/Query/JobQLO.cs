@@ -1,7 +1,6 @@
 #region Using directives
 
 using Sage.Zenvato.Common.Query;
-using Sage.Zenvato.DataTypes.AcctgSchema;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -9,12 +8,9 @@ using System.Diagnostics.CodeAnalysis;
 using System.Text;
 
 using Sage.Zenvato.Common;
-using Sage.Zenvato.Common.ComponentCodes;
-using Sage.Zenvato.Common.ErrorMessages;
 using Sage.Zenvato.DataTypes.QueryEnums;
 
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
-using Sage.DALRONO.RALNONO.Framework.Properties;
 
 #endregion Using directives
 

@@ -6,8 +6,7 @@ using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Common;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.Zenvato.Common.ZenvatoThreadPool;
-using Sage.Zenvato.DataAccess.Query.QueryParts;
+using static Sage.Zenvato.Common.ZenvatoThreadPool;
 
 namespace Sage.Zenvato.DataAccess.Query
 {

@@ -1,7 +1,6 @@
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.Common.Query;
-using Sage.Zenvato.DataAccess.DAO;
 
 namespace Sage.Zenvato.DataAccess.Query
 {

@@ -1,11 +1,7 @@
 using System;
 
-using Sage.Common.Syndication;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Common;
-using Sage.Zenvato.Utility;
-using Sage.DALRONO.RALNONO.DataAccess;
-using Sage.Zenvato.Business.Entity.Type;
 
 namespace Sage.Zenvato.DataAccess.Query
 {

@@ -1,7 +1,6 @@
 using System;
 
 using Sage.Zenvato.Common;
-using Sage.Zenvato.DataAccess.Reflection;
 
 using Sage.Zenvato.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.Common;

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 
 using Sage.Zenvato.Common;
-using Sage.DALRONO.RALNONO.Framework.Data;
 
 using SimNet = Sage.Zenvato.DataAccess;
 

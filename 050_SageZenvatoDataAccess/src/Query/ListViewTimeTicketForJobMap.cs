@@ -1,6 +1,5 @@
 using Sage.Zenvato.Common;
 using System.Text;
-using Sage.Collaboration.DataTypes;
 
 namespace Sage.Zenvato.DataAccess.Query
 {

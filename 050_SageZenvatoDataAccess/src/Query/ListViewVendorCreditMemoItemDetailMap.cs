@@ -1,6 +1,5 @@
 using System.Text;
 using Sage.Zenvato.Common;
-using Sage.Collaboration.DataTypes;
 
 namespace Sage.Zenvato.DataAccess.Query
 {

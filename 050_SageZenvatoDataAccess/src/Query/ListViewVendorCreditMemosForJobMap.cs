@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Data;
 using Sage.Zenvato.Common;
-using Sage.Collaboration.DataTypes;
 
 namespace Sage.Zenvato.DataAccess.Query
 {

@@ -1,3 +1,4 @@
+using Sage.Zenvato.Common;
 using System.Linq;
 using System.Text;
 

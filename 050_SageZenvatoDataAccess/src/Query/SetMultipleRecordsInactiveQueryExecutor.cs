@@ -8,8 +8,6 @@ using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
 using Sage.Zenvato.Common;
 using Sage.Zenvato.Common.Query;
-using Sage.Zenvato.DataAccess.Reflection;
-using Sage.Zenvato.DataAccess.Query.ReSTAPI;
 
 using Sage.Zenvato.DataTypes;
 

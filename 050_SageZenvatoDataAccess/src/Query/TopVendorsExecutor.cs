@@ -4,7 +4,7 @@ using System.Text;
 
 using Sage.Zenvato.Common;
 using Sage.Zenvato.Common.Query;
-using Sage.Zenvato.Common.ZenvatoThreadPool;
+using static Sage.Zenvato.Common.ZenvatoThreadPool;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 

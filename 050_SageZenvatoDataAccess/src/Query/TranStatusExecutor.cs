@@ -6,7 +6,7 @@ using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.Common.Query;
 using Sage.Zenvato.DataTypes;
-using Sage.Zenvato.Common.ZenvatoThreadPool;
+using static Sage.Zenvato.Common.ZenvatoThreadPool;
 
 namespace Sage.Zenvato.DataAccess.Query
 {

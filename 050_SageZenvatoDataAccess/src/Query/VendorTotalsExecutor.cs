@@ -4,7 +4,7 @@ namespace Sage.Zenvato.DataAccess.Query
     using System.Data;
     using System.Text;
     using Sage.Zenvato.Common;
-    using Sage.Zenvato.Common.ZenvatoThreadPool;
+    using static Sage.Zenvato.Common.ZenvatoThreadPool;
     using Sage.Zenvato.Common.Query;
     using Sage.Zenvato.DataTypes;
     using Sage.DALRONO.RALNONO.Framework.DataAccess;

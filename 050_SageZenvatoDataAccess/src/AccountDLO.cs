@@ -676,7 +676,7 @@ namespace Sage.Zenvato.DataAccess
             // The base handling runs first. The generated account number is only picked up for the
             // first command of an insert of a newly added account.
             base.PostExecuteCommand(operation, dho, groupNumber, dbOperation, command);
-            if (operation == DbOperationType.INSERT)
+            if (operation == DbOperationType.Insert)
             {
                 AccountDHO acct = (AccountDHO)dho;
                 if (groupNumber == 0 && acct.IsAdded)

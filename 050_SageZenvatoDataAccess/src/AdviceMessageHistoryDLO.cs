@@ -303,7 +303,7 @@ public class AdviceMessageHistoryDLO : ZenvatoDLO
     {
         base.PostExecuteCommand(operation, dho, groupNumber, dbOperation, command);
 
-        if (operation == DbOperationType.Add)
+        if (operation == DbOperationType.Insert)
         {
             AdviceMessageHistoryDHO t = (AdviceMessageHistoryDHO)dho;
             if ((groupNumber == 0 && t.IsAdded))

@@ -301,7 +301,7 @@ namespace Sage.Zenvato.DataAccess
             // The base class handles its own work first. Only an Add needs to read back a value
             // that the database generated.
             base.PostExecuteCommand( operation, dho, groupNumber, dbOperation, command );
-            if ( operation == DbOperationType.Add )
+            if ( operation == DbOperationType.Insert )
             {
                 AlarmsDHO me = ( AlarmsDHO )dho;
                 // Always use the first command for inserts

@@ -667,7 +667,7 @@ namespace Sage.Zenvato.DataAccess
                     getADJNRecsCmd.CommandText = queryCmdText.ToString();
                     // The Pre/PostExecuteCommand calls bracket the read so the framework sees it
                     // as part of this DB operation.
-                    PreExecuteCommand(DbOperationType.Read, null, 0, dbOperation, getADJNRecsCmd);
+                    PreExecuteCommand(DbOperationType.Select, null, 0, dbOperation, getADJNRecsCmd);
                     using (IDataReader reader = getADJNRecsCmd.ExecuteReader())
                     {
                         while (reader.Read())
@@ -678,7 +678,7 @@ namespace Sage.Zenvato.DataAccess
                             adjnKeys.Add(key);
                         }
                     }
-                    PostExecuteCommand(DbOperationType.Read, null, 0, dbOperation, getADJNRecsCmd);
+                    PostExecuteCommand(DbOperationType.Select, null, 0, dbOperation, getADJNRecsCmd);
                 }
 
                 // Now delete the children 

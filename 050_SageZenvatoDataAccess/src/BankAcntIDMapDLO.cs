@@ -228,7 +228,7 @@ namespace Sage.Zenvato.DataAccess
 			IDbCommand command)
 		{
 			base.PostExecuteCommand(operation, dho, groupNumber, dbOperation, command);
-			if (operation == EntityDLO.DbOperationType.Add)
+			if (operation == EntityDLO.DbOperationType.Insert)
 			{
 				// Pull back the new record number
 				BankAcntIDMapDHO aDHO = (BankAcntIDMapDHO)dho;

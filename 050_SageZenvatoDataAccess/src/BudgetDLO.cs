@@ -696,7 +696,7 @@ namespace Sage.Zenvato.DataAccess
                AppendEndOfWhereClause(commandText, parentKey);
 
                command.CommandText = commandText.ToString();
-               PreExecuteCommand(DbOperationType.SelectList, null, 0, dbOperation, command);
+               PreExecuteCommand(DbOperationType.Select, null, 0, dbOperation, command);
                using (IDataReader reader = command.ExecuteReader())
                {
                   // The primary keys for the Budget will be the foreign
@@ -709,7 +709,7 @@ namespace Sage.Zenvato.DataAccess
                }
                // The reader is disposed before PostExecuteCommand and before the detail delete
                // runs on the same operation.
-               PostExecuteCommand(DbOperationType.SelectList, null, 0, dbOperation, command);
+               PostExecuteCommand(DbOperationType.Select, null, 0, dbOperation, command);
             }
 
             // Children must not be removed unless there are parents.

@@ -648,7 +648,7 @@ namespace Sage.Zenvato.DataAccess
 
                     // Pre- and post-execute hooks bracket the read so the operation context sees
                     // it as a read command.
-                    PreExecuteCommand(DbOperationType.Read, null, 0, dbOperation, cmd1);
+                    PreExecuteCommand(DbOperationType.Select, null, 0, dbOperation, cmd1);
                     using (IDataReader reader = cmd1.ExecuteReader())
                     {
                         while (reader.Read())
@@ -657,7 +657,7 @@ namespace Sage.Zenvato.DataAccess
                             childKeys.Add(key);
                         }
                     }
-                    PostExecuteCommand(DbOperationType.Read, null, 0, dbOperation, cmd1);
+                    PostExecuteCommand(DbOperationType.Select, null, 0, dbOperation, cmd1);
                 }
 
                 // Skipped when no CashFlow row matched, so a missing parent leads to no delete
@@ -693,7 +693,7 @@ namespace Sage.Zenvato.DataAccess
                     this.AppendEndOfWhereClause(whereClause, lastKey);
                     cmd2.CommandText = whereClause.ToString();
 
-                    PreExecuteCommand(DbOperationType.Read, null, 0, dbOperation, cmd2);
+                    PreExecuteCommand(DbOperationType.Select, null, 0, dbOperation, cmd2);
                     using (IDataReader reader = cmd2.ExecuteReader())
                     {
                         while (reader.Read())
@@ -702,7 +702,7 @@ namespace Sage.Zenvato.DataAccess
                             childKeys2.Add(key);
                         }
                     }
-                    PostExecuteCommand(DbOperationType.Read, null, 0, dbOperation, cmd2);
+                    PostExecuteCommand(DbOperationType.Select, null, 0, dbOperation, cmd2);
                 }
 
                 if (childKeys2.Count > 0)

@@ -426,7 +426,7 @@ namespace Sage.Zenvato.DataAccess
         {
             base.PostExecuteCommand(operation, dho, groupNumber, dbOperation, command);
 
-            if (operation == DbOperationType.INSERT)
+            if (operation == DbOperationType.Insert)
             {
                 IDbDataParameter paramAdded;
                 ChangeOrderDHO iDHO = (ChangeOrderDHO)dho;
@@ -608,7 +608,7 @@ namespace Sage.Zenvato.DataAccess
                     AppendEndOfWhereClause(query, key);
                     cmdSelectKeys.CommandText = query.ToString();
 
-                    PreExecuteCommand(DbOperationType.SELECT, null, 0, dbOperation, cmdSelectKeys);
+                    PreExecuteCommand(DbOperationType.Select, null, 0, dbOperation, cmdSelectKeys);
                     using (IDataReader reader = cmdSelectKeys.ExecuteReader())
                     {
                         while (reader.Read())
@@ -620,7 +620,7 @@ namespace Sage.Zenvato.DataAccess
                             changeOrderKeys.Add(changeOrderKey);
                         }
                     }
-                    PostExecuteCommand(DbOperationType.SELECT, null, 0, dbOperation, cmdSelectKeys);
+                    PostExecuteCommand(DbOperationType.Select, null, 0, dbOperation, cmdSelectKeys);
                 }
 
                 // The detail delete is skipped when no change orders matched. The count returned

@@ -276,7 +276,7 @@ namespace Sage.Zenvato.DataAccess
         {
             base.PostExecuteCommand(operation, dho, groupNumber, dbOperation, command);
 
-            if (operation == EntityDLO.DbOperationType.Inserting)
+            if (operation == EntityDLO.DbOperationType.Insert)
             {
                 ChangeOrderDetailDHO myObject = (ChangeOrderDetailDHO)dho;
 

@@ -1024,7 +1024,7 @@ namespace Sage.Zenvato.DataAccess
                     cmd.CommandText = cmdText.ToString();
 
                     // Now execute the command
-                    PreExecuteCommand(DbOperationType.Fetch, null, 0, dbOperation, cmd);
+                    PreExecuteCommand(DbOperationType.Select, null, 0, dbOperation, cmd);
                     using (IDataReader reader = cmd.ExecuteReader())
                     {
                         while (reader.Read())
@@ -1038,7 +1038,7 @@ namespace Sage.Zenvato.DataAccess
                     }
                     // This runs after the reader is disposed, so the connection is free before the
                     // detail deletion starts.
-                    PostExecuteCommand(DbOperationType.Fetch, null, 0, dbOperation, cmd);
+                    PostExecuteCommand(DbOperationType.Select, null, 0, dbOperation, cmd);
                 }
 
                 // Now delete any detail records for these dho keys

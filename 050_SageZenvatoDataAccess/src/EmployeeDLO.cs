@@ -707,7 +707,7 @@ namespace Sage.Zenvato.DataAccess
         {
             base.PostExecuteCommand(operation, dho, groupNumber, dbOperation, command);
 
-            if (operation == DbOperationType.InsertItem)
+            if (operation == DbOperationType.Insert)
             {
                 EmployeeDHO insertedEmployee = (EmployeeDHO)dho;
 
@@ -1394,7 +1394,7 @@ namespace Sage.Zenvato.DataAccess
 
                         // The select is wrapped in the same pre/post hooks as other commands, so
                         // its bookkeeping matches any other select run by this DLO.
-                        PreExecuteCommand(DbOperationType.SelectItem, null, 0, dbOperation, command);
+                        PreExecuteCommand(DbOperationType.Select, null, 0, dbOperation, command);
                         using (IDataReader reader = command.ExecuteReader())
                         {
                             while (reader.Read())
@@ -1404,7 +1404,7 @@ namespace Sage.Zenvato.DataAccess
                                 recordIDs.Add(keyInfo);
                             }
                         }
-                        PostExecuteCommand(DbOperationType.SelectItem, null, 0, dbOperation, command);
+                        PostExecuteCommand(DbOperationType.Select, null, 0, dbOperation, command);
                     }
 
                     // The child delete is skipped when no employee row matched, so a key that no
@@ -1439,7 +1439,7 @@ namespace Sage.Zenvato.DataAccess
                         AppendEndOfWhereClause(sql, prevKey);
                         command.CommandText = sql.ToString();
 
-                        PreExecuteCommand(DbOperationType.SelectItem, null, 0, dbOperation, command);
+                        PreExecuteCommand(DbOperationType.Select, null, 0, dbOperation, command);
                         using (IDataReader reader = command.ExecuteReader())
                         {
                             while (reader.Read())
@@ -1449,7 +1449,7 @@ namespace Sage.Zenvato.DataAccess
                                 recordIDs.Add(keyInfo);
                             }
                         }
-                        PostExecuteCommand(DbOperationType.SelectItem, null, 0, dbOperation, command);
+                        PostExecuteCommand(DbOperationType.Select, null, 0, dbOperation, command);
                     }
 
                     if (recordIDs.Count > 0)
@@ -1482,7 +1482,7 @@ namespace Sage.Zenvato.DataAccess
                         AppendEndOfWhereClause(sql, prevKey);
                         command.CommandText = sql.ToString();
 
-                        PreExecuteCommand(DbOperationType.SelectItem, null, 0, dbOperation, command);
+                        PreExecuteCommand(DbOperationType.Select, null, 0, dbOperation, command);
                         using (IDataReader reader = command.ExecuteReader())
                         {
                             while (reader.Read())
@@ -1492,7 +1492,7 @@ namespace Sage.Zenvato.DataAccess
                                 recordIDs.Add(keyInfo);
                             }
                         }
-                        PostExecuteCommand(DbOperationType.SelectItem, null, 0, dbOperation, command);
+                        PostExecuteCommand(DbOperationType.Select, null, 0, dbOperation, command);
                     }
 
                     if (recordIDs.Count > 0)
@@ -1525,7 +1525,7 @@ namespace Sage.Zenvato.DataAccess
                         AppendEndOfWhereClause(sql, prevKey);
                         command.CommandText = sql.ToString();
 
-                        PreExecuteCommand(DbOperationType.SelectItem, null, 0, dbOperation, command);
+                        PreExecuteCommand(DbOperationType.Select, null, 0, dbOperation, command);
                         using (IDataReader reader = command.ExecuteReader())
                         {
                             while (reader.Read())
@@ -1535,7 +1535,7 @@ namespace Sage.Zenvato.DataAccess
                                 recordIDs.Add(keyInfo);
                             }
                         }
-                        PostExecuteCommand(DbOperationType.SelectItem, null, 0, dbOperation, command);
+                        PostExecuteCommand(DbOperationType.Select, null, 0, dbOperation, command);
                     }
 
                     if (recordIDs.Count > 0)
@@ -1568,7 +1568,7 @@ namespace Sage.Zenvato.DataAccess
                         AppendEndOfWhereClause(sql, prevKey);
                         command.CommandText = sql.ToString();
 
-                        PreExecuteCommand(DbOperationType.SelectItem, null, 0, dbOperation, command);
+                        PreExecuteCommand(DbOperationType.Select, null, 0, dbOperation, command);
                         using (IDataReader reader = command.ExecuteReader())
                         {
                             while (reader.Read())
@@ -1578,7 +1578,7 @@ namespace Sage.Zenvato.DataAccess
                                 recordIDs.Add(keyInfo);
                             }
                         }
-                        PostExecuteCommand(DbOperationType.SelectItem, null, 0, dbOperation, command);
+                        PostExecuteCommand(DbOperationType.Select, null, 0, dbOperation, command);
                     }
 
                     if (recordIDs.Count > 0)
@@ -1611,7 +1611,7 @@ namespace Sage.Zenvato.DataAccess
                         AppendEndOfWhereClause(sql, prevKey);
                         command.CommandText = sql.ToString();
 
-                        PreExecuteCommand(DbOperationType.SelectItem, null, 0, dbOperation, command);
+                        PreExecuteCommand(DbOperationType.Select, null, 0, dbOperation, command);
                         using (IDataReader reader = command.ExecuteReader())
                         {
                             while (reader.Read())
@@ -1621,7 +1621,7 @@ namespace Sage.Zenvato.DataAccess
                                 employeeSpecialFields.Add(keyInfo);
                             }
                         }
-                        PostExecuteCommand(DbOperationType.SelectItem, null, 0, dbOperation, command);
+                        PostExecuteCommand(DbOperationType.Select, null, 0, dbOperation, command);
                     }
 
                     if (employeeSpecialFields.Count > 0)
@@ -1678,7 +1678,7 @@ namespace Sage.Zenvato.DataAccess
                         AppendEndOfWhereClause(sql, prevKey);
                         command.CommandText = sql.ToString();
 
-                        PreExecuteCommand(DbOperationType.ClearAssociations, null, 0, dbOperation, command);
+                        PreExecuteCommand(DbOperationType.ClearAssociationsOf, null, 0, dbOperation, command);
                         using (IDataReader reader = command.ExecuteReader())
                         {
                             while (reader.Read())
@@ -1688,7 +1688,7 @@ namespace Sage.Zenvato.DataAccess
                                 recordIDs.Add(keyInfo);
                             }
                         }
-                        PostExecuteCommand(DbOperationType.ClearAssociations, null, 0, dbOperation, command);
+                        PostExecuteCommand(DbOperationType.ClearAssociationsOf, null, 0, dbOperation, command);
                     }
 
                     if (recordIDs.Count > 0)
@@ -1721,7 +1721,7 @@ namespace Sage.Zenvato.DataAccess
                         AppendEndOfWhereClause(sql, prevKey);
                         command.CommandText = sql.ToString();
 
-                        PreExecuteCommand(DbOperationType.ClearAssociations, null, 0, dbOperation, command);
+                        PreExecuteCommand(DbOperationType.ClearAssociationsOf, null, 0, dbOperation, command);
                         using (IDataReader reader = command.ExecuteReader())
                         {
                             while (reader.Read())
@@ -1731,7 +1731,7 @@ namespace Sage.Zenvato.DataAccess
                                 recordIDs.Add(keyInfo);
                             }
                         }
-                        PostExecuteCommand(DbOperationType.ClearAssociations, null, 0, dbOperation, command);
+                        PostExecuteCommand(DbOperationType.ClearAssociationsOf, null, 0, dbOperation, command);
                     }
 
                     if (recordIDs.Count > 0)

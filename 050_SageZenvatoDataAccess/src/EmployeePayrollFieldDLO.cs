@@ -242,7 +242,7 @@ public class EmployeePayrollFieldDLO : ZenvatoDLO {
     protected override void PostExecuteCommand(EntityDLO.DbOperationType operation, EntityDHO dho, int groupNumber, DbOperationContext dbOperation, IDbCommand command) {
         base.PostExecuteCommand(operation, dho, groupNumber, dbOperation, command);
 
-        if(operation == DbOperationType.Save) {
+        if(operation == DbOperationType.Insert) {
             EmployeePayrollFieldDHO localDho = (EmployeePayrollFieldDHO)dho;
             // Only group 0 of a newly added row has a database-assigned record number to read
             // back. The insert adds the :RecordNumber output parameter first, which is why index 0

@@ -414,7 +414,7 @@ namespace Sage.Zenvato.DataAccess
 			// The base post-processing runs before RecordNumber is copied back from the insert.
 			base.PostExecuteCommand(operation, dho, groupNumber, dbOperation, command);
 
-			if (operation == EntityDLO.DbOperationType.Add)
+			if (operation == EntityDLO.DbOperationType.Insert)
 			{
 				EnvironmentSettingDHO castDHO = (EnvironmentSettingDHO) dho;
 				

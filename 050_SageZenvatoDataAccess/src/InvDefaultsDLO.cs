@@ -1,3 +1,4 @@
+using Sage.DALRONO.RALNONO.Framework.DataAccess;
 namespace Sage.Zenvato.DataAccess
 {
     #region Libraries	

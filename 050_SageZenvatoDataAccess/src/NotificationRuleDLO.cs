@@ -490,7 +490,7 @@ namespace Sage.Zenvato.DataAccess
                     command.CommandText = sqlText.ToString();
                     // No DHO and group 0 are passed in. With DbOperationType.Remove, this class's
                     // PostExecuteCommand does not try to read a RecordNumber back.
-                    PreExecuteCommand(DbOperationType.Remove, null/*dho*/, 0/*groupNumber*/, dbOperation, command);
+                    PreExecuteCommand(DbOperationType.Delete, null/*dho*/, 0/*groupNumber*/, dbOperation, command);
                     using (IDataReader reader = command.ExecuteReader())
                     {
                         while (reader.Read())
@@ -499,7 +499,7 @@ namespace Sage.Zenvato.DataAccess
                             notificationConValKeys.Add(key);
                         }
                     }
-                    PostExecuteCommand(DbOperationType.Remove, null/*dho*/, 0/*groupNumber*/, dbOperation, command);
+                    PostExecuteCommand(DbOperationType.Delete, null/*dho*/, 0/*groupNumber*/, dbOperation, command);
                 }
                 // The child delete is skipped when no keys were found, so no query is issued with
                 // an empty key list.
@@ -531,7 +531,7 @@ namespace Sage.Zenvato.DataAccess
                     AppendEndOfWhereClause(sqlText, lastKey);
 
                     command.CommandText = sqlText.ToString();
-                    PreExecuteCommand(DbOperationType.Remove, null/*dho*/, 0/*groupNumber*/, dbOperation, command);
+                    PreExecuteCommand(DbOperationType.Delete, null/*dho*/, 0/*groupNumber*/, dbOperation, command);
                     using (IDataReader reader = command.ExecuteReader())
                     {
                         while (reader.Read())
@@ -540,7 +540,7 @@ namespace Sage.Zenvato.DataAccess
                             notificationRecipientKeys.Add(key);
                         }
                     }
-                    PostExecuteCommand(DbOperationType.Remove, null/*dho*/, 0/*groupNumber*/, dbOperation, command);
+                    PostExecuteCommand(DbOperationType.Delete, null/*dho*/, 0/*groupNumber*/, dbOperation, command);
                 }
                 if (notificationRecipientKeys.Count > 0)
                 {

@@ -329,7 +329,7 @@ namespace Sage.Zenvato.DataAccess
 		protected override void PostExecuteCommand(DbOperationType operation, EntityDHO dho, int groupNumber, DbOperationContext dbOperation, IDbCommand command)
 		{
 			base.PostExecuteCommand(operation, dho, groupNumber, dbOperation, command);
-			if (operation == DbOperationType.AddOperation)
+			if (operation == DbOperationType.Insert)
 			{
 				PayTypesDHO info = (PayTypesDHO)dho;
 				// Only the group 0 insert carries the RecordNumber output parameter, and IsAdded

@@ -1349,7 +1349,7 @@ namespace Sage.Zenvato.DataAccess
 
                     // PreExecuteCommand and PostExecuteCommand bracket the select as a
                     // SelectDelete operation on the shared context.
-                    PreExecuteCommand(DbOperationType.SelectDelete, null, 0, dbOperation, selectCmd);
+                    PreExecuteCommand(DbOperationType.Select, null, 0, dbOperation, selectCmd);
                     using (IDataReader postOrderReader = selectCmd.ExecuteReader())
                     {
                         while (postOrderReader.Read())
@@ -1360,7 +1360,7 @@ namespace Sage.Zenvato.DataAccess
                             childKeys.Add(childKey);
                         }
                     }
-                    PostExecuteCommand(DbOperationType.SelectDelete, null, 0, dbOperation, selectCmd);
+                    PostExecuteCommand(DbOperationType.Select, null, 0, dbOperation, selectCmd);
                 }
 
                 //Now, delete the detail rows of those post orders

@@ -510,9 +510,9 @@ namespace Sage.Zenvato.DataAccess
             // edit build different SQL, so they must never share a command.
             LastDbOperationType lastOp = LastDbOperationType.Other;
             if (dho.IsAdded)
-                lastOp = LastDbOperationType.Add;
+                lastOp = LastDbOperationType.Insert;
             else
-                lastOp = LastDbOperationType.Edit;
+                lastOp = LastDbOperationType.Update;
 
             // Is it the same command as last time?
             if (dbOperation.DoesLastCommandMatch(base.LastCommand, lastOp))

@@ -679,7 +679,7 @@ namespace Sage.Zenvato.DataAccess
                     cmd.CommandText = sql.ToString();
                     // The pre- and post-execute hooks bracket the reader, so the reader is
                     // disposed before PostExecuteCommand runs.
-                    this.PreExecuteCommand(EntityDLO.DbOperationType.Unknown, null, 0, dbOperation, cmd);
+                    this.PreExecuteCommand(EntityDLO.DbOperationType.Select, null, 0, dbOperation, cmd);
                     using (IDataReader reader = cmd.ExecuteReader())
                     {
                         while (reader.Read())
@@ -693,7 +693,7 @@ namespace Sage.Zenvato.DataAccess
                         }
                     }
 
-                    this.PostExecuteCommand(EntityDLO.DbOperationType.Unknown, null, 0, dbOperation, cmd);
+                    this.PostExecuteCommand(EntityDLO.DbOperationType.Select, null, 0, dbOperation, cmd);
                 }
 
                 if (childKeys.Count > 0)

@@ -1047,7 +1047,7 @@ namespace Sage.Zenvato.DataAccess {
 					// The select runs inside the caller's DbOperationContext, so it sees the same
 					// connection state as the delete that follows. The Pre and Post hooks bracket
 					// the execution the same way as for other keyed selects.
-					PreExecuteCommand(DbOperationType.SelectByKey, null, 0, dbOperation, wQryCommand);
+					PreExecuteCommand(DbOperationType.Select, null, 0, dbOperation, wQryCommand);
 					using (IDataReader wReader = wQryCommand.ExecuteReader()) {
 						while (wReader.Read()) {
 							// Each returned row becomes a KeyInfo<int> holding a PostOrder. This
@@ -1058,7 +1058,7 @@ namespace Sage.Zenvato.DataAccess {
 							foundKeys.Add(wKey);
 						}
 					}
-					PostExecuteCommand(DbOperationType.SelectByKey, null, 0, dbOperation, wQryCommand);
+					PostExecuteCommand(DbOperationType.Select, null, 0, dbOperation, wQryCommand);
 				}
 				//
 				// We found some lines to delete

@@ -319,7 +319,7 @@ namespace Sage.Zenvato.DataAccess
         protected override void PostExecuteCommand(EntityDLO.DbOperationType operation, EntityDHO dho, int groupNumber, DbOperationContext dbOperation, IDbCommand command)
         {
             base.PostExecuteCommand(operation, dho, groupNumber, dbOperation, command);
-            if (operation == DbOperationType.AddNew)
+            if (operation == DbOperationType.Insert)
             {
                 SmartPostingStatusDHO customerDHO = (SmartPostingStatusDHO)dho;
                 if ((groupNumber == 0) && (customerDHO.IsAdded))

@@ -287,7 +287,7 @@ namespace Sage.Zenvato.DataAccess
         {
             base.PostExecuteCommand(operation, dho, groupNumber, dbOperation, command);
 
-            if ((operation == DbOperationType.Add))
+            if ((operation == DbOperationType.Insert))
             {
                 StatusNoteDHO myDHO = (StatusNoteDHO)dho;
 
@@ -538,7 +538,7 @@ namespace Sage.Zenvato.DataAccess
                     cmd.CommandText = sqlCmdText.ToString();
                     // The read runs between the same pre and post execute hooks as a normal Get,
                     // so base-class command handling still applies.
-                    this.PreExecuteCommand(DbOperationType.Get, null, 0, dbOperation, cmd);
+                    this.PreExecuteCommand(DbOperationType.Select, null, 0, dbOperation, cmd);
 
                     using (IDataReader reader = cmd.ExecuteReader())
                     {
@@ -552,7 +552,7 @@ namespace Sage.Zenvato.DataAccess
                         }
                     }
 
-                    this.PostExecuteCommand(DbOperationType.Get, null, 0, dbOperation, cmd);
+                    this.PostExecuteCommand(DbOperationType.Select, null, 0, dbOperation, cmd);
                 }
 
                 //delete history items

@@ -339,7 +339,7 @@ namespace Sage.Zenvato.DataAccess
             // before RecordNumber is read.
             base.PostExecuteCommand(operation, dho, groupNumber, dbOperation, command);
 
-            if(operation == DbOperationType.Add)
+            if(operation == DbOperationType.Insert)
             {
                 StatusNoteHistoryDHO dhoCust = (StatusNoteHistoryDHO)dho;
                 if (groupNumber == 0 && dhoCust.IsAdded)

@@ -14,6 +14,9 @@ namespace Sage.Zenvato.DataAccess
 	/// <seealso cref="ZenvatoDLO" />
 	public class UPSShipmentDLO : ZenvatoDLO
 	{
+		// The two property groups of UPSShipmentDHO: the shipment row, and its 50 packages.
+		private const int BaseGroup = 0;
+		private const int ExtendedGroup1 = 1;
 		/// <summary>
 		/// <para>
 		/// A Singleton wrapper that provides simple read/write access to a single UPSShipment object.
@@ -902,7 +905,7 @@ namespace Sage.Zenvato.DataAccess
 
 			switch (operation)
 			{
-				case DbOperationType.InsertOperation:
+				case DbOperationType.Insert:
 					{
 						// Set the identity properties
 						UPSShipmentDHO dataObj = (UPSShipmentDHO)dho;

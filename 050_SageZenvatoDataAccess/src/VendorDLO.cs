@@ -553,7 +553,7 @@ namespace Sage.Zenvato.DataAccess
 		{
 			base.PostExecuteCommand(operation, dho, groupNumber, dbOperation, command);
 
-			if (operation == EntityDLO.DbOperationType.Add)
+			if (operation == EntityDLO.DbOperationType.Insert)
 			{
 				VendorDHO vendorDHO = (VendorDHO)dho;
 				if (groupNumber == 0 && vendorDHO.IsAdded)

@@ -220,7 +220,7 @@ namespace Sage.Zenvato.DataAccess
             // let the base do it's thing first
             base.PostExecuteCommand(operation, dho, groupNumber, dbOperation, command);
             // we only do anything for Add operations
-            if (operation == DbOperationType.Add)
+            if (operation == DbOperationType.Insert)
             {
                 ZenvatoAdviceDataDHO dataObj = (ZenvatoAdviceDataDHO)dho;
                 // only set the key if after the select.  Update saves last inserted identity which is not what we want to set

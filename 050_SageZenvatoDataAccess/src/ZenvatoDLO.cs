@@ -855,7 +855,7 @@ namespace Sage.Zenvato.DataAccess
                     // The command is recorded as the last command only for the RAW provider.
                     if (EntityDLO.DatabaseProvider == EntityDLO.SupportedDatabases.RAW)
                     {
-                        this.LastCommand = new LastDbCommand(command, LastDbOperationType.ExecuteNonQuery);
+                        this.LastCommand = new LastDbCommand(command, LastDbOperationType.Other);
                         dbOperation.LastCommand = this.LastCommand;
                     }
 

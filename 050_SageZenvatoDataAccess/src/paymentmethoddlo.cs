@@ -228,7 +228,7 @@ namespace Sage.Zenvato.DataAccess
         protected override void PostExecuteCommand(DbOperationType operation, EntityDHO dho, int groupNumber, DbOperationContext dbOperation, IDbCommand command)
         {
             base.PostExecuteCommand(operation, dho, groupNumber, dbOperation, command);
-            if ((operation == DbOperationType.Add)) 
+            if ((operation == DbOperationType.Insert)) 
             {
                 PaymentMethodDHO currentDHO = ((PaymentMethodDHO)(dho));
                 if (((groupNumber == 0) 

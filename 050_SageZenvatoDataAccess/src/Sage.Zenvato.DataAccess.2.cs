@@ -489,7 +489,7 @@ namespace Sage.Zenvato.DataAccess
             {
                 // Any other key type is logged and rejected, so a caller never gets an empty
                 // column list back.
-                CashDisbursementDLO.Log.Error(LogFile.LogCategory.DataAccess, "Bad key type given for CashDisbursement");
+                Log.Error(LogFile.LogCategory.DataAccess, "Bad key type given for CashDisbursement");
                 throw new ArgumentException("Unknown key type", "key");
             }
             return colList;

@@ -71,6 +71,11 @@ namespace Sage.Zenvato.DataAccess.Query
         /// Hot bit of the columns that need the last unit cost join
         /// </summary>
         private const int HOTBIT_LAST_UNIT_COST = 3;
+        // Hot bits of the other fragments the constructor registers: 0 the base FROM, 1 the
+        // remit-to address join, 2 the tracking joins.
+        private const int HOTBIT_COLUMN_SHORT_DESCRIPTION = 0;
+        private const int HOTBIT_ADDRESS_LINE = 1;
+        private const int HOTBIT_TRACKING_STATUS = 2;
 
         /// <summary>
         /// The index hint on JrnlHdr forces the date and post order index. The inner join to

@@ -38,10 +38,10 @@ namespace Sage.Zenvato.DataAccess.Query
 						else
 						{
 							EntityDLO.AddParameter(
-								dbCommand: dbCommand,
-								name: "?",
-								dbType: relatedSettings.ParameterType,
-								value: relatedSettings.GetForeignKeyColumnValue(i));
+								dbCommand,
+								"?",
+								relatedSettings.ParameterType,
+								relatedSettings.GetForeignKeyColumnValue(i));
 						}
 					}
 					// Here the dbOperation will be responsible of building the

@@ -92,7 +92,7 @@ namespace Sage.Zenvato.DataAccess
       // InvalidOperationException before any command is built.
       if (!dbOperation.IsOpen)
       {
-        Debug.Assert(dbOperation.Connection.State == ConnectionState.Open);
+        Debug.Assert(dbOperation.State == ConnectionState.Open);
         Log.Error(LogFile.LogCategory.DataAccess, "Connection is not open");
         throw new InvalidOperationException("The connection must already be open");
       }
@@ -144,7 +144,7 @@ namespace Sage.Zenvato.DataAccess
 
       if (!dbOperation.IsOpen)
       {
-        Debug.Assert(dbOperation.Connection.State == ConnectionState.Open);
+        Debug.Assert(dbOperation.State == ConnectionState.Open);
         Log.Error(LogFile.LogCategory.DataAccess, "Connection is not open");
         throw new InvalidOperationException("The connection must already be open");
       }
@@ -203,7 +203,7 @@ namespace Sage.Zenvato.DataAccess
         {
             if (!dctx.IsOpen)
             {
-                Debug.Assert(dctx.Connection.State == ConnectionState.Open);
+                Debug.Assert(dctx.State == ConnectionState.Open);
                 Log.Error(LogFile.LogCategory.DataAccess, "Connection is not open");
                 throw new InvalidOperationException("The connection must already be open");
             }

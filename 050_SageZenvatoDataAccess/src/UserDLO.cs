@@ -1,3 +1,4 @@
+using KeyInfoWrapper = Sage.Zenvato.DataTypes.KeyInfoWrapper;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1881,11 +1881,11 @@ namespace Sage.Zenvato.DataAccess
 
                 first = false;
 
-                if ( salesRepFilter.FilterType == SalesRepFilter.SalesRepFilterType.SalesRepsOnly )
+                if ( salesRepFilter.FilterType == SalesRepFilter.SalesRepFilterType.Only )
                 {
                     whereText.AppendFormat(" IsSalesRep = ? ");
                 }
-                else if ( salesRepFilter.FilterType == SalesRepFilter.SalesRepFilterType.Employees )
+                else if ( salesRepFilter.FilterType == SalesRepFilter.SalesRepFilterType.Exclude )
                 {
                     whereText.AppendFormat(" IsEmployee = ?");
                 }

@@ -187,7 +187,7 @@ namespace Sage.Zenvato.DataAccess
                     case PropertyFilter.ComparisonOperator.In:
                         clauseSegment += " IN ";
                         break;
-                    case PropertyFilter.ComparisonOperator.Null:
+                    case PropertyFilter.ComparisonOperator.IsNull:
                         // IS NULL / IS NOT NULL takes no parameter; Not is applied here rather
                         // than by wrapping in NOT (...) below.
                         clauseSegment += " IS";
@@ -205,7 +205,7 @@ namespace Sage.Zenvato.DataAccess
                 }
 
                 // Every comparison except Null binds its value through positional "?" parameters.
-                if (filter.Comparison != PropertyFilter.ComparisonOperator.Null)
+                if (filter.Comparison != PropertyFilter.ComparisonOperator.IsNull)
                 {
                     // If the comparison is a list, format it accordingly
                     IList comparisonValue = filter.ComparisonData.Value as IList;
@@ -346,12 +346,12 @@ namespace Sage.Zenvato.DataAccess
                 case DateTimePropertyFilter.ScalarFunction.Now:
                     clauseSegment = " NOW()";
                     break;
-                case DateTimePropertyFilter.ScalarFunction.Timestampdiff:
+                case DateTimePropertyFilter.ScalarFunction.TimeStampDifference:
                     // Example: Day, column "D" and a value operand give
                     // "TIMESTAMPDIFF(SQL_TSI_DAY,D,?)".
                     clauseSegment = string.Format("TIMESTAMPDIFF({0},{1},{2})", tsiParam, operand0, operand1);
                     break;
-                case DateTimePropertyFilter.ScalarFunction.DateProperty:
+                case DateTimePropertyFilter.ScalarFunction.None:
                     clauseSegment = operand0;
                     break;
                 default:
@@ -382,7 +382,7 @@ namespace Sage.Zenvato.DataAccess
                     case PropertyFilter.ComparisonOperator.GreaterThanEqualTo:
                         clauseSegment += " >= ";
                         break;
-                    case PropertyFilter.ComparisonOperator.Null:
+                    case PropertyFilter.ComparisonOperator.IsNull:
                         clauseSegment += " IS";
                         if (filter.Not)
                         {
@@ -396,7 +396,7 @@ namespace Sage.Zenvato.DataAccess
                 }
                 #endregion
 
-                if (filter.Comparison != PropertyFilter.ComparisonOperator.Null)
+                if (filter.Comparison != PropertyFilter.ComparisonOperator.IsNull)
                 {
                     // Unlike the generic path, the comparison value is always one parameter; lists
                     // are not expanded here.
@@ -451,7 +451,7 @@ namespace Sage.Zenvato.DataAccess
                             case StringPropertyFilter.LikeComparisonMode.ExactMatch:
                                 value = (string)filter.ComparisonData.Value;
                                 break;
-                            case StringPropertyFilter.LikeComparisonMode.StartsWith:
+                            case StringPropertyFilter.LikeComparisonMode.BeginsWith:
                                 value = (string)filter.ComparisonData.Value + "%";
                                 break;
                             case StringPropertyFilter.LikeComparisonMode.Contains:
@@ -492,7 +492,7 @@ namespace Sage.Zenvato.DataAccess
                 case PropertyFilter.ComparisonOperator.In:
                     clauseSegment += " IN ";
                     break;
-                case PropertyFilter.ComparisonOperator.Null:
+                case PropertyFilter.ComparisonOperator.IsNull:
                     clauseSegment += " IS";
                     if (filter.Not)
                     {
@@ -507,7 +507,7 @@ namespace Sage.Zenvato.DataAccess
                     }
             }
 
-            if (filter.Comparison != PropertyFilter.ComparisonOperator.Null)
+            if (filter.Comparison != PropertyFilter.ComparisonOperator.IsNull)
             {
                 // If the comparison is a list, format it accordingly
                 IList comparisonValue = filter.ComparisonData.Value as IList;

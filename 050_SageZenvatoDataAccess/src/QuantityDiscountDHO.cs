@@ -14,6 +14,10 @@ namespace Sage.Zenvato.DataAccess
     [Serializable]
     public class QuantityDiscountDHO : ZenvatoDHO
     {
+        // Sizes of the tier arrays: five discount tiers (Discount, MinQuantity, QuantitySet) and ten
+        // price levels (PriceLevelSelected), as the arrays below are allocated.
+        public const int MAX_DISCOUNT = 5;
+        public const int MAX_PRICE_LEVELS = 10;
         public QuantityDiscountDHO() { }
 
         #region Overrides

@@ -6,6 +6,20 @@ namespace Sage.Zenvato.DataAccess
     [Serializable]
     public class RaiseHistoryDHO : ZenvatoDHO
     {
+        /// <summary>Names of this DHO's properties, as ColumnNameFromProperty and GetGroupNumber take them.</summary>
+        public static class PropertyNames
+        {
+            public const string BaseAmount = "BaseAmount";
+            public const string DateLastRaise = "DateLastRaise";
+            public const string EmpRecordNumber = "EmpRecordNumber";
+            public const string Guid = "Guid";
+            public const string NewAmount = "NewAmount";
+            public const string RaiseAmount = "RaiseAmount";
+            public const string RaiseNote = "RaiseNote";
+            public const string RaisePercent = "RaisePercent";
+            public const string Rate = "Rate";
+            public const string Revision = "Revision";
+        }
 
         /// <summary>
         /// Constructor: Creates a RaiseHistoryDHO object that can represent the Raise History information.

@@ -14,6 +14,22 @@ namespace Sage.Zenvato.DataAccess
 	[Serializable]
 	public class ReceiptTagsDHO : ZenvatoDHO
 	{
+		/// <summary>Names of this DHO's properties, as ColumnNameFromProperty and GetGroupNumber take them.</summary>
+		public static class PropertyNames
+		{
+		    public const string DateRecpt = "DateRecpt";
+		    public const string Guid = "Guid";
+		    public const string JKeyRecpt = "JKeyRecpt";
+		    public const string JKeySale = "JKeySale";
+		    public const string NumDistSale = "NumDistSale";
+		    public const string PercentSale = "PercentSale";
+		    public const string PostOrderRecpt = "PostOrderRecpt";
+		    public const string PostOrderSale = "PostOrderSale";
+		    public const string PostedRecpt = "PostedRecpt";
+		    public const string PostedSale = "PostedSale";
+		    public const string ReceiptRowNumber = "ReceiptRowNumber";
+		    public const string Revision = "Revision";
+		}
 		private	DateTime m_dateRecpt = default(DateTime);
 		private	Guid m_Guid = Guid.Empty;
 		/// <summary>

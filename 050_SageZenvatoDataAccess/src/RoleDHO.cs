@@ -52,7 +52,7 @@ namespace Sage.Zenvato.DataAccess
           m_accessLevels = new AccessLevel[180];
           for (int i = 0; i < 180; ++i)
           {
-            m_accessLevels[i] = AccessLevel.NoLevel;
+            m_accessLevels[i] = AccessLevel.None;
           }
         }
         return m_accessLevels; 

@@ -214,16 +214,16 @@ namespace Sage.Zenvato.DataAccess
                 case PropertyFilter.ComparisonOperator.LessThan:
                     clauseSegment += " < ";
                     break;
-                case PropertyFilter.ComparisonOperator.GreaterThanOrEqualTo:
+                case PropertyFilter.ComparisonOperator.GreaterThanEqualTo:
                     clauseSegment += " <= ";
                     break;
-                case PropertyFilter.ComparisonOperator.LessThanOrEqualTo:
+                case PropertyFilter.ComparisonOperator.LessThanEqualTo:
                     clauseSegment += " >= ";
                     break;
                 case PropertyFilter.ComparisonOperator.In:
                     clauseSegment += " IN ";
                     break;
-                case PropertyFilter.ComparisonOperator.Null:
+                case PropertyFilter.ComparisonOperator.IsNull:
                     // IS NULL and IS NOT NULL take no value, so no parameter is added for them
                     // below.
                     clauseSegment += " IS";
@@ -237,7 +237,7 @@ namespace Sage.Zenvato.DataAccess
 
             // A list value becomes one "?" per element. For three values the clause ends in
             // "(?,?,?)" and three parameters are created in list order.
-            if (PropertyFilter.ComparisonOperator.Null != filter.Comparison)
+            if (PropertyFilter.ComparisonOperator.IsNull != filter.Comparison)
             {
                 IList clauseArray = filter.ComparisonData.Value as IList;
 
@@ -343,7 +343,7 @@ namespace Sage.Zenvato.DataAccess
 
                 switch (secondOperandType)
                 {
-                    case DateTimePropertyFilter.SecondOperandType.Column:
+                    case DateTimePropertyFilter.SecondOperandType.Property:
                         secondOperandText = "\"" + ColumnNameFromEnum(dateTimeFilter.SecondOperandProperty) + "\"";
                         break;
                     case DateTimePropertyFilter.SecondOperandType.Function:
@@ -353,7 +353,7 @@ namespace Sage.Zenvato.DataAccess
                         ComposeDateTimePropertyFilter(dateTimeFilter.SecondOperandFunction, out secondOperandText, out parameters);
                         clauseParameter.AddRange(parameters);
                         break;
-                    case DateTimePropertyFilter.SecondOperandType.DateLiteral:
+                    case DateTimePropertyFilter.SecondOperandType.Value:
                         secondOperandText = "?";
                         clauseParameter.Add(CreateDbParameter(dateTimeFilter.SecondOperandValue));
                         break;
@@ -368,7 +368,7 @@ namespace Sage.Zenvato.DataAccess
                     // NOW() ignores both operands.
                     clauseSegment = " NOW()";
                     break;
-                case DateTimePropertyFilter.ScalarFunction.Interval:
+                case DateTimePropertyFilter.ScalarFunction.TimeStampDifference:
                     // For example, an interval of Day over columns A and B gives
                     // TIMESTAMPDIFF(SQL_TSI_DAY,"A","B").
                     clauseSegment = String.Format("TIMESTAMPDIFF({0},{1},{2})", intervalText, firstOperandText, secondOperandText);
@@ -395,13 +395,13 @@ namespace Sage.Zenvato.DataAccess
                     case PropertyFilter.ComparisonOperator.LessThan:
                         clauseSegment += " < ";
                         break;
-                    case PropertyFilter.ComparisonOperator.GreaterThanOrEqualTo:
+                    case PropertyFilter.ComparisonOperator.GreaterThanEqualTo:
                         clauseSegment += " <= ";
                         break;
-                    case PropertyFilter.ComparisonOperator.LessThanOrEqualTo:
+                    case PropertyFilter.ComparisonOperator.LessThanEqualTo:
                         clauseSegment += " >= ";
                         break;
-                    case PropertyFilter.ComparisonOperator.Null:
+                    case PropertyFilter.ComparisonOperator.IsNull:
                         {
                             clauseSegment += " IS";
                             if (filter.Not)
@@ -413,7 +413,7 @@ namespace Sage.Zenvato.DataAccess
                         throw new System.InvalidOperationException("Unhandled DateTimePropertyFilter.ComparisonOperator encountered while constructing where clause.");
                 }
 
-                if (PropertyFilter.ComparisonOperator.Null != filter.Comparison)
+                if (PropertyFilter.ComparisonOperator.IsNull != filter.Comparison)
                 {
                     clauseSegment += "?";
                     clauseParameter.Add(CreateDbParameter(filter.ComparisonData.Value));
@@ -448,7 +448,7 @@ namespace Sage.Zenvato.DataAccess
                             switch ((filter as StringPropertyFilter).Mode)
                             {
                                 // Mimic EntitySortOrder.Like
-                                case StringPropertyFilter.LikeComparisonMode.Equal:
+                                case StringPropertyFilter.LikeComparisonMode.ExactMatch:
                                     value = (string)(filter.ComparisonData.Value);
                                     break;
                                 // Mimic EntitySortOrder.LikeBeginsWith
@@ -478,16 +478,16 @@ namespace Sage.Zenvato.DataAccess
                 case PropertyFilter.ComparisonOperator.LessThan:
                     clauseSegment += " < ";
                     break;
-                case PropertyFilter.ComparisonOperator.GreaterThanOrEqualTo:
+                case PropertyFilter.ComparisonOperator.GreaterThanEqualTo:
                     clauseSegment += " <= ";
                     break;
-                case PropertyFilter.ComparisonOperator.LessThanOrEqualTo:
+                case PropertyFilter.ComparisonOperator.LessThanEqualTo:
                     clauseSegment += " >= ";
                     break;
                 case PropertyFilter.ComparisonOperator.In:
                     clauseSegment += " IN ";
                     break;
-                case PropertyFilter.ComparisonOperator.Null:
+                case PropertyFilter.ComparisonOperator.IsNull:
                     {
                         clauseSegment += " IS";
                         if (filter.Not)
@@ -499,7 +499,7 @@ namespace Sage.Zenvato.DataAccess
                     throw new System.InvalidOperationException("Unhandled StringPropertyFilter.ComparisonOperator encountered while constructing where clause.");
             }
 
-            if (PropertyFilter.ComparisonOperator.Null != filter.Comparison)
+            if (PropertyFilter.ComparisonOperator.IsNull != filter.Comparison)
             {
                 IList clauseArray = filter.ComparisonData.Value as IList;
 

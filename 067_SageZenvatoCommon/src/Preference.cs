@@ -30,6 +30,15 @@ namespace Sage.Zenvato.Common
         SageDrive,
         Cache,
 		Last,
+		// Members the callers in 050 use; their values follow the highest above.
+		Customers = 23,
+		Default = 24,
+		DefaultsAccount = 25,
+		Display = 26,
+		Inventory = 27,
+		PrefGroupUserPrefKey = 28,
+		ShowInactiveRecords = 29,
+		// Members the callers in 050 use; their values follow the highest above.
 	}
     /// <summary>
     /// Names follow group, then key, then a type suffix such as _bool, _int or _string. Several,
@@ -167,6 +176,13 @@ namespace Sage.Zenvato.Common
         Sage_Drive_Rebase_Wait_Time,
         RemoteOnboarding_HideInstructions_bool,
         Sage_Drive_Data_Owner_Change_Email_bool,
-        AVSVerificationDisabled
+        AVSVerificationDisabled,
+        // Members the callers in 050 use; their values follow the highest above.
+        HideInactiveItems = 125,
+        HideInactiveVendor = 126,
+        InventoryShowActiveRecordsOnly = 127,
+        PrefIdShowActiveRecordsOnly = 128,
+        ShowInactiveVendors = 129,
+        ShowOnlyActiveCustomers = 130,
     }
 }

@@ -104,6 +104,12 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         TransactionKey = 69,
         UpdateTick = 70,
         VoidedTransaction = 71,
+        // Members the callers in 050 use; their values follow the highest above.
+        JrnlKey_Journal = 72,
+        JrnlKey_Partner = 73,
+        JrnlKey_Per = 74,
+        JrnlKey_Shadow = 75,
+        JrnlKey_TrxNumber = 76,
     }
 
     /// <summary>
@@ -1333,7 +1339,10 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         RetainagePercent = 8,
         Revision = 9,
         ShowAPJobWarningForTrx = 10,
-        ShowARJobWarningForTrx = 11
+        ShowARJobWarningForTrx = 11,
+        // Members the callers in 050 use; their values follow the highest above.
+        AcctgModule = 12,
+        LastUpdateCounter = 13,
     }
 
     /// <summary>

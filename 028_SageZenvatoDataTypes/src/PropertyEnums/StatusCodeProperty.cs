@@ -22,6 +22,9 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         Instructions,
         DefaultAssignee,
         DefaultAssigneeType,
-        Revision 
+        Revision,
+        // Members the callers in 050 use; their values follow the highest above.
+        DefaultSelection = 11,
+        ARGBColor = 12,
     }
 }

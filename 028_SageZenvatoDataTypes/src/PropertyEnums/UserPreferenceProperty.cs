@@ -22,5 +22,7 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         VarType,
         // Members the callers in 050 use; their values follow the highest above.
         Identifier = 9,
+        // Members the callers in 050 use; their values follow the highest above.
+        Value = 10,
     }
 }

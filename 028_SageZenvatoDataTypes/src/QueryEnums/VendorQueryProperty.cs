@@ -48,5 +48,18 @@ namespace Sage.Zenvato.DataTypes.QueryEnums
         RECORDNUMBER = 29,
         SalesRep = 30,
         Type = 31,
+        // Members the callers in 050 use; their values follow the highest above.
+        AddressTypeNumber = 32,
+        VendorRecordNumberForAddress = 33,
+        BillingCity = 34,
+        BillingState = 35,
+        BillingZip = 36,
+        PhoneNumber = 37,
+        PhoneNumber2 = 38,
+        FAXNumber = 39,
+        IsInactive = 40,
+        VendorEmpRecordNumber = 41,
+        VendorEmpRecordNumberForAddress = 42,
+        EmployeeID = 43,
     }
 }

@@ -75,7 +75,7 @@ namespace Sage.Zenvato.DataAccess.Query
 
             // Any filter value other than IncludeInactive or OnlyActive selects inactive accounts
             // only.
-            if (settings.ActiveFlagFilter != BaseChartDataQuerySettings.ActiveFlagFilterType.IncludeInactive)
+            if (settings.ActiveFlagFilter != BaseChartDataQuerySettings.ActiveFlagFilterType.All)
             {
                 if (b.Length > 0) b.Append(" AND");
 

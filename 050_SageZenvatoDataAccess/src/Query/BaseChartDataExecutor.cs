@@ -52,12 +52,12 @@ namespace Sage.Zenvato.DataAccess.Query
 				sbFilter.Append(")");
 			}
 			// IncludeAll adds no clause; ActiveOnly gives 0, and any other value gives 1.
-			if (settings.ActiveFlagFilter != BaseChartDataQuerySettings.ActiveFlagFilterType.IncludeAll)
+			if (settings.ActiveFlagFilter != BaseChartDataQuerySettings.ActiveFlagFilterType.All)
 			{
 				if (sbFilter.Length > 0)
 					sbFilter.Append(" AND");
 				sbFilter.Append(" AccountIsInactive=");
-				if (settings.ActiveFlagFilter == BaseChartDataQuerySettings.ActiveFlagFilterType.ActiveOnly)
+				if (settings.ActiveFlagFilter == BaseChartDataQuerySettings.ActiveFlagFilterType.OnlyActive)
 					sbFilter.Append("0");
 				else
 					sbFilter.Append("1");

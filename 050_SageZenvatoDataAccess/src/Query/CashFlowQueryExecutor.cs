@@ -986,7 +986,7 @@ namespace Sage.Zenvato.DataAccess.Query
 
                     switch (cashflowSettings.QueryType)
                     {
-                        case CashFlowQuerySettings.CashFlowQueryType.Accounts:
+                        case CashFlowQuerySettings.CashFlowQueryType.CashAccounts:
                             cmd.CommandText = this.GetCashAccountsQuery();
                             adapter = dbOperation.CreateDataAdapter(cmd);
                             dbOperation.FillDataAdapter(adapter, result);

@@ -35,7 +35,7 @@ namespace Sage.Zenvato.DataAccess.Query
 			if (settings.CustomerIDTo != string.Empty)
 				AddParameter(paramList, sqlString, "and a.CustomerID <= ?\n", settings.CustomerIDTo);
 			
-			if ((settings.DeliveryMethod == CustomerDeliveryMethodFilter.Email) || (settings.DeliveryMethod == CustomerDeliveryMethodFilter.Print))
+			if ((settings.DeliveryMethod == CustomerDeliveryMethodFilter.EMail) || (settings.DeliveryMethod == CustomerDeliveryMethodFilter.Print))
 				AddFlagFilters(sqlString, settings.DeliveryMethodMasks);
 
 			if (settings.CustomerProspect == CustomerProspectFilter.Customer)

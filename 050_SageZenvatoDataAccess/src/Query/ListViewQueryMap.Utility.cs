@@ -36,5 +36,63 @@ namespace Sage.Zenvato.DataAccess.Query
         public static readonly string VendorIdFilter = "VEND.VendorId";
         public const string VendorName = "VendorName";
         #endregion /ListView COLUMNS for query conditions with flat tables (no joins)
+
+        #region ListView COLUMNS the map selects (each alias is its own name)
+        public const string AssignedTo = "AssignedTo";
+        public const string Assignee = "Assignee";
+        public const string AssigneeType = "AssigneeType";
+        public const string CostMethod = "CostMethod";
+        public const string CustomField1 = "CustomField1";
+        public const string CustomField2 = "CustomField2";
+        public const string CustomField3 = "CustomField3";
+        public const string CustomField4 = "CustomField4";
+        public const string CustomField5 = "CustomField5";
+        public const string CustomerInvoiceNo = "CustomerInvoiceNo";
+        public const string CustomerSONo = "CustomerSONo";
+        public const string IsDropShip = "IsDropShip";
+        public const string ItemClass = "ItemClass";
+        public const string ItemDescription = "ItemDescription";
+        public const string ItemID = "ItemID";
+        public const string ItemIsInactive = "ItemIsInactive";
+        public const string ItemNote = "ItemNote";
+        public const string ItemNoteH = "ItemNoteH";
+        public const string ItemType = "ItemType";
+        public const string JrnlKey_Partner = "JrnlKey_Partner";
+        public const string JrnlKey_Per = "JrnlKey_Per";
+        public const string JrnlKey_Shadow = "JrnlKey_Shadow";
+        public const string JrnlKey_TrxNumber = "JrnlKey_TrxNumber";
+        public const string LastUnitCost = "LastUnitCost";
+        public const string Location = "Location";
+        public const string PartNumber = "PartNumber";
+        public const string PurchaseDescription = "PurchaseDescription";
+        public const string PurchaseDescriptionH = "PurchaseDescriptionH";
+        public const string Quantity = "Quantity";
+        public const string Reference = "Reference";
+        public const string RemitToAddr1 = "RemitToAddr1";
+        public const string RemitToAddr2 = "RemitToAddr2";
+        public const string RemitToCity = "RemitToCity";
+        public const string RemitToCountry = "RemitToCountry";
+        public const string RemitToState = "RemitToState";
+        public const string RemitToZip = "RemitToZip";
+        public const string SalesDescription = "SalesDescription";
+        public const string SalesDescriptionH = "SalesDescriptionH";
+        public const string ShipToAddr1 = "ShipToAddr1";
+        public const string ShipToAddr2 = "ShipToAddr2";
+        public const string ShipToCity = "ShipToCity";
+        public const string ShipToCountry = "ShipToCountry";
+        public const string ShipToState = "ShipToState";
+        public const string ShipToZip = "ShipToZip";
+        public const string ShipVia = "ShipVia";
+        public const string Status = "Status";
+        public const string StockingUM = "StockingUM";
+        public const string TrackingNote = "TrackingNote";
+        public const string TrackingStatus = "TrackingStatus";
+        public const string TransactionDate = "TransactionDate";
+        public const string TransactionType = "TransactionType";
+        public const string UnitPrice = "UnitPrice";
+        public const string UpcSku = "UpcSku";
+        public const string VendorID = "VendorID";
+        public const string Weight = "Weight";
+        #endregion
     }
 }

@@ -1449,7 +1449,7 @@ namespace Sage.Zenvato.DataAccess.Query
             returnFilterGroup.Operands.Add(isBilledInDesiredSequenceFilter);
 
             PropertyFilter billStatusFilter = new PropertyFilter();
-            billStatusFilter.Comparison = PropertyFilter.ComparisonOperator.InSet;
+            billStatusFilter.Comparison = PropertyFilter.ComparisonOperator.In;
 
             List<int> billStatuses = new List<int>();
             // Only tickets with bill status 1 or 3 are listed.
@@ -1468,7 +1468,7 @@ namespace Sage.Zenvato.DataAccess.Query
             if (AsOfDate != DateTime.MinValue)
             {
                 DateTimePropertyFilter asOfDateFilter = new DateTimePropertyFilter();
-                asOfDateFilter.Comparison = PropertyFilter.ComparisonOperator.WithinRange;
+                asOfDateFilter.Comparison = PropertyFilter.ComparisonOperator.LessThanEqualTo;
                 asOfDateFilter.SetComparisonData(UnbilledTicketQueryProperty.TicketTicketDate, AsOfDate);
                 if (returnFilterGroup.Operands.Count > 0)
                 {
@@ -1511,7 +1511,7 @@ namespace Sage.Zenvato.DataAccess.Query
 			PropertyFilterGroup returnFilterGroup = new PropertyFilterGroup();
 
 			PropertyFilter journalTypeFilter = new PropertyFilter();
-            journalTypeFilter.Comparison = PropertyFilter.ComparisonOperator.InSet;
+            journalTypeFilter.Comparison = PropertyFilter.ComparisonOperator.In;
             List<int> journalTypes = new List<int>();
             // Only journal rows whose journal type is in this set are listed as reimbursable
             // expenses. The set must stay consistent with the WHEN branches of the
@@ -1558,7 +1558,8 @@ namespace Sage.Zenvato.DataAccess.Query
             returnFilterGroup.Operands.Add(isUsedForReimbExpenseLineItem);
 
             PropertyFilter amountPre = new PropertyFilter();
-            amountPre.Comparison = PropertyFilter.ComparisonOperator.NotEqualTo;
+            amountPre.Comparison = PropertyFilter.ComparisonOperator.EqualTo;
+            amountPre.Not = true;
             // Journal rows with a zero amount are excluded.
             amountPre.SetComparisonData(UnbilledTicketQueryProperty.HeaderTotal, 0);
             if (returnFilterGroup.Operands.Count > 0)
@@ -1580,7 +1581,7 @@ namespace Sage.Zenvato.DataAccess.Query
             returnFilterGroup.Operands.Add(rowTypeFilter);
 
             PropertyFilter accountTypeFilter = new PropertyFilter();
-            accountTypeFilter.Comparison = PropertyFilter.ComparisonOperator.InSet;
+            accountTypeFilter.Comparison = PropertyFilter.ComparisonOperator.In;
             // Setting Not turns the InSet test into an exclusion, so rows whose chart account type
             // is 3 or 11 are dropped.
             accountTypeFilter.Not = true;
@@ -1600,7 +1601,7 @@ namespace Sage.Zenvato.DataAccess.Query
             if (AsOfDate != DateTime.MinValue)
             {
                 DateTimePropertyFilter asOfDateFilter = new DateTimePropertyFilter();
-                asOfDateFilter.Comparison = PropertyFilter.ComparisonOperator.WithinRange;
+                asOfDateFilter.Comparison = PropertyFilter.ComparisonOperator.LessThanEqualTo;
                 asOfDateFilter.SetComparisonData(UnbilledTicketQueryProperty.HeaderTransactionDate, AsOfDate);
                 if (returnFilterGroup.Operands.Count > 0)
                 {

@@ -240,5 +240,7 @@ namespace Sage.Zenvato.DataTypes
         Unused034 = 177, //No longer used, not re-used to ensure proper inventory of unused items.
         Unused035 = 178,
         Unused036 = 179,
+        // The system administrator flag 050 keeps on the user row is the Users permission bit.
+        BasicsAdmin = Users,
     }
 }

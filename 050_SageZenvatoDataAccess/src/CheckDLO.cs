@@ -16,6 +16,8 @@ namespace Sage.Zenvato.DataAccess
     /// </summary>
     public abstract class CheckDLO : TransactionDLO
     {
+        // The check's own property group, group 0.
+        protected const int DefaultGroupNumber = 0;
         #region Protected Methods
 
         /// <summary>

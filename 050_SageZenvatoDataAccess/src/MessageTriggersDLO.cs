@@ -17,6 +17,8 @@ namespace Sage.Zenvato.DataAccess
 	/// </summary>
 	public class MessageTriggersDLO : ZenvatoDLO
 	{
+		// The table's only property group.
+		private const int GROUP_NUMBER_ZERO = 0;
 		static object s_syncRoot = new object();
 
 		/// <summary>

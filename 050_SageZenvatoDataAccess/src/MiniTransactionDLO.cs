@@ -19,6 +19,8 @@ namespace Sage.Zenvato.DataAccess
 	/// </summary>
 	public class MiniTransactionDLO : ZenvatoDLO
 	{
+		// The table's only property group (the mini values).
+		public const int MINIVALUES = 0;
 		#region Protected Methods
 
 		/// <summary>

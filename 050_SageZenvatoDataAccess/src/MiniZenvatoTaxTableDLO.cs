@@ -19,6 +19,8 @@ namespace Sage.Zenvato.DataAccess
 	/// </summary>
 	public class MiniZenvatoTaxTableDLO : ZenvatoDLO
 	{
+		// The table's only property group.
+		private const int GROUP_NUMBER_ZERO = 0;
 		static object s_syncRoot = new object();
 
 		/// <summary>

@@ -18,6 +18,8 @@ namespace Sage.Zenvato.DataAccess
 	/// </summary>
 	public class NotificationAdditionalMessageDLO : ZenvatoDLO
 	{
+		// The table's only property group, which NotificationAdditionalMessageDHO.GetGroupNumber returns.
+		public const int MINIVALUES = 0;
 		#region Protected Methods
 
 		/// <summary>

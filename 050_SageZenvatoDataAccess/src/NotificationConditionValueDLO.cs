@@ -20,6 +20,8 @@ namespace Sage.Zenvato.DataAccess
     /// </summary>
     public class NotificationConditionValueDLO : ZenvatoDLO
     {
+        // The table's only property group, which NotificationConditionValueDHO.GetGroupNumber returns.
+        public const int MINIVALUES = 0;
         /// <summary>
         /// Holds the one shared instance. It is volatile so that the unlocked null check in
         /// Instance never sees a reference to an object that is only partly built.

@@ -52,7 +52,7 @@ namespace Sage.Zenvato.DataAccess
                 // filter.
                 return String.Format("\"{0}\" = {1} AND \"{2}\" = {3}",
                                      ColumnNameFromEnum( PropertyEnums.PurchaseInvoiceProperty.Journal ),      (UInt16)JournalType.PurchasesInvoices,
-                                     ColumnNameFromEnum( PropertyEnums.PurchaseInvoiceProperty.ExtendedType ),(UInt32)LedgerExTypeBits.Invoice );
+                                     ColumnNameFromEnum( PropertyEnums.PurchaseInvoiceProperty.ExtendedType ),(UInt32)JournalTypesEx.XJTUnused );
             }
         }
 

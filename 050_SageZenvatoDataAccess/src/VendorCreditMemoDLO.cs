@@ -52,7 +52,7 @@ namespace Sage.Zenvato.DataAccess
 					ColumnNameFromEnum(PropertyEnums.VendorCreditMemoProperty.JrnlKey_Journal),
 					(UInt16)JournalType.VendorCreditMemo,
 					ColumnNameFromEnum(PropertyEnums.VendorCreditMemoProperty.ExtendedType),
-					(UInt32)ExtendedType.VendorCreditMemo
+					(UInt32)JournalTypesEx.XJTVendorCreditMemo
 				);
 			}
 		}

@@ -21,6 +21,12 @@ namespace Sage.Zenvato.DataAccess
 	/// </summary>
 	public abstract class ZenvatoDLO : EntityDLO
 	{
+		/// <summary>Property groups every table has: Default is group 0, the row itself.</summary>
+		public enum GroupType
+		{
+			Default = 0,
+		}
+
 		protected ZenvatoDLO()
 			: base()  
 		{

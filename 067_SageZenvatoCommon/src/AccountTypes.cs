@@ -79,6 +79,11 @@ namespace Sage.Zenvato.Common
         /// </summary>
         Standard=0,
         Enhanced=1,
-        AES=2
+        AES=2,
+        // Names 050 uses for the levels above: user and role data is kept at Standard, role permissions at Enhanced.
+        PEACH_CUSTOMER_DB = Standard,
+        Level1 = Standard,
+        Role = Standard,
+        StrongPermission = Enhanced,
     };
 }

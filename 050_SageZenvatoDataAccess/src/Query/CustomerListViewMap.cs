@@ -6,6 +6,8 @@ namespace Sage.Zenvato.DataAccess.Query
 {
     public class CustomerListViewMap : ListViewBaseMapper
     {
+        // The level whose FROM string (FROM_ATTACHMENTS) joins the attachment bundles.
+        private const int COMPLEX_SQL_FROM_ATTACHMENTS = 2;
         #region Fields
 
         const string FROM_DEFAULT = @"Customers as C JOIN Contacts AS Co 

@@ -434,7 +434,7 @@ namespace Sage.Zenvato.DataAccess.Query
             sqlBuilder.Replace("{TempTable}", tempTable);
             sqlBuilder.Replace("{AmountPart}", 
                                FixupRowAmountQueryPart.FormatAmountSQL(settings.IsCashBasis,
-                                                    "ROWS", (int)RoundMethods.cRound,
+                                                    "ROWS", (ushort)Currency.CurrencyPrecision,
                                                     (ushort)Currency.CurrencyPrecision));
             sqlBuilder.Replace("{AmountJoinPart}", FixupRowAmountQueryPart.FormatJoinSQL("ROWS"));
             sqlBuilder.Replace("{ExcludedTrxTypes}", string.Join(",", JobToDateProfitExecutor.EXCLUDED_JOURNAL_TYPES));

@@ -19,6 +19,8 @@ namespace Sage.Zenvato.DataAccess.Query
         /// is in RequiredMapperFields. A level also selects the FROM fragment with the same number.
         /// </summary>
         protected const int REQUIRED_SQL = -1;
+        // The level the customer, employee and deposits maps give their always-selected key columns.
+        protected const int UNUSED_FLAG = REQUIRED_SQL;
         protected const int DEFAULT_SQL_LEVEL = 0;
         protected const int SQL_COMPLEX_LVL_1 = 1;
         protected const int SQL_COMPLEX_LVL_2 = 2;

@@ -8,7 +8,8 @@ namespace Sage.Zenvato.InterOp.Managed.Tests
 	/// <summary>
 	/// The managed wrappers of the interop assembly. The native host (the image's own native code
 	/// and the host DLLs) is not here, so each job is followed to its native call: the call is
-	/// reached when the runtime fails to load that call's library.
+	/// reached when the runtime fails to load that call's library, or, for a library whose stand-in
+	/// (stubs/NativeHost) holds only the functions that built jobs reach, that call's entry.
 	/// </summary>
 	public class InterOpTests
 	{
@@ -16,8 +17,11 @@ namespace Sage.Zenvato.InterOp.Managed.Tests
 
 		private static void ReachesNative(string library, Action call)
 		{
-			DllNotFoundException e = Assert.Throws<DllNotFoundException>(call);
-			Assert.Contains(library, e.Message);
+			TypeLoadException e = Assert.ThrowsAny<TypeLoadException>(call);
+			if (e is DllNotFoundException)
+				Assert.Contains(library, e.Message);
+			else
+				Assert.IsType<EntryPointNotFoundException>(e);
 		}
 
 		[Fact]
@@ -100,7 +104,13 @@ namespace Sage.Zenvato.InterOp.Managed.Tests
 		{
 			ReachesNative(Native, () => PAWHelp.ShowOurHelp(PAWHelp.HelpBook.kAccounting, 551));
 			ReachesNative(Native, () => InterOpEncyptionString.InterOpGetEPW(17, 17));
-			ReachesNative(Native, () => new PAWCriticalProcess());
+			using (PAWCriticalProcess cp = new PAWCriticalProcess())
+			{
+				cp.DoEnterCriticalProcess();
+				Assert.True(PAWCriticalProcess.DoIsCriticalProcessRunning());
+			}
+			// Disposing destroys the native object, which leaves the critical process.
+			Assert.False(PAWCriticalProcess.DoIsCriticalProcessRunning());
 			// The quantity comes back in a native string, made by the image before the host call.
 			ReachesNative(Native, () => GeneralInterop.GetInventoryItemSDEQuantityOnHand("ITEM-1"));
 		}

@@ -1,0 +1,79 @@
+/* Stands in for the native half of 070's mixed image (the library Sage.Zenvato.InterOp.Native, see
+ * 070_Sage/src/Module1.Native.cs), only the functions that the built parts reach:
+ *   new / delete: the image's allocator for the native objects the wrappers make;
+ *   ConstructCriticalProcess, CallEnterCriticalProcess, DestroyCriticalProcess,
+ *   CallIsCriticalProcessRunning: the host's critical process (098 runs each card request inside one):
+ *       entering marks the object and counts it as running until it is destroyed;
+ *   CallGetMainWindowHandle: there is no native main window, so 0;
+ *   SaveTheMessage: appends "date time  number  message" to ERRORLOG.TXT in the data folder that the
+ *       product INI file names ([Lib] DATAPATH, see host.h), as 067's ZenvatoErrorLog.Write asks.
+ * Mono reaches them through the <dllentry> lines of Sage.Zenvato.InterOp.Managed.dll.config. */
+#include <stdio.h>
+#include <stdlib.h>
+#include <string.h>
+#include <time.h>
+#include "host.h"
+
+typedef struct { int entered; } CCriticalProcess;
+
+static int critical_processes_running;
+
+void *new(unsigned size)
+{
+    return malloc(size ? size : 1);
+}
+
+void delete(void *p)
+{
+    free(p);
+}
+
+CCriticalProcess *ConstructCriticalProcess(CCriticalProcess *p)
+{
+    if (p) p->entered = 0;
+    return p;
+}
+
+void CallEnterCriticalProcess(CCriticalProcess *p)
+{
+    if (p && !p->entered)
+    {
+        p->entered = 1;
+        __sync_add_and_fetch(&critical_processes_running, 1);
+    }
+}
+
+void DestroyCriticalProcess(CCriticalProcess *p)
+{
+    if (p && p->entered)
+    {
+        p->entered = 0;
+        __sync_sub_and_fetch(&critical_processes_running, 1);
+    }
+}
+
+int CallIsCriticalProcessRunning(void)
+{
+    return critical_processes_running > 0;
+}
+
+int CallGetMainWindowHandle(void)
+{
+    return 0;
+}
+
+void SaveTheMessage(int number, const char *message)
+{
+    char folder[4096], path[4200], stamp[32];
+    size_t n;
+    time_t now = time(NULL);
+    FILE *f;
+    host_ini_read("Lib", "DATAPATH", ".", folder, sizeof folder);
+    n = strlen(folder);
+    while (n > 1 && (folder[n - 1] == '/' || folder[n - 1] == '\\')) folder[--n] = '\0';
+    snprintf(path, sizeof path, "%s/ERRORLOG.TXT", folder);
+    if ((f = fopen(path, "a")) == NULL) return;
+    strftime(stamp, sizeof stamp, "%m/%d/%Y %H:%M:%S", localtime(&now));
+    fprintf(f, "%s  %d  %s\n", stamp, number, message ? message : "");
+    fclose(f);
+}

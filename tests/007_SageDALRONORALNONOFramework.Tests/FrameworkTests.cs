@@ -84,12 +84,13 @@ namespace Sage.DALRONO.RALNONO.Framework.Tests
         [Fact]
         public void CommitAsksTheNativeHostWhetherTheCompanyIsReadOnly()
         {
-            // The read-only check lives in the native host (Basics.dll), which is not here: the
-            // commit reaches it and, failing there, the transaction is rolled back.
+            // The read-only check lives in the native host (Basics.dll); its stand-in answers that
+            // the company is writable, so the entity's own transaction commits.
             SqliteDbManager.WithCustomerTable();
-            var e = Assert.Throws<DllNotFoundException>(() => new Customer { Id = 9, Name = "Cedar Hall" }.Save());
-            Assert.Contains("Basics.dll", e.Message);
-            Assert.False(Exists(9));
+            var customer = new Customer { Id = 9, Name = "Cedar Hall" };
+            customer.Save();
+            Assert.True(Exists(9));
+            Assert.True(customer.IsUnchanged);
         }
 
         [Fact]

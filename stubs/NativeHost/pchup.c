@@ -11,7 +11,9 @@
  *   ?PCHUP_GetProductRegKey@@YGKPADPAK@Z: the product's registry key, SOFTWARE\Zenvato\Version\26\;
  *       with a length too small for it nothing is written and the needed length is returned;
  *   ?FeatureEnabled@@YG_NPBD@Z: the licensed features of a serial number: no serial number is
- *       registered with this stand-in, so every feature (trial included) is refused.
+ *       registered with this stand-in, so every feature (trial included) is refused;
+ *   _GetFlavor@4: the flavour that an encoded serial number is for: the stand-in decodes none, so
+ *       every serial number is refused with -1 (no flavour).
  * Mono reaches them through the <dllentry> lines of Sage.Zenvato.Common.dll.config. */
 #include <stdio.h>
 #include <string.h>
@@ -48,4 +50,10 @@ int FeatureEnabled(const char *feature)
 {
     (void)feature;
     return 0;
+}
+
+int GetFlavor(const char *encodedSerialNumber)
+{
+    (void)encodedSerialNumber;
+    return -1;
 }

@@ -167,18 +167,31 @@ namespace Sage.Zenvato.Common.Tests
         [Fact]
         public void MissingStringGivesTheNotFoundText()
         {
-            // At design time the flavour comes without the native product library.
-            var previous = LicenseManager.CurrentContext;
-            LicenseManager.CurrentContext = new System.ComponentModel.Design.DesigntimeLicenseContext();
-            try
+            // The flavour tables are chosen by the host's flavour (PchUp.dll, its stand-in here).
+            Assert.Equal("Resource <Sage.Zenvato.UI.GenericCaption> not found.",
+                ResourceManager.Instance.GetString("Sage.Zenvato.UI.GenericCaption"));
+            Assert.Null(ResourceManager.Instance.GetIcon("PEACH.ICO"));
+        }
+
+        [Fact]
+        public void ProductFlavourAndPathsComeFromTheHostAndItsIniFile()
+        {
+            using (var dir = new TempDir())
             {
-                Assert.Equal("Resource <Sage.Zenvato.UI.GenericCaption> not found.",
-                    ResourceManager.Instance.GetString("Sage.Zenvato.UI.GenericCaption"));
-                Assert.Null(ResourceManager.Instance.GetIcon("PEACH.ICO"));
-            }
-            finally
-            {
-                LicenseManager.CurrentContext = previous;
+                Environment.SetEnvironmentVariable("ZENVATO_PROGRAM_DATA", dir.Path);
+                File.WriteAllText(FlavorManager.GetIniFileName(),
+                    "[Lib]\nDATAPATH=" + dir.File("Data") + "\n[Install]\nProgramPath=" + dir.Path + "\\\n");
+                Assert.StartsWith(dir.Path, FlavorManager.GetIniFileName());
+                Assert.Equal(dir.File("Data") + "\\ERRORLOG.TXT", ZenvatoPaths.ErrorLogFileName);
+                Assert.Equal(dir.Path + "\\", ZenvatoPaths.ProgramPath);
+
+                Assert.Equal("PCW", FlavorManager.GetFlavorShortName());
+                Assert.False(FlavorManager.IsAccountantsFlavor());
+                Assert.Equal("2026.2.0", FlavorManager.GetFullVersion());
+                Assert.Equal(@"SOFTWARE\Zenvato\Version\26\", FlavorManager.GetProductRegKey());
+                Assert.EndsWith(@"V2600\", ZenvatoPaths.VersionProgramDataPath);
+                // Licence and trial answers come from a serial number, which the host refuses.
+                Assert.False(FlavorManager.FeatureEnabled(FlavorManager.FeatureNames.FEATURE_TRIAL));
             }
         }
     }

@@ -53,6 +53,27 @@ public class LicensingTests
     }
 
     [Fact]
+    public void CustomerLookupWithoutTheClientCertificateIsRefusedAndTheReasonLogged()
+    {
+        // The program's INI file (named by the host) gives its folder, whose config points the
+        // licence service at the stand-in; the client certificates are not in the repository.
+        string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "z080_" + Guid.NewGuid().ToString("N"));
+        System.IO.Directory.CreateDirectory(dir);
+        Environment.SetEnvironmentVariable("ZENVATO_PROGRAM_DATA", dir);
+        using (var server = new LicenceServer.StandIn.LicenceServer(FreePort()))
+        {
+            System.IO.File.WriteAllText(Sage.Zenvato.Common.FlavorManager.GetIniFileName(),
+                "[Lib]\nDATAPATH=" + dir + "\n[Install]\nProgramPath=" + dir + "\n");
+            System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "Welvivio.exe.config"),
+                "<configuration><appSettings><add key=\"LicenseServiceURL\" value=\"" + server.Url + "\"/></appSettings></configuration>");
+
+            Assert.Equal(LicensingServiceFaultCode.ServiceTimedOut, new Sage50ActivationService().LookupCustomer("SERIAL-1"));
+            Assert.Empty(server.Requests);
+            Assert.Contains("  0  ", System.IO.File.ReadAllText(System.IO.Path.Combine(dir, "ERRORLOG.TXT")));
+        }
+    }
+
+    [Fact]
     public void ServiceFaultsMapToTheProgramsFaultCodes()
     {
         Assert.Equal(LicensingServiceFaultCode.SerialNumberAlreadyUsed, Sage50ActivationService.TransformSoapException(Fault("<lic:DataMismatchFault/>")));

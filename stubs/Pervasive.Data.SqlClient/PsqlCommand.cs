@@ -1,7 +1,9 @@
 // Stands in for PsqlCommand of the database engine's ADO.NET provider Pervasive.Data.SqlClient. The command
 // text is put into PostgreSQL's dialect (SqlTranslator) and run through Npgsql; ? markers take the parameters
-// in their order, :name markers by name. A stored procedure is run as CALL name(..) (as SELECT * FROM
-// name(..) where rows are read), with the parameters in their order. Rows are read in full when the command
+// in their order, :name markers by name. A stored procedure is run as SELECT * FROM name(ARRAY[..]::text[]):
+// PostgreSQL takes at most 100 arguments and the engine's procedures take more, so the procedure gets its
+// parameters, in their order, as one text array, and returns its output parameters, in their order, as the
+// columns of its first row (which take their values back when the command runs as a non-query). Rows are read in full when the command
 // runs (PsqlDataReader), so that another command may run on the connection while they are read, as the engine
 // allows.
 using System;
@@ -79,6 +81,31 @@ namespace Pervasive.Data.SqlClient
 
         public override int ExecuteNonQuery()
         {
+            if (CommandType == CommandType.StoredProcedure)
+                return Run(true, cmd =>
+                {
+                    using (NpgsqlDataReader reader = cmd.ExecuteReader())
+                    {
+                        // The rows a procedure touched are the rows it returned (one for a void one).
+                        int rows = 0;
+                        if (reader.Read())
+                        {
+                            rows++;
+                            int column = 0;
+                            foreach (PsqlParameter p in m_parameters.List)
+                            {
+                                if (p.Direction == ParameterDirection.Input)
+                                    continue;
+                                if (column < reader.FieldCount)
+                                    p.Value = reader.GetValue(column);
+                                column++;
+                            }
+                        }
+                        while (reader.Read())
+                            rows++;
+                        return rows;
+                    }
+                });
             return Run(false, cmd => cmd == null ? 0 : cmd.ExecuteNonQuery());
         }
 
@@ -150,12 +177,14 @@ namespace Pervasive.Data.SqlClient
             int positional;
             if (CommandType == CommandType.StoredProcedure)
             {
-                StringBuilder call = new StringBuilder(rows ? "SELECT * FROM " : "CALL ");
-                call.Append(m_text.Trim()).Append("(");
+                // Built directly (the engine's [..] would be an identifier to the translator).
+                StringBuilder call = new StringBuilder("SELECT * FROM ");
+                call.Append(m_text.Trim()).Append("(ARRAY[");
                 for (int i = 0; i < m_parameters.Count; i++)
-                    call.Append(i > 0 ? ", ?" : "?");
-                call.Append(")");
-                sql = SqlTranslator.Translate(call.ToString(), out positional);
+                    call.Append(i > 0 ? ", " : string.Empty).Append("CAST(@").Append(SqlTranslator.PositionalPrefix).Append(i + 1).Append(" AS text)");
+                call.Append("]::text[])");
+                sql = call.ToString();
+                positional = m_parameters.Count;
             }
             else
             {

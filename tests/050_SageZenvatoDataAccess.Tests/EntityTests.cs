@@ -44,4 +44,49 @@ public class EntityTests
         c.Description = "Aldred Builders";
         RoundTrip(CustomerDLO.Instance, c, x => x.Description = "Aldred & Sons", x => x.Description, "Aldred & Sons");
     }
+
+    [Fact]
+    public void VendorRoundTrip()
+    {
+        VendorDHO v = (VendorDHO)VendorDLO.Instance.CreateDHO();
+        v.ID = "BRENNAN";
+        v.Description = "Brennan Lumber";
+        RoundTrip(VendorDLO.Instance, v, x => x.Description = "Brennan Timber", x => x.Description, "Brennan Timber");
+    }
+
+    [Fact]
+    public void ItemRoundTrip()
+    {
+        InventoryItemDHO i = (InventoryItemDHO)InventoryItemDLO.Instance.CreateDHO();
+        i.ID = "NAIL-2";
+        i.Description = "Nails, 2 in.";
+        RoundTrip(InventoryItemDLO.Instance, i, x => x.Description = "Nails, 3 in.", x => x.Description, "Nails, 3 in.");
+    }
+
+    [Fact]
+    public void AccountRoundTrip()
+    {
+        AccountDHO a = (AccountDHO)AccountDLO.Instance.CreateDHO();
+        a.ID = "10200";
+        a.Description = "Regular Checking";
+        RoundTrip(AccountDLO.Instance, a, x => x.Description = "Payroll Checking", x => x.Description, "Payroll Checking");
+    }
+
+    [Fact]
+    public void EmployeeRoundTrip()
+    {
+        EmployeeDHO e = (EmployeeDHO)EmployeeDLO.Instance.CreateDHO();
+        e.ID = "CARTER";
+        e.EmployeeName = "Ann Carter";
+        RoundTrip(EmployeeDLO.Instance, e, x => x.EmployeeName = "Ann Carter-Lee", x => x.EmployeeName, "Ann Carter-Lee");
+    }
+
+    [Fact]
+    public void SystemPreferenceRoundTrip()
+    {
+        SystemPreferenceDHO p = (SystemPreferenceDHO)SystemPreferenceDLO.Instance.CreateDHO();
+        p.Name = "LastBackupFolder";
+        p.Text = "/srv/backup";
+        RoundTrip(SystemPreferenceDLO.Instance, p, x => x.Text = "/srv/backup2", x => x.Text, "/srv/backup2");
+    }
 }

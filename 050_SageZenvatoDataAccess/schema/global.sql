@@ -24,7 +24,7 @@ CREATE TABLE logonsession (
   heartbeat timestamp
 );
 
-CREATE OR REPLACE FUNCTION environmentsessioninsert(a text[]) RETURNS TABLE (recordnumber bigint) LANGUAGE sql AS $$
+CREATE OR REPLACE FUNCTION environmentsessioninsert(a text[]) RETURNS TABLE (out1 bigint) LANGUAGE sql AS $$
   INSERT INTO environmentsession (username, workstation, usetype, producttypecode)
   VALUES (a[2]::varchar, a[3]::varchar, a[4]::integer, a[5]::integer)
   RETURNING recordnumber

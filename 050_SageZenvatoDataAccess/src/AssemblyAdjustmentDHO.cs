@@ -17,8 +17,8 @@ namespace Sage.Zenvato.DataAccess
     {
       // Sets the journal, journal extension and ledger module ('I') so that a new header belongs
       // to inventory assembly.
-      this.JournalKey.Journal = JournalType.InventoryAssembly;
-      this.JournalEx = JournalExType.InventoryAssembly;
+      this.JournalKey.Journal = JournalType.AssembliesAdj;
+      this.JournalEx = JournalExType.AssemblyAdjEx;
       this.LedgerKey.Module = 'I';
     }
 

@@ -17,7 +17,7 @@ namespace Sage.Zenvato.DataAccess
     {
       // Every new line is tagged with the InventoryAssembly journal, which is the value the DLO's
       // WhereFilter selects on.
-      this.Journal = JournalType.InventoryAssembly;
+      this.Journal = JournalType.AssembliesAdj;
     }
 
     /// <summary>

@@ -36,7 +36,7 @@ namespace Sage.Zenvato.DataAccess
     /// </summary>
     protected override string WhereFilter
     {
-      get { return String.Format("\"{0}\" = {1}", ColumnNameFromEnum(PropertyEnums.AssemblyAdjustmentDetailProperty.Journal), (int)JournalType.InventoryAssembly); }
+      get { return String.Format("\"{0}\" = {1}", ColumnNameFromEnum(PropertyEnums.AssemblyAdjustmentDetailProperty.Journal), (int)JournalType.AssembliesAdj); }
     }
 
     public override EntityDHO CreateDHO()

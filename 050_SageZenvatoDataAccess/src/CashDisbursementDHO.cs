@@ -29,8 +29,8 @@ namespace Sage.Zenvato.DataAccess
         {
             // A new payment starts in the cash disbursement journal with the accounts payable
             // extension.
-            JournalKey.Journal = JournalType.CashDisbursement;
-            JournalEx = JournalExType.AccountsPayable;
+            JournalKey.Journal = JournalType.CashDisbursements;
+            JournalEx = JournalExType.CashDisbursementEx;
 
             // The ledger module for these payments is 'P'.
             LedgerKey.Module = 'P';

@@ -21,7 +21,7 @@ namespace Sage.Zenvato.DataAccess
         public CashDisbursementDetailDHO()
         {
             // Set journal code to Cash Disbursements.
-            Journal = JournalType.CD;
+            Journal = JournalType.CashDisbursements;
         }
 
         /// <summary>

@@ -44,7 +44,7 @@ namespace Sage.Zenvato.DataAccess
                 // The detail table holds rows for several journals, so every SELECT in this DLO is
                 // narrowed to rows whose Journal column equals the numeric value of
                 // JournalType.CashDisbursement.
-                return string.Format("\"{0}\" = {1}", ColumnNameFromEnum(PropertyEnums.CashDisbursementDetailProperty.Journal), (ushort)JournalType.CashDisbursement);
+                return string.Format("\"{0}\" = {1}", ColumnNameFromEnum(PropertyEnums.CashDisbursementDetailProperty.Journal), (ushort)JournalType.CashDisbursements);
             }
         }
 

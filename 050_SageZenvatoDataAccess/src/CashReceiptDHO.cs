@@ -37,8 +37,8 @@ namespace Sage.Zenvato.DataAccess
 		{
 			// A new receipt is tagged as a cash receipts journal entry with the unapplied cash
 			// flag and the 'R' ledger module before any caller sets other fields.
-			JournalKey.Journal = JournalType.CashRec;
-			JournalEx = JournalExType.UnappliedCashFlag;
+			JournalKey.Journal = JournalType.CashReceipts;
+			JournalEx = JournalExType.CashReceiptEx;
 			LedgerKey.Module = 'R';
 		}
 

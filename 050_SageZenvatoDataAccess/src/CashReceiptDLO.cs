@@ -33,7 +33,7 @@ namespace Sage.Zenvato.DataAccess
 				command.CommandText = "SELECT AVG(\"MainAmount\") FROM \"JrnlHdr\" " +
 					"WHERE (\"JournalEx\" = ?) AND (\"TransactionDate\" BETWEEN ? AND ?) " +
 					"AND (\"MainAmount\" != 0)";
-				command.Parameters.Add(CreateDbParameter(JournalExType.CashReceipts));
+				command.Parameters.Add(CreateDbParameter(JournalExType.CashReceiptEx));
 				command.Parameters.Add(CreateDbParameter(fromDate));
 				command.Parameters.Add(CreateDbParameter(toDate));
 
@@ -66,7 +66,7 @@ namespace Sage.Zenvato.DataAccess
 				// rows MAX yields NULL, and the result stays at 0.
 				command.CommandText = "SELECT MAX(\"MainAmount\") FROM \"JrnlHdr\" " +
 					"WHERE (\"JournalEx\" = ?) AND (\"TransactionDate\" BETWEEN ? AND ?)";
-				command.Parameters.Add(CreateDbParameter(JournalExType.CashReceipts));
+				command.Parameters.Add(CreateDbParameter(JournalExType.CashReceiptEx));
 				command.Parameters.Add(CreateDbParameter(fromDate));
 				command.Parameters.Add(CreateDbParameter(toDate));
 
@@ -105,7 +105,7 @@ namespace Sage.Zenvato.DataAccess
 				command.CommandText = "SELECT MIN(\"TransactionDate\") AS mdate, SUM(\"MainAmount\") AS amtsum FROM \"JrnlHdr\" " +
 					"WHERE (\"JournalEx\" = ? AND \"TransactionDate\" >= ? AND \"TransactionDate\" <= ?)";
 
-				command.Parameters.Add(CreateDbParameter(JournalExType.CashReceipts));
+				command.Parameters.Add(CreateDbParameter(JournalExType.CashReceiptEx));
                 command.Parameters.Add(CreateDbParameter(fromDate));
                 command.Parameters.Add(CreateDbParameter(toDate));
 

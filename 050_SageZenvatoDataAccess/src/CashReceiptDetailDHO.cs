@@ -18,7 +18,7 @@ namespace Sage.Zenvato.DataAccess
         /// </summary>
         public CashReceiptDetailDHO() : base()
         {
-            Journal = JournalType.CashReceipt;
+            Journal = JournalType.CashReceipts;
         }
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace Sage.Zenvato.DataAccess
             get
             {
                 return string.Format("\"{0}\" = {1}", ColumnNameFromEnum(PropertyEnums.CashReceiptDetailProperty.Journal),
-                                (ushort)JournalType.CashReceipt);
+                                (ushort)JournalType.CashReceipts);
             }
         }
 

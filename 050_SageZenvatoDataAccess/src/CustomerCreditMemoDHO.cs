@@ -23,9 +23,9 @@ namespace Sage.Zenvato.DataAccess
         {
             // Posts to the cash receipts journal, with extended and journal types marked as a
             // customer credit memo. The 'R' module is set on the ledger key.
-            this.JournalKey.Journal = JournalType.CashReceiptsJournal;
-            this.ExtendedType = JournalTypesEx.CustomerCreditMemo;
-            this.JournalEx = JournalExType.CustomerCreditMemo;
+            this.JournalKey.Journal = JournalType.CashReceipts;
+            this.ExtendedType = JournalTypesEx.XJTCustomerCreditMemo;
+            this.JournalEx = JournalExType.CustomerCreditMemoEx;
             this.LedgerKey.Module = 'R';
         }
 

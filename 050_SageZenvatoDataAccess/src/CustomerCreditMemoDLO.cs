@@ -21,7 +21,7 @@ namespace Sage.Zenvato.DataAccess
         //Filter to only load CustomerCredit Memos
         protected override string WhereFilter => string.Format("\"{0}\" = {1} AND \"{2}\" = {3}",
                         ColumnNameFromEnum(PropertyEnums.CustomerCreditMemoProperty.JournalKey_Journal),
-                        (ushort)JournalType.SalesCreditMemo,
+                        (ushort)JournalType.Sales,
                         ColumnNameFromEnum(PropertyEnums.CustomerCreditMemoProperty.JrnlTypeEx),
                         2u);
 

@@ -19,7 +19,7 @@ namespace Sage.Zenvato.DataAccess
         {
             // Every new instance is tagged as a credit memo; a constructor in the base class runs
             // before this and may set a different journal.
-            this.Journal = JournalType.CreditMemo;
+            this.Journal = JournalType.Sales;
         }
 
         /// <summary>

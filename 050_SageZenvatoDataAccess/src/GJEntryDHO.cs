@@ -16,8 +16,8 @@ namespace Sage.Zenvato.DataAccess {
         public GJEntryDHO() : base() {
             // A new entry is always set to the GJ journal, GJ journal extension and ledger module
             // 'G'.
-            this.JournalKey.Journal = JournalType.GJ;
-            this.JournalEx = JournalExType.GJ;
+            this.JournalKey.Journal = JournalType.General;
+            this.JournalEx = JournalExType.GeneralEx;
             this.LedgerKey.Module = 'G';
         }
 

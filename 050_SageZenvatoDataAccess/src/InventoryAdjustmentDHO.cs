@@ -27,8 +27,8 @@ namespace Sage.Zenvato.DataAccess
         public InventoryAdjustmentDHO()
             : base()
         {
-            JournalKey.Journal = JournalType.InventoryAdjustment;
-            JournalEx = JournalExType.InventoryAdjustment;
+            JournalKey.Journal = JournalType.InventoryAdjust;
+            JournalEx = JournalExType.InventoryAdjEx;
             LedgerKey.Module = 'I';
         }
 

@@ -24,7 +24,7 @@ namespace Sage.Zenvato.DataAccess
         {
             // Sets the journal type when the object is created, so every instance is tagged as an
             // inventory adjustment before any data is loaded.
-            this.Journal = Sage.Zenvato.DataTypes.JournalType.InventoryAdjustment;
+            this.Journal = Sage.Zenvato.DataTypes.JournalType.InventoryAdjust;
         }
         #endregion //Constructor
 

@@ -48,7 +48,7 @@ namespace Sage.Zenvato.DataAccess
             {
                 return string.Format("\"{0}\" = {1}",
                     ColumnNameFromEnum(PropertyEnums.InventoryAdjustmentDetailProperty.Journal),
-                    (int)JournalType.InventoryAdjustment);
+                    (int)JournalType.InventoryAdjust);
             }
         }
 

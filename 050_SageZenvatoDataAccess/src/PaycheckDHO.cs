@@ -46,8 +46,8 @@ namespace Sage.Zenvato.DataAccess
     /// </summary>
     public PaycheckDHO()
     {
-      this.JournalKey.Journal = JournalType.PR;
-      this.JournalEx = JournalExType.Payroll;
+      this.JournalKey.Journal = JournalType.Payroll;
+      this.JournalEx = JournalExType.PayrollEx;
       this.LedgerKey.Module = 'Y';
     }
     #endregion

@@ -73,7 +73,7 @@ namespace Sage.Zenvato.DataAccess
             // Every query from this DLO is limited to rows whose JrnlKey_Journal equals the
             // Paycheck journal type. This is what separates paychecks from other journal rows held
             // in the same table.
-            get { return string.Format("\"{0}\" = {1}", ColumnNameFromEnum(PropertyEnums.PaycheckProperty.JournalKey_Journal), (ushort)JournalType.Paycheck); }
+            get { return string.Format("\"{0}\" = {1}", ColumnNameFromEnum(PropertyEnums.PaycheckProperty.JournalKey_Journal), (ushort)JournalType.Payroll); }
         }
 
         /// <summary>

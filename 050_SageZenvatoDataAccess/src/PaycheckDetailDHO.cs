@@ -15,7 +15,7 @@ namespace Sage.Zenvato.DataAccess
             : base()
         {
             // We know what journal these belong to...
-            this.Journal = Sage.Zenvato.DataTypes.JournalType.Paycheck;
+            this.Journal = Sage.Zenvato.DataTypes.JournalType.Payroll;
         }
 
         #region Methods

@@ -29,9 +29,9 @@ namespace Sage.Zenvato.DataAccess
 		{
 			// Each new proposal is tagged with the proposal journal and extended types, so saves
 			// and reads treat it as a proposal and not as another order kind.
-			JournalKey.Journal = Sage.Zenvato.DataTypes.JournalType.OrderProposal;
-			ExtendedType = Sage.Zenvato.DataTypes.JournalTypesEx.Proposal;
-			JournalEx = Sage.Zenvato.DataTypes.JournalExType.Proposal;
+			JournalKey.Journal = Sage.Zenvato.DataTypes.JournalType.JrnlQuotes;
+			ExtendedType = Sage.Zenvato.DataTypes.JournalTypesEx.XJTProposal;
+			JournalEx = Sage.Zenvato.DataTypes.JournalExType.ProposalEx;
 		}
 
 		#endregion // Constructor

@@ -20,7 +20,7 @@ namespace Sage.Zenvato.DataAccess
 		{
 			// The journal and row type are fixed here, so every new instance is tagged as a
 			// proposal detail.
-			this.Journal = JournalType.ProposalDetail;
+			this.Journal = JournalType.JrnlQuotes;
 			this.JournalRowEx = JournalRowExType.ProposalDetail;
 			
 		}

@@ -70,9 +70,9 @@ namespace Sage.Zenvato.DataAccess
     {
       // The journal, extended type, journal subtype and ledger module 'P' together mark this
       // header as a purchase invoice.
-      JournalKey.Journal = JournalType.PURCHASE_INVOICE;
-      ExtendedType = JournalTypesEx.AccountingInvoice;
-      JournalEx = JournalExType.PurchaseInvoice;
+      JournalKey.Journal = JournalType.Purchase;
+      ExtendedType = JournalTypesEx.XJTUnused;
+      JournalEx = JournalExType.PurchaseEx;
       LedgerKey.Module = 'P';
     }
 

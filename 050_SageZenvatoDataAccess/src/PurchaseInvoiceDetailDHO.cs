@@ -58,7 +58,7 @@ namespace Sage.Zenvato.DataAccess
         {
             // Every purchase line carries the purchase-invoice journal value, which the DLO
             // WhereFilter also uses to pick rows from the shared table.
-            Journal = JournalType.PURCHASE_INVOICE;
+            Journal = JournalType.Purchase;
         }
 
         #endregion

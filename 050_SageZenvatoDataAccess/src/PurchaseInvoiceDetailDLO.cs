@@ -60,7 +60,7 @@ namespace Sage.Zenvato.DataAccess
                 // The journal number is written into the SQL text as an integer literal, not as a
                 // parameter, so every query this DLO runs only sees purchase-invoice rows.
                 return string.Format("\"{0}\" = {1}",
-                  ColumnNameFromEnum(PropertyEnums.PurchaseInvoiceDetailProperty.Journal), (int)JournalType.PURCHASE_INVOICE);
+                  ColumnNameFromEnum(PropertyEnums.PurchaseInvoiceDetailProperty.Journal), (int)JournalType.Purchase);
             }
         }
 

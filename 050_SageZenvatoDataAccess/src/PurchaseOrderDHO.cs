@@ -71,8 +71,8 @@ namespace Sage.Zenvato.DataAccess
     public PurchaseOrderDHO()
       : base()
     {
-      JournalKey.Journal = JournalType.PO;
-      JournalEx = JournalExType.PO;
+      JournalKey.Journal = JournalType.PurchaseOrders;
+      JournalEx = JournalExType.PurchaseOrderEx;
     }
 
     #endregion

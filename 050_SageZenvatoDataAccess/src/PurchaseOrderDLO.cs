@@ -66,7 +66,7 @@ namespace Sage.Zenvato.DataAccess
                 // The column name is quoted because it comes from ColumnNameFromEnum.
                 return string.Format("\"{0}\" = {1}",
                     ColumnNameFromEnum(PropertyEnums.PurchaseOrderProperty.JournalKey_Journal),
-                    (ushort)JournalType.PurchaseOrder);
+                    (ushort)JournalType.PurchaseOrders);
             }
         }
         #endregion

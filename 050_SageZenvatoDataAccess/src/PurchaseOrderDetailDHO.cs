@@ -42,7 +42,7 @@ namespace Sage.Zenvato.DataAccess
         public PurchaseOrderDetailDHO()
         {
             // Setup our default journal type.
-            Journal = JournalType.PurchaseOrder;
+            Journal = JournalType.PurchaseOrders;
         }
 
         #endregion Constructors

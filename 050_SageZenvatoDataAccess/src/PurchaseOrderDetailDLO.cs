@@ -51,7 +51,7 @@ namespace Sage.Zenvato.DataAccess
                 // Adds Journal = PurchaseOrder to queries, so rows of other journals in the same
                 // table are never read or changed by this DLO.
                 return string.Format("\"{0}\" = {1}",
-                    ColumnNameFromEnum(PurchaseOrderDetailProperty.JournalType), (int)Sage.Zenvato.DataTypes.JournalType.PurchaseOrder);
+                    ColumnNameFromEnum(PurchaseOrderDetailProperty.JournalType), (int)Sage.Zenvato.DataTypes.JournalType.PurchaseOrders);
             }
         }
 

@@ -35,7 +35,7 @@ namespace Sage.Zenvato.DataAccess
 			// Every quote lives in the sales journal and is told apart from invoices by
 			// JournalExType.Quote.
 			this.JournalKey.Journal = JournalType.Sales;
-			this.JournalEx = JournalExType.Quote;
+			this.JournalEx = JournalExType.JournalQuoteEx;
 		}
 
 		/// <summary>

@@ -54,7 +54,7 @@ namespace Sage.Zenvato.DataAccess
 					String.Format("\"{0}\" = {1}",
 						this.ColumnNameFromEnum(
 							PropertyEnums.QuoteProperty.JournalKey_Journal),
-						(ushort)JournalType.Quote);
+						(ushort)JournalType.JrnlQuotes);
 			}
 		}
 

@@ -13,7 +13,7 @@ namespace Sage.Zenvato.DataAccess
 			// The journal is fixed to quotes on construction. This keeps a new line consistent
 			// with the DLO's WhereFilter, which only loads rows whose journal equals
 			// JournalType.Quotes.
-			Journal = JournalType.Quotes;
+			Journal = JournalType.JrnlQuotes;
 		}
 
 		/// <summary>

@@ -32,7 +32,7 @@ namespace Sage.Zenvato.DataAccess
 				// Every query through this DLO is limited to rows whose journal column holds the
 				// numeric value of JournalType.Quotes. Rows with any other journal value are never
 				// seen.
-				return string.Format("\"{0}\" = {1}", ColumnNameFromEnum(PropertyEnums.QuoteDetailProperty.Journal), (uint)JournalType.Quotes);
+				return string.Format("\"{0}\" = {1}", ColumnNameFromEnum(PropertyEnums.QuoteDetailProperty.Journal), (uint)JournalType.JrnlQuotes);
 			}
 		}
 	

@@ -30,7 +30,7 @@ namespace Sage.Zenvato.DataAccess
 			// Every new instance is bound to the sales journal and the receivables ('R') ledger
 			// module before any caller sets other fields.
 			this.JournalKey.Journal = JournalType.Sales;
-			this.JournalEx = JournalExType.SalesInvoice;
+			this.JournalEx = JournalExType.SalesInvoiceEx;
 			this.LedgerKey.Module = 'R';
 		}
 		#endregion

@@ -29,7 +29,7 @@ namespace Sage.Zenvato.DataAccess
     public SalesInvoiceDetailDHO()
     {
       // This DHO is only created for a sales invoice
-      this.Journal = JournalType.SalesInvoice;
+      this.Journal = JournalType.Sales;
     }
     #endregion
 

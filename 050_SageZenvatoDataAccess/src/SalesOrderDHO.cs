@@ -29,8 +29,8 @@ namespace Sage.Zenvato.DataAccess
 		{
 			// These settings mark a new instance as a blank sales order journal entry.
 			this.JournalKey.Journal = JournalType.SalesOrders;
-			this.ExtendedType = JournalTypesEx.BlankEntry;
-			this.JournalEx = JournalExType.SalesOrder;	
+			this.ExtendedType = JournalTypesEx.XJTUnused;
+			this.JournalEx = JournalExType.SalesOrderEx;	
 		}
 
 		public override KeyInfoBase Key

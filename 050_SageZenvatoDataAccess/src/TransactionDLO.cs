@@ -474,7 +474,7 @@ namespace Sage.Zenvato.DataAccess
         public static JournalExType GetJournalExType(DbOperationContext dbOperation, int postOrder)
         {
             // Stays Invalid when no header has this PostOrder.
-            JournalExType journalExType = JournalExType.Invalid;
+            JournalExType journalExType = JournalExType.NoneEx;
             using (IDbCommand command = dbOperation.CreateCommand())
             {
                 // Build sql.
@@ -526,7 +526,7 @@ namespace Sage.Zenvato.DataAccess
                 EntityDLO.AddParameter(cmd, ":LinkToAnotherTrx", DbType.Int32, TransactionPostOrder);
                 // Headers in the Quotes journal are excluded, along with partner rows and rows
                 // that have been voided.
-                EntityDLO.AddParameter(cmd, ":JrnlKey_Journal", DbType.Int32, JournalType.Quotes);
+                EntityDLO.AddParameter(cmd, ":JrnlKey_Journal", DbType.Int32, JournalType.JrnlQuotes);
                 ZenvatoLogFile.Instance.DebugFormat(LogFile.LogCategory.Misc,
                     "TransactionDLO.CanBeVoided is using query {0}",
                     Helpers.DumpCommandAndParameters(cmd));

@@ -26,9 +26,9 @@ namespace Sage.Zenvato.DataAccess
 		{
 			// Each new credit memo starts with the credit memo journal type, extended type and
 			// journal-ex values, and the ledger module 'P'.
-			JournalKey.Journal = JournalType.eVendorCreditMemo;
-			ExtendedType = JournalTypesEx.eVendorCreditMemo;
-			JournalEx = JournalExType.eVendorCreditMemo;
+			JournalKey.Journal = JournalType.Purchase;
+			ExtendedType = JournalTypesEx.XJTVendorCreditMemo;
+			JournalEx = JournalExType.VendorCreditMemoEx;
 			LedgerKey.Module = 'P';
 		}
 

@@ -50,7 +50,7 @@ namespace Sage.Zenvato.DataAccess
 			{
 				return String.Format("\"{0}\" = {1} AND \"{2}\" = {3}",
 					ColumnNameFromEnum(PropertyEnums.VendorCreditMemoProperty.JrnlKey_Journal),
-					(UInt16)JournalType.VendorCreditMemo,
+					(UInt16)JournalType.Purchase,
 					ColumnNameFromEnum(PropertyEnums.VendorCreditMemoProperty.ExtendedType),
 					(UInt32)JournalTypesEx.XJTVendorCreditMemo
 				);

@@ -74,7 +74,7 @@ namespace Sage.Zenvato.DataAccess
 			: base()
 		{
 			// Every new detail starts in the vendor credit memo journal.
-			Journal = JournalType.VendorCreditMemo;
+			Journal = JournalType.Purchase;
 		}
 
 		#region EntityDHO Overrides

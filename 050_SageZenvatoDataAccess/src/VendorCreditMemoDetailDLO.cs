@@ -47,7 +47,7 @@ namespace Sage.Zenvato.DataAccess
 				// Only rows whose Journal column equals the vendor credit memo journal value
 				// match, so queries that use this filter never return lines of other journal
 				// types.
-				return (String.Format("\"{0}\" = {1}", ColumnNameFromEnum(PropertyEnums.VendorCreditMemoDetailProperty.Journal), (Int32)JournalType.eVendorCreditMemo));
+				return (String.Format("\"{0}\" = {1}", ColumnNameFromEnum(PropertyEnums.VendorCreditMemoDetailProperty.Journal), (Int32)JournalType.Purchase));
 			}
 		}
 

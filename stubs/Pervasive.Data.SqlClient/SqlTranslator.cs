@@ -392,7 +392,9 @@ namespace Pervasive.Data.SqlClient
                     string months = "((EXTRACT(YEAR FROM " + to + ") - EXTRACT(YEAR FROM " + from + ")) * 12 + EXTRACT(MONTH FROM " + to + ") - EXTRACT(MONTH FROM " + from + "))";
                     int per = unit == "month" ? 1 : unit == "quarter" ? 3 : 12;
                     return "CAST(TRUNC(" + months + " / " + per + ") AS INTEGER)";
-                default: return "CAST(TRUNC(" + seconds + ") AS INTEGER)";
+                // Seconds as BIGINT: the program stops a heartbeat by setting it to its zero timestamp
+                // (year 1), whose distance from now in seconds is beyond an INTEGER.
+                default: return "CAST(TRUNC(" + seconds + ") AS BIGINT)";
             }
         }
 

@@ -1,0 +1,72 @@
+using System;
+using System.Data;
+using System.Threading;
+using Sage.DALRONO.RALNONO.Framework.DataAccess;
+using Sage.Zenvato.Common;
+using Sage.Zenvato.DataAccess;
+using Sage.Zenvato.DataAccess.Query;
+using Xunit;
+
+[Collection("CompanyDatabase")]
+public class QueryAndSessionTests
+{
+    private static void AddAccount(DbOperationContext db, string id, string description)
+    {
+        AccountDHO a = (AccountDHO)AccountDLO.Instance.CreateDHO();
+        a.ID = id;
+        a.Description = description;
+        EntityDHO d = a;
+        AccountDLO.Instance.Save(ref d, db);
+    }
+
+    // The accounts list view: the map's SQL with the user's filter and sort, run by the list-view executor.
+    [Fact]
+    public void AccountsListViewWithFilterAndSort()
+    {
+        using (DbOperationContext db = DbManager.Instance.GetOperationContext(true))
+        {
+            AddAccount(db, "LV-1200", "Receivables");
+            AddAccount(db, "LV-1100", "Cash");
+            AddAccount(db, "LV-4000", "Sales");
+
+            AccountListViewMap map = new AccountListViewMap();
+            RequiredMapperFields fields = new RequiredMapperFields();
+            fields.Add(new RequiredMapField("AccountID"));
+            fields.Add(new RequiredMapField("AccountDescription"));
+            map.RequireFields = fields;
+            ListViewQuerySettings settings = new ListViewQuerySettings();
+            settings.Filters.Add(new ListViewQueryFilterSettings("C.AccountID", " LIKE 'LV-1%'"));
+            settings.PrimarySort.FieldName = "AccountID";
+            settings.PrimarySort.AscendingSort = true;
+            settings.RuntimeData = 2u; // the current period, for the running-balance column
+
+            // The executor runs on the program's thread pool and reports through DataUpdate.
+            ListViewExecutor executor = new ListViewExecutor(ZenvatoThreadPool.ThreadPoolGroupIds.General, map);
+            using (ManualResetEvent done = new ManualResetEvent(false))
+            {
+                executor.DataUpdate += (sender, e) => done.Set();
+                executor.Execute(settings);
+                Assert.True(done.WaitOne(20000));
+            }
+            DataTable rows = executor.TargetDataSet.Tables["Accounts"];
+            Assert.Equal(2, rows.Rows.Count);
+            Assert.Equal("LV-1100", rows.Rows[0]["AccountID"]);
+            Assert.Equal("Receivables", rows.Rows[1]["AccountDescription"]);
+        }
+    }
+
+    // A seat: taken, counted, kept alive by the heartbeat, given back.
+    [Fact]
+    public void UserSeatHeartbeatAndSessionCount()
+    {
+        Assert.True(SessionManagerTimestamp.AcquireSessionEnv("AMORGAN", 2));
+        Assert.Equal(1u, SessionManagerTimestamp.GetSessionCountEnv());
+        SessionManagerTimestampEventArgs beat = new SessionManagerTimestampEventArgs();
+        beat.LoginUser = "AMORGAN";
+        beat.UpdateEnvironmentSession = true;
+        SessionManagerTimestamp.UpdateSessionTimestamp(beat);
+        Assert.Equal(1u, SessionManagerTimestamp.GetSessionCountEnv());
+        SessionManagerTimestamp.ReleaseSessionEnv("AMORGAN");
+        Assert.Equal(0u, SessionManagerTimestamp.GetSessionCountEnv());
+    }
+}

@@ -7,7 +7,6 @@ using Sage.DALRONO.RALNONO.Framework.Common.Collections;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataAccess.Collections;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.Globalization;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
 using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
@@ -668,7 +667,7 @@ namespace Sage.Zenvato.DataAccess
                     getADJNRecsCmd.CommandText = queryCmdText.ToString();
                     // The Pre/PostExecuteCommand calls bracket the read so the framework sees it
                     // as part of this DB operation.
-                    PreExecuteCommand(DbOperationType.Read, null, 0, dbOperation, getADJNRecsCmd);
+                    PreExecuteCommand(DbOperationType.Select, null, 0, dbOperation, getADJNRecsCmd);
                     using (IDataReader reader = getADJNRecsCmd.ExecuteReader())
                     {
                         while (reader.Read())
@@ -679,7 +678,7 @@ namespace Sage.Zenvato.DataAccess
                             adjnKeys.Add(key);
                         }
                     }
-                    PostExecuteCommand(DbOperationType.Read, null, 0, dbOperation, getADJNRecsCmd);
+                    PostExecuteCommand(DbOperationType.Select, null, 0, dbOperation, getADJNRecsCmd);
                 }
 
                 // Now delete the children 

@@ -1,3 +1,4 @@
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -35,7 +36,7 @@ namespace Sage.Zenvato.DataAccess
             get
             {
                 return string.Format("\"{0}\" = {1}", ColumnNameFromEnum(PropertyEnums.CashReceiptDetailProperty.Journal),
-                                (ushort)JournalType.CashReceipt);
+                                (ushort)JournalType.CashReceipts);
             }
         }
 

@@ -1,3 +1,4 @@
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -275,7 +276,7 @@ namespace Sage.Zenvato.DataAccess
         {
             base.PostExecuteCommand(operation, dho, groupNumber, dbOperation, command);
 
-            if (operation == EntityDLO.DbOperationType.Inserting)
+            if (operation == EntityDLO.DbOperationType.Insert)
             {
                 ChangeOrderDetailDHO myObject = (ChangeOrderDetailDHO)dho;
 

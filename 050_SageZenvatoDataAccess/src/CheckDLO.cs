@@ -7,7 +7,6 @@ using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.Common;
 using System.Data.Common;
 using Sage.DALRONO.RALNONO.Framework;
-using Sage.DALRONO.RALNONO.Framework.Security;
 using Sage.Collaboration.Common;
 
 namespace Sage.Zenvato.DataAccess
@@ -17,6 +16,8 @@ namespace Sage.Zenvato.DataAccess
     /// </summary>
     public abstract class CheckDLO : TransactionDLO
     {
+        // The check's own property group, group 0.
+        protected const int DefaultGroupNumber = 0;
         #region Protected Methods
 
         /// <summary>

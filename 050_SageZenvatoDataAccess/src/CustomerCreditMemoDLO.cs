@@ -1,3 +1,4 @@
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -20,7 +21,7 @@ namespace Sage.Zenvato.DataAccess
         //Filter to only load CustomerCredit Memos
         protected override string WhereFilter => string.Format("\"{0}\" = {1} AND \"{2}\" = {3}",
                         ColumnNameFromEnum(PropertyEnums.CustomerCreditMemoProperty.JournalKey_Journal),
-                        (ushort)JournalType.SalesCreditMemo,
+                        (ushort)JournalType.Sales,
                         ColumnNameFromEnum(PropertyEnums.CustomerCreditMemoProperty.JrnlTypeEx),
                         2u);
 
@@ -1023,7 +1024,7 @@ namespace Sage.Zenvato.DataAccess
                     cmd.CommandText = cmdText.ToString();
 
                     // Now execute the command
-                    PreExecuteCommand(DbOperationType.Fetch, null, 0, dbOperation, cmd);
+                    PreExecuteCommand(DbOperationType.Select, null, 0, dbOperation, cmd);
                     using (IDataReader reader = cmd.ExecuteReader())
                     {
                         while (reader.Read())
@@ -1037,7 +1038,7 @@ namespace Sage.Zenvato.DataAccess
                     }
                     // This runs after the reader is disposed, so the connection is free before the
                     // detail deletion starts.
-                    PostExecuteCommand(DbOperationType.Fetch, null, 0, dbOperation, cmd);
+                    PostExecuteCommand(DbOperationType.Select, null, 0, dbOperation, cmd);
                 }
 
                 // Now delete any detail records for these dho keys

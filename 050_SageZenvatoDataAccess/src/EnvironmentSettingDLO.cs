@@ -8,7 +8,6 @@ using Sage.Zenvato.DataTypes.PropertyEnums;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.DataTypes.EnumCategories;
 
 namespace Sage.Zenvato.DataAccess
 {
@@ -415,7 +414,7 @@ namespace Sage.Zenvato.DataAccess
 			// The base post-processing runs before RecordNumber is copied back from the insert.
 			base.PostExecuteCommand(operation, dho, groupNumber, dbOperation, command);
 
-			if (operation == EntityDLO.DbOperationType.Add)
+			if (operation == EntityDLO.DbOperationType.Insert)
 			{
 				EnvironmentSettingDHO castDHO = (EnvironmentSettingDHO) dho;
 				

@@ -1,3 +1,4 @@
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using System;
 
 using Sage.Zenvato;
@@ -26,8 +27,8 @@ namespace Sage.Zenvato.DataAccess
         public InventoryAdjustmentDHO()
             : base()
         {
-            JournalKey.Journal = JournalType.InventoryAdjustment;
-            JournalEx = JournalExType.InventoryAdjustment;
+            JournalKey.Journal = JournalType.InventoryAdjust;
+            JournalEx = JournalExType.InventoryAdjEx;
             LedgerKey.Module = 'I';
         }
 

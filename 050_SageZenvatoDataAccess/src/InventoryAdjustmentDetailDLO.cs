@@ -1,3 +1,4 @@
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -47,7 +48,7 @@ namespace Sage.Zenvato.DataAccess
             {
                 return string.Format("\"{0}\" = {1}",
                     ColumnNameFromEnum(PropertyEnums.InventoryAdjustmentDetailProperty.Journal),
-                    (int)JournalType.InventoryAdjustment);
+                    (int)JournalType.InventoryAdjust);
             }
         }
 

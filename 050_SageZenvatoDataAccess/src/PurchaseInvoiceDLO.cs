@@ -1,3 +1,4 @@
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using System;
 using System.Data;
 using System.Text;
@@ -9,7 +10,6 @@ using Sage.DALRONO.RALNONO.Framework.DataAccess;
 
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
-using Sage.Zenvato.DataAccess.AccountingInvoiceProperties;
 
 namespace Sage.Zenvato.DataAccess
 {
@@ -51,8 +51,8 @@ namespace Sage.Zenvato.DataAccess
                 // names come from ColumnNameFromEnum, so renaming a column there also changes this
                 // filter.
                 return String.Format("\"{0}\" = {1} AND \"{2}\" = {3}",
-                                     ColumnNameFromEnum( PropertyEnums.PurchaseInvoiceProperty.Journal ),      (UInt16)JournalType.PurchasesInvoices,
-                                     ColumnNameFromEnum( PropertyEnums.PurchaseInvoiceProperty.ExtendedType ),(UInt32)LedgerExTypeBits.Invoice );
+                                     ColumnNameFromEnum( PropertyEnums.PurchaseInvoiceProperty.Journal ),      (UInt16)JournalType.Purchase,
+                                     ColumnNameFromEnum( PropertyEnums.PurchaseInvoiceProperty.ExtendedType ),(UInt32)JournalTypesEx.XJTUnused );
             }
         }
 
@@ -1349,7 +1349,7 @@ namespace Sage.Zenvato.DataAccess
 
                     // PreExecuteCommand and PostExecuteCommand bracket the select as a
                     // SelectDelete operation on the shared context.
-                    PreExecuteCommand(DbOperationType.SelectDelete, null, 0, dbOperation, selectCmd);
+                    PreExecuteCommand(DbOperationType.Select, null, 0, dbOperation, selectCmd);
                     using (IDataReader postOrderReader = selectCmd.ExecuteReader())
                     {
                         while (postOrderReader.Read())
@@ -1360,7 +1360,7 @@ namespace Sage.Zenvato.DataAccess
                             childKeys.Add(childKey);
                         }
                     }
-                    PostExecuteCommand(DbOperationType.SelectDelete, null, 0, dbOperation, selectCmd);
+                    PostExecuteCommand(DbOperationType.Select, null, 0, dbOperation, selectCmd);
                 }
 
                 //Now, delete the detail rows of those post orders

@@ -1,10 +1,10 @@
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using System;
 using System.Data;
 using System.Text;
 using System.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections;
-using Sage.DALRONO.RALNONO.Framework.Common.ExceptionHandling;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.DataTypes;
@@ -60,7 +60,7 @@ namespace Sage.Zenvato.DataAccess
                 // The journal number is written into the SQL text as an integer literal, not as a
                 // parameter, so every query this DLO runs only sees purchase-invoice rows.
                 return string.Format("\"{0}\" = {1}",
-                  ColumnNameFromEnum(PropertyEnums.PurchaseInvoiceDetailProperty.Journal), (int)JournalType.PURCHASE_INVOICE);
+                  ColumnNameFromEnum(PropertyEnums.PurchaseInvoiceDetailProperty.Journal), (int)JournalType.Purchase);
             }
         }
 

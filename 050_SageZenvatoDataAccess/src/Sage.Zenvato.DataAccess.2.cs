@@ -1,3 +1,4 @@
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -488,7 +489,7 @@ namespace Sage.Zenvato.DataAccess
             {
                 // Any other key type is logged and rejected, so a caller never gets an empty
                 // column list back.
-                CashDisbursementDLO.Log.Error(LogFile.LogCategory.DataAccess, "Bad key type given for CashDisbursement");
+                Log.Error(LogFile.LogCategory.DataAccess, "Bad key type given for CashDisbursement");
                 throw new ArgumentException("Unknown key type", "key");
             }
             return colList;
@@ -678,7 +679,7 @@ namespace Sage.Zenvato.DataAccess
                     cmd.CommandText = sql.ToString();
                     // The pre- and post-execute hooks bracket the reader, so the reader is
                     // disposed before PostExecuteCommand runs.
-                    this.PreExecuteCommand(EntityDLO.DbOperationType.Unknown, null, 0, dbOperation, cmd);
+                    this.PreExecuteCommand(EntityDLO.DbOperationType.Select, null, 0, dbOperation, cmd);
                     using (IDataReader reader = cmd.ExecuteReader())
                     {
                         while (reader.Read())
@@ -692,7 +693,7 @@ namespace Sage.Zenvato.DataAccess
                         }
                     }
 
-                    this.PostExecuteCommand(EntityDLO.DbOperationType.Unknown, null, 0, dbOperation, cmd);
+                    this.PostExecuteCommand(EntityDLO.DbOperationType.Select, null, 0, dbOperation, cmd);
                 }
 
                 if (childKeys.Count > 0)

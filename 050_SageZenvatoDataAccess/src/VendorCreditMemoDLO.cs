@@ -12,7 +12,6 @@ namespace Sage.Zenvato.DataAccess
 	using Sage.DALRONO.RALNONO.Framework.DataTypes;
 	using Sage.DALRONO.RALNONO.Framework.DataAccess;
 	using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
-	using CIC = Sage.DALRONO.RALNONO.Framework.Common.CommonInitializationComponentBase;
 
 	#endregion
 
@@ -51,9 +50,9 @@ namespace Sage.Zenvato.DataAccess
 			{
 				return String.Format("\"{0}\" = {1} AND \"{2}\" = {3}",
 					ColumnNameFromEnum(PropertyEnums.VendorCreditMemoProperty.JrnlKey_Journal),
-					(UInt16)JournalType.VendorCreditMemo,
+					(UInt16)JournalType.Purchase,
 					ColumnNameFromEnum(PropertyEnums.VendorCreditMemoProperty.ExtendedType),
-					(UInt32)ExtendedType.VendorCreditMemo
+					(UInt32)JournalTypesEx.XJTVendorCreditMemo
 				);
 			}
 		}

@@ -4,7 +4,7 @@ using System.Text;
 
 using Sage.Zenvato.Common;
 using Sage.Zenvato.Common.Query;
-using Sage.Zenvato.Common.ZenvatoThreadPool;
+using static Sage.Zenvato.Common.ZenvatoThreadPool;
 using Sage.Zenvato.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 
@@ -75,7 +75,7 @@ namespace Sage.Zenvato.DataAccess.Query
 
             // Any filter value other than IncludeInactive or OnlyActive selects inactive accounts
             // only.
-            if (settings.ActiveFlagFilter != BaseChartDataQuerySettings.ActiveFlagFilterType.IncludeInactive)
+            if (settings.ActiveFlagFilter != BaseChartDataQuerySettings.ActiveFlagFilterType.All)
             {
                 if (b.Length > 0) b.Append(" AND");
 

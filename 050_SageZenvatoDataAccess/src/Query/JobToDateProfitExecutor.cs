@@ -6,8 +6,7 @@ using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Common;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.Zenvato.Common.ZenvatoThreadPool;
-using Sage.Zenvato.DataAccess.Query.QueryParts;
+using static Sage.Zenvato.Common.ZenvatoThreadPool;
 
 namespace Sage.Zenvato.DataAccess.Query
 {
@@ -435,7 +434,7 @@ namespace Sage.Zenvato.DataAccess.Query
             sqlBuilder.Replace("{TempTable}", tempTable);
             sqlBuilder.Replace("{AmountPart}", 
                                FixupRowAmountQueryPart.FormatAmountSQL(settings.IsCashBasis,
-                                                    "ROWS", (int)RoundMethods.cRound,
+                                                    "ROWS", (ushort)Currency.CurrencyPrecision,
                                                     (ushort)Currency.CurrencyPrecision));
             sqlBuilder.Replace("{AmountJoinPart}", FixupRowAmountQueryPart.FormatJoinSQL("ROWS"));
             sqlBuilder.Replace("{ExcludedTrxTypes}", string.Join(",", JobToDateProfitExecutor.EXCLUDED_JOURNAL_TYPES));

@@ -1,0 +1,92 @@
+using System;
+using Sage.DALRONO.RALNONO.Framework.DataAccess;
+using Sage.DALRONO.RALNONO.Framework.DataTypes;
+using Sage.Zenvato.DataAccess;
+using Xunit;
+
+[Collection("CompanyDatabase")]
+public class EntityTests
+{
+    // Adds, loads, changes and deletes one row through the table class, as the business layer does.
+    private static void RoundTrip<T>(EntityDLO dlo, T dho, Action<T> change, Func<T, object> read, object changed) where T : EntityDHO
+    {
+        using (DbOperationContext db = DbManager.Instance.GetOperationContext(true))
+        {
+            EntityDHO added = dho;
+            dlo.Save(ref added, db);
+            KeyInfoBase key = added.Key;
+            T loaded = (T)dlo.Load(key, db);
+            change(loaded);
+            EntityDHO edited = loaded;
+            dlo.Save(ref edited, db);
+            Assert.Equal(changed, read((T)dlo.Load(key, db)));
+            dlo.Delete(key, db);
+            EntityDHO gone;
+            Assert.False(dlo.TryLoad(key, db, out gone));
+        }
+    }
+
+    [Fact]
+    public void ConnectsToTheCompanyDatabaseThroughPervasiveDbManager()
+    {
+        using (DbOperationContext db = DbManager.Instance.GetOperationContext(true))
+        {
+            Assert.True(db.IsOpen);
+            Assert.Equal(0L, Convert.ToInt64(db.CreateCommand("SELECT COUNT(*) FROM Customers WHERE CustomerID = 'NOBODY'").ExecuteScalar()));
+        }
+    }
+
+    [Fact]
+    public void CustomerRoundTrip()
+    {
+        CustomerDHO c = (CustomerDHO)CustomerDLO.Instance.CreateDHO();
+        c.ID = "ALDRED";
+        c.Description = "Aldred Builders";
+        RoundTrip(CustomerDLO.Instance, c, x => x.Description = "Aldred & Sons", x => x.Description, "Aldred & Sons");
+    }
+
+    [Fact]
+    public void VendorRoundTrip()
+    {
+        VendorDHO v = (VendorDHO)VendorDLO.Instance.CreateDHO();
+        v.ID = "BRENNAN";
+        v.Description = "Brennan Lumber";
+        RoundTrip(VendorDLO.Instance, v, x => x.Description = "Brennan Timber", x => x.Description, "Brennan Timber");
+    }
+
+    [Fact]
+    public void ItemRoundTrip()
+    {
+        InventoryItemDHO i = (InventoryItemDHO)InventoryItemDLO.Instance.CreateDHO();
+        i.ID = "NAIL-2";
+        i.Description = "Nails, 2 in.";
+        RoundTrip(InventoryItemDLO.Instance, i, x => x.Description = "Nails, 3 in.", x => x.Description, "Nails, 3 in.");
+    }
+
+    [Fact]
+    public void AccountRoundTrip()
+    {
+        AccountDHO a = (AccountDHO)AccountDLO.Instance.CreateDHO();
+        a.ID = "10200";
+        a.Description = "Regular Checking";
+        RoundTrip(AccountDLO.Instance, a, x => x.Description = "Payroll Checking", x => x.Description, "Payroll Checking");
+    }
+
+    [Fact]
+    public void EmployeeRoundTrip()
+    {
+        EmployeeDHO e = (EmployeeDHO)EmployeeDLO.Instance.CreateDHO();
+        e.ID = "CARTER";
+        e.EmployeeName = "Ann Carter";
+        RoundTrip(EmployeeDLO.Instance, e, x => x.EmployeeName = "Ann Carter-Lee", x => x.EmployeeName, "Ann Carter-Lee");
+    }
+
+    [Fact]
+    public void SystemPreferenceRoundTrip()
+    {
+        SystemPreferenceDHO p = (SystemPreferenceDHO)SystemPreferenceDLO.Instance.CreateDHO();
+        p.Name = "LastBackupFolder";
+        p.Text = "/srv/backup";
+        RoundTrip(SystemPreferenceDLO.Instance, p, x => x.Text = "/srv/backup2", x => x.Text, "/srv/backup2");
+    }
+}

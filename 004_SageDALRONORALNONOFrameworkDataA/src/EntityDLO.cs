@@ -128,7 +128,9 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess
             Insert,
             Update,
             DeleteChildrenOf,
-            ClearAssociationsOf
+            ClearAssociationsOf,
+            // A derived class's own SELECT, passed to Pre/PostExecuteCommand.
+            Select
         };
 
         // Constants for common sql strings

@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Sage.Zenvato.EFT;
+using Xunit;
+
+namespace Sage.Zenvato.EFT.Tests
+{
+    // Card requests through 098 as the program sends them: each inside the host's critical process
+    // (its stand-in), to the EFT engine (068) that 098 loads by file name.
+    public class EFTTests
+    {
+        const string ExchangeKey = @"Software\Sage Payment Solutions\Application Deployment";
+        const string MerchantId = "417227771521", MerchantKey = "I5T2R2K6V1Q3";
+
+        // Runs the call, answering each message box it raises; returns the box texts.
+        static List<string> AnsweringBoxes(Action call)
+        {
+            List<string> shown = new List<string>();
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().FullName.Contains("MessageBox")).ToList())
+                    {
+                        shown.Add(string.Join(" ", box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(box))));
+                        box.DialogResult = DialogResult.OK;
+                    }
+                };
+                timer.Start();
+                call();
+            }
+            return shown;
+        }
+
+        [Fact]
+        public void StoredCardDeleteCarriesTheHostsRetiredSwitchToTheEngine()
+        {
+            // The exchange module counts as installed when its deployment path names a file.
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ExchangeKey))
+                key.SetValue("Path", typeof(clSedApi.ModuleClient).Assembly.Location);
+            string log = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+                "Sage", "EFT", DateTime.Now.ToString("yyyyMMdd") + " EFT.log");
+            long logStart = File.Exists(log) ? new FileInfo(log).Length : 0;
+
+            // The host reports card processing retired ("Credit Cards").
+            Environment.SetEnvironmentVariable("ZENVATO_RETIRED_FEATURES", "Credit Cards");
+            try
+            {
+                bool deleted = true;
+                AnsweringBoxes(() => deleted = new StoredAccountData().Delete(MerchantId, MerchantKey, Guid.NewGuid().ToString("N")));
+                Assert.False(deleted);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("ZENVATO_RETIRED_FEATURES", null);
+                Registry.LocalMachine.DeleteSubKeyTree(ExchangeKey, false);
+            }
+
+            // The engine's request log shows the switch in the request it received.
+            using (var reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                reader.BaseStream.Seek(logStart, SeekOrigin.Begin);
+                string sent = reader.ReadToEnd();
+                Assert.Contains("TransactionCode: DeleteAccountData", sent);
+                Assert.Contains("AuthorizationRetired: True", sent);
+            }
+            // The request ran inside the host's critical process, which it has left.
+            Assert.False(Sage.Zenvato.InterOp.Managed.PAWCriticalProcess.DoIsCriticalProcessRunning());
+        }
+    }
+}

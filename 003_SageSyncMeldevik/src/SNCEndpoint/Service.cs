@@ -58,6 +58,7 @@ namespace Sage.Sync.Meldevik.SNCEndpoint {
 		}
 	}
 
+#if INITIALIZESYNCREQUESTBODY_REPEAT // a repeat of InitializeSyncRequestBody in SncEndpoint.cs, which is built
 	[System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
 	[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
 	[System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -92,6 +93,7 @@ namespace Sage.Sync.Meldevik.SNCEndpoint {
 			this.strExternalCoId = strExternalCoId;
 		}
 	}
+#endif
 
 	[System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
 	[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]

@@ -188,7 +188,7 @@ namespace Sage.QUATATRA.Notifications.Client.WinForms
             Controls.Add(NotificationsBrowserControl);
             // The browser is docked and added to Controls before it is pointed at index.html with
             // the JSON settings.
-            NotificationsBrowserControl.Initialize(Path.Combine(Client.Configuration.ContentPath, BROWSER_INDEX), InitComponentScript, defaultOptions);
+            NotificationsBrowserControl.Initialize(Path.Combine(Client.Configuration.ContentPath, BROWSER_INDEX), InitComponentScript, new object[] { defaultOptions });
         }
 
         /// <summary>

@@ -81,8 +81,8 @@ namespace Sage.OverDrive.Engine
                     {
                         using (MachineUserPreferences arrangementManager = new MachineUserPreferences())
                         {
-                            arrangementManager.SetCurrentKey(RegistryRootEnum.Local, PreferenceGroup.OverDrive, RegistryOpenMode.ReadOnly);
-                            tokenExpirationStr = arrangementManager.GetValue(Preference.OverDriveTokenExpirationDate, tokenExpirationStr);
+                            arrangementManager.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.SageDrive, RegistryOpenMode.Read);
+                            tokenExpirationStr = arrangementManager.GetValue(Preference.OverDrive_Token_Expiration, tokenExpirationStr);
                             // If parsing fails, retVal becomes DateTime.MinValue, the same as
                             // having no stored date.
                             DateTime.TryParse(tokenExpirationStr, out retVal);
@@ -111,8 +111,8 @@ namespace Sage.OverDrive.Engine
                     string tokenExpiration = value.Value.ToString(TOKEN_EXPIRATION_DATE_FORMAT);
                     using (MachineUserPreferences arrangementManager = new MachineUserPreferences())
                     {
-                        arrangementManager.SetCurrentKey(RegistryRootEnum.Local, PreferenceGroup.OverDrive, RegistryOpenMode.ReadWrite);
-                        arrangementManager.SetValue(Preference.OverDriveTokenExpirationDate, tokenExpiration);
+                        arrangementManager.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.SageDrive, RegistryOpenMode.Write);
+                        arrangementManager.SetValue(Preference.OverDrive_Token_Expiration, tokenExpiration);
                     }
 
 

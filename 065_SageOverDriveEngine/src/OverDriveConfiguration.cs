@@ -338,8 +338,8 @@ namespace Sage.OverDrive.Engine
 				bool scheduledTaskExists = false;
 				using (MachineUserPreferences settings = new MachineUserPreferences())
 				{
-					settings.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.ZenvatoComplete, RegistryOpenMode.Read);
-					scheduledTaskExists = settings.GetValue(Preference.ScheduledBackupsExist, false);
+					settings.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.SageDrive, RegistryOpenMode.Read);
+					scheduledTaskExists = settings.GetValue(Preference.OverDrive_Scheduled_Backups, false);
 				}
 				return scheduledTaskExists;
 
@@ -349,9 +349,9 @@ namespace Sage.OverDrive.Engine
 				bool scheduledTaskExists = value;
 				using (MachineUserPreferences settings = new MachineUserPreferences())
 				{
-					settings.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.ZenvatoComplete,
+					settings.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.SageDrive,
 					RegistryOpenMode.Write);
-					settings.SetValue(Preference.ScheduledBackupsExist, scheduledTaskExists);
+					settings.SetValue(Preference.OverDrive_Scheduled_Backups, scheduledTaskExists);
 				}
 			}
 		}
@@ -399,8 +399,8 @@ namespace Sage.OverDrive.Engine
 				bool scheduledTaskExists = false;
 				using (MachineUserPreferences settings = new MachineUserPreferences())
 				{
-					settings.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.ZenvatoComplete, RegistryOpenMode.Read);
-					scheduledTaskExists = settings.GetValue(Preference.CompanyHasSageDriveEnabled, false);
+					settings.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.SageDrive, RegistryOpenMode.Read);
+					scheduledTaskExists = settings.GetValue(Preference.OverDrive_SageDrive_Enabled, false);
 				}
 				return scheduledTaskExists;
 
@@ -410,9 +410,9 @@ namespace Sage.OverDrive.Engine
 				bool scheduledTaskExists = value;
 				using (MachineUserPreferences settings = new MachineUserPreferences())
 				{
-					settings.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.ZenvatoComplete,
+					settings.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.SageDrive,
 					RegistryOpenMode.Write);
-					settings.SetValue(Preference.CompanyHasSageDriveEnabled, scheduledTaskExists);
+					settings.SetValue(Preference.OverDrive_SageDrive_Enabled, scheduledTaskExists);
 				}
 			}
 		}
@@ -425,8 +425,8 @@ namespace Sage.OverDrive.Engine
 
 				using (MachineUserPreferences settings = new MachineUserPreferences())
 				{
-					settings.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.ZenvatoComplete, RegistryOpenMode.Read);
-					_SageDriveO365SharedSyncInterval = settings.GetValue(Preference.SageDriveO365SharedSyncInterval, 0);
+					settings.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.SageDrive, RegistryOpenMode.Read);
+					_SageDriveO365SharedSyncInterval = settings.GetValue(Preference.OverDrive_SageDrive_Sync_Interval, 0);
 				}
 
 				return _SageDriveO365SharedSyncInterval;
@@ -437,8 +437,8 @@ namespace Sage.OverDrive.Engine
 
 				using (MachineUserPreferences settings = new MachineUserPreferences())
 				{
-					settings.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.ZenvatoComplete, RegistryOpenMode.Write);
-					settings.SetValue(Preference.SageDriveO365SharedSyncInterval, _SageDriveO365SharedSyncInterval);
+					settings.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.SageDrive, RegistryOpenMode.Write);
+					settings.SetValue(Preference.OverDrive_SageDrive_Sync_Interval, _SageDriveO365SharedSyncInterval);
 				}
 			}
 		}
@@ -478,8 +478,8 @@ namespace Sage.OverDrive.Engine
 
 				using (MachineUserPreferences settings = new MachineUserPreferences())
 				{
-					settings.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.ZenvatoComplete, RegistryOpenMode.Read);
-					_Version = settings.GetValue(Preference.OverDriveVersion, _Version);
+					settings.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.SageDrive, RegistryOpenMode.Read);
+					_Version = settings.GetValue(Preference.OverDrive_Configuration_Version, _Version);
 				}
 				return new Version(_Version);
 			}
@@ -487,8 +487,8 @@ namespace Sage.OverDrive.Engine
 			{
 				using (MachineUserPreferences settings = new MachineUserPreferences())
 				{
-					settings.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.ZenvatoComplete, RegistryOpenMode.Write);
-					settings.SetValue(Preference.OverDriveVersion, value.ToString());
+					settings.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.SageDrive, RegistryOpenMode.Write);
+					settings.SetValue(Preference.OverDrive_Configuration_Version, value.ToString());
 				}
 			}
 		}
@@ -548,7 +548,7 @@ namespace Sage.OverDrive.Engine
 
 		private void RefreshConfiguration()
 		{
-			RunEngine(EngineOperation.ReadSettings);
+			RunEngine(EngineOperation.ReadSettings, string.Empty);
 			ParseConfiguration(LastStandardOutput);
 		}
 

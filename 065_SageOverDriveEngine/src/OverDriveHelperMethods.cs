@@ -1,5 +1,5 @@
 using Sage.Zenvato.Common;
-using Sage.Zenvato.Common.MessageHelp;
+using static Sage.Zenvato.Common.MessageHelp;
 using System.Windows.Forms;
 
 namespace Sage.OverDrive.Engine

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Security.Cryptography;
 using System.Runtime.InteropServices;
+using Sage.Zenvato.Common;
 
 namespace Covid19PayrollWizard.Sage50Adapter
 {

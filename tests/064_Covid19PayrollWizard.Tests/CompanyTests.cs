@@ -1,0 +1,60 @@
+using System;
+using System.Data;
+using System.IO;
+using Covid19PayrollWizard.Sage50Adapter;
+using Microsoft.Win32;
+using Xunit;
+
+// The adapter's company: a company folder as the product leaves it (version.txt, ~PVSW~.LOC naming the
+// database server, the .DAT files). Opening it recovers the database's master password through Windows'
+// CryptoAPI (advapi32), which Mono does not have: there the open stops, after the version, server and
+// database name steps, before any connection is made.
+public class CompanyTests
+{
+    private static string CompanyFolder(string version)
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "zvcovid", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        File.WriteAllText(Path.Combine(folder, "version.txt"), version + "\r\n");
+        File.WriteAllText(Path.Combine(folder, "~PVSW~.LOC"), "127.0.0.1\r\n");
+        File.WriteAllText(Path.Combine(folder, "COMPANY.DAT"), "");
+        return folder;
+    }
+
+    [Fact]
+    public void OpeningACompanyStopsAtTheWindowsMasterPasswordRecovery()
+    {
+        DllNotFoundException e = Assert.Throws<DllNotFoundException>(() => new Company(CompanyFolder("30.101")));
+        Assert.Contains("advapi32", e.Message);
+    }
+
+    // Only versions 29 and 30 open; a version line too short to hold major, minor and flavour is not a company.
+    [Fact]
+    public void VersionGate()
+    {
+        Exception old = Record.Exception(() => new Company(CompanyFolder("28.101")));
+        Assert.Equal("UnsupportedVersionException", old.GetType().Name);
+        Assert.Throws<InvalidDataException>(() => new Company(CompanyFolder("30.1")));
+    }
+
+    // The company list comes from the product's open history (each folder once); a folder that doesn't open is
+    // left out of the list rather than failing it.
+    [Fact]
+    public void CompanyListFromOpenHistorySkipsWhatDoesNotOpen()
+    {
+        const string history = @"HKEY_CURRENT_USER\Software\Zenvato\Version\29\Open History\PAW";
+        string folder = CompanyFolder("30.101");
+        Registry.SetValue(history, "Company0", folder);
+        Registry.SetValue(history, "Company1", folder);
+        try
+        {
+            DataTable list = new Sage50Adapter().GetCompanyList();
+            Assert.Equal(6, list.Columns.Count);
+            Assert.Empty(list.Rows);
+        }
+        finally
+        {
+            Registry.CurrentUser.DeleteSubKeyTree(@"Software\Zenvato\Version\29");
+        }
+    }
+}

@@ -46,6 +46,8 @@ public class PostingServiceTests
 
     // Started, the service takes the queued company from the global database, posts its queued journals
     // through the engine, takes it off the queue (no insert time left) and keeps the count posted; stopped, it ends.
+    // On the way it drops a queued company whose folder is gone and answers another company's stop request.
+    // (One start per process: the dispatcher is the process's single instance.)
     [Fact]
     public void StartPostsTheQueuedCompanyAndStops()
     {
@@ -57,8 +59,11 @@ public class PostingServiceTests
         string path = company.FullName;
         uint now = TimeUtility.DateTime2time32_t(DateTime.UtcNow);
         Sql(Global, "INSERT INTO smartpostingstatus (foldercreationtime, companyid, companypath, status, lastscantime, inserttime, counttopost) " +
-                    "VALUES (@p0::bigint::oid, @p1, @p2, 'A', 0, @p3::bigint::oid, 7)",
+                    "VALUES (@p0::bigint::oid, @p1, @p2, 'A', 5, @p3::bigint::oid, 7)",
             (long)TimeUtility.DateTime2time32_t(company.CreationTimeUtc), Guid.NewGuid().ToByteArray(), path, (long)now);
+
+        Sql(Global, "INSERT INTO smartpostingstatus (companypath, status, inserttime) VALUES ('/tmp/zvsp/C:/Gone', 'A', 1)");
+        Sql(Global, "INSERT INTO smartpostingstatus (companypath, status, inserttime) VALUES ('/tmp/zvsp/C:/Other', 'RS', 1)");
 
         ServiceBase service = new Sage.Zenvato.SmartPostingService.SmartPostingService();
         Run(service, "OnStart", new object[] { new string[0] });
@@ -66,11 +71,13 @@ public class PostingServiceTests
         for (int i = 0; i < 100 && inserted != null && !(inserted is DBNull); i++)
         {
             Thread.Sleep(200);
-            inserted = Sql(Global, "SELECT inserttime FROM smartpostingstatus");
+            inserted = Sql(Global, "SELECT inserttime FROM smartpostingstatus WHERE companypath = @p0", path);
         }
         Run(service, "OnStop");
 
         Assert.IsType<DBNull>(inserted);
-        Assert.Equal(7L, Convert.ToInt64(Sql(Global, "SELECT countposted FROM smartpostingstatus")));
+        Assert.Equal(7L, Convert.ToInt64(Sql(Global, "SELECT countposted FROM smartpostingstatus WHERE companypath = @p0", path)));
+        Assert.Equal(0L, Sql(Global, "SELECT count(*) FROM smartpostingstatus WHERE companypath LIKE '%Gone'"));
+        Assert.Equal("S", Sql(Global, "SELECT status FROM smartpostingstatus WHERE companypath LIKE '%Other'"));
     }
 }

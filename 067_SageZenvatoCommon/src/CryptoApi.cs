@@ -6,8 +6,10 @@ namespace Sage.Zenvato.Common
     /// <summary>
     /// The CryptoAPI functions of Windows (advapi32.dll) that Encryption uses for its RC4 levels.
     /// </summary>
-    internal static class CryptoApi
+    public static class CryptoApi
     {
+        public const uint CRYPT_NEWKEYSET = 8;
+
         [DllImport("advapi32.dll", CharSet = CharSet.Auto, SetLastError = true)]
         public static extern bool CryptAcquireContext(ref IntPtr hProv, string pszContainer, string pszProvider, uint dwProvType, uint dwFlags);
 

@@ -77,3 +77,10 @@ void SaveTheMessage(int number, const char *message)
     fprintf(f, "%s  %d  %s\n", stamp, number, message ? message : "");
     fclose(f);
 }
+
+/* The host's single-user access object (070's SingleUserAccess): it keeps its area; locks are the
+ * host's and are not taken through these two. */
+typedef struct { int area; } CPAWSingleUserAccess;
+CPAWSingleUserAccess *ConstructSingleUserAccess(CPAWSingleUserAccess *p, int area)
+{ if (p) p->area = area; return p; }
+void DestroySingleUserAccess(CPAWSingleUserAccess *p) { (void)p; }

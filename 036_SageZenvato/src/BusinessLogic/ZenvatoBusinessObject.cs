@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
+using Sage.DALRONO.RALNONO.Framework.DataAccess;
+using Sage.DALRONO.RALNONO.Framework.DataTypes;
+
+namespace Sage.Zenvato.BusinessLogic
+{
+    /// <summary>
+    /// Base of every business entity of the program: an Entity (one row through its DHO and DLO)
+    /// that can be created from a key, lists the keys that identify it, and keeps track of the
+    /// lazily built child wrappers over its DHO.
+    /// </summary>
+    public abstract class ZenvatoBusinessObject : Entity
+    {
+        private HashSet<string> m_initializedProperties;
+
+        protected ZenvatoBusinessObject()
+            : base()
+        {
+        }
+
+        /// <summary>
+        /// Creates the entity and loads the stored record with the given key.
+        /// </summary>
+        protected ZenvatoBusinessObject(KeyInfoBase key)
+            : base()
+        {
+            Load(key);
+        }
+
+        protected ZenvatoBusinessObject(ITracksChanges parent, string parentPropertyName)
+            : base(parent, parentPropertyName)
+        {
+        }
+
+        /// <summary>
+        /// The keys that identify this entity, most specific first. The base contributes none.
+        /// </summary>
+        public virtual List<KeyInfoBase> GetKeys()
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Records that the wrapper of a child property has been built over the current DHO.
+        /// </summary>
+        protected void PropertyInitialized(string propertyName)
+        {
+            if (m_initializedProperties == null)
+            {
+                m_initializedProperties = new HashSet<string>();
+            }
+            m_initializedProperties.Add(propertyName);
+        }
+
+        /// <summary>
+        /// True once the wrapper of the child property has been built.
+        /// </summary>
+        protected bool IsPropertyInitialized(string propertyName)
+        {
+            return m_initializedProperties != null && m_initializedProperties.Contains(propertyName);
+        }
+
+        protected override void AttachToDataSource(EntityDHO dho)
+        {
+            m_initializedProperties = null;
+            base.AttachToDataSource(dho);
+        }
+
+        protected override void DetachFromDataSource()
+        {
+            m_initializedProperties = null;
+            base.DetachFromDataSource();
+        }
+    }
+}

@@ -6,6 +6,7 @@ using System.Diagnostics;
 using Sage.Zenvato.BusinessLogic.Legacy;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.DataTypes;
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
@@ -18,9 +19,9 @@ namespace Sage.Zenvato.BusinessLogic
     /// authored entity
     /// to be stored in the AIDocTransaction table
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLO, typeof(AIDocTransactionDLO))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Key, typeof(KeyInfo<Guid>))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(AIDocTransactionFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(AIDocTransactionDLO))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(AIDocTransactionFactory))]
     public class AIDocTransaction : ZenvatoBusinessObject, IKeyedData<KeyInfo<Guid>>
     {
         #region Definitions

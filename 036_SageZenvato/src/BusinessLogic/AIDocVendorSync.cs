@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.DataTypes;
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
@@ -10,9 +11,9 @@ using Sage.Zenvato.BusinessLogic.Legacy;
 
 namespace Sage.Zenvato.BusinessLogic
 {
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DataLogic, typeof(AIDocVendorSyncDLO))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Data, typeof(KeyInfo<int>))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(AIDocVendorSyncFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(AIDocVendorSyncDLO))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<int>))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(AIDocVendorSyncFactory))]
 	public partial class AIDocVendorSync : ZenvatoBusinessObject, IKeyedData<KeyInfo<int>>
 	{
 		#region Construction

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.DataTypes;
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.BusinessLogic.Legacy;
 using Sage.DALRONO.RALNONO.Framework.Common;

@@ -14,11 +14,11 @@ namespace Sage.Zenvato.BusinessLogic
     /// Allows the developer to find out which types are directly related to or 
     /// are built upon this one in some way.
     /// </summary>
-    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.DataObject,
+    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.DLOClass,
       typeof(PRSpecialFieldsDLO))]
-    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.KeyedData,
+    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.KeyClass,
       typeof(KeyInfo<int>))]
-    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.Factory,
+    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.FactoryClass,
       typeof(PRSpecialFieldsFactory))]
     #endregion
     public class PRSpecialFields :

@@ -8,9 +8,9 @@ namespace Sage.Zenvato.BusinessLogic
 	using Sage.Zenvato.DataTypes;
 
 	#region Related types attributes (metadata to automate domain)
-	[RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.DataDefinition, typeof(SageNetworkHashDLO))]
-	[RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.KeyType, typeof(KeyInfo<UInt16, String>))]
-	[RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.Factory, typeof(SageNetworkHashFactory))]
+	[RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(SageNetworkHashDLO))]
+	[RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<UInt16, String>))]
+	[RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(SageNetworkHashFactory))]
 	#endregion
 	public class SageNetworkHash : Sage.Zenvato.BusinessLogic.ZenvatoBusinessObject, IKeyedData<Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<UInt16, String>>
 	{

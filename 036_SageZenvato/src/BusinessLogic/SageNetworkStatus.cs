@@ -16,9 +16,9 @@ namespace Sage.Zenvato.BusinessLogic
 	/// The business object behavior layer (BLO) for the SageNetworkStatus
 	/// This class encapsulates the business behavior for the SageNetworkStatus
 	/// </summary>
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Table, typeof(SageNetworkStatusDLO))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Key, typeof(KeyInfo<Guid>))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(SageNetworkStatusFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(SageNetworkStatusDLO))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(SageNetworkStatusFactory))]
 	public partial class SageNetworkStatus : ZenvatoBusinessObject, IKeyedData<KeyInfo<Guid>>
 	{
 		#region Constants.

@@ -7,12 +7,13 @@ using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.BusinessLogic.Legacy;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.DataTypes;
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 
 namespace Sage.Zenvato.BusinessLogic
 {
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DataSource, typeof(UPSShipmentDLO))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Key, typeof(KeyInfo<Guid>))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(UPSShipmentFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(UPSShipmentDLO))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(UPSShipmentFactory))]
 	public class UPSShipment : ZenvatoBusinessObject, IKeyedData<KeyInfo<Guid>>
 	{
 		#region Constants

@@ -11,9 +11,9 @@ using Sage.Zenvato.BusinessLogic.Legacy;
 
 namespace Sage.Zenvato.BusinessLogic
 {
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogic, typeof(UPSUserInfoFactory)),
-	RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DataAccess, typeof(UPSUserInfoDLO)),
-	RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.LegacyKey, typeof(KeyInfo<Guid>))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(UPSUserInfoFactory)),
+	RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(UPSUserInfoDLO)),
+	RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
 	public class UPSUserInfo : Sage.Zenvato.BusinessLogic.ZenvatoBusinessObject,
 		IKeyedData<KeyInfo<System.Guid>>
 	{

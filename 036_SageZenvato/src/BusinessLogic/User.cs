@@ -12,6 +12,7 @@ using Sage.Zenvato.BusinessLogic.Legacy;
 
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.DataTypes;
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using Sage.Zenvato.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.Zenvato.EFT;
@@ -27,9 +28,9 @@ using UserProperty = Sage.Zenvato.DataTypes.PropertyEnums.UserProperty;
 namespace Sage.Zenvato.BusinessLogic
 {
 	#region User
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLO, typeof(UserDLO))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Key, typeof(KeyInfo<Guid>))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(UserFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(UserDLO))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(UserFactory))]
 	
 	public partial class User : AuditedMaintenanceBusinessObject, IKeyedData<KeyInfo<Guid>>, IPermissions
 	{

@@ -1,7 +1,7 @@
 using System;
 using Sage.Zenvato.BusinessLogic.ApplicationLogic;
 using Sage.Zenvato.BusinessLogic.CloudID;
-using Sage.Zenvato.BusinessLogic.CloudID.CloudIDAuthModel;
+using static Sage.Zenvato.BusinessLogic.CloudID.CloudIDAuthModel;
 using Sage.Zenvato.BusinessLogic.CloudService;
 using Sage.Zenvato.BusinessLogic.Entitlement;
 using Sage.Zenvato.Common;

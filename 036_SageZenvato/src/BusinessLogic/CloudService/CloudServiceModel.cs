@@ -1,5 +1,5 @@
 using System;
-using Sage.Zenvato.BusinessLogic.CloudID.CloudIDAuthModel;
+using static Sage.Zenvato.BusinessLogic.CloudID.CloudIDAuthModel;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.DataTypes;

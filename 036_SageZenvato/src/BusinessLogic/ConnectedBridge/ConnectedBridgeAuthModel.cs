@@ -1,6 +1,6 @@
 using Sage.CloudID.OAuthClient;
 using Sage.Zenvato.BusinessLogic.CloudID;
-using Sage.Zenvato.BusinessLogic.CloudID.TokenStorage;
+using static Sage.Zenvato.BusinessLogic.CloudID.TokenStorage;
 using Sage.Zenvato.Common;
 using System;
 

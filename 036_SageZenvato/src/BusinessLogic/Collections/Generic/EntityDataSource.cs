@@ -56,7 +56,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections.Generic
         switch (cat)
         {
           // Caching the EntityDLO object/class used for the Generic subtype in question.
-          case RelatedFrameworkTypesAttribute.Category.DataLayerObject:
+          case RelatedFrameworkTypesAttribute.Category.DLOClass:
             Type dloType = attr.RelatedClass;
             // The DLO class must expose a public static Instance property.
             PropertyInfo myDLOProperty = dloType.GetProperty("Instance");
@@ -64,7 +64,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections.Generic
             break;
 
           // Caching the Factory object used for the Generic subtype in question.
-          case RelatedFrameworkTypesAttribute.Category.Factory:
+          case RelatedFrameworkTypesAttribute.Category.FactoryClass:
             Type factoryType = attr.RelatedClass;
             ListItemFactory = MyCompany.GetInitializingFactory<ENTITY_TYPE>(attr);
             break;

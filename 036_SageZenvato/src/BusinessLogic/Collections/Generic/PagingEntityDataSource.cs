@@ -54,7 +54,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections.Generic
         switch (cat)
         {
           // PagingEntityDataSource specific version of entities Factory Object
-          case RelatedFrameworkTypesAttribute.Category.DataLayerObject:
+          case RelatedFrameworkTypesAttribute.Category.DLOClass:
             Type dloType = attr.RelatedClass;
             PropertyInfo myDLOProperty = dloType.GetProperty("Instance");
             if (null != myDLOProperty)
@@ -62,7 +62,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections.Generic
 
             break;
 
-          case RelatedFrameworkTypesAttribute.Category.Factory:
+          case RelatedFrameworkTypesAttribute.Category.FactoryClass:
             ListItemFactory = MyCompany.GetInitializingFactory<ENTITY_TYPE>(attr);
             break;
         }

@@ -11,6 +11,7 @@ using Sage.Zenvato.Common;
 using Sage.Zenvato.Common.XSD.Transactions;
 using Sage.Zenvato.DataAccess.Query;
 using Sage.Zenvato.DataTypes;
+using QueryEnums = Sage.Zenvato.DataTypes.QueryEnums;
 using Sage.Zenvato.Licensing;
 using Sage.Zenvato.BusinessLogic.SmartPosting;
 

@@ -1,0 +1,316 @@
+using System;
+using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
+using Sage.DALRONO.RALNONO.Framework.Common;
+using Sage.DALRONO.RALNONO.Framework.DataAccess;
+using Sage.Zenvato.DataAccess;
+using Sage.Zenvato.InterOp.Managed;
+
+namespace Sage.Zenvato.BusinessLogic
+{
+    public delegate void CompanyOpenedEventHandler(object sender, CompanyOpenedEventArgs e);
+
+    public delegate void CompanyClosedEventHandler(object sender, EventArgs e);
+
+    /// <summary>
+    /// Tells the listeners which company was opened.
+    /// </summary>
+    public class CompanyOpenedEventArgs : EventArgs
+    {
+        public CompanyOpenedEventArgs(string companyDataPath)
+        {
+            CompanyDataPath = companyDataPath;
+        }
+
+        public string CompanyDataPath { get; private set; }
+    }
+
+    /// <summary>
+    /// The business layer's one company context: the database server and company database the
+    /// program works on, the open company, and the user logged in to it.
+    /// </summary>
+    public class CompanyContext : ContextBase
+    {
+        private const string DEFAULT_PARAMETER_SET = "DEFAULT";
+
+        private static CompanyContext s_instance;
+        private static readonly object s_lock = new object();
+        private static string s_dbServer;
+        private static string s_dbUser;
+        private static string s_dbPassword;
+        private static DateTime s_lastConnectionClosed = DateTime.MinValue;
+
+        private string m_companyDataPath = string.Empty;
+        private User m_currentUser;
+        private SafeDelegate m_companyOpened;
+        private SafeDelegate m_companyClosed;
+
+        protected CompanyContext()
+        {
+        }
+
+        /// <summary>The context; created by Initialize, or on first use.</summary>
+        public static CompanyContext Instance
+        {
+            get
+            {
+                if (s_instance == null)
+                {
+                    Initialize();
+                }
+                return s_instance;
+            }
+        }
+
+        /// <summary>Creates the context (once) with the program's database manager.</summary>
+        public static void Initialize()
+        {
+            lock (s_lock)
+            {
+                if (s_instance == null)
+                {
+                    PervasiveDbManager.SetSingletonInstance();
+                    s_instance = new CompanyContext();
+                }
+            }
+        }
+
+        /// <summary>The database server the company databases are on.</summary>
+        public static void ConnectToDBServer(string dbServer)
+        {
+            s_dbServer = dbServer;
+        }
+
+        /// <summary>Forgets the company database (the company is no longer reached).</summary>
+        public static void ClearDefaultDatabase()
+        {
+            DbManager.Instance.ClearDefaultDatabase();
+            s_lastConnectionClosed = DateTime.Now;
+        }
+
+        /// <summary>Drops the pooled connections, so that the database files are let go.</summary>
+        public static void ClearCachedConnections()
+        {
+            Pervasive.Data.SqlClient.PsqlConnection.ClearAllPools();
+            s_lastConnectionClosed = DateTime.Now;
+        }
+
+        /// <summary>True once no company database is set and the pooled connections are gone.</summary>
+        public static bool ConnectionsAreReleased
+        {
+            get { return DbManager.Instance.DefaultDatabase == null && s_lastConnectionClosed != DateTime.MinValue; }
+        }
+
+        public static int SecondsSinceClosedADatabaseConnection
+        {
+            get { return (int)(DateTime.Now - s_lastConnectionClosed).TotalSeconds; }
+        }
+
+        public event CompanyOpenedEventHandler CompanyOpened
+        {
+            add { m_companyOpened = SafeDelegate.CombineUnique(m_companyOpened, value); }
+            remove { m_companyOpened = SafeDelegate.Remove(m_companyOpened, value); }
+        }
+
+        public event CompanyClosedEventHandler CompanyClosed
+        {
+            add { m_companyClosed = SafeDelegate.CombineUnique(m_companyClosed, value); }
+            remove { m_companyClosed = SafeDelegate.Remove(m_companyClosed, value); }
+        }
+
+        public event EventHandler SageDriveReady;
+
+        /// <summary>The folder of the open company.</summary>
+        public string CompanyDataPath
+        {
+            get { return m_companyDataPath; }
+        }
+
+        public void SetCompanyDataPath(string companyDataPath)
+        {
+            m_companyDataPath = companyDataPath ?? string.Empty;
+        }
+
+        public bool CompanyIsOpen
+        {
+            get { return !IsClosed; }
+        }
+
+        /// <summary>True when the company was opened by another program than the accounting program.</summary>
+        public bool ExternalOpen { get; private set; }
+
+        /// <summary>The database manager the business objects get their connections from.</summary>
+        public DbManager DbOperationContextFactory
+        {
+            get { return DbManager.Instance; }
+        }
+
+        /// <summary>
+        /// The connection to a company database, as the native program hands it on: the
+        /// parameter set named "DEFAULT" becomes the company database.
+        /// </summary>
+        public void SetupConnectionStringInfo(string dbServer, string dbn, string dbUser, string password, string parameterSetName)
+        {
+            ConnectionParameters parameters = new ConnectionParameters(dbServer, dbn, dbUser, password);
+            if (string.IsNullOrEmpty(parameterSetName) || parameterSetName == DEFAULT_PARAMETER_SET)
+            {
+                DbManager.Instance.SetDefaultDatabase(parameters);
+                s_dbServer = dbServer;
+                s_dbUser = dbUser;
+                s_dbPassword = password;
+            }
+            else
+            {
+                DbManager.Instance.CacheConnectionParameterSet(parameterSetName, parameters);
+            }
+        }
+
+        /// <summary>
+        /// Flags the company folder in use, shared or exclusive; null when the flag is refused.
+        /// </summary>
+        public SingleUserAccess FlagCompanyInUse(bool exclusive)
+        {
+            SingleUserAccess access = new SingleUserAccess(SingleUserAccess.Area.CompanyData);
+            SingleUserAccess.LockMode mode = exclusive ? SingleUserAccess.LockMode.ExclusiveAccess : SingleUserAccess.LockMode.Normal;
+            if (access.StartSilent(mode, m_companyDataPath))
+            {
+                return access;
+            }
+            access.Dispose();
+            return null;
+        }
+
+        /// <summary>Opens the company whose database is set up; listeners hear CompanyOpened.</summary>
+        public void OpenCompany()
+        {
+            if (DbManager.Instance.DefaultDatabase == null)
+            {
+                throw new InvalidOperationException("No company database is set up.");
+            }
+            OpenTemplateMethod(false);
+        }
+
+        protected override void PostOpen()
+        {
+            base.PostOpen();
+            Company.ClearInstance();
+            SafeDelegate opened = m_companyOpened;
+            if (opened != null)
+            {
+                opened.InvokeSafe(this, new CompanyOpenedEventArgs(m_companyDataPath));
+            }
+        }
+
+        /// <summary>Closes the open company; listeners hear CompanyClosed.</summary>
+        public void CloseCompany()
+        {
+            if (!IsClosed)
+            {
+                CloseTemplateMethod();
+            }
+        }
+
+        protected override void PostClose()
+        {
+            LogoutCurrentUser();
+            Company.ClearInstance();
+            ExternalOpen = false;
+            base.PostClose();
+            SafeDelegate closed = m_companyClosed;
+            if (closed != null)
+            {
+                closed.InvokeSafe(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// The user logged in; in the accounting program, the user the native program logged in.
+        /// </summary>
+        public User CurrentUser
+        {
+            get
+            {
+                if (m_currentUser == null)
+                {
+                    User user = new User();
+                    user.LoadCurrent();
+                    m_currentUser = user;
+                }
+                return m_currentUser;
+            }
+        }
+
+        /// <summary>The user logged in, or null.</summary>
+        public User CurrentUserIfLoggedIn
+        {
+            get { return m_currentUser; }
+        }
+
+        /// <summary>
+        /// Logs a user in to the open company: true when the user exists and the password is right.
+        /// </summary>
+        public bool LoginUser(string userID, string password)
+        {
+            User user = new User();
+            if (user.LoadUserBasedOnCredentials(userID, password))
+            {
+                m_currentUser = user;
+                return true;
+            }
+            return false;
+        }
+
+        public void LogoutCurrentUser()
+        {
+            m_currentUser = null;
+        }
+
+        /// <summary>
+        /// Another program (backup, import) opens the company on the given database and logs the
+        /// user in; the database login is the one set up for the server.
+        /// </summary>
+        public bool LoginExternalUser(string dbServer, string dbn, string userID, string password, string companyPath)
+        {
+            if (s_dbUser == null)
+            {
+                return false;
+            }
+            SetupConnectionStringInfo(dbServer, dbn, s_dbUser, s_dbPassword, DEFAULT_PARAMETER_SET);
+            SetCompanyDataPath(companyPath);
+            if (IsClosed)
+            {
+                OpenCompany();
+                ExternalOpen = true;
+            }
+            if (!LoginUser(userID, password))
+            {
+                LogoutExternalUser();
+                return false;
+            }
+            return true;
+        }
+
+        public void LogoutExternalUser()
+        {
+            if (ExternalOpen)
+            {
+                CloseCompany();
+            }
+            LogoutCurrentUser();
+        }
+
+        /// <summary>The server's local time now.</summary>
+        public DateTime ServerLocalDateTimeExtrapolated
+        {
+            get { return DatabaseContextDLO.GlobalServerLocalDateTimeExtrapolated; }
+        }
+
+        internal void RaiseSageDriveReady()
+        {
+            EventHandler handler = SageDriveReady;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+    }
+}

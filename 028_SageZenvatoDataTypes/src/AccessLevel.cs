@@ -29,6 +29,8 @@ namespace Sage.Zenvato.DataTypes
 		/// <summary>
 		/// Full privileges are available.
 		/// </summary>
-		Full
+		Full,
+		// The name the callers in 036 use for no access (a permission the user does not see).
+		Hidden = None,
 	}
 }

@@ -242,5 +242,9 @@ namespace Sage.Zenvato.DataTypes
         Unused036 = 179,
         // The system administrator flag 050 keeps on the user row is the Users permission bit.
         BasicsAdmin = Users,
+        // Names the callers in 036 use: the administrator flag (the same bit), and the first of the
+        // ledger permissions (the receivables group starts the list).
+        IsAdmin = BasicsAdmin,
+        LedgerReceivables = SalesTaxAuth,
     }
 }

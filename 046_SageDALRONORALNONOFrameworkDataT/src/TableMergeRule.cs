@@ -23,6 +23,13 @@ namespace Sage.DALRONO.RALNONO.Framework.DataTypes
 		/// <summary>
 		/// A table should always be merged so long as some other condition does not disallow it.
 		/// </summary>
-		UnlessFieldProhibits
+		UnlessFieldProhibits,
+
+		// Rules the business entities of 036 set; their values follow the highest above.
+		Normal = 4,
+		Allow = 5,
+		Ignore = 6,
+		Append = 7,
+		Fail = 8,
 	}
 }

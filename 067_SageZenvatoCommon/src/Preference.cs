@@ -38,6 +38,8 @@ namespace Sage.Zenvato.Common
 		Inventory = 27,
 		PrefGroupUserPrefKey = 28,
 		ShowInactiveRecords = 29,
+		// Members the callers in 036 use; their values follow the highest above.
+		Cloud = 30,
 		// Members the callers in 050 use; their values follow the highest above.
 	}
     /// <summary>
@@ -184,5 +186,7 @@ namespace Sage.Zenvato.Common
         PrefIdShowActiveRecordsOnly = 128,
         ShowInactiveVendors = 129,
         ShowOnlyActiveCustomers = 130,
+        // Members the callers in 036 use; their values follow the highest above.
+        ChangeCloudOwnerEmail = 131,
     }
 }

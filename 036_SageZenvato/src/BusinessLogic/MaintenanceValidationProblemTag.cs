@@ -10,6 +10,7 @@ namespace Sage.Zenvato.BusinessLogic
             None,
             Job_UsesPhases,
             Job_UsesPhases_And_AppliedToTransaction,
+            RelatedRecordExists,
         }
 
         public ProblemTypes ProblemType { get; set; }

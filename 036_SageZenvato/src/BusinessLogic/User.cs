@@ -2015,7 +2015,7 @@ namespace Sage.Zenvato.BusinessLogic
         {
             bool emailExists = false;
             UserList users = new UserList();
-            PropertyFilter emailFilter = new PropertyFilter(UserProperty.Email, PropertyFilter.ComparisonOperator.Equal, Email);
+            PropertyFilter emailFilter = new PropertyFilter(UserProperty.Email, PropertyFilter.ComparisonOperator.EqualTo, Email);
             users.Load(emailFilter);
 
             // A new user has no Guid to exclude yet, so any match counts. For a saved user, only

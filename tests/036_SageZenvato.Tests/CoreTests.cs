@@ -1,0 +1,125 @@
+using System;
+using System.IO;
+using Npgsql;
+using Sage.Zenvato.BusinessLogic;
+using Sage.Zenvato.BusinessLogic.ApplicationLogic;
+using Sage.Zenvato.DataTypes;
+using Xunit;
+
+namespace Core
+{
+    // A company database of its own (050's schema script), opened as the native program does it:
+    // the connection handed to the company context, then the company opened.
+    public sealed class CoreCompany
+    {
+        public const string Server = "127.0.0.1", Database = "zvbl_core", DbUser = "master", DbPassword = "Zenvato1";
+
+        public CoreCompany()
+        {
+            string admin = string.Format("Host={0};Database=postgres;Username={1};Password={2}", Server, DbUser, DbPassword);
+            using (var c = new NpgsqlConnection(admin))
+            {
+                c.Open();
+                using (var cmd = new NpgsqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database, c))
+                    cmd.ExecuteNonQuery();
+            }
+            NpgsqlConnection.ClearAllPools();
+            using (var c = new NpgsqlConnection(admin.Replace("Database=postgres", "Database=" + Database)))
+            {
+                c.Open();
+                using (var cmd = new NpgsqlCommand(File.ReadAllText(Script()), c))
+                    cmd.ExecuteNonQuery();
+                Execute(c, Rows);
+            }
+            CompanyContext.Instance.SetupConnectionStringInfo(Server, Database, DbUser, DbPassword, "DEFAULT");
+            CompanyContext.Instance.SetCompanyDataPath(Path.GetTempPath());
+        }
+
+        // The company's own record, as a new company holds it.
+        private const string Rows =
+            "INSERT INTO company (guid, companyname, dbnserver, dbn, federalein, website, iscashbasis) " +
+            "VALUES ('\\x0102030405060708090a0b0c0d0e0f10', 'Bellwether Garden Supply', '127.0.0.1', 'zvbl_core', '58-1234567', 'www.bellwether.example', 0)";
+
+        private static void Execute(NpgsqlConnection c, string sql)
+        {
+            using (var cmd = new NpgsqlCommand(sql, c))
+                cmd.ExecuteNonQuery();
+        }
+
+        private static string Script()
+        {
+            for (var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
+            {
+                string path = Path.Combine(d.FullName, "050_SageZenvatoDataAccess", "schema", "company.sql");
+                if (File.Exists(path))
+                    return path;
+            }
+            throw new FileNotFoundException("company.sql");
+        }
+    }
+
+    [CollectionDefinition("CoreCompany")]
+    public sealed class CoreCompanyCollection : ICollectionFixture<CoreCompany>
+    {
+    }
+
+    [Collection("CoreCompany")]
+    public class CoreTests
+    {
+        public CoreTests()
+        {
+            CompanyContext.Instance.SetupConnectionStringInfo(CoreCompany.Server, CoreCompany.Database, CoreCompany.DbUser, CoreCompany.DbPassword, "DEFAULT");
+            if (!CompanyContext.Instance.CompanyIsOpen)
+                CompanyContext.Instance.OpenCompany();
+        }
+
+        // A system preference and the user preferences are saved and read back.
+        [Fact]
+        public void PreferencesAreSavedAndReadBack()
+        {
+            Assert.False(SystemPreference.DoesSystemPreferenceExist("BackupFolder"));
+            SystemPreference backup = SystemPreference.LoadTextPreference("BackupFolder", SystemPreferenceCategoryType.None, "/srv/backup");
+            backup.TextWithTrim = "  /srv/backup2 ";
+            backup.Save();
+
+            SystemPreference read = new SystemPreference();
+            read.Load("BackupFolder");
+            Assert.Equal("/srv/backup2", read.Text);
+            Assert.True(SystemPreference.LoadBoolPreference("UseCloud", SystemPreferenceCategoryType.None, true).GetNumberAsBool());
+
+            StringUserPreference token = new StringUserPreference("WebMail", "ADMIN", "Account");
+            Assert.False(token.StoredPreferenceExists);
+            token.UserPreferenceValue = "smtp.example:587";
+            token.Save();
+            BoolUserPreference welcome = new BoolUserPreference("Welcome", "ADMIN", "DontShow");
+            welcome.UserPreferenceValue = true;
+            welcome.Save();
+
+            Assert.Equal("smtp.example:587", new StringUserPreference("WebMail", "ADMIN", "Account").UserPreferenceValue);
+            Assert.True(new BoolUserPreference("Welcome", "ADMIN", "DontShow").UserPreferenceValue);
+            Assert.False(new BoolUserPreference("Welcome", "CLERK", "DontShow").StoredPreferenceExists);
+
+            StringUserPreference.DeleteUserPreference("WebMail", "ADMIN", "Account");
+            Assert.False(StringUserPreference.DoesUserPreferenceExist("WebMail", "ADMIN", "Account"));
+        }
+
+        // The company's record is read once the company is open.
+        [Fact]
+        public void OpenCompanyReadsItsRecord()
+        {
+            Assert.True(CompanyContext.Instance.CompanyIsOpen);
+            Assert.Equal("Bellwether Garden Supply", Company.Instance.CompanyName);
+            Assert.Equal("58-1234567", Company.Instance.FederalEIN);
+            Assert.False(Company.Instance.IsCloudOnboarded);
+        }
+
+        // Serial number and trial checks are the native program's: without it they never pass.
+        [Fact]
+        public void SerialAndTrialChecksRefuseWithoutTheNativeProgram()
+        {
+            Assert.ThrowsAny<TypeLoadException>(() => SerialNumberManager.Instance.IsProductActivated);
+            Assert.ThrowsAny<TypeLoadException>(() => SerialNumberManager.Instance.ValidateActivationInfo("1234567890", "ABCD", "C1", false));
+            Assert.ThrowsAny<TypeLoadException>(() => TrialManager.Instance.RemainingTrialDays);
+        }
+    }
+}

@@ -1406,3 +1406,53 @@ CREATE TABLE company (
   cloudaccountid bytea DEFAULT '\x00000000000000000000000000000000',
   cloudbusinessid bytea DEFAULT '\x00000000000000000000000000000000'
 );
+
+-- The company's users (Permission: the encrypted administrator flag and old password, the salted
+-- password hashes with their history), their roles and the links between them.
+CREATE TABLE permission (
+  data2 bytea,
+  guid bytea DEFAULT '\x00000000000000000000000000000000',
+  inactive smallint NOT NULL DEFAULT 0,
+  data1 bytea,
+  lastupdatecounter bigint NOT NULL DEFAULT 0,
+  userid varchar DEFAULT '',
+  expirationdate timestamp,
+  adminreset smallint NOT NULL DEFAULT 0,
+  logoutdatetime timestamp,
+  logoutmessage varchar DEFAULT '',
+  logoutnaginterval integer NOT NULL DEFAULT 0,
+  failedloginscount integer NOT NULL DEFAULT 0,
+  loginlockout smallint NOT NULL DEFAULT 0,
+  loginlockouttime timestamp,
+  earliestlogintime timestamp,
+  isnoninteractive smallint NOT NULL DEFAULT 0,
+  histdata101 varchar DEFAULT '',
+  histdata102 varchar DEFAULT '',
+  histdata103 varchar DEFAULT '',
+  histdata104 varchar DEFAULT '',
+  data10 varchar DEFAULT '',
+  histdata201 varchar DEFAULT '',
+  histdata202 varchar DEFAULT '',
+  histdata203 varchar DEFAULT '',
+  histdata204 varchar DEFAULT '',
+  data20 varchar DEFAULT '',
+  email varchar DEFAULT '',
+  iscloudowner smallint NOT NULL DEFAULT 0,
+  clouduserid bytea DEFAULT '\x00000000000000000000000000000000',
+  biaccepted smallint NOT NULL DEFAULT 0,
+  bitoken bytea DEFAULT '\x00000000000000000000000000000000',
+  isclouduser smallint NOT NULL DEFAULT 0
+);
+
+CREATE TABLE roles (
+  permissionid bytea,
+  description varchar DEFAULT '',
+  guid bytea DEFAULT '\x00000000000000000000000000000000',
+  lastupdatecounter bigint NOT NULL DEFAULT 0,
+  roleid varchar DEFAULT ''
+);
+
+CREATE TABLE userroles (
+  permissguid bytea DEFAULT '\x00000000000000000000000000000000',
+  roleguid bytea DEFAULT '\x00000000000000000000000000000000'
+);

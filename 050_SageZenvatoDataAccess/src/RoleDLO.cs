@@ -392,7 +392,7 @@ namespace Sage.Zenvato.DataAccess
             List<EntityDHO> returnList = new List<EntityDHO>();
 
             // First we need a command to get all of the Roles the named person has.
-            string paramRoleGuid = Sage.DALRONO.RALNONO.Framework.DataAccess.DbManager.Instance.FormatParameter(":p" + UserRoleDLO.Instance.ColumnNameFromEnum(UserRoleProperty.PermissionGuid));
+            string paramRoleGuid = Sage.DALRONO.RALNONO.Framework.DataAccess.DbManager.Instance.FormatParameter("p" + UserRoleDLO.Instance.ColumnNameFromEnum(UserRoleProperty.PermissionGuid));
             IDbCommand selectRoleGuysCmd = dbOperation.CreateCommand();
             selectRoleGuysCmd.CommandText = string.Format("SELECT {0} FROM {1} WHERE {2} = {3}", 
                 DbManager.Instance.FormatIdentifier(UserRoleDLO.Instance.ColumnNameFromEnum(UserRoleProperty.RoleGuid)),

@@ -973,7 +973,7 @@ namespace Sage.Zenvato.DataAccess
                         // Role link rows are deleted before the user rows, using the key's first
                         // parameter, renamed, as the UserGuid value. The base delete runs only
                         // after all keys are processed.
-                        string UserRoleParameterName = DbManager.Instance.FormatParameter(":p" + UserRoleDLO.Instance.ColumnNameFromEnum(UserRoleProperty.UserGuid));
+                        string UserRoleParameterName = DbManager.Instance.FormatParameter("p" + UserRoleDLO.Instance.ColumnNameFromEnum(UserRoleProperty.UserGuid));
                         StringBuilder strCmd = new StringBuilder();
                         strCmd.AppendFormat(EntityDLO.SqlStringManager.GetString("DeleteFrom"),
                             UserRoleDLO.Instance.TableName);

@@ -113,6 +113,34 @@ namespace Core
             Assert.False(Company.Instance.IsCloudOnboarded);
         }
 
+        // A user's password is kept as a salted hash that only the right password matches, and the
+        // user's rights are those of the roles given. (Saving and reading the user row itself needs the
+        // CryptoAPI (advapi32) that encrypts its administrator flag: not under Mono.)
+        [Fact]
+        public void UserPasswordAndRolesDecideTheLogin()
+        {
+            User clerk = new User();
+            clerk.Name = "Clerk";
+            string hash = clerk.SetHashAndSalt("Garden42");
+            Assert.NotEqual(PTKmsServices.HashData("Garden42", string.Empty), hash);
+            Assert.True(clerk.IsValidUserTypedPassword("Garden42"));
+            Assert.False(clerk.IsValidUserTypedPassword("garden42"));
+            Assert.False(clerk.IsValidUserTypedPassword(string.Empty));
+
+            Assert.True(clerk.HasNoRights(PermissionType.Customers));
+            clerk.SetFullAccess();
+            clerk.Roles[0].SetAccessLevel(PermissionType.Payroll, AccessLevel.Read);
+            Assert.True(clerk.HasFullRights(PermissionType.Customers));
+            Assert.True(clerk.CanRead(PermissionType.Payroll));
+            Assert.False(clerk.CanEdit(PermissionType.Payroll));
+            Assert.False(clerk.IsAdmin);
+            Assert.Equal(Role.AccessSummaryType.Partial, clerk.AccessSummary);
+
+            // Nobody by that name in the company: the login is refused.
+            Assert.False(CompanyContext.Instance.LoginUser("Nobody", "Garden42"));
+            Assert.Null(CompanyContext.Instance.CurrentUserIfLoggedIn);
+        }
+
         // Serial number and trial checks are the native program's: without it they never pass.
         [Fact]
         public void SerialAndTrialChecksRefuseWithoutTheNativeProgram()

@@ -13,8 +13,8 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         /// </summary>
         PermissGuid,
         RoleGuid,
-        // Members the callers in 050 use; their values follow the highest above.
-        PermissionGuid = 2,
-        UserGuid = 3,
+        // Names the callers in 050 use for the user's column (the permission row's Guid).
+        PermissionGuid = PermissGuid,
+        UserGuid = PermissGuid,
     }
 }

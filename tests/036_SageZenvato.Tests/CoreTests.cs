@@ -141,6 +141,34 @@ namespace Core
             Assert.Null(CompanyContext.Instance.CurrentUserIfLoggedIn);
         }
 
+        // A UPS shipment record is saved and read back by its record number.
+        [Fact]
+        public void UpsShipmentIsSavedAndReadBack()
+        {
+            UPSShipment shipment = new UPSShipment();
+            shipment.ShipmentNumber = "1Z999AA10123456784";
+            shipment.InvoiceNumber = "10305";
+            shipment.ShipperAttnName = "Shipping desk";
+            shipment.ShipmentDate = new DateTime(2026, 3, 14);
+            shipment.NumberOfPackages = 2;
+            shipment.ShippingCharge = 18.40m;
+            // The handling-charge choices, which the shipment window always fills in.
+            shipment.AmountPerPackage = 0m;
+            shipment.PercentageOfTotal = 0m;
+            shipment.InvoiceLineTotal = 0m;
+            shipment.Save();
+            Assert.True(shipment.RecordNumber > 0);
+            Assert.True(UPSShipment.DoesUPSShipmentExist(shipment.RecordNumber));
+
+            UPSShipment read = new UPSShipment();
+            read.Load(shipment.RecordNumber);
+            Assert.Equal("1Z999AA10123456784", read.ShipmentNumber);
+            Assert.Equal("10305", read.InvoiceNumber);
+            Assert.Equal(new DateTime(2026, 3, 14), read.ShipmentDate);
+            Assert.Equal(2u, read.NumberOfPackages);
+            Assert.Equal(18.40m, read.ShippingCharge);
+        }
+
         // Serial number and trial checks are the native program's: without it they never pass.
         [Fact]
         public void SerialAndTrialChecksRefuseWithoutTheNativeProgram()

@@ -150,6 +150,28 @@ namespace Sage.Zenvato.BusinessLogic
             return copy;
         }
 
+        /// <summary>
+        /// Saves a preference only if it was read or set (a preference never touched is not written).
+        /// </summary>
+        public static void SaveLoadedPref(SystemPreference pref)
+        {
+            if (pref != null)
+            {
+                pref.Save();
+            }
+        }
+
+        /// <summary>
+        /// Saves a lazily read preference only if it was read or set.
+        /// </summary>
+        public static void SaveLoadedPref(Lazy<SystemPreference> pref)
+        {
+            if (pref != null && pref.IsValueCreated)
+            {
+                pref.Value.Save();
+            }
+        }
+
         public static bool DoesSystemPreferenceExist(string name)
         {
             return DoesEntityExist(new KeyInfo<string>(name), SystemPreferenceDLO.Instance);

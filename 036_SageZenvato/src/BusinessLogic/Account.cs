@@ -333,6 +333,19 @@ namespace Sage.Zenvato.BusinessLogic
 
         #region Entity overrides
 
+        /// <summary>
+        /// An account needs a valid ID.
+        /// </summary>
+        protected override bool ValidateBusinessRules(ValidationProblemList problemList)
+        {
+            bool valid = base.ValidateBusinessRules(problemList);
+            if (valid)
+            {
+                valid = ValidateID(problemList);
+            }
+            return valid;
+        }
+
         protected override void ResetAsAddedInternal()
         {
             base.ResetAsAddedInternal();
@@ -386,19 +399,19 @@ namespace Sage.Zenvato.BusinessLogic
         {
             switch (propertyName)
             {
-                case "Description": return PropertyEnums.AccountProperty.Description;
-                case "GL1099Index": return PropertyEnums.AccountProperty.GL1099Index;
-                case "GLAccountNumber": return PropertyEnums.AccountProperty.GLAccountNumber;
-                case "Guid": return PropertyEnums.AccountProperty.Guid;
-                case "ID": return PropertyEnums.AccountProperty.ID;
-                case "IsInactive": return PropertyEnums.AccountProperty.IsInactive;
-                case "LastDepositTicket": return PropertyEnums.AccountProperty.LastDepositTicket;
-                case "NextCheckNumber": return PropertyEnums.AccountProperty.NextCheckNumber;
-                case "NextEmailReceipt": return PropertyEnums.AccountProperty.NextEmailReceipt;
-                case "ReceiptNumber": return PropertyEnums.AccountProperty.ReceiptNumber;
-                case "Revision": return PropertyEnums.AccountProperty.Revision;
-                case "TaxCode": return PropertyEnums.AccountProperty.TaxCode;
-                case "Type": return PropertyEnums.AccountProperty.Type;
+                case "Description": return Sage.Zenvato.DataTypes.PropertyEnums.AccountProperty.Description;
+                case "GL1099Index": return Sage.Zenvato.DataTypes.PropertyEnums.AccountProperty.GL1099Index;
+                case "GLAccountNumber": return Sage.Zenvato.DataTypes.PropertyEnums.AccountProperty.GLAccountNumber;
+                case "Guid": return Sage.Zenvato.DataTypes.PropertyEnums.AccountProperty.Guid;
+                case "ID": return Sage.Zenvato.DataTypes.PropertyEnums.AccountProperty.ID;
+                case "IsInactive": return Sage.Zenvato.DataTypes.PropertyEnums.AccountProperty.IsInactive;
+                case "LastDepositTicket": return Sage.Zenvato.DataTypes.PropertyEnums.AccountProperty.LastDepositTicket;
+                case "NextCheckNumber": return Sage.Zenvato.DataTypes.PropertyEnums.AccountProperty.NextCheckNumber;
+                case "NextEmailReceipt": return Sage.Zenvato.DataTypes.PropertyEnums.AccountProperty.NextEmailReceipt;
+                case "ReceiptNumber": return Sage.Zenvato.DataTypes.PropertyEnums.AccountProperty.ReceiptNumber;
+                case "Revision": return Sage.Zenvato.DataTypes.PropertyEnums.AccountProperty.Revision;
+                case "TaxCode": return Sage.Zenvato.DataTypes.PropertyEnums.AccountProperty.TaxCode;
+                case "Type": return Sage.Zenvato.DataTypes.PropertyEnums.AccountProperty.Type;
                 default: throw new ArgumentOutOfRangeException("Property " + propertyName + " is unknown.");
             }
         }

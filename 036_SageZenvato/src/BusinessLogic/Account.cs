@@ -19,8 +19,8 @@ namespace Sage.Zenvato.BusinessLogic
     /// <summary>
     /// A general ledger account (a row of the chart of accounts), over AccountDHO/AccountDLO.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLO, typeof(AccountDLO))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Key, typeof(KeyInfo<Guid>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(AccountDLO))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
     public partial class Account : MaintenanceBusinessObject, IIDCreatable, IKeyedData<KeyInfo<Guid>>
     {
         public Account()
@@ -472,13 +472,6 @@ namespace Sage.Zenvato.BusinessLogic
             }
         }
 
-        public static T TranslateKeyTo<T>(KeyInfoBase fromKey) where T : KeyInfoBase, new()
-        {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
-            {
-                return AccountDLO.Instance.TranslateKeyTo<T>(fromKey, operation);
-            }
-        }
 
         #endregion
 

@@ -19,8 +19,8 @@ namespace Sage.Zenvato.BusinessLogic
     /// <summary>
     /// A job (project) customers are billed for and costs are charged to, over JobDHO/JobDLO.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLO, typeof(JobDLO))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Key, typeof(KeyInfo<Guid>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(JobDLO))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
     public partial class Job : MaintenanceBusinessObject, IRecordNumberSupport, IIDCreatable, IKeyedData<KeyInfo<Guid>>
     {
         private PrimitiveOwnedArray<string> m_customFields;
@@ -740,13 +740,6 @@ namespace Sage.Zenvato.BusinessLogic
             }
         }
 
-        public static T TranslateKeyTo<T>(KeyInfoBase fromKey) where T : KeyInfoBase, new()
-        {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
-            {
-                return JobDLO.Instance.TranslateKeyTo<T>(fromKey, operation);
-            }
-        }
 
         #endregion
 
@@ -901,9 +894,7 @@ namespace Sage.Zenvato.DataTypes
 
         public override object Clone()
         {
-            NullableFromToDate clone = (NullableFromToDate)base.Clone();
-            clone.m_data = (NullableFromToDateData)m_data.Clone();
-            return clone;
+            return new NullableFromToDate(Parent, ParentPropertyName, (NullableFromToDateData)m_data.Clone());
         }
     }
 }

@@ -9,7 +9,7 @@ using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.BusinessLogic.Legacy;
-using Sage.Zenvato.BusinessLogic.Query;
+using Sage.Zenvato.DataAccess.Query;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.DataTypes;
@@ -596,9 +596,8 @@ namespace Sage.Zenvato.BusinessLogic
         public static void AccountRecordNbrForDescription(string description, out List<AcntInfoForDescription> accounts)
         {
             accounts = new List<AcntInfoForDescription>();
-            AccountRecordNbrForDescriptionQueryManager manager =
-                new AccountRecordNbrForDescriptionQueryManager(new AccountRecordNbrForDescriptionSettings(description));
-            DataSet result = manager.Execute();
+            DataSet result = new AccountRecordNbrForDescriptionQueryExecutor().Execute(
+                new AccountRecordNbrForDescriptionSettings(description), null);
             if (result == null || result.Tables.Count == 0)
             {
                 return;

@@ -9,7 +9,7 @@ using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.BusinessLogic.Legacy;
-using Sage.Zenvato.BusinessLogic.Query;
+using Sage.Zenvato.DataAccess.Query;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.DataTypes;

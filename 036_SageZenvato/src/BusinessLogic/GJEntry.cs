@@ -542,7 +542,8 @@ namespace Sage.Zenvato.BusinessLogic.Collections
 
         /// <summary>
         /// The lines belong to their entry: they are read by its PostOrder and saved under it, in the
-        /// general journal, dated with the entry where they have no date of their own.
+        /// general journal and posted to the general ledger, dated with the entry where they have no
+        /// date of their own.
         /// </summary>
         protected override void ResolveMyParentRelationships(Entity parent)
         {
@@ -561,6 +562,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections
                 GJEntryDetail line = this[index];
                 line.PostOrder = entry.PostOrder;
                 line.Journal = JournalType.General;
+                line.IncludeinGL = true;
                 if (line.RowDate == DateTime.MinValue)
                 {
                     line.RowDate = entry.LedgerKey.Date;

@@ -176,7 +176,7 @@ namespace Sage.Zenvato.BusinessLogic
                 }
                 if (line.Amount != 0m && line.GLAcntNumber == 0)
                 {
-                    problemList.Add(new ZenvatoValidationProblem(ValidationResult.Error, line, "GLAcntNumber",
+                    problemList.Add(new ValidationProblem(ValidationResult.Error, line, "GLAcntNumber",
                         string.Format("Line {0} has an amount but no account.", line.RowNumber)));
                 }
                 total += line.Amount;
@@ -184,7 +184,7 @@ namespace Sage.Zenvato.BusinessLogic
 
             if (total != 0m)
             {
-                problemList.Add(new ZenvatoValidationProblem(ValidationResult.Error, this, "GJEntryDetails",
+                problemList.Add(new ValidationProblem(ValidationResult.Error, this, "GJEntryDetails",
                     string.Format("The journal entry is out of balance by {0}.", Math.Abs(total).ToString("0.00"))));
             }
 

@@ -1513,7 +1513,7 @@ namespace Sage.Zenvato.BusinessLogic
             using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
             {
                 System.Data.IDbCommand command = operation.CreateCommand();
-                command.CommandText = "SELECT COUNT(*) FROM "JrnlHdr" WHERE "CustVendId" = ? AND "Module" = 'R' AND "JrnlKey_Journal" IN (?, ?)";
+                command.CommandText = "SELECT COUNT(*) FROM JrnlHdr WHERE CustVendId = ? AND Module = 'R' AND JrnlKey_Journal IN (?, ?)";
                 AddParameter(command, System.Data.DbType.UInt32, (uint)RecordNumber);
                 AddParameter(command, System.Data.DbType.Int16, (short)JournalType.Sales);
                 AddParameter(command, System.Data.DbType.Int16, (short)JournalType.SalesOrders);

@@ -649,5 +649,29 @@ namespace Sage.Zenvato.BusinessLogic
             get { return (KeyInfo<Guid>)MyDHO.Key; }
         }
 
+        /// <summary>
+        /// The receipts' monthly volume over a period.
+        /// </summary>
+        public static decimal CalcMonthlySalesVolumeReceipts(DateTime fromDate, DateTime toDate)
+        {
+            return CashReceiptDLO.Instance.CalcMonthlySalesVolumeReceipts(fromDate, toDate);
+        }
+
+        /// <summary>
+        /// The largest receipt of a period.
+        /// </summary>
+        public static decimal LookupMaxReceipt(DateTime fromDate, DateTime toDate)
+        {
+            return CashReceiptDLO.Instance.LookupMaxReceipt(fromDate, toDate);
+        }
+
+        /// <summary>
+        /// The average receipt of a period.
+        /// </summary>
+        public static decimal LookupAverageReceipt(DateTime fromDate, DateTime toDate)
+        {
+            return CashReceiptDLO.Instance.LookupAverageReceipt(fromDate, toDate);
+        }
+
     }
 }

@@ -1431,6 +1431,14 @@ namespace Sage.Zenvato.BusinessLogic
         }
 
         /// <summary>
+        /// The balances of customers (by record number) as of a date.
+        /// </summary>
+        public static Dictionary<long, decimal> GetBalanceAsOfDate(ICollection<long> customerRecordNumbers, DateTime date)
+        {
+            return CustomerDLO.Instance.CalculateAsOfBalance(customerRecordNumbers, date);
+        }
+
+        /// <summary>
         /// The cash account receipts from this customer go to by default.
         /// </summary>
         public int CashAccount

@@ -1003,7 +1003,7 @@ namespace Sage.Zenvato.BusinessLogic
             base.MarkAsDeleted();
         }
 
-        private bool ValidateCustomerParts(ValidationProblemList problemList)
+        protected override bool ValidateCompositeObjects(ValidationProblemList problemList)
         {
             bool retVal = base.ValidateCompositeObjects(problemList);
             if (retVal && MyDHO.HasAddressesBeenLoaded)
@@ -1497,10 +1497,10 @@ namespace Sage.Zenvato.BusinessLogic
         /// <summary>
         /// A customer that has sales transactions cannot be turned into a prospect.
         /// </summary>
-        protected override bool ValidateCompositeObjects(ValidationProblemList problemList)
+        protected override bool ValidateBusinessRules(ValidationProblemList problemList)
         {
-            bool retVal = ValidateCustomerParts(problemList);
-            if (retVal && IsProspect && !IsAdded && !Equals(GetOriginalProspect(), true) && HasSalesTransactions())
+            bool retVal = base.ValidateBusinessRules(problemList);
+            if (IsProspect && !IsAdded && !Equals(GetOriginalProspect(), true) && HasSalesTransactions())
             {
                 problemList.Add(new ValidationProblemInvalidProspect(this));
                 retVal = false;

@@ -402,7 +402,19 @@ namespace Sage.Zenvato.BusinessLogic
         {
             base.PerformSave(dbOperation);
             if (MyDHO.HasCashReceiptDetailsBeenLoaded)
+            {
+                // The lines hang off the header's PostOrder, which a new header only has once
+                // it is saved; lines without a row number take their place in the list.
+                uint rowNumber = 0;
+                foreach (CashReceiptDetail line in CashReceiptDetails)
+                {
+                    rowNumber++;
+                    line.PostOrder = PostOrder;
+                    if (line.RowNumber == 0)
+                        line.RowNumber = rowNumber;
+                }
                 CashReceiptDetails.Save();
+            }
         }
 
         public override void RejectChanges()

@@ -171,7 +171,19 @@ namespace Sage.Zenvato.BusinessLogic
         {
             base.PerformSave(dbOperation);
             if (MyDHO.HasSalesInvoiceDetailsBeenLoaded)
+            {
+                // The lines hang off the header's PostOrder, which a new header only has once
+                // it is saved; lines without a row number take their place in the list.
+                uint rowNumber = 0;
+                foreach (SalesInvoiceDetail line in SalesInvoiceDetails)
+                {
+                    rowNumber++;
+                    line.PostOrder = PostOrder;
+                    if (line.RowNumber == 0)
+                        line.RowNumber = rowNumber;
+                }
                 SalesInvoiceDetails.Save();
+            }
         }
 
         public override void RejectChanges()

@@ -965,9 +965,19 @@ namespace Sage.Zenvato.BusinessLogic
         {
             base.PerformSave(dbOperation);
             if (MyDHO.HasAddressesBeenLoaded)
+            {
+                // The addresses hang off the customer's record number, which a new customer only has once it is saved.
+                foreach (Address child in Addresses)
+                    child.CustomerRecordNumber = RecordNumber;
                 Addresses.Save();
+            }
             if (MyDHO.HasContactsBeenLoaded)
+            {
+                // The contacts hang off the customer's record number, which a new customer only has once it is saved.
+                foreach (Contact child in Contacts)
+                    child.CustomerRecord = RecordNumber;
                 Contacts.Save();
+            }
         }
 
         public override void RejectChanges()

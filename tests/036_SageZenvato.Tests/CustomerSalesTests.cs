@@ -1,0 +1,159 @@
+using System;
+using System.IO;
+using System.Linq;
+using Npgsql;
+using Sage.DALRONO.RALNONO.Framework.DataAccess;
+using Sage.DALRONO.RALNONO.Framework.DataTypes;
+using Sage.Zenvato.BusinessLogic;
+using Sage.Zenvato.DataAccess;
+using Xunit;
+
+namespace CustomerSales
+{
+    // A company database of its own (050's schema script) for the customer and sales tests.
+    public sealed class SalesCompany
+    {
+        private const string Server = "127.0.0.1", Database = "zvbl_sales", User = "master", Password = "Zenvato1";
+
+        public SalesCompany()
+        {
+            string admin = string.Format("Host={0};Database=postgres;Username={1};Password={2}", Server, User, Password);
+            using (var c = new NpgsqlConnection(admin))
+            {
+                c.Open();
+                using (var cmd = new NpgsqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database, c))
+                    cmd.ExecuteNonQuery();
+            }
+            NpgsqlConnection.ClearAllPools();
+            using (var c = new NpgsqlConnection(admin.Replace("Database=postgres", "Database=" + Database)))
+            {
+                c.Open();
+                using (var cmd = new NpgsqlCommand(File.ReadAllText(Script()), c))
+                    cmd.ExecuteNonQuery();
+            }
+            PervasiveDbManager.SetSingletonInstance();
+            DbManager.Instance.SetDefaultDatabase(new ConnectionParameters(Server, Database, User, Password));
+        }
+
+        private static string Script()
+        {
+            for (var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
+            {
+                string path = Path.Combine(d.FullName, "050_SageZenvatoDataAccess", "schema", "company.sql");
+                if (File.Exists(path))
+                    return path;
+            }
+            throw new FileNotFoundException("company.sql");
+        }
+    }
+
+    [CollectionDefinition("SalesCompany")]
+    public sealed class SalesCompanyCollection : ICollectionFixture<SalesCompany>
+    {
+    }
+
+    [Collection("SalesCompany")]
+    public class CustomerSalesTests
+    {
+        private static Customer NewCustomer(string id)
+        {
+            var customer = new Customer();
+            customer.ID = id;
+            customer.Description = "Aldred Builders";
+            customer.SalesTaxCode = "NC";
+            customer.Save();
+            return customer;
+        }
+
+        // Maintain a customer: add (with its bill-to address), validate, change, delete.
+        [Fact]
+        public void CustomerIsAddedChangedAndDeleted()
+        {
+            Customer added = NewCustomer("ALDRED");
+            Assert.True(Customer.DoesCustomerExist("ALDRED"));
+
+            var customer = new Customer();
+            customer.Load("ALDRED");
+            Assert.Equal("Aldred Builders", customer.Description);
+            Assert.Equal("NC", customer.SalesTaxCode);
+            Assert.Equal(added.RecordNumber, customer.BillToAddress.CustomerRecordNumber);
+
+            customer.Description = "Aldred & Sons";
+            customer.IsCOD = true;
+            Assert.True(customer.Validate(new ValidationProblemList()));
+            customer.Save();
+
+            var changed = new Customer();
+            changed.Load(added.Guid);
+            Assert.Equal("Aldred & Sons", changed.Description);
+            Assert.True(changed.IsCOD);
+
+            changed.Delete();
+            Assert.False(Customer.DoesCustomerExist("ALDRED"));
+        }
+
+        // The ID rule: an ID must be given, and may not hold a character the lists search with.
+        [Fact]
+        public void CustomerIDMustBeGivenAndPlain()
+        {
+            var customer = new Customer();
+            var problems = new ValidationProblemList();
+            Assert.False(customer.ValidateID(problems));
+            Assert.IsType<ValidationProblemInvalidID>(problems.Single());
+
+            customer.ID = "AB*C";
+            problems = new ValidationProblemList();
+            Assert.False(customer.ValidateID(problems));
+            Assert.IsType<ValidationProblemInvalidID>(problems.Single());
+        }
+
+        // A sales invoice with two lines, and a receipt paying it; the lines come back under their
+        // headers; and the customer, having sales, can no longer be turned into a prospect.
+        [Fact]
+        public void SalesInvoiceWithLinesAndAReceiptAgainstIt()
+        {
+            Customer customer = NewCustomer("BAXTER");
+
+            var invoice = new SalesInvoice();
+            invoice.LedgerKey.RecordNumber = customer.RecordNumber;
+            invoice.LedgerKey.Date = new DateTime(2026, 3, 2);
+            invoice.Reference = "10311";
+            invoice.MainAmount = 150m;
+            for (int day = 1; day <= 2; day++)
+            {
+                var line = new SalesInvoiceDetail();
+                line.RowDescription = "Framing, day " + day;
+                line.Amount = -75m;
+                invoice.SalesInvoiceDetails.Add(line);
+            }
+            invoice.Save();
+
+            var savedInvoice = new SalesInvoice(invoice.Key);
+            Assert.Equal("10311", savedInvoice.Reference);
+            Assert.Equal(new[] { "Framing, day 1", "Framing, day 2" },
+                savedInvoice.SalesInvoiceDetails.Cast<SalesInvoiceDetail>().OrderBy(l => l.RowNumber).Select(l => l.RowDescription));
+
+            var receipt = new CashReceipt();
+            receipt.LedgerKey.RecordNumber = customer.RecordNumber;
+            receipt.LedgerKey.Date = new DateTime(2026, 3, 20);
+            receipt.Reference = "CHK 2041";
+            receipt.PaymentMethod = "Check";
+            receipt.MainAmount = 150m;
+            var paid = new CashReceiptDetail();
+            paid.LinkToAnotherTrx = invoice.PostOrder;
+            paid.Amount = -150m;
+            receipt.CashReceiptDetails.Add(paid);
+            receipt.Save();
+
+            var savedReceipt = new CashReceipt(receipt.Key);
+            Assert.Equal("Check", savedReceipt.PaymentMethod);
+            CashReceiptDetail savedLine = savedReceipt.CashReceiptDetails.Cast<CashReceiptDetail>().Single();
+            Assert.Equal(invoice.PostOrder, savedLine.LinkToAnotherTrx);
+
+            customer.IsProspect = true;
+            var problems = new ValidationProblemList();
+            Assert.False(customer.Validate(problems));
+            Assert.IsType<ValidationProblemInvalidProspect>(problems.Single());
+        }
+    }
+}

@@ -155,5 +155,27 @@ namespace CustomerSales
             Assert.False(customer.Validate(problems));
             Assert.IsType<ValidationProblemInvalidProspect>(problems.Single());
         }
+        // An invoice takes its customer's terms: the terms text, the due and discount dates
+        // counted from the invoice date, and the discount on the amount.
+        [Fact]
+        public void InvoiceTakesTheCustomersTerms()
+        {
+            var customer = new Customer();
+            customer.ID = "CARVER";
+            customer.UseStandardTerms = false;
+            customer.PaymentTerms = new PaymentTermsData(30, 10, 2m, 5000m, false, false, false, false, false);
+            customer.Save();
+
+            var invoice = new SalesInvoice();
+            invoice.LedgerKey.RecordNumber = customer.RecordNumber;
+            invoice.LedgerKey.Date = new DateTime(2026, 3, 2);
+            invoice.UpdatePaymentTerms(true);
+            invoice.UpdateDiscountAmount(150m);
+
+            Assert.Equal("2.00% 10, Net 30 Days", invoice.TermsDescription);
+            Assert.Equal(new DateTime(2026, 4, 1), invoice.DateDue);
+            Assert.Equal(new DateTime(2026, 3, 12), invoice.Discountdate);
+            Assert.Equal(3m, invoice.DiscountAmount);
+        }
     }
 }

@@ -155,6 +155,7 @@ namespace CustomerSales
             Assert.False(customer.Validate(problems));
             Assert.IsType<ValidationProblemInvalidProspect>(problems.Single());
         }
+
         // An invoice takes its customer's terms: the terms text, the due and discount dates
         // counted from the invoice date, and the discount on the amount.
         [Fact]

@@ -150,9 +150,11 @@ namespace CustomerSales
             CashReceiptDetail savedLine = savedReceipt.CashReceiptDetails.Cast<CashReceiptDetail>().Single();
             Assert.Equal(invoice.PostOrder, savedLine.LinkToAnotherTrx);
 
-            customer.IsProspect = true;
+            var again = new Customer();
+            again.Load("BAXTER");
+            again.IsProspect = true;
             var problems = new ValidationProblemList();
-            Assert.False(customer.Validate(problems));
+            Assert.False(again.Validate(problems));
             Assert.IsType<ValidationProblemInvalidProspect>(problems.Single());
         }
 

@@ -1510,18 +1510,12 @@ namespace Sage.Zenvato.BusinessLogic
         protected override bool ValidateBusinessRules(ValidationProblemList problemList)
         {
             bool retVal = base.ValidateBusinessRules(problemList);
-            if (IsProspect && !IsAdded && !Equals(GetOriginalProspect(), true) && HasSalesTransactions())
+            if (IsProspect && !IsAdded && HasSalesTransactions())
             {
                 problemList.Add(new ValidationProblemInvalidProspect(this));
                 retVal = false;
             }
             return retVal;
-        }
-
-        private object GetOriginalProspect()
-        {
-            object original;
-            return GetOriginalFieldValue("IsProspect", out original) ? original : (object)IsProspect;
         }
 
         private bool HasSalesTransactions()

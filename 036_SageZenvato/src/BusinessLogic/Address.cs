@@ -213,18 +213,32 @@ namespace Sage.Zenvato.BusinessLogic
             }
         }
 
-        public NameAndAddressData AddressData
+        private NameAndAddress m_addressData;
+        public NameAndAddress AddressData
         {
-            [System.Diagnostics.DebuggerStepThrough]
-            get { return MyDHO.AddressData; }
+            get
+            {
+                if (m_addressData == null || m_addressData.Data != MyDHO.AddressData)
+                    m_addressData = new NameAndAddress(this, "AddressData", MyDHO.AddressData);
+                return m_addressData;
+            }
             set
             {
-                if (!object.Equals(AddressData, value))
+                if (m_addressData != value)
                 {
                     PrePropertySet("AddressData", AddressData, value);
                     try
                     {
-                        MyDHO.AddressData = value;
+                        m_addressData = value;
+                        if (m_addressData != null)
+                        {
+                            m_addressData.SetParentInfo(this, "AddressData");
+                            MyDHO.AddressData = m_addressData.Data;
+                        }
+                        else
+                        {
+                            MyDHO.AddressData = null;
+                        }
                     }
                     finally
                     {

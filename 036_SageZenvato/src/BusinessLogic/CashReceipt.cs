@@ -360,18 +360,32 @@ namespace Sage.Zenvato.BusinessLogic
             }
         }
 
-        public NameAndAddressData CreditCardAddress
+        private NameAndAddress m_creditCardAddress;
+        public NameAndAddress CreditCardAddress
         {
-            [System.Diagnostics.DebuggerStepThrough]
-            get { return MyDHO.CreditCardAddress; }
+            get
+            {
+                if (m_creditCardAddress == null || m_creditCardAddress.Data != MyDHO.CreditCardAddress)
+                    m_creditCardAddress = new NameAndAddress(this, "CreditCardAddress", MyDHO.CreditCardAddress);
+                return m_creditCardAddress;
+            }
             set
             {
-                if (!object.Equals(CreditCardAddress, value))
+                if (m_creditCardAddress != value)
                 {
                     PrePropertySet("CreditCardAddress", CreditCardAddress, value);
                     try
                     {
-                        MyDHO.CreditCardAddress = value;
+                        m_creditCardAddress = value;
+                        if (m_creditCardAddress != null)
+                        {
+                            m_creditCardAddress.SetParentInfo(this, "CreditCardAddress");
+                            MyDHO.CreditCardAddress = m_creditCardAddress.Data;
+                        }
+                        else
+                        {
+                            MyDHO.CreditCardAddress = null;
+                        }
                     }
                     finally
                     {

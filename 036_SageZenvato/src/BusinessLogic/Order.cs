@@ -303,18 +303,32 @@ namespace Sage.Zenvato.BusinessLogic
             }
         }
 
-        public NameAndAddressData MainAddress
+        private NameAndAddress m_mainAddress;
+        public NameAndAddress MainAddress
         {
-            [System.Diagnostics.DebuggerStepThrough]
-            get { return MyDHO.MainAddress; }
+            get
+            {
+                if (m_mainAddress == null || m_mainAddress.Data != MyDHO.MainAddress)
+                    m_mainAddress = new NameAndAddress(this, "MainAddress", MyDHO.MainAddress);
+                return m_mainAddress;
+            }
             set
             {
-                if (!object.Equals(MainAddress, value))
+                if (m_mainAddress != value)
                 {
                     PrePropertySet("MainAddress", MainAddress, value);
                     try
                     {
-                        MyDHO.MainAddress = value;
+                        m_mainAddress = value;
+                        if (m_mainAddress != null)
+                        {
+                            m_mainAddress.SetParentInfo(this, "MainAddress");
+                            MyDHO.MainAddress = m_mainAddress.Data;
+                        }
+                        else
+                        {
+                            MyDHO.MainAddress = null;
+                        }
                     }
                     finally
                     {
@@ -324,18 +338,32 @@ namespace Sage.Zenvato.BusinessLogic
             }
         }
 
-        public NameAndAddressData ShipTo
+        private NameAndAddress m_shipTo;
+        public NameAndAddress ShipTo
         {
-            [System.Diagnostics.DebuggerStepThrough]
-            get { return MyDHO.ShipTo; }
+            get
+            {
+                if (m_shipTo == null || m_shipTo.Data != MyDHO.ShipTo)
+                    m_shipTo = new NameAndAddress(this, "ShipTo", MyDHO.ShipTo);
+                return m_shipTo;
+            }
             set
             {
-                if (!object.Equals(ShipTo, value))
+                if (m_shipTo != value)
                 {
                     PrePropertySet("ShipTo", ShipTo, value);
                     try
                     {
-                        MyDHO.ShipTo = value;
+                        m_shipTo = value;
+                        if (m_shipTo != null)
+                        {
+                            m_shipTo.SetParentInfo(this, "ShipTo");
+                            MyDHO.ShipTo = m_shipTo.Data;
+                        }
+                        else
+                        {
+                            MyDHO.ShipTo = null;
+                        }
                     }
                     finally
                     {

@@ -149,6 +149,7 @@ namespace CustomerSales
             Assert.Equal("Check", savedReceipt.PaymentMethod);
             CashReceiptDetail savedLine = savedReceipt.CashReceiptDetails.Cast<CashReceiptDetail>().Single();
             Assert.Equal(invoice.PostOrder, savedLine.LinkToAnotherTrx);
+            Assert.Equal("10311", savedLine.SalesInvoice.Reference);
 
             var again = new Customer();
             again.Load("BAXTER");

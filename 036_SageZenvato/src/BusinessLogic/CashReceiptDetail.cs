@@ -319,5 +319,27 @@ namespace Sage.Zenvato.BusinessLogic
             get { return (KeyInfo<Guid>)MyDHO.Key; }
         }
 
+        private SalesInvoice m_salesInvoice;
+
+        /// <summary>
+        /// The sales invoice this receipt line pays: the one its link names (by PostOrder),
+        /// loaded on first use.
+        /// </summary>
+        public SalesInvoice SalesInvoice
+        {
+            get
+            {
+                if (m_salesInvoice == null || m_salesInvoice.PostOrder != LinkToAnotherTrx)
+                {
+                    if (LinkToAnotherTrx != 0 && SalesInvoice.DoesSalesInvoiceExist(LinkToAnotherTrx))
+                        m_salesInvoice = new SalesInvoice(new KeyInfo<int>(LinkToAnotherTrx));
+                    else
+                        m_salesInvoice = new SalesInvoice(this, "SalesInvoice", MyDHO.SalesInvoice);
+                    PropertyInitialized("SalesInvoice");
+                }
+                return m_salesInvoice;
+            }
+        }
+
     }
 }

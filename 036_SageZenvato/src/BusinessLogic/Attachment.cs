@@ -210,27 +210,6 @@ namespace Sage.Zenvato.BusinessLogic
             return DoesEntityExist(new KeyInfo<Guid>(guid), AttachmentDLO.Instance);
         }
 
-        public static bool DoesAnyExist()
-        {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
-            {
-                return AttachmentDLO.Instance.DoesAnyExist(operation);
-            }
-        }
-
-        public static bool DoesAnyExist(DbOperationContext dbOperation)
-        {
-            return AttachmentDLO.Instance.DoesAnyExist(dbOperation);
-        }
-
-        public static T TranslateKeyTo<T>(KeyInfoBase fromKey) where T : KeyInfoBase, new()
-        {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
-            {
-                return AttachmentDLO.Instance.TranslateKeyTo<T>(fromKey, operation);
-            }
-        }
-
         private static bool s_registeredForLegacyEvents = false;
 
         private static void OnLegacyNotificationEvent(object sender, LegacyChangeNotificationEventArgs e)

@@ -330,27 +330,6 @@ namespace Sage.Zenvato.BusinessLogic
             return DoesEntityExist(new KeyInfo<AttachmentItemType, Guid>(itemType, itemGuid), AttachmentBundleDLO.Instance);
         }
 
-        public static bool DoesAnyExist()
-        {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
-            {
-                return AttachmentBundleDLO.Instance.DoesAnyExist(operation);
-            }
-        }
-
-        public static bool DoesAnyExist(DbOperationContext dbOperation)
-        {
-            return AttachmentBundleDLO.Instance.DoesAnyExist(dbOperation);
-        }
-
-        public static T TranslateKeyTo<T>(KeyInfoBase fromKey) where T : KeyInfoBase, new()
-        {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
-            {
-                return AttachmentBundleDLO.Instance.TranslateKeyTo<T>(fromKey, operation);
-            }
-        }
-
         private static bool s_registeredForLegacyEvents = false;
 
         private static void OnLegacyNotificationEvent(object sender, LegacyChangeNotificationEventArgs e)

@@ -166,27 +166,6 @@ namespace Sage.Zenvato.BusinessLogic
             return DoesEntityExist(new KeyInfo<Int32>(recordNumber), BankAcntIDMapDLO.Instance);
         }
 
-        public static bool DoesAnyExist()
-        {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
-            {
-                return BankAcntIDMapDLO.Instance.DoesAnyExist(operation);
-            }
-        }
-
-        public static bool DoesAnyExist(DbOperationContext dbOperation)
-        {
-            return BankAcntIDMapDLO.Instance.DoesAnyExist(dbOperation);
-        }
-
-        public static T TranslateKeyTo<T>(KeyInfoBase fromKey) where T : KeyInfoBase, new()
-        {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
-            {
-                return BankAcntIDMapDLO.Instance.TranslateKeyTo<T>(fromKey, operation);
-            }
-        }
-
         private static bool s_registeredForLegacyEvents = false;
 
         private static void OnLegacyNotificationEvent(object sender, LegacyChangeNotificationEventArgs e)

@@ -572,25 +572,17 @@ namespace Sage.Zenvato.BusinessLogic
             return DoesEntityExist(new KeyInfo<Guid>(journalGUID), CashReceiptDLO.Instance);
         }
 
-        public static bool DoesAnyExist()
-        {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
-            {
-                return CashReceiptDLO.Instance.DoesAnyExist(operation);
-            }
-        }
-
-        public static bool DoesAnyExist(DbOperationContext dbOperation)
-        {
-            return CashReceiptDLO.Instance.DoesAnyExist(dbOperation);
-        }
-
+        /// <summary>
+        /// Translates a key of a CashReceipt to its key of another kind, through the record it names.
+        /// </summary>
         public static T TranslateKeyTo<T>(KeyInfoBase fromKey) where T : KeyInfoBase, new()
         {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
+            foreach (KeyInfoBase key in new CashReceipt(fromKey).GetKeys())
             {
-                return CashReceiptDLO.Instance.TranslateKeyTo<T>(fromKey, operation);
+                if (key is T)
+                    return (T)key;
             }
+            return null;
         }
 
         private static bool s_registeredForLegacyEvents = false;
@@ -697,6 +689,14 @@ namespace Sage.Zenvato.BusinessLogic
         public static decimal LookupAverageReceipt(DateTime fromDate, DateTime toDate)
         {
             return CashReceiptDLO.Instance.LookupAverageReceipt(fromDate, toDate);
+        }
+
+        /// <summary>
+        /// The detail lines of the transaction.
+        /// </summary>
+        public override ZenvatoEntityList TransactionDetails
+        {
+            get { return CashReceiptDetails; }
         }
 
     }

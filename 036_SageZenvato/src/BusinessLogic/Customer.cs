@@ -1171,25 +1171,17 @@ namespace Sage.Zenvato.BusinessLogic
             return DoesEntityExist(new KeyInfo<Guid>(guid), CustomerDLO.Instance);
         }
 
-        public static bool DoesAnyExist()
-        {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
-            {
-                return CustomerDLO.Instance.DoesAnyExist(operation);
-            }
-        }
-
-        public static bool DoesAnyExist(DbOperationContext dbOperation)
-        {
-            return CustomerDLO.Instance.DoesAnyExist(dbOperation);
-        }
-
+        /// <summary>
+        /// Translates a key of a Customer to its key of another kind, through the record it names.
+        /// </summary>
         public static T TranslateKeyTo<T>(KeyInfoBase fromKey) where T : KeyInfoBase, new()
         {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
+            foreach (KeyInfoBase key in new Customer(fromKey).GetKeys())
             {
-                return CustomerDLO.Instance.TranslateKeyTo<T>(fromKey, operation);
+                if (key is T)
+                    return (T)key;
             }
+            return null;
         }
 
         private static bool s_registeredForLegacyEvents = false;

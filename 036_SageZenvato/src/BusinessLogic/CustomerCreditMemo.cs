@@ -246,25 +246,17 @@ namespace Sage.Zenvato.BusinessLogic
             return DoesEntityExist(new KeyInfo<Guid>(journalGUID), CustomerCreditMemoDLO.Instance);
         }
 
-        public static bool DoesAnyExist()
-        {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
-            {
-                return CustomerCreditMemoDLO.Instance.DoesAnyExist(operation);
-            }
-        }
-
-        public static bool DoesAnyExist(DbOperationContext dbOperation)
-        {
-            return CustomerCreditMemoDLO.Instance.DoesAnyExist(dbOperation);
-        }
-
+        /// <summary>
+        /// Translates a key of a CustomerCreditMemo to its key of another kind, through the record it names.
+        /// </summary>
         public static T TranslateKeyTo<T>(KeyInfoBase fromKey) where T : KeyInfoBase, new()
         {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
+            foreach (KeyInfoBase key in new CustomerCreditMemo(fromKey).GetKeys())
             {
-                return CustomerCreditMemoDLO.Instance.TranslateKeyTo<T>(fromKey, operation);
+                if (key is T)
+                    return (T)key;
             }
+            return null;
         }
 
         private static bool s_registeredForLegacyEvents = false;
@@ -347,6 +339,14 @@ namespace Sage.Zenvato.BusinessLogic
         {
             [System.Diagnostics.DebuggerStepThrough]
             get { return (KeyInfo<Guid>)MyDHO.Key; }
+        }
+
+        /// <summary>
+        /// The detail lines of the transaction.
+        /// </summary>
+        public override ZenvatoEntityList TransactionDetails
+        {
+            get { return CreditMemoDetails; }
         }
 
     }

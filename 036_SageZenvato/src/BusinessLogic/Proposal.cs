@@ -386,27 +386,6 @@ namespace Sage.Zenvato.BusinessLogic
             return DoesEntityExist(new KeyInfo<Guid>(journalGUID), ProposalDLO.Instance);
         }
 
-        public static bool DoesAnyExist()
-        {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
-            {
-                return ProposalDLO.Instance.DoesAnyExist(operation);
-            }
-        }
-
-        public static bool DoesAnyExist(DbOperationContext dbOperation)
-        {
-            return ProposalDLO.Instance.DoesAnyExist(dbOperation);
-        }
-
-        public static T TranslateKeyTo<T>(KeyInfoBase fromKey) where T : KeyInfoBase, new()
-        {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
-            {
-                return ProposalDLO.Instance.TranslateKeyTo<T>(fromKey, operation);
-            }
-        }
-
         private static bool s_registeredForLegacyEvents = false;
 
         private static void OnLegacyNotificationEvent(object sender, LegacyChangeNotificationEventArgs e)
@@ -487,6 +466,14 @@ namespace Sage.Zenvato.BusinessLogic
         {
             [System.Diagnostics.DebuggerStepThrough]
             get { return (KeyInfo<Guid>)MyDHO.Key; }
+        }
+
+        /// <summary>
+        /// The detail lines of the transaction.
+        /// </summary>
+        public override ZenvatoEntityList TransactionDetails
+        {
+            get { return ProposalDetails; }
         }
 
     }

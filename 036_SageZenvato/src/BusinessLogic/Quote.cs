@@ -328,25 +328,17 @@ namespace Sage.Zenvato.BusinessLogic
             return DoesEntityExist(new KeyInfo<Guid>(journalGUID), QuoteDLO.Instance);
         }
 
-        public static bool DoesAnyExist()
-        {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
-            {
-                return QuoteDLO.Instance.DoesAnyExist(operation);
-            }
-        }
-
-        public static bool DoesAnyExist(DbOperationContext dbOperation)
-        {
-            return QuoteDLO.Instance.DoesAnyExist(dbOperation);
-        }
-
+        /// <summary>
+        /// Translates a key of a Quote to its key of another kind, through the record it names.
+        /// </summary>
         public static T TranslateKeyTo<T>(KeyInfoBase fromKey) where T : KeyInfoBase, new()
         {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
+            foreach (KeyInfoBase key in new Quote(fromKey).GetKeys())
             {
-                return QuoteDLO.Instance.TranslateKeyTo<T>(fromKey, operation);
+                if (key is T)
+                    return (T)key;
             }
+            return null;
         }
 
         private static bool s_registeredForLegacyEvents = false;
@@ -429,6 +421,14 @@ namespace Sage.Zenvato.BusinessLogic
         {
             [System.Diagnostics.DebuggerStepThrough]
             get { return (KeyInfo<Guid>)MyDHO.Key; }
+        }
+
+        /// <summary>
+        /// The detail lines of the transaction.
+        /// </summary>
+        public override ZenvatoEntityList TransactionDetails
+        {
+            get { return JournalQuoteDetails; }
         }
 
     }

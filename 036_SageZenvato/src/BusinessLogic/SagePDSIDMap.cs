@@ -188,27 +188,6 @@ namespace Sage.Zenvato.BusinessLogic
             return DoesEntityExist(new KeyInfo<Int32>(recordNumber), SagePDSIDMapDLO.Instance);
         }
 
-        public static bool DoesAnyExist()
-        {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
-            {
-                return SagePDSIDMapDLO.Instance.DoesAnyExist(operation);
-            }
-        }
-
-        public static bool DoesAnyExist(DbOperationContext dbOperation)
-        {
-            return SagePDSIDMapDLO.Instance.DoesAnyExist(dbOperation);
-        }
-
-        public static T TranslateKeyTo<T>(KeyInfoBase fromKey) where T : KeyInfoBase, new()
-        {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
-            {
-                return SagePDSIDMapDLO.Instance.TranslateKeyTo<T>(fromKey, operation);
-            }
-        }
-
         private static bool s_registeredForLegacyEvents = false;
 
         private static void OnLegacyNotificationEvent(object sender, LegacyChangeNotificationEventArgs e)

@@ -364,25 +364,17 @@ namespace Sage.Zenvato.BusinessLogic
             return DoesEntityExist(new KeyInfo<Guid>(journalGUID), SalesOrderDLO.Instance);
         }
 
-        public static bool DoesAnyExist()
-        {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
-            {
-                return SalesOrderDLO.Instance.DoesAnyExist(operation);
-            }
-        }
-
-        public static bool DoesAnyExist(DbOperationContext dbOperation)
-        {
-            return SalesOrderDLO.Instance.DoesAnyExist(dbOperation);
-        }
-
+        /// <summary>
+        /// Translates a key of a SalesOrder to its key of another kind, through the record it names.
+        /// </summary>
         public static T TranslateKeyTo<T>(KeyInfoBase fromKey) where T : KeyInfoBase, new()
         {
-            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
+            foreach (KeyInfoBase key in new SalesOrder(fromKey).GetKeys())
             {
-                return SalesOrderDLO.Instance.TranslateKeyTo<T>(fromKey, operation);
+                if (key is T)
+                    return (T)key;
             }
+            return null;
         }
 
         private static bool s_registeredForLegacyEvents = false;
@@ -465,6 +457,14 @@ namespace Sage.Zenvato.BusinessLogic
         {
             [System.Diagnostics.DebuggerStepThrough]
             get { return (KeyInfo<Guid>)MyDHO.Key; }
+        }
+
+        /// <summary>
+        /// The detail lines of the transaction.
+        /// </summary>
+        public override ZenvatoEntityList TransactionDetails
+        {
+            get { return SalesOrderDetails; }
         }
 
     }

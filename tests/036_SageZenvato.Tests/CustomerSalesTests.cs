@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using Npgsql;
-using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.DataAccess;
@@ -10,7 +9,8 @@ using Xunit;
 
 namespace CustomerSales
 {
-    // A company database of its own (050's schema script) for the customer and sales tests.
+    // A company database of its own (050's schema script) for the customer and sales tests, handed to
+    // the company context as the program does it.
     public sealed class SalesCompany
     {
         private const string Server = "127.0.0.1", Database = "zvbl_sales", User = "master", Password = "Zenvato1";
@@ -31,8 +31,7 @@ namespace CustomerSales
                 using (var cmd = new NpgsqlCommand(File.ReadAllText(Script()), c))
                     cmd.ExecuteNonQuery();
             }
-            PervasiveDbManager.SetSingletonInstance();
-            DbManager.Instance.SetDefaultDatabase(new ConnectionParameters(Server, Database, User, Password));
+            CompanyContext.Instance.SetupConnectionStringInfo(Server, Database, User, Password, "DEFAULT");
         }
 
         private static string Script()

@@ -9,7 +9,6 @@ namespace Sage.Zenvato.BusinessLogic.Collections
     /// <summary>
     /// A list of <see cref="Address"/> entities over the DHO list its parent holds.
     /// </summary>
-    [BindableEntityList(typeof(Address))]
     public class AddressList : ZenvatoEntityList
     {
         public AddressList(EntityDHOList dhos) : base(dhos)

@@ -9,7 +9,6 @@ namespace Sage.Zenvato.BusinessLogic.Collections
     /// <summary>
     /// A list of <see cref="Attachment"/> entities over the DHO list its parent holds.
     /// </summary>
-    [BindableEntityList(typeof(Attachment))]
     public class AttachmentList : ZenvatoEntityList
     {
         public AttachmentList(EntityDHOList dhos) : base(dhos)

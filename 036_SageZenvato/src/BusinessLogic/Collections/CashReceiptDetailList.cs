@@ -9,7 +9,6 @@ namespace Sage.Zenvato.BusinessLogic.Collections
     /// <summary>
     /// A list of <see cref="CashReceiptDetail"/> entities over the DHO list its parent holds.
     /// </summary>
-    [BindableEntityList(typeof(CashReceiptDetail))]
     public class CashReceiptDetailList : ZenvatoEntityList
     {
         public CashReceiptDetailList(EntityDHOList dhos) : base(dhos)

@@ -9,7 +9,6 @@ namespace Sage.Zenvato.BusinessLogic.Collections
     /// <summary>
     /// A list of <see cref="Contact"/> entities over the DHO list its parent holds.
     /// </summary>
-    [BindableEntityList(typeof(Contact))]
     public class ContactList : ZenvatoEntityList
     {
         public ContactList(EntityDHOList dhos) : base(dhos)

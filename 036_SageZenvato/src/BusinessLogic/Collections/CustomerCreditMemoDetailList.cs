@@ -9,7 +9,6 @@ namespace Sage.Zenvato.BusinessLogic.Collections
     /// <summary>
     /// A list of <see cref="CustomerCreditMemoDetail"/> entities over the DHO list its parent holds.
     /// </summary>
-    [BindableEntityList(typeof(CustomerCreditMemoDetail))]
     public class CustomerCreditMemoDetailList : ZenvatoEntityList
     {
         public CustomerCreditMemoDetailList(EntityDHOList dhos) : base(dhos)

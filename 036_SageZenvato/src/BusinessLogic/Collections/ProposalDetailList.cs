@@ -9,7 +9,6 @@ namespace Sage.Zenvato.BusinessLogic.Collections
     /// <summary>
     /// A list of <see cref="ProposalDetail"/> entities over the DHO list its parent holds.
     /// </summary>
-    [BindableEntityList(typeof(ProposalDetail))]
     public class ProposalDetailList : ZenvatoEntityList
     {
         public ProposalDetailList(EntityDHOList dhos) : base(dhos)

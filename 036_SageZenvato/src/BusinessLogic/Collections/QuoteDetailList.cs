@@ -9,7 +9,6 @@ namespace Sage.Zenvato.BusinessLogic.Collections
     /// <summary>
     /// A list of <see cref="QuoteDetail"/> entities over the DHO list its parent holds.
     /// </summary>
-    [BindableEntityList(typeof(QuoteDetail))]
     public class QuoteDetailList : ZenvatoEntityList
     {
         public QuoteDetailList(EntityDHOList dhos) : base(dhos)

@@ -9,7 +9,6 @@ namespace Sage.Zenvato.BusinessLogic.Collections
     /// <summary>
     /// A list of <see cref="SalesInvoiceDetail"/> entities over the DHO list its parent holds.
     /// </summary>
-    [BindableEntityList(typeof(SalesInvoiceDetail))]
     public class SalesInvoiceDetailList : ZenvatoEntityList
     {
         public SalesInvoiceDetailList(EntityDHOList dhos) : base(dhos)

@@ -9,7 +9,6 @@ namespace Sage.Zenvato.BusinessLogic.Collections
     /// <summary>
     /// A list of <see cref="SalesOrderDetail"/> entities over the DHO list its parent holds.
     /// </summary>
-    [BindableEntityList(typeof(SalesOrderDetail))]
     public class SalesOrderDetailList : ZenvatoEntityList
     {
         public SalesOrderDetailList(EntityDHOList dhos) : base(dhos)

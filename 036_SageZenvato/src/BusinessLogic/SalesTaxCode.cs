@@ -266,5 +266,23 @@ namespace Sage.Zenvato.BusinessLogic
             get { return (KeyInfo<Guid>)MyDHO.Key; }
         }
 
+        /// <summary>
+        /// The codes of the sales tax agencies the code is made of: the filled-in entries of
+        /// <see cref="SalesTaxAuthorities"/>, trimmed, in their order.
+        /// </summary>
+        public List<string> SalesTaxAuthoritiesValidList
+        {
+            get
+            {
+                List<string> codes = new List<string>();
+                foreach (string code in SalesTaxAuthorities)
+                {
+                    if (!String.IsNullOrEmpty(code) && code.Trim().Length > 0)
+                        codes.Add(code.Trim());
+                }
+                return codes;
+            }
+        }
+
     }
 }

@@ -1,0 +1,63 @@
+using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
+using Sage.DALRONO.RALNONO.Framework.DataAccess;
+using Sage.DALRONO.RALNONO.Framework.DataAccess.Collections;
+using Sage.DALRONO.RALNONO.Framework.DataTypes;
+using Sage.Zenvato.DataAccess;
+
+namespace Sage.Zenvato.BusinessLogic.Collections
+{
+    /// <summary>
+    /// A list of <see cref="PurchaseOrderDetail"/> entities over the DHO list its parent holds.
+    /// </summary>
+    [BindableEntityList(typeof(PurchaseOrderDetail))]
+    public class PurchaseOrderDetailList : ZenvatoEntityList
+    {
+        public PurchaseOrderDetailList(EntityDHOList dhos) : base(dhos)
+        {
+        }
+
+        protected override System.Enum EnumFromPropertyName(string propertyName)
+        {
+            return PurchaseOrderDetail.EnumFromPropertyName(propertyName);
+        }
+
+        protected override Entity TransformDHO(EntityDHO dho)
+        {
+            return new PurchaseOrderDetail(this, "Data", (PurchaseOrderDetailDHO)dho);
+        }
+
+        protected override void ResolveMyParentRelationships(Entity parent)
+        {
+            // The DHO list was made over a data source bound to the parent's DHO.
+        }
+
+        public int Add(PurchaseOrderDetail entity)
+        {
+            return ListInterface.Add(entity);
+        }
+
+        public void Remove(PurchaseOrderDetail entity)
+        {
+            ListInterface.Remove(entity);
+        }
+
+        public new PurchaseOrderDetail this[int index]
+        {
+            get { return (PurchaseOrderDetail)ListInterface[index]; }
+            set { ListInterface[index] = value; }
+        }
+
+        protected override void SignupForEntitySavedEvent()
+        {
+        }
+
+        protected override void SignupForEntityDeletedEvent()
+        {
+        }
+
+        protected override EntityDLO DLO
+        {
+            get { return PurchaseOrderDetailDLO.Instance; }
+        }
+    }
+}

@@ -9,6 +9,7 @@ using Sage.DALRONO.RALNONO.Framework.DataAccess.Collections;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.Zenvato.Common;
+using Sage.Zenvato.BusinessLogic.Legacy;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.DataTypes;
 using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;

@@ -2,6 +2,7 @@ using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataAccess.Collections;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
+using Sage.DALRONO.RALNONO.Framework.Common.Collections;
 using Sage.Zenvato.DataAccess;
 
 namespace Sage.Zenvato.BusinessLogic.Collections

@@ -11,6 +11,12 @@ namespace Sage.Zenvato.BusinessLogic
     /// </summary>
     public abstract class MaintenanceBusinessObject : ZenvatoBusinessObject
     {
+        /// <summary>
+        /// The characters an ID may not hold (the wildcards of the lists' searches: * ? +); a match
+        /// is the first such character.
+        /// </summary>
+        protected const string ID_VALIDATE_PATTERN = @"[\*\?\+]";
+
         protected MaintenanceBusinessObject()
             : base()
         {

@@ -680,7 +680,7 @@ namespace Sage.Zenvato.BusinessLogic
 				}
 				catch (Exception e)
 				{
-					Log.Error(LogFile.LogCategory.BusinessRule, "Pay Info validation problem: " + e.ToString());
+					Log.Error(LogFile.LogCategory.BusinessLogic, "Pay Info validation problem: " + e.ToString());
 					// Any exception during the scan is logged and reported as an over-limit
 					// problem on the whole employee (index -1).
 					problemList.Add(new ValidationProblemEmployee(-1, this, ValidationProblemEmployee.EmployeeValidationType.PayInfo_OverLimit));

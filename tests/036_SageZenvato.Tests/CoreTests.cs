@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Npgsql;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.ApplicationLogic;
@@ -167,6 +169,42 @@ namespace Core
             Assert.Equal(new DateTime(2026, 3, 14), read.ShipmentDate);
             Assert.Equal(2u, read.NumberOfPackages);
             Assert.Equal(18.40m, read.ShippingCharge);
+        }
+
+        // An employee is added, validated (its ID rule), changed and deleted.
+        [Fact]
+        public void EmployeeIsAddedChangedAndDeleted()
+        {
+            Employee employee = new Employee();
+            ValidationProblemList problems = new ValidationProblemList();
+            Assert.False(employee.ValidateID(problems));
+            Assert.True(((ValidationProblemInvalidID)problems.Single()).IsEmpty);
+
+            employee.ID = "HOLT+1";
+            problems = new ValidationProblemList();
+            Assert.False(employee.ValidateID(problems));
+            Assert.Equal('+', ((ValidationProblemInvalidID)problems.Single()).InvalidChar);
+
+            employee.ID = "HOLT";
+            employee.FirstName = "Anna";
+            employee.LastName = "Holt";
+            employee.EmployeeName = "Anna Holt";
+            employee.City = "Norcross";
+            Assert.True(employee.ValidateID(new ValidationProblemList()));
+            employee.Save();
+            Assert.True(Employee.DoesEmployeeExist("HOLT"));
+
+            Employee read = new Employee();
+            read.Load("HOLT");
+            Assert.Equal("Anna Holt", read.EmployeeName);
+            read.City = "Atlanta";
+            read.Save();
+
+            Employee changed = new Employee();
+            changed.Load("HOLT");
+            Assert.Equal("Atlanta", changed.City);
+            Employee.DeleteEmployee("HOLT");
+            Assert.False(Employee.DoesEmployeeExist("HOLT"));
         }
 
         // Serial number and trial checks are the native program's: without it they never pass.

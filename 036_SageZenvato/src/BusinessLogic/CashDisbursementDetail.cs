@@ -18,7 +18,6 @@ namespace Sage.Zenvato.BusinessLogic
 {
   public partial class CashDisbursementDetail : CheckDetail
   {
-    private PurchaseInvoice m_purchaseInvoice;
 
     #region Constructors
     public CashDisbursementDetail()
@@ -122,75 +121,6 @@ namespace Sage.Zenvato.BusinessLogic
     }
     #endregion
 
-    #region Composite objects
-
-    public PurchaseInvoice PurchaseInvoice
-    {
-      get
-      {
-        if (m_purchaseInvoice == null && MyDHO.PurchaseInvoice != null)
-        {
-          m_purchaseInvoice = new PurchaseInvoice(this, "PurchaseInvoice", MyDHO.PurchaseInvoice);
-          PropertyInitialized("PurchaseInvoice");
-        }
-        return m_purchaseInvoice;
-      }
-    }
-
-    protected override void PerformSave(DbOperationContext dbOperation)
-    {
-      base.PerformSave(dbOperation);
-
-    }
-
-    public override void RejectChanges()
-    {
-      base.RejectChanges();
-
-    }
-
-    public override void AcceptChanges()
-    {
-      PrepareToAcceptChanges();
-      DHO.PushCurrentState();
-
-
-      DHO.PopSavedState();
-      base.AcceptChanges();
-    }
-
-    public override void MarkAsDeleted()
-    {
-
-      base.MarkAsDeleted();
-    }
-
-    protected override bool ValidateCompositeObjects(ValidationProblemList problemList)
-    {
-      bool retVal = base.ValidateCompositeObjects(problemList);
-
-
-      return retVal;
-    }
-
-    private void DetachFromWrappers()
-    {
-      m_purchaseInvoice = null;
-    }
-
-    protected override void AttachToDataSource(EntityDHO dho)
-    {
-      DetachFromWrappers();
-      base.AttachToDataSource(dho);
-    }
-
-    protected override void DetachFromDataSource()
-    {
-      DetachFromWrappers();
-      base.DetachFromDataSource();
-    }
-    #endregion
-
     /// <summary>
     /// Returns the enum for property name.
     /// </summary>
@@ -206,5 +136,33 @@ namespace Sage.Zenvato.BusinessLogic
           throw new ArgumentOutOfRangeException("Property " + propertyName + " is unknown.");
       }
     }
-  }
+  
+    #region Hand logic
+    private PurchaseInvoice m_purchaseInvoice;
+
+    /// <summary>
+    /// The purchase invoice this payment line pays (the transaction its link names); while the
+    /// line links to no stored invoice, the invoice its record holds.
+    /// </summary>
+    public PurchaseInvoice PurchaseInvoice
+    {
+      get
+      {
+        if (m_purchaseInvoice == null || m_purchaseInvoice.PostOrder != LinkToAnotherTrx)
+        {
+          if (LinkToAnotherTrx != 0 && PurchaseInvoice.DoesPurchaseInvoiceExist(LinkToAnotherTrx))
+          {
+            m_purchaseInvoice = new PurchaseInvoice(new KeyInfo<int>(LinkToAnotherTrx));
+          }
+          else
+          {
+            m_purchaseInvoice = new PurchaseInvoice(this, "PurchaseInvoice", MyDHO.PurchaseInvoice);
+          }
+          PropertyInitialized("PurchaseInvoice");
+        }
+        return m_purchaseInvoice;
+      }
+    }
+    #endregion
+}
 }

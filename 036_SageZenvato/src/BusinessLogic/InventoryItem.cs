@@ -1053,12 +1053,16 @@ namespace Sage.Zenvato.BusinessLogic
     /// </summary>
     protected override bool ValidateBusinessRules(ValidationProblemList problemList)
     {
-      bool valid = base.ValidateBusinessRules(problemList);
+      bool valid = base.ValidateBusinessRules(problemList) && ValidateID(problemList);
+      if (!valid)
+      {
+        return false;
+      }
 
       // A description-only item posts nothing, so it needs no account and no tax type.
       if (Class == InventoryItemType.DescOnly)
       {
-        return valid && problemList.HadNoErrors;
+        return problemList.HadNoErrors;
       }
 
       string itemClass = Class.ToString();
@@ -1086,7 +1090,7 @@ namespace Sage.Zenvato.BusinessLogic
         problemList.Add(new ValidationProblemInventoryItem(this, itemClass, ValidationProblemInventoryItem.InventoryItemValidationType.InvalidSalesTaxType));
       }
 
-      return valid && problemList.HadNoErrors;
+      return problemList.HadNoErrors;
     }
 
     /// <summary>

@@ -260,5 +260,15 @@ namespace Sage.Zenvato.BusinessLogic
       base.Load(new KeyInfo<Guid>(journalGUID));
       PostPropertySet(String.Empty, null);
     }
-  }
+  
+    #region Hand logic
+    /// <summary>
+    /// Whether a purchase invoice with this post order is stored.
+    /// </summary>
+    public static Boolean DoesPurchaseInvoiceExist(Int32 postOrder)
+    {
+      return DoesEntityExist(new KeyInfo<Int32>(postOrder), PurchaseInvoiceDLO.Instance);
+    }
+    #endregion
+}
 }

@@ -1244,6 +1244,19 @@ namespace Sage.Zenvato.BusinessLogic
     #endregion
 
     /// <summary>
+    /// A vendor needs a valid ID.
+    /// </summary>
+    protected override bool ValidateBusinessRules(ValidationProblemList problemList)
+    {
+      bool valid = base.ValidateBusinessRules(problemList);
+      if (valid)
+      {
+        valid = ValidateID(problemList);
+      }
+      return valid;
+    }
+
+    /// <summary>
     /// The default cash account (record number) from which this vendor is paid.
     /// </summary>
     public int CashAccountNumber

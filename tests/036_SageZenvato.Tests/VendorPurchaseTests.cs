@@ -159,7 +159,7 @@ namespace VendorPurchases
             stock.SaleAcctRecordNumber = NewAccount("40100", AccountType.Income);
             Assert.Equal(new[] { ValidationProblemInventoryItem.InventoryItemValidationType.InventoryAcct_InvalidAccount,
                                  ValidationProblemInventoryItem.InventoryItemValidationType.COGS_InvalidAccount },
-                Problems(stock).Cast<ValidationProblemInventoryItem>().Select(p => p.ProblemType));
+                Problems(stock).Cast<ValidationProblemInventoryItem>().Select(p => p.ProblemType).ToArray());
 
             service.SaleAcctRecordNumber = stock.SaleAcctRecordNumber;
             service.TaxFlag = 99;

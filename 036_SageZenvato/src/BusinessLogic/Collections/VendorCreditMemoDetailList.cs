@@ -1,0 +1,64 @@
+using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
+using Sage.DALRONO.RALNONO.Framework.DataAccess;
+using Sage.DALRONO.RALNONO.Framework.DataAccess.Collections;
+using Sage.DALRONO.RALNONO.Framework.DataTypes;
+using Sage.DALRONO.RALNONO.Framework.Common.Collections;
+using Sage.Zenvato.DataAccess;
+
+namespace Sage.Zenvato.BusinessLogic.Collections
+{
+    /// <summary>
+    /// A list of <see cref="VendorCreditMemoDetail"/> entities over the DHO list its parent holds.
+    /// </summary>
+    [BindableEntityList(typeof(VendorCreditMemoDetail))]
+    public class VendorCreditMemoDetailList : ZenvatoEntityList
+    {
+        public VendorCreditMemoDetailList(EntityDHOList dhos) : base(dhos)
+        {
+        }
+
+        protected override System.Enum EnumFromPropertyName(string propertyName)
+        {
+            return VendorCreditMemoDetail.EnumFromPropertyName(propertyName);
+        }
+
+        protected override Entity TransformDHO(EntityDHO dho)
+        {
+            return new VendorCreditMemoDetail(this, "Data", (VendorCreditMemoDetailDHO)dho);
+        }
+
+        protected override void ResolveMyParentRelationships(Entity parent)
+        {
+            // The DHO list was made over a data source bound to the parent's DHO.
+        }
+
+        public int Add(VendorCreditMemoDetail entity)
+        {
+            return ListInterface.Add(entity);
+        }
+
+        public void Remove(VendorCreditMemoDetail entity)
+        {
+            ListInterface.Remove(entity);
+        }
+
+        public new VendorCreditMemoDetail this[int index]
+        {
+            get { return (VendorCreditMemoDetail)ListInterface[index]; }
+            set { ListInterface[index] = value; }
+        }
+
+        protected override void SignupForEntitySavedEvent()
+        {
+        }
+
+        protected override void SignupForEntityDeletedEvent()
+        {
+        }
+
+        protected override EntityDLO DLO
+        {
+            get { return VendorCreditMemoDetailDLO.Instance; }
+        }
+    }
+}

@@ -981,6 +981,29 @@ namespace Sage.Zenvato.BusinessLogic
     #endregion
   
     #region Hand logic
+    /// <summary>
+    /// The item's ten sales price levels.
+    /// </summary>
+    public InventoryPriceLevelData[] PriceLevels
+    {
+      [DebuggerStepThrough]
+      get { return MyDHO.PriceLevels; }
+      set
+      {
+        if (!Equals(PriceLevels, value))
+        {
+          PrePropertySet("PriceLevels", PriceLevels, value);
+          try
+          {
+            MyDHO.PriceLevels = value;
+          }
+          finally
+          {
+            PostPropertySet("PriceLevels", value);
+          }
+        }
+      }
+    }
 
     #region IIDCreatable
 

@@ -981,6 +981,29 @@ namespace Sage.Zenvato.BusinessLogic
     #endregion
   
     #region Hand logic
+    /// <summary>
+    /// The item's ten sales price levels.
+    /// </summary>
+    public InventoryPriceLevelData[] PriceLevels
+    {
+      [DebuggerStepThrough]
+      get { return MyDHO.PriceLevels; }
+      set
+      {
+        if (!Equals(PriceLevels, value))
+        {
+          PrePropertySet("PriceLevels", PriceLevels, value);
+          try
+          {
+            MyDHO.PriceLevels = value;
+          }
+          finally
+          {
+            PostPropertySet("PriceLevels", value);
+          }
+        }
+      }
+    }
 
     #region IIDCreatable
 
@@ -1053,12 +1076,16 @@ namespace Sage.Zenvato.BusinessLogic
     /// </summary>
     protected override bool ValidateBusinessRules(ValidationProblemList problemList)
     {
-      bool valid = base.ValidateBusinessRules(problemList);
+      bool valid = base.ValidateBusinessRules(problemList) && ValidateID(problemList);
+      if (!valid)
+      {
+        return false;
+      }
 
       // A description-only item posts nothing, so it needs no account and no tax type.
       if (Class == InventoryItemType.DescOnly)
       {
-        return valid && problemList.HadNoErrors;
+        return problemList.HadNoErrors;
       }
 
       string itemClass = Class.ToString();
@@ -1086,7 +1113,7 @@ namespace Sage.Zenvato.BusinessLogic
         problemList.Add(new ValidationProblemInventoryItem(this, itemClass, ValidationProblemInventoryItem.InventoryItemValidationType.InvalidSalesTaxType));
       }
 
-      return valid && problemList.HadNoErrors;
+      return problemList.HadNoErrors;
     }
 
     /// <summary>

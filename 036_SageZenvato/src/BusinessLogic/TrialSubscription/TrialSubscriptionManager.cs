@@ -19,7 +19,7 @@ namespace Sage.Zenvato.BusinessLogic.TrialSubscription
         {
             get
             {
-                return Zenvato.Common.ContactIni.ReadValue(Zenvato.Common.ContactIni.ContactIniKeyEnum.TrialContactPhoneNumber);
+                return Zenvato.Common.ContactIni.ReadValue(Zenvato.Common.ContactIni.ContactIniKeyEnum.ContactInfoTrialSalesNumber);
             }
         }
 

@@ -341,7 +341,7 @@ namespace Sage.Zenvato.BusinessLogic.SageId
             CleanUpToken();
         }
 
-        public bool IsUserAuthenticated(bool promptUser)
+        public bool IsUserAuthenticated(bool promptUser, string loginHintEmail = null)
 		{
 			try
 			{

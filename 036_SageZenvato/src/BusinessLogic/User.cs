@@ -12,6 +12,7 @@ using Sage.Zenvato.BusinessLogic.Legacy;
 
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.DataTypes;
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using Sage.Zenvato.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.Zenvato.EFT;
@@ -27,9 +28,9 @@ using UserProperty = Sage.Zenvato.DataTypes.PropertyEnums.UserProperty;
 namespace Sage.Zenvato.BusinessLogic
 {
 	#region User
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLO, typeof(UserDLO))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Key, typeof(KeyInfo<Guid>))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(UserFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(UserDLO))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(UserFactory))]
 	
 	public partial class User : AuditedMaintenanceBusinessObject, IKeyedData<KeyInfo<Guid>>, IPermissions
 	{
@@ -2014,7 +2015,7 @@ namespace Sage.Zenvato.BusinessLogic
         {
             bool emailExists = false;
             UserList users = new UserList();
-            PropertyFilter emailFilter = new PropertyFilter(UserProperty.Email, PropertyFilter.ComparisonOperator.Equal, Email);
+            PropertyFilter emailFilter = new PropertyFilter(UserProperty.Email, PropertyFilter.ComparisonOperator.EqualTo, Email);
             users.Load(emailFilter);
 
             // A new user has no Guid to exclude yet, so any match counts. For a saved user, only

@@ -2140,3 +2140,237 @@ CREATE TABLE general_gl (
   haspurgedtrx bytea DEFAULT '\x',
   archdatelastpurge timestamp
 );
+
+-- Purchases and payments (036's vendor, purchase and payment entities).
+
+ALTER TABLE jrnlhdr ADD COLUMN waitingforbill smallint NOT NULL DEFAULT 0;
+ALTER TABLE jrnlrow ADD COLUMN vendorrecordnumber integer NOT NULL DEFAULT 0;
+
+CREATE OR REPLACE FUNCTION purchaseinvoiceinsert(a text[]) RETURNS TABLE (out1 bigint, out2 bigint) LANGUAGE sql AS $$
+  INSERT INTO jrnlhdr (postorder, jrnlkey_partner, jrnlkey_trxnumber, jrnlkey_per, jrnlkey_journal, jrnlkey_shadow, journalex, module, custvendid, transactiondate, journalguid, description, mainamount, reference, trxisposted, isbegbal, salestaxcode, recurnumber, recurr2, glacntnumber, trxvoidedby, jrnltypeex, lastupdatecounter, lastpostedat, haspartner, trxname, trxaddress1, trxaddress2, trxcity, trxstate, trxzip, trxcountry, purchorder, discountdate, discountamount, termsdescription, printcommentatend, isdropship, dropshiprecordnumber, shiptoname, shiptoaddress1, shiptoaddress2, shiptocity, shiptostate, shiptozip, shiptocountry, shipvia, shipdate, inv_posoordernumber, customerinvoiceno, completeddate, lastuseddistnumber, amountpaid, lastactivitydate, comment2, shipbydate, customersono, appname, datedue, waitingforbill, comment, returnauthorization)
+  VALUES (COALESCE(NULLIF(a[2]::bigint, 0), nextval(pg_get_serial_sequence('jrnlhdr', 'postorder'))), a[3]::smallint, COALESCE(NULLIF(a[5]::bigint, 0), (SELECT COALESCE(MAX(jrnlkey_trxnumber), 0) + 1 FROM jrnlhdr WHERE jrnlkey_journal = a[7]::integer AND jrnlkey_shadow = a[8]::smallint)), a[6]::integer, a[7]::integer, a[8]::smallint, a[9]::integer, a[10]::varchar, a[11]::bigint, a[12]::date, a[13]::bytea, a[14]::varchar, a[15]::numeric, a[16]::varchar, a[17]::smallint, a[18]::smallint, a[19]::varchar, a[20]::bigint, a[21]::integer, a[22]::integer, a[23]::bigint, a[24]::bigint, a[25]::bigint, a[26]::timestamp, a[27]::smallint, a[28]::varchar, a[29]::varchar, a[30]::varchar, a[31]::varchar, a[32]::varchar, a[33]::varchar, a[34]::varchar, a[35]::varchar, a[36]::date, a[37]::numeric, a[38]::varchar, a[39]::smallint, a[40]::smallint, a[41]::bigint, a[42]::varchar, a[43]::varchar, a[44]::varchar, a[45]::varchar, a[46]::varchar, a[47]::varchar, a[48]::varchar, a[49]::varchar, a[50]::date, a[51]::varchar, a[52]::varchar, a[53]::date, a[54]::integer, a[55]::numeric, a[56]::date, a[57]::varchar, a[58]::date, a[59]::varchar, a[60]::varchar, a[61]::date, a[62]::smallint, a[63]::varchar, a[64]::varchar)
+  RETURNING postorder, jrnlkey_trxnumber
+$$;
+
+CREATE OR REPLACE FUNCTION purchaseinvoicedetailinsert(a text[]) RETURNS void LANGUAGE sql AS $$
+  INSERT INTO jrnlrow (glacntnumber, postorder, rownumber, jobrecordnumber, phaserecordnumber, costrecordnumber, journal, rowdate, includeingl, rowtype, amount, distnumber, rowdescription, rguid, datecleared, journalrowex, linkjournalrowex, lastupdatecounter, itemrecordnumber, linktoanothertrx, linktoothertrxindex, includeininvledger, stockingquantity, stockingunitcost, umguid, invnumforthistrx, quantity, unitcost, pocreated, hasserialnumbers, vendorrecordnumber, retainagepercent)
+  VALUES (a[1]::integer, a[2]::bigint, a[3]::smallint, a[4]::integer, a[5]::integer, a[6]::integer, a[7]::integer, a[8]::date, a[9]::integer, a[10]::integer, a[11]::numeric, a[12]::smallint, a[13]::varchar, a[14]::bytea, a[15]::date, a[16]::integer, a[17]::integer, a[18]::bigint, a[19]::integer, a[20]::bigint, a[21]::smallint, a[22]::integer, a[23]::numeric, a[24]::numeric, a[25]::bytea, a[26]::varchar, a[27]::numeric, a[28]::numeric, a[29]::smallint, a[30]::smallint, a[31]::integer, a[32]::numeric)
+$$;
+
+ALTER TABLE jrnlhdr ADD COLUMN ccstoredacctref bytea DEFAULT '\x00000000000000000000000000000000';
+ALTER TABLE jrnlhdr ADD COLUMN paymethodrecnum integer NOT NULL DEFAULT 0;
+ALTER TABLE jrnlhdr ADD COLUMN trxisreadonly integer NOT NULL DEFAULT 0;
+ALTER TABLE jrnlhdr ADD COLUMN memo varchar DEFAULT '';
+ALTER TABLE jrnlhdr ADD COLUMN paycustorrecvend integer NOT NULL DEFAULT 0;
+ALTER TABLE jrnlhdr ADD COLUMN custvendrecnumber bigint NOT NULL DEFAULT 0;
+ALTER TABLE jrnlhdr ADD COLUMN electronicpayment smallint NOT NULL DEFAULT 0;
+ALTER TABLE jrnlhdr ADD COLUMN datesent date;
+ALTER TABLE jrnlhdr ADD COLUMN electronicid varchar DEFAULT '';
+ALTER TABLE jrnlhdr ADD COLUMN accountdescription varchar DEFAULT '';
+ALTER TABLE jrnlhdr ADD COLUMN totalinvoicepaid numeric NOT NULL DEFAULT 0;
+
+CREATE OR REPLACE FUNCTION cashdisbursementinsert(a text[]) RETURNS TABLE (out1 bigint, out2 bigint) LANGUAGE sql AS $$
+  INSERT INTO jrnlhdr (postorder, jrnlkey_partner, jrnlkey_trxnumber, jrnlkey_per, jrnlkey_journal, jrnlkey_shadow, journalex, module, custvendid, transactiondate, journalguid, description, mainamount, reference, trxisposted, isbegbal, salestaxcode, recurnumber, recurr2, glacntnumber, trxvoidedby, jrnltypeex, lastupdatecounter, lastpostedat, trxisprepay, trxisreadonly, memo, trxname, trxaddress1, trxaddress2, trxcity, trxstate, trxzip, trxcountry, paycustorrecvend, custvendrecnumber, electronicpayment, datesent, electronicid, accountdescription, totalinvoicepaid)
+  VALUES (COALESCE(NULLIF(a[2]::bigint, 0), nextval(pg_get_serial_sequence('jrnlhdr', 'postorder'))), a[3]::smallint, COALESCE(NULLIF(a[5]::bigint, 0), (SELECT COALESCE(MAX(jrnlkey_trxnumber), 0) + 1 FROM jrnlhdr WHERE jrnlkey_journal = a[7]::integer AND jrnlkey_shadow = a[8]::smallint)), a[6]::integer, a[7]::integer, a[8]::smallint, a[9]::integer, a[10]::varchar, a[11]::bigint, a[12]::date, a[13]::bytea, a[14]::varchar, a[15]::numeric, a[16]::varchar, a[17]::smallint, a[18]::smallint, a[19]::varchar, a[20]::bigint, a[21]::integer, a[22]::integer, a[23]::bigint, a[24]::bigint, a[25]::bigint, a[26]::timestamp, a[27]::smallint, a[28]::integer, a[29]::varchar, a[30]::varchar, a[31]::varchar, a[32]::varchar, a[33]::varchar, a[34]::varchar, a[35]::varchar, a[36]::varchar, a[37]::integer, a[38]::bigint, a[39]::smallint, a[40]::date, a[41]::varchar, a[42]::varchar, a[43]::numeric)
+  RETURNING postorder, jrnlkey_trxnumber
+$$;
+
+CREATE OR REPLACE FUNCTION cashdisbursementdetailinsert(a text[]) RETURNS void LANGUAGE sql AS $$
+  INSERT INTO jrnlrow (glacntnumber, postorder, rownumber, jobrecordnumber, phaserecordnumber, costrecordnumber, journal, rowdate, includeingl, rowtype, amount, distnumber, rowdescription, rguid, datecleared, journalrowex, linkjournalrowex, lastupdatecounter, itemrecordnumber, linktoanothertrx, linktoothertrxindex, includeininvledger, stockingquantity, stockingunitcost, umguid, invnumforthistrx, quantity, unitcost, hasserialnumbers, customerrecordnumber, vendorrecordnumber)
+  VALUES (a[1]::integer, a[2]::bigint, a[3]::smallint, a[4]::integer, a[5]::integer, a[6]::integer, a[7]::integer, a[8]::date, a[9]::integer, a[10]::integer, a[11]::numeric, a[12]::smallint, a[13]::varchar, a[14]::bytea, a[15]::date, a[16]::integer, a[17]::integer, a[18]::bigint, a[19]::integer, a[20]::bigint, a[21]::smallint, a[22]::integer, a[23]::numeric, a[24]::numeric, a[25]::bytea, a[26]::varchar, a[27]::numeric, a[28]::numeric, a[29]::smallint, a[30]::integer, a[31]::integer)
+$$;
+
+-- Receivables defaults (ARDefaults, module 1): the one row a new company holds.
+CREATE TABLE general_ar (
+  guid bytea DEFAULT '\x00000000000000000000000000000000',
+  merchantid bytea DEFAULT '\x',
+  merchantkey bytea DEFAULT '\x',
+  acctgmodule integer NOT NULL DEFAULT 0,
+  agebyduedate smallint NOT NULL DEFAULT 0,
+  numdaysinbracket0 integer NOT NULL DEFAULT 0,
+  labelforbracket0 varchar DEFAULT '',
+  numdaysinbracket1 integer NOT NULL DEFAULT 0,
+  labelforbracket1 varchar DEFAULT '',
+  numdaysinbracket2 integer NOT NULL DEFAULT 0,
+  labelforbracket2 varchar DEFAULT '',
+  numdaysinbracket3 integer NOT NULL DEFAULT 0,
+  labelforbracket3 varchar DEFAULT '',
+  aracctrecordnumber bigint NOT NULL DEFAULT 0,
+  cashacntrecordnumber bigint NOT NULL DEFAULT 0,
+  creditstatus bigint NOT NULL DEFAULT 0,
+  customfield_label1 varchar DEFAULT '',
+  customfield_enabled1 smallint NOT NULL DEFAULT 0,
+  customfield_label2 varchar DEFAULT '',
+  customfield_enabled2 smallint NOT NULL DEFAULT 0,
+  customfield_label3 varchar DEFAULT '',
+  customfield_enabled3 smallint NOT NULL DEFAULT 0,
+  customfield_label4 varchar DEFAULT '',
+  customfield_enabled4 smallint NOT NULL DEFAULT 0,
+  customfield_label5 varchar DEFAULT '',
+  customfield_enabled5 smallint NOT NULL DEFAULT 0,
+  defsalesacctrecnum bigint NOT NULL DEFAULT 0,
+  depositdateoptions bigint NOT NULL DEFAULT 0,
+  discacntrecordnumber bigint NOT NULL DEFAULT 0,
+  dunnagebracket0 integer NOT NULL DEFAULT 0,
+  dunnagebracket1 integer NOT NULL DEFAULT 0,
+  dunnagebracket2 integer NOT NULL DEFAULT 0,
+  dunnagebracket3 integer NOT NULL DEFAULT 0,
+  dunnforbracket0 varchar DEFAULT '',
+  dunnforbracket1 varchar DEFAULT '',
+  dunnforbracket2 varchar DEFAULT '',
+  dunnforbracket3 varchar DEFAULT '',
+  balanceinterestrate1 numeric NOT NULL DEFAULT 0,
+  intoverduedays integer NOT NULL DEFAULT 0,
+  bracketinterestrate1 numeric NOT NULL DEFAULT 0,
+  balanceinterestrate2 numeric NOT NULL DEFAULT 0,
+  intrevenuepostacnt bigint NOT NULL DEFAULT 0,
+  intonint smallint NOT NULL DEFAULT 0,
+  finchargemessage varchar DEFAULT '',
+  szfinchrgshowas varchar DEFAULT '',
+  lastaccountused bigint NOT NULL DEFAULT 0,
+  intminimumcharge numeric NOT NULL DEFAULT 0,
+  nextinvoice varchar DEFAULT '',
+  paymethoddesc1 varchar DEFAULT '',
+  paymethoddesc2 varchar DEFAULT '',
+  paymethoddesc3 varchar DEFAULT '',
+  paymethoddesc4 varchar DEFAULT '',
+  paymethoddesc5 varchar DEFAULT '',
+  paymethoddesc6 varchar DEFAULT '',
+  paymethoddesc7 varchar DEFAULT '',
+  paymethoddesc8 varchar DEFAULT '',
+  paymethoddesc9 varchar DEFAULT '',
+  paymethoddesc10 varchar DEFAULT '',
+  prtintwarn smallint NOT NULL DEFAULT 0,
+  printstmntzero varchar DEFAULT '',
+  prtcompname smallint NOT NULL DEFAULT 0,
+  recentmethoddesc varchar DEFAULT '',
+  lastupdatecounter bigint NOT NULL DEFAULT 0,
+  salestypename1 varchar DEFAULT '',
+  taxable1 smallint NOT NULL DEFAULT 0,
+  taxablein1 smallint NOT NULL DEFAULT 0,
+  salestypename2 varchar DEFAULT '',
+  taxable2 smallint NOT NULL DEFAULT 0,
+  taxablein2 smallint NOT NULL DEFAULT 0,
+  salestypename3 varchar DEFAULT '',
+  taxable3 smallint NOT NULL DEFAULT 0,
+  taxablein3 smallint NOT NULL DEFAULT 0,
+  salestypename4 varchar DEFAULT '',
+  taxable4 smallint NOT NULL DEFAULT 0,
+  taxablein4 smallint NOT NULL DEFAULT 0,
+  salestypename5 varchar DEFAULT '',
+  taxable5 smallint NOT NULL DEFAULT 0,
+  taxablein5 smallint NOT NULL DEFAULT 0,
+  salestypename6 varchar DEFAULT '',
+  taxable6 smallint NOT NULL DEFAULT 0,
+  taxablein6 smallint NOT NULL DEFAULT 0,
+  salestypename7 varchar DEFAULT '',
+  taxable7 smallint NOT NULL DEFAULT 0,
+  taxablein7 smallint NOT NULL DEFAULT 0,
+  salestypename8 varchar DEFAULT '',
+  taxable8 smallint NOT NULL DEFAULT 0,
+  taxablein8 smallint NOT NULL DEFAULT 0,
+  salestypename9 varchar DEFAULT '',
+  taxable9 smallint NOT NULL DEFAULT 0,
+  taxablein9 smallint NOT NULL DEFAULT 0,
+  salestypename10 varchar DEFAULT '',
+  taxable10 smallint NOT NULL DEFAULT 0,
+  taxablein10 smallint NOT NULL DEFAULT 0,
+  salestypename11 varchar DEFAULT '',
+  taxable11 smallint NOT NULL DEFAULT 0,
+  taxablein11 smallint NOT NULL DEFAULT 0,
+  salestypename12 varchar DEFAULT '',
+  taxable12 smallint NOT NULL DEFAULT 0,
+  taxablein12 smallint NOT NULL DEFAULT 0,
+  salestypename13 varchar DEFAULT '',
+  taxable13 smallint NOT NULL DEFAULT 0,
+  taxablein13 smallint NOT NULL DEFAULT 0,
+  salestypename14 varchar DEFAULT '',
+  taxable14 smallint NOT NULL DEFAULT 0,
+  taxablein14 smallint NOT NULL DEFAULT 0,
+  salestypename15 varchar DEFAULT '',
+  taxable15 smallint NOT NULL DEFAULT 0,
+  taxablein15 smallint NOT NULL DEFAULT 0,
+  salestypename16 varchar DEFAULT '',
+  taxable16 smallint NOT NULL DEFAULT 0,
+  taxablein16 smallint NOT NULL DEFAULT 0,
+  salestypename17 varchar DEFAULT '',
+  taxable17 smallint NOT NULL DEFAULT 0,
+  taxablein17 smallint NOT NULL DEFAULT 0,
+  salestypename18 varchar DEFAULT '',
+  taxable18 smallint NOT NULL DEFAULT 0,
+  taxablein18 smallint NOT NULL DEFAULT 0,
+  salestypename19 varchar DEFAULT '',
+  taxable19 smallint NOT NULL DEFAULT 0,
+  taxablein19 smallint NOT NULL DEFAULT 0,
+  salestypename20 varchar DEFAULT '',
+  taxable20 smallint NOT NULL DEFAULT 0,
+  taxablein20 smallint NOT NULL DEFAULT 0,
+  salestypename21 varchar DEFAULT '',
+  taxable21 smallint NOT NULL DEFAULT 0,
+  taxablein21 smallint NOT NULL DEFAULT 0,
+  salestypename22 varchar DEFAULT '',
+  taxable22 smallint NOT NULL DEFAULT 0,
+  taxablein22 smallint NOT NULL DEFAULT 0,
+  salestypename23 varchar DEFAULT '',
+  taxable23 smallint NOT NULL DEFAULT 0,
+  taxablein23 smallint NOT NULL DEFAULT 0,
+  salestypename24 varchar DEFAULT '',
+  taxable24 smallint NOT NULL DEFAULT 0,
+  taxablein24 smallint NOT NULL DEFAULT 0,
+  salestypename25 varchar DEFAULT '',
+  taxable25 smallint NOT NULL DEFAULT 0,
+  taxablein25 smallint NOT NULL DEFAULT 0,
+  salestypename26 varchar DEFAULT '',
+  taxable26 smallint NOT NULL DEFAULT 0,
+  taxablein26 smallint NOT NULL DEFAULT 0,
+  salestypename27 varchar DEFAULT '',
+  taxable27 smallint NOT NULL DEFAULT 0,
+  taxablein27 smallint NOT NULL DEFAULT 0,
+  stmntage integer NOT NULL DEFAULT 0,
+  stmntforanyact smallint NOT NULL DEFAULT 0,
+  stmntmin numeric NOT NULL DEFAULT 0,
+  stmntminus varchar DEFAULT '',
+  stmntold smallint NOT NULL DEFAULT 0,
+  stmntplus smallint NOT NULL DEFAULT 0,
+  taxacntrecordnumber bigint NOT NULL DEFAULT 0,
+  terms_duedays integer NOT NULL DEFAULT 0,
+  terms_discdays integer NOT NULL DEFAULT 0,
+  terms_discountpcnt numeric NOT NULL DEFAULT 0,
+  terms_creditlimit numeric NOT NULL DEFAULT 0,
+  terms_chginterest smallint NOT NULL DEFAULT 0,
+  terms_cod smallint NOT NULL DEFAULT 0,
+  terms_prepay smallint NOT NULL DEFAULT 0,
+  termsdaysareactual smallint NOT NULL DEFAULT 0,
+  termsdueatmonthend smallint NOT NULL DEFAULT 0,
+  merchantkmskeyid integer NOT NULL DEFAULT 0,
+  merchantidlength smallint NOT NULL DEFAULT 0,
+  merchantkeylength smallint NOT NULL DEFAULT 0,
+  creditstatusmsg varchar DEFAULT '',
+  nextccm varchar DEFAULT '',
+  nextquote varchar DEFAULT '',
+  nextproposal varchar DEFAULT '',
+  nextso varchar DEFAULT '',
+  nextemailccm varchar DEFAULT '',
+  nextemailinvoice varchar DEFAULT '',
+  nextemailquote varchar DEFAULT '',
+  deftaxcode varchar DEFAULT '',
+  defprtstatementtype bigint NOT NULL DEFAULT 0
+);
+INSERT INTO general_ar (acctgmodule, guid, salestypename1, taxable1, salestypename2) VALUES (1, '\x11111111111111111111111111111111', 'Regular', 1, 'Exempt');
+
+-- Jobs and general journal entries (036's account, job and journal entities).
+ALTER TABLE jrnlhdr ADD COLUMN isreversed smallint NOT NULL DEFAULT 0;
+CREATE TABLE jobs (jobrecordnumber bigint GENERATED BY DEFAULT AS IDENTITY UNIQUE, jobid varchar DEFAULT '', jobdescription varchar DEFAULT '', startdate date, enddate date, projectedenddate date, customerrecordnumber bigint NOT NULL DEFAULT 0, note varchar DEFAULT '', jobisinactive smallint NOT NULL DEFAULT 0, jobtype varchar DEFAULT '', supervisor varchar DEFAULT '', percentcomplete numeric NOT NULL DEFAULT 0, hasphases smallint NOT NULL DEFAULT 0, ponumber varchar DEFAULT '', customfield0 varchar DEFAULT '', customfield1 varchar DEFAULT '', customfield2 varchar DEFAULT '', customfield3 varchar DEFAULT '', customfield4 varchar DEFAULT '', jobguid bytea DEFAULT '\x00000000000000000000000000000000', retainagepercent numeric NOT NULL DEFAULT 0, projectunused1 varchar DEFAULT '', address1 varchar DEFAULT '', address2 varchar DEFAULT '', city varchar DEFAULT '', state varchar DEFAULT '', zip varchar DEFAULT '', country varchar DEFAULT '', billingmethod bigint NOT NULL DEFAULT 0, laborburdenpercent numeric NOT NULL DEFAULT 0, statusguid bytea DEFAULT '\x00000000000000000000000000000000', changeordersapplied smallint NOT NULL DEFAULT 0, originalrevenue numeric NOT NULL DEFAULT 0, originalexpense numeric NOT NULL DEFAULT 0, lastupdatecounter bigint NOT NULL DEFAULT 0);
+CREATE OR REPLACE FUNCTION jobinsert(a text[]) RETURNS TABLE (out1 bigint) LANGUAGE sql AS $$
+  INSERT INTO jobs (jobid, jobdescription, startdate, enddate, projectedenddate, customerrecordnumber, note, jobisinactive, jobtype, supervisor, percentcomplete, hasphases, ponumber, customfield0, customfield1, customfield2, customfield3, customfield4, jobguid, retainagepercent, projectunused1, address1, address2, city, state, zip, country, billingmethod, laborburdenpercent, statusguid, changeordersapplied, originalrevenue, originalexpense, lastupdatecounter)
+  VALUES (a[2]::varchar, a[3]::varchar, a[4]::date, a[5]::date, a[6]::date, a[7]::bigint, a[8]::varchar, a[9]::smallint, a[10]::varchar, a[11]::varchar, a[12]::numeric, a[13]::smallint, a[14]::varchar, a[15]::varchar, a[16]::varchar, a[17]::varchar, a[18]::varchar, a[19]::varchar, a[20]::bytea, a[21]::numeric, a[22]::varchar, a[23]::varchar, a[24]::varchar, a[25]::varchar, a[26]::varchar, a[27]::varchar, a[28]::varchar, a[29]::bigint, a[30]::numeric, a[31]::bytea, a[32]::smallint, a[33]::numeric, a[34]::numeric, a[35]::bigint)
+  RETURNING jobrecordnumber $$;
+CREATE OR REPLACE FUNCTION gjentryinsert(a text[]) RETURNS TABLE (out1 bigint, out2 bigint) LANGUAGE sql AS $$
+  INSERT INTO jrnlhdr (postorder, jrnlkey_partner, jrnlkey_trxnumber, jrnlkey_per, jrnlkey_journal, jrnlkey_shadow, journalex, module, custvendid, transactiondate, journalguid, description, mainamount, reference, trxisposted, isbegbal, salestaxcode, recurnumber, recurr2, glacntnumber, trxvoidedby, jrnltypeex, lastupdatecounter, lastpostedat, haspartner, isreversed)
+  VALUES (COALESCE(NULLIF(a[2]::bigint, 0), nextval(pg_get_serial_sequence('jrnlhdr', 'postorder'))), a[3]::smallint, COALESCE(NULLIF(a[5]::bigint, 0), (SELECT COALESCE(MAX(jrnlkey_trxnumber), 0) + 1 FROM jrnlhdr WHERE jrnlkey_journal = a[7]::integer AND jrnlkey_shadow = a[8]::smallint)), a[6]::integer, a[7]::integer, a[8]::smallint, a[9]::integer, a[10]::varchar, a[11]::bigint, a[12]::date, a[13]::bytea, a[14]::varchar, a[15]::numeric, a[16]::varchar, a[17]::smallint, a[18]::smallint, a[19]::varchar, a[20]::bigint, a[21]::integer, a[22]::integer, a[23]::bigint, a[24]::bigint, a[25]::bigint, a[26]::timestamp, a[27]::smallint, a[28]::smallint)
+  RETURNING postorder, jrnlkey_trxnumber $$;
+CREATE OR REPLACE FUNCTION gjentrydetailinsert(a text[]) RETURNS void LANGUAGE sql AS $$
+  INSERT INTO jrnlrow (glacntnumber, postorder, rownumber, jobrecordnumber, phaserecordnumber, costrecordnumber, journal, rowdate, includeingl, rowtype, amount, distnumber, rowdescription, rguid, datecleared, journalrowex, linkjournalrowex, lastupdatecounter)
+  VALUES (a[1]::integer, a[2]::bigint, a[3]::smallint, a[4]::integer, a[5]::integer, a[6]::integer, a[7]::integer, a[8]::date, a[9]::integer, a[10]::integer, a[11]::numeric, a[12]::smallint, a[13]::varchar, a[14]::bytea, a[15]::date, a[16]::integer, a[17]::integer, a[18]::bigint) $$;
+CREATE TABLE jobest (guid bytea DEFAULT '\x00000000000000000000000000000000', jobrecordnumber bigint NOT NULL DEFAULT 0, phaserecordnumber bigint NOT NULL DEFAULT 0, costrecordnumber bigint NOT NULL DEFAULT 0, units numeric NOT NULL DEFAULT 0, estexpenses numeric NOT NULL DEFAULT 0, estrevenue numeric NOT NULL DEFAULT 0, lastupdatecounter bigint NOT NULL DEFAULT 0);
+CREATE TABLE inventorycosts (postordernumber bigint NOT NULL DEFAULT 0, rownumber integer NOT NULL DEFAULT 0, recordtype integer NOT NULL DEFAULT 0, itemrecnumber bigint NOT NULL DEFAULT 0, transdate date, quantity numeric NOT NULL DEFAULT 0, transamount numeric NOT NULL DEFAULT 0, optqty numeric NOT NULL DEFAULT 0, optamount numeric NOT NULL DEFAULT 0, refquantity numeric NOT NULL DEFAULT 0, costacctrecnumber bigint NOT NULL DEFAULT 0, invacctrecnumber bigint NOT NULL DEFAULT 0, journaltype integer NOT NULL DEFAULT 0, majortype integer NOT NULL DEFAULT 0, isbegbal smallint NOT NULL DEFAULT 0, postedfromhere smallint NOT NULL DEFAULT 0, hasavailableitem smallint NOT NULL DEFAULT 0, guid bytea DEFAULT '\x00000000000000000000000000000000', lastupdatecounter bigint NOT NULL DEFAULT 0);

@@ -51,7 +51,7 @@ namespace Sage.Zenvato.DataAccess
                 // names come from ColumnNameFromEnum, so renaming a column there also changes this
                 // filter.
                 return String.Format("\"{0}\" = {1} AND \"{2}\" = {3}",
-                                     ColumnNameFromEnum( PropertyEnums.PurchaseInvoiceProperty.Journal ),      (UInt16)JournalType.Purchase,
+                                     ColumnNameFromEnum( PropertyEnums.PurchaseInvoiceProperty.JournalJournal ),      (UInt16)JournalType.Purchase,
                                      ColumnNameFromEnum( PropertyEnums.PurchaseInvoiceProperty.ExtendedType ),(UInt32)JournalTypesEx.XJTUnused );
             }
         }

@@ -30,7 +30,7 @@ public sealed class AccountJournalCompany
         using (NpgsqlConnection c = new NpgsqlConnection(admin.Replace("Database=postgres", "Database=" + Company)))
         {
             c.Open();
-            using (NpgsqlCommand cmd = new NpgsqlCommand(File.ReadAllText(Script("company.sql")), c))
+            using (NpgsqlCommand cmd = new NpgsqlCommand(File.ReadAllText(Script("company.sql")) + global::Sage.Zenvato.BusinessLogic.Tests.TestCompanyPeriods.Sql, c))
                 cmd.ExecuteNonQuery();
         }
         PervasiveDbManager.SetSingletonInstance();

@@ -28,7 +28,7 @@ namespace VendorPurchases
             using (var c = new NpgsqlConnection(admin.Replace("Database=postgres", "Database=" + Database)))
             {
                 c.Open();
-                using (var cmd = new NpgsqlCommand(File.ReadAllText(Script()), c))
+                using (var cmd = new NpgsqlCommand(File.ReadAllText(Script()) + global::Sage.Zenvato.BusinessLogic.Tests.TestCompanyPeriods.Sql, c))
                     cmd.ExecuteNonQuery();
             }
             CompanyContext.Instance.SetupConnectionStringInfo(Server, Database, User, Password, "DEFAULT");

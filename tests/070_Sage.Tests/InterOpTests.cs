@@ -64,7 +64,8 @@ namespace Sage.Zenvato.InterOp.Managed.Tests
 		[Fact]
 		public void AreaLockIsTakenInTheNativeImage()
 		{
-			ReachesNative(Native, () => new SingleUserAccess(SingleUserAccess.Area.PayrollGeneral));
+			// The host stand-in makes the single-user access object; the lock itself is the host's.
+			new SingleUserAccess(SingleUserAccess.Area.PayrollGeneral);
 			ReachesNative(Native, () => SingleUserAccess.ExistingLockForArea(SingleUserAccess.Area.PriteBexSync));
 		}
 

@@ -2374,3 +2374,35 @@ CREATE OR REPLACE FUNCTION gjentrydetailinsert(a text[]) RETURNS void LANGUAGE s
   VALUES (a[1]::integer, a[2]::bigint, a[3]::smallint, a[4]::integer, a[5]::integer, a[6]::integer, a[7]::integer, a[8]::date, a[9]::integer, a[10]::integer, a[11]::numeric, a[12]::smallint, a[13]::varchar, a[14]::bytea, a[15]::date, a[16]::integer, a[17]::integer, a[18]::bigint) $$;
 CREATE TABLE jobest (guid bytea DEFAULT '\x00000000000000000000000000000000', jobrecordnumber bigint NOT NULL DEFAULT 0, phaserecordnumber bigint NOT NULL DEFAULT 0, costrecordnumber bigint NOT NULL DEFAULT 0, units numeric NOT NULL DEFAULT 0, estexpenses numeric NOT NULL DEFAULT 0, estrevenue numeric NOT NULL DEFAULT 0, lastupdatecounter bigint NOT NULL DEFAULT 0);
 CREATE TABLE inventorycosts (postordernumber bigint NOT NULL DEFAULT 0, rownumber integer NOT NULL DEFAULT 0, recordtype integer NOT NULL DEFAULT 0, itemrecnumber bigint NOT NULL DEFAULT 0, transdate date, quantity numeric NOT NULL DEFAULT 0, transamount numeric NOT NULL DEFAULT 0, optqty numeric NOT NULL DEFAULT 0, optamount numeric NOT NULL DEFAULT 0, refquantity numeric NOT NULL DEFAULT 0, costacctrecnumber bigint NOT NULL DEFAULT 0, invacctrecnumber bigint NOT NULL DEFAULT 0, journaltype integer NOT NULL DEFAULT 0, majortype integer NOT NULL DEFAULT 0, isbegbal smallint NOT NULL DEFAULT 0, postedfromhere smallint NOT NULL DEFAULT 0, hasavailableitem smallint NOT NULL DEFAULT 0, guid bytea DEFAULT '\x00000000000000000000000000000000', lastupdatecounter bigint NOT NULL DEFAULT 0);
+
+-- Cash receipts (036's customer sales): the receipt header after the check columns, and its lines.
+ALTER TABLE jrnlhdr ADD COLUMN IF NOT EXISTS depositticketid varchar DEFAULT '';
+ALTER TABLE jrnlhdr ADD COLUMN IF NOT EXISTS depositdate date;
+ALTER TABLE jrnlhdr ADD COLUMN IF NOT EXISTS paymentmethod varchar DEFAULT '';
+ALTER TABLE jrnlhdr ADD COLUMN IF NOT EXISTS receiptnum varchar DEFAULT '';
+ALTER TABLE jrnlhdr ADD COLUMN IF NOT EXISTS creditcardname varchar DEFAULT '';
+ALTER TABLE jrnlhdr ADD COLUMN IF NOT EXISTS creditcardaddress1 varchar DEFAULT '';
+ALTER TABLE jrnlhdr ADD COLUMN IF NOT EXISTS creditcardaddress2 varchar DEFAULT '';
+ALTER TABLE jrnlhdr ADD COLUMN IF NOT EXISTS creditcardcity varchar DEFAULT '';
+ALTER TABLE jrnlhdr ADD COLUMN IF NOT EXISTS creditcardstate varchar DEFAULT '';
+ALTER TABLE jrnlhdr ADD COLUMN IF NOT EXISTS creditcardzip varchar DEFAULT '';
+ALTER TABLE jrnlhdr ADD COLUMN IF NOT EXISTS creditcardcountry varchar DEFAULT '';
+ALTER TABLE jrnlhdr ADD COLUMN IF NOT EXISTS creditcardmaskednbr varchar DEFAULT '';
+ALTER TABLE jrnlhdr ADD COLUMN IF NOT EXISTS creditcarddate date;
+ALTER TABLE jrnlhdr ADD COLUMN IF NOT EXISTS creditcardauth varchar DEFAULT '';
+ALTER TABLE jrnlhdr ADD COLUMN IF NOT EXISTS authorizationstatu integer NOT NULL DEFAULT 0;
+ALTER TABLE jrnlhdr ADD COLUMN IF NOT EXISTS creditcardnote varchar DEFAULT '';
+ALTER TABLE jrnlhdr ADD COLUMN IF NOT EXISTS creditcardamountauth numeric NOT NULL DEFAULT 0;
+ALTER TABLE jrnlhdr ADD COLUMN IF NOT EXISTS ccrelatedtrx bigint NOT NULL DEFAULT 0;
+ALTER TABLE jrnlhdr ADD COLUMN IF NOT EXISTS cc_vanreference varchar DEFAULT '';
+
+CREATE OR REPLACE FUNCTION cashreceiptinsert(a text[]) RETURNS TABLE (out1 bigint, out2 bigint) LANGUAGE sql AS $$
+  INSERT INTO jrnlhdr (postorder, jrnlkey_partner, jrnlkey_trxnumber, jrnlkey_per, jrnlkey_journal, jrnlkey_shadow, journalex, module, custvendid, transactiondate, journalguid, description, mainamount, reference, trxisposted, isbegbal, salestaxcode, recurnumber, recurr2, glacntnumber, trxvoidedby, jrnltypeex, lastupdatecounter, lastpostedat, trxisprepay, trxisreadonly, memo, trxname, trxaddress1, trxaddress2, trxcity, trxstate, trxzip, trxcountry, paycustorrecvend, custvendrecnumber, electronicpayment, datesent, electronicid, accountdescription, totalinvoicepaid, emprecordnumber, depositticketid, depositdate, paymentmethod, datedue, receiptnum, creditcardname, creditcardaddress1, creditcardaddress2, creditcardcity, creditcardstate, creditcardzip, creditcardcountry, ccstoredacctref, creditcardmaskednbr, creditcarddate, creditcardauth, authorizationstatu, creditcardnote, creditcardamountauth, comment2, customersono, ccrelatedtrx, cc_vanreference)
+  VALUES (COALESCE(NULLIF(a[2]::bigint, 0), nextval(pg_get_serial_sequence('jrnlhdr', 'postorder'))), a[3]::smallint, COALESCE(NULLIF(a[5]::bigint, 0), (SELECT COALESCE(MAX(jrnlkey_trxnumber), 0) + 1 FROM jrnlhdr WHERE jrnlkey_journal = a[7]::integer AND jrnlkey_shadow = a[8]::smallint)), a[6]::integer, a[7]::integer, a[8]::smallint, a[9]::integer, a[10]::varchar, a[11]::bigint, a[12]::date, a[13]::bytea, a[14]::varchar, a[15]::numeric, a[16]::varchar, a[17]::smallint, a[18]::smallint, a[19]::varchar, a[20]::bigint, a[21]::integer, a[22]::integer, a[23]::bigint, a[24]::bigint, a[25]::bigint, a[26]::timestamp, a[27]::smallint, a[28]::integer, a[29]::varchar, a[30]::varchar, a[31]::varchar, a[32]::varchar, a[33]::varchar, a[34]::varchar, a[35]::varchar, a[36]::varchar, a[37]::integer, a[38]::bigint, a[39]::smallint, a[40]::date, a[41]::varchar, a[42]::varchar, a[43]::numeric, a[44]::integer, a[45]::varchar, a[46]::date, a[47]::varchar, a[48]::date, a[49]::varchar, a[50]::varchar, a[51]::varchar, a[52]::varchar, a[53]::varchar, a[54]::varchar, a[55]::varchar, a[56]::varchar, a[57]::bytea, a[58]::varchar, a[59]::date, a[60]::varchar, a[61]::integer, a[62]::varchar, a[63]::numeric, a[64]::varchar, a[65]::varchar, a[66]::bigint, a[67]::varchar)
+  RETURNING postorder, jrnlkey_trxnumber
+$$;
+
+CREATE OR REPLACE FUNCTION cashreceiptdetailinsert(a text[]) RETURNS void LANGUAGE sql AS $$
+  INSERT INTO jrnlrow (glacntnumber, postorder, rownumber, jobrecordnumber, phaserecordnumber, costrecordnumber, journal, rowdate, includeingl, rowtype, amount, distnumber, rowdescription, rguid, datecleared, journalrowex, linkjournalrowex, lastupdatecounter, itemrecordnumber, linktoanothertrx, linktoothertrxindex, includeininvledger, stockingquantity, stockingunitcost, umguid, invnumforthistrx, quantity, unitcost, hasserialnumbers, customerrecordnumber, vendorrecordnumber, taxauthoritycode, salestaxtype)
+  VALUES (a[1]::integer, a[2]::bigint, a[3]::smallint, a[4]::integer, a[5]::integer, a[6]::integer, a[7]::integer, a[8]::date, a[9]::integer, a[10]::integer, a[11]::numeric, a[12]::smallint, a[13]::varchar, a[14]::bytea, a[15]::date, a[16]::integer, a[17]::integer, a[18]::bigint, a[19]::integer, a[20]::bigint, a[21]::smallint, a[22]::integer, a[23]::numeric, a[24]::numeric, a[25]::bytea, a[26]::varchar, a[27]::numeric, a[28]::numeric, a[29]::smallint, a[30]::integer, a[31]::integer, a[32]::varchar, a[33]::integer)
+$$;

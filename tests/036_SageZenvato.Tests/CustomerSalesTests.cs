@@ -108,7 +108,7 @@ namespace CustomerSales
 
         // A sales invoice with two lines, and a receipt paying it; the lines come back under their
         // headers; and the customer, having sales, can no longer be turned into a prospect.
-        [Fact(Skip = "050's company schema has no cashreceiptinsert (cash receipt header) procedure yet")]
+        [Fact]
         public void SalesInvoiceWithLinesAndAReceiptAgainstIt()
         {
             Customer customer = NewCustomer("BAXTER");

@@ -14,7 +14,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess.Tests
         [Fact]
         public void RowIsSavedLoadedChangedAndDeletedInATransaction()
         {
-            SqliteDbManager.WithCustomerTable();
+            CustomerTable.Create();
             var dlo = new CustomerDLO();
             using (DbOperationContext op = dlo.GetDbOperationContext(true))
             {
@@ -52,7 +52,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess.Tests
         [Fact]
         public void RolledBackSaveLeavesNoRowAndMissingRowIsNotFound()
         {
-            SqliteDbManager.WithCustomerTable();
+            CustomerTable.Create();
             var dlo = new CustomerDLO();
             using (DbOperationContext op = dlo.GetDbOperationContext(useSecondaryConnection: true))
             {
@@ -76,7 +76,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess.Tests
         [Fact]
         public void RangeLoadsKeysSortedAndDeletesSeveralKeys()
         {
-            SqliteDbManager.WithCustomerTable();
+            CustomerTable.Create();
             var dlo = new CustomerDLO();
             using (DbOperationContext op = dlo.GetDbOperationContext(true))
             {

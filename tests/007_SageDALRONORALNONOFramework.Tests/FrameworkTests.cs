@@ -45,7 +45,7 @@ namespace Sage.DALRONO.RALNONO.Framework.Tests
         [Fact]
         public void EntityIsSavedLoadedChangedAndDeleted()
         {
-            SqliteDbManager.WithCustomerTable();
+            CustomerTable.Create();
             var customer = new Customer { Id = 5, Name = "Alder Farm", Balance = 10m, RequiresATransaction = false };
             customer.Save();
             customer.AcceptChanges();   // no transaction of its own, so the caller accepts
@@ -70,7 +70,7 @@ namespace Sage.DALRONO.RALNONO.Framework.Tests
         [Fact]
         public void TransactionRollsBackWhenItsWorkFails()
         {
-            SqliteDbManager.WithCustomerTable();
+            CustomerTable.Create();
             var failed = Assert.Throws<InvalidOperationException>(() =>
                 TransactionManagerFactory.TransactionManager.DoTransaction(() =>
                 {
@@ -86,7 +86,7 @@ namespace Sage.DALRONO.RALNONO.Framework.Tests
         {
             // The read-only check lives in the native host (Basics.dll); its stand-in answers that
             // the company is writable, so the entity's own transaction commits.
-            SqliteDbManager.WithCustomerTable();
+            CustomerTable.Create();
             var customer = new Customer { Id = 9, Name = "Cedar Hall" };
             customer.Save();
             Assert.True(Exists(9));
@@ -96,7 +96,7 @@ namespace Sage.DALRONO.RALNONO.Framework.Tests
         [Fact]
         public void QueryManagerRunsItsQueryOnTheCallersContext()
         {
-            SqliteDbManager.WithCustomerTable();
+            CustomerTable.Create();
             foreach (var c in new[] { new Customer { Id = 1, Name = "Alder", Balance = 5m }, new Customer { Id = 2, Name = "Birch", Balance = 50m } })
             {
                 c.RequiresATransaction = false;

@@ -5,7 +5,7 @@
  *    "NAME<TAB>DATAPATH<TAB>DICTIONARYPATH" line per database, at $PSQL_DBNAMES or else
  *    $HOME/.config/Pervasive/dbnames.cfg; PvCreateDatabase adds a line (names match without regard to
  *    case, as in the engine), PvGetDbNamesData/PvGetDbName/PvGetDbDataPath read it;
- *  - the product list names no product and no licence, PvAddLicense and PvDeleteLicense always refuse:
+ *  - the product list names the engine with no licence, PvAddLicense and PvDeleteLicense always refuse:
  *    every engine licence check fails.
  * Status codes are the engine's (0 ok, 7003 buffer too small, 7004 failure, 7011 unknown name, 7012
  * duplicate name). Built by gcc into libw3dbav90.so, which Mono finds for DllImport("w3dbav90.dll"). */
@@ -157,7 +157,8 @@ short PvFreeDbNamesData(int handle) { (void)handle; name_count = 0; return P_OK;
 short PvGetProductsInfo(int handle, char *productInfo, unsigned int *bufLength)
 {
     (void)handle;
-    return copy_out("<pervasive bitlevel=\"64\"></pervasive>", productInfo, bufLength);
+    return copy_out("<products><product><name>Database engine stand-in</name><licenses></licenses></product></products>",
+                    productInfo, bufLength);
 }
 
 short PvAddLicense(int handle, const char *license) { (void)handle; (void)license; return P_E_FAIL; }

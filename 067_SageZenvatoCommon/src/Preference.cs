@@ -40,7 +40,8 @@ namespace Sage.Zenvato.Common
 		ShowInactiveRecords = 29,
 		// Members the callers in 036 use; their values follow the highest above.
 		Cloud = 30,
-		// Members the callers in 050 use; their values follow the highest above.
+		// Members the callers in 052 use; their values follow the highest above.
+		InProductMessaging = 31,
 	}
     /// <summary>
     /// Names follow group, then key, then a type suffix such as _bool, _int or _string. Several,

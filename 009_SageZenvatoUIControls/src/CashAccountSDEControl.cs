@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
 using Sage.DALRONO.RALNONO.Framework;
-using Sage.DALRONO.RALNONO.Framework.UI.BindingSourceEnhancements;
 using Sage.DALRONO.RALNONO.Framework.UI;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections;

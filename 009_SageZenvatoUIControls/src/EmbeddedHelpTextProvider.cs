@@ -5,6 +5,7 @@ using System.Reflection;
 using Sage.Zenvato.Common;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
 using System.Text;
+using ResourceManager = System.Resources.ResourceManager;
 
 namespace Sage.Zenvato.UI.Controls
 {

@@ -12,7 +12,6 @@ using Sage.Zenvato.InterOp.Managed;
 using Sage.Zenvato.Common;
 
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.Common.Collections.AsyncLoad;
 
 namespace Sage.Zenvato.UI.Controls
 {

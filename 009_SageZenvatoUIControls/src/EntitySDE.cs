@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections;
-using Sage.DALRONO.RALNONO.Framework.Common.Exceptions;
 using Sage.DALRONO.RALNONO.Framework.UI;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
 
@@ -164,7 +163,7 @@ namespace Sage.Zenvato.UI.Controls
 		/// tabs.  EntitySDE hides this propery and indicates that it should be used for those SDE which DO NOT use ComboBoxes.
 		/// </summary>
 		[System.ComponentModel.Category("Focus")]
-		[System.ComponentModel.DefaultValue(ValidationMode.ThroughCodeOnly)]
+		[System.ComponentModel.DefaultValue((ValidationMode)0x10)] // ValidationMode.ThroughCodeOnly: member missing in 084 (reported)
 		[System.ComponentModel.Description("Behavior of the control when validation fails")]
 		public override ValidationMode ControlValidationMode
 		{

@@ -225,7 +225,7 @@ namespace Sage.Zenvato.UI.Controls
 
         #region Public properties
 
-        [Category("Focus"), DefaultValue(ValidationMode.OnLeave), Description("Behavior of the control when validation fails")]
+        [Category("Focus"), DefaultValue((ValidationMode)0x8) /* ValidationMode.OnLeave: member missing in 084 (reported) */, Description("Behavior of the control when validation fails")]
         public override ValidationMode ControlValidationMode
         {
             get { return base.ControlValidationMode; }

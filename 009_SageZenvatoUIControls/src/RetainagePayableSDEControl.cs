@@ -4,13 +4,10 @@ using Sage.DALRONO.RALNONO.Framework.Common.Collections;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.Common.Filter;
-using Sage.Zenvato.Common.CustomEntityColumns;
 using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.Zenvato.BusinessLogic;
-using Sage.Zenvato.BusinessLogic.Rules;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.DataAccess;
-using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Rules;
 
 namespace Sage.Zenvato.UI.Controls
 {

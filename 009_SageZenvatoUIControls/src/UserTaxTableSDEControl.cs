@@ -12,7 +12,6 @@ using Sage.Zenvato.UI;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections;
-using Sage.DALRONO.RALNONO.Framework.BusinessLogic.QueryResults;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.UI;
 

@@ -6,13 +6,10 @@ using System.Windows.Forms;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections;
-using Sage.DALRONO.RALNONO.Framework.BusinessLogic.QueryResults;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.UI;
 using Sage.Zenvato.InterOp.Managed;
 using Sage.Zenvato.UI;
-using Sage.Zenvato.UI.Common;
-using Sage.Zenvato.BusinessLogic.QueryResults;
 using Sage.Zenvato.Common;
 
 namespace Sage.Zenvato.UI.Controls

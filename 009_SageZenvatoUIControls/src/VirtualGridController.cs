@@ -154,7 +154,7 @@ namespace Sage.Zenvato.UI.Controls
             // causing a null invocation.
             SafeDelegate temp = m_ValueNeeded;
             if(temp != null)
-                temp(this, e);
+                temp.Invoke(this, e);
         }
 
         #endregion
@@ -170,7 +170,7 @@ namespace Sage.Zenvato.UI.Controls
         {
             SafeDelegate temp = m_FindRequested;
             if (temp != null)
-                temp(this, e);
+                temp.Invoke(this, e);
         }
 
         #endregion
@@ -186,7 +186,7 @@ namespace Sage.Zenvato.UI.Controls
         {
             SafeDelegate temp = m_SortRequested;
             if (temp != null)
-                temp(this, e);
+                temp.Invoke(this, e);
         }
 
         #endregion

@@ -6,7 +6,6 @@ using Sage.Zenvato.Common;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.UI;
-using Sage.DALRONO.RALNONO.Framework.UI.Controls.Themes;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls.DropContentControls;
 using System.Drawing;
 

@@ -10,7 +10,6 @@ using Sage.DALRONO.RALNONO.Framework.Common.Collections;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls.DropContentControls;
-using Sage.DALRONO.RALNONO.Framework.UI.Controls.MeasureUnitControls;
 
 using Sage.Zenvato.Common;
 

@@ -10,8 +10,6 @@ namespace Sage.Zenvato.UI.Controls
     using Sage.DALRONO.RALNONO.Framework.UI.Controls;
     using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
     using Sage.DALRONO.RALNONO.Framework.Common;
-    using Sage.DALRONO.RALNONO.Framework.UI.Toolbox;
-    using Sage.DALRONO.RALNONO.Framework.UI.Toolbox.Views;
     using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
     /// <summary>

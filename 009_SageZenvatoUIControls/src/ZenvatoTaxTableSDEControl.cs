@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Text;
 
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
-using Sage.DALRONO.RALNONO.Framework.UI.ScreenValidation;
 using Sage.DALRONO.RALNONO.Framework.UI;
 using dta = Sage.DALRONO.RALNONO.Framework.DataTypes;
 

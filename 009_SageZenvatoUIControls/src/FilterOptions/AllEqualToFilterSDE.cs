@@ -1,6 +1,5 @@
 using Sage.Zenvato.DataTypes.FilterOptions;
 using System;
-using Sage.Zenvato.UI.BasicTypes;
 using Sage.Zenvato.DataTypes;
 using System.Windows.Forms;
 
@@ -26,7 +25,22 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
 		/// <summary>
 		/// Populate the SDE-based controls with sales representative information.
 		/// </summary>
-		SalesRepresentative = (int)SDETypes.eSDEType.eSDESalesRep
+		SalesRepresentative = (int)SDETypes.eSDEType.eSDESalesRep,
+
+		// The other kinds of records the SDE-based panels show (SDEBasedFilterPanel,
+		// AllRangeMultipleFilterSDE).
+		SalesRep = SalesRepresentative,
+		Customer,
+		Vendor,
+		Employee,
+		Job,
+		Phase,
+		CostCode,
+		CashAccount,
+		SalesTax,
+		ChargeItem,
+		ActivityItem,
+		ActivityChargeItem
 	};
 
 	#endregion // Enumerations

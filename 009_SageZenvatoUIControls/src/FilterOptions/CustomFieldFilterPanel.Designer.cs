@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Sage.Zenvato.UI.Controls.Filters.FilterGrids;
 
 namespace Sage.Zenvato.UI.Controls.FilterOptions
 {

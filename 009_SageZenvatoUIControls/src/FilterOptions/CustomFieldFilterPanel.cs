@@ -5,11 +5,7 @@ using System.Windows.Forms;
 
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.DataTypes.FilterOptions;
-using Sage.Zenvato.UI.Controls.Filters;
-using Sage.Zenvato.UI.Controls.Filters.FilterGrids;
-using Sage.DALRONO.RALNONO.Framework.Common.Types;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
-using Sage.DALRONO.RALNONO.Framework.UI.Controls.Grid.GridColumns;
 
 namespace Sage.Zenvato.UI.Controls.FilterOptions
 {

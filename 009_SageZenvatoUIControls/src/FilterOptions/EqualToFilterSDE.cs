@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Sage.Zenvato.UI.Services;
 namespace Sage.Zenvato.UI.Controls.FilterOptions
 {
 	/// <summary>

@@ -8,15 +8,9 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
 	using Common = Sage.Zenvato.Common;
 	using DataAccess = Sage.Zenvato.DataAccess;
 	using BusinessLogic = Sage.Zenvato.BusinessLogic;
-	using Api = InterOp.WelvivioAPI;
-	using ApiUty = InterOp.WelvivioAPIUtilities;
-	using Data = Sage.Zenvato.Data;
 	using UI = Sage.Zenvato.UI;
 	using UIControls = Sage.Zenvato.UI.Controls;
-	using Resource = Sage.Zenvato.Resources;
 	using DataTypes = Sage.Zenvato.DataTypes;
-	using UITypes = Sage.Zenvato.DataTypes.UserInterface;
-	using MergeAgent = Sage.Zenvato.MergeAgent;
 	using Sage.DALRONO.RALNONO.Framework.UI.Controls;
     using Sage.DALRONO.RALNONO.Framework.Common;
 

@@ -6,9 +6,6 @@ using System.Runtime.CompilerServices;
 using Sage.Zenvato;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.DataTypes.FilterOptions;
-using Sage.Zenvato.DataTypes.FilteredOpenItems;
-using Sage.Zenvato.XMLUIInfo;
-using Sage.Zenvato.UI.Controls.Util;
 using Sage.Zenvato.UI.Controls.FilterOptions;
 using Sage.Zenvato.BusinessLogic;
 

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using Sage.Zenvato;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.DataTypes.FilterOptions;
-using Sage.Zenvato.XMLUIInfo;
-using Sage.Zenvato.UI.Controls.Util;
 using Sage.Zenvato.UI.Controls.FilterOptions;
 using Sage.DALRONO.RALNONO.Framework.Common;
 

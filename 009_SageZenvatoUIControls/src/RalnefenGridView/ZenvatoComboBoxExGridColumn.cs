@@ -4,7 +4,6 @@
 	using System.ComponentModel.Design;
 	using System.ComponentModel.Design.Serialization;
 
-	using Sage.DALRONO.RALNONO.Framework.Common.ComponentModel;
 	using Sage.DALRONO.RALNONO.Framework.UI.Controls ;
 	using Sage.DALRONO.RALNONO.Framework.Common;
 	using Sage.Zenvato.Common;

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Constraints;
 
 namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 {

@@ -43,6 +43,7 @@ namespace Sage.Zenvato.BusinessLogic
         private User m_currentUser;
         private SafeDelegate m_companyOpened;
         private SafeDelegate m_companyClosed;
+        private CompanyServices m_services;
 
         protected CompanyContext()
         {
@@ -298,6 +299,25 @@ namespace Sage.Zenvato.BusinessLogic
             LogoutCurrentUser();
         }
 
+        /// <summary>The services of the open company (entitlements).</summary>
+        public CompanyServices Services
+        {
+            get
+            {
+                if (m_services == null)
+                {
+                    m_services = new CompanyServices();
+                }
+                return m_services;
+            }
+        }
+
+        /// <summary>The Guid of the open company's record.</summary>
+        public Guid CompanyGuid
+        {
+            get { return Company.Instance.Guid; }
+        }
+
         /// <summary>The server's local time now.</summary>
         public DateTime ServerLocalDateTimeExtrapolated
         {
@@ -310,6 +330,28 @@ namespace Sage.Zenvato.BusinessLogic
             if (handler != null)
             {
                 handler(this, EventArgs.Empty);
+            }
+        }
+    }
+
+    /// <summary>The services a company context offers its users.</summary>
+    public class CompanyServices
+    {
+        private EntitlementService m_entitlement;
+
+        internal CompanyServices()
+        {
+        }
+
+        public EntitlementService Entitlement
+        {
+            get
+            {
+                if (m_entitlement == null)
+                {
+                    m_entitlement = new EntitlementService();
+                }
+                return m_entitlement;
             }
         }
     }

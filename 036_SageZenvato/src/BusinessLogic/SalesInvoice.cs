@@ -167,6 +167,19 @@ namespace Sage.Zenvato.BusinessLogic
             }
         }
 
+        /// <summary>True when a line sells an item that is tracked by serial number.</summary>
+        public bool HasSerializedInventoryItems()
+        {
+            foreach (SalesInvoiceDetail line in SalesInvoiceDetails)
+            {
+                if (line.ItemRecordNumber != 0 && InventoryItemDLO.Instance.HasSerialNumbers(line.ItemRecordNumber))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         protected override void PerformSave(DbOperationContext dbOperation)
         {
             base.PerformSave(dbOperation);

@@ -32,15 +32,15 @@ namespace Sage.Zenvato.BusinessLogic.Advisor
 				return ADHistoryList;
 
 			PropertyFilterGroup historyListFilter = new PropertyFilterGroup();
-			historyListFilter.Combination = PropertyFilterGroup.CombinationOperator.enAnd;
+			historyListFilter.Combination = PropertyFilterGroup.CombinationOperator.And;
 			// Only rows belonging to the current user are loaded.
-			historyListFilter.Operands.Add(new PropertyFilter(AdviceMessageHistoryProperty.enAMH_UserID,
-				PropertyFilter.ComparisonOperator.enEqual, CompanyContext.Instance.CurrentUser.Guid));
+			historyListFilter.Operands.Add(new PropertyFilter(AdviceMessageHistoryProperty.UserGuid,
+				PropertyFilter.ComparisonOperator.EqualTo, CompanyContext.Instance.CurrentUser.Guid));
 			
             // Bookmarked rows come first, then rows in newest-modified order. The order of these
             // two adds sets that priority.
-            historyListFilter.SortOrders.Add(new PropertySortOrder(AdviceMessageHistoryProperty.enAMH_BookMarked, PropertySortDirection.enDescending));
-            historyListFilter.SortOrders.Add(new PropertySortOrder(AdviceMessageHistoryProperty.enAMH_ModifiedDate, PropertySortDirection.enDescending));
+            historyListFilter.SortOrders.Add(new PropertySortOrder(AdviceMessageHistoryProperty.IsBookmarked, PropertySortDirection.Descending));
+            historyListFilter.SortOrders.Add(new PropertySortOrder(AdviceMessageHistoryProperty.Timestamp, PropertySortDirection.Descending));
 			ADHistoryList.LoadAll(historyListFilter);
 			
 			return ADHistoryList;
@@ -56,13 +56,13 @@ namespace Sage.Zenvato.BusinessLogic.Advisor
 
 			// Build the history filter
 			PropertyFilterGroup historyListFilter = new PropertyFilterGroup();
-			historyListFilter.Combination = PropertyFilterGroup.CombinationOperator.enAnd;
+			historyListFilter.Combination = PropertyFilterGroup.CombinationOperator.And;
 			// No user condition is applied. Every bookmarked row with this message id is removed,
 			// whichever user it belongs to, while unbookmarked rows stay.
-			historyListFilter.Operands.Add(new PropertyFilter(AdviceMessageHistoryProperty.enAMH_BookMarked,
-				PropertyFilter.ComparisonOperator.enEqual, true));
-			historyListFilter.Operands.Add(new PropertyFilter(AdviceMessageHistoryProperty.enAMH_AdviceMessageID,
-				PropertyFilter.ComparisonOperator.enEqual, MessageID));
+			historyListFilter.Operands.Add(new PropertyFilter(AdviceMessageHistoryProperty.IsBookmarked,
+				PropertyFilter.ComparisonOperator.EqualTo, true));
+			historyListFilter.Operands.Add(new PropertyFilter(AdviceMessageHistoryProperty.MessageGuid,
+				PropertyFilter.ComparisonOperator.EqualTo, MessageID));
 
 			// Get the History messages
 			AdviceMessageHistoryList historyList = new AdviceMessageHistoryList();

@@ -563,7 +563,7 @@ namespace Sage.Zenvato.BusinessLogic.Query
         /// <summary>
         /// Execute the query
         /// </summary>
-        public DataSet Execute(SBD.ACS.Framework.DataAccess.DbOperationContext dbOperation)
+        public DataSet Execute(Sage.DALRONO.RALNONO.Framework.DataAccess.DbOperationContext dbOperation)
         {
             return base.Execute(dbOperation);
         }

@@ -91,7 +91,7 @@ namespace Sage.Zenvato.Domain
                 // value read before close stays readable after it; CloseInternal clears it.
                 if (m_address == null && !IsClosed)
                 {
-                    m_address = Factories.NameAndAddressFactory.Create(new Zenvato.DataTypes.NameAndAddress(Company.Instance.Name,
+                    m_address = Factories.NameAndAddressFactory.Create(new Sage.Zenvato.BusinessLogic.NameAndAddress(Company.Instance.Name,
                         "Name",
                         Company.Instance.Name.Name,
                         Company.Instance.Name.Address1,

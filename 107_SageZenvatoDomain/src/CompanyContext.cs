@@ -4,7 +4,6 @@ using System.Reflection;
 
 using BLL = Sage.Zenvato.BusinessLogic;
 using BUS = Sage.DALRONO.RALNONO.Framework.BusinessLogic;
-using CTPI = Sage.Zenvato.CompanyTiering;
 using DAL = Sage.Zenvato.DataAccess;
 using DT = Sage.Zenvato.DataTypes;
 using ERR = Sage.Zenvato.Domain.Exceptions;
@@ -140,7 +139,7 @@ namespace Sage.Zenvato.Domain
 			{
 				// In case there is confusion, Sync comes from the generic categories available for a Attribute...that's where
 				// DataAccess came from.
-				if (aDescriptionAttrib.Relation == FWRelatedFrameworkTypesAttribute.Category.Sync)
+				if (aDescriptionAttrib.Relation == FWRelatedFrameworkTypesAttribute.Category.FactoryClass)
 				{
 					theFactoryType = aDescriptionAttrib;
 				}

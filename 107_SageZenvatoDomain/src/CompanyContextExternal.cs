@@ -3,8 +3,6 @@ namespace Sage.Zenvato.Domain
     using System;
     using Sage.Zenvato.Domain.Exceptions;
     using Sage.Zenvato.DataTypes;
-    using Sage.Zenvato.DataTypes.Common;
-    using bllcommon = Sage.Zenvato.BusinessLogic.Common;
     using framework = Sage.DALRONO.RALNONO.Framework;
     using Sage.Zenvato.BusinessLogic;
     using FrameworkCommon = Sage.DALRONO.RALNONO.Framework.Common;
@@ -167,7 +165,7 @@ namespace Sage.Zenvato.Domain
             {
                 // Only smart-posting companies need the extra database connection; other posting
                 // types skip it.
-                if (BusinessLogic.Company.Instance.PostingType == bllcommon.CompanyPostingType.Smart)
+                if ((PostingType)BusinessLogic.Company.Instance.PostingType == PostingType.SmartPosting)
                 {
                     this.WrappedContext.InitializeSmartPostingDatabaseConnection();
                 }

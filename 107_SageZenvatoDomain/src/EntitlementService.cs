@@ -8,7 +8,7 @@ namespace Sage.Zenvato.Domain
     /// Provide Product Entitlements Information.
     /// </summary>
     [FrameworkBLL.RelatedFrameworkTypesAttribute(
-        FrameworkBLL.RelatedFrameworkTypesAttribute.Category.Domain,
+        FrameworkBLL.RelatedFrameworkTypesAttribute.Category.WrappedClass,
         typeof(BusinessLogic.EntitlementService))]
     public sealed class EntitlementService
     {

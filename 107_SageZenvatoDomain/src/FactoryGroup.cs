@@ -12,7 +12,6 @@ using FWSortExpression = Sage.DALRONO.RALNONO.Framework.Common.Collections.Gener
 using FWBinaryFilterExpression = Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.BinaryFilterExpression;
 using FRK = Sage.DALRONO.RALNONO.Framework;
 using MOD = Sage.Zenvato.Domain.Entities;
-using CTPI = Sage.Zenvato.CompanyTiering;
 using BLL = Sage.Zenvato.BusinessLogic;
 using FRKC = Sage.DALRONO.RALNONO.Framework.Common;
 using BUS = Sage.DALRONO.RALNONO.Framework.BusinessLogic;

@@ -2,7 +2,6 @@ namespace Sage.Zenvato.Domain
 {
     using Sage.Zenvato.BusinessLogic;
     using FrameworkCommon = Sage.DALRONO.RALNONO.Framework.Common;
-    using global = Sage.DALRONO.RALNONO.Framework.BusinessLogic.Global;
     using frameworkDataTypes = Sage.DALRONO.RALNONO.Framework.DataTypes;
 
     /// <summary>

@@ -9,7 +9,7 @@ namespace Sage.Zenvato.Domain
     /// Provides price information.
     /// </summary>
     [frameworkBLL.RelatedFrameworkTypesAttribute(
-    frameworkBLL.RelatedFrameworkTypesAttribute.Category.Domain,
+    frameworkBLL.RelatedFrameworkTypesAttribute.Category.WrappedClass,
     typeof(BusinessLogic.PricingService))]
     public sealed class PricingService
     {

@@ -8,7 +8,7 @@ namespace Sage.Zenvato.Domain
     /// Provide reference numbers.
     /// </summary> 
     [FrameworkBLL.RelatedFrameworkTypesAttribute(
-    FrameworkBLL.RelatedFrameworkTypesAttribute.Category.Domain,
+    FrameworkBLL.RelatedFrameworkTypesAttribute.Category.WrappedClass,
     typeof(BusinessLogic.ReferenceNumberService))]
     public sealed class ReferenceNumberService
     {

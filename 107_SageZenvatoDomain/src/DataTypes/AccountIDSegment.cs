@@ -11,7 +11,7 @@ namespace Sage.Zenvato.Domain.DataTypes
     /// <summary>
     /// Bindable view of one account ID segment stored by index in the settings list.
     /// </summary>
-    public sealed class AccountIDSegment : IndexedItem<Sage.Zenvato.DataTypes.AccountSegment>
+    public sealed class AccountIDSegment : IndexedItem<Sage.Zenvato.DataAccess.AccountSegmentData>
     {
         #region Constructors
         internal AccountIDSegment(System.Collections.IList referencedCollection, int bindingIndex) : base(referencedCollection, bindingIndex)

@@ -10,7 +10,7 @@ namespace Sage.Zenvato.Domain.DataTypes
     /// <summary>
     /// Bindable view of one from/to period, stored by index in the company's settings list.
     /// </summary>
-    public sealed class AccountingPeriod : IndexedItem<Sage.Zenvato.DataTypes.FromToDate>
+    public sealed class AccountingPeriod : IndexedItem<Sage.Zenvato.DataTypes.FromToDateData>
     {
         #region Constructors
         internal AccountingPeriod(System.Collections.IList referencedCollection, int bindingIndex)

@@ -9,7 +9,7 @@ namespace Sage.Zenvato.Domain.DataTypes
     /// <summary>
     /// Bindable view of one custom field definition stored by index in the settings list.
     /// </summary>
-    public sealed class CustomFieldDefinition : IndexedItem<Sage.Zenvato.DataTypes.CustomField>
+    public sealed class CustomFieldDefinition : IndexedItem<Sage.Zenvato.DataAccess.CustomFieldData>
     {
         #region Constructors
         internal CustomFieldDefinition(System.Collections.IList referencedCollection, int bindingIndex) : base(referencedCollection, bindingIndex)

@@ -15,13 +15,13 @@ namespace Sage.Zenvato.Domain.DataTypes
         #region private members...
         private CompanyContext m_companyContext;
         private bool           m_isStandardTerms;
-        private Sage.Zenvato.DataTypes.PaymentTerms m_terms;
+        private Sage.Zenvato.DataAccess.PaymentTermsData m_terms;
         private PaymentTimeFrame m_paymentTimeFrame;
         #endregion
 
 
         #region constructors...
-        internal PaymentTerms(CompanyContext owningContext, Sage.Zenvato.DataTypes.PaymentTerms terms)
+        internal PaymentTerms(CompanyContext owningContext, Sage.Zenvato.DataAccess.PaymentTermsData terms)
         {
             m_companyContext = owningContext;
             m_terms = terms;
@@ -50,7 +50,7 @@ namespace Sage.Zenvato.Domain.DataTypes
             m_companyContext = owningContext;
 
             PaymentTimeFrame = timeFrame;
-            m_terms = new Sage.Zenvato.DataTypes.PaymentTerms(dueDays, discDays, discPercent, creditLimit, chargeInterest,
+            m_terms = new Sage.Zenvato.DataAccess.PaymentTermsData(dueDays, discDays, discPercent, creditLimit, chargeInterest,
                                                                     (timeFrame == DataTypes.PaymentTimeFrame.COD),
                                                                     (timeFrame == DataTypes.PaymentTimeFrame.Prepaid),
                                                                     (timeFrame == DataTypes.PaymentTimeFrame.DueOnDayOfNextMonth),
@@ -63,7 +63,7 @@ namespace Sage.Zenvato.Domain.DataTypes
         }
         #endregion
 
-        internal Sage.Zenvato.DataTypes.PaymentTerms MyEntity
+        internal Sage.Zenvato.DataAccess.PaymentTermsData MyEntity
         {
             get { return m_terms; }
         }

@@ -11,7 +11,7 @@ namespace Sage.Zenvato.Domain.DataTypes
     /// <summary>
     /// Bindable view of one price level stored by index in the settings list.
     /// </summary>
-    public sealed class PriceLevelDefinition : IndexedItem<Sage.Zenvato.DataTypes.PriceLevel>
+    public sealed class PriceLevelDefinition : IndexedItem<Sage.Zenvato.DataAccess.PriceLevelData>
     {
         #region Constructors
         internal PriceLevelDefinition(System.Collections.IList referencedCollection, int bindingIndex) : base(referencedCollection, bindingIndex)

@@ -9,7 +9,7 @@ namespace Sage.Zenvato.Domain.DataTypes
     /// <summary>
     /// Bindable view of one sales tax type stored by index in the settings list.
     /// </summary>
-    public sealed class SalesTaxType : IndexedItem<Sage.Zenvato.DataTypes.SalesTypeDetail>
+    public sealed class SalesTaxType : IndexedItem<Sage.Zenvato.DataAccess.SalesTypeDetailData>
     {
         #region Constructors
         internal SalesTaxType(System.Collections.IList referencedCollection, int bindingIndex)

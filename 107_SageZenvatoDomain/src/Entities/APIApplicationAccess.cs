@@ -16,8 +16,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// This also enables the original need for this information which is the security "call out" technology. The call out contains the
     /// credentials to be vetted.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Zenvato, typeof(Sage.Zenvato.BusinessLogic.APIApplicationAccess))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DomainFactory, typeof(Sage.Zenvato.Domain.Factories.APIApplicationAccessFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.APIApplicationAccess))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.APIApplicationAccessFactory))]
     public class APIApplicationAccess : BaseDomainEntity
     {
         /// <summary>

@@ -15,8 +15,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// These attributes tie this domain type to its business-logic entity and its factory, so
     /// changing either type here breaks that association.
     /// </summary>
-    [SBD.BusinessLogic.RelatedFrameworkTypes(SBD.BusinessLogic.RelatedFrameworkTypesAttribute.Category.TransactionalEntity, typeof(Sage.Zenvato.BusinessLogic.Account))]
-    [SBD.BusinessLogic.RelatedFrameworkTypes(SBD.BusinessLogic.RelatedFrameworkTypesAttribute.Category.EntityFactory, typeof(Sage.Zenvato.Domain.Factories.AccountFactory))]
+    [SBD.BusinessLogic.RelatedFrameworkTypes(SBD.BusinessLogic.RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.Account))]
+    [SBD.BusinessLogic.RelatedFrameworkTypes(SBD.BusinessLogic.RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.AccountFactory))]
     public class Account : BaseDomainEntity
     {
         /// <summary>

@@ -6,7 +6,6 @@ using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using DTDecimal = System.Decimal;
 using Sage.Zenvato.BusinessLogic;
-using BLLConstant = Sage.Zenvato.BusinessLogic.Constant;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.Domain.Exceptions;
@@ -19,8 +18,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// helpers below map these fields to record columns; any other name falls through to
     /// InventoryItem.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.ConcreteBLLEntityType,typeof(global::Sage.Zenvato.BusinessLogic.InventoryItem))]
-[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.ConcreteFactoryEntityType,typeof(Sage.Zenvato.Domain.Factories.ActivityItemFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass,typeof(global::Sage.Zenvato.BusinessLogic.InventoryItem))]
+[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass,typeof(Sage.Zenvato.Domain.Factories.ActivityItemFactory))]
 public class ActivityItem : InventoryItem
     {
         private EntityReference<Account> m_salesAccountReference;

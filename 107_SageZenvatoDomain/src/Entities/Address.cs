@@ -7,7 +7,6 @@ using Sage.Zenvato.Domain.DataTypes;
 using Sage.Zenvato.Domain.Exceptions;
 
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.Common.Constants;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 
@@ -17,8 +16,8 @@ namespace Sage.Zenvato.Domain.Entities
 	/// <summary>
 	/// An Address contains information about a particular contact location.
 	/// </summary>
-	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.EntityFramework, typeof(Sage.Zenvato.BusinessLogic.Address))]
-	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.Factory, typeof(Sage.Zenvato.Domain.Factories.AddressFactory))]
+	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.Address))]
+	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.AddressFactory))]
 	public abstract class Address : DomainAddress
 	{
 		// Construction

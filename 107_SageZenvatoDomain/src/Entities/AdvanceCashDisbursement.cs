@@ -8,11 +8,11 @@ using System.Collections.Generic;
 namespace Sage.Zenvato.Domain.Entities
 {
     [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(
-        Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.DomainFactoryType, typeof(Sage.Zenvato.Domain.Factories.AdvanceCashDisbursementFactory))]
+        Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.AdvanceCashDisbursementFactory))]
     [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(
-        Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.BusinessLogicType, typeof(Sage.Zenvato.BusinessLogic.CashDisbursement))]
+        Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.CashDisbursement))]
     [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(
-        Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.DataSinkType, typeof(Sage.Zenvato.Domain.Collections.Generic.TransactionDataSink<>))]
+        Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof(Sage.Zenvato.Domain.Collections.Generic.TransactionDataSink<>))]
     public class AdvanceCashDisbursement : Check
     {
         #region Private member variables

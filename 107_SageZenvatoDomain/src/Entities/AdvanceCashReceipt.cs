@@ -10,7 +10,6 @@ using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Domain.Collections.Generic;
 using Sage.Zenvato.Domain.DataTypes;
-using Sage.Zenvato.Domain.Services;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections.Generic;
 using Sage.Zenvato.Domain.Exceptions;
 
@@ -21,9 +20,9 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// This class represents a cash receipt that is used to generate prepayments.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.TransactionDetailsType, typeof(Sage.Zenvato.BusinessLogic.CashReceipt))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryType, typeof(Sage.Zenvato.Domain.Factories.AdvanceCashReceiptFactory))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.EntityDataSinkType, typeof(Collections.Generic.TransactionDataSink<>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.CashReceipt))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.AdvanceCashReceiptFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof(Collections.Generic.TransactionDataSink<>))]
     public class AdvanceCashReceipt : Check
     {
         #region Members

@@ -6,7 +6,6 @@ using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using DTDecimal = System.Decimal;
 using Sage.Zenvato.BusinessLogic;
-using BLLConstant = Sage.Zenvato.BusinessLogic.Constant;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.Domain.Exceptions;
@@ -18,8 +17,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// Wraps a CashReceiptDetail record as a line of an advance cash receipt. Apart from Key, all
     /// query mapping is inherited from CashReceiptDetail.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.ConcreteBLLEntityType,typeof(global::Sage.Zenvato.BusinessLogic.CashReceiptDetail))]
-[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.ConcreteFactoryEntityType,typeof(Sage.Zenvato.Domain.Factories.AdvanceCashReceiptDetailFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass,typeof(global::Sage.Zenvato.BusinessLogic.CashReceiptDetail))]
+[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass,typeof(Sage.Zenvato.Domain.Factories.AdvanceCashReceiptDetailFactory))]
 public class AdvanceCashReceiptDetail : CashReceiptDetail
     {
         private EntityReference<AdvanceCashReceipt> m_parentTransactionReference;

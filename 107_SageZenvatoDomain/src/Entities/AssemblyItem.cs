@@ -11,15 +11,14 @@ using Client = Sage.Zenvato.BusinessLogic;
 using DataAccessTypes = Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using System.Collections.Generic;
-using CompanyTiering = Sage.Zenvato.CompanyTiering;
 
 namespace Sage.Zenvato.Domain.Entities
 {
     /// <summary>
     /// This class is used to represent a single AssemblyItem.  A AssemblyItem is a kind of InventoryItem.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DomainEntity, typeof(Sage.Zenvato.BusinessLogic.InventoryItem))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DomainEntityFactory, typeof(Sage.Zenvato.Domain.Factories.AssemblyItemFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.InventoryItem))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.AssemblyItemFactory))]
     public class AssemblyItem : InventoryItem
     {
         #region Constructor
@@ -853,9 +852,9 @@ namespace Sage.Zenvato.Domain.Entities
         /// Every property declared here filters as written. Only names not handled here are passed
         /// on to InventoryItem for translation.
         /// </summary>
-        internal static SBD.ACS.Framework.Common.Collections.Generic.FilterExpression TranslateAssemblyItemPropertyFilterExpression(Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.PropertyFilterExpression propExpr, String propertyPath)
+        internal static Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.FilterExpression TranslateAssemblyItemPropertyFilterExpression(Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.PropertyFilterExpression propExpr, String propertyPath)
         {
-            SBD.ACS.Framework.Common.Collections.Generic.FilterExpression retVal = null;
+            Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.FilterExpression retVal = null;
             String propertyName = BaseDomainEntity.GetPropertyNameFromPropertyPath(propertyPath);
             switch (propertyName)
             {
@@ -892,20 +891,20 @@ namespace Sage.Zenvato.Domain.Entities
         /// Builds the sort on the record path supplied by the caller. This method only selects the
         /// direction; the domain name is used solely to decide which type handles it.
         /// </summary>
-        internal static SBD.ACS.Framework.Common.Collections.Generic.SortExpression TranslateAssemblyItemSorter(String domainPropertyPath, String bllPropertyPath, Boolean isAscending)
+        internal static Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.SortExpression TranslateAssemblyItemSorter(String domainPropertyPath, String bllPropertyPath, Boolean isAscending)
         {
-            SBD.ACS.Framework.Common.Collections.Generic.SortExpression retVal = null;
+            Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.SortExpression retVal = null;
             String propertyName = BaseDomainEntity.GetPropertyNameFromPropertyPath(domainPropertyPath);
             switch (propertyName)
             {
                 case "Key":
                     if (isAscending)
                     {
-                        retVal = SBD.ACS.Framework.Common.Collections.Generic.SortExpression.OrderByAscending(bllPropertyPath);
+                        retVal = Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.SortExpression.OrderByAscending(bllPropertyPath);
                     }
                     else
                     {
-                        retVal = SBD.ACS.Framework.Common.Collections.Generic.SortExpression.OrderByDescending(bllPropertyPath);
+                        retVal = Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.SortExpression.OrderByDescending(bllPropertyPath);
                     }
                     break;
 
@@ -926,11 +925,11 @@ namespace Sage.Zenvato.Domain.Entities
                 case "Weight":
                     if (isAscending)
                     {
-                        retVal = SBD.ACS.Framework.Common.Collections.Generic.SortExpression.OrderByAscending(bllPropertyPath);
+                        retVal = Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.SortExpression.OrderByAscending(bllPropertyPath);
                     }
                     else
                     {
-                        retVal = SBD.ACS.Framework.Common.Collections.Generic.SortExpression.OrderByDescending(bllPropertyPath);
+                        retVal = Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.SortExpression.OrderByDescending(bllPropertyPath);
                     }
                     break;
 

@@ -15,8 +15,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// A budget holds amounts per account for each accounting period.
     /// This wrapper class exists in order to surface these entities through the API.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Zenvato, typeof(Sage.Zenvato.BusinessLogic.Budget))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DomainFactory, typeof(Sage.Zenvato.Domain.Factories.BudgetFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.Budget))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.BudgetFactory))]
     public class Budget : BaseDomainEntity
     {
         /// <summary>

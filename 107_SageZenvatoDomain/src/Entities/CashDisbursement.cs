@@ -1,13 +1,11 @@
 using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.Zenvato.Domain.Collections.Generic;
-using Sage.Zenvato.Domain.Entities.Collections;
 using Sage.Zenvato.Domain.Exceptions;
 using Sage.Zenvato.Domain.Factories;
 using Sage.Zenvato.Domain.Validations;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
-using Sage.DALRONO.RALNONO.Framework.DataAccess.QueryBuilder;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using System;
 using System.Collections;
@@ -17,11 +15,11 @@ using System.Diagnostics;
 
 namespace Sage.Zenvato.Domain.Entities
 {
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogicEntity,
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass,
         typeof(Sage.Zenvato.BusinessLogic.CashDisbursement))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogicFactory,
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass,
         typeof(CashDisbursementFactory))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DataSink,
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass,
         typeof(TransactionDataSink<>))]
     public class CashDisbursement : Check
     {
@@ -153,7 +151,7 @@ namespace Sage.Zenvato.Domain.Entities
         #endregion
 
         #region Methods
-        internal LINE_TYPE CreateCashDisbursementDetail<LINE_TYPE>(DataTypes.JournalRowExType rowExType) where LINE_TYPE : CashDisbursementDetail
+        internal LINE_TYPE CreateCashDisbursementDetail<LINE_TYPE>(Sage.Zenvato.DataTypes.JournalRowExType rowExType) where LINE_TYPE : CashDisbursementDetail
         {
             // Obtain the TransactionDetail StandardBase entity
             var blDetail = this.Context.WrappedContext.Factories.CashDisbursementDetailFactory.Create();
@@ -168,7 +166,7 @@ namespace Sage.Zenvato.Domain.Entities
         public PaymentExpenseLine AddPaymentExpenseLine()
         {
             // Prepare detail object
-            var line = CreateCashDisbursementDetail<PaymentExpenseLine>(DataTypes.JournalRowExType.ProjectedPaymentDetailInvoice);
+            var line = CreateCashDisbursementDetail<PaymentExpenseLine>(Sage.Zenvato.DataTypes.JournalRowExType.ProjectedPaymentDetailInvoice);
             // Add detail to the detail list
             CashDisbursementDetails.Add(line);
 
@@ -180,7 +178,7 @@ namespace Sage.Zenvato.Domain.Entities
             // Validate input argument
             CheckInvoiceDetailOKToApplyTo(referencedInvoice);
             // Prepare detail object
-            var line = CreateCashDisbursementDetail<PaymentInvoiceLine>(DataTypes.JournalRowExType.ResolutionPaymentDetailInvoice);
+            var line = CreateCashDisbursementDetail<PaymentInvoiceLine>(Sage.Zenvato.DataTypes.JournalRowExType.ResolutionPaymentDetailInvoice);
             line.CopyFromInvoiceDetail(referencedInvoice);
             // Add detail to the detail list
             int insertIndex = -1;
@@ -261,7 +259,7 @@ namespace Sage.Zenvato.Domain.Entities
                 {
                     // The discount line is created only on the first non-zero discount; later
                     // changes reuse it and update only its amount.
-                    discountLine = CreateCashDisbursementDetail<CashDisbursementDetail>(DataTypes.JournalRowExType.Undefined);
+                    discountLine = CreateCashDisbursementDetail<CashDisbursementDetail>(Sage.Zenvato.DataTypes.JournalRowExType.Undefined);
                     sourceLine.CashDisbursementDiscountDetail = discountLine;
                     sourceLine.CopyToDiscountLine(discountLine);
                     CashDisbursementDetails.Add(discountLine);

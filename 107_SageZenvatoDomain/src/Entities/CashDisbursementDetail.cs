@@ -30,8 +30,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Represents a single line in a cash disbursement.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.EntityComparer, typeof(BLL.CashDisbursementDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(CashDisbursementDetailFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BLL.CashDisbursementDetail))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(CashDisbursementDetailFactory))]
     public class CashDisbursementDetail : CheckDetail
     {
         #region INTERNAL IMPLEMENTATION

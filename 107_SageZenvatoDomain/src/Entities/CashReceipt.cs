@@ -5,28 +5,23 @@ using System.ComponentModel;
 using System.Linq;
 using System.Linq.Expressions;
 
-using Sage.Zenvato.Domain.AppSpecific;
-using Sage.Zenvato.Domain.Associations;
 using Sage.Zenvato.Domain.Collections;
 using Sage.Zenvato.Domain.Collections.Generic;
 using Sage.Zenvato.Domain.DataTypes;
 using Sage.Zenvato.Domain.Factories;
 using Sage.Zenvato.Domain.Validations;
 using Sage.Zenvato.Domain.Exceptions;
-using Sage.Zenvato.Domain.ServiceInterfaces;
-using Sage.Zenvato.Lib;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.ServiceInterfaces;
 using zenvatoData = Sage.Zenvato.DataTypes;
 
 namespace Sage.Zenvato.Domain.Entities
 {
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryableWrappee, typeof(BusinessLogic.CashReceipt))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryType, typeof(CashReceiptFactory))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DataSink, typeof(TransactionDataSink<>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BusinessLogic.CashReceipt))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(CashReceiptFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof(TransactionDataSink<>))]
     public partial class CashReceipt : Check, ISalesTaxable
     {
         #region Fields

@@ -17,8 +17,8 @@ using Sage.Zenvato.Domain.Validations;
 
 namespace Sage.Zenvato.Domain.Entities
 {
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.ObjectType, typeof(Sage.Zenvato.BusinessLogic.CashReceiptDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryType, typeof(Sage.Zenvato.Domain.Factories.CashReceiptDetailFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.CashReceiptDetail))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.CashReceiptDetailFactory))]
     public class CashReceiptDetail : CheckDetail
     {
         /// <summary>

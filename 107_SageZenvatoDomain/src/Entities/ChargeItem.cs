@@ -12,8 +12,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// A domain ChargeItem object.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BLL, typeof(Sage.Zenvato.BusinessLogic.InventoryItem))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DomainFactory, typeof(ChargeItemFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.InventoryItem))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(ChargeItemFactory))]
     public class ChargeItem : InventoryItem
     {
         /// <summary>

@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Sage.Zenvato.Platform;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.DataTypes;
 
 using Sage.Zenvato.Domain.Validations;
-using Sage.Zenvato.Domain.Entities.Validations;
 using Sage.Zenvato.Domain.Exceptions;
-using Sage.DALRONO.RALNONO.Framework.Collections.Validations;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 
@@ -280,7 +277,7 @@ namespace Sage.Zenvato.Domain.Entities
       {
         // Only invoice and order-fulfillment accrual lines matter. Cash basis is read only when
         // such a line exists, and the break limits this to one problem.
-        if (detail.JournalRowEx == DataTypes.JournalRowExType.InvoiceAccrual || detail.JournalRowEx == DataTypes.JournalRowExType.OrderFulfillmentAccrual)
+        if (detail.JournalRowEx == Sage.Zenvato.DataTypes.JournalRowExType.InvoiceAccrual || detail.JournalRowEx == Sage.Zenvato.DataTypes.JournalRowExType.OrderFulfillmentAccrual)
         {
           if (BusinessLogic.Company.Instance.IsCashBasis)
           {
@@ -306,7 +303,7 @@ namespace Sage.Zenvato.Domain.Entities
       // Cash basis is tested per matching line, the same way as for the current lines above.
       foreach (BusinessLogic.TransactionDetail detail in this.MyEntity.Original.TransactionDetails)
       {
-        if (detail.JournalRowEx == DataTypes.JournalRowExType.InvoiceAccrual || detail.JournalRowEx == DataTypes.JournalRowExType.OrderFulfillmentAccrual)
+        if (detail.JournalRowEx == Sage.Zenvato.DataTypes.JournalRowExType.InvoiceAccrual || detail.JournalRowEx == Sage.Zenvato.DataTypes.JournalRowExType.OrderFulfillmentAccrual)
         {
           if (BusinessLogic.Company.Instance.IsCashBasis)
           {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Sage.Zenvato.Platform;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.DataAccess;
 

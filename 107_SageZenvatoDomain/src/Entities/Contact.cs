@@ -6,7 +6,6 @@ using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Common;
-using Sage.Zenvato.DataAccess.Queries;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Domain.Exceptions;
 using Sage.Zenvato.Domain.Factories;
@@ -18,8 +17,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// This is the base wrapper for contacts; subclasses supply the storage for each property.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.ObjectType, typeof(Sage.Zenvato.BusinessLogic.Contact))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryType, typeof(Sage.Zenvato.Domain.Factories.ContactFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.Contact))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.ContactFactory))]
     public abstract class Contact : BaseDomainEntity
     {
         public abstract Address Address { get; }

@@ -4,14 +4,12 @@ namespace Sage.Zenvato.Domain.Entities
     using System.Collections.Generic;
     using System.Linq;
     using Sage.Zenvato.BusinessLogic;
-    using Sage.Zenvato.BusinessLogic.Query.AgingQueryManager;
     using Sage.Zenvato.Common;
     using Sage.Zenvato.CompanyTiering;
     using Sage.Zenvato.DataAccess.Query;
     using Sage.Zenvato.DataTypes;
     using Sage.Zenvato.Domain.Collections;
     using Sage.Zenvato.Domain.Collections.Generic;
-    using Sage.Zenvato.Domain.Configuration.Entities;
     using Sage.Zenvato.Domain.DataTypes;
     using Sage.Zenvato.Domain.Exceptions;
     using Sage.Zenvato.Domain.Factories;
@@ -22,8 +20,8 @@ namespace Sage.Zenvato.Domain.Entities
     using Sage.DALRONO.RALNONO.Framework.DataAccess;
     using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogic, typeof(Sage.Zenvato.BusinessLogic.Customer))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factories, typeof(CustomerFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.Customer))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(CustomerFactory))]
     public class Customer : BaseDomainEntity
     {
         /// <summary>

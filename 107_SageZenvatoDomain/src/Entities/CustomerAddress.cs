@@ -10,7 +10,6 @@ using FWC_C_G = Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using FWDT = Sage.DALRONO.RALNONO.Framework.DataTypes;
 using FWDA = Sage.DALRONO.RALNONO.Framework.DataAccess;
 using BLL = Sage.Zenvato.BusinessLogic;
-using PFC_C = Sage.Zenvato.Common.Collections.Generic;
 using PDC_C_G = Sage.Zenvato.Domain.Collections.Generic;
 using PFD = Sage.Zenvato.Domain;
 using PFD_E = Sage.Zenvato.Domain.Entities;
@@ -26,8 +25,8 @@ namespace Sage.Zenvato.Domain.Entities
 	/// the property, filter and sort mappings that let domain queries run against the
 	/// business-logic record.
 	/// </summary>
-	[RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.BusinessLogicEntity, typeof(BLL.Address))]
-	[RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.TypeFactory, typeof(PFD.Factories.CustomerAddressFactory))]
+	[RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BLL.Address))]
+	[RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(PFD.Factories.CustomerAddressFactory))]
 	public class CustomerAddress : Address
 	{
 		#region Constructors

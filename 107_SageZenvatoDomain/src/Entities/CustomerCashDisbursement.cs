@@ -15,7 +15,6 @@ using FWC_C_G = Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using FWDT = Sage.DALRONO.RALNONO.Framework.DataTypes;
 using FWDA = Sage.DALRONO.RALNONO.Framework.DataAccess;
 using BLL = Sage.Zenvato.BusinessLogic;
-using PFC_C = Sage.Zenvato.Common.Collections.Generic;
 using PDC_C_G = Sage.Zenvato.Domain.Collections.Generic;
 using PFD = Sage.Zenvato.Domain;
 using PFD_E = Sage.Zenvato.Domain.Entities;
@@ -27,9 +26,9 @@ namespace Sage.Zenvato.Domain.Entities
     /// Wraps a business-logic cash disbursement that pays a customer. It exposes the detail lines,
     /// the customer link and the amount still owed, and maps domain queries onto the record.
     /// </summary>
-    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.BusinessLogicEntity, typeof(BLL.CashDisbursement))]
-    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.TypeFactory, typeof(PFD.Factories.CustomerCashDisbursementFactory))]
-    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.DataSink, typeof(Domain.Collections.Generic.TransactionDataSink<>))]
+    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BLL.CashDisbursement))]
+    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(PFD.Factories.CustomerCashDisbursementFactory))]
+    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof(Domain.Collections.Generic.TransactionDataSink<>))]
     public class CustomerCashDisbursement : Check
     {
         #region Constructors

@@ -16,8 +16,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Represents a Cash Disbursement Detail
     /// </summary>
-    [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.EntityFramework, typeof(Sage.Zenvato.BusinessLogic.CashDisbursementDetail))]
-    [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.Factory, typeof(Sage.Zenvato.Domain.Factories.CustomerCashDisbursementDetailFactory))]
+    [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.CashDisbursementDetail))]
+    [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.CustomerCashDisbursementDetailFactory))]
     public class CustomerCashDisbursementDetail : CashDisbursementDetail
     {
         EntityReference<CustomerCashDisbursement> m_parentTransactionReference;

@@ -10,8 +10,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Contact person belonging to a customer
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.ReflectionDataProvider, typeof(Sage.Zenvato.BusinessLogic.Contact))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.EntityFactory, typeof(Sage.Zenvato.Domain.Factories.CustomerContactFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.Contact))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.CustomerContactFactory))]
     public class CustomerContact : Contact
     {
         #region Private Members
@@ -61,11 +61,11 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // First throws if there is no Fax entry. The lazily loaded list always has one, so
                 // this returns the stored or edited fax number, which may be null.
-                return PhoneNumbers.First(p => p.Type == DataTypes.PhoneNumberType.Fax).Number;
+                return PhoneNumbers.First(p => p.Type == Sage.Zenvato.DataTypes.PhoneNumberType.Fax).Number;
             }
             set
             {
-                AddPhoneNumber(DataTypes.PhoneNumberType.Fax, value);
+                AddPhoneNumber(Sage.Zenvato.DataTypes.PhoneNumberType.Fax, value);
             }
         }
 
@@ -75,11 +75,11 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // Same rule as FaxNumber: this relies on the loaded list always holding one
                 // Business1 entry.
-                return PhoneNumbers.First(p => p.Type == DataTypes.PhoneNumberType.Business1).Number;
+                return PhoneNumbers.First(p => p.Type == Sage.Zenvato.DataTypes.PhoneNumberType.Business1).Number;
             }
             set
             {
-                AddPhoneNumber(DataTypes.PhoneNumberType.Business1, value);
+                AddPhoneNumber(Sage.Zenvato.DataTypes.PhoneNumberType.Business1, value);
             }
         }
 
@@ -89,11 +89,11 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // Same rule as FaxNumber: this relies on the loaded list always holding one
                 // Business2 entry.
-                return PhoneNumbers.First(p => p.Type == DataTypes.PhoneNumberType.Business2).Number;
+                return PhoneNumbers.First(p => p.Type == Sage.Zenvato.DataTypes.PhoneNumberType.Business2).Number;
             }
             set
             {
-                AddPhoneNumber(DataTypes.PhoneNumberType.Business2, value);
+                AddPhoneNumber(Sage.Zenvato.DataTypes.PhoneNumberType.Business2, value);
             }
         }
 
@@ -107,9 +107,9 @@ namespace Sage.Zenvato.Domain.Entities
             // exactly one entry each for Business1, Business2 and Fax, in that order.
             m_phoneNumbers = new PhoneNumberList(Context);
 
-            m_phoneNumbers.Add(new PhoneNumber(DataTypes.PhoneNumberType.Business1, MyEntity.Telephone1));
-            m_phoneNumbers.Add(new PhoneNumber(DataTypes.PhoneNumberType.Business2, MyEntity.Telephone2));
-            m_phoneNumbers.Add(new PhoneNumber(DataTypes.PhoneNumberType.Fax, MyEntity.Fax));
+            m_phoneNumbers.Add(new PhoneNumber(Sage.Zenvato.DataTypes.PhoneNumberType.Business1, MyEntity.Telephone1));
+            m_phoneNumbers.Add(new PhoneNumber(Sage.Zenvato.DataTypes.PhoneNumberType.Business2, MyEntity.Telephone2));
+            m_phoneNumbers.Add(new PhoneNumber(Sage.Zenvato.DataTypes.PhoneNumberType.Fax, MyEntity.Fax));
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// <param name="type">one of the PhoneNumberType selections</param>
         /// <param name="number">the phone number to be saved</param>
         /// <returns>true if a phone number of the given type was updated</returns>
-        public bool AddPhoneNumber(DataTypes.PhoneNumberType type, string number)
+        public bool AddPhoneNumber(Sage.Zenvato.DataTypes.PhoneNumberType type, string number)
         {
             // The list may not be built yet if a setter runs before any getter, so it is loaded
             // here first. Otherwise the update would be lost when the list is built later from the
@@ -273,7 +273,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// <summary>
         /// Gets and sets the gender of this contact
         /// </summary>
-        public override DataTypes.GenderType Gender
+        public override Sage.Zenvato.DataTypes.GenderType Gender
         {
             get
             {
@@ -377,7 +377,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// <summary>
         /// Gets and sets how to use the name on forms
         /// </summary>
-        public override DataTypes.NameToUseOnFormsType NameToUseOnForms
+        public override Sage.Zenvato.DataTypes.NameToUseOnFormsType NameToUseOnForms
         {
             get
             {
@@ -545,13 +545,13 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 switch (phoneNumber.Type)
                 {
-                    case DataTypes.PhoneNumberType.Business1:
+                    case Sage.Zenvato.DataTypes.PhoneNumberType.Business1:
                         MyEntity.Telephone1 = phoneNumber.Number;
                         break;
-                    case DataTypes.PhoneNumberType.Business2:
+                    case Sage.Zenvato.DataTypes.PhoneNumberType.Business2:
                         MyEntity.Telephone2 = phoneNumber.Number;
                         break;
-                    case DataTypes.PhoneNumberType.Fax:
+                    case Sage.Zenvato.DataTypes.PhoneNumberType.Fax:
                         MyEntity.Fax = phoneNumber.Number;
                         break;
                 }

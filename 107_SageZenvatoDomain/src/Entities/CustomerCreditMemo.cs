@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Sage.Collaboration.Common;
 using Sage.Zenvato.Domain.Collections.Generic;
-using Sage.Zenvato.Domain.Collections.Specialized;
 using Sage.Zenvato.Domain.Exceptions;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
@@ -17,9 +16,9 @@ namespace Sage.Zenvato.Domain.Entities
 	///</para>
 	/// </summary>
 
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.CreditMemo, typeof(BusinessLogic.CustomerCreditMemo))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(Factories.CustomerCreditMemoFactory))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Sink, typeof(TransactionDataSink<>))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BusinessLogic.CustomerCreditMemo))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Factories.CustomerCreditMemoFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof(TransactionDataSink<>))]
 	public class CustomerCreditMemo : AccountingInvoice, ISupportsFreight, ISalesTaxable
 	{
 		protected override IEntityList AllTransactionLines

@@ -5,10 +5,7 @@ namespace Sage.Zenvato.Domain.Entities
 	using System.Collections.Generic;
 	using Sage.Zenvato.DataTypes;
 	using Sage.Zenvato.BusinessLogic;
-	using Sage.Zenvato.Domain.Business;
 	using Sage.Zenvato.Domain.Exceptions;
-	using Sage.Zenvato.Domain.DataSources;
-	using Sage.Zenvato.Domain.Interfaces;
 	using Sage.Zenvato.Domain.Factories;
 	using Sage.DALRONO.RALNONO.Framework.DataTypes;
 	using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
@@ -17,8 +14,8 @@ namespace Sage.Zenvato.Domain.Entities
 	/// <summary>
 	/// Represents a single line of detail within a CustomerCreditMemo on a customer credit memo
 	/// </summary>
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Child, typeof(Sage.Zenvato.BusinessLogic.CustomerCreditMemoDetail))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(CustomerCreditMemoDetailFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.CustomerCreditMemoDetail))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(CustomerCreditMemoDetailFactory))]
 	public class CustomerCreditMemoDetail : AccountingInvoiceDetail, ISalesTaxableLine
 	{
 		#region fields
@@ -82,7 +79,6 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <summary>
 		/// Gets or sets the Sales Tax Type of the CustomerCreditMemo
 		/// </summary>
-		[GridColumn(-1, false, false)]
 		public int SalesTaxType
 		{
 			// The stored tax type is one lower than the shown value, so a stored 0 reads as 1 and
@@ -207,8 +203,6 @@ namespace Sage.Zenvato.Domain.Entities
 		/// Gets or sets the retainage percent rate for the transaction detail. Will only exist if the parent
 		/// JournalRowEx is of type SalesInvoiceDetail.
 		/// </summary>
-		[GridColumn(195, true)]
-		[AppLogicRulesProperty(AppLogicRules.IsRetainageEnabled)]
 		public decimal RetainagePercent
 		{
 			get { return this.MyEntity.RetainagePercent; }
@@ -234,7 +228,6 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <summary>
 		/// Gets or sets the SalesInvoice associated with the line item.
 		/// </summary>
-		[DependentProperty("SalesInvoiceDetailReference", PostSetting = true)]
 		public EntityReference<SalesInvoice> SalesInvoiceReference
 		{
 			get
@@ -288,7 +281,6 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <summary>
 		/// Gets or sets the tax authority code of the tax agency for the transaction detail.
 		/// </summary>
-		[DependentProperty("EffectiveTaxRate", PostSetting = true)]
 		public EntityReference<SalesTaxAgency> SalesTaxAgencyReference
 		{
 			get

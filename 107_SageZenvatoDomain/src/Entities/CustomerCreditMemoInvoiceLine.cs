@@ -4,8 +4,6 @@ namespace Sage.Zenvato.Domain.Entities
 	using System.Collections.Generic;
 	using Sage.Zenvato.BusinessLogic;
 	using Sage.Zenvato.Domain.Factories;
-	using Sage.Zenvato.Domain.Interfaces;
-	using Sage.Zenvato.Domain.DataSources;
 	using Sage.Zenvato.DataTypes;
 	using Sage.DALRONO.RALNONO.Framework.DataTypes;
 	using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
@@ -14,8 +12,8 @@ namespace Sage.Zenvato.Domain.Entities
 	/// <summary>
 	/// Represents a customer credit memo line that applies a credit to a sales invoice line.
 	/// </summary>
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Child, typeof(Sage.Zenvato.BusinessLogic.CustomerCreditMemoDetail))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(CustomerCreditMemoInvoiceLineFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.CustomerCreditMemoDetail))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(CustomerCreditMemoInvoiceLineFactory))]
 	public class CustomerCreditMemoInvoiceLine : CustomerCreditMemoDetail, ISupportsJobs
 	{
 		#region fields
@@ -118,8 +116,6 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <summary>
 		/// Gets the job for this line.
 		/// </summary>
-		[ConditionalVerify(AppLogicRules.IsJobDetailingEnabled)]
-		[GridColumn(190, true)]
 		public EntityReference<Job> JobReference
 		{
 			get

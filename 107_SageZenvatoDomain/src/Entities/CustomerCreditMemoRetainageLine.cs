@@ -22,8 +22,8 @@ namespace Sage.Zenvato.Domain.Entities
     ///   <pdk:method signature="CustomerCreditMemoRetainageLine" />
     /// </pdk:methods>
     /// </pdk:generated>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogicTypes, typeof(Zenvato.CustomerCreditMemoDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryTypes, typeof(Factory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Zenvato.CustomerCreditMemoDetail))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Factory))]
     public class CustomerCreditMemoRetainageLine : CustomerCreditMemoDetail, ISupportsJobs
     {
         /// <summary>

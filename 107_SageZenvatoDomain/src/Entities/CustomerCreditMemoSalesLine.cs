@@ -12,8 +12,8 @@ using Factories = Sage.Zenvato.Domain.Factories;
 namespace Sage.Zenvato.Domain.Entities
 {
     /// <remarks />
-    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.Factory, typeof(Factories.CustomerCreditMemoSalesLineFactory))]
-    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.Entity,  typeof(BusinessLogic.CustomerCreditMemoDetail))]
+    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Factories.CustomerCreditMemoSalesLineFactory))]
+    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.WrappedClass,  typeof(BusinessLogic.CustomerCreditMemoDetail))]
     public 
         class CustomerCreditMemoSalesLine : 
                 CustomerCreditMemoDetail,

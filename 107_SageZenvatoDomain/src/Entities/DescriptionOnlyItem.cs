@@ -20,8 +20,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// This is an inventory item that carries only purchase and sales descriptions, with no pricing
     /// and no sales account.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.ObjectType, typeof(Sage.Zenvato.BusinessLogic.InventoryItem))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryType, typeof(Sage.Zenvato.Domain.Factories.DescriptionOnlyItemFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.InventoryItem))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.DescriptionOnlyItemFactory))]
     public sealed class DescriptionOnlyItem : InventoryItem
     {
         public override List<PriceLevel> PriceLevels

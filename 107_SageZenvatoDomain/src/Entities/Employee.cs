@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Sage.DALRONO.RALNONO.Framework.AccessControl;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
@@ -17,8 +16,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Entity wrapper for an employee record, linked to its factory and business-layer type.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(Sage.Zenvato.Domain.Factories.EmployeeFactory))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BLL, typeof(Sage.Zenvato.BusinessLogic.Employee))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.EmployeeFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.Employee))]
     public class Employee : BaseDomainEntity
     {
         internal Employee(CompanyContext owningContext, Sage.Zenvato.BusinessLogic.Employee zenvatoEntity) : base(owningContext, zenvatoEntity)
@@ -26,11 +25,11 @@ namespace Sage.Zenvato.Domain.Entities
         }
 
         /// <remarks>
-        /// This method will never return <b>null</b>, but its <see cref="Sage.SBD.ACS.Framework.BusinessLogic.EntityReference.IsEmpty">IsEmpty</see> 
-        /// property will return <b>true</b> if the <see cref="Sage.SBD.ACS.Framework.BusinessLogic.EntityReference.Key">Key</see>
+        /// This method will never return <b>null</b>, but its <see cref="Sage.Sage.DALRONO.RALNONO.Framework.BusinessLogic.EntityReference.IsEmpty">IsEmpty</see> 
+        /// property will return <b>true</b> if the <see cref="Sage.Sage.DALRONO.RALNONO.Framework.BusinessLogic.EntityReference.Key">Key</see>
         /// property is a dirty instance of the related entity type being referenced.
         ///    <para>
-        ///        This method will return an instance of type <see cref="Sage.SBD.ACS.Framework.BusinessLogic.EntityReference">EntityReference</see>.
+        ///        This method will return an instance of type <see cref="Sage.Sage.DALRONO.RALNONO.Framework.BusinessLogic.EntityReference">EntityReference</see>.
         ///    </para>
         /// </remarks>
         public EntityReference<Employee> Key

@@ -189,7 +189,7 @@ namespace Sage.Zenvato.Domain.Entities
 
                             foreach (RelatedFrameworkTypesAttribute rfta in retVal)
                             {
-                                if (rfta.Relation == RelatedFrameworkTypesAttribute.Category.ReferencesFrameworkTable)
+                                if (rfta.Relation == RelatedFrameworkTypesAttribute.Category.WrappedClass)
                                 {
                                     translatorType = rfta.RelatedClass;
                                     break;

@@ -10,11 +10,8 @@ using bllTypes   = Sage.Zenvato.BusinessLogic;
 
 using Sage.Zenvato.Domain.Entities;
 using Sage.Zenvato.DataAccess;
-using translator = Sage.Zenvato.Domain.Factories.Translator;
 
-using sage.nettier.Common;
 using Sage.Zenvato.Common;
-using Sage.Zenvato.Common.Helper;
 using Sage.Zenvato.Domain.Exceptions;
 using Sage.Zenvato.Domain.Validations;
 using Sage.Zenvato.DataTypes;

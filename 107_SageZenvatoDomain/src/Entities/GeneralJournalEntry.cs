@@ -29,9 +29,9 @@ namespace Sage.Zenvato.Domain.Entities
     ///   <pdk:method signature="GeneralJournalEntry" />
     /// </pdk:methods>
     /// </pdk:generated>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogicTypes, typeof(Zenvato.GJEntry))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryTypes, typeof(Factory))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.SinkTypes, typeof(Domain.Collections.Generic.TransactionDataSink<>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Zenvato.GJEntry))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Factory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof(Domain.Collections.Generic.TransactionDataSink<>))]
     public class GeneralJournalEntry : Transaction
     {
         /// <summary>
@@ -444,9 +444,9 @@ namespace Sage.Zenvato.Domain.Entities
         /// for a partner, Partner is 0 and the period moves one earlier. OriginalPeriod is used
         /// when set, so a period change during editing still finds the stored partner.
         /// </summary>
-        private DataTypes.JournalKey1 GetBLLPartnerKey()
+        private Sage.Zenvato.DataTypes.JournalKey1 GetBLLPartnerKey()
         {
-            DataTypes.JournalKey1 partnerJournalKey = null;
+            Sage.Zenvato.DataTypes.JournalKey1 partnerJournalKey = null;
             uint period = MyEntity.JournalKey.Period;
             if (this.OriginalPeriod.HasValue)
             {
@@ -455,7 +455,7 @@ namespace Sage.Zenvato.Domain.Entities
 
             // The key is cloned and detached from its parent so that editing it leaves the entry's
             // own key untouched.
-            partnerJournalKey = (DataTypes.JournalKey1)MyEntity.JournalKey.Clone();
+            partnerJournalKey = (Sage.Zenvato.DataTypes.JournalKey1)MyEntity.JournalKey.Clone();
             partnerJournalKey.SetParentInfo(null, null);
             if (MyEntity.IsAPartner)
             {
@@ -477,13 +477,13 @@ namespace Sage.Zenvato.Domain.Entities
             return partnerJournalKey;
         }
 
-        private DataTypes.JournalKey1KeyInfo GetBLLPartnerKeyInfo()
+        private Sage.Zenvato.DataTypes.JournalKey1KeyInfo GetBLLPartnerKeyInfo()
         {
-            DataTypes.JournalKey1 partnerJournalKey = GetBLLPartnerKey(); 
-            DataTypes.JournalKey1KeyInfo partnerKeyInfo = null;
+            Sage.Zenvato.DataTypes.JournalKey1 partnerJournalKey = GetBLLPartnerKey(); 
+            Sage.Zenvato.DataTypes.JournalKey1KeyInfo partnerKeyInfo = null;
             if (partnerJournalKey != null)
             {
-                partnerKeyInfo = new DataTypes.JournalKey1KeyInfo(partnerJournalKey);
+                partnerKeyInfo = new Sage.Zenvato.DataTypes.JournalKey1KeyInfo(partnerJournalKey);
             }
             return partnerKeyInfo;
         }
@@ -493,7 +493,7 @@ namespace Sage.Zenvato.Domain.Entities
             get
             {
                 EntityReference reference = null;
-                DataTypes.JournalKey1KeyInfo partnerKeyInfo = GetBLLPartnerKeyInfo();
+                Sage.Zenvato.DataTypes.JournalKey1KeyInfo partnerKeyInfo = GetBLLPartnerKeyInfo();
 
                 if (partnerKeyInfo != null)
                 {
@@ -510,7 +510,7 @@ namespace Sage.Zenvato.Domain.Entities
             // A new, unsaved entry cannot have a stored partner, so no load is attempted.
             if (!IsAdded)
             {
-                DataTypes.JournalKey1KeyInfo partnerKeyInfo = GetBLLPartnerKeyInfo(); 
+                Sage.Zenvato.DataTypes.JournalKey1KeyInfo partnerKeyInfo = GetBLLPartnerKeyInfo(); 
                 if (partnerKeyInfo != null)
                 {
                     partnerTrx = new Zenvato.GJEntry();

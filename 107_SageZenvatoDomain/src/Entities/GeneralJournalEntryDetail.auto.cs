@@ -6,7 +6,6 @@ namespace Sage.Zenvato.Domain.Entities
   using System.ComponentModel;
 
   using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
-  using Sage.DALRONO.RALNONO.Framework.Common.Diagnostics.Tracing;
   using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
   using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
@@ -17,8 +16,8 @@ namespace Sage.Zenvato.Domain.Entities
   /// <summary>
   /// Represents a Journal Entry detail line for a General Journal Entry
   /// </summary>
-  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Zenvato, typeof(BusinessLogic.GJEntryDetail))]
-  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(Factories.GeneralJournalEntryDetailFactory))]
+  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BusinessLogic.GJEntryDetail))]
+  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Factories.GeneralJournalEntryDetailFactory))]
   public class GeneralJournalEntryDetail : TransactionDetail, ISupportsJobs
   {
     #region Constructor

@@ -18,7 +18,7 @@ namespace Sage.Zenvato.Domain.Entities
 	/// This entity contains various system wide defaults and fiscal period settings used within
 	/// the application.
 	/// </summary>
-	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.EntityFramework, typeof(Sage.Zenvato.BusinessLogic.GLPeriods))]
+	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.GLPeriods))]
 	public sealed class GeneralLedgerDefaults : BaseDomainEntity
 	{
 

@@ -6,7 +6,6 @@ namespace Sage.Zenvato.Domain.Entities
   using System.ComponentModel;
 
   using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
-  using Sage.DALRONO.RALNONO.Framework.Common.Diagnostics.Tracing;
   using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
   using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
@@ -15,7 +14,7 @@ namespace Sage.Zenvato.Domain.Entities
   using Sage.Zenvato.Domain.DataTypes;
   #endregion
 
-  [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute( Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.Zenvato, typeof( BusinessLogic.InvDefaults ) )]
+  [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute( Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof( BusinessLogic.InvDefaults ) )]
   public sealed class InventoryDefaults : BaseDomainEntity
   {
 

@@ -2,7 +2,7 @@ using System;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Domain.Entities;
 using ZenvatoDataTypes = Sage.Zenvato.DataTypes;
-using CF = Sage.Zenvato.BusinessLogic.CustomField;
+using CF = Sage.Zenvato.DataAccess.CustomFieldData;
 using Sage.Zenvato.Domain.Factories;
 using D = Sage.DALRONO.RALNONO.Framework.DataTypes;
 using f = Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
@@ -17,8 +17,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// Both attributes tie this domain type to the wrapped business-logic InventoryItem and to its
     /// factory, so the framework can find the related types from this class.
     /// </summary>
-    [BLL.RelatedFrameworkTypes(RelatedTypeCategories.MaintenanceEntityWrapped, typeof(Sage.Zenvato.BusinessLogic.InventoryItem))]
-    [BLL.RelatedFrameworkTypes(RelatedTypeCategories.Factory, typeof(InventoryItemFactory))]
+    [BLL.RelatedFrameworkTypes(RelatedTypeCategories.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.InventoryItem))]
+    [BLL.RelatedFrameworkTypes(RelatedTypeCategories.FactoryClass, typeof(InventoryItemFactory))]
     public abstract class InventoryItem : BaseDomainEntity
     {
         #region Properties

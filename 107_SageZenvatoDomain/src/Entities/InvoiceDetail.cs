@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Sage.DALRONO.RALNONO.Framework.AccessControl;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
@@ -33,11 +32,11 @@ namespace Sage.Zenvato.Domain.Entities
         }
 
         /// <remarks>
-        /// This method will never return <b>null</b>, but its <see cref="Sage.SBD.ACS.Framework.BusinessLogic.EntityReference.IsEmpty">IsEmpty</see> 
-        /// property will return <b>true</b> if the <see cref="Sage.SBD.ACS.Framework.BusinessLogic.EntityReference.Key">Key</see>
+        /// This method will never return <b>null</b>, but its <see cref="Sage.Sage.DALRONO.RALNONO.Framework.BusinessLogic.EntityReference.IsEmpty">IsEmpty</see> 
+        /// property will return <b>true</b> if the <see cref="Sage.Sage.DALRONO.RALNONO.Framework.BusinessLogic.EntityReference.Key">Key</see>
         /// property is a dirty instance of the related entity type being referenced.
         ///    <para>
-        ///        This method will return a casted <see cref="Sage.SBD.ACS.Framework.BusinessLogic.EntityReference">EntityReference</see> type.
+        ///        This method will return a casted <see cref="Sage.Sage.DALRONO.RALNONO.Framework.BusinessLogic.EntityReference">EntityReference</see> type.
         ///    </para>
         /// </remarks>
         public EntityReference InventoryItemReference
@@ -174,11 +173,11 @@ namespace Sage.Zenvato.Domain.Entities
         }
 
         /// <remarks>
-        /// This method will never return <b>null</b>, but its <see cref="Sage.SBD.ACS.Framework.BusinessLogic.EntityReference.IsEmpty">IsEmpty</see> 
-        /// property will return <b>true</b> if the <see cref="Sage.SBD.ACS.Framework.BusinessLogic.EntityReference.Key">Key</see>
+        /// This method will never return <b>null</b>, but its <see cref="Sage.Sage.DALRONO.RALNONO.Framework.BusinessLogic.EntityReference.IsEmpty">IsEmpty</see> 
+        /// property will return <b>true</b> if the <see cref="Sage.Sage.DALRONO.RALNONO.Framework.BusinessLogic.EntityReference.Key">Key</see>
         /// property is a dirty instance of the related entity type being referenced.
         ///    <para>
-        ///        This method will return a casted <see cref="Sage.SBD.ACS.Framework.BusinessLogic.EntityReference{T}">EntityReference</see> type.
+        ///        This method will return a casted <see cref="Sage.Sage.DALRONO.RALNONO.Framework.BusinessLogic.EntityReference{T}">EntityReference</see> type.
         ///    </para>
         /// </remarks>
         public EntityReference<UnitOfMeasure> UnitOfMeasureReference

@@ -18,7 +18,7 @@ namespace Sage.Zenvato.Domain.Entities
     /// <remarks>
     /// The Job object.
     /// </remarks>
-    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.MappingClass, typeof(global::Sage.Zenvato.BusinessLogic.Job))]
+    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(global::Sage.Zenvato.BusinessLogic.Job))]
     [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.JobFactory))]
     public class Job : BaseDomainEntity
     {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using SBS = Sage.Zenvato.BusinessLogic;
-using SBFD = Sage.Zenvato.BusinessLogic.FieldDefinitions;
 using SBD = Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
@@ -22,7 +21,7 @@ namespace Sage.Zenvato.Domain.Entities
     /// so that the only the Zenvato PTJobDefaults entity knows their availability
     /// and can be updated if that changes.  So, we generate them dynamically. 
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.NotUsable, typeof(Zenvato.BusinessLogic.JobDefaults))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Zenvato.BusinessLogic.JobDefaults))]
     public sealed class JobDefaults : BaseDomainEntity
     {
         // Private storage for entity references.

@@ -12,8 +12,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// A domain LaborItem object.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BLL, typeof(Sage.Zenvato.BusinessLogic.InventoryItem))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DomainFactory, typeof(LaborItemFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.InventoryItem))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(LaborItemFactory))]
     public class LaborItem : InventoryItem
     {
         /// <summary>

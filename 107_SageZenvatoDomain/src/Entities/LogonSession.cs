@@ -14,8 +14,6 @@ using SBD = Sage.DALRONO.RALNONO;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
-using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Constraints;
-using Sage.DALRONO.RALNONO.Framework.BusinessLogic.ValueTypes;
 using SBDC = Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 
 using DTE = Sage.Zenvato.Domain.Entities;
@@ -30,8 +28,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Represents a LogonSession business object.
     /// </summary>
-    [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BllType, typeof(BLLTypes.LogonSession))]
-    [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DomainFactory, typeof(Factories.LogonSessionFactory))]
+    [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BLLTypes.LogonSession))]
+    [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Factories.LogonSessionFactory))]
     public class LogonSession
         : BaseDomainEntity
     {

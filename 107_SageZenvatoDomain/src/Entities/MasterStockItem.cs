@@ -9,16 +9,14 @@ using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.DataTypes;
-using Sage.Zenvato.Domain.AccessManagement;
 using Sage.Zenvato.Domain.DataTypes;
 using Sage.Zenvato.Domain.Entities;
 using Sage.Zenvato.Domain.Factories;
-using Sage.Zenvato.Domain.Utility;
 
 namespace Sage.Zenvato.Domain.Entities
 {
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DotNetType, typeof(Sage.Zenvato.BusinessLogic.InventoryItem))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(MasterStockItemFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.InventoryItem))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(MasterStockItemFactory))]
     public class MasterStockItem : InventoryItem
     {
         private EntityReference<Employee> m_buyerReference;
@@ -319,7 +317,7 @@ namespace Sage.Zenvato.Domain.Entities
         // Controls the inventory tracking mode to be based on a "Primary Serial/Lot" field (as opposed to
         // tracking the chronology of each instance of the inventory) -- used in Manufacturing
         // </summary>
-        public AttributeField PrimaryFields
+        public Sage.Zenvato.DataAccess.AttributeFieldData PrimaryFields
         {
             get { return MyEntity.PrimaryFields; }
             set 
@@ -392,7 +390,7 @@ namespace Sage.Zenvato.Domain.Entities
         // Controls the inventory tracking mode to be based on a "Secondary Serial/Lot" field (as opposed to
         // tracking the chronology of each instance of the inventory) -- used in Manufacturing
         // </summary>
-        public AttributeField SecondaryFields
+        public Sage.Zenvato.DataAccess.AttributeFieldData SecondaryFields
         {
             get { return MyEntity.SecondaryFields; }
             set 

@@ -3,7 +3,6 @@ using Sage.Zenvato.Domain.Exceptions;
 using Sage.Zenvato.Domain.Factories;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
-using ValidatingComponent = Sage.DALRONO.RALNONO.Framework.BusinessLogic.ValidatingComponent<Sage.DALRONO.RALNONO.Framework.BusinessLogic.IDomainEntity>;
 
 namespace Sage.Zenvato.Domain.Entities
 {  
@@ -16,7 +15,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// Initialize an instance.</summary>
         /// <param name="owningContext">context in which the component resides.</param>
         /// <param name="zenvatoEntity">encapsulated ZenvatoBLL NameAndAddress instance</param>
-        internal NameAndAddress(CompanyContext owningContext, Sage.Zenvato.DataTypes.NameAndAddress zenvatoEntity)
+        internal NameAndAddress(CompanyContext owningContext, Sage.Zenvato.BusinessLogic.NameAndAddress zenvatoEntity)
                 : base(zenvatoEntity)
         {
             // Context has to be set before the line that builds the address, which reaches its
@@ -71,9 +70,9 @@ namespace Sage.Zenvato.Domain.Entities
 
         /// <summary>
         /// Gets or sets the wrapped entity.</summary>
-        protected Sage.Zenvato.DataTypes.NameAndAddress WrappedEntity { get; set; }
+        protected Sage.Zenvato.BusinessLogic.NameAndAddress WrappedEntity { get; set; }
 
-        internal Sage.Zenvato.DataTypes.NameAndAddress MyEntity
+        internal Sage.Zenvato.BusinessLogic.NameAndAddress MyEntity
         {
             get { return this.WrappedEntity; }
         }

@@ -5,32 +5,24 @@ using System.ComponentModel;
 using System.Diagnostics.Contracts;
 using System.Globalization;
 using Sage.Zenvato.BusinessLogic;
-using Sage.Zenvato.BusinessLogic.DataAccess;
-using Sage.Zenvato.BusinessLogic.StateManagement;
-using Sage.Zenvato.Common.Framework;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.InterOp.Managed;
 using Sage.Zenvato.Domain.Exceptions;
-using Sage.Zenvato.Domain.DataAccess;
 using Sage.Zenvato.Domain.Factories;
 using Sage.Zenvato.Domain.Validations;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
-using Sage.DALRONO.RALNONO.Framework.Common.Logging;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.Resources;
-using Sage.DALRONO.RALNONO.Framework.Resources.Collections.Generic;
-using ZenvatoDataValidation = Sage.Zenvato.Domain.Validations.ZenvatoDataValidation;
 
 namespace Sage.Zenvato.Domain.Entities
 {
     /// <summary>
     /// Domain entity representing a Zenvato non-stock inventory item. 
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.EntityFactory, typeof(Zenvato.Domain.Factories.NonStockItemFactory))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.ZenvatoBusinessLogic, typeof(InventoryItem))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Zenvato.Domain.Factories.NonStockItemFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(InventoryItem))]
     public class NonStockItem : InventoryItem
     {
         #region Data members

@@ -6,14 +6,13 @@ using Peach = Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Domain.DataTypes;
 using Sage.Zenvato.Domain.Collections;
 using Sage.Zenvato.Domain.Exceptions;
-using Sage.DALRONO.RALNONO.Framework.Common.Globalization;
 
 namespace Sage.Zenvato.Domain.Entities
 {
     /// <summary>
     /// Ties this wrapper to the APDefaults business object so the framework can pair the two types.
     /// </summary>
-    [global::Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(global::Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.Default, typeof(global::Sage.Zenvato.BusinessLogic.APDefaults))]
+    [global::Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(global::Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(global::Sage.Zenvato.BusinessLogic.APDefaults))]
     public sealed class PayablesDefaults : BaseDomainEntity
     {
         #region Private Data Members
@@ -26,7 +25,7 @@ namespace Sage.Zenvato.Domain.Entities
         private PaymentTerms m_Terms;
         private CustomFieldDefinitionCollection m_VendorCustomFieldDefinitions;
         private EntityReference<Account> m_WriteChecksCashAccountReference;
-        private List<global::Sage.Zenvato.DataTypes.AgeDefinition> _AgeDefinitions;
+        private List<global::Sage.Zenvato.DataAccess.AgeDefinitionData> _AgeDefinitions;
         #endregion
         #region Construction
         // The constructor is marked "internal" because it should only be called by either the EntityFactory or the Domain framework.
@@ -569,7 +568,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// <summary>
         /// This is a copy of the age definitions stored in the Zenvato.BLL.APDefaults
         /// </summary>
-        public List<global::Sage.Zenvato.DataTypes.AgeDefinition> AgeDefinitions
+        public List<global::Sage.Zenvato.DataAccess.AgeDefinitionData> AgeDefinitions
         {
             get
             {
@@ -577,14 +576,14 @@ namespace Sage.Zenvato.Domain.Entities
                 // stays in place after a commit or refresh.
                 if (_AgeDefinitions == null)
                 {
-                    _AgeDefinitions = new List<global::Sage.Zenvato.DataTypes.AgeDefinition>();
+                    _AgeDefinitions = new List<global::Sage.Zenvato.DataAccess.AgeDefinitionData>();
                     // Reads from the shared APDefaults.Instance, not from MyEntity, so the copy
                     // can come from a newer instance than the one this wrapper holds.
-                    foreach (global::Sage.Zenvato.DataTypes.AgeDefinition ageCol in global::Sage.Zenvato.BusinessLogic.APDefaults.Instance.AgeCols)
+                    foreach (global::Sage.Zenvato.DataAccess.AgeDefinitionData ageCol in global::Sage.Zenvato.BusinessLogic.APDefaults.Instance.AgeCols)
                     {
                         // Each entry is rebuilt from Label and NumberOfDays, so changing this list
                         // or its items does not reach the business layer.
-                        _AgeDefinitions.Add(new global::Sage.Zenvato.DataTypes.AgeDefinition(ageCol.Label, ageCol.NumberOfDays));
+                        _AgeDefinitions.Add(new global::Sage.Zenvato.DataAccess.AgeDefinitionData(ageCol.Label, ageCol.NumberOfDays));
                     }
                 }
                 return _AgeDefinitions;

@@ -6,7 +6,6 @@ using Peach = Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Domain.DataTypes;
 using Sage.Zenvato.Domain.Collections;
 using Sage.Zenvato.Domain.Exceptions;
-using Sage.DALRONO.RALNONO.Framework.Common.Globalization;
 using Domain = Sage.Zenvato.Domain;
 using Sage.Zenvato.Domain.Factories;
 using Sage.DALRONO.RALNONO.Framework.Common;
@@ -17,8 +16,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Registers both the business type being wrapped and the factory that creates this line.
     /// </summary>
-    [global::Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(global::Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.Default, typeof(global::Sage.Zenvato.BusinessLogic.CashDisbursementDetail))]
-    [global::Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(global::Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.Factory, typeof(Factories.PaymentExpenseLineFactory))]
+    [global::Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(global::Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(global::Sage.Zenvato.BusinessLogic.CashDisbursementDetail))]
+    [global::Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(global::Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Factories.PaymentExpenseLineFactory))]
     public class PaymentExpenseLine : CashDisbursementDetail, ISupportsJobs
     {
         private EntityReference<Job> m_job;

@@ -6,7 +6,6 @@ using Sage.Zenvato;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.DataAccess;
-using Sage.Zenvato.Validations;
 
 using Sage.DALRONO.RALNONO.Framework;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
@@ -24,9 +23,9 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Represents a <see cref="PaymentInvoiceLine"/> object used in the <see cref="ISupportsPaymentInvoiceLines"></see> interface.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogic,
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass,
         typeof(Sage.Zenvato.BusinessLogic.CashDisbursementDetail)),
-    RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory,
+    RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass,
         typeof(Sage.Zenvato.Domain.Factories.PaymentInvoiceLineFactory))]
     public class PaymentInvoiceLine : CashDisbursementDetail, ISupportsJobs
     {

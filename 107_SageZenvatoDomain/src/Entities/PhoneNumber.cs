@@ -1,5 +1,4 @@
 using Sage.Zenvato.DataTypes;
-using Sage.Zenvato.Domain.Entities.Exceptions;
 using Sage.Zenvato.Domain.Exceptions;
 using Sage.Zenvato.Domain.Validations;
 using Sage.DALRONO.RALNONO.Framework.Common;

@@ -27,7 +27,7 @@ namespace Sage.Zenvato.Domain.Entities
     /// </para>
     /// </para>
     /// </remarks>
-    public sealed class PriceLevel : IndexedItem<Sage.Zenvato.DataTypes.InventoryPriceLevel>
+    public sealed class PriceLevel : IndexedItem<Sage.Zenvato.DataAccess.InventoryPriceLevelData>
     {
         /// <summary>
         /// The price level is a view of one slot in the referenced collection, and every property

@@ -4,10 +4,9 @@ using System.Data;
 using System.Linq;
 using Sage.Zenvato.Domain.Collections.Generic;
 using Sage.Zenvato.Domain.Factories;
-using Sage.Zenvato.Domain.Persistence;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.CompanyTiering;
-using DomainCommon = Sage.Zenvato.Domain.Common;
+using DomainCommon = Sage.Zenvato.Domain.Entities;
 using Sage.Zenvato.Domain.Exceptions;
 using Bll = Sage.Zenvato.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
@@ -22,9 +21,9 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Represents an agreed-upon sales price the company intends to charge for goods or services.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Entity, typeof(Bll.Proposal))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(ProposalFactory))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DomainEntitySink, typeof(Collections.Generic.TransactionDataSink<>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Bll.Proposal))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(ProposalFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof(Collections.Generic.TransactionDataSink<>))]
     public class Proposal : Order, DomainCommon.ISalesTaxable, DomainCommon.ISupportsFreight
     {
         private EntityReference<Customer> m_customerReference;

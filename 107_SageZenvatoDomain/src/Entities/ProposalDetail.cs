@@ -10,8 +10,8 @@ using System.Linq;
 
 namespace Sage.Zenvato.Domain.Entities
 {
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.ControllerType, typeof(Sage.Zenvato.BusinessLogic.ProposalDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryType, typeof(ProposalDetailFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.ProposalDetail))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(ProposalDetailFactory))]
     public class ProposalDetail : OrderDetail, ISupportsJobs, ISalesTaxableLine
     {
         private EntityReference<Job> m_job;

@@ -5,7 +5,6 @@ using Sage.Zenvato.Domain.Collections.Generic;
 using Sage.Zenvato.Domain.Exceptions;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.Validations;
 using ZenvatoDataTypes = Sage.Zenvato.DataTypes;
 
 namespace Sage.Zenvato.Domain.Entities
@@ -15,9 +14,9 @@ namespace Sage.Zenvato.Domain.Entities
 	/// <summary>
 	/// PurchaseInvoice represents a Bill in UI.
 	/// </summary>
-	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes( Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.ENTITY_WRAPPER, typeof( Sage.Zenvato.BusinessLogic.PurchaseInvoice ) )]
-	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes( Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.ENTITY_FACTORY, typeof( Sage.Zenvato.Domain.Factories.PurchaseInvoiceFactory ) )]
-	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes( Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.DATA_SINK, typeof( TransactionDataSink<> ) )]
+	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes( Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof( Sage.Zenvato.BusinessLogic.PurchaseInvoice ) )]
+	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes( Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof( Sage.Zenvato.Domain.Factories.PurchaseInvoiceFactory ) )]
+	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes( Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof( TransactionDataSink<> ) )]
 	public class PurchaseInvoice : AccountingInvoice
 	{
 		EntityList<PurchaseInvoiceOrderLine> m_applyToOrderLines;

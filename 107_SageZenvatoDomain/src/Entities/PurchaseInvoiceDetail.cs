@@ -18,8 +18,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Represents a domain object for working with a <see cref="BizLogic.PurchaseInvoiceDetail"/> business object.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.PrimaryEntity, typeof(BizLogic.PurchaseInvoiceDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(PurchaseInvoiceDetailFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BizLogic.PurchaseInvoiceDetail))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(PurchaseInvoiceDetailFactory))]
     public class PurchaseInvoiceDetail : AccountingInvoiceDetail
     {
     #region Internal Constructors

@@ -7,7 +7,6 @@ using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.Common;
-using Sage.Zenvato.Validations;
 
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework;
@@ -21,9 +20,9 @@ using Sage.Zenvato.Domain.Validations;
 namespace Sage.Zenvato.Domain.Entities
 {
     #region PurchaseInvoiceOrderLine - Domain Object
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogic,
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass,
         typeof(Sage.Zenvato.BusinessLogic.PurchaseInvoiceDetail)),
-    RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory,
+    RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass,
         typeof(Sage.Zenvato.Domain.Factories.PurchaseInvoiceOrderLineFactory))]
 
     /// <summary>

@@ -13,9 +13,9 @@ namespace Sage.Zenvato.Domain.Entities
 	/// Wraps a business-layer PurchaseInvoiceDetail as a purchase line and exposes its job record
 	/// number as a Job reference.
 	/// </summary>
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BLLType,
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass,
 		typeof(pvtbll.PurchaseInvoiceDetail))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryType, 
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, 
 		typeof(pvt.Domain.Factories.PurchaseInvoicePurchasesLineFactory))]
 	public class PurchaseInvoicePurchasesLine : PurchaseInvoiceDetail, ISupportsJobs
 	{

@@ -13,9 +13,9 @@ namespace Sage.Zenvato.Domain.Entities
 	/// Retainage counterpart of the purchase line: same wrapped type and job handling, distinct
 	/// entity type and factory.
 	/// </summary>
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BLLType,
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass,
 		typeof(pvtbll.PurchaseInvoiceDetail))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryType, 
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, 
 		typeof(pvt.Domain.Factories.PurchaseInvoiceRetainageLineFactory))]
 	public class PurchaseInvoiceRetainageLine : PurchaseInvoiceDetail, ISupportsJobs
 	{

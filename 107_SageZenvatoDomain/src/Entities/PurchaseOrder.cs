@@ -15,9 +15,9 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// This represents a Purchase Order for a vendor. It is fundamentally made up of three parts: 1) the parent information for the Purchase Order; 2) the vendor to whom the Purchase Order is being made; and 3) the Purchase Order line items to be purchased from the vendor.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessEntity, typeof(BLL.PurchaseOrder))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(PurchaseOrderFactory))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DataSink, typeof(TransactionDataSink<>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BLL.PurchaseOrder))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(PurchaseOrderFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof(TransactionDataSink<>))]
     public class PurchaseOrder : Order
     {
         private EntityReference<Customer> m_customerReference;

@@ -12,8 +12,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// This class represents a line item of work on a Purchase Order transaction.  This may be representative of a position on the
     /// Purchase Order or an accounting distribution.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessEntity, typeof(BLL.PurchaseOrderDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(PurchaseOrderDetailFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BLL.PurchaseOrderDetail))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(PurchaseOrderDetailFactory))]
     public class PurchaseOrderDetail : OrderDetail, ISupportsJobs
     {
         private EntityReference<Job> m_job;

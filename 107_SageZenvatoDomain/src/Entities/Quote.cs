@@ -8,7 +8,6 @@ using Sage.Zenvato.Domain.Exceptions;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Domain.Factories;
-using Sage.Zenvato.Domain.Entities.Delegates;
 
 using BLL = Sage.Zenvato.BusinessLogic;
 
@@ -17,9 +16,9 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Quote Domain Entity.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedEntityType, typeof(BLL.Quote))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryType, typeof(QuoteFactory))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DataSinkType, typeof(TransactionDataSink<>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BLL.Quote))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(QuoteFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof(TransactionDataSink<>))]
     public class Quote : Invoice, ISalesTaxable, ISupportsFreight
     {
         #region Private Members

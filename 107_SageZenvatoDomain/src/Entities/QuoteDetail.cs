@@ -17,8 +17,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Represents a detail record for a Quote 
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.LogicalData, typeof(Sage.Zenvato.BusinessLogic.QuoteDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.EntityFactory, typeof(QuoteDetailFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.QuoteDetail))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(QuoteDetailFactory))]
     public class QuoteDetail : InvoiceDetail, ISalesTaxableLine, ISupportsJobs
     {
         /// <summary>

@@ -7,7 +7,6 @@ using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using System.Linq;
 using Sage.Zenvato.Domain.Factories;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
-using Sage.Zenvato.DataAccess.TierObject;
 
 namespace Sage.Zenvato.Domain.Entities
 {
@@ -16,8 +15,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <para />
     /// This class exposes its wrapped entity as Sage.Zenvato.BusinessLogic.CashReceiptDetail
     /// </summary>
-    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.WrappedZenvatoEntity, typeof(Zenvato.BusinessLogic.CashReceiptDetail))]
-    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.DomainEntityFactory, typeof(ReceiptInvoiceLineFactory))]
+    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Zenvato.BusinessLogic.CashReceiptDetail))]
+    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(ReceiptInvoiceLineFactory))]
     public class ReceiptInvoiceLine : CashReceiptDetail, ISupportsJobs
     {
         private EntityReference m_invoiceReference;

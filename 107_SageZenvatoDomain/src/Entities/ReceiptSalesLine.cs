@@ -4,7 +4,6 @@ using System.Linq;
 using ZenvatoBLL = Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Domain.Factories;
 using Sage.Zenvato.Domain.Exceptions;
-using Sage.Zenvato.Domain.Interfaces;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
@@ -15,8 +14,8 @@ namespace Sage.Zenvato.Domain.Entities
 	/// <summary>
 	/// A sales item containing sales tax information
 	/// </summary>
-	[RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.Wrapped, typeof(ZenvatoBLL.CashReceiptDetail))]
-	[RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.Factory, typeof(ReceiptSalesLineFactory))]
+	[RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(ZenvatoBLL.CashReceiptDetail))]
+	[RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(ReceiptSalesLineFactory))]
 	public class ReceiptSalesLine : CashReceiptDetail, ISalesTaxableLine, ISupportsJobs
 	{
 		#region Constructor

@@ -16,7 +16,7 @@ namespace Sage.Zenvato.Domain.Entities
   /// <summary>
   /// Contains setup information about the functions of the AR module.
   /// </summary>
-  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DomainEntityImplementation, typeof(ARDefaults))]
+  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(ARDefaults))]
   public sealed class ReceivablesDefaults : BaseDomainEntity
   {
     private EntityReference<Account> m_CashAccountReference;
@@ -693,8 +693,8 @@ namespace Sage.Zenvato.Domain.Entities
       }
     }
     #endregion
-    private List<AgeDefinition> _AgeDefinitions;
-    public List<AgeDefinition> AgeDefinitions
+    private List<Sage.Zenvato.DataAccess.AgeDefinitionData> _AgeDefinitions;
+    public List<Sage.Zenvato.DataAccess.AgeDefinitionData> AgeDefinitions
     {
       get
       {
@@ -702,14 +702,14 @@ namespace Sage.Zenvato.Domain.Entities
         // a detach while the other cached members are rebuilt.
         if ( _AgeDefinitions == null )
         {
-          _AgeDefinitions = new List<AgeDefinition>();
+          _AgeDefinitions = new List<Sage.Zenvato.DataAccess.AgeDefinitionData>();
           // The list is read from ARDefaults.Instance rather than the wrapped entity, so once
           // CacheHasExpired is true it can differ from the other properties of this object.
-          foreach ( AgeDefinition entity in ARDefaults.Instance.AgeDefinitions )
+          foreach ( Sage.Zenvato.DataAccess.AgeDefinitionData entity in ARDefaults.Instance.AgeDefinitions )
           {
             // Each period is copied into a new AgeDefinition with the same label and day count, so
             // edits to this list do not reach ARDefaults.Instance and post no property change.
-            _AgeDefinitions.Add( new AgeDefinition( entity.Label, entity.NumberOfDays ) );
+            _AgeDefinitions.Add( new Sage.Zenvato.DataAccess.AgeDefinitionData( entity.Label, entity.NumberOfDays ) );
           }
         }
         return _AgeDefinitions;

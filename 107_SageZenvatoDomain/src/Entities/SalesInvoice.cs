@@ -41,9 +41,9 @@ namespace Sage.Zenvato.Domain.Entities
 	/// using System;
 	/// using System.Diagnostics;
 	/// using System.Linq;
-	/// using Sage.SBD.ACS.Framework.BusinessLogic;
-	/// using Sage.SBD.ACS.Framework.Common.Collections.Generic;
-	/// using Sage.SBD.ACS.Framework.DataTypes;
+	/// using Sage.Sage.DALRONO.RALNONO.Framework.BusinessLogic;
+	/// using Sage.Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
+	/// using Sage.Sage.DALRONO.RALNONO.Framework.DataTypes;
 	/// using Sage.Zenvato.DataTypes;
 	/// using Sage.Zenvato.Domain;
 	/// namespace Sage.Zenvato.APIV2.Examples.DomainLayer.Factories
@@ -69,9 +69,9 @@ namespace Sage.Zenvato.Domain.Entities
 	/// }
 	/// </code>
 	/// </remarks>
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Wrapped, typeof(BusinessLogic.SalesInvoice))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(SalesInvoiceFactory))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Collection, typeof(TransactionDataSink<>))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BusinessLogic.SalesInvoice))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(SalesInvoiceFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof(TransactionDataSink<>))]
 	public class SalesInvoice : AccountingInvoice, ISalesTaxable, ISupportsFreight
 	{
 		#region Constructors
@@ -103,11 +103,11 @@ namespace Sage.Zenvato.Domain.Entities
 		#region Overridden Methods
 
 		/// <summary>
-		/// Generate an <see cref="Sage.SBD.ACS.Framework.DataTypes.EntityReference" />
+		/// Generate an <see cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference" />
 		/// representing the data entity's key.
 		/// </summary>
 		/// <returns>
-		/// An <see cref="Sage.SBD.ACS.Framework.DataTypes.EntityReference" />
+		/// An <see cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference" />
 		/// representing the data entity's key.
 		/// </returns>
 		protected override EntityReference GenerateKeyFromWrappedEntity()
@@ -133,7 +133,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <value>
 		/// The string representation of the CustomerNote.
 		/// </value>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		public string CustomerNote
@@ -166,10 +166,10 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <value>
 		/// An <see cref="EntityReference{Customer}" />.
 		/// </value>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.RecordNotFoundException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.RecordNotFoundException">
 		/// If the customer is not found when being loaded (get).
 		/// </exception>
 		public EntityReference<Customer> CustomerReference
@@ -226,7 +226,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <see langword="true" /> if the customer note prints after the line 
 		/// items; otherwise, <see langword="false" />.
 		/// </value>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		public bool PrintCustomerNoteAfterLineItems
@@ -258,7 +258,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <value>
 		/// An <see cref="EntityList{SalesInvoiceDetail}" />.
 		/// </value>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		public EntityList<SalesInvoiceDetail> SalesInvoiceDetails
@@ -282,7 +282,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <value>
 		/// An <see cref="EntityReference{Employee}" />.
 		/// </value>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		public EntityReference<Employee> SalesRepresentativeReference
@@ -333,7 +333,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <value>
 		/// An <see cref="EntityReference{SalesTaxCode}" />.
 		/// </value>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		public EntityReference<SalesTaxCode> SalesTaxCodeReference
@@ -383,7 +383,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <value>
 		/// A <see langword="DateTime" />.
 		/// </value>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		public DateTime? ShipDate
@@ -416,7 +416,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <value>
 		/// The string representation of the StatementNote.
 		/// </value>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		public string StatementNote
@@ -592,7 +592,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// Gets or sets the freight amount for the invoice.
 		/// </summary>
 		/// <value>A <see langword="decimal" />.</value>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		/// <remarks>
@@ -618,7 +618,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// the freight amount for the invoice.
 		/// </summary>
 		/// <value>An <see cref="EntityReference{Account}" />.</value>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		/// <exception cref="ArgumentNullException">
@@ -642,7 +642,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// Gets the sales tax amount for the invoice.
 		/// </summary>
 		/// <value>A <see langword="decimal" />.</value>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		public decimal SalesTaxAmount
@@ -742,10 +742,10 @@ namespace Sage.Zenvato.Domain.Entities
 		/// This function validates the invoice object and its entities (if any) and prepares it 
 		/// for deleting.
 		/// </summary>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.ValidationException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationException">
 		/// If there was a problem validating this instance.
 		/// </exception>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		/// <exception cref="InvalidOperationException">
@@ -769,7 +769,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// Gets the freight amount for the invoice.
 		/// </summary>
 		/// <returns>A <see langword="decimal" />.</returns>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		protected override decimal GetFreightAmount()
@@ -837,7 +837,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <see langword="true" /> if the Details encountered 
 		/// by the SalesInvoice are valid; otherwise <see langword="false" />.
 		/// </returns>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		public bool ValidateProposalsDetails(ValidationProblemList problemList)
@@ -868,7 +868,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <see langword="true" /> if the Details encountered 
 		/// by the SalesInvoice are valid; otherwise <see langword="false" />.
 		/// </returns>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		public virtual bool ValidateSalesOrderDetails(ValidationProblemList problemList)
@@ -933,7 +933,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <see langword="true" /> if the details encountered 
 		/// by the transaction are valid; otherwise <see langword="false" />.
 		/// </returns>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		public override bool ValidateRetainageDetails(ValidationProblemList problemList)
@@ -953,7 +953,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <see langword="true" /> if the details encountered 
 		/// by the sales invoice are valid; otherwise <see langword="false" />.
 		/// </returns>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		public virtual bool ValidateCreditStatus(ValidationProblemList problemList)
@@ -1002,7 +1002,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <value>
 		/// An <see cref="EntityList{SalesInvoiceSalesLine}" />.
 		/// </value>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		public EntityList<SalesInvoiceSalesLine> ApplyToSalesLines
@@ -1029,7 +1029,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <value>
 		/// An <see cref="EntityList{SalesInvoiceSalesOrderLine}" />.
 		/// </value>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		public EntityList<SalesInvoiceSalesOrderLine> ApplyToSalesOrderLines
@@ -1053,7 +1053,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <value>
 		/// An <see cref="EntityList{SalesInvoiceProposalLine}" />.
 		/// </value>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		public EntityList<SalesInvoiceProposalLine> ApplyToProposalLines
@@ -1077,7 +1077,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <value>
 		/// An <see cref="EntityList{SalesInvoiceRetainageLine}" />.
 		/// </value>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		public EntityList<SalesInvoiceRetainageLine> WithholdRetainageLines
@@ -1106,7 +1106,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// A <see cref="SalesInvoiceSalesLine" /> that has been created and added
 		/// to this sales invoice and is ready for use.
 		/// </returns>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		public SalesInvoiceSalesLine AddSalesInvoiceSalesLine()
@@ -1130,7 +1130,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// and exist in the company.
 		/// </para>
 		/// </param>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		/// <exception cref="System.ArgumentException">
@@ -1233,7 +1233,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// and exist in the company.
 		/// </para>
 		/// </param>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		/// <exception cref="System.ArgumentException">
@@ -1354,7 +1354,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <exception cref="System.ArgumentException">
 		/// <paramref name="detail "/>is <see langword="null"/> or doesn't exist in the sales invoice
 		/// </exception>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		public void RemoveSalesInvoiceSalesOrderDetail(SalesInvoiceSalesOrderLine detail)
@@ -1380,7 +1380,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <exception cref="System.ArgumentException">
 		/// <paramref name="detail "/>is <see langword="null"/> or doesn't exist in the sales invoice
 		/// </exception>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		public void RemoveSalesInvoiceProposalDetail(SalesInvoiceProposalLine detail)
@@ -1402,7 +1402,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// </summary>
 		/// <param name="detail">The Sales line reference to remove from
 		/// this sales invoice.</param>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		public void RemoveSalesInvoiceSalesDetail(SalesInvoiceSalesLine detail)
@@ -1507,13 +1507,13 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <exception cref="InvalidOperationException">
 		/// If the sales invoice has already been voided or has been reduced by a payment.
 		/// </exception>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
 		/// <exception cref="ArgumentOutOfRangeException">
 		/// If the entity key does not point to a valid, existing entity or if the voidDate is less than the Date property of the sales invoice to void.
 		/// </exception>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.ValidationException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationException">
 		/// If any of the transactions effected by this operation fail to validate.
 		/// </exception>
 		public static EntityReference<SalesInvoice> VoidInvoice(CompanyContext context, Guid invoiceKey, DateTime voidDate)
@@ -1533,10 +1533,10 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <exception cref="InvalidOperationException">
 		/// If the sales invoice has already been voided or has been reduced by a payment.
 		/// </exception>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.DatabaseException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.DatabaseException">
 		/// If an error occurs loading or saving from/to the company store.
 		/// </exception>
-		/// <exception cref="Sage.SBD.ACS.Framework.DataTypes.ValidationException">
+		/// <exception cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationException">
 		/// If the transaction fails to validate.
 		/// </exception>
 		public EntityReference<SalesInvoice> Void(DateTime VoidTransactionDate)

@@ -16,7 +16,7 @@ namespace Sage.Zenvato.Domain.Entities
 	/// <summary>
 	/// The class represents the SalesInvoiceDetail domain entity.
 	/// </summary>
-	[RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.MappingClass, typeof(BusinessLogic.SalesInvoiceDetail))]
+	[RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BusinessLogic.SalesInvoiceDetail))]
 	[RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Domain.Factories.SalesInvoiceDetailFactory))]
 	public class SalesInvoiceDetail : AccountingInvoiceDetail, ISalesTaxableLine
 	{

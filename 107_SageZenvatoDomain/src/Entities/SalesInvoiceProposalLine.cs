@@ -3,21 +3,16 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Sage.Zenvato;
-using Sage.Zenvato.DataObjects;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.BusinessLogic;
-using Sage.Zenvato.Integration;
 using Sage.Zenvato.InterOp;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.Common;
-using Sage.DALRONO.RALNONO.Framework.Common.Reflection;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.DataAccess.DataObjects;
 using Sage.Zenvato.Domain.Factories;
 using Sage.Zenvato.Domain.Validations;
-using Xml = Sage.DALRONO.RALNONO.Framework.Common.XmlDocumentExtensions;
 
 namespace Sage.Zenvato.Domain.Entities
 {
@@ -28,8 +23,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// This sub-class provides access to the information need by the framework without modifying the base DetailType anyway.
     /// </summary>
     /*lint -e1591 */
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DataModelUsage, typeof(Sage.Zenvato.BusinessLogic.SalesInvoiceDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DomainLayerUsage, typeof(Sage.Zenvato.Domain.Factories.SalesInvoiceProposalLineFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.SalesInvoiceDetail))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.SalesInvoiceProposalLineFactory))]
     public class SalesInvoiceProposalLine : SalesInvoiceDetail, ISupportsJobs, ISalesInvoiceLineItem
     {
         /// <summary>

@@ -3,21 +3,16 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Sage.Zenvato;
-using Sage.Zenvato.DataObjects;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.BusinessLogic;
-using Sage.Zenvato.Integration;
 using Sage.Zenvato.InterOp;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.Common;
-using Sage.DALRONO.RALNONO.Framework.Common.Reflection;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.DataAccess.DataObjects;
 using Sage.Zenvato.Domain.Factories;
 using Sage.Zenvato.Domain.Validations;
-using Xml = Sage.DALRONO.RALNONO.Framework.Common.XmlDocumentExtensions;
 
 
 namespace Sage.Zenvato.Domain.Entities
@@ -28,8 +23,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// These classes themselves are equivalent to SalesInvoiceDetail objects.
     /// This sub-class provides access to the information need by the framework without modifying the base DetailType anyway.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DataModelUsage, typeof(Sage.Zenvato.BusinessLogic.SalesInvoiceDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DomainLayerUsage, typeof(Sage.Zenvato.Domain.Factories.SalesInvoiceRetainageLineFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.SalesInvoiceDetail))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.SalesInvoiceRetainageLineFactory))]
     public class SalesInvoiceRetainageLine : SalesInvoiceDetail, ISupportsJobs, ISalesInvoiceLineItem
     {
         /// <summary>

@@ -5,7 +5,6 @@ using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.Zenvato.Domain.Entities;
 using Sage.Zenvato.Domain;
-using Sage.Zenvato.Domain.Services;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Domain.Factories;
 using Sage.Zenvato.BusinessLogic;
@@ -20,8 +19,8 @@ namespace Sage.Zenvato.Domain.Entities
 	///		Represents the concept of a line item posted as part of a sales invoice
 	///		and linked to a sales order to be billed.
 	/// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogic, typeof(Sage.Zenvato.BusinessLogic.SalesInvoiceDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(SalesInvoiceSalesOrderLineFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.SalesInvoiceDetail))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(SalesInvoiceSalesOrderLineFactory))]
     public class SalesInvoiceSalesOrderLine : SalesInvoiceDetail, ISupportsJobs, ISalesInvoiceLineItem
     {
         #region Instance Fields

@@ -11,10 +11,10 @@ using SortExpression = Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic
 
 namespace Sage.Zenvato.Domain.Entities
 {
-    [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute(Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.BusinessLogicEntity, typeof(Sage.Zenvato.BusinessLogic.SalesOrder))]
-    [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute(Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.Factory, typeof(DomainSalesOrderFactory))]
+    [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute(Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.SalesOrder))]
+    [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute(Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(DomainSalesOrderFactory))]
     [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute(
-        Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.DataSink,
+        Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass,
         typeof(Sage.Zenvato.Domain.Collections.Generic.TransactionDataSink<>))]
     public partial class SalesOrder : Order, ISalesTaxable, ISupportsFreight
     {

@@ -12,8 +12,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// This class represents a sales order detail
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Warehouse, typeof(BusinessLogic.SalesOrderDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(Factories.SalesOrderDetailFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BusinessLogic.SalesOrderDetail))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Factories.SalesOrderDetailFactory))]
     public class SalesOrderDetail : OrderDetail, ISupportsJobs, ISalesTaxableLine
     {
         private EntityReference<Job> m_job;

@@ -18,8 +18,8 @@ namespace Sage.Zenvato.Domain.Entities
 	/// <summary>
 	///		SalesTaxAgency
 	/// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogic, typeof(Sage.Zenvato.BusinessLogic.SalesTaxAuthority))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(SalesTaxAgencyFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.SalesTaxAuthority))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(SalesTaxAgencyFactory))]
     public class SalesTaxAgency :
         BaseDomainEntity
     {

@@ -14,8 +14,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Represents one single sales tax code
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Warehouse, typeof(BusinessLogic.SalesTaxCode))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(Factories.SalesTaxCodeFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BusinessLogic.SalesTaxCode))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Factories.SalesTaxCodeFactory))]
     public class SalesTaxCode : BaseDomainEntity
     {
         private EntityList<SalesTaxAgency> m_salesTaxAgencies;

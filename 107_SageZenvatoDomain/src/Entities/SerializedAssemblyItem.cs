@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework;
-using Sage.DALRONO.RALNONO.Framework.Common.Exceptions;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using ACSCommon=Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
-using Sage.DALRONO.RALNONO.Framework.Common.Data;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.Zenvato.Domain.Entities;
@@ -26,8 +24,8 @@ namespace Sage.Zenvato.Domain.Entities
 	/// The SerializedAssemblyItem class represents an inventory item that has a UPC identifier, unit of measure, and cost managed through one of the
 	/// currently supported costing methods.
 	/// </summary>
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Controller, typeof(Sage.Zenvato.Domain.Factories.SerializedAssemblyItemFactory))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessEntity, typeof(Sage.Zenvato.BusinessLogic.InventoryItem))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.SerializedAssemblyItemFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.InventoryItem))]
 	public class SerializedAssemblyItem : InventoryItem
 	{
 
@@ -69,7 +67,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// The Key property returns the key of the object.
         /// </summary>
         /// <value>
-        /// Type:  Sage.SBD.ACS.Framework.EntityReference{SerializedAssemblyItem}\n
+        /// Type:  Sage.Sage.DALRONO.RALNONO.Framework.EntityReference{SerializedAssemblyItem}\n
         /// The value of the Key property is of type EntityReference{SerializedAssemblyItem}.
         /// </value>
         public EntityReference<SerializedAssemblyItem> Key
@@ -99,7 +97,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// The BuyerReference identifies the buyer who is responsible for purchasing the item.
 		/// </summary>
 		/// <value>
-		/// Type:  Sage.SBD.ACS.Framework.EntityReference{Employee}\n
+		/// Type:  Sage.Sage.DALRONO.RALNONO.Framework.EntityReference{Employee}\n
 		/// </value>
 		public EntityReference<Employee> BuyerReference
 		{
@@ -144,7 +142,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// A reference to an Account object, that is used to distribute cost of goods sold to this account.
 		/// </summary>
 		/// <value>
-		/// Type:  Sage.SBD.ACS.Framework.EntityReference{Account}\n
+		/// Type:  Sage.Sage.DALRONO.RALNONO.Framework.EntityReference{Account}\n
 		/// </value>
 		public EntityReference<Account> COGSAccountReference
 		{
@@ -285,7 +283,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// A reference to an Account object that tracks inventory distribution for this item.
 		/// </summary>
 		/// <value>
-		/// Type:  Sage.SBD.ACS.Framework.EntityReference{Account}\n
+		/// Type:  Sage.Sage.DALRONO.RALNONO.Framework.EntityReference{Account}\n
 		/// </value>
 		public EntityReference<Account> InventoryAccountReference
 		{
@@ -416,7 +414,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// A reference to the Account that is used to track sales distribution for this item.
 		/// </summary>
 		/// <value>
-		/// Type:  Sage.SBD.ACS.Framework.EntityReference{Account}\n
+		/// Type:  Sage.Sage.DALRONO.RALNONO.Framework.EntityReference{Account}\n
 		/// </value>
 		public override EntityReference<Account> SalesAccountReference
 		{
@@ -549,7 +547,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// A reference to the Vendor object that is the main supplier of this item.
 		/// </summary>
 		/// <value>
-		/// Type:  Sage.SBD.ACS.Framework.EntityReference{Vendor}\n
+		/// Type:  Sage.Sage.DALRONO.RALNONO.Framework.EntityReference{Vendor}\n
 		/// </value>
 		public EntityReference<Vendor> VendorReference
 		{

@@ -14,8 +14,8 @@ using Sage.Zenvato.Domain.Exceptions;
 
 namespace Sage.Zenvato.Domain.Entities
 {
-	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes( Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.Entity, typeof( Zenvato.InventoryItem ) )]
-	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes( Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.Factory, typeof( SerializedStockItemFactory ) )]
+	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes( Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof( Zenvato.InventoryItem ) )]
+	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes( Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof( SerializedStockItemFactory ) )]
 	public class SerializedStockItem : InventoryItem
 	{
 		#region Construction

@@ -1,7 +1,6 @@
 using System;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Domain.Entities;
-using CF = Sage.Zenvato.BusinessLogic.CustomField;
 using Sage.Zenvato.Domain.Factories;
 using Sage.Zenvato.Domain.Exceptions;
 using D = Sage.DALRONO.RALNONO.Framework.DataTypes;
@@ -16,8 +15,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// Registered against the same wrapped business-logic type as InventoryItem, but with its own
     /// factory.
     /// </summary>
-    [BLL.RelatedFrameworkTypes(RelatedTypeCategories.MaintenanceEntityWrapped, typeof(Sage.Zenvato.BusinessLogic.InventoryItem))]
-    [BLL.RelatedFrameworkTypes(RelatedTypeCategories.Factory, typeof(ServiceItemFactory))]
+    [BLL.RelatedFrameworkTypes(RelatedTypeCategories.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.InventoryItem))]
+    [BLL.RelatedFrameworkTypes(RelatedTypeCategories.FactoryClass, typeof(ServiceItemFactory))]
     public class ServiceItem : InventoryItem
     {
         #region Fields

@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Sage.DALRONO.RALNONO.Framework.Common.Threading;
 using Sage.Zenvato.Domain.DataTypes;
 using Sage.Zenvato.Domain.Exceptions;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.Zenvato.Domain.EntityCollections;
-using Sage.Zenvato.Domain.QueryExpressions;
 using Sage.Zenvato.Domain.Factories;
 
 namespace Sage.Zenvato.Domain.Entities
@@ -16,8 +13,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Represents an stock item.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Entity, typeof(Sage.Zenvato.BusinessLogic.InventoryItem))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(StockItemFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.InventoryItem))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(StockItemFactory))]
     public class StockItem : InventoryItem
     {
         #region Constructors/Initializers

@@ -19,8 +19,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Custom DOT NET type for bspSubStockItems
     /// </summary>
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogicLayer, typeof(bll.InventoryItem))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DomainFactory, typeof(SubStockItemFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(bll.InventoryItem))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(SubStockItemFactory))]
 	public class SubStockItem : InventoryItem
 	{
 		/// <summary>
@@ -617,7 +617,7 @@ namespace Sage.Zenvato.Domain.Entities
 
 		#region Overridden BaseDomainEntity Methods
 		/// <summary>
-		/// <see cref="Sage.SBD.ACS.Framework.DataAccess.DomainEntity.DetachFromDataSource"/>
+		/// <see cref="Sage.Sage.DALRONO.RALNONO.Framework.DataAccess.DomainEntity.DetachFromDataSource"/>
 		/// </summary>
 		protected override void DetachFromDataSource()
 		{

@@ -11,8 +11,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Abstract transaction detail class representing a line on a transaction.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.EntityCore, typeof(Sage.Zenvato.BusinessLogic.TransactionDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.EntityFactory, typeof(TransactionDetailFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.TransactionDetail))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(TransactionDetailFactory))]
     public abstract class TransactionDetail : BaseDomainEntity
     {
         #region Initialization and Wrapping

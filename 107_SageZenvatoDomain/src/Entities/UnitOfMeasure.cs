@@ -17,8 +17,8 @@ namespace Sage.Zenvato.Domain.Entities
 	// by designating them as "related" to this PAW type, since they are accessible through
 	// public members/properties of this type, or are used as arguments for the public methods/properties of this type.
 	//
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogic, typeof(Sage.Zenvato.BusinessLogic.UnitMeasure))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DomainLogic, typeof(Sage.Zenvato.Domain.Factories.UnitOfMeasureFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.UnitMeasure))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.UnitOfMeasureFactory))]
 	public class UnitOfMeasure : BaseDomainEntity
     {
         #region Internal constructor -- called by the factory, to wrap a Business Logic entity

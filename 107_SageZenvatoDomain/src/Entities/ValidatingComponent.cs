@@ -1,4 +1,3 @@
-using Sage.Zenvato.Domain.Entities.Exceptions;
 using Sage.Zenvato.Domain.Exceptions;
 using Sage.Zenvato.Domain.Validations;
 using System;

@@ -9,7 +9,6 @@ using Sage.Zenvato.Domain.Validations;
 using Sage.Zenvato.Domain.Collections.Generic;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.DataTypes;
-using Sage.Zenvato.BusinessLogic.Query.AgingQueryManager;
 using Sage.Zenvato.Common;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
@@ -25,8 +24,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Represents a product provider.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogicMappedType, typeof(BusinessLogic.Vendor))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(VendorFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BusinessLogic.Vendor))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(VendorFactory))]
     public class Vendor : BaseDomainEntity
     {
         private const int MAXIMUM_ADDRESS_COUNT = 21;

@@ -17,8 +17,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// The address to send correspondence to the vendor contact.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.PrimaryEntity, typeof(BizLogic.Address))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(VendorAddressFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BizLogic.Address))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(VendorAddressFactory))]
     public class VendorAddress : Address
     {
     #region Internal Constructors

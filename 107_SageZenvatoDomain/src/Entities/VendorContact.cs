@@ -10,13 +10,10 @@ using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
-using Sage.Zenvato.BusinessLogic.Common;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Domain.Collections.Generic;
 using Sage.Zenvato.Domain.DataTypes;
 using Sage.Zenvato.Domain.Exceptions;
-using Sage.Zenvato.Domain.Internal;
-using Sage.Zenvato.Domain.Properties;
 using Sage.Zenvato.Domain.Validations;
 using Sage.Zenvato.Domain.Factories;
 
@@ -52,8 +49,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// a customer is a master, but a sales order is a transaction because it records the purchase of goods or services by that customer at a point in time.
     /// </para>
 	/// </remarks>
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryForType, typeof(Address))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryType, typeof(VendorContactFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Address))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(VendorContactFactory))]
     public class VendorContact : Contact
     {
         #region Constructors

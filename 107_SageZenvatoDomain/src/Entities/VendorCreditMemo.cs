@@ -8,7 +8,6 @@ using BLLEntity = Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Domain.Collections.Generic;
 using Sage.Zenvato.Domain.Exceptions;
 using Sage.Zenvato.Domain.Factories;
-using Sage.Zenvato.Domain.Resources;
 using Sage.Zenvato.DataTypes;
 
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
@@ -22,9 +21,9 @@ namespace Sage.Zenvato.Domain.Entities
 	/// Business Domain representation of the Zenvato Business Logic entity
 	/// <see cref="BLLEntity.VendorCreditMemo">VendorCreditMemo</see>
 	/// </summary>
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedType, typeof(BLLEntity.VendorCreditMemo))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DomainFactory, typeof(VendorCreditMemoFactory))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.SimpleLinqProvider, typeof(TransactionDataSink<>))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BLLEntity.VendorCreditMemo))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(VendorCreditMemoFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof(TransactionDataSink<>))]
 	public class VendorCreditMemo : AccountingInvoice
 	{
 		#region Constructor

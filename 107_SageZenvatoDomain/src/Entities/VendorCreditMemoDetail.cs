@@ -19,8 +19,8 @@ namespace Sage.Zenvato.Domain.Entities
 	/// Business Domain representation of the Zenvato Business Logic entity
 	/// <see cref="BLLEntity.VendorCreditMemoDetail">VendorCreditMemoDetail</see>
 	/// </summary>
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedType, typeof(BLLEntity.VendorCreditMemoDetail))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DomainFactory, typeof(VendorCreditMemoDetailFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BLLEntity.VendorCreditMemoDetail))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(VendorCreditMemoDetailFactory))]
 	public class VendorCreditMemoDetail : AccountingInvoiceDetail
 	{
 		#region Constructor

@@ -12,8 +12,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <remarks>
     /// Wrapping class for Zenvato BusinessLogic VendorCreditMemoDetail
     /// </remarks>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BLL, typeof(Sage.Zenvato.BusinessLogic.VendorCreditMemoDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(Sage.Zenvato.Domain.Factories.VendorCreditMemoPurchasesLineFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.VendorCreditMemoDetail))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.VendorCreditMemoPurchasesLineFactory))]
     public class VendorCreditMemoPurchasesLine : VendorCreditMemoDetail, ISupportsJobs
     {
         /// <summary>

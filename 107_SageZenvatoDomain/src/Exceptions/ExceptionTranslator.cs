@@ -19,9 +19,9 @@ internal class ExceptionTranslator
         //Test for wrapped exception.
 
         //test for ValidationException
-        if (ex is SBD.ACS.Framework.DataTypes.ValidationException)
+        if (ex is Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationException)
         {
-            var valEx = (SBD.ACS.Framework.DataTypes.ValidationException)ex;
+            var valEx = (Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationException)ex;
             var myProblemList = new ValidationProblemList();
             // Wrapped problems are converted against the target entity into domain problem types
             // before the new exception is built.

@@ -10,13 +10,9 @@ using EA = Sage.Zenvato.Domain.Entities;
 using BL = Sage.Zenvato.BusinessLogic;
 using T = Sage.Zenvato.DataTypes;
 using C = Sage.Zenvato.Common;
-using PL = Sage.Zenvato.Platform.Framework;
 using RDT = Sage.Zenvato.DataTypes;
-using RES = Sage.Zenvato.Domain.Resources;
-using RUL = Sage.Zenvato.Utilities.Logging;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.Zenvato.Domain.Collections.Generic;
-using Sage.Zenvato.Utilities.Logging;
 
 namespace Sage.Zenvato.Domain.Factories
 {

@@ -8,7 +8,6 @@ using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
 using BL = Sage.Zenvato.BusinessLogic;
-using PL = Sage.Zenvato.Platform.Framework;
 using T = Sage.Zenvato.DataTypes;
 
 namespace Sage.Zenvato.Domain.Factories

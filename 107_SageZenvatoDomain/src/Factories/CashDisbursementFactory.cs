@@ -10,10 +10,7 @@ using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
 using T = Sage.Zenvato.DataTypes;
 using BL = Sage.Zenvato.BusinessLogic;
-using PL = Sage.Zenvato.Platform.Framework;
 using RDT = Sage.Zenvato.DataTypes;
-using RES = Sage.Zenvato.Domain.Resources;
-using RUL = Sage.Zenvato.Utilities.Logging;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 
 namespace Sage.Zenvato.Domain.Factories

@@ -6,7 +6,6 @@ using Sage.Zenvato.Domain.Entities;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using BL = Sage.Zenvato.BusinessLogic;
-using PL = Sage.Zenvato.Platform.Framework;
 using T = Sage.Zenvato.DataTypes;
 
 namespace Sage.Zenvato.Domain.Factories

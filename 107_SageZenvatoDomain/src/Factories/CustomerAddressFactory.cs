@@ -13,7 +13,6 @@ using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
 using BaseCustomerAddressType = Sage.Zenvato.BusinessLogic.Address;
 
-using Sage.Zenvato.Domain.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 
 namespace Sage.Zenvato.Domain.Factories
@@ -22,7 +21,7 @@ namespace Sage.Zenvato.Domain.Factories
 	/// A specialized factory for creating and loading <see cref="CustomerAddress"/> objects.
 	/// </summary>
 	public class CustomerAddressFactory : Sage.Zenvato.Domain.Factories.EntityFactoryBase<Sage.Zenvato.Domain.Entities.CustomerAddress>, 
-		Sage.Zenvato.Domain.Common.ISupportsFilters
+		Sage.Zenvato.Domain.Factories.ISupportsFilters
 	{
 
 		/// <summary>
@@ -38,7 +37,7 @@ namespace Sage.Zenvato.Domain.Factories
 		/// Creates a new, unsaved <see cref="CustomerAddress"/> object.
 		/// </summary>
 		/// <returns>A new <!--name_link, T:Sage.Zenvato.Domain.Entities.CustomerAddress-->customer address entity</returns>
-		[SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "Sage.Zenvato.Domain.Common.DomainProgrammingException.#ctor(System.String,Sage.SBD.ACS.Framework.Common.Resources.IResourceMessage)", Justification = "The method that creates the message throws an exception itself, so we know it's not null.")]
+		[SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "Sage.Zenvato.Domain.Common.DomainProgrammingException.#ctor(System.String,Sage.Sage.DALRONO.RALNONO.Framework.Common.Resources.IResourceMessage)", Justification = "The method that creates the message throws an exception itself, so we know it's not null.")]
 		public override Sage.Zenvato.Domain.Entities.CustomerAddress Create()
 		{
 

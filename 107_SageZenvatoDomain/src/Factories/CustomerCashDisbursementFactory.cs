@@ -128,12 +128,12 @@ namespace Sage.Zenvato.Domain.Factories
         }
 
         /// <summary>
-        /// Converts a domain entity <see cref="Sage.SBD.ACS.Framework.Common.Collections.Generic.SortExpression"/>
-        /// into a wrapped data access layer <see cref="Sage.SBD.ACS.Framework.Common.Collections.Generic.SortExpression"/>
+        /// Converts a domain entity <see cref="Sage.Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.SortExpression"/>
+        /// into a wrapped data access layer <see cref="Sage.Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.SortExpression"/>
         /// </summary>
-        /// <param name="domainSort">The domain entity <see cref="Sage.SBD.ACS.Framework.Common.Collections.Generic.SortExpression"/>
+        /// <param name="domainSort">The domain entity <see cref="Sage.Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.SortExpression"/>
         /// to translate.</param>
-        /// <returns>The wrapped data access layer <see cref="Sage.SBD.ACS.Framework.Common.Collections.Generic.SortExpression"/></returns>
+        /// <returns>The wrapped data access layer <see cref="Sage.Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.SortExpression"/></returns>
         SortExpression ISupportsFilters.TranslateSorter(SortExpression domainSort)
         {
             string propName = GetElementFromPropertyPath(domainSort.PropertyPath, false);
@@ -146,15 +146,15 @@ namespace Sage.Zenvato.Domain.Factories
         }
 
         /// <summary>
-        /// Reconstructs a <see cref="Sage.SBD.ACS.Framework.Common.Collections.Generic.FilterExpression"/> that refers to a
-        /// domain entity property into a corresponding <see cref="Sage.SBD.ACS.Framework.Common.Collections.Generic.FilterExpression"/>
+        /// Reconstructs a <see cref="Sage.Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.FilterExpression"/> that refers to a
+        /// domain entity property into a corresponding <see cref="Sage.Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.FilterExpression"/>
         /// that refers to the wrapped BLL entity as it's based on the wrapped data access namespace.
         /// </summary>
-        /// <param name="propExpr">The original <see cref="Sage.SBD.ACS.Framework.Common.Collections.Generic.PropertyFilterExpression"/>
+        /// <param name="propExpr">The original <see cref="Sage.Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.PropertyFilterExpression"/>
         /// that refers to a domain entity property.</param>
         /// <param name="propertyPath">The resolved path that refers to a wrapped BLL
         /// entity property</param>
-        /// <returns>A new <see cref="Sage.SBD.ACS.Framework.Common.Collections.Generic.PropertyFilterExpression"/> that tests an equivalent
+        /// <returns>A new <see cref="Sage.Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.PropertyFilterExpression"/> that tests an equivalent
         /// property from the wrapped BLL entity.</returns>
         FilterExpression ISupportsFilters.TranslatePropertyFilterExpression(PropertyFilterExpression propExpr, string propertyPath)
         {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Sage.DALRONO.RALNONO.Framework.Exceptions;
 using domainEntity = Sage.Zenvato.Domain.Entities;
 using blTypes = Sage.Zenvato.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;

@@ -21,7 +21,7 @@ namespace Sage.Zenvato.Domain.Factories
 			// The base initialization runs first, and then Classification is forced to Labor so
 			// that the new item matches the implicit filter.
 			base.InitializeEntity(entity);
-			entity.Classification = DataTypes.InventoryItemType.Labor;
+			entity.Classification = Sage.Zenvato.DataTypes.InventoryItemType.Labor;
 		}
 		///<summary>
 		///Returns filters determined by overridden implementation in entities or factories
@@ -31,7 +31,7 @@ namespace Sage.Zenvato.Domain.Factories
 			// Every query through this factory is limited to Labor items, which matches the
 			// classification InitializeEntity sets on new items.
 			return FilterExpression.Equal(FilterExpression.Property("LaborItem.Classification"),
-			                          FilterExpression.Constant(DataTypes.InventoryItemType.Labor));
+			                          FilterExpression.Constant(Sage.Zenvato.DataTypes.InventoryItemType.Labor));
 		}
 		#endregion
 		/// <summary> 

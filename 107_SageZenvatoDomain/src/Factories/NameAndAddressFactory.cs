@@ -7,10 +7,8 @@ using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Domain.Entities;
 using Sage.Zenvato.Domain.Collections.Generic;
-using EntityList=Sage.Zenvato.Domain.Collections.Generic.EntityList<Sage.Zenvato.Domain.Entities.NameAndAddress>;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
-using BaseNameAndAddressType = Sage.Zenvato.DataTypes.NameAndAddress;
 
 namespace Sage.Zenvato.Domain.Factories
 {
@@ -33,7 +31,7 @@ namespace Sage.Zenvato.Domain.Factories
 		/// </summary>
 		/// <param name="initializingData">The data used to initialize the entity, or <b>null</b> if you want to manually load the data.</param>
 		/// <returns>A new <see cref="Entities.NameAndAddress"> Name And Address entity</see></returns>
-		public virtual Sage.Zenvato.Domain.Entities.NameAndAddress Create(Sage.Zenvato.DataTypes.NameAndAddress initializingData)
+		public virtual Sage.Zenvato.Domain.Entities.NameAndAddress Create(Sage.Zenvato.BusinessLogic.NameAndAddress initializingData)
 		{
 			// The company is checked here as well, because the entity constructor receives
 			// MyCompany.

@@ -13,7 +13,6 @@ using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
 using BaseInventoryType = Sage.Zenvato.BusinessLogic.InventoryItem;
 
-using Sage.Zenvato.Domain.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 
 namespace Sage.Zenvato.Domain.Factories
@@ -22,7 +21,7 @@ namespace Sage.Zenvato.Domain.Factories
 	/// A specialized factory for creating and loading <see cref="NonStockItem"/> objects.
 	/// </summary>
 	public class NonStockItemFactory : Sage.Zenvato.Domain.Factories.EntityFactoryBase<Sage.Zenvato.Domain.Entities.NonStockItem>, 
-		Sage.Zenvato.Domain.Common.ISupportsFilters
+		Sage.Zenvato.Domain.Factories.ISupportsFilters
 	{
 		// Performs additional initializations on entities created or loaded through this factory.
 		// Override this method to perform specialized initialization behavior.
@@ -64,7 +63,7 @@ namespace Sage.Zenvato.Domain.Factories
 		/// Creates a new, unsaved <see cref="NonStockItem"/> object.
 		/// </summary>
 		/// <returns>A new <!--name_link, T:Sage.Zenvato.Domain.Entities.NonStockItem-->non stock item entity</returns>
-		[SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "Sage.Zenvato.Domain.Common.DomainProgrammingException.#ctor(System.String,Sage.SBD.ACS.Framework.Common.Resources.IResourceMessage)", Justification = "The method that creates the message throws an exception itself, so we know it's not null.")]
+		[SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "Sage.Zenvato.Domain.Common.DomainProgrammingException.#ctor(System.String,Sage.Sage.DALRONO.RALNONO.Framework.Common.Resources.IResourceMessage)", Justification = "The method that creates the message throws an exception itself, so we know it's not null.")]
 		public override Sage.Zenvato.Domain.Entities.NonStockItem Create()
 		{
 

@@ -22,7 +22,7 @@ namespace Sage.Zenvato.Domain.Factories
 		/// Restricts every query to rows of the QuoteDetail type, using the shared row-number and
 		/// row-type filters for transaction details.
 		/// </summary>
-		internal override SBD.ACS.Framework.Common.Collections.Generic.FilterExpression GetImplicitFilters()
+		internal override Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.FilterExpression GetImplicitFilters()
 		{
 			return TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(MODELS.QuoteDetail).Name);
 		}

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using Sage.Zenvato.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
-using Sage.DALRONO.RALNONO.Framework.DataAccess.Queries;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Backlog = Sage.Zenvato.BusinessLogic;
 

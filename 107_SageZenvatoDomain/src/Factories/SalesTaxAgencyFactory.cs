@@ -5,7 +5,6 @@ using Sage.Zenvato.Domain.Collections.Generic;
 using BLL = Sage.Zenvato.BusinessLogic;
 
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
-using Sage.DALRONO.RALNONO.Framework.Common.Types;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
 namespace Sage.Zenvato.Domain.Factories

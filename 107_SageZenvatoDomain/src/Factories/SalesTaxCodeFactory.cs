@@ -108,8 +108,8 @@ namespace Sage.Zenvato.Domain.Factories
         /// <param name="domainSort"> The sort expression in question. </param>
         /// 
         /// <returns> The wrapped entity sort. </returns>
-        SBD.ACS.Framework.Common.Collections.Generic.SortExpression ISupportsFilters.TranslateSorter
-            (SBD.ACS.Framework.Common.Collections.Generic.SortExpression domainSort)
+        Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.SortExpression ISupportsFilters.TranslateSorter
+            (Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.SortExpression domainSort)
         {
             // Both the domain root and its mapped name are passed on, so the sorter can tell the
             // two apart when they differ.
@@ -131,8 +131,8 @@ namespace Sage.Zenvato.Domain.Factories
         /// <param name="propertyPath"> The path to the property. </param>
         /// 
         /// <returns> The wrapped entity filter. </returns>
-        SBD.ACS.Framework.Common.Collections.Generic.FilterExpression ISupportsFilters.TranslatePropertyFilterExpression
-            (SBD.ACS.Framework.Common.Collections.Generic.PropertyFilterExpression propExpr, string propertyPath)
+        Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.FilterExpression ISupportsFilters.TranslatePropertyFilterExpression
+            (Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.PropertyFilterExpression propExpr, string propertyPath)
         {
             // The explicit propertyPath parameter is reduced, not the one inside propExpr.
             string domainRootPath = GetElementFromPropertyPath(propertyPath, false);
@@ -178,7 +178,7 @@ namespace Sage.Zenvato.Domain.Factories
         /// <param name="keyInfo"> The key of the entity to load. </param>
         /// 
         /// <returns> A <see cref="SalesTaxCode"/> object. </returns>
-        internal override Entities.SalesTaxCode Load(SBD.ACS.Framework.DataTypes.KeyInfoBase keyInfo)
+        internal override Entities.SalesTaxCode Load(Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfoBase keyInfo)
         {
             AssertOpenCompany();
 

@@ -105,8 +105,8 @@ namespace Sage.Zenvato.Domain.Factories
         /// <param name="domainSort"> The sort expression in question. </param>
         /// 
         /// <returns> The wrapped entity sort. </returns>
-        SBD.ACS.Framework.Common.Collections.Generic.SortExpression ISupportsFilters.TranslateSorter
-            (SBD.ACS.Framework.Common.Collections.Generic.SortExpression domainSort)
+        Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.SortExpression ISupportsFilters.TranslateSorter
+            (Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.SortExpression domainSort)
         {
             // Both the domain root and its mapped name are passed on, so the sorter can tell the
             // two apart when they differ.
@@ -127,8 +127,8 @@ namespace Sage.Zenvato.Domain.Factories
         /// <param name="propertyPath"> The path to the property. </param>
         /// 
         /// <returns> The wrapped entity filter. </returns>
-        SBD.ACS.Framework.Common.Collections.Generic.FilterExpression ISupportsFilters.TranslatePropertyFilterExpression
-            (SBD.ACS.Framework.Common.Collections.Generic.PropertyFilterExpression propExpr, string propertyPath)
+        Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.FilterExpression ISupportsFilters.TranslatePropertyFilterExpression
+            (Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.PropertyFilterExpression propExpr, string propertyPath)
         {
             // The explicit propertyPath parameter is reduced, not the one inside propExpr.
             string domainRootPath = GetElementFromPropertyPath(propertyPath, false);
@@ -173,7 +173,7 @@ namespace Sage.Zenvato.Domain.Factories
         /// <param name="keyInfo"> The key of the entity to load. </param>
         /// 
         /// <returns> A <see cref="SerializedAssemblyItem"/> object. </returns>
-        internal override Entities.SerializedAssemblyItem Load(SBD.ACS.Framework.DataTypes.KeyInfoBase keyInfo)
+        internal override Entities.SerializedAssemblyItem Load(Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfoBase keyInfo)
         {
             AssertOpenCompany();
 
@@ -210,19 +210,19 @@ namespace Sage.Zenvato.Domain.Factories
             base.InitializeEntity(entity);
             // This value must match the constant in GetImplicitFilters, or created items would not
             // show up in this subtype's lists.
-            entity.Classification = DataTypes.InventoryItemType.BuildAssembly;
+            entity.Classification = Sage.Zenvato.DataTypes.InventoryItemType.BuildAssembly;
         }
 
 
         /// <summary>
         /// Defines the subtype restrictions for EDO translation
         /// </summary>
-        internal override SBD.ACS.Framework.Common.Collections.Generic.FilterExpression GetImplicitFilters()
+        internal override Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.FilterExpression GetImplicitFilters()
         {
             // Restricts queries to BuildAssembly items. The property path is prefixed with the
             // domain entity name, not the wrapped one.
-            return SBD.ACS.Framework.Common.Collections.Generic.FilterExpression
-               .Equal(SBD.ACS.Framework.Common.Collections.Generic.FilterExpression.Property("SerializedAssemblyItem.Classification"), SBD.ACS.Framework.Common.Collections.Generic.FilterExpression.Constant(DataTypes.InventoryItemType.BuildAssembly));
+            return Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.FilterExpression
+               .Equal(Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.FilterExpression.Property("SerializedAssemblyItem.Classification"), Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.FilterExpression.Constant(Sage.Zenvato.DataTypes.InventoryItemType.BuildAssembly));
         }
 
         #endregion

@@ -131,13 +131,13 @@ namespace Sage.Zenvato.Domain.Factories
 				BusinessLogic.VendorCreditMemoDetail wrapped = (BusinessLogic.VendorCreditMemoDetail)initializingData;
 				switch (wrapped.JournalRowEx)
 				{
-					case DataTypes.JournalRowExType.VendorCreditMemoInvoice:
+					case Sage.Zenvato.DataTypes.JournalRowExType.VendorCreditMemoInvoice:
 						retVal = MyCompany.Factories.VendorCreditMemoInvoiceLineFactory.Create(wrapped);
 						break;
-					case DataTypes.JournalRowExType.VendorCreditMemoPurchases:
+					case Sage.Zenvato.DataTypes.JournalRowExType.VendorCreditMemoPurchases:
 						retVal = MyCompany.Factories.VendorCreditMemoPurchasesLineFactory.Create(wrapped);
 						break;
-					case DataTypes.JournalRowExType.VendorCreditMemoSummaryDefaults:
+					case Sage.Zenvato.DataTypes.JournalRowExType.VendorCreditMemoSummaryDefaults:
 						retVal = new Sage.Zenvato.Domain.Entities.VendorCreditMemoDetail(MyCompany, wrapped);
 						break;
 					default:

@@ -8,7 +8,7 @@ namespace Sage.Zenvato.Domain.Validations;
 /// </summary>
 public class ChangeBillingMethodProblem : ValidationProblem
 {
-    internal ChangeBillingMethodProblem(ValidatingComponent parent, SBD.ACS.Framework.DataTypes.ValidationProblem wrappedValidationProblem) : base(parent, wrappedValidationProblem)
+    internal ChangeBillingMethodProblem(ValidatingComponent parent, Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationProblem wrappedValidationProblem) : base(parent, wrappedValidationProblem)
     {
     }
 

@@ -8,7 +8,7 @@ namespace Sage.Zenvato.Domain.Validations;
 /// </summary>
 public class ChangePhaseUseProblem : ValidationProblem
 {
-    internal ChangePhaseUseProblem(ValidatingComponent parent, SBD.ACS.Framework.DataTypes.ValidationProblem wrappedValidationProblem) : base(parent, wrappedValidationProblem) {}
+    internal ChangePhaseUseProblem(ValidatingComponent parent, Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationProblem wrappedValidationProblem) : base(parent, wrappedValidationProblem) {}
 
     internal ChangePhaseUseProblem(ProblemSeverity severity, string propertyName, string msg) : base(severity, propertyName, msg) {}
 }

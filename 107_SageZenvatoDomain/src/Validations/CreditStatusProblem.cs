@@ -8,7 +8,7 @@ namespace Sage.Zenvato.Domain.Validations;
 /// </summary>
 public class CreditStatusProblem : ValidationProblem
 {
-    internal CreditStatusProblem(ValidatingComponent parent, SBD.ACS.Framework.DataTypes.ValidationProblem wrappedValidationProblem) : base(parent, wrappedValidationProblem)
+    internal CreditStatusProblem(ValidatingComponent parent, Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationProblem wrappedValidationProblem) : base(parent, wrappedValidationProblem)
     {
     }
 

@@ -8,7 +8,7 @@ namespace Sage.Zenvato.Domain.Validations;
 /// </summary>
 public class DirectDepositProblem : ValidationProblem
 {
-    internal DirectDepositProblem(ValidatingComponent parent, SBD.ACS.Framework.DataTypes.ValidationProblem wrappedValidationProblem) : base(parent, wrappedValidationProblem)
+    internal DirectDepositProblem(ValidatingComponent parent, Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationProblem wrappedValidationProblem) : base(parent, wrappedValidationProblem)
     {
     }
 

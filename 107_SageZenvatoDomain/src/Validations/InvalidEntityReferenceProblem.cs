@@ -8,7 +8,7 @@ namespace Sage.Zenvato.Domain.Validations;
 /// </summary>
 public class InvalidEntityReferenceProblem : ValidationProblem
 {
-    internal InvalidEntityReferenceProblem(ValidatingComponent parent, SBD.ACS.Framework.DataTypes.ValidationProblem wrappedValidationProblem) : base(parent, wrappedValidationProblem)
+    internal InvalidEntityReferenceProblem(ValidatingComponent parent, Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationProblem wrappedValidationProblem) : base(parent, wrappedValidationProblem)
     {
     }
 

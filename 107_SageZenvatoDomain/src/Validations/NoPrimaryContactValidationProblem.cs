@@ -9,7 +9,7 @@ namespace Sage.Zenvato.Domain.Validations;
 /// </summary>
 public class NoPrimaryContactValidationProblem : ValidationProblem
 {
-    internal NoPrimaryContactValidationProblem(ValidatingComponent parent, SBD.ACS.Framework.DataTypes.ValidationProblem wrappedValidationProblem)
+    internal NoPrimaryContactValidationProblem(ValidatingComponent parent, Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationProblem wrappedValidationProblem)
         : base(parent, wrappedValidationProblem)
     {
     }

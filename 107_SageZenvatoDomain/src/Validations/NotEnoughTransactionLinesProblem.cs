@@ -6,7 +6,7 @@ namespace Sage.Zenvato.Domain.Validations;
 
 public class NotEnoughTransactionLinesProblem : ValidationProblem
 {
-    internal NotEnoughTransactionLinesProblem(ValidatingComponent parent, SBD.ACS.Framework.DataTypes.ValidationProblem wrappedValidationProblem) : base(parent, wrappedValidationProblem)
+    internal NotEnoughTransactionLinesProblem(ValidatingComponent parent, Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationProblem wrappedValidationProblem) : base(parent, wrappedValidationProblem)
     {
         // ExpectedCount remains 0 when there is no MinMaxValue; if the value is present but not
         // convertible, Convert.ToInt32 throws.

@@ -17,13 +17,13 @@ public class StringLengthProblem : ValidationProblem
     }
     #endregion
 
-    internal StringLengthProblem(ValidatingComponent parent, SBD.ACS.Framework.DataTypes.ValidationProblem wrappedValidationProblem) : base(parent, wrappedValidationProblem)
+    internal StringLengthProblem(ValidatingComponent parent, Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationProblem wrappedValidationProblem) : base(parent, wrappedValidationProblem)
     {
         if (wrappedValidationProblem.MinMaxValue != null)
         {
             // Only Int32 min/max data is read; any other payload leaves the lengths at 0 and
             // RangeError at Below.
-            var minMax = wrappedValidationProblem.MinMaxValue as SBD.ACS.Framework.BusinessLogic.MinMaxValueProblemData<Int32>;
+            var minMax = wrappedValidationProblem.MinMaxValue as Sage.DALRONO.RALNONO.Framework.BusinessLogic.MinMaxValueProblemData<Int32>;
 
             if (minMax != null)
             {

@@ -8,7 +8,7 @@ namespace Sage.Zenvato.Domain.Validations;
 /// </summary>
 public class TooManyTransactionLinesProblem : ValidationProblem
 {
-    internal TooManyTransactionLinesProblem(ValidatingComponent parent, SBD.ACS.Framework.DataTypes.ValidationProblem wrappedValidationProblem) : base(parent, wrappedValidationProblem) { }
+    internal TooManyTransactionLinesProblem(ValidatingComponent parent, Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationProblem wrappedValidationProblem) : base(parent, wrappedValidationProblem) { }
 
     internal TooManyTransactionLinesProblem(ProblemSeverity severity, string propertyName, string msg) : base(severity, propertyName, msg) {}
 }

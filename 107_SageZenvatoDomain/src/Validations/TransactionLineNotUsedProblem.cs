@@ -8,7 +8,7 @@ namespace Sage.Zenvato.Domain.Validations;
 /// </summary>
 public class TransactionLineNotUsedProblem : ValidationProblem
 {
-    internal TransactionLineNotUsedProblem(ValidatingComponent parent, SBD.ACS.Framework.DataTypes.ValidationProblem wrappedValidationProblem) : base(parent, wrappedValidationProblem) { }
+    internal TransactionLineNotUsedProblem(ValidatingComponent parent, Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationProblem wrappedValidationProblem) : base(parent, wrappedValidationProblem) { }
 
     internal TransactionLineNotUsedProblem(ProblemSeverity severity, string propertyName, string msg) : base(severity, propertyName, msg) {}
 }

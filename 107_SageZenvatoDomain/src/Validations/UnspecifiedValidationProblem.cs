@@ -11,6 +11,6 @@ public class UnspecifiedValidationProblem : ValidationProblem
     /// Only a wrapping constructor exists, so this type is produced only by converting a wrapped
     /// problem.
     /// </summary>
-    internal UnspecifiedValidationProblem(ValidatingComponent parent, SBD.ACS.Framework.DataTypes.ValidationProblem wrappedProblem) : base(parent, wrappedProblem)
+    internal UnspecifiedValidationProblem(ValidatingComponent parent, Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationProblem wrappedProblem) : base(parent, wrappedProblem)
     { }
 }

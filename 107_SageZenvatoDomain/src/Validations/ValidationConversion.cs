@@ -9,6 +9,7 @@ using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Domain.Entities;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
+using ValidatingComponent = Sage.Zenvato.Domain.Entities.ValidatingComponent;
 
 namespace Sage.Zenvato.Domain.Validations
 {

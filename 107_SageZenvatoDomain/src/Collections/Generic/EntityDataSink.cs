@@ -58,14 +58,14 @@ namespace Sage.Zenvato.Domain.Collections.Generic
 			{
 				switch ( attrInfo.Relation )
 				{
-					case RelatedFrameworkTypesAttribute.Category.ListItem:
+					case RelatedFrameworkTypesAttribute.Category.FactoryClass:
 						break;
 
-					case RelatedFrameworkTypesAttribute.Category.PrimaryKey:
+					case RelatedFrameworkTypesAttribute.Category.KeyClass:
 						break;
 
 					// If several Wrapped attributes are present, the last one read wins.
-					case RelatedFrameworkTypesAttribute.Category.Wrapped:
+					case RelatedFrameworkTypesAttribute.Category.WrappedClass:
 						m_wrappedType = attrInfo.RelatedClass;
 						break;
 				}

@@ -126,7 +126,7 @@ namespace Sage.Zenvato.Domain.Collections.Generic
 			{
 				switch ( attrInfo.Relation )
 				{
-					case RelatedFrameworkTypesAttribute.Category.ListItem:
+					case RelatedFrameworkTypesAttribute.Category.FactoryClass:
 						// Now use the company-level method to get at a "wrapped" instance of this 
 						// factory - GetInitializingFactory allows for dynamic proxies to control creation
 						// of the real object if so desired by the underlying business layer that is being
@@ -134,7 +134,7 @@ namespace Sage.Zenvato.Domain.Collections.Generic
 						ListItemFactory = Company.GetInitializingFactory<ENTITY_TYPE>( attrInfo );
 						break;
 
-					case RelatedFrameworkTypesAttribute.Category.Wrapped:
+					case RelatedFrameworkTypesAttribute.Category.WrappedClass:
 						WrappedType = attrInfo.RelatedClass;
 						break;
 				}

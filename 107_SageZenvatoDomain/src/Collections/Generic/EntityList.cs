@@ -32,7 +32,7 @@ namespace Sage.Zenvato.Domain.Collections.Generic
             // If several UnitOfWork attributes are present, the last one enumerated wins.
             foreach (Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute attribute in typeof(DOMAIN_TYPE).GetCustomAttributes(typeof(Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute), false))
             {
-                if (attribute.Relation == Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.UnitOfWork)
+                if (attribute.Relation == Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass)
                 {
                     unitOfWorkClass = attribute.RelatedClass;
                 }

@@ -86,7 +86,7 @@ namespace Sage.Zenvato.Domain.Collections.Generic
 			{
 				switch ( attrInfo.Relation )
 				{
-					case RelatedFrameworkTypesAttribute.Category.ListItem:
+					case RelatedFrameworkTypesAttribute.Category.FactoryClass:
 						// Now use the company-level method to get at a "wrapped" instance of this 
 						// factory - GetInitializingFactory allows for dynamic proxies to control creation
 						// of the real object if so desired by the underlying business layer that is being
@@ -94,7 +94,7 @@ namespace Sage.Zenvato.Domain.Collections.Generic
 						ListItemFactory = Company.GetInitializingFactory<ENTITY_TYPE>( attrInfo ) as EntityFactoryBase<ENTITY_TYPE>;
 						break;
 
-					case RelatedFrameworkTypesAttribute.Category.Wrapped:
+					case RelatedFrameworkTypesAttribute.Category.WrappedClass:
 						WrappedEntityType = attrInfo.RelatedClass;
 						break;
 				}
@@ -109,7 +109,7 @@ namespace Sage.Zenvato.Domain.Collections.Generic
 
 				foreach ( RelatedFrameworkTypesAttribute attrInfo in attrList )
 				{
-					if ( attrInfo.Relation == RelatedFrameworkTypesAttribute.Category.PrimaryKey )
+					if ( attrInfo.Relation == RelatedFrameworkTypesAttribute.Category.KeyClass )
 						WrappedKeyType =attrInfo.RelatedClass;
 				}
 			}

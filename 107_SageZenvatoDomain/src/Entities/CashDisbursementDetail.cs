@@ -20,7 +20,6 @@ using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Common;
-using Sage.Zenvato.CompanyTiering;
 using Sage.Zenvato.DataTypes;
 
 using BLL = Sage.Zenvato.BusinessLogic;

@@ -34,7 +34,7 @@ namespace Sage.Zenvato.Domain.Entities
         internal CustomFieldValueList(
             CompanyContext owningCompany,
             PrimitiveOwnedArray<string> wrappedCollection,
-            CustomFieldArray customFieldArray)
+            Sage.Zenvato.DataAccess.CustomFieldData[] customFieldArray)
         {
             // The list holds only enabled fields, while each value keeps its original position in
             // the wrapped array.

@@ -5,7 +5,6 @@ namespace Sage.Zenvato.Domain.Entities
     using System.Linq;
     using Sage.Zenvato.BusinessLogic;
     using Sage.Zenvato.Common;
-    using Sage.Zenvato.CompanyTiering;
     using Sage.Zenvato.DataAccess.Query;
     using Sage.Zenvato.DataTypes;
     using Sage.Zenvato.Domain.Collections;

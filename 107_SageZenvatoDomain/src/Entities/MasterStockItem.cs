@@ -37,14 +37,14 @@ namespace Sage.Zenvato.Domain.Entities
         /// </summary>
         public new EntityReference<MasterStockItem> Key
         {
-            get { return (Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<Sage.Zenvato.Domain.Entities.MasterStockItem>)(object)KeyAsBaseType; }
+            get { return (Sage.Zenvato.Domain.Entities.EntityReference<Sage.Zenvato.Domain.Entities.MasterStockItem>)(object)KeyAsBaseType; }
         }
 
-        protected override Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference GenerateKeyFromWrappedEntity()
+        protected override Sage.Zenvato.Domain.Entities.EntityReference GenerateKeyFromWrappedEntity()
         {
             // The key is built from the wrapped record's own keys and typed to this class, which
             // the typed Key cast depends on.
-            return Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference.Create<MasterStockItem>(WrappedEntity.GetKeys());
+            return Sage.Zenvato.Domain.Entities.EntityReference.Create<MasterStockItem>(WrappedEntity.GetKeys());
         }
 
         internal new Sage.Zenvato.BusinessLogic.InventoryItem MyEntity
@@ -66,7 +66,7 @@ namespace Sage.Zenvato.Domain.Entities
                     // The reference is built lazily from the stored record number and cached. A
                     // record number of 0 still produces a reference here and not null, so callers
                     // should test IsEmpty and not compare with null.
-                    m_buyerReference = Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference.Create<Employee>(new KeyInfo<int>(MyEntity.EmpRecordNumber));
+                    m_buyerReference = Sage.Zenvato.Domain.Entities.EntityReference.Create<Employee>(new KeyInfo<int>(MyEntity.EmpRecordNumber));
                 }
 
                 return m_buyerReference;
@@ -121,7 +121,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 if (m_cogsAccountReference == null)
                 {
-                    m_cogsAccountReference = Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference.Create<Account>(new KeyInfo<int>(MyEntity.COGSAcctRecordNumber));;
+                    m_cogsAccountReference = Sage.Zenvato.Domain.Entities.EntityReference.Create<Account>(new KeyInfo<int>(MyEntity.COGSAcctRecordNumber));;
                 }
 
                 return m_cogsAccountReference;
@@ -250,7 +250,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 if (m_inventoryAccountReference == null)
                 {
-                    m_inventoryAccountReference = Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference.Create<Account>(new KeyInfo<int>(MyEntity.InvAcctRecordNumber));
+                    m_inventoryAccountReference = Sage.Zenvato.Domain.Entities.EntityReference.Create<Account>(new KeyInfo<int>(MyEntity.InvAcctRecordNumber));
                 }
 
                 return m_inventoryAccountReference;
@@ -349,7 +349,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 if (m_salesAccountReference == null)
                 {
-                    m_salesAccountReference = Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference.Create<Account>(new KeyInfo<int>(MyEntity.SaleAcctRecordNumber));;
+                    m_salesAccountReference = Sage.Zenvato.Domain.Entities.EntityReference.Create<Account>(new KeyInfo<int>(MyEntity.SaleAcctRecordNumber));;
                 }
 
                 return m_salesAccountReference;
@@ -472,7 +472,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 if (m_vendorReference == null)
                 {
-                    m_vendorReference = Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference.Create<Vendor>(new KeyInfo<int>(MyEntity.VendorRecordNumber));;
+                    m_vendorReference = Sage.Zenvato.Domain.Entities.EntityReference.Create<Vendor>(new KeyInfo<int>(MyEntity.VendorRecordNumber));;
                 }
 
                 return m_vendorReference;
@@ -642,9 +642,9 @@ namespace Sage.Zenvato.Domain.Entities
                     // A Key literal that is not a MasterStockItem reference, or one without a Guid
                     // key, is passed through unchanged and does not throw, unlike the link
                     // properties below.
-                    if (value is Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<MasterStockItem>)
+                    if (value is Sage.Zenvato.Domain.Entities.EntityReference<MasterStockItem>)
                     {
-                        KeyInfo<Guid> keyInfoForFilter = ((Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<MasterStockItem>)value).GetKey<KeyInfo<Guid>>();
+                        KeyInfo<Guid> keyInfoForFilter = ((Sage.Zenvato.Domain.Entities.EntityReference<MasterStockItem>)value).GetKey<KeyInfo<Guid>>();
                         if (null != keyInfoForFilter)
                             translatedValue = keyInfoForFilter.Key;
                     }
@@ -654,9 +654,9 @@ namespace Sage.Zenvato.Domain.Entities
                     // Filtering a link property requires a reference of the matching entity type,
                     // and anything else throws. A reference without an integer key passes through
                     // untransformed.
-                    if (value is Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<Sage.Zenvato.Domain.Entities.Employee>)
+                    if (value is Sage.Zenvato.Domain.Entities.EntityReference<Sage.Zenvato.Domain.Entities.Employee>)
                     {
-                        KeyInfo<int> keyInfoForFilter = ((Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<Sage.Zenvato.Domain.Entities.Employee>)value).GetKey<KeyInfo<int>>();
+                        KeyInfo<int> keyInfoForFilter = ((Sage.Zenvato.Domain.Entities.EntityReference<Sage.Zenvato.Domain.Entities.Employee>)value).GetKey<KeyInfo<int>>();
                         if (null != keyInfoForFilter)
                             translatedValue = keyInfoForFilter.Key;
                     }
@@ -666,9 +666,9 @@ namespace Sage.Zenvato.Domain.Entities
                     }
                     break;
                 case "COGSAccountReference":
-                    if (value is Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<Sage.Zenvato.Domain.Entities.Account>)
+                    if (value is Sage.Zenvato.Domain.Entities.EntityReference<Sage.Zenvato.Domain.Entities.Account>)
                     {
-                        KeyInfo<int> keyInfoForFilter = ((Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<Sage.Zenvato.Domain.Entities.Account>)value).GetKey<KeyInfo<int>>();
+                        KeyInfo<int> keyInfoForFilter = ((Sage.Zenvato.Domain.Entities.EntityReference<Sage.Zenvato.Domain.Entities.Account>)value).GetKey<KeyInfo<int>>();
                         if (null != keyInfoForFilter)
                             translatedValue = keyInfoForFilter.Key;
                     }
@@ -678,9 +678,9 @@ namespace Sage.Zenvato.Domain.Entities
                     }
                     break;
                 case "InventoryAccountReference":
-                    if (value is Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<Sage.Zenvato.Domain.Entities.Account>)
+                    if (value is Sage.Zenvato.Domain.Entities.EntityReference<Sage.Zenvato.Domain.Entities.Account>)
                     {
-                        KeyInfo<int> keyInfoForFilter = ((Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<Sage.Zenvato.Domain.Entities.Account>)value).GetKey<KeyInfo<int>>();
+                        KeyInfo<int> keyInfoForFilter = ((Sage.Zenvato.Domain.Entities.EntityReference<Sage.Zenvato.Domain.Entities.Account>)value).GetKey<KeyInfo<int>>();
                         if (null != keyInfoForFilter)
                             translatedValue = keyInfoForFilter.Key;
                     }
@@ -690,9 +690,9 @@ namespace Sage.Zenvato.Domain.Entities
                     }
                     break;
                 case "SalesAccountReference":
-                    if (value is Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<Sage.Zenvato.Domain.Entities.Account>)
+                    if (value is Sage.Zenvato.Domain.Entities.EntityReference<Sage.Zenvato.Domain.Entities.Account>)
                     {
-                        KeyInfo<int> keyInfoForFilter = ((Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<Sage.Zenvato.Domain.Entities.Account>)value).GetKey<KeyInfo<int>>();
+                        KeyInfo<int> keyInfoForFilter = ((Sage.Zenvato.Domain.Entities.EntityReference<Sage.Zenvato.Domain.Entities.Account>)value).GetKey<KeyInfo<int>>();
                         if (null != keyInfoForFilter)
                             translatedValue = keyInfoForFilter.Key;
                     }
@@ -702,9 +702,9 @@ namespace Sage.Zenvato.Domain.Entities
                     }
                     break;
                 case "VendorReference":
-                    if (value is Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<Sage.Zenvato.Domain.Entities.Vendor>)
+                    if (value is Sage.Zenvato.Domain.Entities.EntityReference<Sage.Zenvato.Domain.Entities.Vendor>)
                     {
-                        KeyInfo<int> keyInfoForFilter = ((Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<Sage.Zenvato.Domain.Entities.Vendor>)value).GetKey<KeyInfo<int>>();
+                        KeyInfo<int> keyInfoForFilter = ((Sage.Zenvato.Domain.Entities.EntityReference<Sage.Zenvato.Domain.Entities.Vendor>)value).GetKey<KeyInfo<int>>();
                         if (null != keyInfoForFilter)
                             translatedValue = keyInfoForFilter.Key;
                     }

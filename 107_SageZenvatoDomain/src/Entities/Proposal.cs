@@ -5,7 +5,6 @@ using System.Linq;
 using Sage.Zenvato.Domain.Collections.Generic;
 using Sage.Zenvato.Domain.Factories;
 using Sage.Zenvato.DataTypes;
-using Sage.Zenvato.CompanyTiering;
 using DomainCommon = Sage.Zenvato.Domain.Entities;
 using Sage.Zenvato.Domain.Exceptions;
 using Bll = Sage.Zenvato.BusinessLogic;

@@ -103,11 +103,11 @@ namespace Sage.Zenvato.Domain.Entities
 		#region Overridden Methods
 
 		/// <summary>
-		/// Generate an <see cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference" />
+		/// Generate an <see cref="Sage.Sage.Zenvato.Domain.Entities.EntityReference" />
 		/// representing the data entity's key.
 		/// </summary>
 		/// <returns>
-		/// An <see cref="Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference" />
+		/// An <see cref="Sage.Sage.Zenvato.Domain.Entities.EntityReference" />
 		/// representing the data entity's key.
 		/// </returns>
 		protected override EntityReference GenerateKeyFromWrappedEntity()

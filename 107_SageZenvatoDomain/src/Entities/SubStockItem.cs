@@ -48,7 +48,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <summary>
 		/// Method for derived classes to override to use wrapped entity properties in key reference creation.
 		/// </summary>
-		protected override Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference GenerateKeyFromWrappedEntity()
+		protected override Sage.Zenvato.Domain.Entities.EntityReference GenerateKeyFromWrappedEntity()
 		{
 			// The key is built from the keys of the wrapped business entity, so it is only as
 			// complete as those keys are when this runs.
@@ -64,11 +64,11 @@ namespace Sage.Zenvato.Domain.Entities
 				return (bll.InventoryItem)WrappedEntity;
 			}
 		}
-		private Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<Employee> m_buyerReference;
+		private Sage.Zenvato.Domain.Entities.EntityReference<Employee> m_buyerReference;
 		/// <summary>
 		/// Reference to the Employee for this stock item. This property is named buyer because employees are defined as buyers in Zenvato.
 		/// </summary>
-		public Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<Employee> BuyerReference
+		public Sage.Zenvato.Domain.Entities.EntityReference<Employee> BuyerReference
 		{
             get
             {
@@ -77,7 +77,7 @@ namespace Sage.Zenvato.Domain.Entities
 				// directly to EmpRecordNumber is not reflected here until then.
 				if (m_buyerReference == null)
 				{
-					m_buyerReference = Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference.Create<Employee>(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>(this.MyEntity.EmpRecordNumber));
+					m_buyerReference = Sage.Zenvato.Domain.Entities.EntityReference.Create<Employee>(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>(this.MyEntity.EmpRecordNumber));
 				}
                 return m_buyerReference;
             }
@@ -123,17 +123,17 @@ namespace Sage.Zenvato.Domain.Entities
 			}
 		}
 
-		private Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<Account> m_cogsAccountReference;
+		private Sage.Zenvato.Domain.Entities.EntityReference<Account> m_cogsAccountReference;
 		/// <summary>
 		/// Reference to the COGS Account for this stock item
 		/// </summary>
-		public Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<Account> COGSAccountReference
+		public Sage.Zenvato.Domain.Entities.EntityReference<Account> COGSAccountReference
 		{
             get
             {
 				if (m_cogsAccountReference == null)
 				{
-					m_cogsAccountReference = Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference.Create<Account>(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>(this.MyEntity.COGSAcctRecordNumber));
+					m_cogsAccountReference = Sage.Zenvato.Domain.Entities.EntityReference.Create<Account>(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>(this.MyEntity.COGSAcctRecordNumber));
 				}
                 return m_cogsAccountReference;
             }
@@ -260,17 +260,17 @@ namespace Sage.Zenvato.Domain.Entities
 
 
 
-		private Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<Account> m_inventoryAccountReference;
+		private Sage.Zenvato.Domain.Entities.EntityReference<Account> m_inventoryAccountReference;
 		/// <summary>
 		/// Reference to the Account for inventory for this stock item
 		/// </summary>
-		public Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<Account> InventoryAccountReference
+		public Sage.Zenvato.Domain.Entities.EntityReference<Account> InventoryAccountReference
 		{
             get
             {
 				if (m_inventoryAccountReference == null)
 				{
-					m_inventoryAccountReference = Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference.Create<Account>(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>(this.MyEntity.InvAcctRecordNumber));
+					m_inventoryAccountReference = Sage.Zenvato.Domain.Entities.EntityReference.Create<Account>(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>(this.MyEntity.InvAcctRecordNumber));
 				}
                 return m_inventoryAccountReference;
             }
@@ -416,7 +416,7 @@ namespace Sage.Zenvato.Domain.Entities
 		}
 
 
-		private Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<Account> m_salesAccountReference;
+		private Sage.Zenvato.Domain.Entities.EntityReference<Account> m_salesAccountReference;
 		/// <summary>
 		/// Reference to the Sales Account for this stock item
 		/// </summary>
@@ -428,7 +428,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
 				if (m_salesAccountReference == null)
 				{
-					m_salesAccountReference = Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference.Create<Account>(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>(this.MyEntity.SaleAcctRecordNumber));
+					m_salesAccountReference = Sage.Zenvato.Domain.Entities.EntityReference.Create<Account>(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>(this.MyEntity.SaleAcctRecordNumber));
 				}
                 return m_salesAccountReference;
             }
@@ -543,17 +543,17 @@ namespace Sage.Zenvato.Domain.Entities
 			}
 		}
 
-		private Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<Vendor> m_vendorReference;
+		private Sage.Zenvato.Domain.Entities.EntityReference<Vendor> m_vendorReference;
 		/// <summary>
 		/// Reference to the Vendor for this stock item
 		/// </summary>
-		public Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference<Vendor> VendorReference
+		public Sage.Zenvato.Domain.Entities.EntityReference<Vendor> VendorReference
 		{
             get
             {
 				if (m_vendorReference == null)
 				{
-					m_vendorReference = Sage.DALRONO.RALNONO.Framework.DataTypes.EntityReference.Create<Vendor>(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>(this.MyEntity.VendorRecordNumber));
+					m_vendorReference = Sage.Zenvato.Domain.Entities.EntityReference.Create<Vendor>(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>(this.MyEntity.VendorRecordNumber));
 				}
                 return m_vendorReference;
             }

@@ -17,6 +17,12 @@ namespace Sage.Zenvato.Domain.Factories
         {
         }
 
+        /// <summary>An address is made for a customer, vendor or transaction: use Create(initializingData).</summary>
+        public override Address Create()
+        {
+            throw new NotSupportedException("Supplied argument type not recognized");
+        }
+
         /// <summary>
         /// Creates an Address object using the argument object to fill in some properties
         /// </summary>

@@ -21,6 +21,12 @@ namespace Sage.Zenvato.Domain.Factories
 
 		}
 
+		/// <summary>An address is made for a customer, vendor or transaction: use Create(initializingData).</summary>
+		public override DomainAddress Create()
+		{
+		    throw new NotSupportedException("Supplied argument type not recognized");
+		}
+
 		/// <summary>
 		/// Create an instance of <see cref="DomainAddress"/> initialized with the provided data.
 		/// </summary>

@@ -88,7 +88,7 @@ namespace Sage.Zenvato.UI.Controls
         public void HideList()
         {
             // Closes the drop list with the Cancel reason.
-            m_list.Hide(Sage.DALRONO.RALNONO.Framework.UI.Controls.DropContentControls.SageDropControlHostClosedReason.Cancel);
+            m_list.Hide(Sage.DALRONO.RALNONO.Framework.UI.Controls.DropContentControls.SageDropControlHostClosedReason.Canceled);
         }
 	}
 }

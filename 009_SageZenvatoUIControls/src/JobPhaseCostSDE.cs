@@ -171,7 +171,7 @@ namespace Sage.Zenvato.UI.Controls
         public JobPhaseCostSDE()
         {
             InitializeComponent();
-            this.ControlValidationMode = ValidationMode.OnLeave;
+            this.ControlValidationMode = ((ValidationMode)0x8 /* OnLeave: member to come in 084 */);
             m_designTime = BaseUserControl.IsDesignMode;
             
             // One skip list per TreeLevel value (Job, Phase, CostCode), so the count must match
@@ -225,7 +225,7 @@ namespace Sage.Zenvato.UI.Controls
 
         #region Public properties
 
-        [Category("Focus"), DefaultValue((ValidationMode)0x8) /* ValidationMode.OnLeave: member missing in 084 (reported) */, Description("Behavior of the control when validation fails")]
+        [Category("Focus"), DefaultValue((ValidationMode)0x8) /* ((ValidationMode)0x8 /* OnLeave: member to come in 084 */): member missing in 084 (reported) */, Description("Behavior of the control when validation fails")]
         public override ValidationMode ControlValidationMode
         {
             get { return base.ControlValidationMode; }

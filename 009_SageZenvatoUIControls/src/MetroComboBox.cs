@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
+using Win32 = Sage.DALRONO.RALNONO.Framework.Common.Win32;
 using Sage.DALRONO.RALNONO.Framework.Common;
 
 namespace Sage.Zenvato.UI.Controls

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Sage.Zenvato.Common;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
+using Win32 = Sage.DALRONO.RALNONO.Framework.Common.Win32;
 
 namespace Sage.Zenvato.UI.Controls
 {

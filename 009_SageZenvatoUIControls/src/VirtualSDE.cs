@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Sage.Zenvato.InterOp.Managed;
 using Sage.Zenvato.Common;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
+using Win32 = Sage.DALRONO.RALNONO.Framework.Common.Win32;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.UI;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls.DropContentControls;
@@ -91,7 +92,7 @@ namespace Sage.Zenvato.UI.Controls
 
                 // Cursors are not set at design time, because they are loaded only outside design
                 // mode.
-                if (!DesignMode && !IsDesignMode)
+                if (!DesignMode && !Sage.DALRONO.RALNONO.Framework.UI.BaseUserControl.IsDesignMode)
                     Cursor = EditEnabled ? m_sdeAddCursor : m_sdeCursor; 
             }
         }
@@ -182,7 +183,7 @@ namespace Sage.Zenvato.UI.Controls
             {
                 // Autocomplete defaults to on and automatic opening to off when no machine or user
                 // preference is stored.
-                return MachineUserPreferences.GetValue(PreferenceGroup.kVirtualSDE, Preference.EnableAutoComplete, true);
+                return MachineUserPreferences.GetValue(((PreferenceGroup)31 /* kVirtualSDE: member to come in 067 */), ((Preference)100000 /* EnableAutoComplete: member to come in 067 */), true);
             }
         }
 
@@ -190,7 +191,7 @@ namespace Sage.Zenvato.UI.Controls
         {
             get
             {
-                return MachineUserPreferences.GetValue(PreferenceGroup.kVirtualSDE, Preference.EnableAutoOpen, false); ;
+                return MachineUserPreferences.GetValue(((PreferenceGroup)31 /* kVirtualSDE: member to come in 067 */), ((Preference)100001 /* EnableAutoOpen: member to come in 067 */), false); ;
             }
         }
 
@@ -328,11 +329,11 @@ namespace Sage.Zenvato.UI.Controls
             m_list.ValueNeeded += new ValueNeededEventHander(m_list_ValueNeeded);
 
             // default values for some property values.
-            ControlValidationMode = ValidationMode.PreventOnLeave;
+            ControlValidationMode = ((ValidationMode)0x800 /* PreventOnLeave: member to come in 084 */);
             ValidateOnKeyPress = true;
 
             // Setup the caching of the cursors so we don't have to re-create it each time.
-            if (!IsDesignMode)
+            if (!Sage.DALRONO.RALNONO.Framework.UI.BaseUserControl.IsDesignMode)
             {
                 // The cursors are loaded once from resources located through this type. Each
                 // control owns its pair and disposes them.
@@ -677,14 +678,14 @@ namespace Sage.Zenvato.UI.Controls
                     if (!string.IsNullOrEmpty(m_list.CurrentRowValue))
                         dirtyText = m_list.CurrentRowValue;
 
-                    CloseList(SageDropControlHostClosedReason.Accept);
+                    CloseList(SageDropControlHostClosedReason.Accepted);
                 }
                 else if (key == Keys.Tab || key == Keys.Escape)
                 {
                     // don't cancel because we are allowing the 
                     // escape person to type stuff without selecting
                     // we are allowing for free form text for count settings.                  
-                    CloseList(SageDropControlHostClosedReason.Cancelled);
+                    CloseList(SageDropControlHostClosedReason.Canceled);
 
                     // want the escape to flow through.  this way the user in the data grid view can cancel
                     // out of an edit, or functionality in the grand scheme of things can close the form.
@@ -966,7 +967,7 @@ namespace Sage.Zenvato.UI.Controls
                     dirtyText = m_list.CurrentRowValue;
                 }
                 // Hides the list and raises the OnItemSelected event - needed because the keypress never reaches the OnKeyDown handler.
-                CloseList(SageDropControlHostClosedReason.Accept);
+                CloseList(SageDropControlHostClosedReason.Accepted);
             }
 
             return base.ProcessCmdKey(ref msg, keyData);
@@ -988,11 +989,11 @@ namespace Sage.Zenvato.UI.Controls
                         {
                             dirtyText = m_list.CurrentRowValue;
                         }
-                        CloseList(SageDropControlHostClosedReason.Accept);
+                        CloseList(SageDropControlHostClosedReason.Accepted);
                     }
                     else
                     {
-                        CloseList(SageDropControlHostClosedReason.Cancelled); // been around for a while, but seems odd to cancel with enter.
+                        CloseList(SageDropControlHostClosedReason.Canceled); // been around for a while, but seems odd to cancel with enter.
                     }
                 }
             }

@@ -9,6 +9,7 @@ using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
+using Win32 = Sage.DALRONO.RALNONO.Framework.Common.Win32;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls.DropContentControls;
 
 using Sage.Zenvato.Common;
@@ -671,7 +672,7 @@ namespace Sage.Zenvato.UI.Controls
         protected virtual void OnCancelButtonPressed(EventArgs e)
         {
             // user cancelled, so we will close without a result
-            Hide(SageDropControlHostClosedReason.Programmatic);
+            Hide(SageDropControlHostClosedReason.Unknown);
         }
 
         protected virtual void OnOKButtonPressed(EventArgs e)
@@ -691,7 +692,7 @@ namespace Sage.Zenvato.UI.Controls
                 SelectedIndex = -1;
             }
 
-            Hide(SageDropControlHostClosedReason.Completed);
+            Hide(SageDropControlHostClosedReason.Accepted);
         }
 
         protected virtual void OnNewButtonPressed(EventArgs e)

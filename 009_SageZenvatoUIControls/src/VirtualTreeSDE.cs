@@ -75,7 +75,7 @@ namespace Sage.Zenvato.UI.Controls
           m_list.SelectionChanged += m_list_SelectionChanged;
           m_list.OkButtonPressed += m_list_OkButtonPressed;
 
-          ControlValidationMode = ValidationMode.OnFocusLostOrClosing;
+          ControlValidationMode = ((ValidationMode)0x1000 /* OnFocusLostOrClosing: member to come in 084 */);
           ValidateOnKeyPress = true;
 
           if (!BaseUserControl.IsDesignMode)
@@ -618,12 +618,12 @@ namespace Sage.Zenvato.UI.Controls
                   }
                else
                   {
-                  CloseList(SageDropControlHostClosedReason.Cancel);
+                  CloseList(SageDropControlHostClosedReason.Canceled);
                   }
                }
             else if (key == Keys.Tab || key == Keys.Escape)
                {
-               CloseList(SageDropControlHostClosedReason.Cancel);
+               CloseList(SageDropControlHostClosedReason.Canceled);
 
                //Return handled so that .NET Framework does not
                //process Escape key as shortcut key to close Form.
@@ -884,7 +884,7 @@ namespace Sage.Zenvato.UI.Controls
                   }
                else
                   {
-                  CloseList(SageDropControlHostClosedReason.Cancel);
+                  CloseList(SageDropControlHostClosedReason.Canceled);
                   }
                this.OnSelectionMade(EventArgs.Empty);
                return true;
@@ -967,7 +967,7 @@ namespace Sage.Zenvato.UI.Controls
                      }
                   else
                      {
-                     CloseList(SageDropControlHostClosedReason.Cancel);
+                     CloseList(SageDropControlHostClosedReason.Canceled);
                      }
                   }
                }

@@ -140,7 +140,7 @@ namespace Sage.Zenvato.UI.Controls
             hotSpotInfo2.HelpId = null;
             hotSpotInfo2.HoverColor = null;
             hotSpotInfo2.ID = null;
-            hotSpotInfo2.Type = Enum_HotSpotType.Link;
+            hotSpotInfo2.Type = Enum_HotSpotType.SolidUnderline;
             hotSpotInfo2.Value = "View/edit bank account details";
             this.lnkUpdateBankAccount.HotSpots = new HotSpotInfo[] { hotSpotInfo2 };
             this.lnkUpdateBankAccount.Location = new System.Drawing.Point(112, 43);

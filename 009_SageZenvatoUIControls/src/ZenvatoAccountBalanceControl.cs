@@ -213,7 +213,7 @@ namespace Sage.Zenvato.UI.Controls
             hotSpotInfo1.HelpId = null;
             hotSpotInfo1.HoverColor = null;
             hotSpotInfo1.ID = null;
-            hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.OpensURLBrowser;
+            hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.SolidUnderline;
             hotSpotInfo1.Value = "Balance as of mmm dd, yyyy:";
             this.m_labelBalance.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo1};
@@ -235,7 +235,7 @@ namespace Sage.Zenvato.UI.Controls
             hotSpotInfo2.HelpId = null;
             hotSpotInfo2.HoverColor = "";
             hotSpotInfo2.ID = null;
-            hotSpotInfo2.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Noop;
+            hotSpotInfo2.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.SolidUnderline;
             hotSpotInfo2.Value = "$888,888,888.00";
             this.m_linkBalance.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo2};

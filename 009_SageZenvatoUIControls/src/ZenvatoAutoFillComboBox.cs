@@ -260,7 +260,7 @@ namespace Sage.Zenvato.UI.Controls
         if (this.m_list.Created && this.m_list.Visible)
         {
           // Closing with F4 counts as an abort, not a commit.
-          this.CloseList(SageDropControlHostClosedReason.Aborted);
+          this.CloseList(SageDropControlHostClosedReason.Canceled);
           flag = true;
         }
         else
@@ -314,7 +314,7 @@ namespace Sage.Zenvato.UI.Controls
         // Tab while the list is open takes the highlighted row as the value, then closes the list.
         if (!string.IsNullOrEmpty(this.m_list.CurrentRowValue))
           this.dirtyText = this.m_list.CurrentRowValue;
-        this.CloseList(SageDropControlHostClosedReason.TabKeyPressed);
+        this.CloseList(SageDropControlHostClosedReason.Accepted);
         e.Handled = true;
       }
       base.OnKeyDown(e);

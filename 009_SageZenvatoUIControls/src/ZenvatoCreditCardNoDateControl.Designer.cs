@@ -116,7 +116,7 @@ namespace Sage.Zenvato.UI.Controls
             hotSpotInfo4.HelpId = null;
             hotSpotInfo4.HoverColor = null;
             hotSpotInfo4.ID = null;
-            hotSpotInfo4.Type = Enum_HotSpotType.Link;
+            hotSpotInfo4.Type = Enum_HotSpotType.SolidUnderline;
             hotSpotInfo4.Value = "View/edit credit card details";
             this.lnkUpdate.HotSpots = new HotSpotInfo[] {
         hotSpotInfo4};

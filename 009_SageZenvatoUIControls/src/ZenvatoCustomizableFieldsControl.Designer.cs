@@ -320,7 +320,7 @@ namespace Sage.Zenvato.UI.Controls
             | System.Windows.Forms.AnchorStyles.Right)));
             this.m_layoutPanel.SetColumnSpan(this.m_linkLabelCustomize, 3);
             this.m_linkLabelCustomize.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
-        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo() {Color = @"", HelpId = null, HoverColor = @"", ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Html, Value = @"Customize these fields for your business"}};
+        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo() {Color = @"", HelpId = null, HoverColor = @"", ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.SolidUnderline, Value = @"Customize these fields for your business"}};
             this.m_linkLabelCustomize.Location = new System.Drawing.Point(442, 90);
             this.m_linkLabelCustomize.Margin = new System.Windows.Forms.Padding(0);
             this.m_linkLabelCustomize.Name = "m_linkLabelCustomize";

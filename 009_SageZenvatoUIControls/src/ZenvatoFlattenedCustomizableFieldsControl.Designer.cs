@@ -181,7 +181,7 @@ namespace Sage.Zenvato.UI.Controls
 			hotSpotInfo1.HelpId = null;
 			hotSpotInfo1.HoverColor = "";
 			hotSpotInfo1.ID = null;
-			hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Link;
+			hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.SolidUnderline;
 			hotSpotInfo1.Value = "Customize these fields for your business";
 			this.m_linkLabelCustomize.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
 				hotSpotInfo1};

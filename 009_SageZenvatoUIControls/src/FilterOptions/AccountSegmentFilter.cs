@@ -824,7 +824,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             hotSpotInfo1.HelpId = null;
             hotSpotInfo1.HoverColor = null;
             hotSpotInfo1.ID = null;
-            hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Command;
+            hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.SolidUnderline;
             hotSpotInfo1.Value = "All";
             this.m_radio_All.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo1};
@@ -846,7 +846,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             hotSpotInfo2.HelpId = null;
             hotSpotInfo2.HoverColor = null;
             hotSpotInfo2.ID = null;
-            hotSpotInfo2.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Command;
+            hotSpotInfo2.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.SolidUnderline;
             hotSpotInfo2.Value = "Type";
             this.m_radio_Type.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo2};
@@ -868,7 +868,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             hotSpotInfo3.HelpId = null;
             hotSpotInfo3.HoverColor = null;
             hotSpotInfo3.ID = null;
-            hotSpotInfo3.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Command;
+            hotSpotInfo3.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.SolidUnderline;
             hotSpotInfo3.Value = "Use wildcards";
             this.m_radio_Wildcard.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo3};
@@ -891,7 +891,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             hotSpotInfo4.HelpId = null;
             hotSpotInfo4.HoverColor = null;
             hotSpotInfo4.ID = null;
-            hotSpotInfo4.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Command;
+            hotSpotInfo4.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.SolidUnderline;
             hotSpotInfo4.Value = "From:  ";
             this.m_label_From.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo4};
@@ -912,7 +912,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             hotSpotInfo5.HelpId = null;
             hotSpotInfo5.HoverColor = null;
             hotSpotInfo5.ID = null;
-            hotSpotInfo5.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Command;
+            hotSpotInfo5.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.SolidUnderline;
             hotSpotInfo5.Value = "To:  ";
             this.m_label_To.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo5};
@@ -934,7 +934,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             hotSpotInfo6.HelpId = null;
             hotSpotInfo6.HoverColor = null;
             hotSpotInfo6.ID = null;
-            hotSpotInfo6.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Help;
+            hotSpotInfo6.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.DashedUnderline;
             hotSpotInfo6.Value = "How do wildcards work?";
             this.m_label_WildcardHelp.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo6};

@@ -78,7 +78,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             hotSpotInfo1.HelpId = null;
             hotSpotInfo1.HoverColor = null;
             hotSpotInfo1.ID = null;
-            hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Link;
+            hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.SolidUnderline;
             hotSpotInfo1.Value = "How does Find by Name work?";
             this.m_label_FindHelp.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] { hotSpotInfo1 };
             this.m_label_FindHelp.Location = new System.Drawing.Point( 250, 75 );

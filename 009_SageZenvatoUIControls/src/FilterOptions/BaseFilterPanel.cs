@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Data;
+using System.Windows.Forms;
 using Sage.Zenvato.Common;
 using Sage.DALRONO.RALNONO.Framework.UI;
 using Sage.Zenvato.DataTypes.FilterOptions;

@@ -871,13 +871,13 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             // 
             this.m_radio_NotEqualTo.AutoSize = true;
             this.m_radio_NotEqualTo.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.m_radio_NotEqualTo.HotSpots = new SBD.ACS.Framework.UI.Controls.HotSpotInfo[] {
-        new SBD.ACS.Framework.UI.Controls.HotSpotInfo {
+            this.m_radio_NotEqualTo.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
+        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo {
             Color = null,
             HelpId = null,
             HoverColor = null,
             ID = null,
-            Type = SBD.ACS.Framework.UI.Controls.Enum_HotSpotType.Text,
+            Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text,
             Value = "Not equal to"}};
             this.m_radio_NotEqualTo.Location = new System.Drawing.Point(0, 106);
             this.m_radio_NotEqualTo.Margin = new System.Windows.Forms.Padding(0, 1, 0, 0);
@@ -892,13 +892,13 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             // 
             this.m_radio_EqualTo.AutoSize = true;
             this.m_radio_EqualTo.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.m_radio_EqualTo.HotSpots = new SBD.ACS.Framework.UI.Controls.HotSpotInfo[] {
-        new SBD.ACS.Framework.UI.Controls.HotSpotInfo {
+            this.m_radio_EqualTo.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
+        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo {
             Color = null,
             HelpId = null,
             HoverColor = null,
             ID = null,
-            Type = SBD.ACS.Framework.UI.Controls.Enum_HotSpotType.Text,
+            Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text,
             Value = "Equal to"}};
             this.m_radio_EqualTo.Location = new System.Drawing.Point(0, 71);
             this.m_radio_EqualTo.Margin = new System.Windows.Forms.Padding(0, 1, 0, 0);
@@ -914,13 +914,13 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             this.m_radio_All.AutoSize = true;
             this.m_radio_All.Checked = true;
             this.m_radio_All.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.m_radio_All.HotSpots = new SBD.ACS.Framework.UI.Controls.HotSpotInfo[] {
-        new SBD.ACS.Framework.UI.Controls.HotSpotInfo {
+            this.m_radio_All.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
+        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo {
             Color = null,
             HelpId = null,
             HoverColor = null,
             ID = null,
-            Type = SBD.ACS.Framework.UI.Controls.Enum_HotSpotType.Text,
+            Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text,
             Value = "All"}};
             this.m_radio_All.Location = new System.Drawing.Point(0, 1);
             this.m_radio_All.Margin = new System.Windows.Forms.Padding(0, 1, 0, 0);
@@ -936,13 +936,13 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             // 
             this.m_radio_Range.AutoSize = true;
             this.m_radio_Range.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.m_radio_Range.HotSpots = new SBD.ACS.Framework.UI.Controls.HotSpotInfo[] {
-        new SBD.ACS.Framework.UI.Controls.HotSpotInfo {
+            this.m_radio_Range.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
+        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo {
             Color = null,
             HelpId = null,
             HoverColor = null,
             ID = null,
-            Type = SBD.ACS.Framework.UI.Controls.Enum_HotSpotType.Text,
+            Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text,
             Value = "Range"}};
             this.m_radio_Range.Location = new System.Drawing.Point(0, 36);
             this.m_radio_Range.Margin = new System.Windows.Forms.Padding(0, 1, 0, 0);
@@ -1026,13 +1026,13 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             this.m_label_From.AutoSize = true;
             this.m_label_From.BackColor = System.Drawing.Color.Transparent;
             this.m_label_From.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.m_label_From.HotSpots = new SBD.ACS.Framework.UI.Controls.HotSpotInfo[] {
-        new SBD.ACS.Framework.UI.Controls.HotSpotInfo {
+            this.m_label_From.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
+        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo {
             Color = null,
             HelpId = null,
             HoverColor = null,
             ID = null,
-            Type = SBD.ACS.Framework.UI.Controls.Enum_HotSpotType.Text,
+            Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text,
             Value = "From:  "}};
             this.m_label_From.Location = new System.Drawing.Point(95, 40);
             this.m_label_From.Margin = new System.Windows.Forms.Padding(0);
@@ -1047,13 +1047,13 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             this.m_label_To.AutoSize = true;
             this.m_label_To.BackColor = System.Drawing.Color.Transparent;
             this.m_label_To.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.m_label_To.HotSpots = new SBD.ACS.Framework.UI.Controls.HotSpotInfo[] {
-        new SBD.ACS.Framework.UI.Controls.HotSpotInfo {
+            this.m_label_To.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
+        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo {
             Color = null,
             HelpId = null,
             HoverColor = null,
             ID = null,
-            Type = SBD.ACS.Framework.UI.Controls.Enum_HotSpotType.Text,
+            Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text,
             Value = "To:  "}};
             this.m_label_To.Location = new System.Drawing.Point(242, 40);
             this.m_label_To.Margin = new System.Windows.Forms.Padding(0);

@@ -131,7 +131,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
       sdeCtrl.EditingControlValueChanged = false;
       sdeCtrl.Margin = new Padding(0, 0, 0, 0);
       sdeCtrl.Name = name;
-      sdeCtrl.PromptStyle = Sage.DALRONO.RALNONO.Framework.UI.Controls.PromptVisibilityStyle.LostFocus;
+      sdeCtrl.PromptStyle = Sage.DALRONO.RALNONO.Framework.UI.Controls.PromptVisibilityStyle.Unfocused;
       sdeCtrl.TabIndex = tabIndex;
       // Tab skips the box, and focus entering it does not raise validation on the control being
       // left.

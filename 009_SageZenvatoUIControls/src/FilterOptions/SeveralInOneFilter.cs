@@ -821,7 +821,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             this.m_custSDE_From.Location = new System.Drawing.Point(130, 35);
             this.m_custSDE_From.Margin = new System.Windows.Forms.Padding(0, 0, 0, 0);
             this.m_custSDE_From.Name = "m_custSDE_From";
-            this.m_custSDE_From.PromptStyle = Sage.DALRONO.RALNONO.Framework.UI.Controls.PromptVisibilityStyle.WhenEmpty;
+            this.m_custSDE_From.PromptStyle = Sage.DALRONO.RALNONO.Framework.UI.Controls.PromptVisibilityStyle.Always;
             this.m_custSDE_From.Size = new System.Drawing.Size(55, 23);
             this.m_custSDE_From.TabIndex = 1;
             this.m_custSDE_From.TabStop = false;
@@ -843,7 +843,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             this.m_custSDE_To.Location = new System.Drawing.Point(220, 35);
             this.m_custSDE_To.Margin = new System.Windows.Forms.Padding(0, 0, 0, 0);
             this.m_custSDE_To.Name = "m_custSDE_To";
-            this.m_custSDE_To.PromptStyle = Sage.DALRONO.RALNONO.Framework.UI.Controls.PromptVisibilityStyle.WhenEmpty;
+            this.m_custSDE_To.PromptStyle = Sage.DALRONO.RALNONO.Framework.UI.Controls.PromptVisibilityStyle.Always;
             this.m_custSDE_To.Size = new System.Drawing.Size(55, 23);
             this.m_custSDE_To.TabIndex = 3;
             this.m_custSDE_To.TabStop = false;
@@ -865,7 +865,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             this.m_vendSDE_From.Location = new System.Drawing.Point(130, 70);
             this.m_vendSDE_From.Margin = new System.Windows.Forms.Padding(0, 0, 0, 0);
             this.m_vendSDE_From.Name = "m_vendSDE_From";
-            this.m_vendSDE_From.PromptStyle = Sage.DALRONO.RALNONO.Framework.UI.Controls.PromptVisibilityStyle.WhenEmpty;
+            this.m_vendSDE_From.PromptStyle = Sage.DALRONO.RALNONO.Framework.UI.Controls.PromptVisibilityStyle.Always;
             this.m_vendSDE_From.Size = new System.Drawing.Size(55, 23);
             this.m_vendSDE_From.TabIndex = 5;
             this.m_vendSDE_From.TabStop = false;
@@ -887,7 +887,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             this.m_vendSDE_To.Location = new System.Drawing.Point(220, 70);
             this.m_vendSDE_To.Margin = new System.Windows.Forms.Padding(0);
             this.m_vendSDE_To.Name = "m_vendSDE_To";
-            this.m_vendSDE_To.PromptStyle = Sage.DALRONO.RALNONO.Framework.UI.Controls.PromptVisibilityStyle.WhenEmpty;
+            this.m_vendSDE_To.PromptStyle = Sage.DALRONO.RALNONO.Framework.UI.Controls.PromptVisibilityStyle.Always;
             this.m_vendSDE_To.Size = new System.Drawing.Size(55, 23);
             this.m_vendSDE_To.TabIndex = 7;
             this.m_vendSDE_To.TabStop = false;
@@ -909,7 +909,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             this.m_empSDE_From.Location = new System.Drawing.Point(130, 105);
             this.m_empSDE_From.Margin = new System.Windows.Forms.Padding(0);
             this.m_empSDE_From.Name = "m_empSDE_From";
-            this.m_empSDE_From.PromptStyle = Sage.DALRONO.RALNONO.Framework.UI.Controls.PromptVisibilityStyle.WhenEmpty;
+            this.m_empSDE_From.PromptStyle = Sage.DALRONO.RALNONO.Framework.UI.Controls.PromptVisibilityStyle.Always;
             this.m_empSDE_From.Size = new System.Drawing.Size(55, 23);
             this.m_empSDE_From.TabIndex = 9;
             this.m_empSDE_From.TabStop = false;
@@ -931,7 +931,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             this.m_empSDE_To.Location = new System.Drawing.Point(220, 105);
             this.m_empSDE_To.Margin = new System.Windows.Forms.Padding(0);
             this.m_empSDE_To.Name = "m_empSDE_To";
-            this.m_empSDE_To.PromptStyle = Sage.DALRONO.RALNONO.Framework.UI.Controls.PromptVisibilityStyle.WhenEmpty;
+            this.m_empSDE_To.PromptStyle = Sage.DALRONO.RALNONO.Framework.UI.Controls.PromptVisibilityStyle.Always;
             this.m_empSDE_To.Size = new System.Drawing.Size(55, 23);
             this.m_empSDE_To.TabIndex = 11;
             this.m_empSDE_To.TabStop = false;

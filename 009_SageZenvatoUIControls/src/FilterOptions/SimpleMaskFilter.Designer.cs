@@ -151,7 +151,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             hotSpotInfo3.HelpId = null;
             hotSpotInfo3.HoverColor = null;
             hotSpotInfo3.ID = null;
-            hotSpotInfo3.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Link;
+            hotSpotInfo3.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.SolidUnderline;
             hotSpotInfo3.Value = "How do wildcards work?";
             this.m_label_WildcardHelp.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo3};

@@ -10,6 +10,10 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
 	[System.ComponentModel.ToolboxItem(false)]
 	public class TextBasedFilterPanel : BaseFilterPanel
 	{
+		protected readonly string GreaterThanRadioText = Sage.Zenvato.Common.ResourceManager.Instance.GetString("FilterOptionPanel.GreaterThan", false);
+		protected readonly string LessThanRadioText = Sage.Zenvato.Common.ResourceManager.Instance.GetString("FilterOptionPanel.LessThan", false);
+		protected readonly string MultipleRadioText = Sage.Zenvato.Common.ResourceManager.Instance.GetString("FilterOptionPanel.Multiple", false);
+
 		/// <summary>
 		/// Reports the change of one box. Nothing is reported when the text is unchanged. The
 		/// operator stays the same; the values are read from the panel (New) and, for the

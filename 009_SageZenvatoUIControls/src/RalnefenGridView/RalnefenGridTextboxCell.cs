@@ -281,13 +281,13 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
             // the editor's ControlValidationMode.
             if (e.Cancel)
             {
-                if ((editCtl.ControlValidationMode & ControlValidationMode.DisplayUserNotification) == ControlValidationMode.DisplayUserNotification ||
-                    (editCtl.ControlValidationMode & ControlValidationMode.InvalidFieldStatus) == ControlValidationMode.InvalidFieldStatus)
+                if ((editCtl.ControlValidationMode & ValidationMode.Beep) == ValidationMode.Beep ||
+                    (editCtl.ControlValidationMode & ValidationMode.Flash) == ValidationMode.Flash)
                 {
                     SageControlUserNotificationManager.Instance.Notify(
                         this,
-                        ((editCtl.ControlValidationMode & ControlValidationMode.DisplayUserNotification) == ControlValidationMode.DisplayUserNotification),
-                        ((editCtl.ControlValidationMode & ControlValidationMode.InvalidFieldStatus) == ControlValidationMode.InvalidFieldStatus)
+                        ((editCtl.ControlValidationMode & ValidationMode.Beep) == ValidationMode.Beep),
+                        ((editCtl.ControlValidationMode & ValidationMode.Flash) == ValidationMode.Flash)
                     );
                 }
             }

@@ -3,6 +3,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.UI;
+using ThreadPool = System.Threading.ThreadPool;
 
 namespace Sage.Zenvato.UI.Controls.RalnefenGridView
 {

@@ -119,12 +119,12 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
             if (e.Cancel)
             {
                 // if this control is supposed to notify, do it
-                if ((ctl.ControlValidationMode & ControlValidationMode.ShowCancelMessage) == ControlValidationMode.ShowCancelMessage
-                    || (ctl.ControlValidationMode & ControlValidationMode.UseOnlyCancelSound) == ControlValidationMode.UseOnlyCancelSound)
+                if ((ctl.ControlValidationMode & ValidationMode.Beep) == ValidationMode.Beep
+                    || (ctl.ControlValidationMode & ValidationMode.Flash) == ValidationMode.Flash)
                 {
                     SageControlUserNotificationManager.Instance.Notify(this,
-                        (ctl.ControlValidationMode & ControlValidationMode.ShowCancelMessage) == ControlValidationMode.ShowCancelMessage,
-                        (ctl.ControlValidationMode & ControlValidationMode.UseOnlyCancelSound) == ControlValidationMode.UseOnlyCancelSound);
+                        (ctl.ControlValidationMode & ValidationMode.Beep) == ValidationMode.Beep,
+                        (ctl.ControlValidationMode & ValidationMode.Flash) == ValidationMode.Flash);
                 }
             }
 

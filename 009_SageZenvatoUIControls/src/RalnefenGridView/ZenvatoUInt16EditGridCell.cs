@@ -90,9 +90,9 @@
 					if (e.Cancel == true)
 					{
 						// At least the icon must be displayed
-						if ((ctl.ControlValidationMode & SageControlValidationMode.DisplayIcon) == SageControlValidationMode.DisplayIcon || (ctl.ControlValidationMode & SageControlValidationMode.MessageBox) == SageControlValidationMode.MessageBox)
+						if ((ctl.ControlValidationMode & ValidationMode.Beep) == ValidationMode.Beep || (ctl.ControlValidationMode & ValidationMode.Flash) == ValidationMode.Flash)
 						{
-							SageControlUserNotificationManager.Instance.Notify(this, (ctl.ControlValidationMode & SageControlValidationMode.DisplayIcon) == SageControlValidationMode.DisplayIcon, (ctl.ControlValidationMode & SageControlValidationMode.MessageBox) == SageControlValidationMode.MessageBox);
+							SageControlUserNotificationManager.Instance.Notify(this, (ctl.ControlValidationMode & ValidationMode.Beep) == ValidationMode.Beep, (ctl.ControlValidationMode & ValidationMode.Flash) == ValidationMode.Flash);
 						}
 					}
 					// Runs whether or not validation failed, and the same arguments are passed on.

@@ -218,7 +218,7 @@ namespace Sage.Zenvato.UI.Controls.ReportOptions
             hotSpotInfo3.HelpId = "000032";
             hotSpotInfo3.HoverColor = null;
             hotSpotInfo3.ID = null;
-            hotSpotInfo3.Type = Enum_HotSpotType.Help;
+            hotSpotInfo3.Type = Enum_HotSpotType.DashedUnderline;
             hotSpotInfo3.Value = "So&rt by";
             hotSpotInfo4.Color = null;
             hotSpotInfo4.HelpId = null;

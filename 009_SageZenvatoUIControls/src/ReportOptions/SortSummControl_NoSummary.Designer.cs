@@ -52,7 +52,7 @@ namespace Sage.Zenvato.UI.Controls.ReportOptions
 			hotSpotInfo1.HelpId = "000032";
 			hotSpotInfo1.HoverColor = null;
 			hotSpotInfo1.ID = null;
-			hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Hotspot;
+			hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.SolidUnderline;
 			hotSpotInfo1.Value = "So&rt by";
 			hotSpotInfo2.Color = null;
 			hotSpotInfo2.HelpId = null;

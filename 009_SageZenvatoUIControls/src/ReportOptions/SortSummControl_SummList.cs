@@ -172,7 +172,7 @@ namespace Sage.Zenvato.UI.Controls.ReportOptions
             hotSpotInfo1.HelpId = "000032";
             hotSpotInfo1.HoverColor = null;
             hotSpotInfo1.ID = null;
-            hotSpotInfo1.Type = Enum_HotSpotType.Help;
+            hotSpotInfo1.Type = Enum_HotSpotType.DashedUnderline;
             hotSpotInfo1.Value = "So&rt by";
             hotSpotInfo2.Color = null;
             hotSpotInfo2.HelpId = null;

@@ -7,7 +7,7 @@ using Sage.Zenvato.UI.Controls;
 
 #pragma warning disable 169
 
-namespace Sage.Zenvato.Activation
+namespace Sage.Zenvato.UI.Controls
 {
     /// <summary>
     /// Summary description for WizardPage.

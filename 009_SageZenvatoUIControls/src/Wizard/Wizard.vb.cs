@@ -7,7 +7,7 @@ using Sage.Zenvato.Common;
 
 #pragma warning disable 169
 
-namespace Sage.Zenvato.Activation
+namespace Sage.Zenvato.UI.Controls
 {
 	/// <summary>
 	/// WizardDesigner picks the previous and next buttons by this value; Custom is 0 and is the

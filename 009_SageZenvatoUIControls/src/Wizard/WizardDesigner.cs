@@ -6,7 +6,7 @@ using System.Windows.Forms.Design;
 
 #pragma warning disable 169
 
-namespace Sage.Zenvato.Activation
+namespace Sage.Zenvato.UI.Controls
 {
 	/// <summary>
 	/// Summary description for WizardDesigner.

@@ -2,7 +2,7 @@ using System;
 
 #pragma warning disable 169
 
-namespace Sage.Zenvato.Activation
+namespace Sage.Zenvato.UI.Controls
 {
     /// <remarks />
     public class PageChangeEventArgs : EventArgs

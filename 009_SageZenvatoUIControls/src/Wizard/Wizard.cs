@@ -12,7 +12,7 @@ using Sage.DALRONO.RALNONO.Framework.UI;
 
 #endregion
 
-namespace Sage.Zenvato.Activation
+namespace Sage.Zenvato.UI.Controls
 {
 	[DesignTimeVisible( true )]
 	public class Wizard : VerticalGradientPanel

@@ -3,7 +3,7 @@ using System.Collections;
 
 #pragma warning disable 169
 
-namespace Sage.Zenvato.Activation
+namespace Sage.Zenvato.UI.Controls
 {
 	/// <summary>
 	/// A list of pages in a wizard, the last page is the one containing the final

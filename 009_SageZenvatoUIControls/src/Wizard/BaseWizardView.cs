@@ -6,7 +6,7 @@ using Sage.Zenvato.Common;
 using Sage.Zenvato.UI.Controls;
 using Sage.DALRONO.RALNONO.Framework.UI;
 
-namespace Sage.Zenvato.Activation
+namespace Sage.Zenvato.UI
 {
     /// <summary>
     /// Summary description for BaseWizardView.
@@ -105,7 +105,7 @@ namespace Sage.Zenvato.Activation
         {
             if ((e.Button == WizardButton.Help) && (wizard1.CurrentPage != null))
             {
-                string id = wizard1.CurrentPage.HelpID;
+                int id = wizard1.CurrentPage.HelpID;
             }
         }
 
@@ -163,7 +163,7 @@ namespace Sage.Zenvato.Activation
             Sage.Zenvato.UI.Controls.GradientPanelSection m_titlePanelGradientPanelSection3 = new Sage.Zenvato.UI.Controls.GradientPanelSection();
             Sage.Zenvato.UI.Controls.GradientPanelSection m_titlePanelGradientPanelSection4 = new Sage.Zenvato.UI.Controls.GradientPanelSection();
             this.stackedBorderPanel1 = new Sage.Zenvato.UI.Controls.StackedBorderPanel();
-            this.wizard1 = new Sage.Zenvato.Activation.Wizard();
+            this.wizard1 = new Sage.Zenvato.UI.Controls.Wizard();
             this.m_titlePanel = new Sage.Zenvato.UI.Controls.VerticalGradientPanel();
             this.m_Icon = new System.Windows.Forms.PictureBox();
             this.m_PageTitle = new System.Windows.Forms.Label();
@@ -197,7 +197,7 @@ namespace Sage.Zenvato.Activation
             // wizard1
             // 
             this.wizard1.BackColor = System.Drawing.SystemColors.Control;
-            this.wizard1.ButtonLayout = Sage.Zenvato.Activation.ButtonLayout.HelpCancelBackNext;
+            this.wizard1.ButtonLayout = Sage.Zenvato.UI.Controls.ButtonLayout.HelpCancelBackNext;
             this.wizard1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.wizard1.GradientBackgroundEnabled = true;
             wizardGradientPanelSection1.ColorFrom = System.Drawing.Color.White;

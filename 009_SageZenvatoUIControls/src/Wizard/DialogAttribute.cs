@@ -3,7 +3,7 @@ using System.Resources;
 using Sage.Zenvato.DataTypes;
 using System.ComponentModel.Design;
 
-namespace Sage.Zenvato.Activation 
+namespace Sage.Zenvato.UI 
 {
 	/// <summary>
 	/// Summary description for DialogAttribute.

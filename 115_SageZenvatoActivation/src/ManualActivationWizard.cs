@@ -7,8 +7,9 @@ using System.IO;
 using System.Text.RegularExpressions;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
+using Sage.Zenvato.UI;
 using Sage.Zenvato.UI.Controls;
-using Sage.Zenvato.Licensing.Sage50ActivationService;
+using static Sage.Zenvato.Licensing.Sage50ActivationService;
 
 namespace Sage.Zenvato.Activation
 {
@@ -754,14 +755,14 @@ namespace Sage.Zenvato.Activation
                     // A failed check and an exception show the same message with the support phone
                     // number. Focus goes to Browse so the user can pick another file.
                     DisplayErrorMessage(
-                        ResourceManager.Instance.GetString("ManualActivationResource.ValidationError") + " " + Sage.Zenvato.Common.ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.SupportPhone),
+                        ResourceManager.Instance.GetString("ManualActivationResource.ValidationError") + " " + Sage.Zenvato.Common.ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.ContactInfoSupport),
                         b_BrowsetoActivation);
                 }
             }
             catch (Exception)
             {
                 DisplayErrorMessage(
-                    ResourceManager.Instance.GetString("ManualActivationResource.ValidationError") + " " + Sage.Zenvato.Common.ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.SupportPhone),
+                    ResourceManager.Instance.GetString("ManualActivationResource.ValidationError") + " " + Sage.Zenvato.Common.ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.ContactInfoSupport),
                     b_BrowsetoActivation);
             }
         }

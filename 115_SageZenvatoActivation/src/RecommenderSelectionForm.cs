@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Common;
+using Sage.Zenvato.UI;
 
 namespace Sage.Zenvato.Activation
 {

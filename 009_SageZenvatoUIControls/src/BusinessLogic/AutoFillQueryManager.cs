@@ -3,6 +3,7 @@ using System.Data;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataAccess;
+using Sage.Zenvato.DataTypes;
 
 namespace Sage.Zenvato.BusinessLogic
 {
@@ -10,7 +11,9 @@ namespace Sage.Zenvato.BusinessLogic
     /// The query behind the auto-fill boxes and auto-fill grid columns: for a source type it
     /// reads the distinct values of one column of the company (IDs, names, descriptions, cities,
     /// ...) in order, through 050's AutoFillQueryExecutor. The "Active" sources leave out inactive
-    /// records. A source with no table in the company gives an empty list.
+    /// records. Cities, states, zip codes, countries, address lines, contacts, phone and fax
+    /// numbers and tax locations come from the locations typed before (AutoFillLocation). A
+    /// source with no table in the company gives an empty list.
     /// </summary>
     public class AutoFillQueryManager : Sage.DALRONO.RALNONO.Framework.BusinessLogic.QueryManager
     {
@@ -42,14 +45,19 @@ namespace Sage.Zenvato.BusinessLogic
             : base(null)
         {
             m_source = source;
-            string inactiveColumn;
-            Map(source, out m_table, out m_column, out inactiveColumn);
+            string condition;
+            Map(source, out m_table, out m_column, out condition);
             if (m_table != null)
             {
                 string where = "WHERE " + DbManager.Instance.FormatIdentifier(m_column) + " <> ''";
-                if (inactiveColumn != null)
+                if (m_table == "AutoFillLocation")
                 {
-                    where += " AND " + DbManager.Instance.FormatIdentifier(inactiveColumn) + " = 0";
+                    // The record type is a number this class makes, not user text.
+                    where += " AND " + DbManager.Instance.FormatIdentifier("RecType") + " = " + condition;
+                }
+                else if (condition != null)
+                {
+                    where += " AND " + DbManager.Instance.FormatIdentifier(condition) + " = 0";
                 }
                 this.Settings = new AutoFillQuerySettings(m_table, m_column, true, where);
             }
@@ -90,6 +98,17 @@ namespace Sage.Zenvato.BusinessLogic
         public DataTable AutoFill()
         {
             return Execute().Tables[0];
+        }
+
+        /// <summary>
+        /// Locations typed before (cities, states, tax locations, ...) are kept in the
+        /// AutoFillLocation table by record type; ZenvatoAutoFillComboBox.Save adds them.
+        /// </summary>
+        private static void Location(AutoFillLocationType type, out string table, out string column, out string recType)
+        {
+            table = "AutoFillLocation";
+            column = "LocationText";
+            recType = ((int)type).ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private static void Map(AutoFillSourceType source, out string table, out string column, out string inactive)
@@ -141,22 +160,18 @@ namespace Sage.Zenvato.BusinessLogic
                     table = "LineItem"; column = "ItemDescription"; inactive = "ItemIsInactive"; break;
                 case AutoFillSourceType.ACCOUNT:
                     table = "Chart"; column = "AccountID"; break;
-                case AutoFillSourceType.City:
-                    table = "Address"; column = "City"; break;
-                case AutoFillSourceType.State:
-                    table = "Address"; column = "State"; break;
-                case AutoFillSourceType.Zip:
-                    table = "Address"; column = "Zip"; break;
-                case AutoFillSourceType.Country:
-                    table = "Address"; column = "Country"; break;
-                case AutoFillSourceType.LocationsContact:
-                    table = "Customers"; column = "Contact"; break;
-                case AutoFillSourceType.LocationsPhoneNumber1:
-                    table = "Customers"; column = "Phone_Number"; break;
-                case AutoFillSourceType.LocationsFax:
-                    table = "Customers"; column = "Fax_Number"; break;
-                case AutoFillSourceType.ShipMethodName:
-                    table = "Customers"; column = "WhichShipVia"; break;
+                case AutoFillSourceType.City: Location(AutoFillLocationType.ByCity, out table, out column, out inactive); break;
+                case AutoFillSourceType.State: Location(AutoFillLocationType.ByState, out table, out column, out inactive); break;
+                case AutoFillSourceType.Zip: Location(AutoFillLocationType.ByZip, out table, out column, out inactive); break;
+                case AutoFillSourceType.Country: Location(AutoFillLocationType.ByCountry, out table, out column, out inactive); break;
+                case AutoFillSourceType.LocationsAddress: Location(AutoFillLocationType.Address, out table, out column, out inactive); break;
+                case AutoFillSourceType.LocationsContact: Location(AutoFillLocationType.Contact, out table, out column, out inactive); break;
+                case AutoFillSourceType.LocationsFax: Location(AutoFillLocationType.Fax, out table, out column, out inactive); break;
+                case AutoFillSourceType.LocationsPhoneNumber1: Location(AutoFillLocationType.Phone, out table, out column, out inactive); break;
+                case AutoFillSourceType.TaxLocation1: Location(AutoFillLocationType.TaxLocation1, out table, out column, out inactive); break;
+                case AutoFillSourceType.TaxLocation2: Location(AutoFillLocationType.TaxLocation2, out table, out column, out inactive); break;
+                case AutoFillSourceType.TaxLocation3: Location(AutoFillLocationType.TaxLocation3, out table, out column, out inactive); break;
+                case AutoFillSourceType.TaxLocation4: Location(AutoFillLocationType.TaxLocation4, out table, out column, out inactive); break;
                 default:
                     column = source.ToString();
                     break;

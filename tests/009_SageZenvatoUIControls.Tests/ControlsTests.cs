@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Npgsql;
+using Sage.DALRONO.RALNONO.Framework.UI;
+using Sage.Zenvato.BusinessLogic;
+using Sage.Zenvato.DataTypes.FilterOptions;
+using Sage.Zenvato.DataTypes.NavigationPanel;
+using Sage.Zenvato.UI.Controls;
+using Sage.Zenvato.UI.Controls.FilterOptions;
+using Sage.Zenvato.UI.Controls.NavigationPanel;
+using Xunit;
+
+public class ControlsTests
+{
+    private static object Field(object o, string name)
+    {
+        return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+    }
+
+    private static void Call(object o, string name, params object[] args)
+    {
+        Type t = o.GetType();
+        MethodInfo m = null;
+        for (; m == null && t != null; t = t.BaseType)
+            m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+        m.Invoke(o, args);
+    }
+
+    // The range panel reports the operator the user picks, then the From value typed (its old
+    // and new text); entering the box again changes no operator, and leaving it unchanged
+    // reports nothing.
+    [Fact]
+    public void RangeFilterPanelReportsTheOperatorAndTheTypedValue()
+    {
+        var panel = new AllRangeFilterText();
+        ((IInitializable)panel).Initialize();
+        var ops = new List<FilterChangedArguments>();
+        var values = new List<FilterChangedArguments>();
+        panel.FilterOperationChanged += a => ops.Add(a);
+        panel.FilterValueChanged += a => values.Add(a);
+
+        ((RadioButton)Field(panel, "m_radio_Range")).Checked = true;
+        var from = (TextBox)Field(panel, "m_txtbox_From");
+        Call(panel, "m_txtbox_Range_Enter", from, EventArgs.Empty);
+        Assert.Equal(eFilterOperator.RecordRange, panel.SelectedOperation);
+        var op = Assert.Single(ops);
+        Assert.Equal(eFilterOperator.RecordAll, op.OriginalOperation);
+        Assert.Equal(eFilterOperator.RecordRange, op.NewOperation);
+
+        from.Text = "A100";
+        Call(panel, "m_txtbox_From_Leave", from, EventArgs.Empty);
+        var v = Assert.Single(values);
+        Assert.Equal(eFilterOperator.RecordRange, v.NewOperation);
+        Assert.Equal("", v.OriginalValue1);
+        Assert.Equal("A100", v.NewValue1);
+        Assert.Equal("A100", panel.FromText);
+
+        Call(panel, "m_txtbox_Range_Enter", from, EventArgs.Empty);
+        Call(panel, "m_txtbox_From_Leave", from, EventArgs.Empty);
+        Assert.Single(values);
+    }
+
+    // A click on an entry's text selects it and raises the pane's commands; a disabled entry
+    // ignores the click.
+    [Fact]
+    public void NavigationPaneSelectsTheClickedEntryAndIgnoresADisabledOne()
+    {
+        var def = new NavigationListDefinition();
+        def.Initialize();
+        def.Nodes.Add(new NodeDefinition { Text = "Company", Value = 1, Enabled = true, Available = true });
+        def.Nodes.Add(new NodeDefinition { Text = "Accounts", Value = 2, Enabled = true, Available = true });
+        def.Nodes.Add(new NodeDefinition { Text = "Taxes", Value = 3, Enabled = false, Available = true });
+        var view = new NavigationListView();
+        view.SetListFromDefinition(def);
+        var selected = new List<int>();
+        var clicked = new List<int>();
+        view.NodeSelected += a => selected.Add(a.Node.Value);
+        view.TextClicked += a => clicked.Add(a.Node.Value);
+
+        Call(Field(view.FindNode(2), "m_label_Text"), "OnClick", EventArgs.Empty);
+        Assert.Equal(new[] { 2 }, selected);
+        Assert.Equal(new[] { 2 }, clicked);
+        Assert.Equal(2, view.SelectedNode.Node.Value);
+
+        Call(Field(view.FindNode(3), "m_label_Text"), "OnClick", EventArgs.Empty);
+        Assert.Equal(new[] { 2 }, selected);
+        Assert.Equal(2, view.SelectedNode.Node.Value);
+    }
+}
+
+// A company database of its own (050's schema script) with three customers.
+public sealed class AutoFillCompany
+{
+    public const string Server = "127.0.0.1", Database = "zv_009_autofill", DbUser = "master", DbPassword = "Zenvato1";
+
+    public AutoFillCompany()
+    {
+        string admin = string.Format("Host={0};Database=postgres;Username={1};Password={2}", Server, DbUser, DbPassword);
+        using (var c = new NpgsqlConnection(admin))
+        {
+            c.Open();
+            using (var cmd = new NpgsqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database, c))
+                cmd.ExecuteNonQuery();
+        }
+        NpgsqlConnection.ClearAllPools();
+        using (var c = new NpgsqlConnection(admin.Replace("Database=postgres", "Database=" + Database)))
+        {
+            c.Open();
+            using (var cmd = new NpgsqlCommand(File.ReadAllText(Script()), c))
+                cmd.ExecuteNonQuery();
+            using (var cmd = new NpgsqlCommand(
+                "INSERT INTO company (guid, companyname, dbnserver, dbn) VALUES ('\\x0102030405060708090a0b0c0d0e0f10', 'Bellwether Garden Supply', '127.0.0.1', '" + Database + "');" +
+                "INSERT INTO customers (guid, customerid, customer_bill_name, customerisinactive) VALUES ('\\x01', 'ARCHER', 'Archer Nursery', 0), ('\\x02', 'BAKER', 'Baker Farms', 1), ('\\x03', 'ALDRED', 'Aldred Homes', 0)", c))
+                cmd.ExecuteNonQuery();
+        }
+        CompanyContext.Instance.SetupConnectionStringInfo(Server, Database, DbUser, DbPassword, "DEFAULT");
+        CompanyContext.Instance.SetCompanyDataPath(Path.GetTempPath());
+        if (!CompanyContext.Instance.CompanyIsOpen)
+            CompanyContext.Instance.OpenCompany();
+    }
+
+    private static string Script()
+    {
+        for (var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
+        {
+            string path = Path.Combine(d.FullName, "050_SageZenvatoDataAccess", "schema", "company.sql");
+            if (File.Exists(path))
+                return path;
+        }
+        throw new FileNotFoundException("company.sql");
+    }
+}
+
+public class AutoFillTests : IClassFixture<AutoFillCompany>
+{
+    // The auto-fill box lists the company's active customer IDs in order, and the name source
+    // lists the names of every customer.
+    [Fact]
+    public void AutoFillBoxListsTheActiveCustomersOfTheCompany()
+    {
+        var box = new ZenvatoAutoFillComboBox();
+        box.AutoFillSource = AutoFillQueryManager.AutoFillSourceType.CustomerActive;
+        box.ForceLoadData();
+        Assert.Equal(new[] { "ALDRED", "ARCHER" }, box.AutoFillDataSource.Rows.Cast<DataRow>().Select(r => (string)r[0]).ToArray());
+
+        DataTable names = new AutoFillQueryManager(AutoFillQueryManager.AutoFillSourceType.CustomerName).AutoFill();
+        Assert.Equal(new[] { "Aldred Homes", "Archer Nursery", "Baker Farms" }, names.Rows.Cast<DataRow>().Select(r => (string)r[0]).ToArray());
+    }
+}

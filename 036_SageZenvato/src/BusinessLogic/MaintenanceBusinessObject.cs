@@ -1,5 +1,8 @@
 using System;
+using System.Data;
+using System.Globalization;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
+using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.DataAccess;
 
@@ -97,6 +100,57 @@ namespace Sage.Zenvato.BusinessLogic
         public virtual void Load(Guid guid)
         {
             base.Load(new KeyInfo<Guid>(guid));
+        }
+
+        /// <summary>
+        /// True when the record's ID is made at save (the first number not yet used as an ID of its
+        /// kind), whatever ID was typed; a new record only.
+        /// </summary>
+        public bool ForceIdGeneration { get; set; }
+
+        protected override void PreSave()
+        {
+            if (ForceIdGeneration && IsAdded)
+            {
+                ID = GenerateID();
+            }
+            base.PreSave();
+        }
+
+        private string GenerateID()
+        {
+            for (int number = 1; ; number++)
+            {
+                string candidate = number.ToString(CultureInfo.InvariantCulture);
+                if (!DoesEntityExist(new KeyInfo<string>(candidate), DLO))
+                {
+                    return candidate;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gives a saved record a new ID at once, in the stored row (whose change counter moves on,
+        /// so that other workstations see the change; the caller moves its own copy's revision on
+        /// to match). The reason is written to the log.
+        /// </summary>
+        public virtual void ChangeID(string newID, string reason)
+        {
+            EntityDLO dlo = DLO;
+            Log.InfoFormat(Sage.DALRONO.RALNONO.Framework.Common.LogFile.LogCategory.Debug, "Changing ID {0} to {1}: {2}", ID, newID, reason);
+            using (DbOperationContext operation = dlo.GetDbOperationContext(true))
+            {
+                IDbCommand command = operation.CreateCommand();
+                string revision = dlo.RevisionColumnNames;
+                command.CommandText = string.Format(CultureInfo.InvariantCulture, "UPDATE {0} SET {1} = ?{2} WHERE {3} = ?",
+                    dlo.TableName, dlo.ColumnNameFromProperty("ID"),
+                    string.IsNullOrEmpty(revision) ? string.Empty : string.Format(", {0} = {0} + 1", revision),
+                    dlo.ColumnNameFromProperty("Guid"));
+                EntityDLO.AddParameter(command, ":ID", DbType.String, newID);
+                EntityDLO.AddGuidParameter(command, ":Guid", Guid);
+                command.ExecuteNonQuery();
+            }
+            MaintenanceDHO.ID = newID;
         }
 
         /// <summary>

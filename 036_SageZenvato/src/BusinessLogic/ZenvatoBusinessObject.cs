@@ -15,6 +15,12 @@ namespace Sage.Zenvato.BusinessLogic
     {
         private HashSet<string> m_initializedProperties;
 
+        /// <summary>
+        /// The program's helper that lets the business objects persist themselves (the accounting
+        /// program sets its own at start).
+        /// </summary>
+        public static IPersistenceHelper PersistenceHelper { get; set; }
+
         protected ZenvatoBusinessObject()
             : base()
         {
@@ -73,5 +79,10 @@ namespace Sage.Zenvato.BusinessLogic
             m_initializedProperties = null;
             base.DetachFromDataSource();
         }
+    }
+
+    /// <summary>What a program hands the business objects to persist themselves through.</summary>
+    public interface IPersistenceHelper
+    {
     }
 }

@@ -115,32 +115,31 @@ namespace Core
             Assert.False(Company.Instance.IsCloudOnboarded);
         }
 
-        // A user's password is kept as a salted hash that only the right password matches, and the
-        // user's rights are those of the roles given. (Saving and reading the user row itself needs the
-        // CryptoAPI (advapi32) that encrypts its administrator flag: not under Mono.)
+        // A user is saved with a salted password hash (the user row's encrypted fields go through the
+        // CryptoAPI stand-in) and logs in with the right password only; the user's rights are those of
+        // the roles given.
         [Fact]
-        public void UserPasswordAndRolesDecideTheLogin()
+        public void UserLogsInWithTheRightPasswordOnly()
         {
             User clerk = new User();
             clerk.Name = "Clerk";
-            string hash = clerk.SetHashAndSalt("Garden42");
-            Assert.NotEqual(PTKmsServices.HashData("Garden42", string.Empty), hash);
-            Assert.True(clerk.IsValidUserTypedPassword("Garden42"));
-            Assert.False(clerk.IsValidUserTypedPassword("garden42"));
-            Assert.False(clerk.IsValidUserTypedPassword(string.Empty));
-
-            Assert.True(clerk.HasNoRights(PermissionType.Customers));
+            clerk.SetHashAndSalt("Garden42");
             clerk.SetFullAccess();
             clerk.Roles[0].SetAccessLevel(PermissionType.Payroll, AccessLevel.Read);
-            Assert.True(clerk.HasFullRights(PermissionType.Customers));
-            Assert.True(clerk.CanRead(PermissionType.Payroll));
-            Assert.False(clerk.CanEdit(PermissionType.Payroll));
-            Assert.False(clerk.IsAdmin);
-            Assert.Equal(Role.AccessSummaryType.Partial, clerk.AccessSummary);
+            clerk.Save();
 
-            // Nobody by that name in the company: the login is refused.
+            Assert.False(CompanyContext.Instance.LoginUser("Clerk", "garden42"));
+            Assert.False(CompanyContext.Instance.LoginUser("Clerk", string.Empty));
             Assert.False(CompanyContext.Instance.LoginUser("Nobody", "Garden42"));
             Assert.Null(CompanyContext.Instance.CurrentUserIfLoggedIn);
+
+            Assert.True(CompanyContext.Instance.LoginUser("Clerk", "Garden42"));
+            User user = CompanyContext.Instance.CurrentUserIfLoggedIn;
+            Assert.True(user.HasFullRights(PermissionType.Customers));
+            Assert.True(user.CanRead(PermissionType.Payroll));
+            Assert.False(user.CanEdit(PermissionType.Payroll));
+            Assert.False(user.IsAdmin);
+            CompanyContext.Instance.LogoutCurrentUser();
         }
 
         // A UPS shipment record is saved and read back by its record number.

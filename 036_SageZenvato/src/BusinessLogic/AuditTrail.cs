@@ -11,12 +11,17 @@ namespace Sage.Zenvato.BusinessLogic
     public static class AuditTrail
     {
         /// <summary>
-        /// Writes one entry for the current user. With no operation context given, the entry is
-        /// written on a connection of its own.
+        /// Writes one entry for the current user, when the company keeps an audit trail. With no
+        /// operation context given, the entry is written on a connection of its own.
         /// </summary>
         public static void WriteEntry(DbOperationContext dbOperation, string reference, string id, AuditTrailActionType action,
             AuditTrailType type, uint postOrder, uint ticketType, decimal amount, string description)
         {
+            // Only a company that keeps an audit trail gets entries.
+            if (!Company.Instance.UseAuditTrail)
+            {
+                return;
+            }
             AuditTrailDHO dho = (AuditTrailDHO)AuditTrailDLO.Instance.CreateDHO();
             dho.TimeStamp = (uint)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
             User user = CompanyContext.Instance.CurrentUserIfLoggedIn;

@@ -124,7 +124,7 @@ namespace Sage.Zenvato.BusinessLogic
                 return;
             }
             PEPUsage stored = new PEPUsage();
-            stored.Load(match.Key);
+            stored.Load(new KeyInfo<int>(match.RecordNumber));
             stored.ActivationCount += ActivationCount;
             stored.TotalTime += TotalTime;
             stored.HelpPresses += HelpPresses;
@@ -139,7 +139,7 @@ namespace Sage.Zenvato.BusinessLogic
         protected override Entity NewBasedOnCurrent()
         {
             PEPUsage copy = new PEPUsage();
-            copy.Load(MyDHO.Key);
+            copy.Load(new KeyInfo<int>(MyDHO.RecordNumber));
             return copy;
         }
 

@@ -12,6 +12,7 @@ namespace Sage.Zenvato.InProductMessaging
     {
         private static InProductMessagingServiceAPI m_instance;
         private const string SERVER_KEY_IPM = "InProductMessageServerLevel";
+        private const string SERVER_URL_KEY_IPM = "InProductMessageServerUrl";
         private const string DATABASE_VERSION_API = "CurrentDatabaseVersion";
         private const string MESSAGES_API = "GetMessages?uniqueId={0}&product={1}&version={2}&cloudEntitled={3}";
 
@@ -135,6 +136,8 @@ namespace Sage.Zenvato.InProductMessaging
                     BaseWebServiceUri = new Uri(PRODUCTION_BASE_URL);
                     break;
             }
+            // The program's settings may name the service's base address (a server of its own).
+            BaseWebServiceUri = new Uri(AppConfigAccessor.GetAppConfigValue(SERVER_URL_KEY_IPM, BaseWebServiceUri.ToString()));
         }
     }
 }

@@ -35,7 +35,7 @@ namespace Sage.Zenvato.Domain
         private const string DISABLE_AUTO_ACCESS = "DisableAutoAccess";
         private AuthorizationResult m_authorizationResult;
         private string m_applicationName;
-        private LogonSession m_logonSession;
+        private Entities.LogonSession m_logonSession;
         private ApplicationCredentials m_applicationCredentials;
         private string m_applicationIdentifier;
         private IDictionary<string, object> m_authenticationCredentials;
@@ -67,7 +67,7 @@ namespace Sage.Zenvato.Domain
         /// Created lazily on first use, so the session entity exists only once the logon is
         /// recorded.
         /// </summary>
-        private LogonSession LogonSession
+        private Entities.LogonSession LogonSession
         {
             get
             {

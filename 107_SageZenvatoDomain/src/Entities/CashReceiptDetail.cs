@@ -57,7 +57,7 @@ namespace Sage.Zenvato.Domain.Entities
             if (!IsUsed && RowType == JrnlRowType.CashRcptDiscount)
             {
                 TransactionLineNotUsedProblem problem = new TransactionLineNotUsedProblem(ProblemSeverity.Error,
-                    CashReceiptDetailFactory.PropertyNames.Amount,
+                    nameof(CashReceiptDetail.Amount),
                     "Discount Amount can't be zero for this line.");
                 problemList.Add(problem);
             }
@@ -128,7 +128,7 @@ namespace Sage.Zenvato.Domain.Entities
                     if (this.Amount != value)
                     {
                         this.MyEntity.Amount = -value;
-                        this.PostPropertySet(CashReceiptDetailFactory.PropertyNames.Amount, value);
+                        this.PostPropertySet(nameof(CashReceiptDetail.Amount), value);
                     }
                 }
                 catch (System.Exception exception)
@@ -146,8 +146,8 @@ namespace Sage.Zenvato.Domain.Entities
 
             switch (BaseDomainEntity.GetPropertyNameFromPropertyPath(propertyPath))
             {
-                case CashReceiptDetailFactory.PropertyNames.Key: retval = "GUID"; break;
-                case CashReceiptDetailFactory.PropertyNames.Amount: retval = "Amount"; break;
+                case nameof(CashReceiptDetail.Key): retval = "GUID"; break;
+                case nameof(CashReceiptDetail.Amount): retval = "Amount"; break;
 
                 default: retval = CheckDetail.MapCheckDetailPropertyPath(propertyPath); break;
             }
@@ -161,7 +161,7 @@ namespace Sage.Zenvato.Domain.Entities
 
             switch (BaseDomainEntity.GetPropertyNameFromPropertyPath(propertyPath))
             {
-                case CashReceiptDetailFactory.PropertyNames.Key:
+                case nameof(CashReceiptDetail.Key):
                     {
                         var keyProperty = value as EntityReference<CashReceiptDetail>;
                         if (keyProperty != null)
@@ -195,10 +195,10 @@ namespace Sage.Zenvato.Domain.Entities
 
             switch (BaseDomainEntity.GetPropertyNameFromPropertyPath(propertyPath))
             {
-                case CashReceiptDetailFactory.PropertyNames.Key: retval = propExpr; break;
+                case nameof(CashReceiptDetail.Key): retval = propExpr; break;
                 // Amount filters are negated to match the reversed sign kept in the business
                 // layer.
-                case CashReceiptDetailFactory.PropertyNames.Amount: retval = FilterExpression.NegatedProperty(propExpr); break;
+                case nameof(CashReceiptDetail.Amount): retval = FilterExpression.NegatedProperty(propExpr); break;
                 default: retval = CheckDetail.TranslateCheckDetailPropertyFilterExpression(propExpr, propertyPath); break;
             }
 
@@ -211,7 +211,7 @@ namespace Sage.Zenvato.Domain.Entities
 
             switch (BaseDomainEntity.GetPropertyNameFromPropertyPath(domainPropertyPath))
             {
-                case CashReceiptDetailFactory.PropertyNames.Key:
+                case nameof(CashReceiptDetail.Key):
                     {
                         if (isAscending)
                         {
@@ -225,7 +225,7 @@ namespace Sage.Zenvato.Domain.Entities
                     }
                 // Because stored amounts are negated, the sort direction is flipped: ascending on
                 // the displayed amount is descending on the stored one.
-                case CashReceiptDetailFactory.PropertyNames.Amount:
+                case nameof(CashReceiptDetail.Amount):
                     {
                         if (isAscending)
                         {
@@ -249,7 +249,7 @@ namespace Sage.Zenvato.Domain.Entities
         private static Dictionary<string, string> s_propertyToWrappedPropertyList = 
             new Dictionary<string, string>
             {
-                { CashReceiptDetailFactory.PropertyNames.Amount, "Amount" }
+                { nameof(CashReceiptDetail.Amount), "Amount" }
             };
 
         internal override string GetPropertyFromWrappedProperty(string wrappedPropertyName)

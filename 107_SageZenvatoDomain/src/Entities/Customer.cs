@@ -18,6 +18,7 @@ namespace Sage.Zenvato.Domain.Entities
     using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
     using Sage.DALRONO.RALNONO.Framework.DataAccess;
     using Sage.DALRONO.RALNONO.Framework.DataTypes;
+    using ValidationProblemList = Sage.Zenvato.Domain.ValidationProblemList;
 
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.Customer))]
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(CustomerFactory))]

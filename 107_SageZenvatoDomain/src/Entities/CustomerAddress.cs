@@ -57,7 +57,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <summary>
 		/// Generate an entity reference using the wrapped entity key values
 		/// </summary>
-		protected override PFD.EntityReference GenerateKeyFromWrappedEntity()
+		protected override PFD.Entities.EntityReference GenerateKeyFromWrappedEntity()
 		{
 			// The reference is built from whatever keys the wrapped record reports, so it follows
 			// the record rather than any cached value.

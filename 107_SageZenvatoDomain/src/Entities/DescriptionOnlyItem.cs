@@ -78,7 +78,7 @@ namespace Sage.Zenvato.Domain.Entities
                     if (this.DescriptionForPurchases != value)
                     {
                         this.MyEntity.PurchaseDescription = value;
-                        this.PostPropertySet(DescriptionOnlyItemFactory.PropertyNames.DescriptionForPurchases, value);
+                        this.PostPropertySet(nameof(DescriptionOnlyItem.DescriptionForPurchases), value);
                     }
                 }
                 catch (System.Exception exception)
@@ -101,7 +101,7 @@ namespace Sage.Zenvato.Domain.Entities
                     if (this.DescriptionForSales != value)
                     {
                         this.MyEntity.SalesDescription = value;
-                        this.PostPropertySet(DescriptionOnlyItemFactory.PropertyNames.DescriptionForSales, value);
+                        this.PostPropertySet(nameof(DescriptionOnlyItem.DescriptionForSales), value);
                     }
                 }
                 catch (System.Exception exception)
@@ -119,9 +119,9 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // The key maps to the business-layer column Guid; the cash receipt detail maps its
                 // key to GUID instead.
-                case DescriptionOnlyItemFactory.PropertyNames.Key: retval = "Guid"; break;
-                case DescriptionOnlyItemFactory.PropertyNames.DescriptionForPurchases: retval = "PurchaseDescription"; break;
-                case DescriptionOnlyItemFactory.PropertyNames.DescriptionForSales: retval = "SalesDescription"; break;
+                case nameof(DescriptionOnlyItem.Key): retval = "Guid"; break;
+                case nameof(DescriptionOnlyItem.DescriptionForPurchases): retval = "PurchaseDescription"; break;
+                case nameof(DescriptionOnlyItem.DescriptionForSales): retval = "SalesDescription"; break;
 
                 default: retval = InventoryItem.MapInventoryItemPropertyPath(propertyPath); break;
             }
@@ -136,7 +136,7 @@ namespace Sage.Zenvato.Domain.Entities
 
             switch (BaseDomainEntity.GetPropertyNameFromPropertyPath(propertyPath))
             {
-                case DescriptionOnlyItemFactory.PropertyNames.Key:
+                case nameof(DescriptionOnlyItem.Key):
                     {
                         var keyProperty = value as EntityReference<DescriptionOnlyItem>;
                         if (keyProperty != null)
@@ -170,11 +170,11 @@ namespace Sage.Zenvato.Domain.Entities
 
             switch (BaseDomainEntity.GetPropertyNameFromPropertyPath(propertyPath))
             {
-                case DescriptionOnlyItemFactory.PropertyNames.Key: retval = propExpr; break;
+                case nameof(DescriptionOnlyItem.Key): retval = propExpr; break;
                 // Description filters go through unchanged because the values are stored exactly
                 // as shown.
-                case DescriptionOnlyItemFactory.PropertyNames.DescriptionForPurchases:
-                case DescriptionOnlyItemFactory.PropertyNames.DescriptionForSales:
+                case nameof(DescriptionOnlyItem.DescriptionForPurchases):
+                case nameof(DescriptionOnlyItem.DescriptionForSales):
                     {
                         retval = propExpr;
                         break;
@@ -191,7 +191,7 @@ namespace Sage.Zenvato.Domain.Entities
 
             switch (BaseDomainEntity.GetPropertyNameFromPropertyPath(domainPropertyPath))
             {
-                case DescriptionOnlyItemFactory.PropertyNames.Key:
+                case nameof(DescriptionOnlyItem.Key):
                     {
                         if (isAscending)
                         {
@@ -205,8 +205,8 @@ namespace Sage.Zenvato.Domain.Entities
                     }
                 // Descriptions sort in the requested direction, unlike the negated amount on cash
                 // receipt details.
-                case DescriptionOnlyItemFactory.PropertyNames.DescriptionForPurchases:
-                case DescriptionOnlyItemFactory.PropertyNames.DescriptionForSales:
+                case nameof(DescriptionOnlyItem.DescriptionForPurchases):
+                case nameof(DescriptionOnlyItem.DescriptionForSales):
                     {
                         if (isAscending)
                         {
@@ -231,8 +231,8 @@ namespace Sage.Zenvato.Domain.Entities
         private static Dictionary<string, string> s_propertyToWrappedPropertyList = 
             new Dictionary<string, string>
             {
-                { "PurchaseDescription", DescriptionOnlyItemFactory.PropertyNames.DescriptionForPurchases },
-                { "SalesDescription", DescriptionOnlyItemFactory.PropertyNames.DescriptionForSales }
+                { "PurchaseDescription", nameof(DescriptionOnlyItem.DescriptionForPurchases) },
+                { "SalesDescription", nameof(DescriptionOnlyItem.DescriptionForSales) }
             };
 
         internal override string GetPropertyFromWrappedProperty(string wrappedPropertyName)

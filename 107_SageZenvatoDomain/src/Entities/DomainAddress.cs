@@ -18,7 +18,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// <param name="zenvatoEntity"></param>
         /// <exclude />
         internal
-            DomainAddress(Sage.Zenvato.Domain.CompanyContext owningContext, ValidatingComponent zenvatoEntity)
+            DomainAddress(Sage.Zenvato.Domain.CompanyContext owningContext, Sage.DALRONO.RALNONO.Framework.BusinessLogic.ValidatingComponent zenvatoEntity)
             : base(owningContext, zenvatoEntity)
         {
         }

@@ -440,7 +440,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <summary>
 		/// Provides access to the wrapped BLL object.
 		/// </summary>
-		internal ValidatingComponent WrappedValidatingComponent
+		internal Sage.DALRONO.RALNONO.Framework.BusinessLogic.ValidatingComponent WrappedValidatingComponent
 		{
 			get { return WrappedComponent; }
 		}
@@ -455,7 +455,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// <param name="entity">The <see cref="ValidatingComponent" /> this domain entity wraps.</param>
         internal BaseDomainEntity(
             CompanyContext owningContext,
-            ValidatingComponent entity)
+            Sage.DALRONO.RALNONO.Framework.BusinessLogic.ValidatingComponent entity)
             : base(entity)
         {
             // The context is set only here; the setter is private, so it cannot change after

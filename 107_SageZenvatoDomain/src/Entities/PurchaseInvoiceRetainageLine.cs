@@ -123,10 +123,10 @@ namespace Sage.Zenvato.Domain.Entities
 			switch(GetPropertyNameFromPropertyPath(propertyPath))
 			{
 				case "Key":
-					bllPropertyPath = pvtbll.PurchaseInvoiceDetail.PContextPropertyNames.GUID;
+					bllPropertyPath = nameof(pvtbll.PurchaseInvoiceDetail.GUID);
 					break;
 				case "JobReference":
-					bllPropertyPath = pvtbll.PurchaseInvoiceDetail.PContextPropertyNames.JobRecordNumber;
+					bllPropertyPath = nameof(pvtbll.PurchaseInvoiceDetail.JobRecordNumber);
 					break;
 				default:
                     bllPropertyPath = pvt.Domain.Entities.PurchaseInvoiceDetail.MapPurchaseInvoiceDetailPropertyPath(propertyPath);
@@ -268,7 +268,7 @@ namespace Sage.Zenvato.Domain.Entities
 		// this class.
         private static Dictionary<String, String> s_propertyToWrappedPropertyList = new Dictionary<String, String>()
 		{
-			{ pvtbll.PurchaseInvoiceDetail.PContextPropertyNames.JobRecordNumber, "JobReference" }
+			{ nameof(pvtbll.PurchaseInvoiceDetail.JobRecordNumber), "JobReference" }
 		};
 	}
 }

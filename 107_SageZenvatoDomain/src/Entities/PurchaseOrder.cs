@@ -84,7 +84,7 @@ namespace Sage.Zenvato.Domain.Entities
                         // Negate on the way in so the stored sign stays inverted; comparing
                         // against Amount first keeps an equal value from raising a change notice.
                         MyEntity.MainAmount = -value;
-                        PostPropertySet(PropertyNames.Amount, value);
+                        PostPropertySet(nameof(Amount), value);
                     }
                 }
                 catch (Exception e)
@@ -138,7 +138,7 @@ namespace Sage.Zenvato.Domain.Entities
                     // The cache takes the caller's instance only after the stored field is
                     // written, so a thrown key error leaves both unchanged.
                     m_customerReference = value;
-                    PostPropertySet(PropertyNames.CustomerReference, value);
+                    PostPropertySet(nameof(CustomerReference), value);
                 }
             }
         }
@@ -159,7 +159,7 @@ namespace Sage.Zenvato.Domain.Entities
                     if (GoodThroughDate != value)
                     {
                         MyEntity.GoodThruDate = value;
-                        PostPropertySet(PropertyNames.GoodThroughDate, value);
+                        PostPropertySet(nameof(GoodThroughDate), value);
                     }
                 }
                 catch (Exception e)
@@ -182,7 +182,7 @@ namespace Sage.Zenvato.Domain.Entities
                     if (InternalNote != value)
                     {
                         MyEntity.Comment2 = value;
-                        PostPropertySet(PropertyNames.InternalNote, value);
+                        PostPropertySet(nameof(InternalNote), value);
                     }
                 }
                 catch (Exception e)
@@ -228,7 +228,7 @@ namespace Sage.Zenvato.Domain.Entities
                     if (VendorNote != value)
                     {
                         MyEntity.Comment = value;
-                        PostPropertySet(PropertyNames.VendorNote, value);
+                        PostPropertySet(nameof(VendorNote), value);
                     }
                 }
                 catch (Exception e)
@@ -276,7 +276,7 @@ namespace Sage.Zenvato.Domain.Entities
                         MyEntity.LedgerKey.RecordNumber = 0;
                     }
                     m_vendorReference = value;
-                    PostPropertySet(PropertyNames.VendorReference, value);
+                    PostPropertySet(nameof(VendorReference), value);
                 }
             }
         }
@@ -307,7 +307,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // New items need their parent set here because SetParentForLineItems only ran over
                 // the items present when the list was first built.
-                PurchaseOrderDetails[e.NewIndex].SetParentInfo(this, PropertyNames.PurchaseOrderDetails);
+                PurchaseOrderDetails[e.NewIndex].SetParentInfo(this, nameof(PurchaseOrderDetails));
             }
         }
 
@@ -331,7 +331,7 @@ namespace Sage.Zenvato.Domain.Entities
                 // Items that already have a parent are left as they are.
                 if (item.Parent == null)
                 {
-                    item.SetParentInfo(this, PropertyNames.PurchaseOrderDetails);
+                    item.SetParentInfo(this, nameof(PurchaseOrderDetails));
                 }
             }
         }
@@ -341,28 +341,28 @@ namespace Sage.Zenvato.Domain.Entities
             string rv = string.Empty;
             switch (GetPropertyNameFromPropertyPath(propertyPath))
             {
-                case PropertyNames.Key:
+                case nameof(Key):
                     // The key maps to a stored column name given as a literal rather than through
                     // the property name constants.
                     rv = "JournalGUID";
                     break;
-                case PropertyNames.Amount:
-                    rv = BLL.PurchaseOrder.PropertyNames.MainAmount;
+                case nameof(Amount):
+                    rv = nameof(BLL.PurchaseOrder.MainAmount);
                     break;
-                case PropertyNames.CustomerReference:
-                    rv = BLL.PurchaseOrder.PropertyNames.DropShipRecordNumber;
+                case nameof(CustomerReference):
+                    rv = nameof(BLL.PurchaseOrder.DropShipRecordNumber);
                     break;
-                case PropertyNames.GoodThroughDate:
-                    rv = BLL.PurchaseOrder.PropertyNames.GoodThruDate;
+                case nameof(GoodThroughDate):
+                    rv = nameof(BLL.PurchaseOrder.GoodThruDate);
                     break;
-                case PropertyNames.InternalNote:
-                    rv = BLL.PurchaseOrder.PropertyNames.Comment2;
+                case nameof(InternalNote):
+                    rv = nameof(BLL.PurchaseOrder.Comment2);
                     break;
-                case PropertyNames.VendorNote:
-                    rv = BLL.PurchaseOrder.PropertyNames.Comment;
+                case nameof(VendorNote):
+                    rv = nameof(BLL.PurchaseOrder.Comment);
                     break;
-                case PropertyNames.VendorReference:
-                    rv = BLL.PurchaseOrder.PropertyNames.LedgerKey_RecordNumber;
+                case nameof(VendorReference):
+                    rv = nameof(BLL.PurchaseOrder.LedgerKey_RecordNumber);
                     break;
                 default:
                     rv = Order.MapOrderPropertyPath(propertyPath);
@@ -381,7 +381,7 @@ namespace Sage.Zenvato.Domain.Entities
             string domainProp = GetPropertyNameFromPropertyPath(propertyPath);
             switch (domainProp)
             {
-                case PropertyNames.Key:
+                case nameof(Key):
                     if (value is EntityReference<PurchaseOrder>)
                     {
                         KeyInfo<Guid> id = ((EntityReference<PurchaseOrder>)value).GetKey<KeyInfo<Guid>>();
@@ -397,7 +397,7 @@ namespace Sage.Zenvato.Domain.Entities
                         throw new ArgumentException(string.Format("Invalid filter construct: use EntityReference instances when filtering on EntityReference property '{0}'", propertyPath));
                     }
                     break;
-                case PropertyNames.CustomerReference:
+                case nameof(CustomerReference):
                     if (value is EntityReference<Customer>)
                     {
                         KeyInfo<int> key = ((EntityReference<Customer>)value).GetKey<KeyInfo<int>>();
@@ -411,7 +411,7 @@ namespace Sage.Zenvato.Domain.Entities
                         throw new ArgumentException(string.Format("Invalid filter construct: use EntityReference instances when filtering on EntityReference property '{0}'", propertyPath));
                     }
                     break;
-                case PropertyNames.VendorReference:
+                case nameof(VendorReference):
                     if (value is EntityReference<Vendor>)
                     {
                         KeyInfo<int> key = ((EntityReference<Vendor>)value).GetKey<KeyInfo<int>>();
@@ -438,19 +438,19 @@ namespace Sage.Zenvato.Domain.Entities
             string domainProp = GetPropertyNameFromPropertyPath(propertyPath);
             switch (domainProp)
             {
-                case PropertyNames.Key:
+                case nameof(Key):
                     translated = propExpr;
                     break;
-                case PropertyNames.Amount:
+                case nameof(Amount):
                     // Because the stored amount is negated, an amount filter is rewritten against
                     // the negated stored value.
                     translated = FilterExpression.NegatedProperty(propExpr);
                     break;
-                case PropertyNames.CustomerReference:
-                case PropertyNames.GoodThroughDate:
-                case PropertyNames.InternalNote:
-                case PropertyNames.VendorNote:
-                case PropertyNames.VendorReference:
+                case nameof(CustomerReference):
+                case nameof(GoodThroughDate):
+                case nameof(InternalNote):
+                case nameof(VendorNote):
+                case nameof(VendorReference):
                     translated = propExpr;
                     break;
                 default:
@@ -466,19 +466,19 @@ namespace Sage.Zenvato.Domain.Entities
             string domainPropertyName = GetPropertyNameFromPropertyPath(domainPropertyPath);
             switch (domainPropertyName)
             {
-                case PropertyNames.Key:
+                case nameof(Key):
                     translated = isAscending ? SortExpression.OrderByAscending(bllPropertyPath) : SortExpression.OrderByDescending(bllPropertyPath);
                     break;
-                case PropertyNames.Amount:
+                case nameof(Amount):
                     // The sort direction is swapped for amount: ascending by public amount is
                     // descending by the stored, negated value.
                     translated = isAscending ? SortExpression.OrderByDescending(bllPropertyPath) : SortExpression.OrderByAscending(bllPropertyPath);
                     break;
-                case PropertyNames.CustomerReference:
-                case PropertyNames.GoodThroughDate:
-                case PropertyNames.InternalNote:
-                case PropertyNames.VendorNote:
-                case PropertyNames.VendorReference:
+                case nameof(CustomerReference):
+                case nameof(GoodThroughDate):
+                case nameof(InternalNote):
+                case nameof(VendorNote):
+                case nameof(VendorReference):
                     translated = isAscending ? SortExpression.OrderByAscending(bllPropertyPath) : SortExpression.OrderByDescending(bllPropertyPath);
                     break;
                 default:
@@ -599,7 +599,7 @@ namespace Sage.Zenvato.Domain.Entities
 
         protected override void OnPropertyChanged(string propertyName)
         {
-            if (propertyName == PropertyNames.VendorReference)
+            if (propertyName == nameof(VendorReference))
             {
                 // Vendor-dependent updates run before the base change notice is raised.
                 OnVendorReferenceChanged(VendorReference);

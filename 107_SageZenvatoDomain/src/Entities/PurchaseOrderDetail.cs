@@ -117,7 +117,7 @@ namespace Sage.Zenvato.Domain.Entities
                     // The cache is updated only after the stored job number is written, so a
                     // failed set leaves both unchanged.
                     m_job = value;
-                    PostPropertySet(PropertyNames.JobReference, value);
+                    PostPropertySet(nameof(JobReference), value);
                 }
             }
         }
@@ -134,13 +134,13 @@ namespace Sage.Zenvato.Domain.Entities
             string rv = string.Empty;
             switch (GetPropertyNameFromPropertyPath(propertyPath))
             {
-                case PropertyNames.Key:
+                case nameof(Key):
                     // The line key filters and sorts on the stored column given as this literal
                     // name.
                     rv = "GUID";
                     break;
-                case PropertyNames.JobReference:
-                    rv = BLL.PurchaseOrderDetail.PropertyNames.JobRecordNumber;
+                case nameof(JobReference):
+                    rv = nameof(BLL.PurchaseOrderDetail.JobRecordNumber);
                     break;
                 default:
                     rv = OrderDetail.MapOrderDetailPropertyPath(propertyPath);
@@ -155,7 +155,7 @@ namespace Sage.Zenvato.Domain.Entities
             string domainProp = GetPropertyNameFromPropertyPath(propertyPath);
             switch (domainProp)
             {
-                case PropertyNames.Key:
+                case nameof(Key):
                     // Filter values for reference properties must be references of the matching
                     // type; anything else, including null, throws.
                     if (value is EntityReference<PurchaseOrderDetail>)
@@ -172,7 +172,7 @@ namespace Sage.Zenvato.Domain.Entities
                         throw new ArgumentException(string.Format("Invalid filter construct: use EntityReference instances when filtering on EntityReference property '{0}'", propertyPath));
                     }
                     break;
-                case PropertyNames.JobReference:
+                case nameof(JobReference):
                     if (value is EntityReference<Job>)
                     {
                         KeyInfo<int> key = ((EntityReference<Job>)value).GetKey<KeyInfo<int>>();
@@ -199,10 +199,10 @@ namespace Sage.Zenvato.Domain.Entities
             string domainProp = GetPropertyNameFromPropertyPath(propertyPath);
             switch (domainProp)
             {
-                case PropertyNames.Key:
+                case nameof(Key):
                     translated = propExpr;
                     break;
-                case PropertyNames.JobReference:
+                case nameof(JobReference):
                     translated = propExpr;
                     break;
                 default:
@@ -218,10 +218,10 @@ namespace Sage.Zenvato.Domain.Entities
             string domainPropertyName = GetPropertyNameFromPropertyPath(domainPropertyPath);
             switch (domainPropertyName)
             {
-                case PropertyNames.Key:
+                case nameof(Key):
                     translated = isAscending ? SortExpression.OrderByAscending(bllPropertyPath) : SortExpression.OrderByDescending(bllPropertyPath);
                     break;
-                case PropertyNames.JobReference:
+                case nameof(JobReference):
                     translated = isAscending ? SortExpression.OrderByAscending(bllPropertyPath) : SortExpression.OrderByDescending(bllPropertyPath);
                     break;
                 default:

@@ -482,41 +482,41 @@ namespace Sage.Zenvato.Domain.Entities
             // Strip off any nested path name to get at the property name
             switch (BaseDomainEntity.GetPropertyNameFromPropertyPath(propertyPath))
             {
-                case BaseFrameworkTypes.PropertyName.Key:
-                    bllPropertyNameToReturn = Sage.Zenvato.BusinessLogic.SalesOrder.PropertyName.JournalGUID;
+                case nameof(Key):
+                    bllPropertyNameToReturn = nameof(Sage.Zenvato.BusinessLogic.SalesOrder.JournalGUID);
                     break;
 
-                case Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.CustomerNote:
-                    bllPropertyNameToReturn = Sage.Zenvato.BusinessLogic.SalesOrder.PropertyName.Comment;
+                case nameof(Sage.Zenvato.Domain.Entities.SalesOrder.CustomerNote):
+                    bllPropertyNameToReturn = nameof(Sage.Zenvato.BusinessLogic.SalesOrder.Comment);
                     break;
 
-                case Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.CustomerPurchaseOrderNumber:
-                    bllPropertyNameToReturn = Sage.Zenvato.BusinessLogic.SalesOrder.PropertyName.CustomerInvoiceNo;
+                case nameof(Sage.Zenvato.Domain.Entities.SalesOrder.CustomerPurchaseOrderNumber):
+                    bllPropertyNameToReturn = nameof(Sage.Zenvato.BusinessLogic.SalesOrder.CustomerInvoiceNo);
                     break;
 
-                case Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.CustomerReference:
+                case nameof(Sage.Zenvato.Domain.Entities.SalesOrder.CustomerReference):
                     // The customer filters and sorts on the ledger record number, not on a Guid.
-                    bllPropertyNameToReturn = Sage.Zenvato.BusinessLogic.SalesOrder.PropertyName.LedgerKey_RecordNumber;
+                    bllPropertyNameToReturn = nameof(Sage.Zenvato.BusinessLogic.SalesOrder.LedgerKey_RecordNumber);
                     break;
 
-                case Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.InternalNote:
-                    bllPropertyNameToReturn = Sage.Zenvato.BusinessLogic.SalesOrder.PropertyName.Comment2;
+                case nameof(Sage.Zenvato.Domain.Entities.SalesOrder.InternalNote):
+                    bllPropertyNameToReturn = nameof(Sage.Zenvato.BusinessLogic.SalesOrder.Comment2);
                     break;
 
-                case Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.SalesRepresentativeReference:
-                    bllPropertyNameToReturn = Sage.Zenvato.BusinessLogic.SalesOrder.PropertyName.EmpRecordNumber;
+                case nameof(Sage.Zenvato.Domain.Entities.SalesOrder.SalesRepresentativeReference):
+                    bllPropertyNameToReturn = nameof(Sage.Zenvato.BusinessLogic.SalesOrder.EmpRecordNumber);
                     break;
 
-                case Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.SalesTaxCodeReference:
-                    bllPropertyNameToReturn = Sage.Zenvato.BusinessLogic.SalesOrder.PropertyName.SalesTaxCode;
+                case nameof(Sage.Zenvato.Domain.Entities.SalesOrder.SalesTaxCodeReference):
+                    bllPropertyNameToReturn = nameof(Sage.Zenvato.BusinessLogic.SalesOrder.SalesTaxCode);
                     break;
 
-                case Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.ShipByDate:
-                    bllPropertyNameToReturn = Sage.Zenvato.BusinessLogic.SalesOrder.PropertyName.ShipByDate;
+                case nameof(Sage.Zenvato.Domain.Entities.SalesOrder.ShipByDate):
+                    bllPropertyNameToReturn = nameof(Sage.Zenvato.BusinessLogic.SalesOrder.ShipByDate);
                     break;
 
-                case Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.StatementNote:
-                    bllPropertyNameToReturn = Sage.Zenvato.BusinessLogic.SalesOrder.PropertyName.Comment3;
+                case nameof(Sage.Zenvato.Domain.Entities.SalesOrder.StatementNote):
+                    bllPropertyNameToReturn = nameof(Sage.Zenvato.BusinessLogic.SalesOrder.Comment3);
                     break;
 
                 default:
@@ -543,7 +543,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // For Key, a value that isn't a SalesOrder reference, or a reference without a
                 // Guid key, is passed through unchanged.
-                case PropertyName.Key:
+                case nameof(Key):
                     if (value is EntityReference<SalesOrder>)
                     {
                         KeyInfo<Guid> keyInfo = ((EntityReference<SalesOrder>)value).GetKey<KeyInfo<Guid>>();
@@ -558,7 +558,7 @@ namespace Sage.Zenvato.Domain.Entities
                 // Filtering on a reference property with a non-reference value throws
                 // ArgumentException. A reference whose key isn't the expected type is passed
                 // through unchanged.
-                case PropertyName.CustomerReference:
+                case nameof(CustomerReference):
                     if (value is EntityReference<Customer>)
                     {
                         KeyInfo<Int32> keyInfo = ((EntityReference<Customer>)value).GetKey<KeyInfo<Int32>>();
@@ -574,7 +574,7 @@ namespace Sage.Zenvato.Domain.Entities
                     }
                     break;
 
-                case PropertyName.SalesRepresentativeReference:
+                case nameof(SalesRepresentativeReference):
                     if (value is EntityReference<Employee>)
                     {
                         KeyInfo<Int32> keyInfo = ((EntityReference<Employee>)value).GetKey<KeyInfo<Int32>>();
@@ -590,7 +590,7 @@ namespace Sage.Zenvato.Domain.Entities
                     }
                     break;
 
-                case PropertyName.SalesTaxCodeReference:
+                case nameof(SalesTaxCodeReference):
                     if (value is EntityReference<SalesTaxCode>)
                     {
                         KeyInfo<string> keyInfo = ((EntityReference<SalesTaxCode>)value).GetKey<KeyInfo<string>>();
@@ -627,20 +627,20 @@ namespace Sage.Zenvato.Domain.Entities
             // Strip off any nested path name to get at the property name
             switch (BaseDomainEntity.GetPropertyNameFromPropertyPath(propertyPath))
             {
-                case PropertyName.Key:
+                case nameof(Key):
                     // These properties need no structural change. Their names and values are
                     // converted by the mapping and transform methods.
                     returnExpr = propExpr;
                     break;
 
-                case PropertyName.CustomerNote:
-                case PropertyName.CustomerPurchaseOrderNumber:
-                case PropertyName.CustomerReference:
-                case PropertyName.InternalNote:
-                case PropertyName.SalesRepresentativeReference:
-                case PropertyName.SalesTaxCodeReference:
-                case PropertyName.ShipByDate:
-                case PropertyName.StatementNote:
+                case nameof(CustomerNote):
+                case nameof(CustomerPurchaseOrderNumber):
+                case nameof(CustomerReference):
+                case nameof(InternalNote):
+                case nameof(SalesRepresentativeReference):
+                case nameof(SalesTaxCodeReference):
+                case nameof(ShipByDate):
+                case nameof(StatementNote):
                     returnExpr = propExpr;
                     break;
 
@@ -667,7 +667,7 @@ namespace Sage.Zenvato.Domain.Entities
             // Strip off any nested path name to get at the property name
             switch (BaseDomainEntity.GetPropertyNameFromPropertyPath(domainPropertyPath))
             {
-                case PropertyName.Key:
+                case nameof(Key):
                     // The sort direction is applied to the business layer path supplied by the
                     // caller. Only the domain path selects the branch.
                     if (isAscending == true)
@@ -681,14 +681,14 @@ namespace Sage.Zenvato.Domain.Entities
 
                     break;
 
-                case Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.CustomerNote:
-                case Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.CustomerPurchaseOrderNumber:
-                case Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.CustomerReference:
-                case Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.InternalNote:
-                case Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.SalesRepresentativeReference:
-                case Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.SalesTaxCodeReference:
-                case Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.ShipByDate:
-                case Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.StatementNote:
+                case nameof(Sage.Zenvato.Domain.Entities.SalesOrder.CustomerNote):
+                case nameof(Sage.Zenvato.Domain.Entities.SalesOrder.CustomerPurchaseOrderNumber):
+                case nameof(Sage.Zenvato.Domain.Entities.SalesOrder.CustomerReference):
+                case nameof(Sage.Zenvato.Domain.Entities.SalesOrder.InternalNote):
+                case nameof(Sage.Zenvato.Domain.Entities.SalesOrder.SalesRepresentativeReference):
+                case nameof(Sage.Zenvato.Domain.Entities.SalesOrder.SalesTaxCodeReference):
+                case nameof(Sage.Zenvato.Domain.Entities.SalesOrder.ShipByDate):
+                case nameof(Sage.Zenvato.Domain.Entities.SalesOrder.StatementNote):
                     if (isAscending == true)
                     {
                         sortToReturn = SortExpression.OrderByAscending(bllPropertyPath);
@@ -898,14 +898,14 @@ namespace Sage.Zenvato.Domain.Entities
         {
             switch (propertyName)
             {
-                case PropertyName.FreightAmount:
-                case PropertyName.SalesTaxCodeReference:
+                case nameof(FreightAmount):
+                case nameof(SalesTaxCodeReference):
                     // A freight or tax code change triggers a refresh of the transaction data
                     // before the base handler runs.
                     this.RefreshTransactionData();
                     break;
 
-                case PropertyName.CustomerReference:
+                case nameof(CustomerReference):
                     // A customer change updates the line accounts before the base change handling.
                     this.OnCustomerReferenceChanged(this.CustomerReference);
                     break;
@@ -982,7 +982,7 @@ namespace Sage.Zenvato.Domain.Entities
             // SalesOrder.FreightDetail uses API mapping instructions we need to recognize
             if (propertyName == "FreightDetail.GLAcntNumber")
             {
-                return SalesOrder.PropertyName.FreightAccountReference;
+                return nameof(SalesOrder.FreightAccountReference);
             }
             return base.GetAlternatePropertyFromWrappedProperty(propertyName);
         }
@@ -1073,7 +1073,7 @@ namespace Sage.Zenvato.Domain.Entities
                 problemList.Add(
                     new Domain.Validations.InvalidEntityReferenceProblem(
                         ProblemSeverity.Error,
-                        SalesOrder.PropertyName.CustomerReference,
+                        nameof(SalesOrder.CustomerReference),
                         "The customer can't be found."));
             }
 
@@ -1091,18 +1091,18 @@ namespace Sage.Zenvato.Domain.Entities
         /// </summary>
         private static Dictionary<string, string> s_propertyToWrappedPropertyList = new Dictionary<string, string>
         {
-            {Sage.Zenvato.BusinessLogic.SalesOrder.PropertyName.Comment, Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.CustomerNote},
-            {Sage.Zenvato.BusinessLogic.SalesOrder.PropertyName.CustomerInvoiceNo, Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.CustomerPurchaseOrderNumber},
-            {Sage.Zenvato.BusinessLogic.SalesOrder.PropertyName.RecordNumber, Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.CustomerReference},
-            {"NOMAPPING_FreightAccountReference", Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.FreightAccountReference},
-            {"NOMAPPING_FreightAmount", Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.FreightAmount},
-            {Sage.Zenvato.BusinessLogic.SalesOrder.PropertyName.Comment2, Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.InternalNote},
-            {Sage.Zenvato.BusinessLogic.SalesOrder.PropertyName.SalesOrderDetails, Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.SalesOrderDetails},
-            {Sage.Zenvato.BusinessLogic.SalesOrder.PropertyName.EmpRecordNumber, Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.SalesRepresentativeReference},
-            {"NOMAPPING_SalesTaxAmount", Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.SalesTaxAmount},
-            {Sage.Zenvato.BusinessLogic.SalesOrder.PropertyName.SalesTaxCode, Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.SalesTaxCodeReference},
-            {Sage.Zenvato.BusinessLogic.SalesOrder.PropertyName.ShipByDate, Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.ShipByDate},
-            {Sage.Zenvato.BusinessLogic.SalesOrder.PropertyName.Comment3, Sage.Zenvato.Domain.Entities.SalesOrder.PropertyName.StatementNote}
+            {nameof(Sage.Zenvato.BusinessLogic.SalesOrder.Comment), nameof(Sage.Zenvato.Domain.Entities.SalesOrder.CustomerNote)},
+            {nameof(Sage.Zenvato.BusinessLogic.SalesOrder.CustomerInvoiceNo), nameof(Sage.Zenvato.Domain.Entities.SalesOrder.CustomerPurchaseOrderNumber)},
+            {nameof(Sage.Zenvato.BusinessLogic.SalesOrder.RecordNumber), nameof(Sage.Zenvato.Domain.Entities.SalesOrder.CustomerReference)},
+            {"NOMAPPING_FreightAccountReference", nameof(Sage.Zenvato.Domain.Entities.SalesOrder.FreightAccountReference)},
+            {"NOMAPPING_FreightAmount", nameof(Sage.Zenvato.Domain.Entities.SalesOrder.FreightAmount)},
+            {nameof(Sage.Zenvato.BusinessLogic.SalesOrder.Comment2), nameof(Sage.Zenvato.Domain.Entities.SalesOrder.InternalNote)},
+            {nameof(Sage.Zenvato.BusinessLogic.SalesOrder.SalesOrderDetails), nameof(Sage.Zenvato.Domain.Entities.SalesOrder.SalesOrderDetails)},
+            {nameof(Sage.Zenvato.BusinessLogic.SalesOrder.EmpRecordNumber), nameof(Sage.Zenvato.Domain.Entities.SalesOrder.SalesRepresentativeReference)},
+            {"NOMAPPING_SalesTaxAmount", nameof(Sage.Zenvato.Domain.Entities.SalesOrder.SalesTaxAmount)},
+            {nameof(Sage.Zenvato.BusinessLogic.SalesOrder.SalesTaxCode), nameof(Sage.Zenvato.Domain.Entities.SalesOrder.SalesTaxCodeReference)},
+            {nameof(Sage.Zenvato.BusinessLogic.SalesOrder.ShipByDate), nameof(Sage.Zenvato.Domain.Entities.SalesOrder.ShipByDate)},
+            {nameof(Sage.Zenvato.BusinessLogic.SalesOrder.Comment3), nameof(Sage.Zenvato.Domain.Entities.SalesOrder.StatementNote)}
         };
     }
 }

@@ -14,7 +14,7 @@ using Sage.Zenvato.Domain.Exceptions;
 
 namespace Sage.Zenvato.Domain.Entities
 {
-	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes( Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof( Zenvato.InventoryItem ) )]
+	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes( Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof( Zenvato.BusinessLogic.InventoryItem ) )]
 	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes( Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof( SerializedStockItemFactory ) )]
 	public class SerializedStockItem : InventoryItem
 	{
@@ -25,7 +25,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// </summary>
 		/// <param name="owningContext">CompanyContext of the company to which the SerializedStockItem object belongs</param>
 		/// <param name="zenvatoEntity">InventoryItem zenvato pntity</param>
-		internal SerializedStockItem( CompanyContext owningContext, Zenvato.InventoryItem zenvatoEntity )
+		internal SerializedStockItem( CompanyContext owningContext, Zenvato.BusinessLogic.InventoryItem zenvatoEntity )
 			: base( owningContext, zenvatoEntity )
 		{}
 
@@ -62,11 +62,11 @@ namespace Sage.Zenvato.Domain.Entities
 		/// The zenvato entity that owns all of the data
 		/// </summary>
 		/// <returns>The zenvato InventoryItem entity</returns>
-		internal new Zenvato.InventoryItem MyEntity
+		internal new Zenvato.BusinessLogic.InventoryItem MyEntity
 		{
 			// This hides the base MyEntity with the narrower record type, so code in this class
 			// can reach the record's fields without casting each time.
-			get { return (Zenvato.InventoryItem)WrappedEntity; }
+			get { return (Zenvato.BusinessLogic.InventoryItem)WrappedEntity; }
 		}
 		#endregion
 		#region Public Methods

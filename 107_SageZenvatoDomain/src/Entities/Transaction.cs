@@ -505,13 +505,13 @@ namespace Sage.Zenvato.Domain.Entities
         {
             base.PreDelete();
 
-            SBCC.ValidationProblemList problemList = new SBCC.ValidationProblemList();
+            Sage.Zenvato.Domain.ValidationProblemList problemList = new Sage.Zenvato.Domain.ValidationProblemList();
             if (!ValidateNoSerializedItems(MyEntity.Original.TransactionDetails, problemList))
                 throw new InvalidOperationException("Currently transactions involving serialized " +
                                                     "inventory items cannot be deleted using the .NET SDK.");
         }
 
-        protected override void PreValidate(SBCC.ValidationProblemList problemList)
+        protected override void PreValidate(Sage.Zenvato.Domain.ValidationProblemList problemList)
         {
             if (!IsUnchanged)
                 RemoveUnusedFreightDistribution();
@@ -524,7 +524,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// item still blocks the save even after its line has been removed. Base validation runs
         /// whatever these checks find.
         /// </summary>
-        protected override bool ValidateInternal(SBCC.ValidationProblemList problemList)
+        protected override bool ValidateInternal(Sage.Zenvato.Domain.ValidationProblemList problemList)
         {
             bool valid = ValidateNoSerializedItems(MyEntity.TransactionDetails, problemList);
             if (valid)
@@ -540,7 +540,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// transaction as voided by a later one, and a smaller value marks it as the voiding
         /// transaction. Either state in the current or the stored record blocks editing.
         /// </summary>
-        protected bool ValidateEditingVoidedTransactions(SBCC.ValidationProblemList problemList)
+        protected bool ValidateEditingVoidedTransactions(Sage.Zenvato.Domain.ValidationProblemList problemList)
         {
             if (MyEntity.TrxVoidedBy != 0)  // voided transaction or voiding transaction
             {
@@ -573,7 +573,7 @@ namespace Sage.Zenvato.Domain.Entities
             return true;
         }
 
-        private void ValidateDetailsAreUsed(SBCC.ValidationProblemList problemList)
+        private void ValidateDetailsAreUsed(Sage.Zenvato.Domain.ValidationProblemList problemList)
         {
             foreach (TransactionDetail transactionDetail in AllTransactionLines)
                 transactionDetail.ValidateDetailIsUsed(problemList);
@@ -587,7 +587,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// <param name="problemList"></param>
         /// <param name="retainage"></param>
         /// <returns></returns>
-        public bool ValidateRetainageSupported(SBCC.ValidationProblemList problemList, SPDCG.IEntityList retainage)
+        public bool ValidateRetainageSupported(Sage.Zenvato.Domain.ValidationProblemList problemList, SPDCG.IEntityList retainage)
         {
             //Validation checks on the original trx first
             if (ValidateOriginalTrxHasRetainage(problemList))
@@ -599,7 +599,7 @@ namespace Sage.Zenvato.Domain.Entities
             return problemList.HadNoErrors;
         }
 
-        public bool ValidateOriginalTrxHasRetainage(SBCC.ValidationProblemList problemList)
+        public bool ValidateOriginalTrxHasRetainage(Sage.Zenvato.Domain.ValidationProblemList problemList)
         {
             foreach (PTBL.TransactionDetail det in MyEntity.Original.TransactionDetails)
             {
@@ -619,7 +619,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// job is checked, and a job with a retainage percent above zero is an error. A job that
         /// fails to load is skipped.
         /// </summary>
-        public bool ValidateModifiedTrxHasRetainage(SBCC.ValidationProblemList problemList, SPDCG.IEntityList retainage)
+        public bool ValidateModifiedTrxHasRetainage(Sage.Zenvato.Domain.ValidationProblemList problemList, SPDCG.IEntityList retainage)
         {
             if (retainage != null && retainage.Count > 0)
             {
@@ -1619,7 +1619,7 @@ namespace Sage.Zenvato.Domain.Entities
         }
 
         public bool ValidateNoSerializedItems(SBD.Collections.EntityList trxDetails,
-                                              SBCC.ValidationProblemList problemList)
+                                              Sage.Zenvato.Domain.ValidationProblemList problemList)
         {
             // transactions involving serialized inventory items are not supported here
             foreach (PTBL.TransactionDetail detail in trxDetails)

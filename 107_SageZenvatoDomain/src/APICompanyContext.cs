@@ -19,6 +19,7 @@ using System.Reflection;
 using Sage.Collaboration;
 using Sage.Collaboration.Common;
 using Sage.Zenvato.CompanyTiering.BusinessLogic;
+using AuthorizationException = Sage.Zenvato.Domain.Exceptions.AuthorizationException;
 
 namespace Sage.Zenvato.Domain
 {
@@ -388,7 +389,7 @@ namespace Sage.Zenvato.Domain
                     CollaborationUtil.Instance.CompletePayloadUploads();
 
                     // Release Collab Locks on Logout
-                    CollaborationUtil.Instance.ReleaseAllLocks(1, CollaborationLockLayer.CloudOnly);
+                    CollaborationUtil.Instance.ReleaseAllLocks(1, CollaborationLockLayer.InnerLayerLock);
 
                     // PMET-52531 - To prevent the consumer processing a COD payload when COD should not be running (because of concurrency check)
                     // Stop the consume payload background worker because we are finished with the Collab DB for a while 
@@ -592,7 +593,7 @@ namespace Sage.Zenvato.Domain
             {
                 // Locks are released and the internal open undone in every case, since this check
                 // leaves the company closed.
-                CollaborationUtil.Instance.ReleaseAllLocks(1, CollaborationLockLayer.CloudOnly);
+                CollaborationUtil.Instance.ReleaseAllLocks(1, CollaborationLockLayer.InnerLayerLock);
                 CloseForInternalUse();
             }
             return m_authorizationResult;

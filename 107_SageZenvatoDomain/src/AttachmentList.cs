@@ -94,7 +94,7 @@ namespace Sage.Zenvato.Domain
                 //if Collaboration is running and the company is admitted into Collaboration, then lock the QB
                 if (CollaborationUtil.Instance.IsCompanyInCollaboration())
                 {
-                    isImexRdaLocked = CollaborationUtil.Instance.RequestLock((int)CollaborationAreaEnum.RemoteDataAccess, CollaborationLockLayer.RemoteDataAccessLayer, false);
+                    isImexRdaLocked = CollaborationUtil.Instance.RequestLock(1, CollaborationLockLayer.OuterLayerLock, false);
                     if (!isImexRdaLocked)
                     {
                         throw new ConcurrencyException("Unable to obtain Remote Data Access lock.", new TableLockedException("Unable to obtain Remote Data Access lock."));                
@@ -114,7 +114,7 @@ namespace Sage.Zenvato.Domain
                 // another holder's lock.
                 if (isImexRdaLocked)
                 {
-                    CollaborationUtil.Instance.ReleaseLock((int)CollaborationAreaEnum.RemoteDataAccess, CollaborationLockLayer.RemoteDataAccessLayer);
+                    CollaborationUtil.Instance.ReleaseLock(1, CollaborationLockLayer.OuterLayerLock);
                 }
             }
         }
@@ -133,7 +133,7 @@ namespace Sage.Zenvato.Domain
                 //if Collaboration is running and the company is admitted into Collaboration, then lock the QB
                 if (CollaborationUtil.Instance.IsCompanyInCollaboration())
                 {
-                    isImexRdaLocked = CollaborationUtil.Instance.RequestLock((int)CollaborationAreaEnum.RemoteDataAccess, CollaborationLockLayer.RemoteDataAccessLayer, false);
+                    isImexRdaLocked = CollaborationUtil.Instance.RequestLock(1, CollaborationLockLayer.OuterLayerLock, false);
                     if (!isImexRdaLocked)
                     {
                         throw new ConcurrencyException("Unable to obtain Remote Data Access lock.", new TableLockedException("Unable to obtain Remote Data Access lock."));
@@ -159,7 +159,7 @@ namespace Sage.Zenvato.Domain
             {
                 if (isImexRdaLocked)
                 {
-                    CollaborationUtil.Instance.ReleaseLock((int)CollaborationAreaEnum.RemoteDataAccess, CollaborationLockLayer.RemoteDataAccessLayer);
+                    CollaborationUtil.Instance.ReleaseLock(1, CollaborationLockLayer.OuterLayerLock);
                 }
             }
         }
@@ -177,7 +177,7 @@ namespace Sage.Zenvato.Domain
                 //if Collaboration is running and the company is admitted into Collaboration, then lock the QB
                 if (CollaborationUtil.Instance.IsCompanyInCollaboration())
                 {
-                    isImexRdaLocked = CollaborationUtil.Instance.RequestLock((int)CollaborationAreaEnum.RemoteDataAccess, CollaborationLockLayer.RemoteDataAccessLayer, false);
+                    isImexRdaLocked = CollaborationUtil.Instance.RequestLock(1, CollaborationLockLayer.OuterLayerLock, false);
                     if (!isImexRdaLocked)
                     {
                         throw new ConcurrencyException("Unable to obtain Remote Data Access lock.", new TableLockedException("Unable to obtain Remote Data Access lock."));
@@ -193,7 +193,7 @@ namespace Sage.Zenvato.Domain
             {
                 if (isImexRdaLocked)
                 {
-                    CollaborationUtil.Instance.ReleaseLock((int)CollaborationAreaEnum.RemoteDataAccess, CollaborationLockLayer.RemoteDataAccessLayer);
+                    CollaborationUtil.Instance.ReleaseLock(1, CollaborationLockLayer.OuterLayerLock);
                 }
             }
         }

@@ -12,6 +12,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
+using ValidationException = Sage.Zenvato.Domain.Exceptions.ValidationException;
 
 namespace Sage.Zenvato.Domain.Entities
 {
@@ -216,7 +217,7 @@ namespace Sage.Zenvato.Domain.Entities
             // A null line, or a line not held by this payment's wrapped detail list, raises
             // ArgumentException rather than being ignored.
             if (paymentLine == null ||
-                !MyEntity.CashDisbursementDetails.Contains(paymentLine.MyEntity))
+                !((System.Collections.IList)MyEntity.CashDisbursementDetails).Contains(paymentLine.MyEntity))
             {
                 throw new ArgumentException("The Payment line can't be found.");
             }
@@ -634,7 +635,7 @@ namespace Sage.Zenvato.Domain.Entities
                         }
                         else
                         {
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                         }
                     }
                     else

@@ -16,6 +16,7 @@ using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using zenvatoData = Sage.Zenvato.DataTypes;
+using ValidationException = Sage.Zenvato.Domain.Exceptions.ValidationException;
 
 namespace Sage.Zenvato.Domain.Entities
 {
@@ -337,7 +338,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             // Throws when the line is null or does not belong to this receipt, so removing the
             // same line twice fails.
-            if (receiptLine == null || !MyEntity.CashReceiptDetails.Contains(receiptLine.MyEntity))
+            if (receiptLine == null || !((System.Collections.IList)MyEntity.CashReceiptDetails).Contains(receiptLine.MyEntity))
                 throw new ArgumentException("The Receipt line can't be found.");
 
             MyEntity.CashReceiptDetails.Delete(receiptLine.MyEntity);
@@ -789,7 +790,7 @@ namespace Sage.Zenvato.Domain.Entities
                         if (keyValue != null)
                             MyEntity.LedgerKey.RecordNumber = keyValue.Key;
                         else
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                     }
                     else
                         MyEntity.LedgerKey.RecordNumber = 0;
@@ -889,7 +890,7 @@ namespace Sage.Zenvato.Domain.Entities
                         if (keyValue != null)
                             MyEntity.EmpRecordNumber = keyValue.Key;
                         else
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                     }
                     else
                         MyEntity.EmpRecordNumber = 0;
@@ -921,7 +922,7 @@ namespace Sage.Zenvato.Domain.Entities
                         if (keyValue != null)
                             MyEntity.SalesTaxCode = keyValue.Key;
                         else
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                     }
                     else
                         MyEntity.SalesTaxCode = string.Empty;

@@ -19,6 +19,7 @@ namespace Sage.Zenvato.Domain.Entities
     using Sage.DALRONO.RALNONO.Framework.DataAccess;
     using Sage.DALRONO.RALNONO.Framework.DataTypes;
     using ValidationProblemList = Sage.Zenvato.Domain.ValidationProblemList;
+    using CompanyContext = Sage.Zenvato.Domain.CompanyContext;
 
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.Customer))]
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(CustomerFactory))]
@@ -715,7 +716,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return this.MyEntity.Payments;
+                return new PrimitiveOwnedArray<decimal>(this.MyEntity, "Payments", this.MyEntity.Payments);
             }
         }
 
@@ -854,7 +855,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return this.MyEntity.Sales;
+                return new PrimitiveOwnedArray<decimal>(this.MyEntity, "Sales", this.MyEntity.Sales);
             }
         }
 
@@ -1544,7 +1545,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 if (this.m_customFields == null)
                 {
-                    this.m_customFields = new CustomFieldValueList(this.Context, this.MyEntity.CustomFields, ARDefaults.Instance.CustomFields);
+                    this.m_customFields = new CustomFieldValueList(this.Context, new PrimitiveOwnedArray<string>(this.MyEntity, "CustomFields", this.MyEntity.CustomFields), ARDefaults.Instance.CustomFields);
                 }
 
                 return this.m_customFields;

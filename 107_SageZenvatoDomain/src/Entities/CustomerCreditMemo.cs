@@ -393,7 +393,7 @@ namespace Sage.Zenvato.Domain.Entities
 		{
 			// Removal is allowed only for a line that belongs to this memo, so a null or foreign
 			// line raises ArgumentException instead of deleting anything.
-			if(detail == null || !MyEntity.CreditMemoDetails.Contains(detail.MyEntity))
+			if(detail == null || !((System.Collections.IList)MyEntity.CreditMemoDetails).Contains(detail.MyEntity))
 			{
 				throw new ArgumentException("The Sales Invoice line can't be found.");
 			}

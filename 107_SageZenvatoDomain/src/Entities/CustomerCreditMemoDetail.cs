@@ -10,6 +10,7 @@ namespace Sage.Zenvato.Domain.Entities
 	using Sage.DALRONO.RALNONO.Framework.DataTypes;
 	using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 	using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
+	using CompanyContext = Sage.Zenvato.Domain.CompanyContext;
 
 	/// <summary>
 	/// Represents a single line of detail within a CustomerCreditMemo on a customer credit memo

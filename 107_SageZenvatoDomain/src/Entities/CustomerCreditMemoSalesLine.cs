@@ -144,7 +144,7 @@ namespace Sage.Zenvato.Domain.Entities
                     {
                         // Only integer keys are accepted because the wrapped record stores the job
                         // as an int record number.
-                        Framework.DataTypes.KeyInfo<int> keyInfo = value.GetKey<Framework.DataTypes.KeyInfo<int>>();
+                        Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int> keyInfo = value.GetKey<Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>>();
                         if (null != keyInfo)
                         {
                             MyEntity.JobRecordNumber = keyInfo.Key;
@@ -268,8 +268,8 @@ namespace Sage.Zenvato.Domain.Entities
                     {
                         if (value is EntityReference<Job>)
                         {
-                            Framework.DataTypes.KeyInfo<int> JobRef
-                                = ((EntityReference<Job>)value).GetKey<Framework.DataTypes.KeyInfo<int>>();
+                            Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int> JobRef
+                                = ((EntityReference<Job>)value).GetKey<Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>>();
 
                             // A reference without an int key is passed through unchanged.
                             if (null != JobRef)

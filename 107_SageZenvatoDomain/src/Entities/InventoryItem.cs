@@ -118,7 +118,7 @@ namespace Sage.Zenvato.Domain.Entities
                 {
                     CF[] customFieldData = InvDefaults.Instance.CustomFields;
                     m_customFieldValues = new CustomFieldValueList(this.Context,
-                                                                   this.MyEntity.CustomField,
+                                                                   new PrimitiveOwnedArray<string>(this.MyEntity, "CustomField", this.MyEntity.CustomField),
                                                                    customFieldData);
                 }
 

@@ -316,7 +316,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// <param name="entity">The <c>BaseDomainEntity</c> that was deleted.</param>
         public LoadedEventArgs(
             BaseDomainEntity entity)
-            : base(entity, BatchSequence.Independent)
+            : base(entity, BatchSequence.None)
         {
         }
         
@@ -330,7 +330,7 @@ namespace Sage.Zenvato.Domain.Entities
             EntityReference key,
             string className,
             string fullClassName)
-            : base(key, className, fullClassName, BatchSequence.Independent)
+            : base(key, className, fullClassName, BatchSequence.None)
         {
         }
         #endregion
@@ -770,7 +770,7 @@ namespace Sage.Zenvato.Domain.Entities
                 PostSave();
                 // AcceptChanges runs here and also inside SaveInternal, so one successful Save
                 // raises Saved (or Deleted) twice.
-                AcceptChanges(BatchSequence.Independent);
+                AcceptChanges(BatchSequence.None);
             }
             catch
             {
@@ -813,7 +813,7 @@ namespace Sage.Zenvato.Domain.Entities
                 WrappedEntity.Save();
                 // This runs before PostSave, so Saved subscribers see the key as it stood before
                 // ReplaceKeys refreshed it from the saved entity.
-                AcceptChanges(BatchSequence.Independent);
+                AcceptChanges(BatchSequence.None);
             }
             catch (Exception ex)
             {
@@ -933,7 +933,7 @@ namespace Sage.Zenvato.Domain.Entities
                 WrappedEntity.Delete();
                 // IsDeleted on the wrapped entity decides whether AcceptChanges raises Deleted or
                 // Saved.
-                AcceptChanges(BatchSequence.Independent);
+                AcceptChanges(BatchSequence.None);
             }
             catch
             {

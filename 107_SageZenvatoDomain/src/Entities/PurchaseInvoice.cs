@@ -785,7 +785,7 @@ namespace Sage.Zenvato.Domain.Entities
 		public void RemovePurchaseInvoiceOrderDetail( PurchaseInvoiceOrderLine detail )
 		{
 			// Only a line that belongs to this bill's wrapped detail list can be removed.
-			if ( detail == null || this.MyEntity.PurchaseInvoiceDetails.Contains( detail.MyEntity ) == false )
+			if ( detail == null || ((System.Collections.IList)this.MyEntity.PurchaseInvoiceDetails).Contains( detail.MyEntity ) == false )
 			{
 				throw new ArgumentException( "The Purchase order line can't be found." );
 			}

@@ -1,4 +1,5 @@
 using System;
+using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using System.Collections.Generic;
 using System.Linq;
 

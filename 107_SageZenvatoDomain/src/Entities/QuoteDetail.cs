@@ -13,6 +13,7 @@ namespace Sage.Zenvato.Domain.Entities
     using Sage.Zenvato.DataTypes;
     using Sage.Zenvato.Domain.Factories;
     using System.Linq;
+    using CompanyContext = Sage.Zenvato.Domain.CompanyContext;
 
     /// <summary>
     /// Represents a detail record for a Quote 

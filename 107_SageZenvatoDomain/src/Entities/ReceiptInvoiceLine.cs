@@ -102,7 +102,7 @@ namespace Sage.Zenvato.Domain.Entities
                         {
                             // A non-empty reference without an integer key cannot be stored as a
                             // job number.
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                         }
                     }
                     else

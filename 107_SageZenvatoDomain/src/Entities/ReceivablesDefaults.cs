@@ -11,6 +11,8 @@ namespace Sage.Zenvato.Domain.Entities
   using Sage.Zenvato.Domain.Exceptions;
   using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
   using Sage.DALRONO.RALNONO.Framework.DataTypes;
+  using SalesTaxType = Sage.Zenvato.Domain.DataTypes.SalesTaxType;
+  using CompanyContext = Sage.Zenvato.Domain.CompanyContext;
   #endregion
 
   /// <summary>

@@ -1359,7 +1359,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// </exception>
 		public void RemoveSalesInvoiceSalesOrderDetail(SalesInvoiceSalesOrderLine detail)
 		{
-			if (detail == null || !this.MyEntity.SalesInvoiceDetails.Contains(
+			if (detail == null || !((System.Collections.IList)this.MyEntity.SalesInvoiceDetails).Contains(
 				detail.MyEntity))
 			{
 				throw new ArgumentException("The sales order line can't be found.");
@@ -1385,7 +1385,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// </exception>
 		public void RemoveSalesInvoiceProposalDetail(SalesInvoiceProposalLine detail)
 		{
-			if (detail == null || !this.MyEntity.SalesInvoiceDetails.Contains(
+			if (detail == null || !((System.Collections.IList)this.MyEntity.SalesInvoiceDetails).Contains(
 				detail.MyEntity))
 			{
 				throw new ArgumentException("The proposal line can't be found.");

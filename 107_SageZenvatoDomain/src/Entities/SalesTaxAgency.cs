@@ -106,7 +106,7 @@ namespace Sage.Zenvato.Domain.Entities
                         }
                         else
                         {
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                         }
                     }
                     else
@@ -205,7 +205,7 @@ namespace Sage.Zenvato.Domain.Entities
                         }
                         else
                         {
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                         }
                     }
                     else

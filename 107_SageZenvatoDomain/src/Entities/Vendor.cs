@@ -1126,7 +1126,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 if (this.m_customFields == null)
                 {
-                    this.m_customFields = new CustomFieldValueList(Context, MyEntity.CustomFields, APDefaults.Instance.CustomFields);
+                    this.m_customFields = new CustomFieldValueList(Context, new PrimitiveOwnedArray<string>(MyEntity, "CustomFields", MyEntity.CustomFields), APDefaults.Instance.CustomFields);
                 }
 
                 return this.m_customFields;
@@ -1244,7 +1244,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return MyEntity.Payments;
+                return new PrimitiveOwnedArray<decimal>(MyEntity, "Payments", MyEntity.Payments);
             }
         }
 
@@ -1371,7 +1371,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return MyEntity.Purchases;
+                return new PrimitiveOwnedArray<decimal>(MyEntity, "Purchases", MyEntity.Purchases);
             }
         }
 

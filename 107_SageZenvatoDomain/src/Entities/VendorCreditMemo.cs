@@ -176,7 +176,7 @@ namespace Sage.Zenvato.Domain.Entities
 						{
 							// A reference whose key is not a single Int32 cannot name a vendor
 							// record, so the set is rejected before anything is stored.
-							throw new RecordNotFoundException(value.ToString(""));
+							throw new RecordNotFoundException(value.ToString(), "");
 						}
 					}
 					else

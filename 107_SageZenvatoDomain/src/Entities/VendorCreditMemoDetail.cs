@@ -166,7 +166,7 @@ namespace Sage.Zenvato.Domain.Entities
 						{
 							// A reference whose key is not a single Int32 is rejected before
 							// anything is stored, so the link and the cache stay unchanged.
-							throw new RecordNotFoundException(value.ToString(""));
+							throw new RecordNotFoundException(value.ToString(), "");
 						}
 					}
 					else

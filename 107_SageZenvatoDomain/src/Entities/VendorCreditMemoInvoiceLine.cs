@@ -144,7 +144,7 @@ namespace Sage.Zenvato.Domain.Entities
 					// without a key passes through unchanged.
 					if (value is EntityReference<VendorCreditMemoInvoiceLine>)
 					{
-						KeyInfo<FwGuid> key = ((EntityReference<VendorCreditMemoInvoiceLine>)value).GetKey<KeyInfo<FwGuid>>();
+						KeyInfo<Guid> key = ((EntityReference<VendorCreditMemoInvoiceLine>)value).GetKey<KeyInfo<Guid>>();
 						if (null != key)
 						{
 							transformedValue = key.Key;

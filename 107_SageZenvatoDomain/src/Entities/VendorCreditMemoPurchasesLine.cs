@@ -144,7 +144,7 @@ namespace Sage.Zenvato.Domain.Entities
 					// without a key passes through unchanged.
 					if (value is EntityReference<VendorCreditMemoPurchasesLine>)
 					{
-						KeyInfo<FwGuid> key = ((EntityReference<VendorCreditMemoPurchasesLine>)value).GetKey<KeyInfo<FwGuid>>();
+						KeyInfo<Guid> key = ((EntityReference<VendorCreditMemoPurchasesLine>)value).GetKey<KeyInfo<Guid>>();
 						if (null != key)
 						{
 							transformedValue = key.Key;

@@ -7,6 +7,8 @@ namespace Sage.Zenvato.Domain.Factories
     using Sage.Zenvato.Domain.Entities;
     using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
     using InventoryItemTypeEnum = Sage.Zenvato.DataTypes.InventoryItemType;
+    using InventoryItem = Sage.Zenvato.BusinessLogic.InventoryItem;
+    using CompanyContext = Sage.Zenvato.Domain.CompanyContext;
 
     /// <summary>
     /// Use this factory class to create or load ActivityItem objects.

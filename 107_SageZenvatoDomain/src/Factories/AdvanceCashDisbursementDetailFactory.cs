@@ -6,6 +6,8 @@ namespace Sage.Zenvato.Domain.Factories
     using Sage.Zenvato.Domain.Collections.Generic;
     using Sage.Zenvato.Domain.Entities;
     using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
+    using CashDisbursementDetail = Sage.Zenvato.BusinessLogic.CashDisbursementDetail;
+    using CompanyContext = Sage.Zenvato.Domain.CompanyContext;
     
     /// <summary>
     /// Use this factory class to create or load AdvanceCashDisbursementDetail objects.

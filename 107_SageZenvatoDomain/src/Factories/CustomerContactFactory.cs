@@ -65,21 +65,21 @@ namespace Sage.Zenvato.Domain.Factories
 
 		string ISupportsFilters.MapPropertyPath(string propertyPath)
 		{
-			string elementName = GetElementFromPropertyPath(propertyPath);
+			string elementName = GetElementFromPropertyPath(propertyPath, false);
 
             return CustomerContact.MapCustomerContactPropertyPath(elementName);
 		}
 
 		object ISupportsFilters.TransformPropertyValue(string propertyPath, object value)
 		{
-			string elementName = GetElementFromPropertyPath(propertyPath);
+			string elementName = GetElementFromPropertyPath(propertyPath, false);
 
 			return CustomerContact.TransformCustomerContactPropertyValue(elementName, value);
 		}
 
 		SortExpression ISupportsFilters.TranslateSorter(SortExpression domainSort)
 		{
-			string propName = GetElementFromPropertyPath(domainSort.PropertyPath);
+			string propName = GetElementFromPropertyPath(domainSort.PropertyPath, false);
 			string mappedPath = CustomerContact.MapCustomerContactPropertyPath(propName);
 			bool sortAscending = domainSort.IsAscending;
 
@@ -88,7 +88,7 @@ namespace Sage.Zenvato.Domain.Factories
 
 		FilterExpression ISupportsFilters.TranslatePropertyFilterExpression(PropertyFilterExpression propExpr, string propertyPath)
 		{
-			string propertyName = GetElementFromPropertyPath(propertyPath);
+			string propertyName = GetElementFromPropertyPath(propertyPath, false);
 
 			return CustomerContact.TranslateCustomerContactPropertyFilterExpression(propExpr, propertyName);
 		}

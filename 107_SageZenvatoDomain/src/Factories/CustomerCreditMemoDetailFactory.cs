@@ -118,21 +118,21 @@ namespace Sage.Zenvato.Domain.Factories
 
 		string ISupportsFilters.MapPropertyPath(string propertyPath)
 		{
-			string elementName = GetElementFromPropertyPath(propertyPath);
+			string elementName = GetElementFromPropertyPath(propertyPath, false);
 
             return CustomerCreditMemoDetail.MapCustomerCreditMemoDetailPropertyPath(elementName);
 		}
 
 		object ISupportsFilters.TransformPropertyValue(string propertyPath, object value)
 		{
-			string elementName = GetElementFromPropertyPath(propertyPath);
+			string elementName = GetElementFromPropertyPath(propertyPath, false);
 
 			return CustomerCreditMemoDetail.TransformCustomerCreditMemoDetailPropertyValue(elementName, value);
 		}
 
 		SortExpression ISupportsFilters.TranslateSorter(SortExpression domainSort)
 		{
-			string propName = GetElementFromPropertyPath(domainSort.PropertyPath);
+			string propName = GetElementFromPropertyPath(domainSort.PropertyPath, false);
 			string mappedPath = CustomerCreditMemoDetail.MapCustomerCreditMemoDetailPropertyPath(propName);
 			bool sortAscending = domainSort.IsAscending;
 
@@ -141,7 +141,7 @@ namespace Sage.Zenvato.Domain.Factories
 
 		FilterExpression ISupportsFilters.TranslatePropertyFilterExpression(PropertyFilterExpression propExpr, string propertyPath)
 		{
-			string propertyName = GetElementFromPropertyPath(propertyPath);
+			string propertyName = GetElementFromPropertyPath(propertyPath, false);
 
 			return CustomerCreditMemoDetail.TranslateCustomerCreditMemoDetailPropertyFilterExpression(propExpr, propertyName);
 		}

@@ -86,21 +86,21 @@ namespace Sage.Zenvato.Domain.Factories
 
 		string ISupportsFilters.MapPropertyPath(string propertyPath)
 		{
-			string elementName = GetElementFromPropertyPath(propertyPath);
+			string elementName = GetElementFromPropertyPath(propertyPath, false);
 
             return DescriptionOnlyItem.MapDescriptionOnlyItemPropertyPath(elementName);
 		}
 
 		object ISupportsFilters.TransformPropertyValue(string propertyPath, object value)
 		{
-			string elementName = GetElementFromPropertyPath(propertyPath);
+			string elementName = GetElementFromPropertyPath(propertyPath, false);
 
 			return DescriptionOnlyItem.TransformDescriptionOnlyItemPropertyValue(elementName, value);
 		}
 
 		SortExpression ISupportsFilters.TranslateSorter(SortExpression domainSort)
 		{
-			string propName = GetElementFromPropertyPath(domainSort.PropertyPath);
+			string propName = GetElementFromPropertyPath(domainSort.PropertyPath, false);
 			string mappedPath = DescriptionOnlyItem.MapDescriptionOnlyItemPropertyPath(propName);
 			bool sortAscending = domainSort.IsAscending;
 
@@ -109,7 +109,7 @@ namespace Sage.Zenvato.Domain.Factories
 
 		FilterExpression ISupportsFilters.TranslatePropertyFilterExpression(PropertyFilterExpression propExpr, string propertyPath)
 		{
-			string propertyName = GetElementFromPropertyPath(propertyPath);
+			string propertyName = GetElementFromPropertyPath(propertyPath, false);
 
 			return DescriptionOnlyItem.TranslateDescriptionOnlyItemPropertyFilterExpression(propExpr, propertyName);
 		}

@@ -7,6 +7,8 @@ using Sage.Zenvato.Domain.Collections.Generic;
 using Sage.Zenvato.Domain.Entities;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
+using Address = Sage.Zenvato.BusinessLogic.Address;
+using NameAndAddress = Sage.Zenvato.BusinessLogic.NameAndAddress;
 
 namespace Sage.Zenvato.Domain.Factories
 {

@@ -88,21 +88,21 @@ namespace Sage.Zenvato.Domain.Factories
 
 		string ISupportsFilters.MapPropertyPath(string propertyPath)
 		{
-			string elementName = GetElementFromPropertyPath(propertyPath);
+			string elementName = GetElementFromPropertyPath(propertyPath, false);
 
             return VendorCreditMemoInvoiceLine.MapVendorCreditMemoInvoiceLinePropertyPath(elementName);
 		}
 
 		object ISupportsFilters.TransformPropertyValue(string propertyPath, object value)
 		{
-			string elementName = GetElementFromPropertyPath(propertyPath);
+			string elementName = GetElementFromPropertyPath(propertyPath, false);
 
 			return VendorCreditMemoInvoiceLine.TransformVendorCreditMemoInvoiceLinePropertyValue(elementName, value);
 		}
 
 		SortExpression ISupportsFilters.TranslateSorter(SortExpression domainSort)
 		{
-			string propName = GetElementFromPropertyPath(domainSort.PropertyPath);
+			string propName = GetElementFromPropertyPath(domainSort.PropertyPath, false);
 			string mappedPath = VendorCreditMemoInvoiceLine.MapVendorCreditMemoInvoiceLinePropertyPath(propName);
 			bool sortAscending = domainSort.IsAscending;
 
@@ -111,7 +111,7 @@ namespace Sage.Zenvato.Domain.Factories
 
 		FilterExpression ISupportsFilters.TranslatePropertyFilterExpression(PropertyFilterExpression propExpr, string propertyPath)
 		{
-			string propertyName = GetElementFromPropertyPath(propertyPath);
+			string propertyName = GetElementFromPropertyPath(propertyPath, false);
 
 			return VendorCreditMemoInvoiceLine.TranslateVendorCreditMemoInvoiceLinePropertyFilterExpression(propExpr, propertyName);
 		}

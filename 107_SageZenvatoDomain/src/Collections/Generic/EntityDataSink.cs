@@ -206,19 +206,19 @@ namespace Sage.Zenvato.Domain.Collections.Generic
 		/// <returns></returns>
 		private BatchSequence IdentifySequence( int currentCount, int totalCount )
 		{
-			// Examples: total 1 gives Undefined; total 3 gives BatchStart, InProgress, BatchEnd
-			// for counts 0, 1, 2; total 2 gives BatchStart then BatchEnd.
-			BatchSequence retVal = BatchSequence.Undefined;
+			// Examples: total 1 gives None; total 3 gives First, Middle, Last
+			// for counts 0, 1, 2; total 2 gives First then Last.
+			BatchSequence retVal = BatchSequence.None;
 
 			// the first of several items starts the batch
 			if ( 0 == currentCount && totalCount > 1 )
-				retVal = BatchSequence.BatchStart;
+				retVal = BatchSequence.First;
 			else if ( currentCount > 0 )
-				retVal = BatchSequence.InProgress;
+				retVal = BatchSequence.Middle;
 
 			// the last of several items ends the batch
 			if ( currentCount == ( totalCount - 1 ) && totalCount > 1 )
-				retVal = BatchSequence.BatchEnd;
+				retVal = BatchSequence.Last;
 
 			return retVal;
 		}

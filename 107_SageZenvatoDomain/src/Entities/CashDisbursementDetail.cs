@@ -30,7 +30,7 @@ namespace Sage.Zenvato.Domain.Entities
     /// Represents a single line in a cash disbursement.
     /// </summary>
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BLL.CashDisbursementDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(CashDisbursementDetailFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.CashDisbursementDetailFactory))]
     public class CashDisbursementDetail : CheckDetail
     {
         #region INTERNAL IMPLEMENTATION

@@ -22,7 +22,7 @@ namespace Sage.Zenvato.Domain.Entities
     using CompanyContext = Sage.Zenvato.Domain.CompanyContext;
 
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.Customer))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(CustomerFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.CustomerFactory))]
     public class Customer : BaseDomainEntity
     {
         /// <summary>

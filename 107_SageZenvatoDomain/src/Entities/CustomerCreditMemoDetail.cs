@@ -16,7 +16,7 @@ namespace Sage.Zenvato.Domain.Entities
 	/// Represents a single line of detail within a CustomerCreditMemo on a customer credit memo
 	/// </summary>
 	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.CustomerCreditMemoDetail))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(CustomerCreditMemoDetailFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.CustomerCreditMemoDetailFactory))]
 	public class CustomerCreditMemoDetail : AccountingInvoiceDetail, ISalesTaxableLine
 	{
 		#region fields

@@ -18,7 +18,7 @@ namespace Sage.Zenvato.Domain.Entities
     /// factory, so the framework can find the related types from this class.
     /// </summary>
     [BLL.RelatedFrameworkTypes(RelatedTypeCategories.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.InventoryItem))]
-    [BLL.RelatedFrameworkTypes(RelatedTypeCategories.FactoryClass, typeof(InventoryItemFactory))]
+    [BLL.RelatedFrameworkTypes(RelatedTypeCategories.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.InventoryItemFactory))]
     public abstract class InventoryItem : BaseDomainEntity
     {
         #region Properties

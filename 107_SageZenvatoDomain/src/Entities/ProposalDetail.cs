@@ -11,7 +11,7 @@ using System.Linq;
 namespace Sage.Zenvato.Domain.Entities
 {
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.ProposalDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(ProposalDetailFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.ProposalDetailFactory))]
     public class ProposalDetail : OrderDetail, ISupportsJobs, ISalesTaxableLine
     {
         private EntityReference<Job> m_job;

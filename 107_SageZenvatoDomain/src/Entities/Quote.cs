@@ -17,7 +17,7 @@ namespace Sage.Zenvato.Domain.Entities
     /// Quote Domain Entity.
     /// </summary>
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BLL.Quote))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(QuoteFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.QuoteFactory))]
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof(TransactionDataSink<>))]
     public class Quote : Invoice, ISalesTaxable, ISupportsFreight
     {

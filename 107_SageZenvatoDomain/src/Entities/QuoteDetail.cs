@@ -19,7 +19,7 @@ namespace Sage.Zenvato.Domain.Entities
     /// Represents a detail record for a Quote 
     /// </summary>
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.QuoteDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(QuoteDetailFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.QuoteDetailFactory))]
     public class QuoteDetail : InvoiceDetail, ISalesTaxableLine, ISupportsJobs
     {
         /// <summary>

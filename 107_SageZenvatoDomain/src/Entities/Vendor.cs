@@ -25,7 +25,7 @@ namespace Sage.Zenvato.Domain.Entities
     /// Represents a product provider.
     /// </summary>
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BusinessLogic.Vendor))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(VendorFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.VendorFactory))]
     public class Vendor : BaseDomainEntity
     {
         private const int MAXIMUM_ADDRESS_COUNT = 21;

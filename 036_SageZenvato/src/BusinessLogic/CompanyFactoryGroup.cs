@@ -12,7 +12,7 @@ namespace Sage.Zenvato.BusinessLogic
     /// </summary>
     public sealed class CompanyFactoryGroup : ContextBase.FactoryGroupBase
     {
-        internal CompanyFactoryGroup(CompanyContext owner) : base(owner) { }
+        public CompanyFactoryGroup(CompanyContext owner) : base(owner) { }
 
         private T GetOrAdd<T>(Func<CompanyContext, T> make)
         {
@@ -908,24 +908,6 @@ namespace Sage.Zenvato.BusinessLogic
             if (initializingData is KeyInfoBase)
                 return new VendorCreditMemoDetail((KeyInfoBase)initializingData);
             throw new ArgumentException("Invalid value supplied for argument", "initializingData");
-        }
-    }
-
-    /// <summary>
-    /// The factory group of the open company (C# extension member: CompanyContext.cs itself, owned by
-    /// the business-logic core, may take this property and set FactoriesBase to the group).
-    /// </summary>
-    public static class CompanyContextFactories
-    {
-        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<CompanyContext, CompanyFactoryGroup> s_groups =
-            new System.Runtime.CompilerServices.ConditionalWeakTable<CompanyContext, CompanyFactoryGroup>();
-
-        extension(CompanyContext context)
-        {
-            public CompanyFactoryGroup Factories
-            {
-                get { return s_groups.GetValue(context, c => new CompanyFactoryGroup(c)); }
-            }
         }
     }
 }

@@ -92,15 +92,15 @@ namespace Sage.Zenvato.Domain
                 // value read before close stays readable after it; CloseInternal clears it.
                 if (m_address == null && !IsClosed)
                 {
-                    m_address = Factories.NameAndAddressFactory.Create(new Sage.Zenvato.BusinessLogic.NameAndAddress(Company.Instance.Name,
-                        "Name",
+                    m_address = Factories.NameAndAddressFactory.Create(new Sage.Zenvato.BusinessLogic.NameAndAddress(null,
+                        "Name", new Sage.Zenvato.DataAccess.NameAndAddressData(
                         Company.Instance.Name.Name,
                         Company.Instance.Name.Address1,
                         Company.Instance.Name.Address2,
                         Company.Instance.Name.City,
                         Company.Instance.Name.State,
                         Company.Instance.Name.Zip,
-                        Company.Instance.Name.Country));
+                        Company.Instance.Name.Country)));
                 }
                 return m_address;
             }
@@ -526,7 +526,7 @@ namespace Sage.Zenvato.Domain
 
                             // Access records are looked at or created only while an API licence
                             // seat is free; otherwise this throws.
-                            if (CompanyLicense.IsAPISessionAvailableCo(LicenseUseType.APIUse))
+                            if (CompanyLicense.IsAPISessionAvailableCo(LicenseUseType.APIUser))
                             {
                                 m_authorizationResult = AuthorizationResult.Unknown;
                                 // First contact: an application owned by the publisher gets Public

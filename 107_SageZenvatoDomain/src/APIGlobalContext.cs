@@ -13,7 +13,7 @@ namespace Sage.Zenvato.Domain
     public sealed class APIGlobalContext : GlobalContextExternal, IDisposable
     {
         public APIGlobalContext()
-            : base(LicenseUseType.APIUse)
+            : base(LicenseUseType.APIUser)
         {
             // Uses the context id as the user name, so each API global context has its own name.
             UserName = ContextId.ToString();
@@ -21,7 +21,7 @@ namespace Sage.Zenvato.Domain
 
         public void Open()
         {
-            OpenTemplateMethod();
+            OpenTemplateMethod(false);
         }
         
         public void Close()

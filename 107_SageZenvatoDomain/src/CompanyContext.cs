@@ -43,7 +43,7 @@ namespace Sage.Zenvato.Domain
 		/// Non-null only while this context holds a company-in-use flag; PostClose and
 		/// ChangeCompanyAccessLevel end it and reset it to null.
 		/// </summary>
-		protected Sage.Zenvato.InterOp.Managed.CompanyAccessFlag CompanyAccessMode { get; set; }
+		protected Sage.Zenvato.InterOp.Managed.SingleUserAccess CompanyAccessMode { get; set; }
 
 		/// <summary>
 		/// The factory group is created before anything else so that Factories is never null on a

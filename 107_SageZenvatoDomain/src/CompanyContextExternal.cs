@@ -170,7 +170,7 @@ namespace Sage.Zenvato.Domain
                     this.WrappedContext.InitializeSmartPostingDatabaseConnection();
                 }
             }
-            catch (DataTypes.SmartPostingConfigurationException ex)
+            catch (Sage.Zenvato.DataTypes.SmartPostingConfigurationException ex)
             {
                 // The configuration failure is kept as the inner exception so its detail survives
                 // the translation.

@@ -46,7 +46,7 @@ namespace Sage.Zenvato.Domain
                 // is held, and the using block then ends it.
                 if (suAccess.StartSilent(mode, companyId.Path))
                 {
-                    result = IsAPISessionAvailableCo(LicenseUseType.Company);
+                    result = IsAPISessionAvailableCo(LicenseUseType.APIUser);
 
                     if (result)
                     {
@@ -62,7 +62,7 @@ namespace Sage.Zenvato.Domain
                             m_companySession.Extension = Guid.NewGuid().GetHashCode();
                         }
 
-                        m_companySession.UseType = LicenseUseType.Company;
+                        m_companySession.UseType = LicenseUseType.APIUser;
                         m_companySession.Save();
                     }
                 }

@@ -52,12 +52,12 @@ namespace Sage.Zenvato.Domain.DataTypes
 
         public char Separator
         {
-            get { return Value.Separator; }
+            get { return string.IsNullOrEmpty(Value.Separator) ? '\0' : Value.Separator[0]; }
             set
             {
                 if (value != Separator)
                 {
-                    Value.Separator = value;
+                    Value.Separator = value.ToString();
                     PostPropertySet("Separator", value);
                 }
             }

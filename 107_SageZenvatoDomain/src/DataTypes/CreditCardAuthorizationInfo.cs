@@ -31,7 +31,7 @@ namespace Sage.Zenvato.Domain.DataTypes
         public CreditCardAuthorizationInfo(CompanyContext owningContext, Entities.AdvanceCashReceipt domainEntity)
         {
             CompanyContext = owningContext;
-            BLLReceipt = ((AdvanceCashReceipt)domainEntity.MyEntity);
+            BLLReceipt = ((CashReceipt)domainEntity.MyEntity);
             DomainEntity = domainEntity;
         }
         #endregion

@@ -177,8 +177,7 @@ namespace Sage.Zenvato.Domain.Entities
                         }
                         else
                         {
-                            throw new ArgumentException(string.Format(StringUtilities.GetGlobalized("ID_V_FILTER_CONSTRUCT_PROPERTY_INVALID",
-                                                                                      "EntityReference"),
+                            throw new ArgumentException(string.Format(Sage.Zenvato.Domain.Properties.Resources.EntityReferenceFilterException,
                                                                       propertyPath));
                         }
                         break;

@@ -36,9 +36,9 @@ namespace Sage.Zenvato.Domain.Entities
 			this.Description = siDetail.Description;
 			// Only sources that support jobs provide a job; for other sources this line keeps the
 			// job it already has.
-			if (siDetail is Sage.Zenvato.Domain.Interfaces.ISupportsJobs)
+			if (siDetail is Sage.Zenvato.Domain.Entities.ISupportsJobs)
 			{
-				this.JobReference = ((Sage.Zenvato.Domain.Interfaces.ISupportsJobs)siDetail).JobReference;
+				this.JobReference = ((Sage.Zenvato.Domain.Entities.ISupportsJobs)siDetail).JobReference;
 			}
 			this.LinkJournalRowEx = siDetail.JournalRowEx;
 			this.Quantity = siDetail.Quantity;

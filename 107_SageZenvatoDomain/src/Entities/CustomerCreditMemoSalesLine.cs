@@ -241,8 +241,8 @@ namespace Sage.Zenvato.Domain.Entities
                         // are rejected below.
                         if (value is EntityReference<CustomerCreditMemoSalesLine>)
                         {
-                            Framework.DataTypes.KeyInfo<Guid> Key
-                                = ((EntityReference<CustomerCreditMemoSalesLine>)value).GetKey<Framework.DataTypes.KeyInfo<Guid>>();
+                            Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<Guid> Key
+                                = ((EntityReference<CustomerCreditMemoSalesLine>)value).GetKey<Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<Guid>>();
 
                             // A reference without a Guid key is passed through unchanged rather
                             // than converted.

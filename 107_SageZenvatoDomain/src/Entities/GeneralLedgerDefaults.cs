@@ -10,6 +10,7 @@ using Sage.Zenvato.Domain.Exceptions;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
+using GLPeriods = Sage.Zenvato.BusinessLogic.GLPeriods;
 
 
 namespace Sage.Zenvato.Domain.Entities

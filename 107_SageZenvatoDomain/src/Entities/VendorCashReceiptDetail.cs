@@ -16,6 +16,7 @@ using Sage.Zenvato.Domain.DataTypes;
 using Sage.Zenvato.Domain.Exceptions;
 using Sage.Zenvato.Domain.Validations;
 using Sage.Zenvato.Domain.Factories;
+using CashReceiptDetail = Sage.Zenvato.BusinessLogic.CashReceiptDetail;
 
 namespace Sage.Zenvato.Domain.Entities
 {

@@ -17,6 +17,7 @@ using Sage.Zenvato.Domain.Exceptions;
 using Sage.Zenvato.Domain.Validations;
 using Sage.Zenvato.Domain.Factories;
 using ValidationException = Sage.Zenvato.Domain.Exceptions.ValidationException;
+using Address = Sage.Zenvato.BusinessLogic.Address;
 
 namespace Sage.Zenvato.Domain.Entities
 {
@@ -109,7 +110,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// <summary>
         /// Gets the address of the contact.
         /// </summary>
-        public override Address Address
+        public override Sage.Zenvato.Domain.Entities.Address Address
         {
             // The base Address is served by the vendor-specific wrapper.
             get { return this.VendorAddress; }

@@ -20,6 +20,7 @@ using Sage.Collaboration;
 using Sage.Collaboration.Common;
 using Sage.Zenvato.CompanyTiering.BusinessLogic;
 using AuthorizationException = Sage.Zenvato.Domain.Exceptions.AuthorizationException;
+using APIApplicationAccess = Sage.Zenvato.Domain.Entities.APIApplicationAccess;
 
 namespace Sage.Zenvato.Domain
 {

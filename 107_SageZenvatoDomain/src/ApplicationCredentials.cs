@@ -57,7 +57,7 @@ namespace Sage.Zenvato.Domain
 
             // The key is computed from the fields set above, so every field it reads must be
             // assigned before this call.
-            m_checksumKey = APIApplicationAccess.ComputeChecksumKey(this);
+            m_checksumKey = APIApplicationAccess.ComputeChecksumKey(this, null);
             m_isSageOwned = isSageOwned;
 
         }
@@ -222,7 +222,7 @@ namespace Sage.Zenvato.Domain
             }
 
             // Must run after both supplemental fields are updated so the key covers them.
-            m_checksumKey = APIApplicationAccess.ComputeChecksumKey(this);
+            m_checksumKey = APIApplicationAccess.ComputeChecksumKey(this, null);
         }
 
         /// <summary>

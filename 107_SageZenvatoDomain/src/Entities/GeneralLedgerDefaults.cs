@@ -10,7 +10,6 @@ using Sage.Zenvato.Domain.Exceptions;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using GLPeriods = Sage.Zenvato.BusinessLogic.GLPeriods;
 
 
 namespace Sage.Zenvato.Domain.Entities
@@ -97,22 +96,22 @@ namespace Sage.Zenvato.Domain.Entities
 			{
 				// Stale whenever the shared GLPeriods instance has been replaced since this
 				// wrapper was built; callers should rebuild rather than trust cached values.
-				return (MyEntity != GLPeriods.Instance);
+				return (MyEntity != Sage.Zenvato.BusinessLogic.GLPeriods.Instance);
 			}
 		}
 
 
 		// Construction
 
-		internal GeneralLedgerDefaults(CompanyContext owningContext, GLPeriods zenvatoEntity)
+		internal GeneralLedgerDefaults(CompanyContext owningContext, Sage.Zenvato.BusinessLogic.GLPeriods zenvatoEntity)
 			: base(owningContext, zenvatoEntity) { }
 
 		/// <summary>
 		/// Returns the underlying PAW Business Logic entity object for this domain entity instance.
 		/// </summary>
-		internal GLPeriods MyEntity
+		internal Sage.Zenvato.BusinessLogic.GLPeriods MyEntity
 		{
-			get { return (GLPeriods)this.WrappedEntity; }
+			get { return (Sage.Zenvato.BusinessLogic.GLPeriods)this.WrappedEntity; }
 		}
 
 		#region Entity Reference Properties

@@ -16,7 +16,6 @@ using Sage.Zenvato.Domain.DataTypes;
 using Sage.Zenvato.Domain.Exceptions;
 using Sage.Zenvato.Domain.Validations;
 using Sage.Zenvato.Domain.Factories;
-using CashReceipt = Sage.Zenvato.BusinessLogic.CashReceipt;
 
 namespace Sage.Zenvato.Domain.Entities
 {
@@ -50,7 +49,7 @@ namespace Sage.Zenvato.Domain.Entities
     /// a customer is a master, but a sales order is a transaction because it records the purchase of goods or services by that customer at a point in time.
     /// </para>
 	/// </remarks>
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(CashReceipt))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.CashReceipt))]
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(VendorCashReceiptFactory))]
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof(TransactionDataSink<>))]
     public class VendorCashReceipt : Check
@@ -61,7 +60,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// Internal so that instances come only from the factory named in the attributes, each
         /// wrapping one CashReceipt from the data layer.
         /// </summary>
-        internal  VendorCashReceipt(CompanyContext owningContext, CashReceipt zenvatoEntity)
+        internal  VendorCashReceipt(CompanyContext owningContext, Sage.Zenvato.BusinessLogic.CashReceipt zenvatoEntity)
             : base(owningContext, zenvatoEntity)
         {
         }
@@ -106,11 +105,11 @@ namespace Sage.Zenvato.Domain.Entities
         /// <summary>
         /// This is the instance of the data layer object that this object represents.
         /// </summary>
-        internal CashReceipt MyEntity
+        internal Sage.Zenvato.BusinessLogic.CashReceipt MyEntity
         {
             // WrappedEntity is always the CashReceipt passed to the constructor, so this cast
             // holds for the life of the object.
-            get { return (CashReceipt)WrappedEntity; }
+            get { return (Sage.Zenvato.BusinessLogic.CashReceipt)WrappedEntity; }
         }
 
         /// <summary>

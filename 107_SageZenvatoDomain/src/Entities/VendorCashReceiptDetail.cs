@@ -16,7 +16,6 @@ using Sage.Zenvato.Domain.DataTypes;
 using Sage.Zenvato.Domain.Exceptions;
 using Sage.Zenvato.Domain.Validations;
 using Sage.Zenvato.Domain.Factories;
-using CashReceiptDetail = Sage.Zenvato.BusinessLogic.CashReceiptDetail;
 
 namespace Sage.Zenvato.Domain.Entities
 {
@@ -50,7 +49,7 @@ namespace Sage.Zenvato.Domain.Entities
     /// a customer is a master, but a sales order is a transaction because it records the purchase of goods or services by that customer at a point in time.
     /// </para>
 	/// </remarks>
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(CashReceiptDetail))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.CashReceiptDetail))]
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(VendorCashReceiptDetailFactory))]
     public class VendorCashReceiptDetail : CheckDetail
     {
@@ -60,7 +59,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// Internal so that instances come only from the factory named in the attributes, each
         /// wrapping one CashReceiptDetail.
         /// </summary>
-        internal  VendorCashReceiptDetail(CompanyContext owningContext, CashReceiptDetail zenvatoEntity)
+        internal  VendorCashReceiptDetail(CompanyContext owningContext, Sage.Zenvato.BusinessLogic.CashReceiptDetail zenvatoEntity)
             : base(owningContext, zenvatoEntity)
         {
         }
@@ -104,10 +103,10 @@ namespace Sage.Zenvato.Domain.Entities
         /// <summary>
         /// This is the instance of the data layer object that this object represents.
         /// </summary>
-        internal CashReceiptDetail MyEntity
+        internal Sage.Zenvato.BusinessLogic.CashReceiptDetail MyEntity
         {
             // WrappedEntity is always the CashReceiptDetail given to the constructor.
-            get { return (CashReceiptDetail)WrappedEntity; }
+            get { return (Sage.Zenvato.BusinessLogic.CashReceiptDetail)WrappedEntity; }
         }
 
         /// <inheritdoc />

@@ -17,7 +17,6 @@ using Sage.Zenvato.Domain.Exceptions;
 using Sage.Zenvato.Domain.Validations;
 using Sage.Zenvato.Domain.Factories;
 using ValidationException = Sage.Zenvato.Domain.Exceptions.ValidationException;
-using Address = Sage.Zenvato.BusinessLogic.Address;
 
 namespace Sage.Zenvato.Domain.Entities
 {
@@ -51,7 +50,7 @@ namespace Sage.Zenvato.Domain.Entities
     /// a customer is a master, but a sales order is a transaction because it records the purchase of goods or services by that customer at a point in time.
     /// </para>
 	/// </remarks>
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Address))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.Address))]
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(VendorContactFactory))]
     public class VendorContact : Contact
     {
@@ -61,7 +60,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// The constructor wraps an Address record, and the contact's name lives in that record's
         /// Name.
         /// </summary>
-        internal VendorContact(CompanyContext owningContext, Address zenvatoEntity)
+        internal VendorContact(CompanyContext owningContext, Sage.Zenvato.BusinessLogic.Address zenvatoEntity)
             : base(owningContext, zenvatoEntity)
         {
             // Splits the stored Name into its parts, or into CompanyName, as soon as the object
@@ -100,11 +99,11 @@ namespace Sage.Zenvato.Domain.Entities
         /// <summary>
         /// This is the instance of the data layer object that this object represents.
         /// </summary>
-        internal Address MyEntity
+        internal Sage.Zenvato.BusinessLogic.Address MyEntity
         {
             // The wrapped entity is always the Address given to the constructor or set through
             // VendorAddress.
-            get { return (Address)WrappedEntity; }
+            get { return (Sage.Zenvato.BusinessLogic.Address)WrappedEntity; }
         }
 
         /// <summary>

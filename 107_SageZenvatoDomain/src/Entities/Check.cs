@@ -97,7 +97,7 @@ namespace Sage.Zenvato.Domain.Entities
         // cache, so the next read builds it again.
         if (m_mainAddress == null)
         {
-          m_mainAddress = Context.Factories.NameAndAddressFactory.Create(MyEntity.MainAddress);
+          m_mainAddress = Context.Factories.NameAndAddressFactory.Create(new Sage.Zenvato.BusinessLogic.NameAndAddress(MyEntity, "MainAddress", MyEntity.MainAddress));
         }
 
         return m_mainAddress;

@@ -44,7 +44,7 @@ namespace Sage.Zenvato.Domain.Entities
 			{
 				// The freight line returned by the base class is marked with the sales tax record
 				// type. A null or non-credit-memo line is passed back untouched.
-				updatedLine.SalesTaxType = Zenvato.DataTypes.SalesTaxRecordType.SalesTaxType;
+				updatedLine.SalesTaxType = (int)Sage.Zenvato.DataTypes.SalesTaxType.Freight;
 			}
 			return updatedLine;
 		}

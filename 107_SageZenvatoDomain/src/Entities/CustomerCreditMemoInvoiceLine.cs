@@ -74,7 +74,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <summary>
 		/// Constructor for CustomerCreditMemoInvoiceLine
 		/// </summary>
-		internal CustomerCreditMemoInvoiceLine(CompanyContext owningContext, Sage.Zenvato.BusinessLogic.CustomerCreditMemoDetail zenvatoEntity)
+		internal CustomerCreditMemoInvoiceLine(Sage.Zenvato.Domain.CompanyContext owningContext, Sage.Zenvato.BusinessLogic.CustomerCreditMemoDetail zenvatoEntity)
 			: base(owningContext, zenvatoEntity)
 		{
 

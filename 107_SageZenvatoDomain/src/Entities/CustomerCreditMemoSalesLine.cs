@@ -129,7 +129,7 @@ namespace Sage.Zenvato.Domain.Entities
                 // test IsEmpty rather than null.
                 if (m_job == null)
                 {
-                    m_job = Factory.CreateEntityReference<Job>(new KeyInfo<int>(MyEntity.JobRecordNumber));
+                    m_job = EntityReference.Create<Job>(new KeyInfo<int>(MyEntity.JobRecordNumber));
                 }
 
                 return m_job; 

@@ -160,7 +160,7 @@ namespace Sage.Zenvato.Domain.Entities
                             // Row number 0 is excluded, so only positive row numbers count as
                             // rows.
                             return detail.RowNumber > 0
-                                            && detail.RowType == Zenvato.Journal.T_Rows.gjAR;
+                                            && detail.RowType == Sage.Zenvato.Journal.T_Rows.gjAR;
                         }
                          );
                 }

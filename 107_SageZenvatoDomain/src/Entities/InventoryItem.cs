@@ -118,7 +118,7 @@ namespace Sage.Zenvato.Domain.Entities
                 {
                     CF[] customFieldData = InvDefaults.Instance.CustomFields;
                     m_customFieldValues = new CustomFieldValueList(this.Context,
-                                                                   new PrimitiveOwnedArray<string>(this.MyEntity, "CustomField", this.MyEntity.CustomField),
+                                                                   new D.PrimitiveOwnedArray<string>(this.MyEntity, "CustomField", this.MyEntity.CustomField),
                                                                    customFieldData);
                 }
 

@@ -877,7 +877,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // The freight line is marked non-taxable, so freight adds nothing to the sales tax
                 // total.
-                detail.SalesTaxType = Bll.SalesTaxType.NonTaxable;
+                detail.SalesTaxType = (int)Sage.Zenvato.DataTypes.SalesTaxType.Freight;
             }
 
             return detail;

@@ -98,7 +98,7 @@ namespace Sage.Zenvato.Domain.Entities
             get 
             {
                 if (m_customerReference == null)
-                    m_customerReference = EntityReference.Create<Customer>((KeyInfo<int>)MyEntity.LedgerKey.RecordNumber);
+                    m_customerReference = EntityReference.Create<Customer>(new KeyInfo<int>(MyEntity.LedgerKey.RecordNumber));
                 
                 return m_customerReference; 
             }
@@ -203,7 +203,7 @@ namespace Sage.Zenvato.Domain.Entities
             get 
             {
                 if (m_salesRepresentativeReference == null)
-                    m_salesRepresentativeReference = EntityReference.Create<Employee>((KeyInfo<int>)MyEntity.EmpRecordNumber);
+                    m_salesRepresentativeReference = EntityReference.Create<Employee>(new KeyInfo<int>(MyEntity.EmpRecordNumber));
                 
                 return m_salesRepresentativeReference; 
             }
@@ -236,7 +236,7 @@ namespace Sage.Zenvato.Domain.Entities
             get 
             {
                 if (m_salesTaxCodeReference == null)
-                    m_salesTaxCodeReference = EntityReference.Create<SalesTaxCode>((KeyInfo<string>)MyEntity.SalesTaxCode);
+                    m_salesTaxCodeReference = EntityReference.Create<SalesTaxCode>(new KeyInfo<string>(MyEntity.SalesTaxCode));
                 
                 return m_salesTaxCodeReference; 
             }

@@ -562,7 +562,7 @@ namespace Sage.Zenvato.Domain.Entities
 		{
 			var salesInvoiceDetail = base.UpdateFreightDistribution(freight, freightAccountReference) as SalesInvoiceDetail;
 			if (salesInvoiceDetail != null)
-				salesInvoiceDetail.SalesTaxType = SalesTaxType.FreightNone;
+				salesInvoiceDetail.SalesTaxType = (int)Sage.Zenvato.DataTypes.SalesTaxType.Freight;
 
 			return salesInvoiceDetail;
 		}

@@ -321,8 +321,8 @@ namespace Sage.Zenvato.Domain.Entities
             this.InventoryItemReference = propDetail.InventoryItemReference;
             this.UnitOfMeasureReference = propDetail.UnitOfMeasure;
             this.UnitPrice = propDetail.UnitPrice;
-            ((InvoiceDetail)this.MyEntity).LinkToAnotherTrx = propDetail.MyEntity.PostOrder; 
-            ((InvoiceDetail)this.MyEntity).LinkToAnotherTrxIndex = propDetail.DistributionNumber;
+            ((Sage.Zenvato.BusinessLogic.InvoiceDetail)this.MyEntity).LinkToAnotherTrx = propDetail.MyEntity.PostOrder; 
+            ((Sage.Zenvato.BusinessLogic.InvoiceDetail)this.MyEntity).LinkToAnotherTrxIndex = propDetail.DistributionNumber;
         }
 
         /// <summary>

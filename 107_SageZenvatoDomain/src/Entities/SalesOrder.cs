@@ -860,7 +860,7 @@ namespace Sage.Zenvato.Domain.Entities
             if (detail != null)
             {
                 // The freight line is marked as non-sales for tax purposes.
-                detail.SalesTaxType = SalesTaxType.srtNonSales;
+                detail.SalesTaxType = (int)Sage.Zenvato.DataTypes.SalesTaxType.Freight;
             }
 
             return detail;

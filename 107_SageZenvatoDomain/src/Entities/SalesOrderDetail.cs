@@ -550,7 +550,7 @@ namespace Sage.Zenvato.Domain.Entities
             // if the inventory item changes ...
             if (propertyName == "InventoryItemReference")
             {
-                EntityReference<InventoryItem> item = InventoryItemReference;
+                EntityReference<InventoryItem> item = (EntityReference<InventoryItem>)InventoryItemReference;
 
                 // if the reference is viable ...
                 if ((item != null) && (!item.IsEmpty))

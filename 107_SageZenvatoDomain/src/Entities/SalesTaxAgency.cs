@@ -496,7 +496,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 if (m_rateCalculation == null)
                 {
-                    SalesTaxRate bllRate = this.MyEntity.Rate;
+                    var bllRate = this.MyEntity.Rate;
                     // A formula rate gives a two-tier calculation: Rate1 up to RateChangeAt, then
                     // Rate2, with the basis flag set only for gross-amount taxation.
                     if (bllRate.UsesFormula)

@@ -42,7 +42,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // The base key is cast to the strongly typed reference. It is built by
                 // GenerateKeyFromWrappedEntity below, so the cast matches that type.
-                return (EntityReference<StockItem>)((BaseDomainEntity)this).KeyAsBaseType;
+                return (EntityReference<StockItem>)this.KeyAsBaseType;
             }
         }
 

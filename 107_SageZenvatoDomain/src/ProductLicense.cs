@@ -77,7 +77,7 @@ namespace Sage.Zenvato.Domain
                     }
                     else
                     {
-                        throw new LicenseNotAvailableException("License is currently unavailable. You have reached the maximum number of connections, please try again later");
+                        throw new Exceptions.LicenseNotAvailableException("License is currently unavailable. You have reached the maximum number of connections, please try again later");
                     }
                 }
             }

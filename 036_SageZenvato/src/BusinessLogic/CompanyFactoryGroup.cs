@@ -26,6 +26,10 @@ namespace Sage.Zenvato.BusinessLogic
             return (T)factory;
         }
 
+        public APIApplicationAccessFactory APIApplicationAccessFactory { get { return GetOrAdd(c => new APIApplicationAccessFactory(c)); } }
+
+        public LogonSessionFactory LogonSessionFactory { get { return GetOrAdd(c => new LogonSessionFactory(c)); } }
+
         public AccountFactory AccountFactory { get { return GetOrAdd(c => new AccountFactory(c)); } }
 
         public AddressFactory AddressFactory { get { return GetOrAdd(c => new AddressFactory(c)); } }
@@ -910,4 +914,54 @@ namespace Sage.Zenvato.BusinessLogic
             throw new ArgumentException("Invalid value supplied for argument", "initializingData");
         }
     }
+    /// <summary>Creates API application access records: new ones, or over stored data or a key.</summary>
+    public class APIApplicationAccessFactory : FactoryBase, IInitializingFactory<APIApplicationAccess>
+    {
+        internal APIApplicationAccessFactory(CompanyContext owningContext) : base(owningContext) { }
+
+        public APIApplicationAccess Create()
+        {
+            AssertOpenContext();
+            APIApplicationAccess entity = new APIApplicationAccess();
+            entity.LoadDefaults();
+            return entity;
+        }
+
+        public APIApplicationAccess Create(object initializingData)
+        {
+            AssertOpenContext();
+            if (initializingData is APIApplicationAccessDHO)
+                return new APIApplicationAccess((APIApplicationAccessDHO)initializingData);
+            if (initializingData is KeyInfoBase)
+                return new APIApplicationAccess((KeyInfoBase)initializingData);
+            throw new ArgumentException("Invalid value supplied for argument", "initializingData");
+        }
+    }
+
+    /// <summary>Creates logon session records: new ones, or loads one by its key.</summary>
+    public class LogonSessionFactory : FactoryBase, IInitializingFactory<LogonSession>
+    {
+        internal LogonSessionFactory(CompanyContext owningContext) : base(owningContext) { }
+
+        public LogonSession Create()
+        {
+            AssertOpenContext();
+            return new LogonSession();
+        }
+
+        public LogonSession Create(object initializingData)
+        {
+            AssertOpenContext();
+            if (initializingData is LogonSessionDHO)
+                return new LogonSession(null, null, (LogonSessionDHO)initializingData);
+            if (initializingData is KeyInfoBase)
+            {
+                LogonSession session = new LogonSession();
+                session.Load((KeyInfoBase)initializingData);
+                return session;
+            }
+            throw new ArgumentException("Invalid value supplied for argument", "initializingData");
+        }
+    }
+
 }

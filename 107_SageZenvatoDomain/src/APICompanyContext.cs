@@ -302,7 +302,7 @@ namespace Sage.Zenvato.Domain
             {
                 // Without an access mode nothing was opened, so there is nothing to undo before
                 // throwing.
-                AuthorizationResult = AuthorizationResult.DatabaseUnavailable;
+                AuthorizationResult = AuthorizationResult.CompanyLocked;
                 throw new AuthorizationException(AuthorizationResult, "Company access not available at this time.");
             }
         }
@@ -493,7 +493,7 @@ namespace Sage.Zenvato.Domain
 
             // Starts as Authorized, so a company with no access mode, where the checks below are
             // skipped, reports Authorized.
-            m_authorizationResult = AuthorizationResult.Authorized;
+            m_authorizationResult = AuthorizationResult.Granted;
             PreOpen();
             OpenForInternalUse();
             try
@@ -521,7 +521,7 @@ namespace Sage.Zenvato.Domain
                             // 2. Check sample company at the same time to only allow sample company without app id to be opened
                             if (string.IsNullOrEmpty(m_applicationIdentifier) && !FlavorManager.IsSampleCompany(CompanyId.Path, CompanyId.CompanyName))
                             {
-                                m_authorizationResult = AuthorizationResult.BadParameters;
+                                m_authorizationResult = AuthorizationResult.NoCredentials;
                                 throw new InvalidApplicationIdentifierException("When application identifier is not supplied, only sample companies can be opened.");
                             }
 
@@ -529,8 +529,8 @@ namespace Sage.Zenvato.Domain
                             // seat is free; otherwise this throws.
                             if (CompanyLicense.IsAPISessionAvailableCo(LicenseUseType.APIUser))
                             {
-                                m_authorizationResult = AuthorizationResult.Unknown;
-                                // First contact: an application owned by the publisher gets Public
+                                m_authorizationResult = AuthorizationResult.None;
+                                // First contact: an application owned by the publisher gets Granted
                                 // access and its own third-party user, and any other gets a
                                 // Pending record only when requestAccess is true. With neither,
                                 // the result stays Unknown.
@@ -540,7 +540,7 @@ namespace Sage.Zenvato.Domain
                                     {
                                         var apiAppAccess = Factories.APIApplicationAccessFactory.Create();
                                         apiAppAccess.ChecksumKey = APIApplicationAccess.ComputeChecksumKey(m_applicationCredentials, apiAppAccess);
-                                        apiAppAccess.Access = AuthorizationResult.Public;
+                                        apiAppAccess.Access = AuthorizationResult.Granted;
                                         apiAppAccess.UserName = User.CreateThirdPartyUser(apiAppAccess.Name);
                                         apiAppAccess.Save();
                                         m_authorizationResult = apiAppAccess.Access;
@@ -610,7 +610,7 @@ namespace Sage.Zenvato.Domain
         private AuthenticationResult InitializeUserContext(ApplicationCredentials applicationCredentials)
         {
             // Returns Failed when there is no access record, when login is restricted, when the
-            // user does not pass the checks or when access is not Public; the reason is left in
+            // user does not pass the checks or when access is not Granted; the reason is left in
             // AuthorizationResult.
             AuthenticationResult result = AuthenticationResult.Failed;
             try
@@ -638,16 +638,16 @@ namespace Sage.Zenvato.Domain
                             if (apiUser.IsActive == true && apiUser.IsNonInteractiveUser == true && !apiUser.IsDeleted && !apiUser.IsCompanyRecord && !apiUser.Inactive && apiUser.IsUserRecord)//PMET-20735
                             {
                                 AuthorizationResult = apiAppAccess.Access;
-                                // OEMPending is turned into Pending in the stored record but lets
-                                // this open go ahead as Public.
-                                if (AuthorizationResult == AuthorizationResult.OEMPending)
+                                // Once (a first OEM open) is turned into Pending in the stored record but lets
+                                // this open go ahead as Granted.
+                                if (AuthorizationResult == AuthorizationResult.Once)
                                 {
                                     apiAppAccess.Access = AuthorizationResult.Pending;
                                     apiAppAccess.Save();
-                                    AuthorizationResult = AuthorizationResult.Public;
+                                    AuthorizationResult = AuthorizationResult.Granted;
                                 }
 
-                                if (AuthorizationResult == AuthorizationResult.Public)
+                                if (AuthorizationResult == AuthorizationResult.Granted)
                                 {
                                     // The licence seat is taken only once the user and access have
                                     // passed, and before the user is set, so a full licence leaves
@@ -669,12 +669,12 @@ namespace Sage.Zenvato.Domain
                         else
                         {
                             WrappedContext.CurrentUser = null;
-                            AuthorizationResult = AuthorizationResult.LoginRestricted;
+                            AuthorizationResult = AuthorizationResult.LoginPrevented;
                         }
                     }
                     catch (RecordNotFoundException)
                     {
-                        AuthorizationResult = AuthorizationResult.Unknown;
+                        AuthorizationResult = AuthorizationResult.None;
                     }
                 }
             }

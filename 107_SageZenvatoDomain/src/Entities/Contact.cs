@@ -97,7 +97,7 @@ namespace Sage.Zenvato.Domain.Entities
                     {
                         return CompanyName;
                     }
-                    case NameToUseOnFormsType.PersonName:
+                    case NameToUseOnFormsType.ContactName:
                     {
                         return Name;
                     }
@@ -154,17 +154,17 @@ namespace Sage.Zenvato.Domain.Entities
                 {
                     switch (phoneNumber.Type)
                     {
-                        case PhoneNumberType.Primary:
+                        case PhoneNumberType.PhoneNumber1:
                         {
                             bl_contact.Telephone1 = phoneNumber.Number;
                             break;
                         }
-                        case PhoneNumberType.Alternate:
+                        case PhoneNumberType.PhoneNumber2:
                         {
                             bl_contact.Telephone2 = phoneNumber.Number;
                             break;
                         }
-                        case PhoneNumberType.Fax:
+                        case PhoneNumberType.Fax1:
                         {
                             bl_contact.Fax = phoneNumber.Number;
                             break;
@@ -183,17 +183,17 @@ namespace Sage.Zenvato.Domain.Entities
                 {
                     switch (phoneNumber.Type)
                     {
-                        case PhoneNumberType.Primary:
+                        case PhoneNumberType.PhoneNumber1:
                             {
                                 bl_vendor.PhoneNumber = phoneNumber.Number;
                                 break;
                             }
-                        case PhoneNumberType.Alternate:
+                        case PhoneNumberType.PhoneNumber2:
                             {
                                 bl_vendor.PhoneNumber2 = phoneNumber.Number;
                                 break;
                             }
-                        case PhoneNumberType.Fax:
+                        case PhoneNumberType.Fax1:
                             {
                                 bl_vendor.FAXNumber = phoneNumber.Number;
                                 break;

@@ -1715,9 +1715,9 @@ namespace Sage.Zenvato.Domain.Entities
                     this.m_phoneNumbers = new PhoneNumberList(this.Context);
 
                     ////first we need to add the "real" phone numbers
-                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Phone1, this.MyEntity.PhoneNumber));
-                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Phone2, this.MyEntity.PhoneNumber2));
-                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Fax, this.MyEntity.FaxNumber));
+                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.PhoneNumber1, this.MyEntity.PhoneNumber));
+                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.PhoneNumber2, this.MyEntity.PhoneNumber2));
+                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Fax1, this.MyEntity.FaxNumber));
                 }
 
                 return this.m_phoneNumbers;
@@ -1738,12 +1738,12 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // Reads and writes here change only the cached list. They reach the backing entity
                 // in PreSave.
-                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Fax).Number;
+                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Fax1).Number;
             }
 
             set
             {
-                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Fax).Number = value;
+                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Fax1).Number = value;
             }
         }
 
@@ -1759,12 +1759,12 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Phone1).Number;
+                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.PhoneNumber1).Number;
             }
 
             set
             {
-                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Phone1).Number = value;
+                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.PhoneNumber1).Number = value;
             }
         }
 
@@ -1780,12 +1780,12 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Phone2).Number;
+                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.PhoneNumber2).Number;
             }
 
             set
             {
-                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Phone2).Number = value;
+                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.PhoneNumber2).Number = value;
             }
         }
 
@@ -1983,13 +1983,13 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 switch (number.Type)
                 {
-                    case PhoneNumberType.Phone1:
+                    case PhoneNumberType.PhoneNumber1:
                         this.MyEntity.PhoneNumber = number.Number;
                         break;
-                    case PhoneNumberType.Phone2:
+                    case PhoneNumberType.PhoneNumber2:
                         this.MyEntity.PhoneNumber2 = number.Number;
                         break;
-                    case PhoneNumberType.Fax:
+                    case PhoneNumberType.Fax1:
                         this.MyEntity.FaxNumber = number.Number;
                         break;
                 }

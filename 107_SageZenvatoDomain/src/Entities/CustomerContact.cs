@@ -61,11 +61,11 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // First throws if there is no Fax entry. The lazily loaded list always has one, so
                 // this returns the stored or edited fax number, which may be null.
-                return PhoneNumbers.First(p => p.Type == Sage.Zenvato.DataTypes.PhoneNumberType.Fax).Number;
+                return PhoneNumbers.First(p => p.Type == Sage.Zenvato.DataTypes.PhoneNumberType.Fax1).Number;
             }
             set
             {
-                AddPhoneNumber(Sage.Zenvato.DataTypes.PhoneNumberType.Fax, value);
+                AddPhoneNumber(Sage.Zenvato.DataTypes.PhoneNumberType.Fax1, value);
             }
         }
 
@@ -75,11 +75,11 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // Same rule as FaxNumber: this relies on the loaded list always holding one
                 // Business1 entry.
-                return PhoneNumbers.First(p => p.Type == Sage.Zenvato.DataTypes.PhoneNumberType.Business1).Number;
+                return PhoneNumbers.First(p => p.Type == Sage.Zenvato.DataTypes.PhoneNumberType.PhoneNumber1).Number;
             }
             set
             {
-                AddPhoneNumber(Sage.Zenvato.DataTypes.PhoneNumberType.Business1, value);
+                AddPhoneNumber(Sage.Zenvato.DataTypes.PhoneNumberType.PhoneNumber1, value);
             }
         }
 
@@ -89,11 +89,11 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // Same rule as FaxNumber: this relies on the loaded list always holding one
                 // Business2 entry.
-                return PhoneNumbers.First(p => p.Type == Sage.Zenvato.DataTypes.PhoneNumberType.Business2).Number;
+                return PhoneNumbers.First(p => p.Type == Sage.Zenvato.DataTypes.PhoneNumberType.PhoneNumber2).Number;
             }
             set
             {
-                AddPhoneNumber(Sage.Zenvato.DataTypes.PhoneNumberType.Business2, value);
+                AddPhoneNumber(Sage.Zenvato.DataTypes.PhoneNumberType.PhoneNumber2, value);
             }
         }
 
@@ -107,9 +107,9 @@ namespace Sage.Zenvato.Domain.Entities
             // exactly one entry each for Business1, Business2 and Fax, in that order.
             m_phoneNumbers = new PhoneNumberList(Context);
 
-            m_phoneNumbers.Add(new PhoneNumber(Sage.Zenvato.DataTypes.PhoneNumberType.Business1, MyEntity.Telephone1));
-            m_phoneNumbers.Add(new PhoneNumber(Sage.Zenvato.DataTypes.PhoneNumberType.Business2, MyEntity.Telephone2));
-            m_phoneNumbers.Add(new PhoneNumber(Sage.Zenvato.DataTypes.PhoneNumberType.Fax, MyEntity.Fax));
+            m_phoneNumbers.Add(new PhoneNumber(Sage.Zenvato.DataTypes.PhoneNumberType.PhoneNumber1, MyEntity.Telephone1));
+            m_phoneNumbers.Add(new PhoneNumber(Sage.Zenvato.DataTypes.PhoneNumberType.PhoneNumber2, MyEntity.Telephone2));
+            m_phoneNumbers.Add(new PhoneNumber(Sage.Zenvato.DataTypes.PhoneNumberType.Fax1, MyEntity.Fax));
         }
 
         /// <summary>
@@ -545,13 +545,13 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 switch (phoneNumber.Type)
                 {
-                    case Sage.Zenvato.DataTypes.PhoneNumberType.Business1:
+                    case Sage.Zenvato.DataTypes.PhoneNumberType.PhoneNumber1:
                         MyEntity.Telephone1 = phoneNumber.Number;
                         break;
-                    case Sage.Zenvato.DataTypes.PhoneNumberType.Business2:
+                    case Sage.Zenvato.DataTypes.PhoneNumberType.PhoneNumber2:
                         MyEntity.Telephone2 = phoneNumber.Number;
                         break;
-                    case Sage.Zenvato.DataTypes.PhoneNumberType.Fax:
+                    case Sage.Zenvato.DataTypes.PhoneNumberType.Fax1:
                         MyEntity.Fax = phoneNumber.Number;
                         break;
                 }

@@ -329,9 +329,9 @@ namespace Sage.Zenvato.Domain.Entities
                 if(m_phoneNumbers == null)
                 {
                     m_phoneNumbers = new PhoneNumberList(this.Context);
-                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Primary, MyEntity.PhoneNumber));
-                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Work, MyEntity.PhoneWork));
-                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Mobile, MyEntity.PhoneMobile));
+                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.PhoneNumber1, MyEntity.PhoneNumber));
+                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.PhoneNumber2, MyEntity.PhoneWork));
+                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Mobile1, MyEntity.PhoneMobile));
                 }
                 return m_phoneNumbers;
             }

@@ -81,13 +81,13 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 switch (number.Type)
                 {
-                    case PhoneNumberType.Telephone:
+                    case PhoneNumberType.PhoneNumber1:
                         MyEntity.PhoneNumber = number.Number;
                         break;
-                    case PhoneNumberType.Alternative:
+                    case PhoneNumberType.PhoneNumber2:
                         MyEntity.PhoneNumber2 = number.Number;
                         break;
-                    case PhoneNumberType.Fax:
+                    case PhoneNumberType.Fax1:
                         MyEntity.FAXNumber = number.Number;
                         break;
                     default:
@@ -1172,9 +1172,9 @@ namespace Sage.Zenvato.Domain.Entities
                     // The list always holds these three entries in this order, so PreSave finds
                     // each type once.
                     m_phoneNumbers = new PhoneNumberList(Context);
-                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Telephone, MyEntity.PhoneNumber));
-                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Alternative, MyEntity.PhoneNumber2));
-                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Fax, MyEntity.FAXNumber));
+                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.PhoneNumber1, MyEntity.PhoneNumber));
+                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.PhoneNumber2, MyEntity.PhoneNumber2));
+                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Fax1, MyEntity.FAXNumber));
                 }
 
                 return m_phoneNumbers;

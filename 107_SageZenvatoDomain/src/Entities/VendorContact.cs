@@ -161,11 +161,11 @@ namespace Sage.Zenvato.Domain.Entities
                     m_phoneNumbers = new PhoneNumberList(Context);
 
                     // Get the phone numbers from master Vendor entity
-                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Business, this.MyVendor.PhoneNumber));                    
+                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.PhoneNumber1, this.MyVendor.PhoneNumber));                    
                     // The numbers are copies taken from the vendor master, so editing this list
                     // does not change the vendor.
-                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Business2, this.MyVendor.PhoneNumber2));                    
-                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Fax, this.MyVendor.FAXNumber));                    
+                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.PhoneNumber2, this.MyVendor.PhoneNumber2));                    
+                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Fax1, this.MyVendor.FAXNumber));                    
                 }
                 return m_phoneNumbers;
             }
@@ -313,7 +313,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// <inheritdoc />
         public override NameToUseOnFormsType NameToUseOnForms
         {
-            get { return NameToUseOnFormsType.Company; }
+            get { return NameToUseOnFormsType.CompanyName; }
             // The assignment is ignored. Forms always use the company name.
             set { NameToUseOnFormsType value2 = this.NameToUseOnForms; }
         }

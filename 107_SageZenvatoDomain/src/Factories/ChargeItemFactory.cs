@@ -25,7 +25,7 @@ namespace Sage.Zenvato.Domain.Factories
             base.InitializeEntity(entity);
             // Set after the base initialization so the classification cannot be overwritten, and
             // so a saved ChargeItem matches the implicit filter below and can be found again.
-            entity.Classification = InventoryItemType.IT_SERVICE_CHARGE;
+            entity.Classification = InventoryItemType.ChargeItem;
         }
 
         #region IFilterImplementation
@@ -38,7 +38,7 @@ namespace Sage.Zenvato.Domain.Factories
         internal override FilterExpression GetImplicitFilters()
         {
             FilterExpression classification = FilterExpression.Property("ChargeItem.Classification");
-            FilterExpression constant = FilterExpression.Constant(InventoryItemType.IT_SERVICE_CHARGE);
+            FilterExpression constant = FilterExpression.Constant(InventoryItemType.ChargeItem);
 
             FilterExpression filterExpression = FilterExpression.Equal(
                 classification,

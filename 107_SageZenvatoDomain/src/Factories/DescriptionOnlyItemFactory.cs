@@ -25,7 +25,7 @@ namespace Sage.Zenvato.Domain.Factories
 			base.InitializeEntity(entity);
 			// Set after the base initialization so the base cannot replace it; LoadDefaults still
 			// runs afterwards in Create.
-			entity.Classification = InventoryItemType.DescriptionOnly;
+			entity.Classification = InventoryItemType.DescOnly;
 		}
 		/// <summary>
 		/// Inventory items share one stored table, so lists from this factory keep only description
@@ -35,7 +35,7 @@ namespace Sage.Zenvato.Domain.Factories
 		{
 			return FilterExpression.Equal(
                 FilterExpression.Property("DescriptionOnlyItem.Classification"),
-                FilterExpression.Constant(InventoryItemType.DescriptionOnly));
+                FilterExpression.Constant(InventoryItemType.DescOnly));
 		}
 		internal DescriptionOnlyItemFactory(CompanyContext owningContext)
 			: base(owningContext)

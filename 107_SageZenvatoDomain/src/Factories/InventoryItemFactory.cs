@@ -61,31 +61,31 @@ namespace Sage.Zenvato.Domain.Factories
 				case DATA_TYPES.InventoryItemType.ActivityItem:
 					result = this.MyCompany.Factories.ActivityItemFactory.Create();
 					break;
-				case DATA_TYPES.InventoryItemType.AssemblyItem:
+				case DATA_TYPES.InventoryItemType.Assembly:
 					result = this.MyCompany.Factories.AssemblyItemFactory.Create();
 					break;
 				case DATA_TYPES.InventoryItemType.ChargeItem:
 					result = this.MyCompany.Factories.ChargeItemFactory.Create();
 					break;
-				case DATA_TYPES.InventoryItemType.DescriptionOnlyItem:
+				case DATA_TYPES.InventoryItemType.DescOnly:
 					result = this.MyCompany.Factories.DescriptionOnlyItemFactory.Create();
 					break;
-				case DATA_TYPES.InventoryItemType.NonStockItem:
+				case DATA_TYPES.InventoryItemType.ItemOnly:
 					result = this.MyCompany.Factories.NonStockItemFactory.Create();
 					break;
-				case DATA_TYPES.InventoryItemType.LaborItem:
+				case DATA_TYPES.InventoryItemType.Labor:
 					result = this.MyCompany.Factories.LaborItemFactory.Create();
 					break;
 				case DATA_TYPES.InventoryItemType.MasterStockItem:
 					result = this.MyCompany.Factories.MasterStockItemFactory.Create();
 					break;
-				case DATA_TYPES.InventoryItemType.SerializedAssemblyItem:
+				case DATA_TYPES.InventoryItemType.SerializedAssembly:
 					result = this.MyCompany.Factories.SerializedAssemblyItemFactory.Create();
 					break;
 				case DATA_TYPES.InventoryItemType.SerializedStockItem:
 					result = this.MyCompany.Factories.SerializedStockItemFactory.Create();
 					break;
-				case DATA_TYPES.InventoryItemType.ServiceItem:
+				case DATA_TYPES.InventoryItemType.Service:
 					result = this.MyCompany.Factories.ServiceItemFactory.Create();
 					break;
 				case DATA_TYPES.InventoryItemType.StockItem:
@@ -112,23 +112,23 @@ namespace Sage.Zenvato.Domain.Factories
 			{
 				case DATA_TYPES.InventoryItemType.ActivityItem:
 					return this.MyCompany.Factories.ActivityItemFactory.Create(boItem);
-				case DATA_TYPES.InventoryItemType.AssemblyItem:
+				case DATA_TYPES.InventoryItemType.Assembly:
 					return this.MyCompany.Factories.AssemblyItemFactory.Create(boItem);
 				case DATA_TYPES.InventoryItemType.ChargeItem:
 					return this.MyCompany.Factories.ChargeItemFactory.Create(boItem);
-				case DATA_TYPES.InventoryItemType.DescriptionOnlyItem:
+				case DATA_TYPES.InventoryItemType.DescOnly:
 					return this.MyCompany.Factories.DescriptionOnlyItemFactory.Create(boItem);
-				case DATA_TYPES.InventoryItemType.NonStockItem:
+				case DATA_TYPES.InventoryItemType.ItemOnly:
 					return this.MyCompany.Factories.NonStockItemFactory.Create(boItem);
-				case DATA_TYPES.InventoryItemType.LaborItem:
+				case DATA_TYPES.InventoryItemType.Labor:
 					return this.MyCompany.Factories.LaborItemFactory.Create(boItem);
 				case DATA_TYPES.InventoryItemType.MasterStockItem:
 					return this.MyCompany.Factories.MasterStockItemFactory.Create(boItem);
-				case DATA_TYPES.InventoryItemType.SerializedAssemblyItem:
+				case DATA_TYPES.InventoryItemType.SerializedAssembly:
 					return this.MyCompany.Factories.SerializedAssemblyItemFactory.Create(boItem);
 				case DATA_TYPES.InventoryItemType.SerializedStockItem:
 					return this.MyCompany.Factories.SerializedStockItemFactory.Create(boItem);
-				case DATA_TYPES.InventoryItemType.ServiceItem:
+				case DATA_TYPES.InventoryItemType.Service:
 					return this.MyCompany.Factories.ServiceItemFactory.Create(boItem);
 				case DATA_TYPES.InventoryItemType.StockItem:
 					return this.MyCompany.Factories.StockItemFactory.Create(boItem);

@@ -34,7 +34,7 @@ namespace Sage.Zenvato.Domain.Factories
 			base.InitializeEntity(entity);
 
 			// set the discriminator
-			entity.Classification = InventoryItemType.NonStockItem;
+			entity.Classification = InventoryItemType.ItemOnly;
 		}
 
     /// <summary>
@@ -47,7 +47,7 @@ namespace Sage.Zenvato.Domain.Factories
       // items would not show up in this factory's queries.
       return FilterExpression.Equal(
         FilterExpression.Property("NonStockItem.Classification"),
-        FilterExpression.Constant(Sage.Zenvato.DataTypes.InventoryItemType.NonStockItem));
+        FilterExpression.Constant(Sage.Zenvato.DataTypes.InventoryItemType.ItemOnly));
     }
 
 		/// <summary>

@@ -210,7 +210,7 @@ namespace Sage.Zenvato.Domain.Factories
             base.InitializeEntity(entity);
             // This value must match the constant in GetImplicitFilters, or created items would not
             // show up in this subtype's lists.
-            entity.Classification = Sage.Zenvato.DataTypes.InventoryItemType.Serialized;
+            entity.Classification = Sage.Zenvato.DataTypes.InventoryItemType.SerializedStockItem;
         }
 
 
@@ -222,7 +222,7 @@ namespace Sage.Zenvato.Domain.Factories
             // Restricts queries to Serialized items. The property path is prefixed with the domain
             // entity name, not the wrapped one.
             return Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.FilterExpression
-               .Equal(Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.FilterExpression.Property("SerializedStockItem.Classification"), Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.FilterExpression.Constant(Sage.Zenvato.DataTypes.InventoryItemType.Serialized));
+               .Equal(Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.FilterExpression.Property("SerializedStockItem.Classification"), Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.FilterExpression.Constant(Sage.Zenvato.DataTypes.InventoryItemType.SerializedStockItem));
         }
 
         #endregion

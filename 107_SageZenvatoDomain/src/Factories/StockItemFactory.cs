@@ -210,7 +210,7 @@ namespace Sage.Zenvato.Domain.Factories
             base.InitializeEntity(entity);
             // This value must match the constant in GetImplicitFilters, or created items would not
             // show up in this subtype's lists.
-            entity.Classification = Sage.Zenvato.DataTypes.InventoryItemType.Inventory;
+            entity.Classification = Sage.Zenvato.DataTypes.InventoryItemType.StockItem;
         }
 
 
@@ -222,7 +222,7 @@ namespace Sage.Zenvato.Domain.Factories
             // Restricts queries to Inventory items. The property path is prefixed with the domain
             // entity name, not the wrapped one.
             return Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.FilterExpression
-               .Equal(Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.FilterExpression.Property("StockItem.Classification"), Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.FilterExpression.Constant(Sage.Zenvato.DataTypes.InventoryItemType.Inventory));
+               .Equal(Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.FilterExpression.Property("StockItem.Classification"), Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.FilterExpression.Constant(Sage.Zenvato.DataTypes.InventoryItemType.StockItem));
         }
 
         #endregion

@@ -18,9 +18,11 @@ namespace Sage.Zenvato.Domain.Entities
     using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
     using Sage.DALRONO.RALNONO.Framework.DataAccess;
     using Sage.DALRONO.RALNONO.Framework.DataTypes;
+    using ValidationProblemList = Sage.Zenvato.Domain.ValidationProblemList;
+    using CompanyContext = Sage.Zenvato.Domain.CompanyContext;
 
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.Customer))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(CustomerFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.CustomerFactory))]
     public class Customer : BaseDomainEntity
     {
         /// <summary>
@@ -714,7 +716,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return this.MyEntity.Payments;
+                return new PrimitiveOwnedArray<decimal>(this.MyEntity, "Payments", this.MyEntity.Payments);
             }
         }
 
@@ -853,7 +855,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return this.MyEntity.Sales;
+                return new PrimitiveOwnedArray<decimal>(this.MyEntity, "Sales", this.MyEntity.Sales);
             }
         }
 
@@ -1543,7 +1545,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 if (this.m_customFields == null)
                 {
-                    this.m_customFields = new CustomFieldValueList(this.Context, this.MyEntity.CustomFields, ARDefaults.Instance.CustomFields);
+                    this.m_customFields = new CustomFieldValueList(this.Context, new PrimitiveOwnedArray<string>(this.MyEntity, "CustomFields", this.MyEntity.CustomFields), ARDefaults.Instance.CustomFields);
                 }
 
                 return this.m_customFields;
@@ -1713,9 +1715,9 @@ namespace Sage.Zenvato.Domain.Entities
                     this.m_phoneNumbers = new PhoneNumberList(this.Context);
 
                     ////first we need to add the "real" phone numbers
-                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Phone1, this.MyEntity.PhoneNumber));
-                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Phone2, this.MyEntity.PhoneNumber2));
-                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Fax, this.MyEntity.FaxNumber));
+                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.PhoneNumber1, this.MyEntity.PhoneNumber));
+                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.PhoneNumber2, this.MyEntity.PhoneNumber2));
+                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Fax1, this.MyEntity.FaxNumber));
                 }
 
                 return this.m_phoneNumbers;
@@ -1736,12 +1738,12 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // Reads and writes here change only the cached list. They reach the backing entity
                 // in PreSave.
-                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Fax).Number;
+                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Fax1).Number;
             }
 
             set
             {
-                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Fax).Number = value;
+                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Fax1).Number = value;
             }
         }
 
@@ -1757,12 +1759,12 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Phone1).Number;
+                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.PhoneNumber1).Number;
             }
 
             set
             {
-                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Phone1).Number = value;
+                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.PhoneNumber1).Number = value;
             }
         }
 
@@ -1778,12 +1780,12 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Phone2).Number;
+                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.PhoneNumber2).Number;
             }
 
             set
             {
-                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Phone2).Number = value;
+                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.PhoneNumber2).Number = value;
             }
         }
 
@@ -1950,7 +1952,7 @@ namespace Sage.Zenvato.Domain.Entities
                 // fresh backing address. That address sits in slot i and is linked to the backing
                 // contact at the same index. This assumes Contacts and MyEntity.Contacts share the
                 // same order.
-                if (contact.Address != null && contact.Address.MyEntity != null && ((Entity)contact.Address.MyEntity).IsAdded && this.MyEntity.Addresses.IndexOf(contact.Address.MyEntity) == -1)
+                if (contact.Address != null && contact.Address.MyEntity != null && ((Entity)contact.Address.MyEntity).IsAdded && ((System.Collections.IList)this.MyEntity.Addresses).IndexOf(contact.Address.MyEntity) == -1)
                 {
                     Sage.Zenvato.BusinessLogic.Address newAddress = this.MyEntity.Addresses.AddNew() as Sage.Zenvato.BusinessLogic.Address;
                     contact.Address.ReplaceBackingEntity(newAddress);
@@ -1981,13 +1983,13 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 switch (number.Type)
                 {
-                    case PhoneNumberType.Phone1:
+                    case PhoneNumberType.PhoneNumber1:
                         this.MyEntity.PhoneNumber = number.Number;
                         break;
-                    case PhoneNumberType.Phone2:
+                    case PhoneNumberType.PhoneNumber2:
                         this.MyEntity.PhoneNumber2 = number.Number;
                         break;
-                    case PhoneNumberType.Fax:
+                    case PhoneNumberType.Fax1:
                         this.MyEntity.FaxNumber = number.Number;
                         break;
                 }

@@ -44,7 +44,7 @@ namespace Sage.Zenvato.Domain.Entities
 			{
 				// The freight line returned by the base class is marked with the sales tax record
 				// type. A null or non-credit-memo line is passed back untouched.
-				updatedLine.SalesTaxType = Zenvato.DataTypes.SalesTaxRecordType.SalesTaxType;
+				updatedLine.SalesTaxType = (int)Sage.Zenvato.DataTypes.SalesTaxType.Freight;
 			}
 			return updatedLine;
 		}
@@ -393,7 +393,7 @@ namespace Sage.Zenvato.Domain.Entities
 		{
 			// Removal is allowed only for a line that belongs to this memo, so a null or foreign
 			// line raises ArgumentException instead of deleting anything.
-			if(detail == null || !MyEntity.CreditMemoDetails.Contains(detail.MyEntity))
+			if(detail == null || !((System.Collections.IList)MyEntity.CreditMemoDetails).Contains(detail.MyEntity))
 			{
 				throw new ArgumentException("The Sales Invoice line can't be found.");
 			}

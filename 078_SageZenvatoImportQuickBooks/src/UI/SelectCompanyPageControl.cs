@@ -338,7 +338,7 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
         {
         }
 
-        private void lblHeaderText_HotSpotClicked(object sender, SBD.ACS.Framework.UI.Controls.HotSpotMouseEventArgs e)
+        private void lblHeaderText_HotSpotClicked(object sender, Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotMouseEventArgs e)
         {
 
         }

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ConversionWizard;
+using static Sage.Zenvato.Import.QuickBooks.UI.ConversionWizard;
 using Sage.Zenvato.Import.QuickBooks;
 using Sage.Zenvato.UI;
 using Sage.Zenvato.UI.Controls;

@@ -755,14 +755,14 @@ namespace Sage.Zenvato.Activation
                     // A failed check and an exception show the same message with the support phone
                     // number. Focus goes to Browse so the user can pick another file.
                     DisplayErrorMessage(
-                        ResourceManager.Instance.GetString("ManualActivationResource.ValidationError") + " " + Sage.Zenvato.Common.ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.ContactInfoSupport),
+                        ResourceManager.Instance.GetString("ManualActivationResource.ValidationError") + " " + Sage.Zenvato.Common.ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.ContactInfoTollFreeSupport),
                         b_BrowsetoActivation);
                 }
             }
             catch (Exception)
             {
                 DisplayErrorMessage(
-                    ResourceManager.Instance.GetString("ManualActivationResource.ValidationError") + " " + Sage.Zenvato.Common.ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.ContactInfoSupport),
+                    ResourceManager.Instance.GetString("ManualActivationResource.ValidationError") + " " + Sage.Zenvato.Common.ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.ContactInfoTollFreeSupport),
                     b_BrowsetoActivation);
             }
         }

@@ -12,6 +12,7 @@ using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections;
 using Sage.Zenvato.Common;
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using Sage.Zenvato.UI.Controls.RalnefenGridView;
 
 namespace Sage.Zenvato.UI.Controls
@@ -147,9 +148,9 @@ namespace Sage.Zenvato.UI.Controls
                 m_currentList = new ContactList(true, false);
 
                 // In design mode an empty, unfiltered list is returned without loading.
-                if (!BaseUserControl.IsDesignMode)
+                if (!Sage.DALRONO.RALNONO.Framework.UI.BaseUserControl.IsDesignMode)
                 {
-                    PropertyFilter _PropertyFilter = new PropertyFilter(PropertyEnums.ContactProperty.CustomerRecordNumber, PropertyFilter.ComparisonOperator.Equal, CustomerRecordNumber);
+                    PropertyFilter _PropertyFilter = new PropertyFilter(PropertyEnums.ContactProperty.CustomerRecordNumber, PropertyFilter.ComparisonOperator.EqualTo, CustomerRecordNumber);
                     // Bill-to contacts sort first.
                     PropertySortOrder _PropertySortOrder = new PropertySortOrder(PropertyEnums.ContactProperty.IsBillTo, PropertySortDirection.Descending);
                     _PropertyFilter.SortOrders.Add(_PropertySortOrder);

@@ -129,7 +129,7 @@ namespace Sage.Zenvato.UI.Controls
 			{
 				 Zenvato.BusinessLogic.Filter.AMNotificationAwareSalesRepFilter filter  = new BusinessLogic.Filter.AMNotificationAwareSalesRepFilter(); 				 
 				// Keeps only employees who are not sales reps.
-				filter.FilterType = Zenvato.Common.Filter.SalesRepFilter.SalesRepFilterType.NonSalesReps;
+				filter.FilterType = Zenvato.Common.Filter.SalesRepFilter.SalesRepFilterType.Exclude;
 				
 				newDS.Filter = filter;
 			}

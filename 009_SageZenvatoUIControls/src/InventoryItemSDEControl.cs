@@ -29,7 +29,7 @@ namespace Sage.Zenvato.UI.Controls
         {
             // The preference is read once, in the constructor, so later changes do not affect
             // existing controls. It defaults to false.
-            this.m_SuppressQtOnHandCalc = MachineUserPreferences.GetValue<bool>(
+            this.m_SuppressQtOnHandCalc = MachineUserPreferences.GetValue(
                 PreferenceGroup.General, Preference.SuppressQtOnHandCalc, false);
 
             this.DropBoxSize = new Size(450, 190); 

@@ -225,7 +225,7 @@ namespace Sage.Zenvato.UI.Controls
 
         #region Public properties
 
-        [Category("Focus"), DefaultValue((ValidationMode)0x8) /* ((ValidationMode)0x8 /* OnLeave: member to come in 084 */): member missing in 084 (reported) */, Description("Behavior of the control when validation fails")]
+        [Category("Focus"), DefaultValue(((ValidationMode)0x8 /* OnLeave: member to come in 084 */)), Description("Behavior of the control when validation fails")]
         public override ValidationMode ControlValidationMode
         {
             get { return base.ControlValidationMode; }

@@ -4,24 +4,22 @@ using Sage.Zenvato.Common.Filter;
 namespace Sage.Zenvato.BusinessLogic.Filter
 {
     /// <summary>
-    /// The filter of an entity list that hides inactive records while the "hide inactive" global
-    /// option is on; look-up controls listen to HideInactiveGlobalOptionChanged and reload.
+    /// The inactive-records filter of an entity list that tells its listeners when the "hide
+    /// inactive records" option it carries changes; look-up controls listen and reload.
     /// </summary>
-    public class AMNotificationAwareInactiveFilter : PropertyFilter
+    public class AMNotificationAwareInactiveFilter : InActiveFilter
     {
-        private bool m_hideInactive;
-
         public event EventHandler HideInactiveGlobalOptionChanged;
 
-        /// <summary>The global option; setting another value tells the listeners.</summary>
-        public bool HideInactive
+        /// <summary>The option; setting another value tells the listeners.</summary>
+        public new bool HideInActiveRecords
         {
-            get { return m_hideInactive; }
+            get { return base.HideInActiveRecords; }
             set
             {
-                if (m_hideInactive != value)
+                if (base.HideInActiveRecords != value)
                 {
-                    m_hideInactive = value;
+                    base.HideInActiveRecords = value;
                     EventHandler handler = HideInactiveGlobalOptionChanged;
                     if (handler != null)
                     {

@@ -135,7 +135,12 @@ namespace CustomerSales
             var receipt = new CashReceipt();
             receipt.LedgerKey.RecordNumber = customer.RecordNumber;
             receipt.LedgerKey.Date = new DateTime(2026, 3, 20);
-            receipt.Reference = "CHK 2041";
+            // The receipt takes the company's next receipt reference; the one after it is stored.
+            var receiptPreferences = new CashReceiptSystemPreferences();
+            receiptPreferences.NextReceiptReference = "CHK 2041";
+            receiptPreferences.Save();
+            receipt.Reference = CompanyContext.Instance.Services.ReferenceNumber.TakeNextReceiptReference();
+            Assert.Equal("CHK 2042", new CashReceiptSystemPreferences().NextReceiptReference);
             receipt.PaymentMethod = "Check";
             receipt.MainAmount = 150m;
             var paid = new CashReceiptDetail();
@@ -146,6 +151,7 @@ namespace CustomerSales
 
             var savedReceipt = new CashReceipt(receipt.Key);
             Assert.Equal("Check", savedReceipt.PaymentMethod);
+            Assert.Equal("CHK 2041", savedReceipt.Reference);
             CashReceiptDetail savedLine = savedReceipt.CashReceiptDetails.Cast<CashReceiptDetail>().Single();
             Assert.Equal(invoice.PostOrder, savedLine.LinkToAnotherTrx);
             Assert.Equal("10311", savedLine.SalesInvoice.Reference);

@@ -299,7 +299,7 @@ namespace Sage.Zenvato.BusinessLogic
             LogoutCurrentUser();
         }
 
-        /// <summary>The services of the open company (entitlements).</summary>
+        /// <summary>The services of the open company (entitlements, prices, reference numbers).</summary>
         public CompanyServices Services
         {
             get
@@ -338,6 +338,8 @@ namespace Sage.Zenvato.BusinessLogic
     public class CompanyServices
     {
         private EntitlementService m_entitlement;
+        private PricingService m_pricing;
+        private ReferenceNumberService m_referenceNumber;
 
         internal CompanyServices()
         {
@@ -352,6 +354,30 @@ namespace Sage.Zenvato.BusinessLogic
                     m_entitlement = new EntitlementService();
                 }
                 return m_entitlement;
+            }
+        }
+
+        public PricingService Pricing
+        {
+            get
+            {
+                if (m_pricing == null)
+                {
+                    m_pricing = new PricingService();
+                }
+                return m_pricing;
+            }
+        }
+
+        public ReferenceNumberService ReferenceNumber
+        {
+            get
+            {
+                if (m_referenceNumber == null)
+                {
+                    m_referenceNumber = new ReferenceNumberService();
+                }
+                return m_referenceNumber;
             }
         }
     }

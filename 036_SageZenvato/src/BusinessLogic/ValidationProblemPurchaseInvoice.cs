@@ -9,9 +9,23 @@ namespace Sage.Zenvato.BusinessLogic
     /// </summary>
     public class ValidationProblemPurchaseInvoice : ValidationProblem
     {
+        public enum PurchaseInvoiceValidationType
+        {
+            InvalidTermsId,
+        }
+
         public ValidationProblemPurchaseInvoice(ValidationResult result, ValidatingComponent target, string propertyName, string msg)
             : base(result, target, propertyName, msg)
         {
         }
+
+        public ValidationProblemPurchaseInvoice(ValidationResult result, ValidatingComponent target, string propertyName, string msg, PurchaseInvoiceValidationType type)
+            : base(result, target, propertyName, msg)
+        {
+            ProblemType = type;
+        }
+
+        /// <summary>The reason of the problem.</summary>
+        public PurchaseInvoiceValidationType ProblemType { get; private set; }
     }
 }

@@ -4,6 +4,7 @@ namespace Sage.Zenvato.Domain.Entities
     using System.Collections.Generic;
     using System.Linq;
     using Sage.Zenvato.BusinessLogic;
+    using Sage.Zenvato.BusinessLogic.Query.AgingQueryManager;
     using Sage.Zenvato.Common;
     using Sage.Zenvato.DataAccess.Query;
     using Sage.Zenvato.DataTypes;

@@ -362,7 +362,7 @@ namespace Sage.Zenvato.Domain.Entities
                     rv = nameof(BLL.PurchaseOrder.Comment);
                     break;
                 case nameof(VendorReference):
-                    rv = nameof(BLL.PurchaseOrder.LedgerKey_RecordNumber);
+                    rv = "LedgerKey_RecordNumber";
                     break;
                 default:
                     rv = Order.MapOrderPropertyPath(propertyPath);

@@ -496,7 +496,7 @@ namespace Sage.Zenvato.Domain.Entities
 
                 case nameof(Sage.Zenvato.Domain.Entities.SalesOrder.CustomerReference):
                     // The customer filters and sorts on the ledger record number, not on a Guid.
-                    bllPropertyNameToReturn = nameof(Sage.Zenvato.BusinessLogic.SalesOrder.LedgerKey_RecordNumber);
+                    bllPropertyNameToReturn = "LedgerKey_RecordNumber";
                     break;
 
                 case nameof(Sage.Zenvato.Domain.Entities.SalesOrder.InternalNote):
@@ -1093,7 +1093,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             {nameof(Sage.Zenvato.BusinessLogic.SalesOrder.Comment), nameof(Sage.Zenvato.Domain.Entities.SalesOrder.CustomerNote)},
             {nameof(Sage.Zenvato.BusinessLogic.SalesOrder.CustomerInvoiceNo), nameof(Sage.Zenvato.Domain.Entities.SalesOrder.CustomerPurchaseOrderNumber)},
-            {nameof(Sage.Zenvato.BusinessLogic.SalesOrder.RecordNumber), nameof(Sage.Zenvato.Domain.Entities.SalesOrder.CustomerReference)},
+            {"RecordNumber", nameof(Sage.Zenvato.Domain.Entities.SalesOrder.CustomerReference)},
             {"NOMAPPING_FreightAccountReference", nameof(Sage.Zenvato.Domain.Entities.SalesOrder.FreightAccountReference)},
             {"NOMAPPING_FreightAmount", nameof(Sage.Zenvato.Domain.Entities.SalesOrder.FreightAmount)},
             {nameof(Sage.Zenvato.BusinessLogic.SalesOrder.Comment2), nameof(Sage.Zenvato.Domain.Entities.SalesOrder.InternalNote)},

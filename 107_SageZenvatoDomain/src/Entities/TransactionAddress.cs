@@ -32,7 +32,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// This is the same object that was handed to the base constructor. Every address property
         /// below reads and writes through it, so this class keeps no address values of its own.
         /// </summary>
-        private NameAndAddress m_boTransactionAddress;
+        private Sage.Zenvato.BusinessLogic.NameAndAddress m_boTransactionAddress;
 
         /// <summary>
         /// Keys are the names of wrapped-entity properties and values are domain property names.
@@ -55,7 +55,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// zenvatoEntity must not be null. Every property getter and setter dereferences it without
         /// a check.
         /// </summary>
-        internal TransactionAddress(CompanyContext owningContext, NameAndAddress zenvatoEntity)
+        internal TransactionAddress(CompanyContext owningContext, Sage.Zenvato.BusinessLogic.NameAndAddress zenvatoEntity)
             : base(owningContext, zenvatoEntity)
         {
             m_boTransactionAddress = zenvatoEntity;

@@ -588,12 +588,12 @@ namespace Sage.Zenvato.Domain.Entities
         /// <returns>the quantity</returns>
         public decimal CalculateQuantity(decimal unitcost, decimal amount)
         {
-            Quantity quantity = 0;
+            decimal quantity = 0;
             // A zero unit cost returns quantity 0 and never divides by zero; for example amount 10
-            // and cost 4 give 2.5 before Quantity precision applies.
+            // and cost 4 give 2.5.
             if (unitcost != decimal.Zero)
             {
-                quantity = new Quantity(amount / unitcost);
+                quantity = amount / unitcost;
             }
 
             return quantity;
@@ -606,12 +606,12 @@ namespace Sage.Zenvato.Domain.Entities
         /// <returns>unit cost</returns>
         public decimal CalculateUnitCost(decimal quantity, decimal amount)
         {
-            UnitPrice cost = 0;
+            decimal cost = 0;
             // A zero quantity returns a unit cost of 0; for example amount 10 and quantity 4 give
-            // 2.5 before UnitPrice precision applies.
+            // 2.5.
             if (quantity != decimal.Zero)
             {
-                cost = new UnitPrice(amount / quantity);
+                cost = amount / quantity;
             }
 
             return cost;

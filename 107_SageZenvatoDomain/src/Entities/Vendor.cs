@@ -8,6 +8,7 @@ using Sage.Zenvato.Domain.DataTypes;
 using Sage.Zenvato.Domain.Validations;
 using Sage.Zenvato.Domain.Collections.Generic;
 using Sage.Zenvato.BusinessLogic;
+using Sage.Zenvato.BusinessLogic.Query.AgingQueryManager;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Common;
 using Sage.DALRONO.RALNONO.Framework.Common;

@@ -530,7 +530,7 @@ namespace Sage.Zenvato.Domain.Entities
                 // The journal key is turned into its BankDeposit shadow key before the lookup.
                 JournalKey1KeyInfo key
                     = new JournalKey1KeyInfo(MyEntity.JournalKey.MakeShadowOfJournalKey(JrnlShadowType.BankDeposit));
-                SalesInvoice invoice = new SalesInvoice();
+                Sage.Zenvato.BusinessLogic.SalesInvoice invoice = new Sage.Zenvato.BusinessLogic.SalesInvoice();
                 // A fresh load runs on every read. Nothing is cached.
                 invoice.Load(key);
                 return invoice.AmountDue;

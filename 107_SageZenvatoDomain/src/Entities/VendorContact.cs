@@ -288,7 +288,7 @@ namespace Sage.Zenvato.Domain.Entities
                     // The middle initial is limited to one character. A longer value throws a
                     // ValidationException and the field keeps its old value.
                     ValidateStringLengthAttribute validationBridge = new ValidateStringLengthAttribute() { MaxLength = 1 };
-                    ValidationProblem wrappedProblem = ValidationHelpers.ValidateStringLength(
+                    Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationProblem wrappedProblem = ValidationHelpers.ValidateStringLength(
                         MyEntity,
                         "MiddleInitial",
                         value,

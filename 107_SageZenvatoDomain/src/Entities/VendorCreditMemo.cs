@@ -610,7 +610,7 @@ namespace Sage.Zenvato.Domain.Entities
 		{
 			// When aging by due date, DateDue must have a value; otherwise reading Value throws
 			// InvalidOperationException.
-			DateTime dateToCheck = APDefaults.Instance.AgeByDueDate ? DateDue.Value : Date;
+			DateTime dateToCheck = Sage.Zenvato.BusinessLogic.APDefaults.Instance.AgeByDueDate ? DateDue.Value : Date;
 			if (date <= dateToCheck)
 			{
 				// Dates on or before the reference date have age 0, never a negative value.

@@ -28,7 +28,7 @@ namespace Sage.Zenvato.Domain.Factories
             AssertOpenCompany();
             // Input that is not a NameAndAddress, null included, reaches the constructor as null
             // rather than raising a cast error here.
-            return new TransactionAddress(this.MyCompany, initializingData as NameAndAddress);
+            return new TransactionAddress(this.MyCompany, initializingData as Sage.Zenvato.BusinessLogic.NameAndAddress);
         }
         #endregion
     }

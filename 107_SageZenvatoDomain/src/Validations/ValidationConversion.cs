@@ -1069,7 +1069,7 @@ namespace Sage.Zenvato.Domain.Validations
                 // problem is assigned in this case, so the result is null and the caller reports
                 // an unspecified problem.
                 case "ValidationCheck":
-                    APIApplicationAccess aaa = zenvatoValidationProblem.Object as APIApplicationAccess;
+                    Sage.Zenvato.BusinessLogic.APIApplicationAccess aaa = zenvatoValidationProblem.Object as Sage.Zenvato.BusinessLogic.APIApplicationAccess;
                     break;
             }
             return problem;

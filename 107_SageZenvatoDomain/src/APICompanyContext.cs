@@ -155,7 +155,7 @@ namespace Sage.Zenvato.Domain
             //PMET-49943
             using (new InteropWrapper<IInteropCaller>("PAWPosting.dll",
                                                       "PAWPosting.InteropCaller",
-                                                      CompanyContext.Instance.CompanyDataPath))//Close
+                                                      BusinessLogic.CompanyContext.Instance.CompanyDataPath))//Close
             {
                 // The posting interop wrapper is held open for the whole close, so close work that
                 // posts through it has the company data path set.
@@ -213,7 +213,7 @@ namespace Sage.Zenvato.Domain
                     //PMET-49943
                     using (new InteropWrapper<IInteropCaller>("PAWPosting.dll",
                                                             "PAWPosting.InteropCaller",
-                                                            CompanyContext.Instance.CompanyDataPath))//Open
+                                                            BusinessLogic.CompanyContext.Instance.CompanyDataPath))//Open
                     {
                         // if not new company, call Collab Api SettingUp CloudCompanyProperties flow
                         // This flow handles sage drive holding lock, updating headers, backup logic and also emitting Import within backup so everyone is aware of the open
@@ -501,7 +501,7 @@ namespace Sage.Zenvato.Domain
                 //PMET-49943
                 using (new InteropWrapper<IInteropCaller>("PAWPosting.dll",
                                                            "PAWPosting.InteropCaller",
-                                                            CompanyContext.Instance.CompanyDataPath))
+                                                            BusinessLogic.CompanyContext.Instance.CompanyDataPath))
                 {
                     // if not new company, call Collab Api SettingUp CloudCompanyProperties flow
                     if (!Company.Instance.IsSageDriveInUse || 
@@ -771,13 +771,13 @@ namespace Sage.Zenvato.Domain
             {
                 case ReturnValue.Success:
                     return true;
-                case ReturnValue.SageDriveDownloadBackupFail:
+                case ReturnValue.SyncStateOutOfDate:
                     throw new SageDriveAccessException("This company needs to be opened with Sage 50 in order to apply the latest Remote Data Access data.");
-                case ReturnValue.UserBlowsAllReleaseAvailable:
+                case ReturnValue.DatasetVersionUpdateRequired:
                     throw new IncompatibleCompanyVersionException("Company needs to be converted to new version. Open in Sage 50 to start conversion.");
-                case ReturnValue.UserVersionOutOfDate:
+                case ReturnValue.NewVersionRequired:
                     throw new IncompatibleCompanyVersionException("Sage 50 needs to be upgraded to newer version.");
-                case ReturnValue.SageDriveLockConflict:
+                case ReturnValue.LockFailure:
                     throw new ConcurrencyException("Unable to open company at this time due to Remote Data Access lock conflict. Please try again later.");
                 default:
                     throw new ConcurrencyException(string.Format("Unexpected Remote Data Access return value: {0}", returnValue));

@@ -67,11 +67,11 @@ namespace Sage.Zenvato.Domain.Entities
             // exists, so the getters below have values to read.
             ParseFullName();
         }
-        private Vendor MyVendor
+        private Sage.Zenvato.BusinessLogic.Vendor MyVendor
         {
             // The vendor is two levels above the wrapped address. The phone numbers and
             // LastSavedAt read from it.
-            get { return (Vendor)this.VendorAddress.MyEntity.Parent.Parent; }
+            get { return (Sage.Zenvato.BusinessLogic.Vendor)this.VendorAddress.MyEntity.Parent.Parent; }
         }	    
         #endregion
 	

@@ -4,7 +4,7 @@ namespace Sage.Zenvato.UI.Advisor
     /// Query data for StoredProcedureService: the procedure definition to create, run and drop,
     /// plus a connection name.
     /// </summary>
-    public class StoredProcedureData : MelmeNex.Old.Interfaces.ActionDataBase
+    public class StoredProcedureData : MelmeNex.Old.Interfaces.ActionDataBase, MelmeNex.Old.Interfaces.IQueryData
     {
         public StoredProcedureData()
             :base()

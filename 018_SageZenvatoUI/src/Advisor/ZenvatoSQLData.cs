@@ -5,7 +5,7 @@ namespace Sage.Zenvato.UI.Advisor
     /// <summary>
     /// This class extends ActionData by adding ZenvatoSQLAction specific members
     /// </summary>
-    public class ZenvatoSQLData : MelmeNex.Old.Interfaces.ActionDataBase
+    public class ZenvatoSQLData : MelmeNex.Old.Interfaces.ActionDataBase, MelmeNex.Old.Interfaces.IQueryData
     {
         public ZenvatoSQLData()
             :base()

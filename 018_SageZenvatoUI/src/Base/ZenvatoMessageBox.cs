@@ -1,0 +1,115 @@
+using System;
+using System.Windows.Forms;
+using Sage.Zenvato.Common;
+
+namespace Sage.Zenvato.UI
+{
+    /// <summary>
+    /// The program's message box. A message number names the text in the string resources (and is the
+    /// help id of the box); a box given its own text keeps the number as help id only (0: no help).
+    /// The Help flag of the buttons adds a Help button. Subscribers of OverrideZenvatoMsgBoxEvent may
+    /// replace the text before it is shown.
+    /// </summary>
+    public class ZenvatoMessageBox
+    {
+        public const long NO_HELP_ID = 0;
+
+        protected ZenvatoMessageBox()
+        {
+        }
+
+        internal static string DefaultCaption
+        {
+            get { return ResourceManager.Instance.GetString("MessageBoxDefaultCaption") ?? Application.ProductName; }
+        }
+
+        public static DialogResult Show(IWin32Window owner, long messageNumber)
+        {
+            return Show(owner, messageNumber, MessageBoxIcon.None, MessageBoxExButtons.OK);
+        }
+
+        public static DialogResult Show(IWin32Window owner, long messageNumber, MessageBoxIcon icon)
+        {
+            return Show(owner, messageNumber, icon, MessageBoxExButtons.OK);
+        }
+
+        public static DialogResult Show(IWin32Window owner, long messageNumber, MessageBoxIcon icon, MessageBoxExButtons buttons)
+        {
+            return Show(owner, messageNumber, icon, buttons, MessageBoxDefaultButton.Button1);
+        }
+
+        public static DialogResult Show(IWin32Window owner, long messageNumber, MessageBoxIcon icon, MessageBoxExButtons buttons,
+                                        MessageBoxDefaultButton defaultButton)
+        {
+            return Show(owner, messageNumber, ResourceManager.Instance.GetString(messageNumber.ToString()), icon, buttons, defaultButton);
+        }
+
+        public static DialogResult Show(IWin32Window owner, long messageNumber, string text)
+        {
+            return Show(owner, messageNumber, text, MessageBoxIcon.None, MessageBoxExButtons.OK);
+        }
+
+        public static DialogResult Show(IWin32Window owner, long messageNumber, string text, MessageBoxIcon icon)
+        {
+            return Show(owner, messageNumber, text, icon, MessageBoxExButtons.OK);
+        }
+
+        public static DialogResult Show(IWin32Window owner, long messageNumber, string text, MessageBoxIcon icon, MessageBoxExButtons buttons)
+        {
+            return Show(owner, messageNumber, text, icon, buttons, MessageBoxDefaultButton.Button1);
+        }
+
+        public static DialogResult Show(IWin32Window owner, long messageNumber, string text, MessageBoxIcon icon, MessageBoxExButtons buttons,
+                                        MessageBoxDefaultButton defaultButton)
+        {
+            return Show(owner, messageNumber, text, DefaultCaption, buttons, icon, defaultButton);
+        }
+
+        public static DialogResult Show(IWin32Window owner, long messageNumber, string text, string caption, MessageBoxExButtons buttons)
+        {
+            return Show(owner, messageNumber, text, caption, buttons, MessageBoxIcon.None);
+        }
+
+        public static DialogResult Show(IWin32Window owner, long messageNumber, string text, string caption, MessageBoxExButtons buttons,
+                                        MessageBoxIcon icon)
+        {
+            return Show(owner, messageNumber, text, caption, buttons, icon, MessageBoxDefaultButton.Button1);
+        }
+
+        public static DialogResult Show(IWin32Window owner, long messageNumber, string text, string caption, MessageBoxIcon icon,
+                                        MessageBoxExButtons buttons)
+        {
+            return Show(owner, messageNumber, text, caption, buttons, icon, MessageBoxDefaultButton.Button1);
+        }
+
+        public static DialogResult Show(IWin32Window owner, string caption, string text, MessageBoxIcon icon, MessageBoxExButtons buttons)
+        {
+            return Show(owner, NO_HELP_ID, text, caption, buttons, icon, MessageBoxDefaultButton.Button1);
+        }
+
+        /// <summary>
+        /// Shows the box. The button choice is the low bits of the buttons (the WinForms values); the
+        /// Help flag shows the Help button, which brings up help for the message number on the owner.
+        /// </summary>
+        public static DialogResult Show(IWin32Window owner, long messageNumber, string text, string caption, MessageBoxExButtons buttons,
+                                        MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
+        {
+            bool showHelp = (buttons & MessageBoxExButtons.Help) == MessageBoxExButtons.Help;
+            text = OverrideZenvatoMsgBoxEvent.Apply(owner, text ?? string.Empty, ref showHelp);
+            var choice = (MessageBoxButtons)((int)buttons & 0x0F);
+            if (showHelp)
+                return MessageBox.Show(owner, text, caption ?? DefaultCaption, choice, icon, defaultButton, 0, string.Empty, HelpNavigator.TopicId, messageNumber.ToString());
+            return MessageBox.Show(owner, text, caption ?? DefaultCaption, choice, icon, defaultButton);
+        }
+    }
+
+    /// <summary>
+    /// The message box for errors: the same box, its Help button leading to the error's help topic.
+    /// </summary>
+    public class ZenvatoErrorBox : ZenvatoMessageBox
+    {
+        protected ZenvatoErrorBox()
+        {
+        }
+    }
+}

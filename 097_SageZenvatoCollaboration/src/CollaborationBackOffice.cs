@@ -474,7 +474,7 @@ namespace Sage.Zenvato.Collaboration
                 {
                     // An existing lock is reused. lockRetrieved records whether this call took the
                     // lock, so only a lock taken here is released later.
-                    if (LockManager.HasLock || (lockRetrieved = RequestLock((int)Scope.Company, CollaborationLockLayer.Mixed)))
+                    if (LockManager.HasLock || (lockRetrieved = RequestLock(CollaborationScope.Root, CollaborationLockLayer.Normal)))
                     {
                         // create properties for Company Base
                         Dictionary<string, object> properties = new Dictionary<string, object>();
@@ -487,7 +487,7 @@ namespace Sage.Zenvato.Collaboration
                         // NUMBER_RETRY_UPLOAD_REBASE_GETLOCK.
                         do
                         {
-                            success = CloudService.UploadRebase(FilePath, GetScope((int)CollaborationScope.Scope.Company), properties);
+                            success = CloudService.UploadRebase(FilePath, GetScope((int)CollaborationScope.Root), properties);
                             if (!success)
                             {
                                 RetryWaitHelper(SLEEP_TIME_RETRY_UPLOAD_REBASE, numRetries);
@@ -521,7 +521,7 @@ namespace Sage.Zenvato.Collaboration
                                 AssertAndLog(Company.Instance.SageDriveDataSetID == datasetID);
                             }
 
-                            string syncState = CloudService.GetSyncState(GetScope((int)CollaborationScope.Scope.Data));
+                            string syncState = CloudService.GetSyncState(GetScope((int)CollaborationScope.Data));
 
                             numRetries = 0;
                             // Right after an upload the server can return an empty sync state. The
@@ -535,7 +535,7 @@ namespace Sage.Zenvato.Collaboration
                                 RetryWaitHelper(SLEEP_TIME_RETRY_PAYLOAD_STATUS, numRetries);
                                 //Sometimes Document Store is not synced up with Index(Both in Cloud Server). GetSyncState will try get syncState from document store and cause failure.
                                 //We try to use GetPayloadStatus which use Index to get SyncState.
-                                syncState = CloudService.GetPayloadStatus(CollaborationScope.GetScopeString((int)CollaborationScope.Scope.Data)).LatestSyncState;
+                                syncState = CloudService.GetPayloadStatus(CollaborationScope.GetScopeString((int)CollaborationScope.Data)).LatestSyncState;
                                 numRetries++;
                             }
 
@@ -549,7 +549,7 @@ namespace Sage.Zenvato.Collaboration
                         if (lockRetrieved && !SingleUserMode)
                         {
                             // release the lock
-                            ReleaseLock((int)Scope.Company, CollaborationLockLayer.Mixed);
+                            ReleaseLock(CollaborationScope.Root, CollaborationLockLayer.Normal);
                         }
                     }
                     else
@@ -563,9 +563,9 @@ namespace Sage.Zenvato.Collaboration
             {
                 // On an exception, every lock this session still holds is released, so a failed
                 // share leaves no lock behind on the server.
-                if (LockManager.HasLockAfterRelease(CollaborationLockLayer.Mixed))
+                if (LockManager.HasLockAfterRelease(CollaborationLockLayer.Normal))
                 {
-                    ReleaseLock((int)Scope.Company, CollaborationLockLayer.Mixed, ReleaseAllLocks: true);
+                    ReleaseLock(CollaborationScope.Root, CollaborationLockLayer.Normal, ReleaseAllLocks: true);
                 }
                 success = false;
                 ZenvatoLogFile.Instance.InfoFormat(LogFile.LogCategory.Collaboration, "{0} -Exception:{1}", System.Reflection.MethodBase.GetCurrentMethod(), exception.Message);                
@@ -677,7 +677,7 @@ namespace Sage.Zenvato.Collaboration
                 // Get information about the rebase file
                 if (success)
                 {
-                    rebaseDownloadInfo = CloudService.DownloadRebaseInfo(GetScope((int)CollaborationScope.Scope.Data));
+                    rebaseDownloadInfo = CloudService.DownloadRebaseInfo(GetScope((int)CollaborationScope.Data));
                     success = (rebaseDownloadInfo != null);
                 }
 
@@ -820,10 +820,10 @@ namespace Sage.Zenvato.Collaboration
         public ReturnValue SetupSageDriveDataSet()
         {
             EnsureClientExists();
-            ReturnValue retVal = ReturnValue.ReturnValue_Success;
+            ReturnValue retVal = ReturnValue.Success;
 
             // Get dataset information
-            Dataset ds = CloudService.GetDataset(Company.Instance.SageDriveDataSetID, ref retVal);
+            Dataset ds = CloudService.GetDataset(Company.Instance.SageDriveDataSetID, out retVal);
             if (ds != null)
             {
                 // Make sure we are dealing with a collaboration company
@@ -841,10 +841,10 @@ namespace Sage.Zenvato.Collaboration
                     ConsumeLatestChangesets();
 
                     // Get sync state to save
-                    SyncStateModel.Instance.SyncState = CloudService.DownloadRebaseInfo(GetScope((int)CollaborationScope.Scope.Data)).SyncState;
+                    SyncStateModel.Instance.SyncState = CloudService.DownloadRebaseInfo(GetScope((int)CollaborationScope.Data)).SyncState;
 
                     // Alert user that share has been removed
-                    retVal = ReturnValue.ReturnValue_ShareRemovedByOtherUser;
+                    retVal = ReturnValue.SharingEnded;
                 }
             }
             // It is okay if ds is null, that is used to indicate new Company status            
@@ -852,7 +852,7 @@ namespace Sage.Zenvato.Collaboration
             // Set up sync state
             SyncStateModel.Instance.Init();
 
-            if (retVal == ReturnValue.ReturnValue_ShareRemovedByOtherUser)  // Company has already been converted from SageDrive
+            if (retVal == ReturnValue.SharingEnded)  // Company has already been converted from SageDrive
             {
                 // We need to remove state
                 DomainInstance.MarkDataAsCollaboration(false);
@@ -869,7 +869,7 @@ namespace Sage.Zenvato.Collaboration
         public bool ShowConsumePayloadsMessage(out ReturnValue consumeReturnValue, bool canApplyRebase = false)
         {
             var success = true;
-            consumeReturnValue = ReturnValue.ReturnValue_Success;
+            consumeReturnValue = ReturnValue.Success;
             MethodInfo stopProgressHelper = null;
             MethodInfo startProgressHelper = null;
 
@@ -902,7 +902,7 @@ namespace Sage.Zenvato.Collaboration
                     bool shouldCheckAndUpdate = IsSyncStateOutOfDate(out var forbidden);
                     if (forbidden)
                     {
-                        consumeReturnValue = ReturnValue.ReturnValue_RefreshScopeForbidden;
+                        consumeReturnValue = ReturnValue.Forbidden;
                         return false;
                     }
                     if (shouldCheckAndUpdate)
@@ -945,7 +945,7 @@ namespace Sage.Zenvato.Collaboration
                         success = false;
                         consumeReturnValue = ReturnValue.ReturnValue_HaveCloudRebase;
                         break;
-                    case ReturnValue.ReturnValue_Success:
+                    case ReturnValue.Success:
                         // need this here so we don't set to unknown error case
                         break;
                     // Any code not listed above collapses to UnknownError, so callers see only the
@@ -1044,7 +1044,7 @@ namespace Sage.Zenvato.Collaboration
                         case (int)ReturnValue.ReturnValue_UnableToConsumePayloads:
                             throw new SageDriveException("Payloads failed to consume.");
 
-                        case (int)ReturnValue.ReturnValue_ShareRemovedByOtherUser:
+                        case (int)ReturnValue.SharingEnded:
                             throw new SageDriveException("Company is no longer shared.");
 
                         case (int)ReturnValue.ReturnValue_UserNotPartOfCollaboration:
@@ -1061,11 +1061,11 @@ namespace Sage.Zenvato.Collaboration
                                 "Unable to save your changes at this time due to SLA lock conflict. Please try again later.",
                                 new SageDriveException("Unable to save your changes at this time due to SLA lock conflict. Please try again later."));
 
-                        case (int)ReturnValue.ReturnValue_DatasetPaused:
+                        case (int)ReturnValue.PausedByOther:
                             throw new ConcurrencyException("Company has been paused and changes cannot be made.",
                                 new SageDriveException("Company has been paused and changes cannot be made."));
 
-                        case (int)ReturnValue.ReturnValue_CompanyNeedToBeConverted:
+                        case (int)ReturnValue.NewVersionRequired:
                             throw new IncompatibleCompanyVersionException("Company needs to be converted to new version.");
 
                         case (int)ReturnValue.ReturnValue_CompanyNeedsToBeOpenedInS50:
@@ -1121,12 +1121,12 @@ namespace Sage.Zenvato.Collaboration
                 if (String.Compare(ownerVersion, currentVersion) > 0)
                 {
                     // Someone else shared the company with a newer build version.
-                    lockMsg = ReturnValue.ReturnValue_CompanyNeedToBeConverted;        
+                    lockMsg = ReturnValue.NewVersionRequired;        
                     return lockMsg; // return now we have no clue what version we are opening.                    
                 }
                
                 // This is below, the CloudCompanyPropertyDataWindow is responsible for displaying a message if this
-                // method returns ReturnValue_DatasetCreatedInferiorBuildVersion from passing it up
+                // method returns DatasetVersionUpdateRequired from passing it up
                 // We need to consume the payload before we check the version to avoid losing data before the upgrade.
                 if (!IsSageDriveCompanyReadOnly() &&
                     (String.Compare(ownerVersion, currentVersion) < 0))
@@ -1134,7 +1134,7 @@ namespace Sage.Zenvato.Collaboration
                     // we have an older version of the company lets see it we can upgrade.
                     if (!Sage.Zenvato.BusinessLogic.CloudID.CloudIdAuthClient.Instance.IsLoggedInUserAdmin())
                     {
-                        lockMsg = ReturnValue.ReturnValue_DatasetCreatedInferiorBuildVersion;        
+                        lockMsg = ReturnValue.DatasetVersionUpdateRequired;        
                         return lockMsg;
                     }
                     
@@ -1186,7 +1186,7 @@ namespace Sage.Zenvato.Collaboration
                 {
                     // Single user mode keeps the company lock for the whole session. A failed lock
                     // is reported, but the open continues.
-                    if (!RequestLock((int)Scope.Company, CollaborationLockLayer.Mixed))
+                    if (!RequestLock(CollaborationScope.Root, CollaborationLockLayer.Normal))
                     {
                         lockMsg = ReturnValue.ReturnValue_CurrentUserConflictCompanyInUse;     // Rebase might be required
                         // Continue Single User Mode
@@ -1218,7 +1218,7 @@ namespace Sage.Zenvato.Collaboration
             {
                 if (upgradeSkipped)
                 {
-                    lockMsg = ReturnValue.ReturnValue_DatasetCreatedInferiorBuildVersion;
+                    lockMsg = ReturnValue.DatasetVersionUpdateRequired;
                 }
             }
 
@@ -1247,7 +1247,7 @@ namespace Sage.Zenvato.Collaboration
 
             EnsureClientExists();
             PayloadStatus status = CloudService.GetPayloadStatus(
-                CollaborationScope.GetScopeString((int)CollaborationScope.Scope.Data), out forbidden);
+                CollaborationScope.GetScopeString((int)CollaborationScope.Data), out forbidden);
             if (status != null)
             {
                 outOfDate = (status.LatestSyncState != GetSyncState());
@@ -1290,29 +1290,29 @@ namespace Sage.Zenvato.Collaboration
         /// </summary>
         public ReturnValue CheckDataSetStatusNoUI()
         {
-            ReturnValue openResult = ReturnValue.ReturnValue_Success;
+            ReturnValue openResult = ReturnValue.Success;
             if (!Win32.IsInternetConnected())
             {
-                openResult = ReturnValue.ReturnValue_FailedToConnectToCloud;
+                openResult = ReturnValue.CannotConnect;
             }
             else
             {
                 EnsureClientExists();
                 // Get information about this dataset
-                Dataset ds = CloudService.GetDataset(Company.Instance.SageDriveDataSetID, ref openResult);
+                Dataset ds = CloudService.GetDataset(Company.Instance.SageDriveDataSetID, out openResult);
                 if (ds == null)
                 {
                     // ds is null here, so GetSageDriveStatus fetches the dataset again by ID, and
                     // returns -1 when that also fails.
                     if (GetSageDriveStatus(ds) == (int)Company.DriveStatus.None)
                     {
-                        openResult = ReturnValue.ReturnValue_ShareRemovedByOtherUser;
+                        openResult = ReturnValue.SharingEnded;
                     }
-                    if (openResult == ReturnValue.ReturnValue_Failed)
+                    if (openResult == ReturnValue.Failed)
                     {
-                        openResult = ReturnValue.ReturnValue_FailedToConnectToCloud;
+                        openResult = ReturnValue.CannotConnect;
                     }
-                    else if (openResult == ReturnValue.ReturnValue_ShareRemovedByOtherUser)
+                    else if (openResult == ReturnValue.SharingEnded)
                     {
                         // Company has already been converted from SageDrive
                         StopConsumePayloadBackgroundWorker();
@@ -1320,7 +1320,7 @@ namespace Sage.Zenvato.Collaboration
                 }
                 else if (!CheckSageDriveCompanyPaused() && IsDatasetPaused(ds))
                 {
-                    openResult = ReturnValue.ReturnValue_DatasetPaused;
+                    openResult = ReturnValue.PausedByOther;
                 }
             }
             return openResult;
@@ -1330,7 +1330,7 @@ namespace Sage.Zenvato.Collaboration
         {
             ReturnValue openResult = CheckDataSetStatusNoUI();
 
-            if (openResult != ReturnValue.ReturnValue_Success &&
+            if (openResult != ReturnValue.Success &&
                 !canApplyRebase)
             {
                 ShowSageDriveErrorMessageHandler((int)openResult);
@@ -1367,7 +1367,7 @@ namespace Sage.Zenvato.Collaboration
             lockResult = DoRequestLock(scope, layer, retryCount, baseWaitTime);
             switch (lockResult)
             {
-                case ReturnValue.ReturnValue_Success:
+                case ReturnValue.Success:
                     retVal = true;
                     break;
                 case ReturnValue.ReturnValue_CurrentUserConflictCompanyInUse:
@@ -1397,13 +1397,13 @@ namespace Sage.Zenvato.Collaboration
             // With locking disabled, every request succeeds and no SLA is taken.
             if (!LockManager.Enable)
             {
-                return ReturnValue.ReturnValue_Success;
+                return ReturnValue.Success;
             }
 
             // If still connected, report a failure on the connection when a payload upload
             // is attempted and fails. This happens when AutoSave or LockRefreshBackgroundThread
             // tries to Upload
-            if (IsAPIAccessor && APIErrorReturn != ReturnValue.ReturnValue_Success)
+            if (IsAPIAccessor && APIErrorReturn != ReturnValue.Success)
             {
                 ShowSageDriveErrorMessageHandler((int)APIErrorReturn);                
             }
@@ -1433,7 +1433,7 @@ namespace Sage.Zenvato.Collaboration
 
                 do
                 {
-                    ReturnValue reason = ReturnValue.ReturnValue_Success;
+                    ReturnValue reason = ReturnValue.Success;
                     lockResponse = LockManager.RequestLock(GetScope(scope), layer);
                     switch (lockResponse)
                     {
@@ -1442,7 +1442,7 @@ namespace Sage.Zenvato.Collaboration
                             // Need to check if we are still in Sage Drive
                             if (SingleUserMode) // If a collaboration company and single user we don't need to request a lock
                             {
-                                return ReturnValue.ReturnValue_Failed;
+                                return ReturnValue.Failed;
                             }
                             else // Check the company share status
                             {
@@ -1450,9 +1450,9 @@ namespace Sage.Zenvato.Collaboration
                                 // paused or unreachable share ends the attempt at once, and the
                                 // error dialog shows for desktop callers.
                                 reason = CheckDataSetStatus();
-                                if (reason != ReturnValue.ReturnValue_Success)
+                                if (reason != ReturnValue.Success)
                                 {
-                                    return ReturnValue.ReturnValue_Failed;
+                                    return ReturnValue.Failed;
                                 }
 
                                 RetryWaitHelper(baseWaitTime, currentRetry);
@@ -1479,7 +1479,7 @@ namespace Sage.Zenvato.Collaboration
                                 {
                                     ShowSageDriveErrorMessageHandler((int)reason);
                              
-                                    return ReturnValue.ReturnValue_Failed;
+                                    return ReturnValue.Failed;
                                 }
                             }
                             break;
@@ -1489,10 +1489,10 @@ namespace Sage.Zenvato.Collaboration
                         case RequestLockReturn.Succeed_ExistingLock:
                         case RequestLockReturn.Succeed_NotRequired:
                             CollaborationExpiry.Instance.Stop();            // stop counter if should be executing
-                            return ReturnValue.ReturnValue_Success;
+                            return ReturnValue.Success;
 
                         default:
-                            return ReturnValue.ReturnValue_Failed;
+                            return ReturnValue.Failed;
                     }
                 }
                 while (currentRetry < retryCount);
@@ -1634,7 +1634,7 @@ namespace Sage.Zenvato.Collaboration
                 // this function will allow the backup copy to remove the share off the drive
                 ChangeCompanyStatusToNonSageDrive();
                 UpdateDataset(GetDatasetId());
-                ReleaseLock((int)Scope.Company, CollaborationLockLayer.Mixed, ReleaseAllLocks: true);
+                ReleaseLock(CollaborationScope.Root, CollaborationLockLayer.Normal, ReleaseAllLocks: true);
                 CollaborationRebaseTimer.Instance.Stop();  // Stop Save Reminder
             }
             return success;
@@ -1642,7 +1642,7 @@ namespace Sage.Zenvato.Collaboration
 
         public bool SendEmptyRebaseAndStopSharing()
         {
-            if (CheckDataSetStatus() == ReturnValue.ReturnValue_Success)
+            if (CheckDataSetStatus() == ReturnValue.Success)
             {
                 // need to check if admin cloudId
                 if (CloudIdAuthClient.Instance.IsLoggedInUserAdmin() && SendEmptyRebaseAndStopSharingSingleUserSafe())
@@ -1650,7 +1650,7 @@ namespace Sage.Zenvato.Collaboration
                     Company.Instance.Save();
                     return true;
                 }
-                ShowSageDriveErrorMessageHandler((int)ReturnValue.ReturnValue_CloudUserAuthFailed);
+                ShowSageDriveErrorMessageHandler((int)ReturnValue.UnAuthorized);
             }
             return false;
         }
@@ -1935,10 +1935,10 @@ namespace Sage.Zenvato.Collaboration
 
             using (var prefs = new MachineUserPreferences())
             {
-                prefs.SetCurrentKey(RegistryRootEnum.Machine, PreferenceGroup.General, RegistryOpenMode.ReadOnly);
+                prefs.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.SageDrive, RegistryOpenMode.Read);
 
                 // Machine Preference Logout time (in Seconds)
-                int timeWait = prefs.GetValue(Preference.LogoutTime, 0);
+                int timeWait = prefs.GetValue(Preference.Sage_Drive_Rebase_Wait_Time, 0);
 
                 // It is originally in seconds and we have to pass it in milliseconds to Thread.Sleep()
                 timeWait = timeWait * 1000;
@@ -1981,7 +1981,7 @@ namespace Sage.Zenvato.Collaboration
             if (payloadInfo.Instructions == null)
             {
                 ConsumingPayloads = false;
-                return ReturnValue.ReturnValue_Success;
+                return ReturnValue.Success;
             }
 
             // Ensure client is ready for call
@@ -2046,11 +2046,11 @@ namespace Sage.Zenvato.Collaboration
                 // Allow the option to take a rebase here.
                 bool success = AttemptPayloadRecovery(canApplyRebase);
 
-                return success == true ? ReturnValue.ReturnValue_Success :
+                return success == true ? ReturnValue.Success :
                                          ReturnValue.ReturnValue_UnableToConsumePayloads;
             }
 
-            return ReturnValue.ReturnValue_Success;
+            return ReturnValue.Success;
         }
 
         /// <summary>
@@ -2093,7 +2093,7 @@ namespace Sage.Zenvato.Collaboration
                 }
                 else if (canApplyRebase)
                 {
-                    returnVal = TakeRebaseHelper(true) ? ReturnValue.ReturnValue_Success :
+                    returnVal = TakeRebaseHelper(true) ? ReturnValue.Success :
                                                                ReturnValue.ReturnValue_UnableToConsumePayloads;
                 }
                 else
@@ -2207,7 +2207,7 @@ namespace Sage.Zenvato.Collaboration
                 SyncStateModel.Instance.RefreshSyncState();
 
                 // Get the rebase status
-                ps = CloudService.GetPayloadStatus(GetScope((int)CollaborationScope.Scope.Company));
+                ps = CloudService.GetPayloadStatus(GetScope((int)CollaborationScope.Root));
 
                 // Mandatory or suggestions for rebase
                 if ((ps != null && (ps.MandatoryPullRebase || ps.ShouldPullRebase)) &&
@@ -2223,7 +2223,7 @@ namespace Sage.Zenvato.Collaboration
                     try
                     {
                         // Ask for the first 50 payloads that haven't been processed
-                        List<PayloadDownloadInfo> payloadList = CloudService.DownloadPayloadInfo(GetScope((int)CollaborationScope.Scope.Data), 50);
+                        List<PayloadDownloadInfo> payloadList = CloudService.DownloadPayloadInfo(GetScope((int)CollaborationScope.Data), 50);
                         if (payloadList == null)
                         {
                             return ReturnValue.ReturnValue_UnableToConsumePayloads;
@@ -2262,7 +2262,7 @@ namespace Sage.Zenvato.Collaboration
                                     default:
                                         {
                                             ReturnValue rret = ApplyPayloadsHelper(payloadInfo, canApplyRebase);
-                                            if (rret != ReturnValue.ReturnValue_Success)
+                                            if (rret != ReturnValue.Success)
                                             {
                                                 return rret;
                                             }
@@ -2306,7 +2306,7 @@ namespace Sage.Zenvato.Collaboration
             if (success)
             {
                 LastSyncDateTime = DateTime.Now;
-                return ReturnValue.ReturnValue_Success;
+                return ReturnValue.Success;
             }
             else
             {
@@ -2529,7 +2529,7 @@ namespace Sage.Zenvato.Collaboration
                     byte[] data = Convert.FromBase64String(payload.Record);
                     switch (payload.Operation)
                     {
-                        case BtrieveOperation.Add:
+                        case BtrieveOperation.Insert:
                             if (payload.Key != -1)
                             {
                                 success = BFileInterop.CallInteropInsertRecordByKey(payload.TableName, data, payload.Key);
@@ -2709,7 +2709,7 @@ namespace Sage.Zenvato.Collaboration
         public bool PauseSharing()
         {
             // Request Lock
-            if (RequestLock((int)Scope.Company, CollaborationLockLayer.Mixed))
+            if (RequestLock(CollaborationScope.Root, CollaborationLockLayer.Normal))
             {
                 PauseSharingHelper();
                 return true;
@@ -2731,7 +2731,7 @@ namespace Sage.Zenvato.Collaboration
             StopConsumePayloadBackgroundWorker();
 
             // Release Lock
-            ReleaseLock((int)Scope.Company, CollaborationLockLayer.Mixed, ReleaseAllLocks: true);
+            ReleaseLock(CollaborationScope.Root, CollaborationLockLayer.Normal, ReleaseAllLocks: true);
         }
 
 		// For conversion assistant we need to add a rebase attempt
@@ -2740,14 +2740,14 @@ namespace Sage.Zenvato.Collaboration
             // Request Lock
             ReturnValue retVal;
             // This is a user retry path: 3 tries at a 500 ms base, with no extra error dialog.
-            if (RequestLock((int)Scope.Company, CollaborationLockLayer.Mixed, NUMBER_RETRY_GETLOCK, SLEEP_TIME_RETRY_GETLOCK, out retVal, true)) // bu default 3 tries over 1.5 sec.
+            if (RequestLock(CollaborationScope.Root, CollaborationLockLayer.Normal, NUMBER_RETRY_GETLOCK, SLEEP_TIME_RETRY_GETLOCK, out retVal, true)) // bu default 3 tries over 1.5 sec.
             {
                 PauseSharingHelper();
-                return ReturnValue.ReturnValue_Success;
+                return ReturnValue.Success;
             }
             else
             {
-                return retVal == ReturnValue.ReturnValue_HaveCloudRebase ? retVal : ReturnValue.ReturnValue_Failed;
+                return retVal == ReturnValue.ReturnValue_HaveCloudRebase ? retVal : ReturnValue.Failed;
             }
 
         }
@@ -2760,16 +2760,16 @@ namespace Sage.Zenvato.Collaboration
         /// </summary>
         public ReturnValue ResumeSharing()
         {
-            ReturnValue retVal = ReturnValue.ReturnValue_Success;
+            ReturnValue retVal = ReturnValue.Success;
 
             // Get current dataset before chagning status or updating progress indicator
             EnsureClientExists();
-            if (retVal == ReturnValue.ReturnValue_Success)
+            if (retVal == ReturnValue.Success)
             {
                 CloudService.Dataset = CloudService.GetDataset(Company.Instance.SageDriveDataSetID);
                 if (CloudService.Dataset == null)
                 {
-                    retVal = ReturnValue.ReturnValue_Failed;
+                    retVal = ReturnValue.Failed;
                 }
                 else
                 {
@@ -2778,16 +2778,16 @@ namespace Sage.Zenvato.Collaboration
                 }
             }
             // Mark as resumed in cloud
-            if (retVal == ReturnValue.ReturnValue_Success)
+            if (retVal == ReturnValue.Success)
             {
                 if (!SetPauseResume(false))
                 {
-                    ReleaseLock((int)Scope.Company, CollaborationLockLayer.Mixed, ReleaseAllLocks: true);
-                    retVal = ReturnValue.ReturnValue_Failed;
+                    ReleaseLock(CollaborationScope.Root, CollaborationLockLayer.Normal, ReleaseAllLocks: true);
+                    retVal = ReturnValue.Failed;
                 }
             }
 
-            if (retVal == ReturnValue.ReturnValue_Success)
+            if (retVal == ReturnValue.Success)
             {
                 // Start changeset recorder, payload collection and background thread
                 DomainInstance.ChangesetRecorder.StartupChangesetRecorder();
@@ -2800,9 +2800,9 @@ namespace Sage.Zenvato.Collaboration
         public bool IsDatasetPaused()
         {
             EnsureClientExists();
-            ReturnValue retVal = ReturnValue.ReturnValue_Success;
+            ReturnValue retVal = ReturnValue.Success;
 
-            Dataset ds = CloudService.GetDataset(Company.Instance.SageDriveDataSetID, ref retVal);
+            Dataset ds = CloudService.GetDataset(Company.Instance.SageDriveDataSetID, out retVal);
             return IsDatasetPaused(ds);
         }
 
@@ -2829,8 +2829,8 @@ namespace Sage.Zenvato.Collaboration
 
         public string GetPausedByCloudID()
         {
-            ReturnValue retVal = ReturnValue.ReturnValue_Success;
-            Dataset pausedDataset = CloudService.GetDataset(Company.Instance.SageDriveDataSetID, ref retVal);
+            ReturnValue retVal = ReturnValue.Success;
+            Dataset pausedDataset = CloudService.GetDataset(Company.Instance.SageDriveDataSetID, out retVal);
             return CommonUtil.GetProperty(pausedDataset.Properties, "PausedByCloudId");
         }
 
@@ -3125,7 +3125,7 @@ namespace Sage.Zenvato.Collaboration
             EnsureClientExists();
             // Without an explicit status, the live status from the company record is sent.
             uint drivingStatus = driveStatus ?? Company.Instance.LiveSageDriveStatus;
-            bool success = CloudService.UpdateDataset(new List<string> { GetScope((int)CollaborationScope.Scope.Data) }, GetFilteredSageDriveCompanyName(), GetApplicationVersion(), datasetId, SetDatasetProperties(drivingStatus)) != null;
+            bool success = CloudService.UpdateDataset(new List<string> { GetScope((int)CollaborationScope.Data) }, GetFilteredSageDriveCompanyName(), GetApplicationVersion(), datasetId, SetDatasetProperties(drivingStatus)) != null;
             return success;
         }
 
@@ -3165,8 +3165,8 @@ namespace Sage.Zenvato.Collaboration
             int rebaseThreshold = 600;
             using (var prefs = new MachineUserPreferences())
             {
-                prefs.SetCurrentKey(RegistryRootEnum.Machine, PreferenceGroup.General, RegistryOpenMode.ReadOnly);
-                rebaseThreshold = prefs.GetValue(Preference.RebasePayloadThreshold, 600);
+                prefs.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.SageDrive, RegistryOpenMode.Read);
+                rebaseThreshold = prefs.GetValue(Preference.Sage_Drive_Payload_Limit, 600);
             }
             return rebaseThreshold;
         }
@@ -3303,7 +3303,7 @@ namespace Sage.Zenvato.Collaboration
                 // If still connected, report a failure on the connection when a payload upload
                 // is attempted and fails. This happens when AutoSave or LockRefreshBackgroundThread
                 // tries to Upload
-                if (APIErrorReturn != ReturnValue.ReturnValue_Success)
+                if (APIErrorReturn != ReturnValue.Success)
                 {
                     ShowSageDriveErrorMessageHandler((int)APIErrorReturn);
                 }
@@ -3322,10 +3322,10 @@ namespace Sage.Zenvato.Collaboration
             // Ensure client is ready for call
             EnsureClientExists();
 
-            ReturnValue lastReturnVal = ReturnValue.ReturnValue_Success;
+            ReturnValue lastReturnVal = ReturnValue.Success;
 
             // Upload physical file
-            if (!CloudService.UploadPayload(payloadPath, GetScope((int)CollaborationScope.Scope.Data), properties, ref lastReturnVal))
+            if (!CloudService.UploadPayload(payloadPath, GetScope((int)CollaborationScope.Data), properties, out lastReturnVal))
             {
                 retVal = lastReturnVal == ReturnValue.ReturnValue_UnableToConsumePayloads ? PayloadUploadReturn.WriteFailure :
                          (lastReturnVal == ReturnValue.ReturnValue_CurrentUserConflictCompanyInUse) ? PayloadUploadReturn.Timeout : PayloadUploadReturn.ResusableFailure;
@@ -3334,19 +3334,19 @@ namespace Sage.Zenvato.Collaboration
 
             // Sync state is different depending on what method is called to upload
             // but we always need to save the state.
-            DomainInstance.SaveSyncState(GetScope((int)CollaborationScope.Scope.Data), CloudService.GetSyncState(GetScope((int)CollaborationScope.Scope.Data)));
+            DomainInstance.SaveSyncState(GetScope((int)CollaborationScope.Data), CloudService.GetSyncState(GetScope((int)CollaborationScope.Data)));
 
             // Delete the payload now that it has been uploaded
             File.Delete(payloadPath);
-            retVal = PayloadUploadReturn.Success;
+            retVal = PayloadUploadReturn.Succeed;
 
             // Check for a Push Rebase getting generated.
-            RebaseStatus rs = CloudService.GetRebaseStatus(GetScope((int)CollaborationScope.Scope.Data));
+            RebaseStatus rs = CloudService.GetRebaseStatus(GetScope((int)CollaborationScope.Data));
             if (rs != null)
             {
                 if (rs.RequiresPushRebase)
                 {
-                    retVal = PayloadUploadReturn.Force_Push_Rebase;  // In case we need to show rebase alert.
+                    retVal = PayloadUploadReturn.Succeed_Require_Rebase;  // In case we need to show rebase alert.
                     MandatoryPushForceRebase = true;
                 }
             }
@@ -3370,8 +3370,8 @@ namespace Sage.Zenvato.Collaboration
             {
                 Cursor tempOldCursor = Cursor.Current;
                 Cursor.Current = Cursors.WaitCursor;
-                success = CollaborationUtil.Instance.RequestLock((int)Scope.Company,
-                                                    CollaborationLockLayer.Mixed, false);
+                success = CollaborationUtil.Instance.RequestLock(CollaborationScope.Root,
+                                                    CollaborationLockLayer.Normal, false);
 
                 Cursor.Current = tempOldCursor;
             }
@@ -3437,8 +3437,8 @@ namespace Sage.Zenvato.Collaboration
                     }
                     finally  // release regardless of content or exceptions.
                     {
-                        ReleaseLock((int)Scope.Company,
-                                        CollaborationLockLayer.Mixed);
+                        ReleaseLock(CollaborationScope.Root,
+                                        CollaborationLockLayer.Normal);
                     }
                 }
             }
@@ -3554,7 +3554,7 @@ namespace Sage.Zenvato.Collaboration
             }
             else // No user
             {
-                return ReturnValue.ReturnValue_UserNotFound;
+                return ReturnValue.NotFound;
             }
         }
 
@@ -3581,8 +3581,8 @@ namespace Sage.Zenvato.Collaboration
         public void RestoreDataset(string datasetID, out ReturnValue retVal)
         {
             EnsureClientExists();
-            retVal = ReturnValue.ReturnValue_Success;
-            CloudService.GetDataset(datasetID, ref retVal);
+            retVal = ReturnValue.Success;
+            CloudService.GetDataset(datasetID, out retVal);
         }
 
         #endregion Interface Methods   

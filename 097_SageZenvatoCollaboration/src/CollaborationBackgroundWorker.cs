@@ -336,7 +336,7 @@ namespace Sage.Zenvato.Collaboration
                             // The current payload stays set until success, so a failure keeps it
                             // for retry or for saving to disk.
                             var payload_ret = PayloadUploadHelper(m_currentPayloadUpload.Value.Key, m_currentPayloadUpload.Value.Value, token);
-                            if (payload_ret == PayloadUploadReturn.Success)
+                            if (payload_ret == PayloadUploadReturn.Succeed)
                             {
 
                                 restCount++;
@@ -435,7 +435,7 @@ namespace Sage.Zenvato.Collaboration
                             CollaborationBackOffice.AssertAndLog(false, "Lock released before payloads were finished uploading. This indicates a lock imbalance that should be investigated.");
 
                             // Grab lock
-                            if (CollaborationUtil.Instance.RequestLock(1, CollaborationLockLayer.LayerCollaboration, false))
+                            if (CollaborationUtil.Instance.RequestLock(1, CollaborationLockLayer.Normal, false))
                             {
                                 state = State.UploadPayload;
                                 liveLock = true;
@@ -485,7 +485,7 @@ namespace Sage.Zenvato.Collaboration
                 if (liveLock)
                 {
                     // Release m_gateLock if we hold it while exiting the thread
-                    CollaborationUtil.Instance.ReleaseLock(1, CollaborationLockLayer.LayerCollaboration);
+                    CollaborationUtil.Instance.ReleaseLock(1, CollaborationLockLayer.Normal);
                 }
                 CollaborationBackOffice.WriteLogInfo(String.Format("Payload Upload thread - thread exit with token cancel = {0}", token.IsCancellationRequested));
             }

@@ -27,10 +27,10 @@ namespace Sage.Zenvato.Collaboration
                 using (MachineUserPreferences machineUserPreferences = new MachineUserPreferences())
                 {
                     machineUserPreferences.SetCurrentKey(RegistryRootEnum.LocalMachine,
-                        PreferenceGroup.SageDrive, RegistryOpenMode.ReadOnly);
+                        PreferenceGroup.SageDrive, RegistryOpenMode.Read);
 
                     expiryInterval = new TimeSpan(0,
-                        machineUserPreferences.GetValue(Preference.SageDriveLogoutTime,
+                        machineUserPreferences.GetValue(Preference.Sage_Drive_Idle_Timer,
                         (int)DEFAULT_TIMEOUT.TotalMinutes), 0);
                 }
 

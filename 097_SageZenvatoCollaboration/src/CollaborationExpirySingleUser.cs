@@ -26,10 +26,10 @@ namespace Sage.Zenvato.Collaboration
             {
                 using (MachineUserPreferences machineUserPreferences = new MachineUserPreferences())
                 {
-                    machineUserPreferences.SetCurrentKey(RegistryRootEnum.HKEY_LOCAL_MACHINE, PreferenceGroup.COMPANY_SETTINGS, RegistryOpenMode.READONLY);
+                    machineUserPreferences.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.SageDrive, RegistryOpenMode.Read);
                     // The setting is stored in whole minutes, and the default is 60. A stored
                     // value of 0 gives a zero interval, which System.Timers.Timer rejects.
-                    return new TimeSpan(0, machineUserPreferences.GetValue(Preference.PREF_COLLAB_TIMEOUT, (int)DEFAULT_TIMEOUT.TotalMinutes), 0);
+                    return new TimeSpan(0, machineUserPreferences.GetValue(Preference.Sage_Drive_Idle_Timer_Single_User, (int)DEFAULT_TIMEOUT.TotalMinutes), 0);
                 }
             }
         }

@@ -108,13 +108,13 @@ namespace Sage.Zenvato.Collaboration
 
                         switch (CloudService.RequestLock(scope, true))
                         {
-                            case Sage.Collaboration.Common.ReturnValue.NO_ERROR:
+                            case Sage.Collaboration.Common.ReturnValue.Success:
                                 returnValue = RequestLockReturn.Succeed_NewLock;
                                 // The refresh task starts before the layer count is updated, so
                                 // the lock is kept alive from the moment it is granted.
                                 StartLockRefreshTask(scope);
                                 break;
-                            case Sage.Collaboration.Common.ReturnValue.FAILURE_CLOUD_NOT_AVAILABLE:
+                            case Sage.Collaboration.Common.ReturnValue.Retry:
                                 // For example, with RETRY_COUNT 3 the attempt sequence is 1, then
                                 // retry, 2, then retry, 3, then give up with Fail_Generic.
                                 if ((++retryCounter) < RETRY_COUNT)
@@ -123,7 +123,7 @@ namespace Sage.Zenvato.Collaboration
                                     Thread.Sleep(CloudService.RetryWaitTime);
                                 }
                                 break;
-                            case Sage.Collaboration.Common.ReturnValue.FAILURE_ACCESS_DENIED:
+                            case Sage.Collaboration.Common.ReturnValue.InvalidLock:
                                 // A refresh task is present, so this client probably still holds a
                                 // stale lock: it releases it and asks again. This path has no
                                 // retry limit.
@@ -144,7 +144,7 @@ namespace Sage.Zenvato.Collaboration
                                 break;
                             // Out of date means the local copy is behind the cloud; retrying will
                             // not help.
-                            case Sage.Collaboration.Common.ReturnValue.FAILURE_OUT_OF_DATE:
+                            case Sage.Collaboration.Common.ReturnValue.NotUpToDate:
                                 returnValue = RequestLockReturn.Fail_OutOfDate;
                                 break;
                         }
@@ -176,7 +176,7 @@ namespace Sage.Zenvato.Collaboration
         {
             ReturnValue result = CloudService.RequestLock(scope, true);
 
-            if (result == ReturnValue.NO_ERROR)
+            if (result == ReturnValue.Success)
             {
                 if (startRefreshThread)
                     StartLockRefreshTask(scope);
@@ -251,7 +251,7 @@ namespace Sage.Zenvato.Collaboration
         /// <returns></returns>
         public bool HasLockAfterRelease(CollaborationLockLayer layer)
         {
-            if (layer == CollaborationLockLayer.CES_BO_Transaction) 
+            if (layer == CollaborationLockLayer.InnerLayerLock) 
             {
                 // Predicts the state after one inner release without changing any counters. For
                 // example, an inner count of 2 with no outer lock gives true.
@@ -267,7 +267,7 @@ namespace Sage.Zenvato.Collaboration
 
         public bool HasInnerLockAfterRelease(int scope, CollaborationLockLayer layer)
         {
-            if (layer == CollaborationLockLayer.CES_BO_Transaction)
+            if (layer == CollaborationLockLayer.InnerLayerLock)
             {
                 return InnerLockCounter - 1 > 0;
             }
@@ -316,7 +316,7 @@ namespace Sage.Zenvato.Collaboration
                 // the current action because the app will not be locking the user out vigorously.
                 bool isUnrecoverable;
                 // Called on the refresh worker's thread, which waits on the result.
-                if (RecoverLostLock(scope, CollaborationLockLayer.CES_BO_Transaction, out isUnrecoverable))
+                if (RecoverLostLock(scope, CollaborationLockLayer.InnerLayerLock, out isUnrecoverable))
                     return true;
 
                 // This should only be called when the recover fails
@@ -355,9 +355,9 @@ namespace Sage.Zenvato.Collaboration
                 // API callers do not start a refresh task from here; GUI callers do.
                 switch (RequestLockDirect(scope, layer, !isApiAccessor))
                 {
-                    case ReturnValue.NO_ERROR:
+                    case ReturnValue.Success:
                         return true;
-                    case ReturnValue.FAILURE_ACCESS_DENIED:
+                    case ReturnValue.InvalidLock:
                         // Just in case we didn't completely release our lock previously.
                         if (ReleaseLockDirect(scope, !isApiAccessor))
                         {
@@ -367,7 +367,7 @@ namespace Sage.Zenvato.Collaboration
                         }
                         break;
 
-                    case ReturnValue.FAILURE_OUT_OF_DATE:
+                    case ReturnValue.NotUpToDate:
                         // A cloud copy that is newer cannot be recovered by retrying.
                         isUnrecoverable = true;
                         return false;
@@ -408,14 +408,14 @@ namespace Sage.Zenvato.Collaboration
             LockRefreshWorker.TriggerLockLostEvent();
 
             // Release the lock so at least everything else can continue rather than deadlocking
-            CollaborationUtil.Instance.ReleaseAllLocks(1, CollaborationLockLayer.CES_BO_Transaction);
+            CollaborationUtil.Instance.ReleaseAllLocks(1, CollaborationLockLayer.InnerLayerLock);
         }
 
         private void UpdateLockCount(CollaborationLockLayer layer, bool increment)
         {
             switch (layer)
             {
-                case CollaborationLockLayer.CES_BO_Transaction:
+                case CollaborationLockLayer.InnerLayerLock:
                     if (increment)
                         InnerLockCounter++;
                     else
@@ -429,8 +429,7 @@ namespace Sage.Zenvato.Collaboration
                         InnerLockCounter = Math.Max(0, InnerLockCounter);
                     }
                     break;
-                case CollaborationLockLayer.CES_BO_UserAction:
-                case CollaborationLockLayer.CES_Common:
+                case CollaborationLockLayer.OuterLayerLock:
                     // The outer layer is a flag, not a count: a second outer request followed by
                     // one release clears it.
                     this.OuterLockActive = increment;
@@ -444,11 +443,10 @@ namespace Sage.Zenvato.Collaboration
         {
             switch (layer)
             {
-                case CollaborationLockLayer.CES_BO_Transaction:
+                case CollaborationLockLayer.InnerLayerLock:
                     InnerLockCounter = 0;
                     break;
-                case CollaborationLockLayer.CES_BO_UserAction:
-                case CollaborationLockLayer.CES_Common:
+                case CollaborationLockLayer.OuterLayerLock:
                     this.OuterLockActive = false;
                     break;
                 default:
@@ -514,10 +512,10 @@ namespace Sage.Zenvato.Collaboration
                 // about 20 seconds at most including the first wait.
                 switch (CloudService.RequestLock(Scope, true))
                 {
-                    case ReturnValue.NO_ERROR:
+                    case ReturnValue.Success:
                         success = true;
                         break;
-                    case ReturnValue.FAILURE_ACCESS_DENIED:
+                    case ReturnValue.InvalidLock:
                         // A denial is probably this client's own stale lock; releasing it lets the
                         // next request succeed.
                         CloudService.ReleaseLock(Scope);

@@ -28,11 +28,11 @@ namespace Sage.Zenvato.Collaboration
             using (MachineUserPreferences machineUserPreferences = new MachineUserPreferences())
             {
                 machineUserPreferences.SetCurrentKey(
-                    RegistryRootEnum.HKEY_LOCAL_MACHINE,
-                    PreferenceGroup.COMPANY_SETTINGS,
-                    RegistryOpenMode.READONLY);
+                    RegistryRootEnum.LocalMachine,
+                    PreferenceGroup.SageDrive,
+                    RegistryOpenMode.Read);
                 // The setting is in seconds, with a default of 60 seconds.
-                REBASE_INTERVAL = new TimeSpan(0, 0, machineUserPreferences.GetValue(Preference.PREF_COLLAB_REBASETIME, (int)DEFAULT_REBASE_TIME.TotalSeconds));
+                REBASE_INTERVAL = new TimeSpan(0, 0, machineUserPreferences.GetValue(Preference.Sage_Drive_Rebase_Timer, (int)DEFAULT_REBASE_TIME.TotalSeconds));
             }
             timer.Elapsed += new ElapsedEventHandler(OnElapsed);
             timer.Interval = REBASE_INTERVAL.TotalMilliseconds;

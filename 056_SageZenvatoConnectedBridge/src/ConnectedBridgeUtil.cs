@@ -19,7 +19,7 @@ namespace Sage.Zenvato.ConnectedBridge
             {
                 // Check if the user can login before updating the SN licences.
                 CollaborationUtil collUtil = CollaborationUtil.Instance;
-                if (collUtil.IsUserLoggedIn(saveCredentials: false, strSingleCompanyName: null))
+                if (collUtil.IsUserLoggedIn(false, null))
                 {
                     SageNetworkSystemPreferences snPrefs = new SageNetworkSystemPreferences();
 

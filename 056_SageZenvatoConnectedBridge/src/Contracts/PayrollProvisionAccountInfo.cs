@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Sage.ConnectedBridge.API.Interfaces;
 using PSC.Zenvato.Collaboration.Configuration;
 using Sage.Zenvato.BusinessLogic;
-using Microsoft.Practices.ObjectBuilder;
 using Sage.Zenvato.Collaboration;
 using Sage.Zenvato.Common;
 using System.Dynamic;

@@ -1,5 +1,6 @@
 using System.Drawing;
 using Sage.DALRONO.RALNONO.Framework.UI;
+using Sage.Zenvato.InterOp.Managed;
 
 namespace Sage.Zenvato.UI
 {
@@ -15,6 +16,15 @@ namespace Sage.Zenvato.UI
         {
             BackColor = STANDARD_BACKGROUND_COLOR;
             ShowIcon = false;
+        }
+
+        /// <summary>The help map id of the window (what its Help button shows).</summary>
+        public int HelpLevel { get; set; }
+
+        /// <summary>Asks the main window to show the help topic of the map id for the given window.</summary>
+        protected void ShowOurHelp(int hwnd, int mapId)
+        {
+            PAWHelp.ShowOurHelp(hwnd, mapId);
         }
     }
 }

@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 using System.Security.Principal;
 using System.Windows.Forms;
 using Sage.Zenvato.Common;
-using Sage.Zenvato.Common.MessageHelp;
+using static Sage.Zenvato.Common.MessageHelp;
 using Sage.Zenvato.Common.Scheduler;
 using Sage.Zenvato.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.UI;
@@ -33,13 +33,13 @@ namespace ZenvatoBackup
         private const string TEXT_VALID_LOGOUT_SECURITY = "Valid access to log out users";
         private const string TEXT_INVALID_LOGOUT_SECURITY = "Invalid access to log out users";
 
-        private const HelpID HELP_PRIMARY = HelpID.Admin_backup_description;
-        private const HelpID HELP_SUA = HelpID.Admin_backup_sys_user;
-        private const HelpID HELP_LOGOUT_SETTINGS = HelpID.Admin_backup_log_out_opt;
-        private const HelpID HELP_USER_SECURITY = HelpID.Admin_backup_user_spec_access;
-        private const HelpID HELP_BACKUP_RIGHTS = HelpID.Admin_backup_backup_rights;
-        private const HelpID HELP_LOGOUT_RIGHTS = HelpID.Admin_backup_logoutuser_rights;
-        private const HelpID HELP_SCHEDULE = HelpID.Admin_backup_scheduling;
+        private const HelpID HELP_PRIMARY = HelpID.AutomaticBackup;
+        private const HelpID HELP_SUA = HelpID.AutomaticBackup_SUA;
+        private const HelpID HELP_LOGOUT_SETTINGS = HelpID.AutomaticBackup_Logout_Settings;
+        private const HelpID HELP_USER_SECURITY = HelpID.AutomaticBackup_User_Security;
+        private const HelpID HELP_BACKUP_RIGHTS = HelpID.AutomaticBackup_Backup_Security;
+        private const HelpID HELP_LOGOUT_RIGHTS = HelpID.AutomaticBackup_Logout_Security;
+        private const HelpID HELP_SCHEDULE = HelpID.AutomaticBackup_Schedule;
 
         #endregion
         private FolderBrowserDialog m_folderDialog;
@@ -67,7 +67,7 @@ namespace ZenvatoBackup
 
                 // The title shows only the file name: C:\Backups\daily.ptc gives TITLE followed by
                 // " - daily.ptc".
-                this.Text = string.Format("{0} - {1}", ZenvatoBackup.Resources.TITLE, filename);
+                this.Text = string.Format("{0} - {1}", global::ZenvatoBackup.Resources.TITLE, filename);
             }
         }
         public string PartialConfig
@@ -149,7 +149,7 @@ namespace ZenvatoBackup
                     buttons = MessageBoxButtons.YesNoCancel;
                 }
                 prompt = string.Format(prompt);
-                DialogResult savePromptResult = MessageBox.Show(prompt, ZenvatoBackup.Resources.TITLE, buttons, MessageBoxIcon.Exclamation);
+                DialogResult savePromptResult = MessageBox.Show(prompt, global::ZenvatoBackup.Resources.TITLE, buttons, MessageBoxIcon.Exclamation);
                 if (savePromptResult == DialogResult.Yes)
                 {
                     result = ValidateAndSave();
@@ -247,7 +247,7 @@ namespace ZenvatoBackup
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message, ZenvatoBackup.Resources.TITLE,
+                MessageBox.Show(ex.Message, global::ZenvatoBackup.Resources.TITLE,
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 m_oldConfig = new BackupConfig();
             }
@@ -291,7 +291,7 @@ namespace ZenvatoBackup
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message, ZenvatoBackup.Resources.TITLE,
+                MessageBox.Show(ex.Message, global::ZenvatoBackup.Resources.TITLE,
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 m_oldConfig = new BackupConfig();
             }
@@ -340,7 +340,7 @@ namespace ZenvatoBackup
                 {
                     if (m_configFileName != "New backup configuration" && !bSilent)
                     {
-                        MessageBox.Show(TEXT_INVALID_COMPANY_FOLDER, ZenvatoBackup.Resources.TITLE,
+                        MessageBox.Show(TEXT_INVALID_COMPANY_FOLDER, global::ZenvatoBackup.Resources.TITLE,
                             MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                     }
                     return;
@@ -357,13 +357,13 @@ namespace ZenvatoBackup
                 ValidBackupRights = BackupController.HasRequestedAccess(m_config.DBN, m_config.DBNServer,
                                                                         m_txtUserName.Text, m_txtPassword.Text,
                                                                         m_config.CompanyPath,
-                                                                        PermissionType.BackUpWarehouse,
-                                                                        AccessLevel.FullAccess);
+                                                                        PermissionType.FileBackup,
+                                                                        AccessLevel.Full);
                 ValidLogOutRights = !m_logOutChecked || BackupController.HasRequestedAccess(m_config.DBN, m_config.DBNServer,
                                                                         m_txtUserName.Text, m_txtPassword.Text,
                                                                         m_config.CompanyPath,
-                                                                        PermissionType.DoLogout,
-                                                                        AccessLevel.FullAccess);
+                                                                        PermissionType.LogOutUsers,
+                                                                        AccessLevel.Full);
             }
             finally
             {
@@ -388,7 +388,7 @@ namespace ZenvatoBackup
 
                 if (validUser)
                 {
-                    m_pbZenvatoAccess.Image = ZenvatoBackup.Properties.Resources.checkmark;
+                    m_pbZenvatoAccess.Image = global::ZenvatoBackup.Properties.Resources.checkmark;
                     // The two images need different offsets from their label. With the label at
                     // Top 61, the check mark goes to 59 and the cross to 62.
                     m_pbZenvatoAccess.Top = m_lblZenvatoAccess.Top - 2;
@@ -396,32 +396,32 @@ namespace ZenvatoBackup
                 }
                 else
                 {
-                    m_pbZenvatoAccess.Image = ZenvatoBackup.Properties.Resources.xmark;
+                    m_pbZenvatoAccess.Image = global::ZenvatoBackup.Properties.Resources.xmark;
                     m_pbZenvatoAccess.Top = m_lblZenvatoAccess.Top + 1;
                     m_lblZenvatoAccess.Text = TEXT_INVALID_USER;
                 }
                 if (validBackupRights)
                 {
-                    m_pbBackupAccess.Image = ZenvatoBackup.Properties.Resources.checkmark;
+                    m_pbBackupAccess.Image = global::ZenvatoBackup.Properties.Resources.checkmark;
                     m_pbBackupAccess.Top = m_lblBackupAccess.Top - 2;
                     m_lblBackupAccess.Text = TEXT_VALID_BACKUP_SECURITY;
                 }
                 else
                 {
-                    m_pbBackupAccess.Image = ZenvatoBackup.Properties.Resources.xmark;
+                    m_pbBackupAccess.Image = global::ZenvatoBackup.Properties.Resources.xmark;
                     m_pbBackupAccess.Top = m_lblBackupAccess.Top + 1;
                     m_lblBackupAccess.Text = TEXT_INVALID_BACKUP_SECURITY;
                 }
 
                 if (validLogOutRights)
                 {
-                    m_pbLogOutAccess.Image = ZenvatoBackup.Properties.Resources.checkmark;
+                    m_pbLogOutAccess.Image = global::ZenvatoBackup.Properties.Resources.checkmark;
                     m_pbLogOutAccess.Top = m_lblLogOutAccess.Top - 2;
                     m_lblLogOutAccess.Text = TEXT_VALID_LOGOUT_SECURITY;
                 }
                 else
                 {
-                    m_pbLogOutAccess.Image = ZenvatoBackup.Properties.Resources.xmark;
+                    m_pbLogOutAccess.Image = global::ZenvatoBackup.Properties.Resources.xmark;
                     m_pbLogOutAccess.Top = m_lblLogOutAccess.Top + 1;
                     m_lblLogOutAccess.Text = TEXT_INVALID_LOGOUT_SECURITY;
                 }
@@ -433,7 +433,7 @@ namespace ZenvatoBackup
                     if (!validUser || !validBackupRights || !validLogOutRights)
                     {
                         MessageBox.Show(EnumDescriptions.GetDescription(BackupValidationError.InvalidZenvatoRightsOrAccess),
-                                        ZenvatoBackup.Resources.TITLE, MessageBoxButtons.OK,
+                                        global::ZenvatoBackup.Resources.TITLE, MessageBoxButtons.OK,
                                         MessageBoxIcon.Warning);
                     }
                 }
@@ -462,7 +462,7 @@ namespace ZenvatoBackup
 
         private void ShowMessageBox(string message)
         {
-            MessageBox.Show(message, ZenvatoBackup.Resources.TITLE,
+            MessageBox.Show(message, global::ZenvatoBackup.Resources.TITLE,
                             MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
@@ -535,20 +535,20 @@ namespace ZenvatoBackup
                     // m_helpId points at the backup-rights topic only while this message is open,
                     // so help asked for meanwhile uses that topic. It then returns to the general
                     // topic.
-                    m_helpId = HelpID.Admin_backup_backup_rights;
+                    m_helpId = HelpID.AutomaticBackup_Backup_Security;
                     MessageBox.Show(EnumDescriptions.GetDescription(BackupValidationError.InvalidBackupRights), 
-                        ZenvatoBackup.Resources.TITLE,                        
+                        global::ZenvatoBackup.Resources.TITLE,                        
                         MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
-                    m_helpId = HelpID.Admin_backup_description;
+                    m_helpId = HelpID.AutomaticBackup;
                     m_txtUserName.Focus();
                     break;
                 case BackupValidationError.InvalidLogoutRights:
                     // Same pattern as above, using the log-out rights topic.
-                    m_helpId = HelpID.Admin_backup_logoutuser_rights;
+                    m_helpId = HelpID.AutomaticBackup_Logout_Security;
                     MessageBox.Show(EnumDescriptions.GetDescription(BackupValidationError.InvalidLogoutRights),
-                                    ZenvatoBackup.Resources.TITLE,
+                                    global::ZenvatoBackup.Resources.TITLE,
                                     MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
-                    m_helpId = HelpID.Admin_backup_description;
+                    m_helpId = HelpID.AutomaticBackup;
                     m_txtUserName.Focus();
                     break;
                 default:
@@ -682,7 +682,7 @@ namespace ZenvatoBackup
 
         private void UpdateUIForProductFlavor()
         {
-            m_logOutFeatureEnabled = FlavorManager.FeatureEnabled(Sage.Zenvato.Common.FeatureNames.LogOutUsers);
+            m_logOutFeatureEnabled = FlavorManager.FeatureEnabled(Sage.Zenvato.Common.FlavorManager.FeatureNames.FEATURE_LOG_OUT_USERS);
             m_gbLogOutSettings.Visible = m_logOutFeatureEnabled;
             m_lblLogOutAccess.Visible = false;
             m_pbLogOutAccess.Visible = false;
@@ -816,9 +816,9 @@ namespace ZenvatoBackup
                 String msg = string.Empty;
                 MessageBoxIcon icon = MessageBoxIcon.Information;
                 MessageBoxButtons button = MessageBoxButtons.YesNo;
-                if (status == BackupStatus.STATUS_INF_SUCCESS)
+                if (status == BackupStatus.STATUS_OK)
                 {
-                    msg = ZenvatoBackup.Resources.BACKUP_SUCCESSFUL;
+                    msg = global::ZenvatoBackup.Resources.BACKUP_SUCCESSFUL;
                     icon = MessageBoxIcon.Asterisk;
                 }
                 else if (status == BackupStatus.STATUS_ERR_COMPANY_OPEN_THIS_COMPUTER)
@@ -829,12 +829,12 @@ namespace ZenvatoBackup
                 }
                 else
                 {
-                    msg = ZenvatoBackup.Resources.BACKUP_NOT_SUCCESSFUL;
+                    msg = global::ZenvatoBackup.Resources.BACKUP_NOT_SUCCESSFUL;
                     icon = MessageBoxIcon.Asterisk;
                 }
                 // Success and general failure ask Yes/No, and Yes opens the log file with its
                 // associated program; the company-open case offers only OK.
-                if (MessageBox.Show(msg, ZenvatoBackup.Resources.TITLE, button, icon) == DialogResult.Yes)
+                if (MessageBox.Show(msg, global::ZenvatoBackup.Resources.TITLE, button, icon) == DialogResult.Yes)
                 {
                     if (File.Exists(m_logFileName))
                     {
@@ -1033,7 +1033,7 @@ namespace ZenvatoBackup
                             true) == 0)
                         {
                             m_scheduledTask = candidateTask;
-                            if ( FlavorManager.FeatureEnabled(Sage.Zenvato.Common.FeatureNames.CloudHosted) ) {
+                            if ( FlavorManager.FeatureEnabled(Sage.Zenvato.Common.FlavorManager.FeatureNames.FEATURE_CLOUD_HOSTED) ) {
                                 // Work around what appears to be a bug in the
                                 // API calls for time change.  Forcing a refresh
                                 // will call different code which seems to fix
@@ -1089,7 +1089,7 @@ namespace ZenvatoBackup
 
                     if ( result )
                     {
-                        if (FlavorManager.FeatureEnabled(Sage.Zenvato.Common.FeatureNames.CloudHosted))
+                        if (FlavorManager.FeatureEnabled(Sage.Zenvato.Common.FlavorManager.FeatureNames.FEATURE_CLOUD_HOSTED))
                         {
                             // Turn off the server flag to avoid a mass of insecurity warnings
                             m_scheduledTask.Flags &= ~TaskFlags.TASK_FLAG_RUN_ONLY_IF_LOGGED_ON;
@@ -1137,14 +1137,14 @@ namespace ZenvatoBackup
                                         // empty string.
                                         m_scheduledTask.SetAccountInformation(credentialsUiWrapper.UserName, null);
                                         m_scheduledTask.Flags |= TaskFlags.TASK_FLAG_RUN_ONLY_IF_LOGGED_ON;
-                                        MessageBox.Show(ZenvatoBackup.Properties.Resources.ScheduledTaskBlankPassword, ZenvatoBackup.Resources.TITLE,
+                                        MessageBox.Show(global::ZenvatoBackup.Properties.Resources.ScheduledTaskBlankPassword, global::ZenvatoBackup.Resources.TITLE,
                                                         MessageBoxButtons.OK, MessageBoxIcon.Information);
                                     }
                                     else
                                     {
                                         // Turn off the server flag to avoid a mass of insecurity warnings
                                         m_scheduledTask.Flags &= ~TaskFlags.TASK_FLAG_RUN_ONLY_IF_LOGGED_ON;
-                                        m_scheduledTask.SetAccountInformation(credentialsUiWrapper.UserName, credentialsUiWrapper.Password);
+                                        m_scheduledTask.SetAccountInformation(credentialsUiWrapper.UserName, new System.Net.NetworkCredential(string.Empty, credentialsUiWrapper.Password).Password);
                                     }
                                     // try to save the file
                                     taskCompleted = SaveScheduledTask();
@@ -1185,17 +1185,17 @@ namespace ZenvatoBackup
             }
             catch (COMException ex)
             {
-                MessageBox.Show(string.Format(ZenvatoBackup.Properties.Resources.ScheduledTaskSaveError, ex.Message),
-                                ZenvatoBackup.Resources.TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(string.Format(global::ZenvatoBackup.Properties.Resources.ScheduledTaskSaveError, ex.Message),
+                                global::ZenvatoBackup.Resources.TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             catch (UnauthorizedAccessException ex)
             {
-                MessageBox.Show(string.Format(ZenvatoBackup.Properties.Resources.ScheduledTaskSaveError, ex.Message),
-                                ZenvatoBackup.Resources.TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(string.Format(global::ZenvatoBackup.Properties.Resources.ScheduledTaskSaveError, ex.Message),
+                                global::ZenvatoBackup.Resources.TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             catch
             {
-                MessageBox.Show(ZenvatoBackup.Properties.Resources.ScheduledTaskSaveUnexpected, ZenvatoBackup.Resources.TITLE,
+                MessageBox.Show(global::ZenvatoBackup.Properties.Resources.ScheduledTaskSaveUnexpected, global::ZenvatoBackup.Resources.TITLE,
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             return isSaved;
@@ -1216,8 +1216,8 @@ namespace ZenvatoBackup
             prompt.ExcludeCertificates = true; // won't return cert as authentication method 
             prompt.ExpectConfirmation = false; // not send a confirmation of using credential back to credUI dialog 
 
-            prompt.Title = ZenvatoBackup.Properties.Resources.WindowsCredentialsTitle;
-            prompt.Message = ZenvatoBackup.Properties.Resources.WindowsCredentialsPrompt;
+            prompt.Title = global::ZenvatoBackup.Properties.Resources.WindowsCredentialsTitle;
+            prompt.Message = global::ZenvatoBackup.Properties.Resources.WindowsCredentialsPrompt;
             prompt.UserName = userName; // Pre-populate the credential UI dialog with Windows user name 
 
             // Loops until the user cancels or the credentials validate. A refused or failed check
@@ -1240,7 +1240,7 @@ namespace ZenvatoBackup
                     else // anything but account not exist to be thrown here
                     {
                         sucess = false;
-                        MessageBox.Show(ZenvatoBackup.Properties.Resources.WindowsCredentialsUnkownError, ZenvatoBackup.Resources.TITLE,
+                        MessageBox.Show(global::ZenvatoBackup.Properties.Resources.WindowsCredentialsUnkownError, global::ZenvatoBackup.Resources.TITLE,
                             MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
@@ -1255,7 +1255,7 @@ namespace ZenvatoBackup
                     else 
                     {
                         sucess = false;
-                        MessageBox.Show(string.Format(ZenvatoBackup.Properties.Resources.WindowsCredentialsError, ex.Message), ZenvatoBackup.Resources.TITLE,
+                        MessageBox.Show(string.Format(global::ZenvatoBackup.Properties.Resources.WindowsCredentialsError, ex.Message), global::ZenvatoBackup.Resources.TITLE,
                             MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
@@ -1324,7 +1324,7 @@ namespace ZenvatoBackup
                         {
                             m_folderDialog.SelectedPath = ZenvatoPaths.DataPath;
                         }
-                        else if (FlavorManager.FeatureEnabled(Sage.Zenvato.Common.FeatureNames.CloudHosted)) 
+                        else if (FlavorManager.FeatureEnabled(Sage.Zenvato.Common.FlavorManager.FeatureNames.FEATURE_CLOUD_HOSTED)) 
                         {
                             // On cloud-hosted systems the starting backup folder is derived from
                             // the company path, rather than being that folder or its parent.
@@ -1369,16 +1369,16 @@ namespace ZenvatoBackup
                             catch
                             {
                                 // There was an error acquiring a lock on the DBN                            
-                                m_helpId = HelpID.Admin_backup_sys_user;
-                                MessageBox.Show(TEXT_COMPANY_LOCKED, ZenvatoBackup.Resources.TITLE,
+                                m_helpId = HelpID.AutomaticBackup_SUA;
+                                MessageBox.Show(TEXT_COMPANY_LOCKED, global::ZenvatoBackup.Resources.TITLE,
                                     MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
-                                m_helpId = HelpID.Admin_backup_description;
+                                m_helpId = HelpID.AutomaticBackup;
                                 folderChosen = false;
                             }
                         }
                         else
                         {
-                            MessageBox.Show(TEXT_INVALID_COMPANY_FOLDER, ZenvatoBackup.Resources.TITLE,
+                            MessageBox.Show(TEXT_INVALID_COMPANY_FOLDER, global::ZenvatoBackup.Resources.TITLE,
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                             m_txtCompanyPath.Text = string.Empty;
                             toolTip.SetToolTip(m_txtCompanyPath, folderPath);
@@ -1392,7 +1392,7 @@ namespace ZenvatoBackup
                         folderChosen = true;
                     }
                 }
-                m_helpId = HelpID.Admin_backup_description;
+                m_helpId = HelpID.AutomaticBackup;
                 // The company path box is filled only after a folder has passed both checks; a
                 // cancel leaves the previous path in place.
                 if (sender as Button == m_btnBrowseCompanyDirectory & folderChosen)
@@ -1431,20 +1431,20 @@ namespace ZenvatoBackup
                     catch
                     {
                         // There was an error acquiring a lock on the DBN
-                        m_helpId = HelpID.Admin_backup_sys_user;
+                        m_helpId = HelpID.AutomaticBackup_SUA;
                         // On a lock failure the form falls back to a new blank configuration
                         // rather than keeping the locked company.
                         LoadSettings();
                         LoadControlsFromConfig(m_config);
                         SetUserDetailsVisualState(false);
-                        MessageBox.Show(TEXT_COMPANY_LOCKED, ZenvatoBackup.Resources.TITLE,
+                        MessageBox.Show(TEXT_COMPANY_LOCKED, global::ZenvatoBackup.Resources.TITLE,
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
-                        m_helpId = HelpID.Admin_backup_description;
+                        m_helpId = HelpID.AutomaticBackup;
                         companyPathAlreadyValidated = true;
                     }
                     if (!validCompanyFolder && !companyPathAlreadyValidated)
                     {
-                        MessageBox.Show(TEXT_INVALID_COMPANY_FOLDER, ZenvatoBackup.Resources.TITLE,
+                        MessageBox.Show(TEXT_INVALID_COMPANY_FOLDER, global::ZenvatoBackup.Resources.TITLE,
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                         m_txtCompanyPath.Text = string.Empty;
                         toolTip.SetToolTip(m_txtCompanyPath, string.Empty);
@@ -1533,13 +1533,13 @@ namespace ZenvatoBackup
                 // follows only an unchanged configuration or a successful save.
                 if (ConfirmIfChanges(EnumDescriptions.GetDescription(BackupStatus.STATUS_INFO_UNSAVED_CHANGES_SCHEDULE_BACKUP), false))
                 {
-                    m_helpId = HelpID.Admin_backup_scheduling;
+                    m_helpId = HelpID.AutomaticBackup_Schedule;
                     if (!ScheduleTask())
                     {
-                        MessageBox.Show(ZenvatoBackup.Properties.Resources.ScheduleNotCreated, ZenvatoBackup.Resources.TITLE,
+                        MessageBox.Show(global::ZenvatoBackup.Properties.Resources.ScheduleNotCreated, global::ZenvatoBackup.Resources.TITLE,
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
-                    m_helpId = HelpID.Admin_backup_description;
+                    m_helpId = HelpID.AutomaticBackup;
                 }
                 EnableTasks();
             }
@@ -1603,7 +1603,7 @@ namespace ZenvatoBackup
 
             m_saveFileDialog.InitialDirectory = ZenvatoPaths.DataPath;
 
-            m_helpId = HelpID.Admin_backup_description;
+            m_helpId = HelpID.AutomaticBackup;
             if (m_startWithPartial)
             {
                 LoadConfigFromPartial(PartialConfig);
@@ -1624,16 +1624,16 @@ namespace ZenvatoBackup
                 catch
                 {
                     // There was an error acquiring a lock on the DBN
-                    m_helpId = HelpID.Admin_backup_sys_user;
-                    MessageBox.Show(TEXT_COMPANY_LOCKED, ZenvatoBackup.Resources.TITLE,
+                    m_helpId = HelpID.AutomaticBackup_SUA;
+                    MessageBox.Show(TEXT_COMPANY_LOCKED, global::ZenvatoBackup.Resources.TITLE,
                             MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
-                    m_helpId = HelpID.Admin_backup_description;
+                    m_helpId = HelpID.AutomaticBackup;
                     validCompanyFolder = false;
                 }
             }
             else
             {
-                MessageBox.Show(TEXT_INVALID_COMPANY_FOLDER, ZenvatoBackup.Resources.TITLE,
+                MessageBox.Show(TEXT_INVALID_COMPANY_FOLDER, global::ZenvatoBackup.Resources.TITLE,
                     MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 m_txtCompanyPath.Text = string.Empty;
                 toolTip.SetToolTip(m_txtCompanyPath, m_config.CompanyPath);
@@ -1664,12 +1664,12 @@ namespace ZenvatoBackup
 
         private void WhatsThis_LinkClicked(object sender, EventArgs e)
         {
-            BackupController.ShowHelp(HelpID.Admin_backup_log_out_opt);
+            BackupController.ShowHelp(HelpID.AutomaticBackup_Logout_Settings);
         }
 
         private void WhatSecurity_LinkClicked(object sender, EventArgs e)
         {
-            BackupController.ShowHelp(HelpID.Admin_backup_user_spec_access);
+            BackupController.ShowHelp(HelpID.AutomaticBackup_User_Security);
         }
 
         private void LinkLabelMouseEnterHandler(object sender, EventArgs e)
@@ -2131,7 +2131,7 @@ namespace ZenvatoBackup
             // 
             // m_pbLogOutAccess
             // 
-            this.m_pbLogOutAccess.Image = ZenvatoBackup.Properties.Resources.checkmark;
+            this.m_pbLogOutAccess.Image = global::ZenvatoBackup.Properties.Resources.checkmark;
             this.m_pbLogOutAccess.Location = new Point(377, 99);
             this.m_pbLogOutAccess.Margin = new Padding(0);
             this.m_pbLogOutAccess.Name = "m_pbLogOutAccess";
@@ -2153,7 +2153,7 @@ namespace ZenvatoBackup
             // 
             // m_pbZenvatoAccess
             // 
-            this.m_pbZenvatoAccess.Image = ZenvatoBackup.Properties.Resources.checkmark;
+            this.m_pbZenvatoAccess.Image = global::ZenvatoBackup.Properties.Resources.checkmark;
             this.m_pbZenvatoAccess.Location = new Point(377, 59);
             this.m_pbZenvatoAccess.Margin = new Padding(0);
             this.m_pbZenvatoAccess.Name = "m_pbZenvatoAccess";
@@ -2164,7 +2164,7 @@ namespace ZenvatoBackup
             // 
             // m_pbBackupAccess
             // 
-            this.m_pbBackupAccess.Image = ZenvatoBackup.Properties.Resources.checkmark;
+            this.m_pbBackupAccess.Image = global::ZenvatoBackup.Properties.Resources.checkmark;
             this.m_pbBackupAccess.Location = new Point(377, 79);
             this.m_pbBackupAccess.Margin = new Padding(0);
             this.m_pbBackupAccess.Name = "m_pbBackupAccess";
@@ -2317,7 +2317,7 @@ namespace ZenvatoBackup
             // 
             // newToolStripMenuItem
             // 
-            this.newToolStripMenuItem.Image = ZenvatoBackup.Properties.Resources.new_16;
+            this.newToolStripMenuItem.Image = global::ZenvatoBackup.Properties.Resources.new_16;
             this.newToolStripMenuItem.Name = "newToolStripMenuItem";
             this.newToolStripMenuItem.Size = new Size(124, 22);
             this.newToolStripMenuItem.Text = "&New";
@@ -2325,7 +2325,7 @@ namespace ZenvatoBackup
             // 
             // openToolStripMenuItem
             // 
-            this.openToolStripMenuItem.Image = ZenvatoBackup.Properties.Resources.open_16;
+            this.openToolStripMenuItem.Image = global::ZenvatoBackup.Properties.Resources.open_16;
             this.openToolStripMenuItem.ImageTransparentColor = Color.Fuchsia;
             this.openToolStripMenuItem.Name = "openToolStripMenuItem";
             this.openToolStripMenuItem.Size = new Size(124, 22);
@@ -2334,7 +2334,7 @@ namespace ZenvatoBackup
             // 
             // saveToolStripMenuItem
             // 
-            this.saveToolStripMenuItem.Image = ZenvatoBackup.Properties.Resources.save_16;
+            this.saveToolStripMenuItem.Image = global::ZenvatoBackup.Properties.Resources.save_16;
             this.saveToolStripMenuItem.Name = "saveToolStripMenuItem";
             this.saveToolStripMenuItem.Size = new Size(124, 22);
             this.saveToolStripMenuItem.Text = "&Save";
@@ -2342,7 +2342,7 @@ namespace ZenvatoBackup
             // 
             // saveAsToolStripMenuItem
             // 
-            this.saveAsToolStripMenuItem.Image = ZenvatoBackup.Properties.Resources.save_as_16;
+            this.saveAsToolStripMenuItem.Image = global::ZenvatoBackup.Properties.Resources.save_as_16;
             this.saveAsToolStripMenuItem.Name = "saveAsToolStripMenuItem";
             this.saveAsToolStripMenuItem.Size = new Size(124, 22);
             this.saveAsToolStripMenuItem.Text = "Save &As";
@@ -2355,7 +2355,7 @@ namespace ZenvatoBackup
             // 
             // exitToolStripMenuItem
             // 
-            this.exitToolStripMenuItem.Image = ZenvatoBackup.Properties.Resources.close_16;
+            this.exitToolStripMenuItem.Image = global::ZenvatoBackup.Properties.Resources.close_16;
             this.exitToolStripMenuItem.ImageTransparentColor = Color.Fuchsia;
             this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
             this.exitToolStripMenuItem.Size = new Size(124, 22);
@@ -2374,7 +2374,7 @@ namespace ZenvatoBackup
             // 
             // runBackupToolStripMenuItem
             // 
-            this.runBackupToolStripMenuItem.Image = ZenvatoBackup.Properties.Resources.backup_database_16;
+            this.runBackupToolStripMenuItem.Image = global::ZenvatoBackup.Properties.Resources.backup_database_16;
             this.runBackupToolStripMenuItem.Name = "runBackupToolStripMenuItem";
             this.runBackupToolStripMenuItem.Size = new Size(141, 22);
             this.runBackupToolStripMenuItem.Text = "&Run Backup";
@@ -2382,7 +2382,7 @@ namespace ZenvatoBackup
             // 
             // scheduleToolStripMenuItem
             // 
-            this.scheduleToolStripMenuItem.Image = ZenvatoBackup.Properties.Resources.PeachBackup;
+            this.scheduleToolStripMenuItem.Image = global::ZenvatoBackup.Properties.Resources.PeachBackup;
             this.scheduleToolStripMenuItem.Name = "scheduleToolStripMenuItem";
             this.scheduleToolStripMenuItem.Size = new Size(141, 22);
             this.scheduleToolStripMenuItem.Text = "&Schedule";
@@ -2390,7 +2390,7 @@ namespace ZenvatoBackup
             // 
             // viewLogToolStripMenuItem
             // 
-            this.viewLogToolStripMenuItem.Image = ZenvatoBackup.Properties.Resources.ViewLog;
+            this.viewLogToolStripMenuItem.Image = global::ZenvatoBackup.Properties.Resources.ViewLog;
             this.viewLogToolStripMenuItem.ImageTransparentColor = Color.Fuchsia;
             this.viewLogToolStripMenuItem.Name = "viewLogToolStripMenuItem";
             this.viewLogToolStripMenuItem.Size = new Size(141, 22);
@@ -2408,7 +2408,7 @@ namespace ZenvatoBackup
             // 
             // zenvatoHelpToolStripMenuItem
             // 
-            this.zenvatoHelpToolStripMenuItem.Image = ZenvatoBackup.Properties.Resources.help_16;
+            this.zenvatoHelpToolStripMenuItem.Image = global::ZenvatoBackup.Properties.Resources.help_16;
             this.zenvatoHelpToolStripMenuItem.Name = "zenvatoHelpToolStripMenuItem";
             this.zenvatoHelpToolStripMenuItem.Size = new Size(254, 22);
             this.zenvatoHelpToolStripMenuItem.Text = "Sage 50 Help";
@@ -2453,7 +2453,7 @@ namespace ZenvatoBackup
             // 
             // closeToolStripButton
             // 
-            this.closeToolStripButton.Image = ZenvatoBackup.Properties.Resources.close_16;
+            this.closeToolStripButton.Image = global::ZenvatoBackup.Properties.Resources.close_16;
             this.closeToolStripButton.ImageTransparentColor = Color.Magenta;
             this.closeToolStripButton.Name = "closeToolStripButton";
             this.closeToolStripButton.Size = new Size(53, 22);
@@ -2463,7 +2463,7 @@ namespace ZenvatoBackup
             // 
             // newToolStripButton
             // 
-            this.newToolStripButton.Image = ZenvatoBackup.Properties.Resources.new_16;
+            this.newToolStripButton.Image = global::ZenvatoBackup.Properties.Resources.new_16;
             this.newToolStripButton.ImageTransparentColor = Color.Magenta;
             this.newToolStripButton.Name = "newToolStripButton";
             this.newToolStripButton.Size = new Size(48, 22);
@@ -2473,7 +2473,7 @@ namespace ZenvatoBackup
             // 
             // openToolStripButton
             // 
-            this.openToolStripButton.Image = ZenvatoBackup.Properties.Resources.open_16;
+            this.openToolStripButton.Image = global::ZenvatoBackup.Properties.Resources.open_16;
             this.openToolStripButton.ImageTransparentColor = Color.Magenta;
             this.openToolStripButton.Name = "openToolStripButton";
             this.openToolStripButton.Size = new Size(53, 22);
@@ -2483,7 +2483,7 @@ namespace ZenvatoBackup
             // 
             // saveToolStripButton
             // 
-            this.saveToolStripButton.Image = ZenvatoBackup.Properties.Resources.save_16;
+            this.saveToolStripButton.Image = global::ZenvatoBackup.Properties.Resources.save_16;
             this.saveToolStripButton.ImageTransparentColor = Color.Magenta;
             this.saveToolStripButton.Name = "saveToolStripButton";
             this.saveToolStripButton.Size = new Size(51, 22);
@@ -2493,7 +2493,7 @@ namespace ZenvatoBackup
             // 
             // saveAsToolStripButton
             // 
-            this.saveAsToolStripButton.Image = ZenvatoBackup.Properties.Resources.save_as_16;
+            this.saveAsToolStripButton.Image = global::ZenvatoBackup.Properties.Resources.save_as_16;
             this.saveAsToolStripButton.ImageTransparentColor = Color.Magenta;
             this.saveAsToolStripButton.Name = "saveAsToolStripButton";
             this.saveAsToolStripButton.Size = new Size(66, 22);
@@ -2508,7 +2508,7 @@ namespace ZenvatoBackup
             // 
             // runBackupNowtoolStripButton
             // 
-            this.runBackupNowtoolStripButton.Image = ZenvatoBackup.Properties.Resources.backup_database_16;
+            this.runBackupNowtoolStripButton.Image = global::ZenvatoBackup.Properties.Resources.backup_database_16;
             this.runBackupNowtoolStripButton.ImageTransparentColor = Color.Magenta;
             this.runBackupNowtoolStripButton.Name = "runBackupNowtoolStripButton";
             this.runBackupNowtoolStripButton.Size = new Size(83, 22);
@@ -2523,7 +2523,7 @@ namespace ZenvatoBackup
             // 
             // scheduleBackupToolsStripButton
             // 
-            this.scheduleBackupToolsStripButton.Image = ZenvatoBackup.Properties.Resources.PeachBackup;
+            this.scheduleBackupToolsStripButton.Image = global::ZenvatoBackup.Properties.Resources.PeachBackup;
             this.scheduleBackupToolsStripButton.ImageTransparentColor = Color.Magenta;
             this.scheduleBackupToolsStripButton.Name = "scheduleBackupToolsStripButton";
             this.scheduleBackupToolsStripButton.Size = new Size(70, 22);
@@ -2538,7 +2538,7 @@ namespace ZenvatoBackup
             // 
             // viewLogtoolStripButton
             // 
-            this.viewLogtoolStripButton.Image = ZenvatoBackup.Properties.Resources.ViewLog;
+            this.viewLogtoolStripButton.Image = global::ZenvatoBackup.Properties.Resources.ViewLog;
             this.viewLogtoolStripButton.ImageTransparentColor = Color.Magenta;
             this.viewLogtoolStripButton.Name = "viewLogtoolStripButton";
             this.viewLogtoolStripButton.Size = new Size(69, 22);
@@ -2550,7 +2550,7 @@ namespace ZenvatoBackup
             // 
             this.helpToolStripButton.Alignment = ToolStripItemAlignment.Right;
             this.helpToolStripButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.helpToolStripButton.Image = ZenvatoBackup.Properties.Resources.help_16;
+            this.helpToolStripButton.Image = global::ZenvatoBackup.Properties.Resources.help_16;
             this.helpToolStripButton.ImageTransparentColor = Color.Magenta;
             this.helpToolStripButton.Name = "helpToolStripButton";
             this.helpToolStripButton.Size = new Size(23, 22);
@@ -2621,7 +2621,7 @@ namespace ZenvatoBackup
             // 
             // m_newToolStripButton
             // 
-            this.m_newToolStripButton.Image = ZenvatoBackup.Properties.Resources.new_16;
+            this.m_newToolStripButton.Image = global::ZenvatoBackup.Properties.Resources.new_16;
             this.m_newToolStripButton.ImageTransparentColor = Color.Magenta;
             this.m_newToolStripButton.Name = "m_newToolStripButton";
             this.m_newToolStripButton.Size = new Size(48, 22);
@@ -2630,7 +2630,7 @@ namespace ZenvatoBackup
             // 
             // m_openToolStripButton
             // 
-            this.m_openToolStripButton.Image = ZenvatoBackup.Properties.Resources.open_16;
+            this.m_openToolStripButton.Image = global::ZenvatoBackup.Properties.Resources.open_16;
             this.m_openToolStripButton.ImageTransparentColor = Color.Magenta;
             this.m_openToolStripButton.Name = "m_openToolStripButton";
             this.m_openToolStripButton.Size = new Size(53, 22);
@@ -2639,7 +2639,7 @@ namespace ZenvatoBackup
             // 
             // m_saveToolStripButton
             // 
-            this.m_saveToolStripButton.Image = ZenvatoBackup.Properties.Resources.save_16;
+            this.m_saveToolStripButton.Image = global::ZenvatoBackup.Properties.Resources.save_16;
             this.m_saveToolStripButton.ImageTransparentColor = Color.Magenta;
             this.m_saveToolStripButton.Name = "m_saveToolStripButton";
             this.m_saveToolStripButton.Size = new Size(51, 22);
@@ -2648,7 +2648,7 @@ namespace ZenvatoBackup
             // 
             // m_saveAsToolStripButton
             // 
-            this.m_saveAsToolStripButton.Image = ZenvatoBackup.Properties.Resources.save_as_16;
+            this.m_saveAsToolStripButton.Image = global::ZenvatoBackup.Properties.Resources.save_as_16;
             this.m_saveAsToolStripButton.ImageTransparentColor = Color.Magenta;
             this.m_saveAsToolStripButton.Name = "m_saveAsToolStripButton";
             this.m_saveAsToolStripButton.Size = new Size(66, 22);
@@ -2659,7 +2659,7 @@ namespace ZenvatoBackup
             // 
             this.m_helpToolStripButton.Alignment = ToolStripItemAlignment.Right;
             this.m_helpToolStripButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.m_helpToolStripButton.Image = ZenvatoBackup.Properties.Resources.help_16;
+            this.m_helpToolStripButton.Image = global::ZenvatoBackup.Properties.Resources.help_16;
             this.m_helpToolStripButton.ImageTransparentColor = Color.Magenta;
             this.m_helpToolStripButton.Name = "m_helpToolStripButton";
             this.m_helpToolStripButton.Size = new Size(23, 22);

@@ -13,12 +13,12 @@ using Sage.Collaboration;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.ApplicationLogic;
 using Sage.Zenvato.Common;
-using Sage.Zenvato.Common.MessageHelp;
-using Sage.Zenvato.Common.Security;
+using static Sage.Zenvato.Common.MessageHelp;
+//TMP using Sage.Zenvato.Common.Security;
 using Sage.Zenvato.Common.Win32;
-using Sage.Zenvato.Common.WebHelp;
+using static Sage.Zenvato.Common.WebHelp;
 using Sage.Zenvato.DataAccess;
-using Sage.Zenvato.DataAccess.Security;
+//TMP using Sage.Zenvato.DataAccess.Security;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.InterOp.Managed;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
@@ -255,11 +255,11 @@ namespace ZenvatoBackup
                                         if (user.LoadUserBasedOnCredentials(m_backupConfig.UserId, m_backupConfig.Password))
                                         {
                                             // Check if the user has correct permissions
-                                            bIsAdmin = (user.GetAccessLevel(PermissionType.PERM_PROCESSINGMANAGEMENT) == AccessLevel.ACL_AUTHORIZED);
+                                            bIsAdmin = (user.GetAccessLevel(PermissionType.IsAdmin) == AccessLevel.Full);
                                             // This flag lets a non-admin user back up even when
                                             // logging users out is required. See the condition
                                             // below.
-                                            bHasBackupFlag = (user.GetAccessLevel(PermissionType.PERM_ALLOWCLOSEDBACKUP_EVEN_IF_NOT_ADMIN) == AccessLevel.ACL_AUTHORIZED);
+                                            bHasBackupFlag = (user.GetAccessLevel(PermissionType.PERM_ALLOWCLOSEDBACKUP_EVEN_IF_NOT_ADMIN) == AccessLevel.Full);
                                         }
                                     }
 
@@ -626,7 +626,7 @@ namespace ZenvatoBackup
                             // Users are logged out only if the configured user holds authorized
                             // processing-management access, or if the company has no security at
                             // all.
-                            if (HasRequestedAccess(m_backupConfig.DBN, m_backupConfig.DBNServer, m_backupConfig.UserId, m_backupConfig.Password, m_backupConfig.CompanyPath, PermissionType.PERM_PROCESSINGMANAGEMENT, AccessLevel.ACL_AUTHORIZED) || logoutRequired == false)
+                            if (HasRequestedAccess(m_backupConfig.DBN, m_backupConfig.DBNServer, m_backupConfig.UserId, m_backupConfig.Password, m_backupConfig.CompanyPath, PermissionType.IsAdmin, AccessLevel.Full) || logoutRequired == false)
                             {
                                 
                                 if (Sage.Zenvato.BusinessLogic.Company.Instance.IsSageDriveInUse)
@@ -1401,6 +1401,27 @@ namespace ZenvatoBackup
 
 
             return isTaskBarWindow;
+        }
+
+        /// <summary>
+        /// True when one of the program windows that EnumWindowsProc collected shows the company:
+        /// the main window's title holds the open company's name.
+        /// </summary>
+        private static bool QueryCompanyAlreadyOpen(string companyName)
+        {
+            if (string.IsNullOrEmpty(companyName))
+            {
+                return false;
+            }
+            foreach (PeachProcess process in m_PeachProcessList)
+            {
+                if (process.windowName != null &&
+                    process.windowName.IndexOf(companyName, StringComparison.OrdinalIgnoreCase) >= 0)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
  
     }

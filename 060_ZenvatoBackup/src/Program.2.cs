@@ -16,7 +16,9 @@ namespace ZenvatoBackup
         Edit,
         Backup,
         StartWith,
-        Help
+        Help,
+        // The name Program.Main gives the case of no action to take.
+        NoAction = Unknown
     }
 
    /// <summary>

@@ -129,7 +129,7 @@ namespace Sage.Zenvato.Domain.Entities
                 // test IsEmpty rather than null.
                 if (m_job == null)
                 {
-                    m_job = Factory.CreateEntityReference<Job>(new KeyInfo<int>(MyEntity.JobRecordNumber));
+                    m_job = EntityReference.Create<Job>(new KeyInfo<int>(MyEntity.JobRecordNumber));
                 }
 
                 return m_job; 
@@ -241,8 +241,8 @@ namespace Sage.Zenvato.Domain.Entities
                         // are rejected below.
                         if (value is EntityReference<CustomerCreditMemoSalesLine>)
                         {
-                            Framework.DataTypes.KeyInfo<Guid> Key
-                                = ((EntityReference<CustomerCreditMemoSalesLine>)value).GetKey<Framework.DataTypes.KeyInfo<Guid>>();
+                            Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<Guid> Key
+                                = ((EntityReference<CustomerCreditMemoSalesLine>)value).GetKey<Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<Guid>>();
 
                             // A reference without a Guid key is passed through unchanged rather
                             // than converted.

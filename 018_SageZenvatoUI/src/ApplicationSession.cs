@@ -794,7 +794,7 @@ namespace Sage.Zenvato.UI
                 string readOnlyMessageFromResources = ResourceManager.Instance.GetString("17780");
                 if (string.Equals(currentMsg, readOnlyMessageFromResources, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    string advisorPhoneNumber = ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.PHONENUMBER1);
+                    string advisorPhoneNumber = ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.ContactInfoTollFreeSupport);
                     message = string.Format(
                         ResourceManager.Instance.GetString("Company.Generic.ReadOnlyMessage"),
                         advisorPhoneNumber);

@@ -149,7 +149,7 @@ namespace Sage.Zenvato.UI.Advisor
         /// </summary>
         private void ShowChatError(string logInfo)
         {
-            string supportTollFreeNumber = ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.SupportTollFreeNumber);
+            string supportTollFreeNumber = ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.ContactInfoTollFreeSupport);
             string errorMessage = ResourceManager.Instance.GetString("InProductChat.Message.GenericError");
 
             ZenvatoMessageBox.Show(

@@ -168,7 +168,7 @@ namespace Sage.Zenvato.CompanyTiering.BusinessLogic
             get
             {
                 // Each count queries the data source, so repeated reads cost a load each time.
-                return DataSource.LoadAll( true, AccessLevel.Active ).Count;
+                return DataSource.LoadAll( true, AccessLevel.Full ).Count;
             }
         }
 
@@ -176,7 +176,7 @@ namespace Sage.Zenvato.CompanyTiering.BusinessLogic
         {
             get
             {
-                return DataSource.LoadAll( true, AccessLevel.Inactive ).Count;
+                return DataSource.LoadAll( true, AccessLevel.Read ).Count;
             }
         }
 
@@ -339,7 +339,7 @@ namespace Sage.Zenvato.CompanyTiering.BusinessLogic
 
                 AccessLevel status = PrepCurrentCompanyAndGetStatus( companyGuid, companyPath, companyName );
 
-                if ( status != AccessLevel.NoAccess )
+                if ( status != AccessLevel.None )
                 {
                     if ( !overLimit )
                     {
@@ -353,7 +353,7 @@ namespace Sage.Zenvato.CompanyTiering.BusinessLogic
                         }
                         catch ( Sage.DALRONO.RALNONO.Framework.DataTypes.ConcurrencyException ) { }
 
-                        IsCompanyOpenReadOnly = AccessLevel.Inactive == status;
+                        IsCompanyOpenReadOnly = AccessLevel.Read == status;
 
                         result = PrepMeteringResult.StatusDetermined;
                     }
@@ -429,7 +429,7 @@ namespace Sage.Zenvato.CompanyTiering.BusinessLogic
                         //   treat the re-saving as a save.
                         meteredCompany.Record = null;
 
-                        if ( AccessLevel.Inactive == meteredCompany.Status )
+                        if ( AccessLevel.Read == meteredCompany.Status )
                         {
                             DataSource.Save( meteredCompany );
                         }
@@ -562,7 +562,7 @@ namespace Sage.Zenvato.CompanyTiering.BusinessLogic
                 CurrentCompany.Path = companyPath;
                 CurrentCompany.Name = companyName;
                 // A new record starts as NoAccess and is not saved here.
-                CurrentCompany.Status = AccessLevel.NoAccess;
+                CurrentCompany.Status = AccessLevel.None;
             }
 
             return CurrentCompany.Status;
@@ -582,7 +582,7 @@ namespace Sage.Zenvato.CompanyTiering.BusinessLogic
             }
 
             // Not really true, but lets handle the issue with this company path elsewhere.
-            return AccessLevel.NoAccess;
+            return AccessLevel.None;
         }
 
         /// <summary>

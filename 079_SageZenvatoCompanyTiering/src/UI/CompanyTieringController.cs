@@ -149,7 +149,7 @@ namespace Sage.Zenvato.CompanyTiering.UI
                             {
                                 try
                                 {
-                                    CompanyTieringService.Instance.SaveCurrentCompany(AccessLevel.FULL_ACCESS);
+                                    CompanyTieringService.Instance.SaveCurrentCompany(AccessLevel.Full);
                                     ApplicationSession.FlashWindow();
                                     // Full access is only applied after a reopen, so the company
                                     // is closed and opened again once the save succeeds.
@@ -213,7 +213,7 @@ namespace Sage.Zenvato.CompanyTiering.UI
                             }
                             else
                             {
-                                CompanyTieringService.Instance.SaveCurrentCompany(AccessLevel.FULL_ACCESS);
+                                CompanyTieringService.Instance.SaveCurrentCompany(AccessLevel.Full);
                                 // The flag is set only after the save succeeds, so a
                                 // ConcurrencyException leaves the earlier state in place.
                                 CompanyTieringService.Instance.IsCompanyOpenReadOnly = false;
@@ -221,7 +221,7 @@ namespace Sage.Zenvato.CompanyTiering.UI
                         }
                         else
                         {
-                            CompanyTieringService.Instance.SaveCurrentCompany(AccessLevel.READ_ONLY);
+                            CompanyTieringService.Instance.SaveCurrentCompany(AccessLevel.Read);
                             CompanyTieringService.Instance.IsCompanyOpenReadOnly = true;
                         }
                     }
@@ -391,7 +391,7 @@ namespace Sage.Zenvato.CompanyTiering.UI
             if ( CompanyTieringService.Instance.IsAtCompanyLimit || CompanyTieringService.Instance.IsOverCompanyLimit )
             {
                 AccessLevel recheckResult = CompanyTieringService.Instance.RecheckCurrentCompanyStatus();
-                if ( AccessLevel.FULL_ACCESS != recheckResult )
+                if ( AccessLevel.Full != recheckResult )
                 {
                     ShowOverLimitMessage();
                     within = false;

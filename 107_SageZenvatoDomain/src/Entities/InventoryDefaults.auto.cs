@@ -268,7 +268,7 @@ namespace Sage.Zenvato.Domain.Entities
 
           // There is one wrapper per slot of the wrapped description list, and each wrapper takes
           // its index at construction.
-          for ( int index = 0; index < this.MyEntity.ShipViaDescription.Count; index++ )
+          for ( int index = 0; index < this.MyEntity.ShipViaDescription.Length; index++ )
           {
             ShipViaName shipViaName = new ShipViaName( this.MyEntity.ShipViaDescription, index );
 

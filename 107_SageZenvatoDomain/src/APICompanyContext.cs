@@ -273,7 +273,7 @@ namespace Sage.Zenvato.Domain
                             string auditMessage = string.Format(AUDIT_FORMAT_OPEN, m_applicationName,
                                                                 Environment.MachineName, Environment.UserName);
                             AuditRecorder.RecordEntry(REFERENCE_OPEN_TXT, WrappedContext.CurrentUser.UserID,
-                                                      AuditTrailActionType.Misc, AuditTrailType.ApplicationError,
+                                                      AuditTrailActionType.Misc, AuditTrailType.AUDTR_OTHER,
                                                       auditMessage);
 
                             // Usage tracking runs last and swallows its own errors, so it never
@@ -370,7 +370,7 @@ namespace Sage.Zenvato.Domain
                 {
                     AuditRecorder.RecordEntry(REFERENCE_CLOSE_TXT, WrappedContext.CurrentUser.UserID,
                                           AuditTrailActionType.Misc,
-                                          AuditTrailType.ApplicationError, auditMessage);
+                                          AuditTrailType.AUDTR_OTHER, auditMessage);
                 }
                 catch (Exception ex)
                 {

@@ -303,12 +303,12 @@ namespace Sage.Zenvato.Domain
             // Any other logout action raises no event.
             switch (logoutInfo.LogoutAction)
             {
-                case UserLogoutAction.PendingLogout:
+                case UserLogoutAction.DisplayLogoutMessage:
                     this.OnLogoutPendingEvent(new LogoutEventArgs(logoutInfo));
 
                     break;
 
-                case UserLogoutAction.LogoutNow:
+                case UserLogoutAction.Logout:
                     this.OnLogoutNowEvent(new LogoutEventArgs(logoutInfo));
                     break;
             }

@@ -230,7 +230,7 @@ namespace Sage.Zenvato.Domain.Entities
                     m_rows = new EntityList<AdvanceCashDisbursementDetail>(
                         this.Context,
                         this.AllTransactionLines,
-                        detail => detail.RowNumber > 0 && detail.RowType == JrnlRowType.Standard);
+                        detail => detail.RowNumber > 0 && detail.RowType == JrnlRowType.Normal);
                 }
 
                 return m_rows;

@@ -358,7 +358,7 @@ namespace Sage.Zenvato.Domain.Entities
                 AdvanceCashReceiptDetail detail = AdvanceCashReceiptDetails[index];
                 // Only a row with both RowNumber 0 and type Header is kept. All other rows are
                 // removed by this loop.
-                if (0 == detail.RowNumber && JrnlRowType.Header == detail.RowType)
+                if (0 == detail.RowNumber && JrnlRowType.Normal == detail.RowType)
                 {
                     index++;
                 }
@@ -638,7 +638,7 @@ namespace Sage.Zenvato.Domain.Entities
                         {
                             // Keeps only header-type rows whose row number is greater than 0, so
                             // the row 0 header kept by ClearDetails is excluded.
-                            return (detail.RowNumber > 0) && (detail.RowType == JrnlRowType.Header);
+                            return (detail.RowNumber > 0) && (detail.RowType == JrnlRowType.Normal);
                         });
                 }
                 return m_rows;

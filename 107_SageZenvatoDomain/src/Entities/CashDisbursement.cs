@@ -660,7 +660,7 @@ namespace Sage.Zenvato.Domain.Entities
                 {
                     // Rows holds only normal rows with a positive RowNumber.
                     m_rows = new EntityList<CashDisbursementDetail>(Context, AllTransactionLines,
-                        delegate(CashDisbursementDetail detail) { return ((detail.RowNumber > 0) && (detail.RowType == Sage.Zenvato.DataTypes.JrnlRowType.NormalRow)); });
+                        delegate(CashDisbursementDetail detail) { return ((detail.RowNumber > 0) && (detail.RowType == Sage.Zenvato.DataTypes.JrnlRowType.Normal)); });
                 }
                 return m_rows;
             }

@@ -98,7 +98,7 @@ namespace Sage.Zenvato.Domain.Entities
                 // Only unlinked journal rows with a positive row number count as expense lines, so
                 // row zero and discount rows are never treated as expenses even when they carry no
                 // link.
-                return RowNumber > 0 && RowType == JrnlRowType.Jrnl && MyEntity.LinkToAnotherTrx == 0;
+                return RowNumber > 0 && RowType == JrnlRowType.Normal && MyEntity.LinkToAnotherTrx == 0;
             }
         }
         /// <summary>

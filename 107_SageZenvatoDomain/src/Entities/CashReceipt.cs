@@ -942,7 +942,7 @@ namespace Sage.Zenvato.Domain.Entities
                     // Rows are the numbered ordinary lines. Lines with row number 0 or any special
                     // row type, such as sales tax lines, are left out.
                     m_rows = new EntityList<CashReceiptDetail>(Context, AllTransactionLines,
-                                                       detail => detail.RowNumber > 0 && detail.RowType == zenvatoData.JrnlRowType.None);
+                                                       detail => detail.RowNumber > 0 && detail.RowType == zenvatoData.JrnlRowType.Normal);
                 }
 
                 return m_rows;

@@ -25,13 +25,13 @@ namespace Sage.Zenvato.Domain.Entities
         /// A line that links to another transaction counts as an invoice line unless it is a
         /// discount row; discount rows with a link are picked out separately below.
         /// </summary>
-        internal bool IsInvoiceLine { get { return (MyEntity.LinkToAnotherTrx != 0 && RowType != JrnlRowType.CashRcptDiscount); } }
+        internal bool IsInvoiceLine { get { return (MyEntity.LinkToAnotherTrx != 0 && RowType != JrnlRowType.Discount); } }
         /// <summary>
         /// Sales lines are rows with a positive row number, the plain cash receipt row type and no
         /// link to another transaction.
         /// </summary>
-        internal bool IsSalesLine { get { return ((RowNumber > 0) && (RowType == JrnlRowType.CashRcpt) && (MyEntity.LinkToAnotherTrx == 0)); } }
-        internal bool IsInvoiceDiscountLine { get { return (MyEntity.LinkToAnotherTrx != 0 && RowType== JrnlRowType.CashRcptDiscount); } }
+        internal bool IsSalesLine { get { return ((RowNumber > 0) && (RowType == JrnlRowType.Normal) && (MyEntity.LinkToAnotherTrx == 0)); } }
+        internal bool IsInvoiceDiscountLine { get { return (MyEntity.LinkToAnotherTrx != 0 && RowType== JrnlRowType.Discount); } }
 
         public override bool IsUsed
         {
@@ -41,7 +41,7 @@ namespace Sage.Zenvato.Domain.Entities
 
                 // A discount row needs a nonzero amount on top of whatever the base class
                 // requires, so a zero discount counts as unused.
-                if(RowType == JrnlRowType.CashRcptDiscount)
+                if(RowType == JrnlRowType.Discount)
                 {
                     isUsed &= (this.Amount != 0);
                 }
@@ -54,7 +54,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             // An unused discount row is reported against Amount with its own message, and the base
             // check is skipped for it; every other row falls through to the base validation.
-            if (!IsUsed && RowType == JrnlRowType.CashRcptDiscount)
+            if (!IsUsed && RowType == JrnlRowType.Discount)
             {
                 TransactionLineNotUsedProblem problem = new TransactionLineNotUsedProblem(ProblemSeverity.Error,
                     nameof(CashReceiptDetail.Amount),

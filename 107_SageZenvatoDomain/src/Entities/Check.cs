@@ -219,7 +219,7 @@ namespace Sage.Zenvato.Domain.Entities
       // line that is not a CheckDetail gives null here.
       CheckDetail detail = this.AllTransactionLines[newIndex] as CheckDetail;
       //we need to keep the stock and unit price updated
-      if (detail.RowNumber > 0 && detail.RowType == JrnlRowType.Item)
+      if (detail.RowNumber > 0 && detail.RowType == JrnlRowType.Normal)
       {
         UpdateLineItem(detail);
       }
@@ -234,7 +234,7 @@ namespace Sage.Zenvato.Domain.Entities
       // Quantity or UnitPrice re-copies both values.
       CheckDetail saveInvoiceDetail = detail as CheckDetail;
       //we need to keep the stock and unit price updated
-      if (saveInvoiceDetail.RowNumber > 0 && saveInvoiceDetail.RowType == JrnlRowType.Item)
+      if (saveInvoiceDetail.RowNumber > 0 && saveInvoiceDetail.RowType == JrnlRowType.Normal)
       {
         UpdateLineItem(saveInvoiceDetail);
       }

@@ -2593,26 +2593,26 @@ namespace Sage.Zenvato.Domain.Entities
         /// <returns>True if no validation errors were detected.</returns>
         public virtual bool ValidateCreditStatus(ValidationProblemList problemList, decimal balanceChangeAmount)
         {
-            // Hold always adds an error. ApproveOnlyWithinLimit adds an error, and ApproveAlways a
+            // Hold always adds an error. Hold-over-limit adds an error, and notify-over-limit a
             // warning, only when a positive change would push the balance above the credit limit.
             // For example, a balance of 900, a change of 200 and a limit of 1000 give 1100, which
             // is over.
             switch (this.CreditStatus)
             {
-                case CustomerCreditStatus.Hold:
+                case CustomerCreditStatus.CreditStatusHold:
                     problemList.Add(new CreditStatusProblem(ProblemSeverity.Error, "Amount", "The customer credit status is set to hold."));
                     break;
-                case CustomerCreditStatus.ApproveOnlyWithinLimit:
+                case CustomerCreditStatus.CreditStatusHoldoverLimit:
                     if (balanceChangeAmount > 0 && Balance + balanceChangeAmount > this.Terms.CreditLimit)
                     {
                         problemList.Add(new CreditStatusProblem(ProblemSeverity.Error, "Amount", "The customer is over their credit limit."));
                     }
 
                     break;
-                case CustomerCreditStatus.NotifyAndApprove:
+                case CustomerCreditStatus.CreditStatusNotify:
                     problemList.Add(new CreditStatusProblem(ProblemSeverity.Warning, "Amount", "A transaction is being entered. This customer's credit status has been set to notify when a transaction is entered."));
                     break;
-                case CustomerCreditStatus.ApproveAlways:
+                case CustomerCreditStatus.CreditStatusNotifyOverLimit:
                     if (balanceChangeAmount > 0 && Balance + balanceChangeAmount > this.Terms.CreditLimit)
                     {
                         problemList.Add(new CreditStatusProblem(ProblemSeverity.Warning, "Amount", "The customer is over their credit limit."));

@@ -244,7 +244,7 @@ namespace Sage.Zenvato.Domain.Entities
 							// linked to another transaction. ApplyToInvoiceLines holds the linked
 							// ones, and a line can never be in both lists.
 							return detail.RowNumber > 0 &&
-							detail.RowType == Zenvato.DataTypes.JrnlRowType.Item &&
+							detail.RowType == Zenvato.DataTypes.JrnlRowType.Normal &&
 							detail.MyEntity.LinkToAnotherTrx == 0;
 						});
 				}
@@ -266,7 +266,7 @@ namespace Sage.Zenvato.Domain.Entities
 								// ApplyToSalesLines. Together the two views split the item rows
 								// with a positive row number.
 								return detail.RowNumber > 0 &&
-								detail.RowType == Zenvato.DataTypes.JrnlRowType.Item &&
+								detail.RowType == Zenvato.DataTypes.JrnlRowType.Normal &&
 								detail.MyEntity.LinkToAnotherTrx != 0;
 							});
 				}
@@ -893,7 +893,7 @@ namespace Sage.Zenvato.Domain.Entities
                                                                                                             // Every item row with a positive row number appears
                                                                                                             // here, whether it is linked to an invoice or not.
                                                                                                             return detail.RowNumber > 0 &&
-                                                                                                            detail.RowType == Zenvato.DataTypes.JrnlRowType.Item;
+                                                                                                            detail.RowType == Zenvato.DataTypes.JrnlRowType.Normal;
                                                                                                         });
                 }
                 return m_rows;

@@ -44,7 +44,7 @@ namespace Sage.Zenvato.Domain.Entities
 			this.Quantity = siDetail.Quantity;
 			// The row type is always set to the normal type, even when the source row is a
 			// detail-only row.
-			this.RowType = JrnlRowType.ZenvatoDefault;	// explicitly set the row type to be normal no matter if the app tree row is a 'detail only' row type
+			this.RowType = JrnlRowType.Normal;	// explicitly set the row type to be normal no matter if the app tree row is a 'detail only' row type
 			this.StockingQuantity = siDetail.StockingQuantity;
 			this.StockingUnitPrice = siDetail.StockingUnitPrice;
 			this.InventoryItemReference = siDetail.InventoryItemReference;

@@ -38,7 +38,7 @@ namespace Sage.Zenvato.Domain.Entities
 
             // Only normal rows after the main row (RowNumber 0) copy quantity and unit price into
             // the stocking fields, and they do it before the base class sees the new line.
-            if (invoiceDetail.RowNumber > 0 && invoiceDetail.RowType == JrnlRowType.eJrnlNormalRow)
+            if (invoiceDetail.RowNumber > 0 && invoiceDetail.RowType == JrnlRowType.Normal)
             {
                 UpdateLineItem(invoiceDetail);
             }
@@ -49,7 +49,7 @@ namespace Sage.Zenvato.Domain.Entities
 
             // The last used distribution number is recorded after the base call, which lets any
             // distribution number assigned during base processing be the one stored.
-            if (invoiceDetail.RowNumber > 0 && invoiceDetail.RowType == JrnlRowType.eJrnlNormalRow)
+            if (invoiceDetail.RowNumber > 0 && invoiceDetail.RowType == JrnlRowType.Normal)
             {
                 MyEntity.LastUsedDistNumber = invoiceDetail.DistributionNumber;
             }
@@ -67,7 +67,7 @@ namespace Sage.Zenvato.Domain.Entities
 
             // Stocking quantity and price are resynchronised on every update of a normal line,
             // whatever property changed, so they track Quantity and UnitPrice.
-            if (invoiceDetail.RowNumber > 0 && invoiceDetail.RowType == JrnlRowType.eJrnlNormalRow)
+            if (invoiceDetail.RowNumber > 0 && invoiceDetail.RowType == JrnlRowType.Normal)
             {
                 UpdateLineItem(invoiceDetail);
             }

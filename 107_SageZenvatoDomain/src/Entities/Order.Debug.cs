@@ -588,7 +588,7 @@ namespace Sage.Zenvato.Domain.Entities
             OrderDetail orderDetail = this.AllTransactionLines[newIndex] as OrderDetail;
 
             // Only real line items, not the main row at row number 0, get stocking values synced.
-            if(orderDetail.RowNumber > 0 && orderDetail.RowType == JrnlRowType.jrLineItem)
+            if(orderDetail.RowNumber > 0 && orderDetail.RowType == JrnlRowType.Normal)
             {
                 // Syncing runs before the base handler so it sees the stocking quantity and price
                 // already matching.
@@ -599,7 +599,7 @@ namespace Sage.Zenvato.Domain.Entities
 
             // The distribution number is read after the base handler, which may assign it to the
             // new line.
-            if (orderDetail.RowNumber > 0 && orderDetail.RowType == JrnlRowType.jrLineItem)
+            if (orderDetail.RowNumber > 0 && orderDetail.RowType == JrnlRowType.Normal)
             {
                 MyEntity.LastUsedDistNumber = orderDetail.DistributionNumber;
             }
@@ -614,7 +614,7 @@ namespace Sage.Zenvato.Domain.Entities
 
             // Applies the same line-item rule as OnDetailAdded; setting the stocking values may
             // raise further updates, but they stop once values match.
-            if(detail.RowNumber > 0 && detail.RowType == JrnlRowType.jrLineItem)
+            if(detail.RowNumber > 0 && detail.RowType == JrnlRowType.Normal)
             {
                 UpdateLineItem(orderDetail);
             }

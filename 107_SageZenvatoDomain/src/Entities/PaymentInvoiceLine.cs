@@ -298,7 +298,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// </summary>
         public void CopyFromInvoiceDetail(AccountingInvoice referencedInvoice)
         {
-            this.RowType = JrnlRowType.Total;
+            this.RowType = JrnlRowType.Normal;
             this.JournalRowEx = JournalRowExType.PaymentDetailDue;
             this.LinkJournalRowEx = 
                 (referencedInvoice.MyEntity.JournalEx == JournalExType.PurchaseInvoice) ?

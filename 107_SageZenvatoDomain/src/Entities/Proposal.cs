@@ -409,7 +409,7 @@ namespace Sage.Zenvato.Domain.Entities
                     m_rows = new EntityList<ProposalDetail>(
                         this.Context,
                         this.AllTransactionLines,
-                        (detail) => detail.RowNumber > 0 && detail.RowType == JrnlRowType.NormalRows);
+                        (detail) => detail.RowNumber > 0 && detail.RowType == JrnlRowType.Normal);
                 }
 
                 return m_rows;

@@ -301,7 +301,7 @@ namespace Sage.Zenvato.Domain.Entities
 						delegate(PurchaseInvoiceDetail detail) {
 							// Only real line items with a positive row number are exposed; header
 							// rows and other row types are filtered out.
-							return ((detail.RowNumber > 0) && (detail.RowType == ZenvatoDataTypes.JrnlRowType.LINE_ITEM));
+							return ((detail.RowNumber > 0) && (detail.RowType == ZenvatoDataTypes.JrnlRowType.Normal));
 						});
 				}
 
@@ -857,7 +857,7 @@ namespace Sage.Zenvato.Domain.Entities
 					this.m_applyToPurchasesLines =
 						new EntityList<PurchaseInvoicePurchasesLine>( this.Context, this.PurchaseInvoiceDetails,
 						detail => detail.RowNumber > 0 &&
-						detail.RowType == ZenvatoDataTypes.JrnlRowType.LINE_ITEM &&
+						detail.RowType == ZenvatoDataTypes.JrnlRowType.Normal &&
 						detail.MyEntity.LinkToAnotherTrx == 0 );
 				}
 				return this.m_applyToPurchasesLines;
@@ -887,7 +887,7 @@ namespace Sage.Zenvato.Domain.Entities
 					this.m_withholdRetainageLines =
 						new EntityList<PurchaseInvoiceRetainageLine>( this.Context, this.PurchaseInvoiceDetails,
 						detail => detail.RowType ==
-							ZenvatoDataTypes.JrnlRowType.ACCT_RETAINAGE );
+							ZenvatoDataTypes.JrnlRowType.Retainage );
 				}
 				return this.m_withholdRetainageLines;
 			}

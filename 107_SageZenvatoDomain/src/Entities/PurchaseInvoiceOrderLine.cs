@@ -271,7 +271,7 @@ namespace Sage.Zenvato.Domain.Entities
             this.JobReference = poDetail.JobReference;
             this.LinkJournalRowEx = JournalRowExType.POInvoiceDetailDue;
             this.Quantity = decimal.Zero;
-            this.RowType = JrnlRowType.Total;
+            this.RowType = JrnlRowType.Normal;
             this.StockingQuantity = poDetail.StockingQuantity;
             this.StockingUnitPrice = poDetail.StockingUnitPrice;
             this.InventoryItemReference = poDetail.InventoryItemReference;

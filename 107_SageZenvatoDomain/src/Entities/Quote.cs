@@ -304,7 +304,7 @@ namespace Sage.Zenvato.Domain.Entities
                             AllTransactionLines,
                             delegate(QuoteDetail detail)
                             {
-                                return (detail.RowNumber > 0 && detail.RowType == JrnlRowType.DataRow);
+                                return (detail.RowNumber > 0 && detail.RowType == JrnlRowType.Normal);
                             });
                 }
                 return m_rows;

@@ -308,7 +308,7 @@ namespace Sage.Zenvato.Domain.Entities
         public void CopyFromInvoiceDetail(AccountingInvoice referencedInvoice)
         {
             // We need to explicitly set these here because they are not reset otherwise.
-            this.RowType = Zenvato.DataTypes.JrnlRowType.Detail;
+            this.RowType = Zenvato.DataTypes.JrnlRowType.Normal;
             // These values identify the row as a cash receipt invoice detail. They are set
             // explicitly because nothing else resets them when a line is reused.
             this.JournalRowEx = Zenvato.DataTypes.JournalRowExType.CashReceiptInvoiceDetail;

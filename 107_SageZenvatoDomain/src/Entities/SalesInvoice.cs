@@ -777,7 +777,7 @@ namespace Sage.Zenvato.Domain.Entities
 			decimal freight = 0.0m;
 			foreach (TransactionDetail transactionDetail in this.AllTransactionLines)
 			{
-				if (transactionDetail.RowType == JrnlRowType.FreightDueDeptWithheld)
+				if (transactionDetail.RowType == JrnlRowType.Freight)
 				{
 					freight = transactionDetail.Amount;
 					break;
@@ -1090,7 +1090,7 @@ namespace Sage.Zenvato.Domain.Entities
 						new EntityList<SalesInvoiceRetainageLine>(
 							this.Context, 
 							this.SalesInvoiceDetails, 
-							(detail) => detail.RowType == JrnlRowType.WithheldReceivableRetained);
+							(detail) => detail.RowType == JrnlRowType.Retainage);
 				}
 				return this.m_withholdRetainageLines;
 
@@ -1575,8 +1575,8 @@ namespace Sage.Zenvato.Domain.Entities
 				// M4U2-35867: Note that an invoice with payment could be voided if the payment happens to have the _same_(date).
 				if (MyEntity.HasPartner == 0 && !Decimal.Equals(Decimal.Zero, MyEntity.AmountPaid))
 				{
-					if (MyEntity.ExtendedType == Zenvato.DataTypes.JournalTypesEx.SalesInvoice ||
-						MyEntity.ExtendedType == Zenvato.DataTypes.JournalTypesEx.SalesCreditMemo)
+					if (MyEntity.ExtendedType == Zenvato.DataTypes.JournalTypesEx.XJTUnused ||
+						MyEntity.ExtendedType == Zenvato.DataTypes.JournalTypesEx.XJTCustomerCreditMemo)
 					{
 						throw new InvalidOperationException("This invoice has payments applied to it and cannot be voided.");
 					}
@@ -1698,13 +1698,13 @@ namespace Sage.Zenvato.Domain.Entities
 				// retainage and other generated rows are left out and rebuilt by the entity
 				// itself.
 				if ((detail.RowType == JrnlRowType.Normal
-					|| detail.RowType == JrnlRowType.FreightDue)
+					|| detail.RowType == JrnlRowType.Freight)
 					&& detail.RowNumber > 0)
 				{
 					SalesInvoiceDetail detailVoided = (SalesInvoiceDetail)this.CreateNormalDistribution();
 					this.SalesInvoiceDetails.Add(detailVoided);
-					if (detail.RowType == JrnlRowType.FreightDue)
-						detailVoided.RowType = JrnlRowType.FreightDue;
+					if (detail.RowType == JrnlRowType.Freight)
+						detailVoided.RowType = JrnlRowType.Freight;
 					// RowNumber 1 makes each copied row count as a normal line, whatever its
 					// position was on the original invoice.
 					detailVoided.RowNumber = 1;									// This defaults to Normal line

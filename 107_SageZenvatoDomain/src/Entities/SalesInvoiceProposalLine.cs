@@ -315,7 +315,7 @@ namespace Sage.Zenvato.Domain.Entities
             // source proposal detail.
             this.LinkJournalRowEx = JournalRowExType.EProposal;
             this.Quantity = 0;
-            this.RowType = JrnlRowType.None;
+            this.RowType = JrnlRowType.Normal;
             this.StockingQuantity = propDetail.StockingQuantity;
             this.StockingUnitPrice = propDetail.StockingUnitPrice;
             this.InventoryItemReference = propDetail.InventoryItemReference;

@@ -333,7 +333,7 @@ namespace Sage.Zenvato.Domain.Entities
             this.JobReference = soDetail.JobReference;
             this.LinkJournalRowEx = JournalRowExType.None;
             this.Quantity = 0;
-            this.RowType = JrnlRowType.Debit;
+            this.RowType = JrnlRowType.Normal;
             this.StockingQuantity = soDetail.StockingQuantity;
             this.StockingUnitPrice = soDetail.StockingUnitPrice;
             this.InventoryItemReference = soDetail.InventoryItemReference;

@@ -401,7 +401,7 @@ namespace Sage.Zenvato.Domain.Entities
                     this.m_rows = new Sage.Zenvato.Domain.Collections.Generic.EntityList<SalesOrderDetail>(this.Context, this.AllTransactionLines, (detail) =>
                     {
                         return detail.RowNumber > 0 &&
-                        detail.RowType == Sage.Zenvato.DataTypes.JrnlRowType.jrtRegular;
+                        detail.RowType == Sage.Zenvato.DataTypes.JrnlRowType.Normal;
                     });
                 }
 

@@ -501,7 +501,7 @@ namespace Sage.Zenvato.Domain.Entities
                     // Rate2, with the basis flag set only for gross-amount taxation.
                     if (bllRate.UsesFormula)
                     {
-                        m_rateCalculation = new TwoLevelSalesTaxRateCalculation(bllRate.Rate1, bllRate.RateChangeAt, bllRate.Rate2, (bllRate.TaxBasis == SalesTaxBasisType.GrossAmount));
+                        m_rateCalculation = new TwoLevelSalesTaxRateCalculation(bllRate.Rate1, bllRate.RateChangeAt, bllRate.Rate2, (bllRate.TaxBasis == SalesTaxBasisType.TotalTaxableSales));
                     }
                     else
                     {

@@ -603,7 +603,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             foreach (PTBL.TransactionDetail det in MyEntity.Original.TransactionDetails)
             {
-                if (det.RowType == PTDT.JrnlRowType.WithholdRetainage)
+                if (det.RowType == PTDT.JrnlRowType.Retainage)
                 {
                     problemList.Add(new SPDValidations.UnsupportedFeatureProblem(ProblemSeverity.Error, "WithholdRetainageLines",
                                                     "Currently, Transactions involving retainage cannot be saved using the .NET SDK."));
@@ -707,11 +707,11 @@ namespace Sage.Zenvato.Domain.Entities
                     {
                         switch (transactionDetail.RowType)
                         {
-                            case PTDT.JrnlRowType.AmountDueCurrentAccounts:
-                            case PTDT.JrnlRowType.AmountDueOntheOrder:
-                            case PTDT.JrnlRowType.AmountDueWith_in30DaysAccounts:
-                            case PTDT.JrnlRowType.AmountDueWith_in30DaysSale:
-                            case PTDT.JrnlRowType.AmountDueWith_in60DaysAccounts:
+                            case PTDT.JrnlRowType.COGS:
+                            case PTDT.JrnlRowType.InventoryCharge:
+                            case PTDT.JrnlRowType.SalesTax:
+                            case PTDT.JrnlRowType.Freight:
+                            case PTDT.JrnlRowType.Discount:
                                 break;
                             default:
                                 transactionDetail.RowNumber = (uint)(++rowNumber);
@@ -752,10 +752,10 @@ namespace Sage.Zenvato.Domain.Entities
                             amount += transactionDetail.Amount;
                         }
                         break;
-                    case PTDT.JrnlRowType.AmountDueWith_in30DaysAccounts:
-                    case PTDT.JrnlRowType.AmountDueWith_in30DaysSale:
-                    case PTDT.JrnlRowType.AmountDueWith_in60DaysAccounts:
-                    case PTDT.JrnlRowType.WithholdRetainage:
+                    case PTDT.JrnlRowType.SalesTax:
+                    case PTDT.JrnlRowType.Freight:
+                    case PTDT.JrnlRowType.Discount:
+                    case PTDT.JrnlRowType.Retainage:
                         amount += transactionDetail.Amount;
                         break;
                     default:

@@ -562,11 +562,11 @@ namespace Sage.Zenvato.Domain.Entities
         public virtual bool IsUsed => true;
 
         /// <summary>
-        /// If true, this tranaction detail is not the main row and RowType is JrnlRowType.eJrnlNormalRow</summary>
+        /// If true, this tranaction detail is not the main row and RowType is JrnlRowType.Normal</summary>
         public virtual bool IsNormalLine
         {
             // Row 0 is the main row, so only later rows of normal type count as normal lines.
-            get { return (this.RowNumber > 0 && this.RowType == JrnlRowType.eJrnlNormalRow); }
+            get { return (this.RowNumber > 0 && this.RowType == JrnlRowType.Normal); }
         }
 
         /// <summary>

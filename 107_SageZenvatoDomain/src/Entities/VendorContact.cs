@@ -247,7 +247,7 @@ namespace Sage.Zenvato.Domain.Entities
         // Not supported for vendor contacts; a default is returned.
         public override GenderType Gender
         {
-            get { return GenderType.None; }
+            get { return GenderType.NotSpecified; }
             // The assignment is ignored. The getter always returns None.
             set { GenderType value2 = this.Gender; }
         }

@@ -205,7 +205,7 @@ namespace Sage.Zenvato.Domain.Entities
 				{
 					// Only lines with a positive row number and the item-or-service row type are
 					// included; other lines in AllTransactionLines are filtered out.
-					this.m_rows = new EntityList<VendorCreditMemoDetail>(this.Context, this.AllTransactionLines, delegate(VendorCreditMemoDetail detail) { return detail.RowNumber > 0 && detail.RowType == JrnlRowType.ItemOrServiceItem; });
+					this.m_rows = new EntityList<VendorCreditMemoDetail>(this.Context, this.AllTransactionLines, delegate(VendorCreditMemoDetail detail) { return detail.RowNumber > 0 && detail.RowType == JrnlRowType.Normal; });
 				}
 				return this.m_rows;
 			}
@@ -559,7 +559,7 @@ namespace Sage.Zenvato.Domain.Entities
 					// Lines with no linked transaction (LinkToAnotherTrx == 0) are grouped here.
 					// The same row filter with a nonzero link feeds ApplyToInvoiceLines, so
 					// qualifying rows split between the two lists.
-					this.m_applyToPurchasesLines = new EntityList<VendorCreditMemoPurchasesLine>(this.Context, MyEntity.VendorCreditMemoDetails, delegate(VendorCreditMemoPurchasesLine detail) { return detail.RowNumber > 0 && detail.RowType == JrnlRowType.ItemOrServiceItem && detail.MyEntity.LinkToAnotherTrx == 0; });
+					this.m_applyToPurchasesLines = new EntityList<VendorCreditMemoPurchasesLine>(this.Context, MyEntity.VendorCreditMemoDetails, delegate(VendorCreditMemoPurchasesLine detail) { return detail.RowNumber > 0 && detail.RowType == JrnlRowType.Normal && detail.MyEntity.LinkToAnotherTrx == 0; });
 				}
 
 				return this.m_applyToPurchasesLines;
@@ -578,7 +578,7 @@ namespace Sage.Zenvato.Domain.Entities
 				{
 					// Lines linked to another transaction (nonzero LinkToAnotherTrx) are grouped
 					// here, the complement of ApplyToPurchasesLines.
-					this.m_applyToInvoiceLines = new EntityList<VendorCreditMemoInvoiceLine>(this.Context, MyEntity.VendorCreditMemoDetails, delegate(VendorCreditMemoInvoiceLine detail) { return detail.RowNumber > 0 && detail.RowType == JrnlRowType.ItemOrServiceItem && detail.MyEntity.LinkToAnotherTrx != 0; });
+					this.m_applyToInvoiceLines = new EntityList<VendorCreditMemoInvoiceLine>(this.Context, MyEntity.VendorCreditMemoDetails, delegate(VendorCreditMemoInvoiceLine detail) { return detail.RowNumber > 0 && detail.RowType == JrnlRowType.Normal && detail.MyEntity.LinkToAnotherTrx != 0; });
 				}
 
 				return this.m_applyToInvoiceLines;

@@ -75,11 +75,11 @@ namespace Sage.Zenvato.Domain.Factories
 
 			BinaryFilterExpression invItemFilter = FilterExpression.Equal(
 					FilterExpression.Property("CustomerCreditMemoDetail.RowType"),
-					FilterExpression.Constant(JrnlRowType.InventoryItem));
+					FilterExpression.Constant(JrnlRowType.Normal));
 
 			FilterExpression itemCategoryFilter = FilterExpression.Equal(
 					FilterExpression.Property("CustomerCreditMemoDetail.RowType"),
-					FilterExpression.Constant(JrnlRowType.ItemCategory));
+					FilterExpression.Constant(JrnlRowType.Normal));
 
 			// The two row types are joined with OrElse, then the whole is joined with the row
 			// number check by AndAlso, so a zero row number excludes a row whatever its type.

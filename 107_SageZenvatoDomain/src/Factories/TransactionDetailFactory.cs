@@ -613,7 +613,7 @@ namespace Sage.Zenvato.Domain.Factories
             // named detail class.
             FilterExpression validLineTypeExpression = FilterExpression.Equal(
                 FilterExpression.Property(String.Format("{0}.RowType", detailTypeName)),
-                FilterExpression.Constant(JrnlRowType.Detail));
+                FilterExpression.Constant(JrnlRowType.Normal));
 
             // Both conditions must hold; callers combine this with their own filters.
             return FilterExpression.AndAlso(validLineNumberExpression, validLineTypeExpression);

@@ -167,7 +167,7 @@ namespace Sage.Zenvato.Domain.Entities
         public PaymentExpenseLine AddPaymentExpenseLine()
         {
             // Prepare detail object
-            var line = CreateCashDisbursementDetail<PaymentExpenseLine>(Sage.Zenvato.DataTypes.JournalRowExType.ProjectedPaymentDetailInvoice);
+            var line = CreateCashDisbursementDetail<PaymentExpenseLine>(Sage.Zenvato.DataTypes.JournalRowExType.CashDisbursementExpensesRow);
             // Add detail to the detail list
             CashDisbursementDetails.Add(line);
 
@@ -179,7 +179,7 @@ namespace Sage.Zenvato.Domain.Entities
             // Validate input argument
             CheckInvoiceDetailOKToApplyTo(referencedInvoice);
             // Prepare detail object
-            var line = CreateCashDisbursementDetail<PaymentInvoiceLine>(Sage.Zenvato.DataTypes.JournalRowExType.ResolutionPaymentDetailInvoice);
+            var line = CreateCashDisbursementDetail<PaymentInvoiceLine>(Sage.Zenvato.DataTypes.JournalRowExType.CashDisbursementInvoiceRow);
             line.CopyFromInvoiceDetail(referencedInvoice);
             // Add detail to the detail list
             int insertIndex = -1;
@@ -260,7 +260,7 @@ namespace Sage.Zenvato.Domain.Entities
                 {
                     // The discount line is created only on the first non-zero discount; later
                     // changes reuse it and update only its amount.
-                    discountLine = CreateCashDisbursementDetail<CashDisbursementDetail>(Sage.Zenvato.DataTypes.JournalRowExType.Undefined);
+                    discountLine = CreateCashDisbursementDetail<CashDisbursementDetail>(Sage.Zenvato.DataTypes.JournalRowExType.NoneRow);
                     sourceLine.CashDisbursementDiscountDetail = discountLine;
                     sourceLine.CopyToDiscountLine(discountLine);
                     CashDisbursementDetails.Add(discountLine);

@@ -266,7 +266,7 @@ namespace Sage.Zenvato.Domain.Entities
         protected override TransactionDetail CreateSalesTaxDistribution(SalesTaxAgency agency, decimal tax)
         {
             var entity = Context.WrappedContext.Factories.CashReceiptDetailFactory.Create();
-            entity.JournalRowEx = zenvatoData.JournalRowExType.Sales;
+            entity.JournalRowEx = zenvatoData.JournalRowExType.CashReceiptSalesRow;
             TransactionDetail salesTaxLine = Context.Factories.TransactionDetailFactory.Create(entity);
             // Sales tax lines use row number 0 and the SalesTax row type, which keeps them out of
             // Rows.
@@ -293,7 +293,7 @@ namespace Sage.Zenvato.Domain.Entities
 
         public ReceiptSalesLine AddReceiptSalesLine()
         {
-            ReceiptSalesLine cashReceiptDetail = CreateCashReceiptDetail<ReceiptSalesLine>(zenvatoData.JournalRowExType.Sales);
+            ReceiptSalesLine cashReceiptDetail = CreateCashReceiptDetail<ReceiptSalesLine>(zenvatoData.JournalRowExType.CashReceiptSalesRow);
             CashReceiptDetails.Add(cashReceiptDetail);
 
             return cashReceiptDetail;
@@ -305,7 +305,7 @@ namespace Sage.Zenvato.Domain.Entities
             // half-built line in the list.
             CheckInvoiceDetailOKToApplyTo(referencedInvoice);
 
-            ReceiptInvoiceLine cashReceiptDetail = CreateCashReceiptDetail<ReceiptInvoiceLine>(zenvatoData.JournalRowExType.SalesInvoice);
+            ReceiptInvoiceLine cashReceiptDetail = CreateCashReceiptDetail<ReceiptInvoiceLine>(zenvatoData.JournalRowExType.CashReceiptInvoiceRow);
             cashReceiptDetail.CopyFromInvoiceDetail(referencedInvoice);
 
             int foundIndex = -1;
@@ -384,7 +384,7 @@ namespace Sage.Zenvato.Domain.Entities
 
                 if (discountDetail == null)
                 {
-                    discountDetail = CreateCashReceiptDetail<CashReceiptDetail>(zenvatoData.JournalRowExType.Blank);
+                    discountDetail = CreateCashReceiptDetail<CashReceiptDetail>(zenvatoData.JournalRowExType.NoneRow);
                     sourceLine.CashReceiptDiscountDetail = discountDetail;
                     // The discount line copies its data from the source line, so it takes the
                     // source's row number, which is what PrepareApplyToInvoiceLines later pairs

@@ -282,7 +282,7 @@ namespace Sage.Zenvato.Domain.Entities
 			BusinessLogic.CustomerCreditMemoDetail item = Context.WrappedContext.Factories.CustomerCreditMemoDetailFactory.Create();
 			// JournalRowEx decides which detail type CreateNormalDistribution builds. The cast
 			// below relies on it being set to the credit memo detail value.
-			item.JournalRowEx = Zenvato.DataTypes.JournalRowExType.CreditMemoDetail;
+			item.JournalRowEx = Zenvato.DataTypes.JournalRowExType.CustomerCreditMemoSalesRow;
 			CustomerCreditMemoSalesLine newDetail = (CustomerCreditMemoSalesLine)CreateNormalDistribution(item);
 			CustomerCreditMemoDetails.Add(newDetail);
 			return newDetail;
@@ -371,7 +371,7 @@ namespace Sage.Zenvato.Domain.Entities
 			CheckSalesInvoiceLineOKToApplyTo(siLine);
 
 			BusinessLogic.CustomerCreditMemoDetail item = Context.WrappedContext.Factories.CustomerCreditMemoDetailFactory.Create();
-			item.JournalRowEx = Zenvato.DataTypes.JournalRowExType.CreditMemoSalesInvoiceDetail;
+			item.JournalRowEx = Zenvato.DataTypes.JournalRowExType.CustomerCreditMemoInvoiceRow;
 			// CreateNormalDistribution returns a detail type chosen by JournalRowEx, which is why
 			// the cast to the invoice line type holds only after JournalRowEx is set on the line
 			// above.

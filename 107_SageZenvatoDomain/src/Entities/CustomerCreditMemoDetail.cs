@@ -112,7 +112,7 @@ namespace Sage.Zenvato.Domain.Entities
 				{
 					// A reference is built only when the linked row is marked as a sales invoice
 					// detail; otherwise this stays null and the check runs again on every read.
-					if (this.MyEntity.AnotherTrxJournalExType == JournalExType.SalesInvoiceDetail)
+					if (this.MyEntity.AnotherTrxJournalExType == JournalExType.SalesInvoiceEx)
 					{
 						// The result is cached until DetachFromDataSource clears it, so later
 						// changes to the linked key are not seen through this property.

@@ -299,10 +299,10 @@ namespace Sage.Zenvato.Domain.Entities
         public void CopyFromInvoiceDetail(AccountingInvoice referencedInvoice)
         {
             this.RowType = JrnlRowType.Normal;
-            this.JournalRowEx = JournalRowExType.PaymentDetailDue;
+            this.JournalRowEx = JournalRowExType.CashDisbursementInvoiceRow;
             this.LinkJournalRowEx = 
-                (referencedInvoice.MyEntity.JournalEx == JournalExType.PurchaseInvoice) ?
-                JournalRowExType.PurchaseInvoiceDetailDue : JournalRowExType.VendorCreditDetailDue;
+                (referencedInvoice.MyEntity.JournalEx == JournalExType.PurchaseEx) ?
+                JournalRowExType.PurchaseInvoicePurchasesRow : JournalRowExType.VendorCreditMemoPurchasesRow;
             // Links to the invoice by its PostOrder at index 0.
             this.MyEntity.LinkToAnotherTrx = referencedInvoice.MyEntity.PostOrder;
             this.MyEntity.LinkToOtherTrxIndex = 0;
@@ -333,8 +333,8 @@ namespace Sage.Zenvato.Domain.Entities
             discountLine.DistributionNumber = this.DistributionNumber;
             discountLine.RowNumber = this.RowNumber;
             discountLine.RowType = JrnlRowType.Discount;
-            discountLine.JournalRowEx = JournalRowExType.UnusedRow;
-            discountLine.LinkJournalRowEx = JournalRowExType.UnusedRow;
+            discountLine.JournalRowEx = JournalRowExType.NoneRow;
+            discountLine.LinkJournalRowEx = JournalRowExType.NoneRow;
             discountLine.Quantity = decimal.Zero;
             discountLine.Description = string.Empty;
             // The job is cleared only when the detail type supports jobs.
@@ -588,7 +588,7 @@ namespace Sage.Zenvato.Domain.Entities
                     // A VendorCreditDetailDue link gives a PurchaseInvoice reference and every
                     // other link gives a VendorCreditMemo reference. Both are keyed by
                     // LinkToAnotherTrx.
-                    if (this.MyEntity.LinkJournalRowEx == JournalRowExType.VendorCreditDetailDue)
+                    if (this.MyEntity.LinkJournalRowEx == JournalRowExType.VendorCreditMemoPurchasesRow)
                     {
                         this.m_invoiceReference = EntityReference.Create<PurchaseInvoice>(
                                 new KeyInfo<int>(this.MyEntity.LinkToAnotherTrx));

@@ -698,7 +698,7 @@ namespace Sage.Zenvato.Domain.Entities
 		public PurchaseInvoicePurchasesLine AddPurchaseInvoicePurchasesLine()
 		{
 			Sage.Zenvato.BusinessLogic.PurchaseInvoiceDetail bllInvoiceDetail = Context.WrappedContext.Factories.PurchaseInvoiceDetailFactory.Create();
-			bllInvoiceDetail.JournalRowEx = ZenvatoDataTypes.JournalRowExType.EX_ROW_AP_PURCHASE;
+			bllInvoiceDetail.JournalRowEx = ZenvatoDataTypes.JournalRowExType.PurchaseInvoicePurchasesRow;
 			PurchaseInvoicePurchasesLine newInvoiceDetail = ( PurchaseInvoicePurchasesLine )CreateNormalDistribution( bllInvoiceDetail );
 			this.PurchaseInvoiceDetails.Add( newInvoiceDetail );
 
@@ -712,7 +712,7 @@ namespace Sage.Zenvato.Domain.Entities
 			CheckPurchaseOrderDetailOKToApplyTo( poLine );
 
 			Sage.Zenvato.BusinessLogic.PurchaseInvoiceDetail bllInvoiceDetail = Context.WrappedContext.Factories.PurchaseInvoiceDetailFactory.Create();
-			bllInvoiceDetail.JournalRowEx = ZenvatoDataTypes.JournalRowExType.EX_ROW_AP_ORDER;
+			bllInvoiceDetail.JournalRowEx = ZenvatoDataTypes.JournalRowExType.PurchaseInvoicePurchaseOrderRow;
 			PurchaseInvoiceOrderLine newInvoiceDetail = ( PurchaseInvoiceOrderLine )CreateNormalDistribution( bllInvoiceDetail );
 
 			// The line is filled from the order line before being added, so list change handlers

@@ -332,7 +332,7 @@ namespace Sage.Zenvato.Domain.Entities
                 // A PO detail link exists only when the linked journal type is jourCYPO. For any
                 // other type this returns null and the check runs again on each read.
                 if (m_purchaseOrderDetailReference == null &&
-                        MyEntity.AnotherTrxJournalExType == Sage.Zenvato.DataTypes.JournalExType.jourCYPO)
+                        MyEntity.AnotherTrxJournalExType == Sage.Zenvato.DataTypes.JournalExType.PurchaseOrderEx)
                     m_purchaseOrderDetailReference = EntityReference.Create<PurchaseOrderDetail>(MyEntity.AnotherTrxDetailKey);
                 return m_purchaseOrderDetailReference;
                 }

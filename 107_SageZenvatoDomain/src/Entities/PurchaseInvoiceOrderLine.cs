@@ -269,7 +269,7 @@ namespace Sage.Zenvato.Domain.Entities
             this.Date = poDetail.Date;
             this.Description = poDetail.Description;
             this.JobReference = poDetail.JobReference;
-            this.LinkJournalRowEx = JournalRowExType.POInvoiceDetailDue;
+            this.LinkJournalRowEx = JournalRowExType.PurchaseOrderRow;
             this.Quantity = decimal.Zero;
             this.RowType = JrnlRowType.Normal;
             this.StockingQuantity = poDetail.StockingQuantity;

@@ -311,9 +311,9 @@ namespace Sage.Zenvato.Domain.Entities
             this.RowType = Zenvato.DataTypes.JrnlRowType.Normal;
             // These values identify the row as a cash receipt invoice detail. They are set
             // explicitly because nothing else resets them when a line is reused.
-            this.JournalRowEx = Zenvato.DataTypes.JournalRowExType.CashReceiptInvoiceDetail;
+            this.JournalRowEx = Zenvato.DataTypes.JournalRowExType.CashReceiptInvoiceRow;
             // Linking to another Cust Credit Memo, use detail type 13, else 9
-            this.LinkJournalRowEx = referencedInvoice.MyEntity.JournalEx == Zenvato.DataTypes.JournalExType.CustomerCreditMemo ? Zenvato.DataTypes.JournalRowExType.CustomerCreditMemoDetail : Zenvato.DataTypes.JournalRowExType.SalesInvoiceDetail;
+            this.LinkJournalRowEx = referencedInvoice.MyEntity.JournalEx == Zenvato.DataTypes.JournalExType.CustomerCreditMemoEx ? Zenvato.DataTypes.JournalRowExType.CustomerCreditMemoSalesRow : Zenvato.DataTypes.JournalRowExType.SalesInvoiceSalesRow;
             // The link is keyed by the invoice's PostOrder, the same integer key InvoiceReference
             // reads back.
             this.MyEntity.LinkToAnotherTrx = referencedInvoice.MyEntity.PostOrder;
@@ -350,8 +350,8 @@ namespace Sage.Zenvato.Domain.Entities
             discountLine.RowNumber = this.RowNumber;
             // We need to explicitly set these here because they are not reset otherwise.
             discountLine.RowType = Zenvato.DataTypes.JrnlRowType.Discount;
-            discountLine.JournalRowEx = Zenvato.DataTypes.JournalRowExType.None;
-            discountLine.LinkJournalRowEx = Zenvato.DataTypes.JournalRowExType.None;
+            discountLine.JournalRowEx = Zenvato.DataTypes.JournalRowExType.NoneRow;
+            discountLine.LinkJournalRowEx = Zenvato.DataTypes.JournalRowExType.NoneRow;
 
             discountLine.Quantity = Decimal.Zero;
             discountLine.Description = string.Empty;
@@ -696,7 +696,7 @@ namespace Sage.Zenvato.Domain.Entities
                     // link type the field stays null and the lookup runs again on every read.
                     switch (MyEntity.LinkJournalRowEx)
                     {
-                        case Zenvato.DataTypes.JournalRowExType.SalesInvoiceDetail:
+                        case Zenvato.DataTypes.JournalRowExType.SalesInvoiceSalesRow:
                             Sage.Zenvato.BusinessLogic.SalesInvoice invoiceBll = new Sage.Zenvato.BusinessLogic.SalesInvoice();
                             invoiceBll.Load(this.MyEntity.LinkToAnotherTrx);
                             // A shadow invoice stands for an advance receipt, so the reference
@@ -711,7 +711,7 @@ namespace Sage.Zenvato.Domain.Entities
                                 m_invoiceReference = EntityReference.Create<SalesInvoice>(new KeyInfo<Int32>(this.MyEntity.LinkToAnotherTrx));
                             }
                             break;
-                        case Zenvato.DataTypes.JournalRowExType.CustomerCreditMemoDetail:
+                        case Zenvato.DataTypes.JournalRowExType.CustomerCreditMemoSalesRow:
                             m_invoiceReference = EntityReference.Create<CustomerCreditMemo>(new KeyInfo<Int32>(this.MyEntity.LinkToAnotherTrx));
                             break;
                     }

@@ -578,7 +578,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// Indicate this invoice is applied to a sales order
 		public bool IsAppliedToSalesOrder
 		{
-			get { return ((JournalEx == JournalExType.IsSOInvoice) && !string.IsNullOrEmpty(OrderOrProposalNumber)); }
+			get { return ((JournalEx == JournalExType.SalesInvoiceEx) && !string.IsNullOrEmpty(OrderOrProposalNumber)); }
 		}
 		/// <summary>
 		/// is applied to proposal boolean
@@ -586,7 +586,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// Indicate this invoice is applied to a proposal
 		public bool IsAppliedToProposal
 		{
-			get { return ((JournalEx == JournalExType.IsProposalInvoice) && !string.IsNullOrEmpty(OrderOrProposalNumber)); }
+			get { return ((JournalEx == JournalExType.ProgressBillingEx) && !string.IsNullOrEmpty(OrderOrProposalNumber)); }
 		}
 		/// <summary>
 		/// Gets or sets the freight amount for the invoice.
@@ -1114,7 +1114,7 @@ namespace Sage.Zenvato.Domain.Entities
 			var detail = this.Context.WrappedContext.Factories.SalesInvoiceDetailFactory.Create();
 
 			// Set JournalRowEx to normal before creating as line otherwise the default value is used
-			detail.JournalRowEx = JournalRowExType.SalesInvoiceNormal;
+			detail.JournalRowEx = JournalRowExType.SalesInvoiceSalesRow;
 			SalesInvoiceSalesLine item =
 			 (SalesInvoiceSalesLine)CreateNormalDistribution(detail);
 
@@ -1215,7 +1215,7 @@ namespace Sage.Zenvato.Domain.Entities
 			var detail = this.Context.WrappedContext.Factories.SalesInvoiceDetailFactory.Create();
 
 			// Set JournalRowEx to proposal invoice before creating as line otherwise the default value is used
-			detail.JournalRowEx = JournalRowExType.ProposalInvoice;
+			detail.JournalRowEx = JournalRowExType.SalesInvoiceProposalRow;
 			SalesInvoiceProposalLine item =
 			 (SalesInvoiceProposalLine)CreateNormalDistribution(detail);
 
@@ -1318,7 +1318,7 @@ namespace Sage.Zenvato.Domain.Entities
 			var detail = this.Context.WrappedContext.Factories.SalesInvoiceDetailFactory.Create();
 
 			// Set JournalRowEx to sales order invoice before creating as line otherwise the default value is used
-			detail.JournalRowEx = JournalRowExType.SalesOrderInvoice;
+			detail.JournalRowEx = JournalRowExType.SalesInvoiceSalesOrderRow;
 			SalesInvoiceSalesOrderLine item =
 			 (SalesInvoiceSalesOrderLine)CreateNormalDistribution(detail);
 

@@ -585,7 +585,7 @@ namespace Sage.Zenvato.Domain.Entities
             get
             {
                 //Prepare the _DSalesOrderDetailReference
-                if (m_salesOrderDetailReference == null && MyEntity.AnotherTrxJournalExType == JournalExType.SalesOrderDetail)
+                if (m_salesOrderDetailReference == null && MyEntity.AnotherTrxJournalExType == JournalExType.SalesOrderEx)
                 {
                     m_salesOrderDetailReference = EntityReference.Create<SalesOrderDetail>(MyEntity.AnotherTrxDetailKey);
                 }
@@ -598,7 +598,7 @@ namespace Sage.Zenvato.Domain.Entities
             get
             {
                 //Prepare the _DProposalDetailReference
-                if (m_proposalDetailReference == null && MyEntity.AnotherTrxJournalExType == JournalExType.ProposalDetail)
+                if (m_proposalDetailReference == null && MyEntity.AnotherTrxJournalExType == JournalExType.ProposalEx)
                 {
                     m_proposalDetailReference = EntityReference.Create<ProposalDetail>(MyEntity.AnotherTrxDetailKey);
                 }

@@ -313,7 +313,7 @@ namespace Sage.Zenvato.Domain.Entities
             this.JobReference = propDetail.JobReference;
             // Marks the row as linked to a proposal. The two link fields set below identify the
             // source proposal detail.
-            this.LinkJournalRowEx = JournalRowExType.EProposal;
+            this.LinkJournalRowEx = JournalRowExType.ProposalRow;
             this.Quantity = 0;
             this.RowType = JrnlRowType.Normal;
             this.StockingQuantity = propDetail.StockingQuantity;

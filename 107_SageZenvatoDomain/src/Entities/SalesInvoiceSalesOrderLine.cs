@@ -331,7 +331,7 @@ namespace Sage.Zenvato.Domain.Entities
             // Goes through the JobReference setter, so an order line job reference without an
             // integer key throws RecordNotFoundException.
             this.JobReference = soDetail.JobReference;
-            this.LinkJournalRowEx = JournalRowExType.None;
+            this.LinkJournalRowEx = JournalRowExType.NoneRow;
             this.Quantity = 0;
             this.RowType = JrnlRowType.Normal;
             this.StockingQuantity = soDetail.StockingQuantity;

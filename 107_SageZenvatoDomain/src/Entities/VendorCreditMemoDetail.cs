@@ -466,7 +466,7 @@ namespace Sage.Zenvato.Domain.Entities
 				// A reference is built only when the linked transaction is a vendor payment or
 				// invoice. For any other type the getter returns null, unless a reference was
 				// already cached.
-				if (this.MyEntity.AnotherTrxJournalExType == JournalExType.VendorPaymentOrInvoice && this.m_purchaseInvoiceDetailReference == null)
+				if (this.MyEntity.AnotherTrxJournalExType == JournalExType.PurchaseEx && this.m_purchaseInvoiceDetailReference == null)
 				{
 					this.m_purchaseInvoiceDetailReference = EntityReference.Create<PurchaseInvoiceDetail>(this.MyEntity.AnotherTrxDetailKey);
 				}

@@ -23,7 +23,7 @@ namespace Sage.Zenvato.Domain.Factories
             // row number and type rules.
             FilterExpression journalRowExType = FilterExpression.Equal(
                 FilterExpression.Property("AdvanceCashDisbursementDetail.JournalRowEx"),
-                FilterExpression.Constant(JournalRowExType.SaleDepositRefund));
+                FilterExpression.Constant(JournalRowExType.AdvanceCashDisbursementRow));
             
             // Must match criteria in Accumulate SP
             return FilterExpression.AndAlso(

@@ -41,17 +41,17 @@ namespace Sage.Zenvato.Domain.Factories
                 // lines come back as their most specific type.
                 switch (cashDisbursementDetail.JournalRowEx)
                 {
-                    case T.JournalRowExType.CashDisbursementCashAdvanceDetail:
+                    case T.JournalRowExType.AdvanceCashDisbursementRow:
                         // Delegated to the advance factory so the returned object is the derived
                         // advance detail.
                         entity = this.MyCompany.Factories.AdvanceCashDisbursementDetailFactory.Create(cashDisbursementDetail);
                         break;
-                    case T.JournalRowExType.CashDisbursementExpenseItemDetail:
+                    case T.JournalRowExType.CashDisbursementExpensesRow:
                         // Expense lines get their own entity type through the payment expense
                         // factory.
                         entity = this.MyCompany.Factories.PaymentExpenseLineFactory.Create(cashDisbursementDetail);
                         break;
-                    case T.JournalRowExType.CashDisbursementInvoiceDetail:
+                    case T.JournalRowExType.CashDisbursementInvoiceRow:
                         // Invoice lines are wrapped by the payment invoice factory.
                         entity = this.MyCompany.Factories.PaymentInvoiceLineFactory.Create(cashDisbursementDetail);
                         break;

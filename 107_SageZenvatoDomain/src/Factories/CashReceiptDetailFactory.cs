@@ -38,15 +38,15 @@ namespace Sage.Zenvato.Domain.Factories
                 // their specific type.
                 switch (cashReceiptDetail.JournalRowEx)
                 {
-                    case T.JournalRowExType.CashReceiptsCashAdvanceDetail:
+                    case T.JournalRowExType.AdvanceCashReceiptRow:
                         // Advance rows become advance receipt details.
                         entity = this.MyCompany.Factories.AdvanceCashReceiptDetailFactory.Create(cashReceiptDetail);
                         break;
-                    case T.JournalRowExType.CashReceiptsInvoiceDetail:
+                    case T.JournalRowExType.CashReceiptInvoiceRow:
                         // Invoice rows are wrapped by the receipt invoice line factory.
                         entity = this.MyCompany.Factories.ReceiptInvoiceLineFactory.Create(cashReceiptDetail);
                         break;
-                    case T.JournalRowExType.CashReceiptsSalesDetail:
+                    case T.JournalRowExType.CashReceiptSalesRow:
                         // Sales rows are wrapped by the receipt sales line factory.
                         entity = this.MyCompany.Factories.ReceiptSalesLineFactory.Create(cashReceiptDetail);
                         break;

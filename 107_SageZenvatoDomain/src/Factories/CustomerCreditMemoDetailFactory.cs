@@ -39,13 +39,13 @@ namespace Sage.Zenvato.Domain.Factories
 				// a plain detail wrapping the same record.
 				switch( pteCustomerCreditMemoDetail.JournalRowEx)
 				{
-				case JournalRowExType.InvoiceLine:
+				case JournalRowExType.CustomerCreditMemoInvoiceRow:
 					domainCustomerCreditMemoDetail = MyCompany.Factories.CustomerCreditMemoInvoiceLineFactory.Create(pteCustomerCreditMemoDetail);
 					break;
-				case JournalRowExType.SalesLine:
+				case JournalRowExType.CustomerCreditMemoSalesRow:
 					domainCustomerCreditMemoDetail = MyCompany.Factories.CustomerCreditMemoSalesLineFactory.Create(pteCustomerCreditMemoDetail);
 					break;
-				case JournalRowExType.RetainageLine:
+				case JournalRowExType.CustomerCreditMemoRetainageRow:
 					domainCustomerCreditMemoDetail = MyCompany.Factories.CustomerCreditMemoRetainageLineFactory.Create(pteCustomerCreditMemoDetail);
 					break;
 				default:

@@ -22,7 +22,7 @@ namespace Sage.Zenvato.Domain.Factories
 			FilterExpression rowNumberRowTypeFilters = TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(domainEntity.CustomerCreditMemoInvoiceLine).Name);
 			// This JournalRowEx value separates invoice lines from sales lines that pass the same
 			// row number and row type filter.
-			FilterExpression rowTypeFilters = FilterExpression.Equal(FilterExpression.Property("CustomerCreditMemoInvoiceLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.CustomerCreditMemoInvoice));
+			FilterExpression rowTypeFilters = FilterExpression.Equal(FilterExpression.Property("CustomerCreditMemoInvoiceLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.CustomerCreditMemoInvoiceRow));
 			// Both conditions must hold for a row to be returned.
 			return FilterExpression.AndAlso(rowNumberRowTypeFilters, rowTypeFilters);
 		}

@@ -20,7 +20,7 @@ namespace Sage.Zenvato.Domain.Factories
 		{
 			// Retainage lines share CustomerCreditMemoDetail with sales and invoice lines, so this
 			// value is the only thing that keeps those lines out of the results.
-			FilterExpression JournalRowExFilters = FilterExpression.Equal(FilterExpression.Property("CustomerCreditMemoRetainageLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.CustomerCreditMemoRetainage));
+			FilterExpression JournalRowExFilters = FilterExpression.Equal(FilterExpression.Property("CustomerCreditMemoRetainageLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.CustomerCreditMemoRetainageRow));
 			return JournalRowExFilters;
 		}
 

@@ -22,7 +22,7 @@ namespace Sage.Zenvato.Domain.Factories
 			FilterExpression rowNumberRowTypeFilters = TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(domainEntity.CustomerCreditMemoSalesLine).Name);
 			// The JournalRowEx match separates sales lines from the retainage and invoice lines of
 			// the same credit memo, which are also built from CustomerCreditMemoDetail.
-			FilterExpression rowTypeFilters = FilterExpression.Equal(FilterExpression.Property("CustomerCreditMemoSalesLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.CustomerCreditMemoSales));
+			FilterExpression rowTypeFilters = FilterExpression.Equal(FilterExpression.Property("CustomerCreditMemoSalesLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.CustomerCreditMemoSalesRow));
 			// Both conditions must hold; the row number and row type filter alone would still let
 			// other customer credit memo line kinds through.
 			return FilterExpression.AndAlso(rowNumberRowTypeFilters, rowTypeFilters);

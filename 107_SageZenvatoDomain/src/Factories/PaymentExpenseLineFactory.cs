@@ -26,7 +26,7 @@ namespace Sage.Zenvato.Domain.Factories
             // Queries are restricted to JournalRowEx equal to APPayment, together with the
             // row-number/row-type filters for this type name. Renaming the class changes the name
             // those row filters receive.
-            FilterExpression trnCashDisburseDetaJournRow_FilterView = FilterExpression.Equal(FilterExpression.Property("PaymentExpenseLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.APPayment)); return FilterExpression.AndAlso(TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(Sage.Zenvato.Domain.Entities.PaymentExpenseLine).Name), trnCashDisburseDetaJournRow_FilterView);
+            FilterExpression trnCashDisburseDetaJournRow_FilterView = FilterExpression.Equal(FilterExpression.Property("PaymentExpenseLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.CashDisbursementExpensesRow)); return FilterExpression.AndAlso(TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(Sage.Zenvato.Domain.Entities.PaymentExpenseLine).Name), trnCashDisburseDetaJournRow_FilterView);
         }
 
         /// <summary>

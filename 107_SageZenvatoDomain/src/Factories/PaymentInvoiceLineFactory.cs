@@ -187,7 +187,7 @@ namespace Sage.Zenvato.Domain.Factories
 		{
 			//we need to filter by RowType and R6/R7
 			FilterExpression rowNumberRowTypeFilters = TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(domainEntity.PaymentInvoiceLine).Name);
-			FilterExpression compoundR6R7Filters = FilterExpression.Equal(FilterExpression.Property("PaymentInvoiceLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.PaymentInvoice));
+			FilterExpression compoundR6R7Filters = FilterExpression.Equal(FilterExpression.Property("PaymentInvoiceLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.CashDisbursementInvoiceRow));
 			// Both conditions must hold for a row to be returned.
 			return FilterExpression.AndAlso(rowNumberRowTypeFilters, compoundR6R7Filters);
 		}

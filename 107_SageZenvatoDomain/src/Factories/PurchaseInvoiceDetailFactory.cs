@@ -197,13 +197,13 @@ namespace Sage.Zenvato.Domain.Factories
                 // subtype and not a plain PurchaseInvoiceDetail.
                 switch (bl.JournalRowEx)
                 {
-                    case DT.JournalRowExType.PurchaseInvoiceOrderLine:
+                    case DT.JournalRowExType.PurchaseInvoicePurchaseOrderRow:
                         entity = MyCompany.Factories.PurchaseInvoiceOrderLineFactory.Create(bl);
                         break;
-                    case DT.JournalRowExType.PurchaseInvoicePurchasesLine:
+                    case DT.JournalRowExType.PurchaseInvoicePurchasesRow:
                         entity = MyCompany.Factories.PurchaseInvoicePurchasesLineFactory.Create(bl);
                         break;
-                    case DT.JournalRowExType.PurchaseInvoiceRetainageLine:
+                    case DT.JournalRowExType.PurchaseInvoiceRetainageRow:
                         entity = MyCompany.Factories.PurchaseInvoiceRetainageLineFactory.Create(bl);
                         break;
                     // Row kinds with no case here are wrapped as a plain PurchaseInvoiceDetail

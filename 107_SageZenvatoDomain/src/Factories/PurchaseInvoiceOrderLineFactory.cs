@@ -27,7 +27,7 @@ namespace Sage.Zenvato.Domain.Factories
             // row-number/row-type filters for this type name. PurchaseInvoicePurchasesLine shares
             // the PurchaseInvoiceDetail record, so this value is what separates the two kinds.
             // Renaming the class changes the name used for the row filters.
-            FilterExpression trnVoucherDetailJournRow_FilterView = FilterExpression.Equal(FilterExpression.Property("PurchaseInvoiceOrderLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.APInvoicePO)); return FilterExpression.AndAlso(TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(Sage.Zenvato.Domain.Entities.PurchaseInvoiceOrderLine).Name), trnVoucherDetailJournRow_FilterView);
+            FilterExpression trnVoucherDetailJournRow_FilterView = FilterExpression.Equal(FilterExpression.Property("PurchaseInvoiceOrderLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.PurchaseInvoicePurchaseOrderRow)); return FilterExpression.AndAlso(TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(Sage.Zenvato.Domain.Entities.PurchaseInvoiceOrderLine).Name), trnVoucherDetailJournRow_FilterView);
         }
 
         /// <summary>

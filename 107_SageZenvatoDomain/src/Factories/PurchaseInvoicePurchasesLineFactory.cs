@@ -28,7 +28,7 @@ namespace Sage.Zenvato.Domain.Factories
             // PurchaseInvoiceOrderLine wraps the same PurchaseInvoiceDetail record, so only this
             // JournalRowEx value keeps its rows out of the results. Renaming the class changes the
             // name passed to GetRowNumberRowTypeFilters.
-            FilterExpression trnVoucherDetailJournRow_FilterView = FilterExpression.Equal(FilterExpression.Property("PurchaseInvoicePurchasesLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.APInvoice)); return FilterExpression.AndAlso(TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(Sage.Zenvato.Domain.Entities.PurchaseInvoicePurchasesLine).Name), trnVoucherDetailJournRow_FilterView);
+            FilterExpression trnVoucherDetailJournRow_FilterView = FilterExpression.Equal(FilterExpression.Property("PurchaseInvoicePurchasesLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.PurchaseInvoicePurchasesRow)); return FilterExpression.AndAlso(TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(Sage.Zenvato.Domain.Entities.PurchaseInvoicePurchasesLine).Name), trnVoucherDetailJournRow_FilterView);
         }
 
         /// <summary>

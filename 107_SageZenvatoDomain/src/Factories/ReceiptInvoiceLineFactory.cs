@@ -26,7 +26,7 @@ namespace Sage.Zenvato.Domain.Factories
             // Each query is narrowed to JournalRowEx equal to ARInvoice, together with the
             // row-number/row-type filters for this type name. ReceiptSalesLine wraps the same
             // CashReceiptDetail record, and this value keeps the two kinds apart.
-            FilterExpression trnCashReceiptDetaJournRow_FilterView = FilterExpression.Equal(FilterExpression.Property("ReceiptInvoiceLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.ARInvoice)); return FilterExpression.AndAlso(TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(Sage.Zenvato.Domain.Entities.ReceiptInvoiceLine).Name), trnCashReceiptDetaJournRow_FilterView);
+            FilterExpression trnCashReceiptDetaJournRow_FilterView = FilterExpression.Equal(FilterExpression.Property("ReceiptInvoiceLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.CashReceiptInvoiceRow)); return FilterExpression.AndAlso(TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(Sage.Zenvato.Domain.Entities.ReceiptInvoiceLine).Name), trnCashReceiptDetaJournRow_FilterView);
         }
 
         /// <summary>

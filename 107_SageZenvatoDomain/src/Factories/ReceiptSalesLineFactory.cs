@@ -26,7 +26,7 @@ namespace Sage.Zenvato.Domain.Factories
             // Rows are limited to JournalRowEx equal to ARInvoiceSO, ANDed with the
             // row-number/row-type filters for this type name. This value separates these lines
             // from ReceiptInvoiceLine, which shares CashReceiptDetail.
-            FilterExpression trnCashReceiptDetaJournRow_FilterView = FilterExpression.Equal(FilterExpression.Property("ReceiptSalesLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.ARInvoiceSO)); return FilterExpression.AndAlso(TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(Sage.Zenvato.Domain.Entities.ReceiptSalesLine).Name), trnCashReceiptDetaJournRow_FilterView);
+            FilterExpression trnCashReceiptDetaJournRow_FilterView = FilterExpression.Equal(FilterExpression.Property("ReceiptSalesLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.CashReceiptSalesRow)); return FilterExpression.AndAlso(TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(Sage.Zenvato.Domain.Entities.ReceiptSalesLine).Name), trnCashReceiptDetaJournRow_FilterView);
         }
 
         /// <summary>

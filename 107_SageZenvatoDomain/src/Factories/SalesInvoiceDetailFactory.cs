@@ -197,16 +197,16 @@ namespace Sage.Zenvato.Domain.Factories
                 // subtype.
                 switch (bl.JournalRowEx)
                 {
-                    case DT.JournalRowExType.SalesInvoiceProposalLine:
+                    case DT.JournalRowExType.SalesInvoiceProposalRow:
                         entity = MyCompany.Factories.SalesInvoiceProposalLineFactory.Create(bl);
                         break;
-                    case DT.JournalRowExType.SalesInvoiceRetainageLine:
+                    case DT.JournalRowExType.SalesInvoiceRetainageRow:
                         entity = MyCompany.Factories.SalesInvoiceRetainageLineFactory.Create(bl);
                         break;
-                    case DT.JournalRowExType.SalesInvoiceSalesOrderLine:
+                    case DT.JournalRowExType.SalesInvoiceSalesOrderRow:
                         entity = MyCompany.Factories.SalesInvoiceSalesOrderLineFactory.Create(bl);
                         break;
-                    case DT.JournalRowExType.SalesInvoiceSalesLine:
+                    case DT.JournalRowExType.SalesInvoiceSalesRow:
                         entity = MyCompany.Factories.SalesInvoiceSalesLineFactory.Create(bl);
                         break;
                     // Unrecognised row kinds are wrapped as a plain SalesInvoiceDetail rather than

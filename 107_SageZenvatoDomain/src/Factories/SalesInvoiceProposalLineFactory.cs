@@ -19,7 +19,7 @@ namespace Sage.Zenvato.Domain.Factories
 		{
             // Restricts rows to the proposal row kind; without it, queries would also return sales
             // order, sales and retainage lines.
-            FilterExpression filter1 = FilterExpression.Equal(FilterExpression.Property(typeof(Sage.Zenvato.Domain.Entities.SalesInvoiceProposalLine).Name + ".JournalRowEx"), (FilterExpression.Constant(JournalRowExType.SalesInvoiceDetailProposal)));
+            FilterExpression filter1 = FilterExpression.Equal(FilterExpression.Property(typeof(Sage.Zenvato.Domain.Entities.SalesInvoiceProposalLine).Name + ".JournalRowEx"), (FilterExpression.Constant(JournalRowExType.SalesInvoiceProposalRow)));
             // The row number and row type filters come from TransactionDetailFactory and are keyed
             // by this entity's type name, so they stay in step with the property names used above.
             FilterExpression filter2 = TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(Sage.Zenvato.Domain.Entities.SalesInvoiceProposalLine).Name);

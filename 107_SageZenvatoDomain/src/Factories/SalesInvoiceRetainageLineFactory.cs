@@ -19,7 +19,7 @@ namespace Sage.Zenvato.Domain.Factories
 		{
             // Unlike the other line factories, this one adds no row number or row type filters;
             // only the retainage row kind limits results.
-            FilterExpression filter1 = FilterExpression.Equal(FilterExpression.Property(typeof(Entities.SalesInvoiceRetainageLine).Name + ".JournalRowEx"), (FilterExpression.Constant(JournalRowExType.SalesInvoiceDetailRetainage)));
+            FilterExpression filter1 = FilterExpression.Equal(FilterExpression.Property(typeof(Entities.SalesInvoiceRetainageLine).Name + ".JournalRowEx"), (FilterExpression.Constant(JournalRowExType.SalesInvoiceRetainageRow)));
 			// Returned alone, so every retainage detail row matches, whatever its row number or
 			// row type.
 			return filter1;

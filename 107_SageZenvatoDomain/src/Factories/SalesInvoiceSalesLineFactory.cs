@@ -19,7 +19,7 @@ namespace Sage.Zenvato.Domain.Factories
 		{
             // Matches only the invoice row kind, which keeps proposal, sales order and retainage
             // rows out of these queries.
-            FilterExpression filter1 = FilterExpression.Equal(FilterExpression.Property(typeof(Sage.Zenvato.Domain.Entities.SalesInvoiceSalesLine).Name + ".JournalRowEx"), (FilterExpression.Constant(JournalRowExType.SalesInvoiceDetailInvoice)));
+            FilterExpression filter1 = FilterExpression.Equal(FilterExpression.Property(typeof(Sage.Zenvato.Domain.Entities.SalesInvoiceSalesLine).Name + ".JournalRowEx"), (FilterExpression.Constant(JournalRowExType.SalesInvoiceSalesRow)));
             // The shared row number and row type conditions are named after this entity's type, so
             // they match the property paths used in queries.
             FilterExpression filter2 = TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(Sage.Zenvato.Domain.Entities.SalesInvoiceSalesLine).Name);

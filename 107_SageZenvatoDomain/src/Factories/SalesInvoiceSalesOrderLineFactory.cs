@@ -19,7 +19,7 @@ namespace Sage.Zenvato.Domain.Factories
         {
             // Keeps only sales-order rows; without it, proposal, sales and retainage details would
             // show up in this entity's queries.
-            FilterExpression filter1 = FilterExpression.Equal(FilterExpression.Property(typeof(Entities.SalesInvoiceSalesOrderLine).Name + ".JournalRowEx"), (FilterExpression.Constant(JournalRowExType.SalesInvoiceDetailSalesOrder)));
+            FilterExpression filter1 = FilterExpression.Equal(FilterExpression.Property(typeof(Entities.SalesInvoiceSalesOrderLine).Name + ".JournalRowEx"), (FilterExpression.Constant(JournalRowExType.SalesInvoiceSalesOrderRow)));
             // The row number and row type conditions are keyed by the type name, so renaming the
             // entity class changes the property paths produced.
             FilterExpression filter2 = TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(Entities.SalesInvoiceSalesOrderLine).Name);

@@ -131,13 +131,13 @@ namespace Sage.Zenvato.Domain.Factories
 				BusinessLogic.VendorCreditMemoDetail wrapped = (BusinessLogic.VendorCreditMemoDetail)initializingData;
 				switch (wrapped.JournalRowEx)
 				{
-					case Sage.Zenvato.DataTypes.JournalRowExType.VendorCreditMemoInvoice:
+					case Sage.Zenvato.DataTypes.JournalRowExType.VendorCreditMemoInvoiceRow:
 						retVal = MyCompany.Factories.VendorCreditMemoInvoiceLineFactory.Create(wrapped);
 						break;
-					case Sage.Zenvato.DataTypes.JournalRowExType.VendorCreditMemoPurchases:
+					case Sage.Zenvato.DataTypes.JournalRowExType.VendorCreditMemoPurchasesRow:
 						retVal = MyCompany.Factories.VendorCreditMemoPurchasesLineFactory.Create(wrapped);
 						break;
-					case Sage.Zenvato.DataTypes.JournalRowExType.VendorCreditMemoSummaryDefaults:
+					case Sage.Zenvato.DataTypes.JournalRowExType.VendorCreditMemoRetainageRow:
 						retVal = new Sage.Zenvato.Domain.Entities.VendorCreditMemoDetail(MyCompany, wrapped);
 						break;
 					default:

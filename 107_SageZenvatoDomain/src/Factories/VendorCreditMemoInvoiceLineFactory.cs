@@ -25,7 +25,7 @@ namespace Sage.Zenvato.Domain.Factories
 		{
 			FilterExpression rowTypeFilter = FilterExpression.Equal(
 					FilterExpression.Property("VendorCreditMemoInvoiceLine.JournalRowEx"),
-					FilterExpression.Constant(JournalRowExType.Ap));
+					FilterExpression.Constant(JournalRowExType.VendorCreditMemoInvoiceRow));
 			
 			// Both conditions must hold; dropping the Ap check would let rows of other journal row
 			// kinds with the same row shape show up as vendor credit memo lines.

@@ -22,7 +22,7 @@ namespace Sage.Zenvato.Domain.Factories
 			FilterExpression rowNumberRowTypeFilters = TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(domainEntity.VendorCreditMemoPurchasesLine).Name);
 			// This JournalRowEx value separates purchases lines from other rows that pass the row
 			// number and row type filter.
-			FilterExpression rowTypeFilters = FilterExpression.Equal(FilterExpression.Property("VendorCreditMemoPurchasesLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.VendorCreditMemoPurchases));
+			FilterExpression rowTypeFilters = FilterExpression.Equal(FilterExpression.Property("VendorCreditMemoPurchasesLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.VendorCreditMemoPurchasesRow));
 			// Both conditions must hold for a row to be returned.
 			return FilterExpression.AndAlso(rowNumberRowTypeFilters, rowTypeFilters);
 		}

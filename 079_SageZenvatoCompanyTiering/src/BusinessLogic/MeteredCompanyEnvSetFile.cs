@@ -101,7 +101,7 @@ namespace Sage.Zenvato.CompanyTiering.BusinessLogic
                 EnvironmentSettingList list = new EnvironmentSettingList();
 
                 PropertyFilter categoryFilter
-                   = new PropertyFilter( EnvironmentSettingProperty.Category, PropertyFilter.ComparisonOperator.Equal, CATEGORY_CO );
+                   = new PropertyFilter( EnvironmentSettingProperty.Category, PropertyFilter.ComparisonOperator.EqualTo, CATEGORY_CO );
 
                 list.Filter = categoryFilter;     // Only companies
                 list.LoadAll( list.Filter );
@@ -184,7 +184,7 @@ namespace Sage.Zenvato.CompanyTiering.BusinessLogic
                 settingList.RetrieveKeysForCount = false;
 
                 PropertyFilter categoryFilter
-                   = new PropertyFilter( EnvironmentSettingProperty.Category, PropertyFilter.ComparisonOperator.Equal, CATEGORY_CO );
+                   = new PropertyFilter( EnvironmentSettingProperty.Category, PropertyFilter.ComparisonOperator.EqualTo, CATEGORY_CO );
 
                 if ( accessLevelFilter == null )
                 {
@@ -193,7 +193,7 @@ namespace Sage.Zenvato.CompanyTiering.BusinessLogic
                 else
                 {
                     PropertyFilter statusFilter
-                       = new PropertyFilter( EnvironmentSettingProperty.NumericValue, PropertyFilter.ComparisonOperator.Equal, (int) (AccessLevel) accessLevelFilter );
+                       = new PropertyFilter( EnvironmentSettingProperty.NumericValue, PropertyFilter.ComparisonOperator.EqualTo, (int) (AccessLevel) accessLevelFilter );
 
                     PropertyFilterGroup group = new PropertyFilterGroup();
                     group.Combination = PropertyFilterGroup.CombinationOperator.And;

@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using Sage.Zenvato.Common;
+using Sage.Framework.EFT;
 using Sage.Zenvato.CompanyTiering.BusinessLogic;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.UI;
@@ -263,7 +264,7 @@ namespace Sage.Zenvato.CompanyTiering.UI
                 // As mentioned in Issue #930, these events need to be serialized to maintain consistency of the collection
                 // prevent multiple machines from processing migration at the same time by using a lock table
 
-                GlobalLock lockTable = new GlobalLock(GlobalLock.Area.Migration);
+                GlobalLock lockTable = new GlobalLock(GlobalLock.Area.CompanyTiering);
                 // Only one machine may run the renewal migration at a time; if the global lock is
                 // held elsewhere the user is told and the open is cancelled.
                 if ( lockTable.Start() )
@@ -310,7 +311,7 @@ namespace Sage.Zenvato.CompanyTiering.UI
                 {
                     toContinue = false;
                     var msg = ResourceManager.Instance.GetString("CompanyTiering.RenewalLock");
-                    ZenvatoMessageBox.Show(ApplicationSession.MainWindow, ZenvatoMessageBoxStyle.None, msg, MessageBoxIcon.Exclamation, MessageBoxExButtons.OK);
+                    ZenvatoMessageBox.Show(ApplicationSession.MainWindow, 0, msg, MessageBoxIcon.Exclamation, MessageBoxExButtons.OK);
                 }
             }
 
@@ -349,30 +350,30 @@ namespace Sage.Zenvato.CompanyTiering.UI
                 msg = ResourceManager.Instance.GetString("CompanyTiering.RenewalOverLimitSing");
             }
             var desc = string.Format(msg, overLimitCount);
-            ZenvatoMessageBox.Show(null, ZenvatoMessageBoxStyle.None, desc, MessageBoxIcon.Information, MessageBoxExButtons.OK);
+            ZenvatoMessageBox.Show(null, 0, desc, MessageBoxIcon.Information, MessageBoxExButtons.OK);
         }
 
         private void ShowNearLimitMessage()
         {
             if ( CompanyTieringService.Instance.IsNearCompanyLimit )
             {
-                var salesRepNumber = ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.SalesRepNumber);
+                var salesRepNumber = ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.ContactInfoSales);
                 var desc = string.Format(ResourceManager.Instance.GetString("CompanyTiering.NearLimit.Message"), GetCurrentActiveCompanyDescription(), salesRepNumber);
-                ZenvatoMessageBox.Show(null, ZenvatoMessageBoxStyle.None, desc, MessageBoxIcon.Information, MessageBoxExButtons.OK);
+                ZenvatoMessageBox.Show(null, 0, desc, MessageBoxIcon.Information, MessageBoxExButtons.OK);
             }
         }
 
         private void ShowOverLimitMessage()
         {
-            var salesRepNumber = ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.SalesRepNumber);
+            var salesRepNumber = ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.ContactInfoSales);
             var message = string.Format(ResourceManager.Instance.GetString("CompanyTiering.OverLimit.Message"), salesRepNumber);
-            ZenvatoMessageBox.Show(null, ZenvatoMessageBoxStyle.None, message, MessageBoxIcon.Warning, MessageBoxExButtons.OK);
+            ZenvatoMessageBox.Show(null, 0, message, MessageBoxIcon.Warning, MessageBoxExButtons.OK);
         }
 
         private DialogResult ShowChangeStatusConfirmation()
         {
             var message = ResourceManager.Instance.GetString("CompanyTiering.ChangeStatusConfirmation");
-            return ZenvatoMessageBox.Show(ApplicationSession.MainWindow, ZenvatoMessageBoxStyle.None, message, MessageBoxIcon.Information, MessageBoxExButtons.YesNo);
+            return ZenvatoMessageBox.Show(ApplicationSession.MainWindow, 0, message, MessageBoxIcon.Information, MessageBoxExButtons.YesNo);
         }
 
         private void ShowGenericSaveException(System.Exception ex)
@@ -380,7 +381,7 @@ namespace Sage.Zenvato.CompanyTiering.UI
             ((LogFile)ZenvatoLogFile.Instance).Error(LogFile.LogCategory.CompanyTiering, "Error saving company:\n" + ex.ToString());
 
             var message = ResourceManager.Instance.GetString("CompanyTiering.GenericSaveException");
-            ZenvatoMessageBox.Show(ApplicationSession.MainWindow, ZenvatoMessageBoxStyle.None, message, MessageBoxIcon.Warning, MessageBoxExButtons.OK);
+            ZenvatoMessageBox.Show(ApplicationSession.MainWindow, 0, message, MessageBoxIcon.Warning, MessageBoxExButtons.OK);
         }
 
         private bool RecheckWithinLimits()
@@ -490,7 +491,7 @@ namespace Sage.Zenvato.CompanyTiering.UI
                     var readOnlyMsg = ResourceManager.Instance.GetString("17780");
                     if ( String.Equals(currentMsg, readOnlyMsg, StringComparison.InvariantCultureIgnoreCase) )
                     {
-                        var salesRepNumber = ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.SalesRepNumber);
+                        var salesRepNumber = ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.ContactInfoSales);
                         rvMsg = string.Format(ResourceManager.Instance.GetString("CompanyTiering.ReadOnlyMessage"), salesRepNumber);
                         showHelp = false;
                     }

@@ -460,7 +460,7 @@ namespace Sage.Zenvato.Domain.Entities
             if (MyEntity.IsAPartner)
             {
                 partnerJournalKey.Partner = 0;
-                partnerJournalKey.Period = GLPeriods.Instance.DecrementPeriod(period);
+                partnerJournalKey.Period = Sage.Zenvato.BusinessLogic.GLPeriods.Instance.DecrementPeriod(period);
             }
             else
             {
@@ -468,9 +468,9 @@ namespace Sage.Zenvato.Domain.Entities
 
                 // At EndPeriodNextYear or later the period is left as is, because there is no
                 // later period to step to.
-                if (period < GLPeriods.Instance.EndPeriodNextYear)
+                if (period < Sage.Zenvato.BusinessLogic.GLPeriods.Instance.EndPeriodNextYear)
                 {
-                    partnerJournalKey.Period = GLPeriods.Instance.IncrementPeriod(period);
+                    partnerJournalKey.Period = Sage.Zenvato.BusinessLogic.GLPeriods.Instance.IncrementPeriod(period);
                 }
             }
 
@@ -527,7 +527,7 @@ namespace Sage.Zenvato.Domain.Entities
 
         private void CopyToPartner(Zenvato.GJEntry partnerTrx)
         {
-            GLPeriods periodLib = GLPeriods.Instance;
+            Zenvato.GLPeriods periodLib = Zenvato.GLPeriods.Instance;
             // The partner is dated on the first day of the period after the one holding the entry
             // date. For example, an entry in period 3 gets a partner dated at the start of period
             // 4.
@@ -593,7 +593,7 @@ namespace Sage.Zenvato.Domain.Entities
             if (MyEntity.IsReversed
                 &&
                 Zenvato.GLPeriods.Instance.GetPeriodForDate(MyEntity.LedgerKey.Date)
-                    == GLPeriods.Instance.EndPeriodNextOpenYear)
+                    == Sage.Zenvato.BusinessLogic.GLPeriods.Instance.EndPeriodNextOpenYear)
             {
                 ValueOutOfRangeProblem<DateTime> problem = new ValueOutOfRangeProblem
                     <DateTime>

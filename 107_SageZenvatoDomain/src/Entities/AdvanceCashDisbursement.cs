@@ -70,7 +70,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // The open amount lives on the shadow general journal entry of this disbursement,
                 // so that entry is loaded as a purchase invoice and its amount due is returned.
-                JournalKey1KeyInfo key1Info = new JournalKey1KeyInfo(this.MyEntity.JournalKey.MakeShadowOfJournalKey(JrnlShadowType.ShadowGJ));
+                JournalKey1KeyInfo key1Info = new JournalKey1KeyInfo(this.MyEntity.JournalKey.MakeShadowOfJournalKey(JrnlShadowType.ShadowForPrePay));
                 // A new business object is built and loaded on every read, so each access goes
                 // back to the data source.
                 Zenvato.BusinessLogic.PurchaseInvoice bllPurchaseInvoice = new Zenvato.BusinessLogic.PurchaseInvoice();

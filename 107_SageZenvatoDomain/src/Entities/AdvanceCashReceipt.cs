@@ -397,7 +397,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // Loads the invoice through the cash receipt shadow key of this receipt's journal
                 // key. A new business object and a load are made on every read.
-                JournalKey1KeyInfo key = new JournalKey1KeyInfo(this.MyEntity.JournalKey.MakeShadowOfJournalKey(JrnlShadowType.CashReceipt));
+                JournalKey1KeyInfo key = new JournalKey1KeyInfo(this.MyEntity.JournalKey.MakeShadowOfJournalKey(JrnlShadowType.ShadowForPrePay));
                 Sage.Zenvato.BusinessLogic.SalesInvoice teletranEntity = new Sage.Zenvato.BusinessLogic.SalesInvoice();
                 teletranEntity.Load(key);
                 // The as-cast yields null if the loaded object is not an AccountingInvoice; the

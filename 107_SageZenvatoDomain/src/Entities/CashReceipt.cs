@@ -279,12 +279,12 @@ namespace Sage.Zenvato.Domain.Entities
 
         /// <summary>
         /// Applies a prepayment by building a placeholder sales invoice whose key is the
-        /// reversing-entry shadow of the given transaction's journal key, then adding it through
+        /// prepayment shadow of the given transaction's journal key, then adding it through
         /// the usual invoice-line path, including its checks.
         /// </summary>
         public ReceiptInvoiceLine AddReceiptPrepaymentLine(Check referencedInvoice)
         {
-            var dummyInvoice = new BusinessLogic.SalesInvoice(new zenvatoData.JournalKey1KeyInfo(referencedInvoice.MyEntity.JournalKey.MakeShadowOfJournalKey(zenvatoData.JrnlShadowType.ReversingEntrySI)));
+            var dummyInvoice = new BusinessLogic.SalesInvoice(new zenvatoData.JournalKey1KeyInfo(referencedInvoice.MyEntity.JournalKey.MakeShadowOfJournalKey(zenvatoData.JrnlShadowType.ShadowForPrePay)));
             var receiptInvoiceLine = new SalesInvoice(Context, dummyInvoice);
 
             return AddReceiptInvoiceLine(receiptInvoiceLine);

@@ -162,7 +162,7 @@ namespace Sage.Zenvato.Domain.Entities
                 // Each read loads a fresh purchase invoice through the shadow journal key of the
                 // disbursement type, so every access queries the store and nothing is cached.
                 BLL.PurchaseInvoice thisInvoice = new BLL.PurchaseInvoice();
-                DS::JournalKey1KeyInfo keyInfo = new DS::JournalKey1KeyInfo(this.MyEntity.JournalKey.MakeShadowOfJournalKey(DS.JrnlShadowType.ShadowType_Dis));
+                DS::JournalKey1KeyInfo keyInfo = new DS::JournalKey1KeyInfo(this.MyEntity.JournalKey.MakeShadowOfJournalKey(DS.JrnlShadowType.ShadowForCustVend));
                 thisInvoice.Load(keyInfo);
 
                 return thisInvoice.AmountDue;

@@ -527,9 +527,9 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                // The journal key is turned into its BankDeposit shadow key before the lookup.
+                // The journal key is turned into its customer/vendor shadow key before the lookup.
                 JournalKey1KeyInfo key
-                    = new JournalKey1KeyInfo(MyEntity.JournalKey.MakeShadowOfJournalKey(JrnlShadowType.BankDeposit));
+                    = new JournalKey1KeyInfo(MyEntity.JournalKey.MakeShadowOfJournalKey(JrnlShadowType.ShadowForCustVend));
                 Sage.Zenvato.BusinessLogic.SalesInvoice invoice = new Sage.Zenvato.BusinessLogic.SalesInvoice();
                 // A fresh load runs on every read. Nothing is cached.
                 invoice.Load(key);

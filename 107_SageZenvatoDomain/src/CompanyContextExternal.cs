@@ -170,7 +170,7 @@ namespace Sage.Zenvato.Domain
                     this.WrappedContext.InitializeSmartPostingDatabaseConnection();
                 }
             }
-            catch (DataTypes.SmartPostingConfigurationException ex)
+            catch (Sage.Zenvato.DataTypes.SmartPostingConfigurationException ex)
             {
                 // The configuration failure is kept as the inner exception so its detail survives
                 // the translation.
@@ -303,12 +303,12 @@ namespace Sage.Zenvato.Domain
             // Any other logout action raises no event.
             switch (logoutInfo.LogoutAction)
             {
-                case UserLogoutAction.PendingLogout:
+                case UserLogoutAction.DisplayLogoutMessage:
                     this.OnLogoutPendingEvent(new LogoutEventArgs(logoutInfo));
 
                     break;
 
-                case UserLogoutAction.LogoutNow:
+                case UserLogoutAction.Logout:
                     this.OnLogoutNowEvent(new LogoutEventArgs(logoutInfo));
                     break;
             }

@@ -16,6 +16,7 @@ using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using zenvatoData = Sage.Zenvato.DataTypes;
+using ValidationException = Sage.Zenvato.Domain.Exceptions.ValidationException;
 
 namespace Sage.Zenvato.Domain.Entities
 {
@@ -265,7 +266,7 @@ namespace Sage.Zenvato.Domain.Entities
         protected override TransactionDetail CreateSalesTaxDistribution(SalesTaxAgency agency, decimal tax)
         {
             var entity = Context.WrappedContext.Factories.CashReceiptDetailFactory.Create();
-            entity.JournalRowEx = zenvatoData.JournalRowExType.Sales;
+            entity.JournalRowEx = zenvatoData.JournalRowExType.CashReceiptSalesRow;
             TransactionDetail salesTaxLine = Context.Factories.TransactionDetailFactory.Create(entity);
             // Sales tax lines use row number 0 and the SalesTax row type, which keeps them out of
             // Rows.
@@ -278,12 +279,12 @@ namespace Sage.Zenvato.Domain.Entities
 
         /// <summary>
         /// Applies a prepayment by building a placeholder sales invoice whose key is the
-        /// reversing-entry shadow of the given transaction's journal key, then adding it through
+        /// prepayment shadow of the given transaction's journal key, then adding it through
         /// the usual invoice-line path, including its checks.
         /// </summary>
         public ReceiptInvoiceLine AddReceiptPrepaymentLine(Check referencedInvoice)
         {
-            var dummyInvoice = new BusinessLogic.SalesInvoice(new zenvatoData.JournalKey1KeyInfo(referencedInvoice.MyEntity.JournalKey.MakeShadowOfJournalKey(zenvatoData.JrnlShadowType.ReversingEntrySI)));
+            var dummyInvoice = new BusinessLogic.SalesInvoice(new zenvatoData.JournalKey1KeyInfo(referencedInvoice.MyEntity.JournalKey.MakeShadowOfJournalKey(zenvatoData.JrnlShadowType.ShadowForPrePay)));
             var receiptInvoiceLine = new SalesInvoice(Context, dummyInvoice);
 
             return AddReceiptInvoiceLine(receiptInvoiceLine);
@@ -292,7 +293,7 @@ namespace Sage.Zenvato.Domain.Entities
 
         public ReceiptSalesLine AddReceiptSalesLine()
         {
-            ReceiptSalesLine cashReceiptDetail = CreateCashReceiptDetail<ReceiptSalesLine>(zenvatoData.JournalRowExType.Sales);
+            ReceiptSalesLine cashReceiptDetail = CreateCashReceiptDetail<ReceiptSalesLine>(zenvatoData.JournalRowExType.CashReceiptSalesRow);
             CashReceiptDetails.Add(cashReceiptDetail);
 
             return cashReceiptDetail;
@@ -304,7 +305,7 @@ namespace Sage.Zenvato.Domain.Entities
             // half-built line in the list.
             CheckInvoiceDetailOKToApplyTo(referencedInvoice);
 
-            ReceiptInvoiceLine cashReceiptDetail = CreateCashReceiptDetail<ReceiptInvoiceLine>(zenvatoData.JournalRowExType.SalesInvoice);
+            ReceiptInvoiceLine cashReceiptDetail = CreateCashReceiptDetail<ReceiptInvoiceLine>(zenvatoData.JournalRowExType.CashReceiptInvoiceRow);
             cashReceiptDetail.CopyFromInvoiceDetail(referencedInvoice);
 
             int foundIndex = -1;
@@ -337,7 +338,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             // Throws when the line is null or does not belong to this receipt, so removing the
             // same line twice fails.
-            if (receiptLine == null || !MyEntity.CashReceiptDetails.Contains(receiptLine.MyEntity))
+            if (receiptLine == null || !((System.Collections.IList)MyEntity.CashReceiptDetails).Contains(receiptLine.MyEntity))
                 throw new ArgumentException("The Receipt line can't be found.");
 
             MyEntity.CashReceiptDetails.Delete(receiptLine.MyEntity);
@@ -383,7 +384,7 @@ namespace Sage.Zenvato.Domain.Entities
 
                 if (discountDetail == null)
                 {
-                    discountDetail = CreateCashReceiptDetail<CashReceiptDetail>(zenvatoData.JournalRowExType.Blank);
+                    discountDetail = CreateCashReceiptDetail<CashReceiptDetail>(zenvatoData.JournalRowExType.NoneRow);
                     sourceLine.CashReceiptDiscountDetail = discountDetail;
                     // The discount line copies its data from the source line, so it takes the
                     // source's row number, which is what PrepareApplyToInvoiceLines later pairs
@@ -789,7 +790,7 @@ namespace Sage.Zenvato.Domain.Entities
                         if (keyValue != null)
                             MyEntity.LedgerKey.RecordNumber = keyValue.Key;
                         else
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                     }
                     else
                         MyEntity.LedgerKey.RecordNumber = 0;
@@ -889,7 +890,7 @@ namespace Sage.Zenvato.Domain.Entities
                         if (keyValue != null)
                             MyEntity.EmpRecordNumber = keyValue.Key;
                         else
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                     }
                     else
                         MyEntity.EmpRecordNumber = 0;
@@ -921,7 +922,7 @@ namespace Sage.Zenvato.Domain.Entities
                         if (keyValue != null)
                             MyEntity.SalesTaxCode = keyValue.Key;
                         else
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                     }
                     else
                         MyEntity.SalesTaxCode = string.Empty;
@@ -941,7 +942,7 @@ namespace Sage.Zenvato.Domain.Entities
                     // Rows are the numbered ordinary lines. Lines with row number 0 or any special
                     // row type, such as sales tax lines, are left out.
                     m_rows = new EntityList<CashReceiptDetail>(Context, AllTransactionLines,
-                                                       detail => detail.RowNumber > 0 && detail.RowType == zenvatoData.JrnlRowType.None);
+                                                       detail => detail.RowNumber > 0 && detail.RowType == zenvatoData.JrnlRowType.Normal);
                 }
 
                 return m_rows;

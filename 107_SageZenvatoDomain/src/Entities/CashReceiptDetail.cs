@@ -25,13 +25,13 @@ namespace Sage.Zenvato.Domain.Entities
         /// A line that links to another transaction counts as an invoice line unless it is a
         /// discount row; discount rows with a link are picked out separately below.
         /// </summary>
-        internal bool IsInvoiceLine { get { return (MyEntity.LinkToAnotherTrx != 0 && RowType != JrnlRowType.CashRcptDiscount); } }
+        internal bool IsInvoiceLine { get { return (MyEntity.LinkToAnotherTrx != 0 && RowType != JrnlRowType.Discount); } }
         /// <summary>
         /// Sales lines are rows with a positive row number, the plain cash receipt row type and no
         /// link to another transaction.
         /// </summary>
-        internal bool IsSalesLine { get { return ((RowNumber > 0) && (RowType == JrnlRowType.CashRcpt) && (MyEntity.LinkToAnotherTrx == 0)); } }
-        internal bool IsInvoiceDiscountLine { get { return (MyEntity.LinkToAnotherTrx != 0 && RowType== JrnlRowType.CashRcptDiscount); } }
+        internal bool IsSalesLine { get { return ((RowNumber > 0) && (RowType == JrnlRowType.Normal) && (MyEntity.LinkToAnotherTrx == 0)); } }
+        internal bool IsInvoiceDiscountLine { get { return (MyEntity.LinkToAnotherTrx != 0 && RowType== JrnlRowType.Discount); } }
 
         public override bool IsUsed
         {
@@ -41,7 +41,7 @@ namespace Sage.Zenvato.Domain.Entities
 
                 // A discount row needs a nonzero amount on top of whatever the base class
                 // requires, so a zero discount counts as unused.
-                if(RowType == JrnlRowType.CashRcptDiscount)
+                if(RowType == JrnlRowType.Discount)
                 {
                     isUsed &= (this.Amount != 0);
                 }
@@ -54,10 +54,10 @@ namespace Sage.Zenvato.Domain.Entities
         {
             // An unused discount row is reported against Amount with its own message, and the base
             // check is skipped for it; every other row falls through to the base validation.
-            if (!IsUsed && RowType == JrnlRowType.CashRcptDiscount)
+            if (!IsUsed && RowType == JrnlRowType.Discount)
             {
                 TransactionLineNotUsedProblem problem = new TransactionLineNotUsedProblem(ProblemSeverity.Error,
-                    CashReceiptDetailFactory.PropertyNames.Amount,
+                    nameof(CashReceiptDetail.Amount),
                     "Discount Amount can't be zero for this line.");
                 problemList.Add(problem);
             }
@@ -128,7 +128,7 @@ namespace Sage.Zenvato.Domain.Entities
                     if (this.Amount != value)
                     {
                         this.MyEntity.Amount = -value;
-                        this.PostPropertySet(CashReceiptDetailFactory.PropertyNames.Amount, value);
+                        this.PostPropertySet(nameof(CashReceiptDetail.Amount), value);
                     }
                 }
                 catch (System.Exception exception)
@@ -146,8 +146,8 @@ namespace Sage.Zenvato.Domain.Entities
 
             switch (BaseDomainEntity.GetPropertyNameFromPropertyPath(propertyPath))
             {
-                case CashReceiptDetailFactory.PropertyNames.Key: retval = "GUID"; break;
-                case CashReceiptDetailFactory.PropertyNames.Amount: retval = "Amount"; break;
+                case nameof(CashReceiptDetail.Key): retval = "GUID"; break;
+                case nameof(CashReceiptDetail.Amount): retval = "Amount"; break;
 
                 default: retval = CheckDetail.MapCheckDetailPropertyPath(propertyPath); break;
             }
@@ -161,7 +161,7 @@ namespace Sage.Zenvato.Domain.Entities
 
             switch (BaseDomainEntity.GetPropertyNameFromPropertyPath(propertyPath))
             {
-                case CashReceiptDetailFactory.PropertyNames.Key:
+                case nameof(CashReceiptDetail.Key):
                     {
                         var keyProperty = value as EntityReference<CashReceiptDetail>;
                         if (keyProperty != null)
@@ -177,8 +177,7 @@ namespace Sage.Zenvato.Domain.Entities
                         }
                         else
                         {
-                            throw new ArgumentException(string.Format(StringUtilities.GetGlobalized("ID_V_FILTER_CONSTRUCT_PROPERTY_INVALID",
-                                                                                      "EntityReference"),
+                            throw new ArgumentException(string.Format(Sage.Zenvato.Domain.Properties.Resources.EntityReferenceFilterException,
                                                                       propertyPath));
                         }
                         break;
@@ -195,10 +194,10 @@ namespace Sage.Zenvato.Domain.Entities
 
             switch (BaseDomainEntity.GetPropertyNameFromPropertyPath(propertyPath))
             {
-                case CashReceiptDetailFactory.PropertyNames.Key: retval = propExpr; break;
+                case nameof(CashReceiptDetail.Key): retval = propExpr; break;
                 // Amount filters are negated to match the reversed sign kept in the business
                 // layer.
-                case CashReceiptDetailFactory.PropertyNames.Amount: retval = FilterExpression.NegatedProperty(propExpr); break;
+                case nameof(CashReceiptDetail.Amount): retval = FilterExpression.NegatedProperty(propExpr); break;
                 default: retval = CheckDetail.TranslateCheckDetailPropertyFilterExpression(propExpr, propertyPath); break;
             }
 
@@ -211,7 +210,7 @@ namespace Sage.Zenvato.Domain.Entities
 
             switch (BaseDomainEntity.GetPropertyNameFromPropertyPath(domainPropertyPath))
             {
-                case CashReceiptDetailFactory.PropertyNames.Key:
+                case nameof(CashReceiptDetail.Key):
                     {
                         if (isAscending)
                         {
@@ -225,7 +224,7 @@ namespace Sage.Zenvato.Domain.Entities
                     }
                 // Because stored amounts are negated, the sort direction is flipped: ascending on
                 // the displayed amount is descending on the stored one.
-                case CashReceiptDetailFactory.PropertyNames.Amount:
+                case nameof(CashReceiptDetail.Amount):
                     {
                         if (isAscending)
                         {
@@ -249,7 +248,7 @@ namespace Sage.Zenvato.Domain.Entities
         private static Dictionary<string, string> s_propertyToWrappedPropertyList = 
             new Dictionary<string, string>
             {
-                { CashReceiptDetailFactory.PropertyNames.Amount, "Amount" }
+                { nameof(CashReceiptDetail.Amount), "Amount" }
             };
 
         internal override string GetPropertyFromWrappedProperty(string wrappedPropertyName)

@@ -57,7 +57,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// <summary>
         /// Generate an entity reference using the wrapped entity key values
         /// </summary>
-        protected override PFD.EntityReference GenerateKeyFromWrappedEntity()
+        protected override PFD.Entities.EntityReference GenerateKeyFromWrappedEntity()
         {
             return EntityReference.Create<CustomerCashDisbursement>(this.WrappedEntity.GetKeys());
         }
@@ -162,7 +162,7 @@ namespace Sage.Zenvato.Domain.Entities
                 // Each read loads a fresh purchase invoice through the shadow journal key of the
                 // disbursement type, so every access queries the store and nothing is cached.
                 BLL.PurchaseInvoice thisInvoice = new BLL.PurchaseInvoice();
-                DS::JournalKey1KeyInfo keyInfo = new DS::JournalKey1KeyInfo(this.MyEntity.JournalKey.MakeShadowOfJournalKey(DS.JrnlShadowType.ShadowType_Dis));
+                DS::JournalKey1KeyInfo keyInfo = new DS::JournalKey1KeyInfo(this.MyEntity.JournalKey.MakeShadowOfJournalKey(DS.JrnlShadowType.ShadowForCustVend));
                 thisInvoice.Load(keyInfo);
 
                 return thisInvoice.AmountDue;

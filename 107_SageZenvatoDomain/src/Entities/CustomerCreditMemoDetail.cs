@@ -10,12 +10,13 @@ namespace Sage.Zenvato.Domain.Entities
 	using Sage.DALRONO.RALNONO.Framework.DataTypes;
 	using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 	using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
+	using CompanyContext = Sage.Zenvato.Domain.CompanyContext;
 
 	/// <summary>
 	/// Represents a single line of detail within a CustomerCreditMemo on a customer credit memo
 	/// </summary>
 	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.CustomerCreditMemoDetail))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(CustomerCreditMemoDetailFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.CustomerCreditMemoDetailFactory))]
 	public class CustomerCreditMemoDetail : AccountingInvoiceDetail, ISalesTaxableLine
 	{
 		#region fields
@@ -111,7 +112,7 @@ namespace Sage.Zenvato.Domain.Entities
 				{
 					// A reference is built only when the linked row is marked as a sales invoice
 					// detail; otherwise this stays null and the check runs again on every read.
-					if (this.MyEntity.AnotherTrxJournalExType == JournalExType.SalesInvoiceDetail)
+					if (this.MyEntity.AnotherTrxJournalExType == JournalExType.SalesInvoiceEx)
 					{
 						// The result is cached until DetachFromDataSource clears it, so later
 						// changes to the linked key are not seen through this property.

@@ -36,15 +36,15 @@ namespace Sage.Zenvato.Domain.Entities
 			this.Description = siDetail.Description;
 			// Only sources that support jobs provide a job; for other sources this line keeps the
 			// job it already has.
-			if (siDetail is Sage.Zenvato.Domain.Interfaces.ISupportsJobs)
+			if (siDetail is Sage.Zenvato.Domain.Entities.ISupportsJobs)
 			{
-				this.JobReference = ((Sage.Zenvato.Domain.Interfaces.ISupportsJobs)siDetail).JobReference;
+				this.JobReference = ((Sage.Zenvato.Domain.Entities.ISupportsJobs)siDetail).JobReference;
 			}
 			this.LinkJournalRowEx = siDetail.JournalRowEx;
 			this.Quantity = siDetail.Quantity;
 			// The row type is always set to the normal type, even when the source row is a
 			// detail-only row.
-			this.RowType = JrnlRowType.ZenvatoDefault;	// explicitly set the row type to be normal no matter if the app tree row is a 'detail only' row type
+			this.RowType = JrnlRowType.Normal;	// explicitly set the row type to be normal no matter if the app tree row is a 'detail only' row type
 			this.StockingQuantity = siDetail.StockingQuantity;
 			this.StockingUnitPrice = siDetail.StockingUnitPrice;
 			this.InventoryItemReference = siDetail.InventoryItemReference;
@@ -74,7 +74,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <summary>
 		/// Constructor for CustomerCreditMemoInvoiceLine
 		/// </summary>
-		internal CustomerCreditMemoInvoiceLine(CompanyContext owningContext, Sage.Zenvato.BusinessLogic.CustomerCreditMemoDetail zenvatoEntity)
+		internal CustomerCreditMemoInvoiceLine(Sage.Zenvato.Domain.CompanyContext owningContext, Sage.Zenvato.BusinessLogic.CustomerCreditMemoDetail zenvatoEntity)
 			: base(owningContext, zenvatoEntity)
 		{
 

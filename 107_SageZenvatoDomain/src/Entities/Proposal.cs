@@ -409,7 +409,7 @@ namespace Sage.Zenvato.Domain.Entities
                     m_rows = new EntityList<ProposalDetail>(
                         this.Context,
                         this.AllTransactionLines,
-                        (detail) => detail.RowNumber > 0 && detail.RowType == JrnlRowType.NormalRows);
+                        (detail) => detail.RowNumber > 0 && detail.RowType == JrnlRowType.Normal);
                 }
 
                 return m_rows;
@@ -877,7 +877,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // The freight line is marked non-taxable, so freight adds nothing to the sales tax
                 // total.
-                detail.SalesTaxType = Bll.SalesTaxType.NonTaxable;
+                detail.SalesTaxType = (int)Sage.Zenvato.DataTypes.SalesTaxType.Freight;
             }
 
             return detail;

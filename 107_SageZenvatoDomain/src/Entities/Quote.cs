@@ -17,7 +17,7 @@ namespace Sage.Zenvato.Domain.Entities
     /// Quote Domain Entity.
     /// </summary>
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BLL.Quote))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(QuoteFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.QuoteFactory))]
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof(TransactionDataSink<>))]
     public class Quote : Invoice, ISalesTaxable, ISupportsFreight
     {
@@ -98,7 +98,7 @@ namespace Sage.Zenvato.Domain.Entities
             get 
             {
                 if (m_customerReference == null)
-                    m_customerReference = EntityReference.Create<Customer>((KeyInfo<int>)MyEntity.LedgerKey.RecordNumber);
+                    m_customerReference = EntityReference.Create<Customer>(new KeyInfo<int>(MyEntity.LedgerKey.RecordNumber));
                 
                 return m_customerReference; 
             }
@@ -203,7 +203,7 @@ namespace Sage.Zenvato.Domain.Entities
             get 
             {
                 if (m_salesRepresentativeReference == null)
-                    m_salesRepresentativeReference = EntityReference.Create<Employee>((KeyInfo<int>)MyEntity.EmpRecordNumber);
+                    m_salesRepresentativeReference = EntityReference.Create<Employee>(new KeyInfo<int>(MyEntity.EmpRecordNumber));
                 
                 return m_salesRepresentativeReference; 
             }
@@ -236,7 +236,7 @@ namespace Sage.Zenvato.Domain.Entities
             get 
             {
                 if (m_salesTaxCodeReference == null)
-                    m_salesTaxCodeReference = EntityReference.Create<SalesTaxCode>((KeyInfo<string>)MyEntity.SalesTaxCode);
+                    m_salesTaxCodeReference = EntityReference.Create<SalesTaxCode>(new KeyInfo<string>(MyEntity.SalesTaxCode));
                 
                 return m_salesTaxCodeReference; 
             }
@@ -304,7 +304,7 @@ namespace Sage.Zenvato.Domain.Entities
                             AllTransactionLines,
                             delegate(QuoteDetail detail)
                             {
-                                return (detail.RowNumber > 0 && detail.RowType == JrnlRowType.DataRow);
+                                return (detail.RowNumber > 0 && detail.RowType == JrnlRowType.Normal);
                             });
                 }
                 return m_rows;

@@ -562,7 +562,7 @@ namespace Sage.Zenvato.Domain.Entities
 		{
 			var salesInvoiceDetail = base.UpdateFreightDistribution(freight, freightAccountReference) as SalesInvoiceDetail;
 			if (salesInvoiceDetail != null)
-				salesInvoiceDetail.SalesTaxType = SalesTaxType.FreightNone;
+				salesInvoiceDetail.SalesTaxType = (int)Sage.Zenvato.DataTypes.SalesTaxType.Freight;
 
 			return salesInvoiceDetail;
 		}
@@ -578,7 +578,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// Indicate this invoice is applied to a sales order
 		public bool IsAppliedToSalesOrder
 		{
-			get { return ((JournalEx == JournalExType.IsSOInvoice) && !string.IsNullOrEmpty(OrderOrProposalNumber)); }
+			get { return ((JournalEx == JournalExType.SalesInvoiceEx) && !string.IsNullOrEmpty(OrderOrProposalNumber)); }
 		}
 		/// <summary>
 		/// is applied to proposal boolean
@@ -586,7 +586,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// Indicate this invoice is applied to a proposal
 		public bool IsAppliedToProposal
 		{
-			get { return ((JournalEx == JournalExType.IsProposalInvoice) && !string.IsNullOrEmpty(OrderOrProposalNumber)); }
+			get { return ((JournalEx == JournalExType.ProgressBillingEx) && !string.IsNullOrEmpty(OrderOrProposalNumber)); }
 		}
 		/// <summary>
 		/// Gets or sets the freight amount for the invoice.
@@ -777,7 +777,7 @@ namespace Sage.Zenvato.Domain.Entities
 			decimal freight = 0.0m;
 			foreach (TransactionDetail transactionDetail in this.AllTransactionLines)
 			{
-				if (transactionDetail.RowType == JrnlRowType.FreightDueDeptWithheld)
+				if (transactionDetail.RowType == JrnlRowType.Freight)
 				{
 					freight = transactionDetail.Amount;
 					break;
@@ -1090,7 +1090,7 @@ namespace Sage.Zenvato.Domain.Entities
 						new EntityList<SalesInvoiceRetainageLine>(
 							this.Context, 
 							this.SalesInvoiceDetails, 
-							(detail) => detail.RowType == JrnlRowType.WithheldReceivableRetained);
+							(detail) => detail.RowType == JrnlRowType.Retainage);
 				}
 				return this.m_withholdRetainageLines;
 
@@ -1114,7 +1114,7 @@ namespace Sage.Zenvato.Domain.Entities
 			var detail = this.Context.WrappedContext.Factories.SalesInvoiceDetailFactory.Create();
 
 			// Set JournalRowEx to normal before creating as line otherwise the default value is used
-			detail.JournalRowEx = JournalRowExType.SalesInvoiceNormal;
+			detail.JournalRowEx = JournalRowExType.SalesInvoiceSalesRow;
 			SalesInvoiceSalesLine item =
 			 (SalesInvoiceSalesLine)CreateNormalDistribution(detail);
 
@@ -1215,7 +1215,7 @@ namespace Sage.Zenvato.Domain.Entities
 			var detail = this.Context.WrappedContext.Factories.SalesInvoiceDetailFactory.Create();
 
 			// Set JournalRowEx to proposal invoice before creating as line otherwise the default value is used
-			detail.JournalRowEx = JournalRowExType.ProposalInvoice;
+			detail.JournalRowEx = JournalRowExType.SalesInvoiceProposalRow;
 			SalesInvoiceProposalLine item =
 			 (SalesInvoiceProposalLine)CreateNormalDistribution(detail);
 
@@ -1318,7 +1318,7 @@ namespace Sage.Zenvato.Domain.Entities
 			var detail = this.Context.WrappedContext.Factories.SalesInvoiceDetailFactory.Create();
 
 			// Set JournalRowEx to sales order invoice before creating as line otherwise the default value is used
-			detail.JournalRowEx = JournalRowExType.SalesOrderInvoice;
+			detail.JournalRowEx = JournalRowExType.SalesInvoiceSalesOrderRow;
 			SalesInvoiceSalesOrderLine item =
 			 (SalesInvoiceSalesOrderLine)CreateNormalDistribution(detail);
 
@@ -1359,7 +1359,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// </exception>
 		public void RemoveSalesInvoiceSalesOrderDetail(SalesInvoiceSalesOrderLine detail)
 		{
-			if (detail == null || !this.MyEntity.SalesInvoiceDetails.Contains(
+			if (detail == null || !((System.Collections.IList)this.MyEntity.SalesInvoiceDetails).Contains(
 				detail.MyEntity))
 			{
 				throw new ArgumentException("The sales order line can't be found.");
@@ -1385,7 +1385,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// </exception>
 		public void RemoveSalesInvoiceProposalDetail(SalesInvoiceProposalLine detail)
 		{
-			if (detail == null || !this.MyEntity.SalesInvoiceDetails.Contains(
+			if (detail == null || !((System.Collections.IList)this.MyEntity.SalesInvoiceDetails).Contains(
 				detail.MyEntity))
 			{
 				throw new ArgumentException("The proposal line can't be found.");
@@ -1575,8 +1575,8 @@ namespace Sage.Zenvato.Domain.Entities
 				// M4U2-35867: Note that an invoice with payment could be voided if the payment happens to have the _same_(date).
 				if (MyEntity.HasPartner == 0 && !Decimal.Equals(Decimal.Zero, MyEntity.AmountPaid))
 				{
-					if (MyEntity.ExtendedType == Zenvato.DataTypes.JournalTypesEx.SalesInvoice ||
-						MyEntity.ExtendedType == Zenvato.DataTypes.JournalTypesEx.SalesCreditMemo)
+					if (MyEntity.ExtendedType == Zenvato.DataTypes.JournalTypesEx.XJTUnused ||
+						MyEntity.ExtendedType == Zenvato.DataTypes.JournalTypesEx.XJTCustomerCreditMemo)
 					{
 						throw new InvalidOperationException("This invoice has payments applied to it and cannot be voided.");
 					}
@@ -1698,13 +1698,13 @@ namespace Sage.Zenvato.Domain.Entities
 				// retainage and other generated rows are left out and rebuilt by the entity
 				// itself.
 				if ((detail.RowType == JrnlRowType.Normal
-					|| detail.RowType == JrnlRowType.FreightDue)
+					|| detail.RowType == JrnlRowType.Freight)
 					&& detail.RowNumber > 0)
 				{
 					SalesInvoiceDetail detailVoided = (SalesInvoiceDetail)this.CreateNormalDistribution();
 					this.SalesInvoiceDetails.Add(detailVoided);
-					if (detail.RowType == JrnlRowType.FreightDue)
-						detailVoided.RowType = JrnlRowType.FreightDue;
+					if (detail.RowType == JrnlRowType.Freight)
+						detailVoided.RowType = JrnlRowType.Freight;
 					// RowNumber 1 makes each copied row count as a normal line, whatever its
 					// position was on the original invoice.
 					detailVoided.RowNumber = 1;									// This defaults to Normal line

@@ -39,13 +39,13 @@ namespace Sage.Zenvato.Domain.Factories
 				// a plain detail wrapping the same record.
 				switch( pteCustomerCreditMemoDetail.JournalRowEx)
 				{
-				case JournalRowExType.InvoiceLine:
+				case JournalRowExType.CustomerCreditMemoInvoiceRow:
 					domainCustomerCreditMemoDetail = MyCompany.Factories.CustomerCreditMemoInvoiceLineFactory.Create(pteCustomerCreditMemoDetail);
 					break;
-				case JournalRowExType.SalesLine:
+				case JournalRowExType.CustomerCreditMemoSalesRow:
 					domainCustomerCreditMemoDetail = MyCompany.Factories.CustomerCreditMemoSalesLineFactory.Create(pteCustomerCreditMemoDetail);
 					break;
-				case JournalRowExType.RetainageLine:
+				case JournalRowExType.CustomerCreditMemoRetainageRow:
 					domainCustomerCreditMemoDetail = MyCompany.Factories.CustomerCreditMemoRetainageLineFactory.Create(pteCustomerCreditMemoDetail);
 					break;
 				default:
@@ -75,11 +75,11 @@ namespace Sage.Zenvato.Domain.Factories
 
 			BinaryFilterExpression invItemFilter = FilterExpression.Equal(
 					FilterExpression.Property("CustomerCreditMemoDetail.RowType"),
-					FilterExpression.Constant(JrnlRowType.InventoryItem));
+					FilterExpression.Constant(JrnlRowType.Normal));
 
 			FilterExpression itemCategoryFilter = FilterExpression.Equal(
 					FilterExpression.Property("CustomerCreditMemoDetail.RowType"),
-					FilterExpression.Constant(JrnlRowType.ItemCategory));
+					FilterExpression.Constant(JrnlRowType.Normal));
 
 			// The two row types are joined with OrElse, then the whole is joined with the row
 			// number check by AndAlso, so a zero row number excludes a row whatever its type.
@@ -118,21 +118,21 @@ namespace Sage.Zenvato.Domain.Factories
 
 		string ISupportsFilters.MapPropertyPath(string propertyPath)
 		{
-			string elementName = GetElementFromPropertyPath(propertyPath);
+			string elementName = GetElementFromPropertyPath(propertyPath, false);
 
             return CustomerCreditMemoDetail.MapCustomerCreditMemoDetailPropertyPath(elementName);
 		}
 
 		object ISupportsFilters.TransformPropertyValue(string propertyPath, object value)
 		{
-			string elementName = GetElementFromPropertyPath(propertyPath);
+			string elementName = GetElementFromPropertyPath(propertyPath, false);
 
 			return CustomerCreditMemoDetail.TransformCustomerCreditMemoDetailPropertyValue(elementName, value);
 		}
 
 		SortExpression ISupportsFilters.TranslateSorter(SortExpression domainSort)
 		{
-			string propName = GetElementFromPropertyPath(domainSort.PropertyPath);
+			string propName = GetElementFromPropertyPath(domainSort.PropertyPath, false);
 			string mappedPath = CustomerCreditMemoDetail.MapCustomerCreditMemoDetailPropertyPath(propName);
 			bool sortAscending = domainSort.IsAscending;
 
@@ -141,7 +141,7 @@ namespace Sage.Zenvato.Domain.Factories
 
 		FilterExpression ISupportsFilters.TranslatePropertyFilterExpression(PropertyFilterExpression propExpr, string propertyPath)
 		{
-			string propertyName = GetElementFromPropertyPath(propertyPath);
+			string propertyName = GetElementFromPropertyPath(propertyPath, false);
 
 			return CustomerCreditMemoDetail.TranslateCustomerCreditMemoDetailPropertyFilterExpression(propExpr, propertyName);
 		}

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
+using Win32 = Sage.DALRONO.RALNONO.Framework.Common.Win32;
 using Sage.Zenvato.DataTypes;
 using Winforms = System.Windows.Forms;
 using System.ComponentModel;

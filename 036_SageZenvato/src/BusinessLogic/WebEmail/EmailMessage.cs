@@ -126,7 +126,7 @@ namespace Sage.Zenvato.BusinessLogic.WebEmail {
       //Add the attachments (zero or more)
       foreach (EmailAttachment Attachment in Attachments) {
         // Each attachment opens its file here, so a missing path throws before anything is sent.
-        Attachment MAttachment = new Attachment(Attachment.FullPath);
+        System.Net.Mail.Attachment MAttachment = new System.Net.Mail.Attachment(Attachment.FullPath);
         MAttachment.Name = Attachment.Name; ;
 
         // Add to email attachments

@@ -46,7 +46,7 @@ namespace Domain
         private const string Rows =
             "INSERT INTO company (guid, companyname, dbnserver, dbn) VALUES ('\\x1102030405060708090a0b0c0d0e0f10', 'Domain Garden Supply', '127.0.0.1', 'zv_107_domain')";
 
-        private static string Script()
+        internal static string Script()
         {
             for (var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
             {
@@ -178,6 +178,37 @@ namespace Domain
             var company = CompanyDirectory.Instance.GetCompanyList(DomainCompany.Server).Single();
             Assert.Equal(DomainCompany.Database, company.DbName);
             Assert.Equal(folder.ToLower(), company.Path);
+        }
+
+        // API seats of the environment: with one seat allowed, a live seat of another workstation
+        // leaves none; a second allowed seat is free.
+        [Fact]
+        public void ApiSeatBeyondTheAllowedCountIsRefused()
+        {
+            const string global = "zv_107_global";
+            string admin = string.Format("Host={0};Database=postgres;Username={1};Password={2}", DomainCompany.Server, DomainCompany.DbUser, DomainCompany.DbPassword);
+            using (var c = new NpgsqlConnection(admin))
+            {
+                c.Open();
+                using (var cmd = new NpgsqlCommand("DROP DATABASE IF EXISTS " + global + "; CREATE DATABASE " + global, c))
+                    cmd.ExecuteNonQuery();
+            }
+            int productType = (int)Sage.Zenvato.Common.FlavorManager.GetProductType();
+            using (var c = new NpgsqlConnection(admin.Replace("Database=postgres", "Database=" + global)))
+            {
+                c.Open();
+                string script = File.ReadAllText(Path.Combine(Path.GetDirectoryName(DomainCompany.Script()), "global.sql"));
+                using (var cmd = new NpgsqlCommand(script, c))
+                    cmd.ExecuteNonQuery();
+                using (var cmd = new NpgsqlCommand("INSERT INTO environmentsession (username, workstation, usetype, producttypecode, timestamp) " +
+                    "VALUES ('OTHER', 'OTHERPC', 1, " + productType + ", now())", c))
+                    cmd.ExecuteNonQuery();
+            }
+            Sage.DALRONO.RALNONO.Framework.DataAccess.DbManager.Instance.CacheConnectionParameterSet("GLOBAL",
+                new Sage.DALRONO.RALNONO.Framework.DataAccess.ConnectionParameters(DomainCompany.Server, global, DomainCompany.DbUser, DomainCompany.DbPassword));
+
+            Assert.False(ProductLicense.IsAPISessionAvailableEnv(1, Sage.Zenvato.DataTypes.LicenseUseType.APIUser));
+            Assert.True(ProductLicense.IsAPISessionAvailableEnv(2, Sage.Zenvato.DataTypes.LicenseUseType.APIUser));
         }
     }
 }

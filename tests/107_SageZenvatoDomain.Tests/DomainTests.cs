@@ -105,8 +105,8 @@ namespace Domain
             Assert.False(m_context.Factories.CustomerFactory.TryLoad(customer.Key, out gone));
         }
 
-        // A stock item is created with two price levels and priced for a customer on the second
-        // level; the items are listed with a filter on the item kind.
+        // A stock item is created with two price levels, listed (the stock-item list filters on the
+        // item kind), priced for a customer on the second level, changed and deleted.
         [Fact]
         public void ItemIsPricedAtTheCustomersLevel()
         {
@@ -129,6 +129,13 @@ namespace Domain
             items.Load();
             Assert.Equal("WIDGET", items.Single().ID);
             Assert.Equal(9m, m_context.Services.Pricing.CalculateUnitPrice(customer, items.Single(), 1));
+
+            item.Description = "Garden widget, large";
+            item.Save();
+            Assert.Equal("Garden widget, large", m_context.Factories.StockItemFactory.Load(item.Key).Description);
+            item.Delete();
+            StockItem gone;
+            Assert.False(m_context.Factories.StockItemFactory.TryLoad(item.Key, out gone));
         }
 
         // Each receipt reference taken is the one after the last.

@@ -8,7 +8,7 @@ using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Security;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections;
-using Sage.DALRONO.RALNONO.Framework.Common.LogFile;
+using static Sage.DALRONO.RALNONO.Framework.Common.LogFile;
 using Sage.DALRONO.RALNONO.Framework.Data;
 using Sage.DALRONO.RALNONO.Framework.Controls;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;

@@ -11,7 +11,7 @@ using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Interfaces;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections;
 using Sage.DALRONO.RALNONO.Framework.Common.Exceptions;
-using Sage.DALRONO.RALNONO.Framework.Common.LogFile;
+using static Sage.DALRONO.RALNONO.Framework.Common.LogFile;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataAccess.DataAdapters;
 using Sage.DALRONO.RALNONO.Framework.DataAccess.Factories;

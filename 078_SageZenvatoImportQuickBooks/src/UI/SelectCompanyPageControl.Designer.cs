@@ -47,11 +47,11 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
             DataGridViewCellStyle dataGridViewCellStyle2 = new DataGridViewCellStyle();
             DataGridViewCellStyle dataGridViewCellStyle3 = new DataGridViewCellStyle();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SelectCompanyPageControl));
-            SBD.ACS.Framework.UI.Controls.HotSpotInfo hotSpotInfo1 = new SBD.ACS.Framework.UI.Controls.HotSpotInfo();
-            SBD.ACS.Framework.UI.Controls.HotSpotInfo hotSpotInfo2 = new SBD.ACS.Framework.UI.Controls.HotSpotInfo();
-            SBD.ACS.Framework.UI.Controls.HotSpotInfo hotSpotInfo3 = new SBD.ACS.Framework.UI.Controls.HotSpotInfo();
-            SBD.ACS.Framework.UI.Controls.HotSpotInfo hotSpotInfo4 = new SBD.ACS.Framework.UI.Controls.HotSpotInfo();
-            SBD.ACS.Framework.UI.Controls.HotSpotInfo hotSpotInfo5 = new SBD.ACS.Framework.UI.Controls.HotSpotInfo();
+            Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo hotSpotInfo1 = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo();
+            Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo hotSpotInfo2 = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo();
+            Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo hotSpotInfo3 = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo();
+            Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo hotSpotInfo4 = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo();
+            Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo hotSpotInfo5 = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo();
             DataGridViewCellStyle dataGridViewCellStyle4 = new DataGridViewCellStyle();
             DataGridViewCellStyle dataGridViewCellStyle8 = new DataGridViewCellStyle();
             this.lblCompanyFileNameValue = new System.Windows.Forms.Label();
@@ -313,7 +313,7 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
             hotSpotInfo1.HelpId = null;
             hotSpotInfo1.HoverColor = null;
             hotSpotInfo1.ID = null;
-            hotSpotInfo1.Type = SBD.ACS.Framework.UI.Controls.Enum_HotSpotType.None;
+            hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None;
             hotSpotInfo1.Value = "The following QuickBooks companies that are supported by this conversion were found" +
                 " on your local hard drive. Select the company you want to convert to Sage 50. If" +
                 " your company is not listed, click ";
@@ -322,15 +322,15 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
             hotSpotInfo2.HelpId = null;
             hotSpotInfo2.HoverColor = null;
             hotSpotInfo2.ID = null;
-            hotSpotInfo2.Type = SBD.ACS.Framework.UI.Controls.Enum_HotSpotType.None;
+            hotSpotInfo2.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None;
             hotSpotInfo2.Value = "Browse";
             hotSpotInfo3.Color = null;
             hotSpotInfo3.HelpId = null;
             hotSpotInfo3.HoverColor = null;
             hotSpotInfo3.ID = null;
-            hotSpotInfo3.Type = SBD.ACS.Framework.UI.Controls.Enum_HotSpotType.None;
+            hotSpotInfo3.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None;
             hotSpotInfo3.Value = ".";
-            this.zenvatoLabel1.HotSpots = new SBD.ACS.Framework.UI.Controls.HotSpotInfo[] {
+            this.zenvatoLabel1.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo1,
         hotSpotInfo2,
         hotSpotInfo3};

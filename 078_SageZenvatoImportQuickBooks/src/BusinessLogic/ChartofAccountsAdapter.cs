@@ -1,6 +1,7 @@
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections;
+using Sage.DALRONO.RALNONO.Framework.Common;
 using static Sage.DALRONO.RALNONO.Framework.Common.LogFile;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema;

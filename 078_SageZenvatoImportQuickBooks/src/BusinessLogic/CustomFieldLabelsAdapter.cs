@@ -5,6 +5,7 @@ using System.Text;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.DataTypes;
+using Sage.DALRONO.RALNONO.Framework.Common;
 using static Sage.DALRONO.RALNONO.Framework.Common.LogFile;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.BusinessLogic;

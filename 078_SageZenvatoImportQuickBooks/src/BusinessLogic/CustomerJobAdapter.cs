@@ -9,6 +9,7 @@ using Sage.Zenvato.BusinessLogic.Collections;
 
 using Sage.Zenvato.Common;
 
+using Sage.DALRONO.RALNONO.Framework.Common;
 using static Sage.DALRONO.RALNONO.Framework.Common.LogFile;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema;

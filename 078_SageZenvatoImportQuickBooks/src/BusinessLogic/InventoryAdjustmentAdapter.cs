@@ -10,6 +10,7 @@ using Sage.Zenvato.Common;
 
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema;
+using Sage.DALRONO.RALNONO.Framework.Common;
 
 namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 {

@@ -12,6 +12,7 @@ using Sage.Zenvato.Common;
 
 
 using Sage.DALRONO.RALNONO.Framework.Common;
+using static Sage.DALRONO.RALNONO.Framework.Common.LogFile;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections;

@@ -9,6 +9,7 @@ using Sage.Zenvato.Common;
 using Sage.Zenvato.Import.QuickBooks;
 using Sage.Zenvato.Import.QuickBooks.BusinessLogic;
 using Sage.Zenvato.Import.QuickBooks.Resources;
+using Sage.DALRONO.RALNONO.Framework.Common;
 using static Sage.DALRONO.RALNONO.Framework.Common.LogFile;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;

@@ -7,6 +7,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
     using Sage.Zenvato.BusinessLogic.Collections;
     using Sage.Zenvato.Common;
     using Sage.Zenvato.DataTypes;
+    using Sage.DALRONO.RALNONO.Framework.Common;
     using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
     using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema;
 

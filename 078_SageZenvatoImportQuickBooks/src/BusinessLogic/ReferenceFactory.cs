@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Sage.DALRONO.RALNONO.Framework.Common;
 using static Sage.DALRONO.RALNONO.Framework.Common.LogFile;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
 using Common = Sage.Zenvato.Common;

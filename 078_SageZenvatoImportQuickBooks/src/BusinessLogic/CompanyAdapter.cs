@@ -7,7 +7,6 @@ using Sage.Zenvato.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using static Sage.DALRONO.RALNONO.Framework.Common.LogFile;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
-using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.BusinessLogic;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema;
 
 namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic

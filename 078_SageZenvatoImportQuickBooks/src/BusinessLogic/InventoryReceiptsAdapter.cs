@@ -6,11 +6,8 @@ using System.Text;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema;
 using Sage.DALRONO.RALNONO.Framework.Common;
-using Sage.DALRONO.RALNONO.Framework.Security;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections;
 using static Sage.DALRONO.RALNONO.Framework.Common.LogFile;
-using Sage.DALRONO.RALNONO.Framework.Data;
-using Sage.DALRONO.RALNONO.Framework.Controls;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections;
 

@@ -7,7 +7,6 @@ using Sage.DALRONO.RALNONO.Framework.Common.Collections;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema;
 using Sage.Zenvato.BusinessLogic;
-using Sage.Zenvato.BusinessLogic.FactoryClasses;
 using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;

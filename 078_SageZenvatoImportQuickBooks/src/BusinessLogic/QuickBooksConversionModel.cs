@@ -6,7 +6,6 @@ using Sage.Zenvato.Common;
 using System.Collections;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Sage.DALRONO.RALNONO.Framework.Common.ExceptionHandling;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using static Sage.DALRONO.RALNONO.Framework.Common.LogFile;
 using Sage.Zenvato.BusinessLogic;

@@ -8,7 +8,6 @@ using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using static Sage.DALRONO.RALNONO.Framework.Common.LogFile;
-using Sage.DALRONO.RALNONO.Framework.Persistence;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema;
 

@@ -6,7 +6,6 @@ using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using static Sage.DALRONO.RALNONO.Framework.Common.LogFile;
-using Sage.DALRONO.RALNONO.Framework.Persistence;
 using Sage.Zenvato.Common;
 
 namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic

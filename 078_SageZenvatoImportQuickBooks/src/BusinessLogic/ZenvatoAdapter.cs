@@ -2,7 +2,6 @@ using System;
 using Sage.Zenvato.InterOp.Managed;
 using Sage.Zenvato.BusinessLogic;
 using System.Windows.Forms;
-using Sage.DALRONO.RALNONO.Framework.Common.ExceptionHandling;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using static Sage.DALRONO.RALNONO.Framework.Common.LogFile;
 using System.ComponentModel;

@@ -6,7 +6,7 @@ namespace Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks
     public static class StringUtilities
     {
         /// <summary>The first <paramref name="length"/> characters (all of a shorter text).</summary>
-        public static string Head(string value, int length)
+        public static string Head(this string value, int length)
         {
             if (value == null) return string.Empty;
             return value.Length <= length ? value : value.Substring(0, length);

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
-using Sage.Zenvato.Import.ACSS;
 using Sage.Zenvato.InterOp.Managed;
 
 namespace Sage.Zenvato.Import.QuickBooks.UI

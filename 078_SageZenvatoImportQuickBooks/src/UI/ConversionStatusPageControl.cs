@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Sage.Zenvato.UI.Configuration;
 using Sage.Zenvato.UI.Controls;
 
 namespace Sage.Zenvato.Import.QuickBooks.UI

@@ -4,27 +4,18 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Collections.Generic;
 
-using Sage.DALRONO.RALNONO.Framework.UI.Controls.GridDataBinding;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 
 using Sage.Zenvato.DataTypes;
-using Sage.Zenvato.DataTypes.Miscellaneous;
 
 using Sage.Zenvato.UI.Controls;
 using Sage.Zenvato.UI.Controls.RalnefenGridView;
 
-using Sage.DALRONO.RALNONO.Import.BusinessLogic.QBImport;
-using Sage.DALRONO.RALNONO.Import.BusinessLogic.Results;
-using Sage.DALRONO.RALNONO.Import.BusinessLogic.DataTypes;
 
 using Sage.DALRONO.RALNONO.Framework.Common;
-using Sage.Zenvato.Common.Utilities;
 using Sage.Zenvato.BusinessLogic;
-using Sage.Zenvato.BusinessLogic.Utility.ProductConfigurator;
-using Sage.Zenvato.DataAccess.Miscellaneous;
-using Sage.Zenvato.BusinessLogic.Utility;
 
 namespace Sage.Zenvato.Import.QuickBooks.UI
 {

@@ -1,9 +1,7 @@
 using System.Windows.Forms;
 
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
-using Sage.DALRONO.RALNONO.Framework.UI.Controls.GridDataBinding;
 
-using Sage.DALRONO.RALNONO.Import.BusinessLogic.Results;
 
 using Sage.Zenvato.UI.Controls.RalnefenGridView;
 

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Sage.Zenvato.Import.QuickBooks.Properties;
 using Sage.Zenvato.UI.Controls;
 using Sage.Zenvato.UI.Controls.RalnefenGridView;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;

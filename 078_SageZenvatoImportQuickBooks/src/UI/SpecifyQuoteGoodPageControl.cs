@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using Sage.Zenvato.UI.Controls;
-using Sage.Zenvato.Base;
 
 namespace Sage.Zenvato.Import.QuickBooks.UI
 {

@@ -141,7 +141,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 if (m_dependencies == null)
                 {
                     m_dependencies = new List<QuickBooksEntities>();
-                    m_dependencies.Add(QuickBooksEntities.Customer);
+                    m_dependencies.Add(QuickBooksEntities.ChartOfAccount);
                 }
                 return m_dependencies;
             }

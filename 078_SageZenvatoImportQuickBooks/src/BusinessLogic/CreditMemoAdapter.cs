@@ -59,10 +59,10 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 				if ( m_dependencies == null )
 				{
 					m_dependencies = new List<QuickBooksEntities>();
-					m_dependencies.Add( QuickBooksEntities.Customers );
-					m_dependencies.Add( QuickBooksEntities.Employees );
-					m_dependencies.Add( QuickBooksEntities.Chart );
-					m_dependencies.Add( QuickBooksEntities.InventoryItems );
+					m_dependencies.Add( QuickBooksEntities.CreditMemos );
+					m_dependencies.Add( QuickBooksEntities.PaymentTerms );
+					m_dependencies.Add( QuickBooksEntities.CustomerMessage );
+					m_dependencies.Add( QuickBooksEntities.SalesTax );
 				}
 				
 				return m_dependencies;

@@ -73,11 +73,11 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 if (m_dependencies == null)
                 {
                     m_dependencies = new List<QuickBooksEntities>();
-                    m_dependencies.Add(QuickBooksEntities.Employees);
-                    m_dependencies.Add(QuickBooksEntities.CustomerTypes);
-                    m_dependencies.Add(QuickBooksEntities.AccountSets);
+                    m_dependencies.Add(QuickBooksEntities.CustomerJob);
+                    m_dependencies.Add(QuickBooksEntities.Employee);
+                    m_dependencies.Add(QuickBooksEntities.CustomerType);
+                    m_dependencies.Add(QuickBooksEntities.JobType);
                     m_dependencies.Add(QuickBooksEntities.PaymentTerms);
-                    m_dependencies.Add(QuickBooksEntities.SalesTaxInformation);
                 }
                 return m_dependencies;
             }

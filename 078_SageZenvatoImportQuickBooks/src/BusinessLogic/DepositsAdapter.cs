@@ -84,8 +84,8 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 if (m_dependencies == null)
                 {
                     m_dependencies = new List<QuickBooksEntities>();
-                    m_dependencies.Add(QuickBooksEntities.Customers);
-                    m_dependencies.Add(QuickBooksEntities.PaymentMethod);
+                    m_dependencies.Add(QuickBooksEntities.Deposits);
+                    m_dependencies.Add(QuickBooksEntities.PaymentMethods);
                 }
                 return m_dependencies;
             }

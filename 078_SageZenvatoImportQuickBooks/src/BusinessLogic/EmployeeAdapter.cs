@@ -75,12 +75,12 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 				if (m_dependencies == null)
 					{
 					m_dependencies = new List<QuickBooksEntities>();
-					m_dependencies.Add(QuickBooksEntities.SalesRep);
-					m_dependencies.Add(QuickBooksEntities.CustomerJob);
-					m_dependencies.Add(QuickBooksEntities.CustomerType);
+					m_dependencies.Add(QuickBooksEntities.Employee);
 					m_dependencies.Add(QuickBooksEntities.Payroll);
-					m_dependencies.Add(QuickBooksEntities.Deduction);
+					m_dependencies.Add(QuickBooksEntities.CustomerType);
+					m_dependencies.Add(QuickBooksEntities.CustomerJob);
 					m_dependencies.Add(QuickBooksEntities.PayType);
+					m_dependencies.Add(QuickBooksEntities.SalesReps);
 					}
 
 				return m_dependencies;

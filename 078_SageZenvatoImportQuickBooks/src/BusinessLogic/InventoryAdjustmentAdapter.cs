@@ -80,7 +80,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 				if (m_dependencies == null)
 				{
 					m_dependencies = new List<QuickBooksEntities>();
-					m_dependencies.Add(QuickBooksEntities.ListItemInventory);
+					m_dependencies.Add(QuickBooksEntities.InventoryAdjustment);
 				}
 				return m_dependencies;
 			}

@@ -88,7 +88,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 				if (m_dependencies == null)
 				{
 					m_dependencies = new List<QuickBooksEntities>();
-					m_dependencies.Add(QuickBooksEntities.ListItemInventoryAssembly);
+					m_dependencies.Add(QuickBooksEntities.InventoryAssembly);
 				}
 				return m_dependencies;
 			}

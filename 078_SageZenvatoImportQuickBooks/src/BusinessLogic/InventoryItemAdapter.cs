@@ -98,8 +98,8 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 								if (m_dependencies == null)
 								{
 										m_dependencies = new List<QuickBooksEntities>();
-										m_dependencies.Add(QuickBooksEntities.Vendor);
-										m_dependencies.Add(QuickBooksEntities.Account); 
+										m_dependencies.Add(QuickBooksEntities.InventoryItem);
+										m_dependencies.Add(QuickBooksEntities.SalesTax);
 								}
 
 								return m_dependencies;

@@ -73,8 +73,8 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                     m_dependencies = new List<QuickBooksEntities>();
                     // Purchase orders and items must be imported first, because lines are linked
                     // to orders and items by key.
-                    m_dependencies.Add(QuickBooksEntities.PurchaseOrders);
-                    m_dependencies.Add(QuickBooksEntities.Items);
+                    m_dependencies.Add(QuickBooksEntities.InventoryReceipts);
+                    m_dependencies.Add(QuickBooksEntities.PaymentTerms);
                 }
 
                 return (m_dependencies);

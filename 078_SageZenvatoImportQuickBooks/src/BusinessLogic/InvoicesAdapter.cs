@@ -71,11 +71,11 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 if (m_dependencies == null)
                 {
                     m_dependencies = new List<QBQuickBooksEntities>();
-                    m_dependencies.Add(QBQuickBooksEntities.SalesTaxAuthorities);
-                    m_dependencies.Add(QBQuickBooksEntities.Employees);
-                    m_dependencies.Add(QBQuickBooksEntities.InventoryItems);
-                    m_dependencies.Add(QBQuickBooksEntities.Accounts);
-                    m_dependencies.Add(QBQuickBooksEntities.Customers);
+                    m_dependencies.Add(QBQuickBooksEntities.Invoices);
+                    m_dependencies.Add(QBQuickBooksEntities.ShipVia);
+                    m_dependencies.Add(QBQuickBooksEntities.PaymentTerms);
+                    m_dependencies.Add(QBQuickBooksEntities.CustomerMessage);
+                    m_dependencies.Add(QBQuickBooksEntities.SalesTax);
                 }
                 return m_dependencies;
             }

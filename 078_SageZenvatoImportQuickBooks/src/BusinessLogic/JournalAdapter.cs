@@ -56,7 +56,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 if (m_dependencies == null)
                 {
                     m_dependencies = new List<QuickBooksEntities>();
-                    m_dependencies.Add(QuickBooksEntities.ChartOfAccts);
+                    m_dependencies.Add(QuickBooksEntities.Journal);
                 }
                 return m_dependencies;
             }

@@ -59,7 +59,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 if(m_dependencies == null)
                 {
                     m_dependencies = new List<QuickBooksEntities>();
-                    m_dependencies.Add(QuickBooksEntities.CustomerList);
+                    m_dependencies.Add(QuickBooksEntities.OtherPayments);
                 }
                 return m_dependencies;
             }

@@ -102,7 +102,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 				if (m_dependencies == null)
 				{
 					m_dependencies = new List<QuickBooksEntities>();
-					m_dependencies.Add(QuickBooksEntities.Account);
+					m_dependencies.Add(QuickBooksEntities.Payroll);
 					m_dependencies.Add(QuickBooksEntities.Company);
 				}
 				return m_dependencies;

@@ -60,10 +60,10 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 if (m_dependencies == null)
                 {
                     m_dependencies = new List<QuickBooksEntities>();
+                    m_dependencies.Add(QuickBooksEntities.Estimates);
                     m_dependencies.Add(QuickBooksEntities.PaymentTerms);
                     m_dependencies.Add(QuickBooksEntities.CustomerMessage);
                     m_dependencies.Add(QuickBooksEntities.SalesTax);
-                    m_dependencies.Add(QuickBooksEntities.Inventory);
                 }
                 return m_dependencies;
             }

@@ -72,10 +72,10 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 if (m_dependencies == null)
                 {
                     m_dependencies = new List<Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.QuickBooksEntities>();
-                    m_dependencies.Add(Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.QuickBooksEntities.Class);
-                    m_dependencies.Add(Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.QuickBooksEntities.Account);
-                    m_dependencies.Add(Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.QuickBooksEntities.Item);
-                    m_dependencies.Add(Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.QuickBooksEntities.Customer);
+                    m_dependencies.Add(Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.QuickBooksEntities.PurchaseOrder);
+                    m_dependencies.Add(Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.QuickBooksEntities.ShipVia);
+                    m_dependencies.Add(Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.QuickBooksEntities.PaymentTerms);
+                    m_dependencies.Add(Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.QuickBooksEntities.SalesTax);
                 }
                 return m_dependencies;
             }

@@ -70,10 +70,10 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 if (m_dependencies == null)
                 {
                     m_dependencies = new List<QuickBooksEntities>();
-                    m_dependencies.Add(QuickBooksEntities.Customer);
-                    m_dependencies.Add(QuickBooksEntities.Job);
-                    m_dependencies.Add(QuickBooksEntities.ItemList);
+                    m_dependencies.Add(QuickBooksEntities.Estimates);
                     m_dependencies.Add(QuickBooksEntities.PaymentTerms);
+                    m_dependencies.Add(QuickBooksEntities.CustomerMessage);
+                    m_dependencies.Add(QuickBooksEntities.SalesTax);
                 }
                 return m_dependencies;
             }

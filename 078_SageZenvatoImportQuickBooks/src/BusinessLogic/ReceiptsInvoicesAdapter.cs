@@ -54,8 +54,8 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             {
                m_dependencies = new List<QuickBooksEntities>();
 
-               m_dependencies.Add(QuickBooksEntities.QBPaymentMethod);
-               m_dependencies.Add(QuickBooksEntities.QBJob);
+               m_dependencies.Add(QuickBooksEntities.ReceiptsAgainstInvoices);
+               m_dependencies.Add(QuickBooksEntities.PaymentMethods);
             }
 
             return m_dependencies;

@@ -63,9 +63,9 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 if (m_dependencies == null)
                 {
                     m_dependencies = new List<QuickBooksEntities>();
-                    m_dependencies.Add(QuickBooksEntities.Customer);
-                    m_dependencies.Add(QuickBooksEntities.Entity);
-                    m_dependencies.Add(QuickBooksEntities.Item);
+                    m_dependencies.Add(QuickBooksEntities.ReceiptsAgainstRevenues);
+                    m_dependencies.Add(QuickBooksEntities.CustomerMessage);
+                    m_dependencies.Add(QuickBooksEntities.PaymentMethods);
                     m_dependencies.Add(QuickBooksEntities.SalesTax);
                 }
                 return m_dependencies;

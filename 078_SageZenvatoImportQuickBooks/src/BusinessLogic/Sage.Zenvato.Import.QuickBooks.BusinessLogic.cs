@@ -75,10 +75,10 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 				if (m_dependencies == null)
 				{
 					m_dependencies = new System.Collections.Generic.List<QuickBooksEntities>();
-					m_dependencies.Add(QuickBooksEntities.PaymentTerms);
+					m_dependencies.Add(QuickBooksEntities.ItemReceipts);
 					// Vendors and items are looked up during mapping, yet only these two are
 					// listed here.
-					m_dependencies.Add(QuickBooksEntities.Job); // must be imported before item (referenced in code)
+					m_dependencies.Add(QuickBooksEntities.PaymentTerms);
 				}
 				return m_dependencies;
 			}

@@ -92,11 +92,11 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 if (m_dependencies == null)
                 {
                     m_dependencies = new List<QuickBooksEntities>();
-                    m_dependencies.Add(QuickBooksEntities.Job);
-                    m_dependencies.Add(QuickBooksEntities.Customer);
-                    m_dependencies.Add(QuickBooksEntities.InventoryItem);
+                    m_dependencies.Add(QuickBooksEntities.SalesOrder);
+                    m_dependencies.Add(QuickBooksEntities.PaymentTerms);
+                    m_dependencies.Add(QuickBooksEntities.CustomerMessage);
+                    m_dependencies.Add(QuickBooksEntities.ShipVia);
                     m_dependencies.Add(QuickBooksEntities.SalesTax);
-                    m_dependencies.Add(QuickBooksEntities.SalesTaxAuthority);
                 }
                 return m_dependencies;
             }

@@ -67,7 +67,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 if (m_dependencies == null)
                 {
                     m_dependencies = new List<QuickBooksEntities>();
-                    m_dependencies.Add(QuickBooksEntities.Account);
+                    m_dependencies.Add(QuickBooksEntities.TransferFunds);
                 }
 
                 return m_dependencies;

@@ -77,9 +77,9 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 if (m_dependencies == null)
                 {
                     m_dependencies = new List<QuickBooksEntities>();
-                    m_dependencies.Add(QuickBooksEntities.Account);
-                    m_dependencies.Add(QuickBooksEntities.PaymentTerms);
+                    m_dependencies.Add(QuickBooksEntities.Vendor);
                     m_dependencies.Add(QuickBooksEntities.VendorType);
+                    m_dependencies.Add(QuickBooksEntities.PaymentTerms);
                 }
 
                 return m_dependencies;

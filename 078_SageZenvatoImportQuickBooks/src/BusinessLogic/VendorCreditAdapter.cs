@@ -74,7 +74,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 if (null == m_dependencies)
                 {
                     m_dependencies = new List<QuickBooksEntities>();
-                    m_dependencies.Add(QuickBooksEntities.Vendors);
+                    m_dependencies.Add(QuickBooksEntities.VendorCredit);
                 }
                 return m_dependencies;
             }

@@ -51,7 +51,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
         if ( ( m_dependencies == null ) )
         {
           m_dependencies = new List<QuickBooksEntities>();
-          m_dependencies.Add( QuickBooksEntities.Customers );
+          m_dependencies.Add( QuickBooksEntities.VendorPayment );
         }
 
         return m_dependencies;

@@ -114,7 +114,7 @@ namespace Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks
             {
                 try
                 {
-                    data.ReadXml(path, XmlReadMode.IgnoreSchema);
+                    data.ReadXml(path, type == typeof(DataSet) ? XmlReadMode.InferSchema : XmlReadMode.IgnoreSchema);
                 }
                 catch (Exception ex) when (ex is System.Xml.XmlException || ex is FormatException || ex is ArgumentException)
                 {
@@ -153,37 +153,30 @@ namespace Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks
                 foreach (QuickBooksEntities e in entities)
                     map.Add(e, (type, file));
             }
-            Add(typeof(CompanyDataSet), "Company", QuickBooksEntities.Company, QuickBooksEntities.CompanyInfo);
+            Add(typeof(CompanyDataSet), "Company", QuickBooksEntities.Company);
             Add(typeof(SettingsDataSet), "Settings", QuickBooksEntities.Settings);
-            Add(typeof(ChartOfAccountDataSet), "ChartOfAccount", QuickBooksEntities.ChartOfAccount, QuickBooksEntities.Account,
-                QuickBooksEntities.Accounts, QuickBooksEntities.AccountSets, QuickBooksEntities.Chart, QuickBooksEntities.ChartOfAccts);
-            Add(typeof(PayrollItemDataSet), "PayrollItem", QuickBooksEntities.Payroll, QuickBooksEntities.PayType,
-                QuickBooksEntities.Deduction, QuickBooksEntities.EmployeePayroll);
+            Add(typeof(ChartOfAccountDataSet), "ChartOfAccount", QuickBooksEntities.ChartOfAccount);
+            Add(typeof(PayrollItemDataSet), "PayrollItem", QuickBooksEntities.Payroll, QuickBooksEntities.PayType);
+            Add(typeof(DataSet), "EmployeePayroll", QuickBooksEntities.EmployeePayroll);
             Add(typeof(PaymentTermsDataSet), "PaymentTerms", QuickBooksEntities.PaymentTerms);
             Add(typeof(VendorTypeDataSet), "VendorType", QuickBooksEntities.VendorType);
-            Add(typeof(VendorDataSet), "Vendor", QuickBooksEntities.Vendor, QuickBooksEntities.Vendors);
-            Add(typeof(CustomerTypeDataSet), "CustomerType", QuickBooksEntities.CustomerType, QuickBooksEntities.CustomerTypes);
+            Add(typeof(VendorDataSet), "Vendor", QuickBooksEntities.Vendor);
+            Add(typeof(CustomerTypeDataSet), "CustomerType", QuickBooksEntities.CustomerType);
             Add(typeof(JobTypeDataSet), "JobType", QuickBooksEntities.JobType);
-            Add(typeof(CustomerJobDataSet), "CustomerJob", QuickBooksEntities.CustomerJob, QuickBooksEntities.Customer,
-                QuickBooksEntities.Customers, QuickBooksEntities.CustomerList, QuickBooksEntities.Job, QuickBooksEntities.QBJob,
-                QuickBooksEntities.Entity);
-            Add(typeof(EmployeeDataSet), "Employee", QuickBooksEntities.Employee, QuickBooksEntities.Employees);
-            Add(typeof(SalesRepDataSet), "SalesRep", QuickBooksEntities.SalesRep, QuickBooksEntities.SalesReps);
+            Add(typeof(CustomerJobDataSet), "CustomerJob", QuickBooksEntities.CustomerJob);
+            Add(typeof(EmployeeDataSet), "Employee", QuickBooksEntities.Employee);
+            Add(typeof(SalesRepDataSet), "SalesRep", QuickBooksEntities.SalesReps);
             Add(typeof(QBClassDataSet), "Class", QuickBooksEntities.Class);
-            Add(typeof(InventoryItemDataSet), "InventoryItem", QuickBooksEntities.InventoryItem, QuickBooksEntities.InventoryItems,
-                QuickBooksEntities.Inventory, QuickBooksEntities.Item, QuickBooksEntities.Items, QuickBooksEntities.ItemList,
-                QuickBooksEntities.ListItemInventory, QuickBooksEntities.ListItemInventoryAssembly);
-            Add(typeof(SalesTaxDataSet), "SalesTax", QuickBooksEntities.SalesTax, QuickBooksEntities.SalesTaxAuthority,
-                QuickBooksEntities.SalesTaxAuthorities, QuickBooksEntities.SalesTaxInformation);
+            Add(typeof(InventoryItemDataSet), "InventoryItem", QuickBooksEntities.InventoryItem);
+            Add(typeof(SalesTaxDataSet), "SalesTax", QuickBooksEntities.SalesTax);
             Add(typeof(CustomerMessageDataSet), "CustomerMessage", QuickBooksEntities.CustomerMessage);
             Add(typeof(ShipViaDataSet), "ShipVia", QuickBooksEntities.ShipVia);
-            Add(typeof(PaymentMethodsDataSet), "PaymentMethods", QuickBooksEntities.PaymentMethods, QuickBooksEntities.PaymentMethod,
-                QuickBooksEntities.QBPaymentMethod);
-            Add(typeof(PurchaseOrderDataSet), "PurchaseOrder", QuickBooksEntities.PurchaseOrder, QuickBooksEntities.PurchaseOrders);
+            Add(typeof(PaymentMethodsDataSet), "PaymentMethods", QuickBooksEntities.PaymentMethods);
+            Add(typeof(PurchaseOrderDataSet), "PurchaseOrder", QuickBooksEntities.PurchaseOrder);
             Add(typeof(VendorCreditDataSet), "VendorCredit", QuickBooksEntities.VendorCredit);
             Add(typeof(ItemReceiptsDataSet), "ItemReceipts", QuickBooksEntities.ItemReceipts);
             Add(typeof(InventoryReceiptsDataSet), "InventoryReceipts", QuickBooksEntities.InventoryReceipts);
-            Add(typeof(EstimateDataSet), "Estimate", QuickBooksEntities.Estimate);
+            Add(typeof(EstimateDataSet), "Estimate", QuickBooksEntities.Estimate, QuickBooksEntities.Estimates);
             Add(typeof(SalesOrderDataSet), "SalesOrder", QuickBooksEntities.SalesOrder);
             Add(typeof(InvoicesDataSet), "Invoices", QuickBooksEntities.Invoices);
             Add(typeof(ReceiptsAgainstRevenuesDataSet), "ReceiptsAgainstRevenues", QuickBooksEntities.ReceiptsAgainstRevenues);
@@ -195,7 +188,7 @@ namespace Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks
             Add(typeof(InventoryAssemblyDataSet), "InventoryAssembly", QuickBooksEntities.InventoryAssembly);
             Add(typeof(TransferFundsDataSet), "TransferFunds", QuickBooksEntities.TransferFunds);
             Add(typeof(VendorPaymentsDataSet), "VendorPayments", QuickBooksEntities.VendorPayment);
-            Add(typeof(OtherPaymentsDataSet), "OtherPayments", QuickBooksEntities.OtherPayment);
+            Add(typeof(OtherPaymentsDataSet), "OtherPayments", QuickBooksEntities.OtherPayment, QuickBooksEntities.OtherPayments);
             return map;
         }
     }

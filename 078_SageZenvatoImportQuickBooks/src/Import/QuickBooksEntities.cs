@@ -1,66 +1,37 @@
 // The source company's data as the conversion reads it: one member per entity that the engine loads
 // (in this order, starting with Company) or names as a dependency. Each member is read from its own
-// XML file beside the company file (QuickBooksAdapter.EntityFile); members that name the same data
-// under another word read the same file.
+// XML file beside the company file (QuickBooksConnection.EntityFile); members that name the same
+// data under another word (Estimate, Estimates) read the same file.
 namespace Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks
 {
     public enum QuickBooksEntities
     {
         Company,
-        CompanyInfo,
         Settings,
         ChartOfAccount,
-        Account,
-        Accounts,
-        AccountSets,
-        Chart,
-        ChartOfAccts,
         Payroll,
         PayType,
-        Deduction,
         EmployeePayroll,
         PaymentTerms,
         VendorType,
         Vendor,
-        Vendors,
         CustomerType,
-        CustomerTypes,
         JobType,
         CustomerJob,
-        Customer,
-        Customers,
-        CustomerList,
-        Job,
-        QBJob,
-        Entity,
         Employee,
-        Employees,
-        SalesRep,
         SalesReps,
         Class,
         InventoryItem,
-        InventoryItems,
-        Inventory,
-        Item,
-        Items,
-        ItemList,
-        ListItemInventory,
-        ListItemInventoryAssembly,
         SalesTax,
-        SalesTaxAuthority,
-        SalesTaxAuthorities,
-        SalesTaxInformation,
         CustomerMessage,
         ShipVia,
         PaymentMethods,
-        PaymentMethod,
-        QBPaymentMethod,
         PurchaseOrder,
-        PurchaseOrders,
         VendorCredit,
         ItemReceipts,
         InventoryReceipts,
         Estimate,
+        Estimates,
         SalesOrder,
         Invoices,
         ReceiptsAgainstRevenues,
@@ -72,6 +43,7 @@ namespace Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks
         InventoryAssembly,
         TransferFunds,
         VendorPayment,
-        OtherPayment
+        OtherPayment,
+        OtherPayments
     }
 }

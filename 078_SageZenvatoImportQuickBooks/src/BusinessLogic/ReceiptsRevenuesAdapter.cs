@@ -159,7 +159,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 
 				if ((drDoc.FirstLink == drTranLink.Key) && (drTranLink.TransactionTypeTo == "CustInvc"))
 				{
-					SalesInvoice[] salesInvoices = GetSalesInvoicesForKey(drTranLink.DocumentTo);
+					List<SalesInvoice> salesInvoices = GetSalesInvoicesForKey(drTranLink.DocumentTo);
 					salesInvoice = salesInvoices[0];
 				}
 			}

@@ -642,7 +642,7 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
         {
             switch (e.Status)
             {
-                case ImportStatus.Complete:
+                case MappingStatus.Complete:
                     if (InvokeRequired)
                     {
                         Invoke(new MethodInvoker(PostJournals));

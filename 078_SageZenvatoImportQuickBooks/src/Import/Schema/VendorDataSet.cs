@@ -17,7 +17,7 @@ namespace Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema
 
         public partial class VendorDataTable : QBDataTable<VendorRow>
         {
-            public VendorDataTable() : base("Vendor", ("Key", typeof(int)), ("Name", typeof(string)), ("CompanyName", typeof(string)), ("Account", typeof(int)), ("Address1", typeof(string)), ("Address2", typeof(string)), ("Address3", typeof(string)), ("Address4", typeof(string)), ("Address5", typeof(string)), ("City", typeof(string)), ("State", typeof(string)), ("PostalCode", typeof(string)), ("Contact", typeof(string)), ("CreditLimit", typeof(decimal)), ("CustomField1", typeof(string)), ("CustomField2", typeof(string)), ("CustomField3", typeof(string)), ("CustomField4", typeof(string)), ("CustomField5", typeof(string)), ("Email", typeof(string)), ("Inactive", typeof(string)), ("Phone", typeof(string)), ("Phone2", typeof(string)), ("PhoneFax", typeof(string)), ("TaxNumber", typeof(string)), ("Terms", typeof(int)), ("VendorType", typeof(int)), ("1099", typeof(string))) { }
+            public VendorDataTable() : base("Vendor", ("Key", typeof(int)), ("Name", typeof(string)), ("CompanyName", typeof(string)), ("Account", typeof(string)), ("Address1", typeof(string)), ("Address2", typeof(string)), ("Address3", typeof(string)), ("Address4", typeof(string)), ("Address5", typeof(string)), ("City", typeof(string)), ("State", typeof(string)), ("PostalCode", typeof(string)), ("Contact", typeof(string)), ("CreditLimit", typeof(decimal)), ("CustomField1", typeof(string)), ("CustomField2", typeof(string)), ("CustomField3", typeof(string)), ("CustomField4", typeof(string)), ("CustomField5", typeof(string)), ("Email", typeof(string)), ("Inactive", typeof(string)), ("Phone", typeof(string)), ("Phone2", typeof(string)), ("PhoneFax", typeof(string)), ("TaxNumber", typeof(string)), ("Terms", typeof(int)), ("VendorType", typeof(int)), ("1099", typeof(string))) { }
             public VendorRow NewVendorRow() => (VendorRow)NewRow();
             public void AddVendorRow(VendorRow row) => Rows.Add(row);
         }
@@ -28,7 +28,7 @@ namespace Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema
             public int Key { get => Get<int>("Key"); set => this["Key"] = value; }
             public string Name { get => GetString("Name"); set => this["Name"] = value; }
             public string CompanyName { get => GetString("CompanyName"); set => this["CompanyName"] = value; }
-            public int Account { get => Get<int>("Account"); set => this["Account"] = value; }
+            public string Account { get => GetString("Account"); set => this["Account"] = value; }
             public string Address1 { get => GetString("Address1"); set => this["Address1"] = value; }
             public string Address2 { get => GetString("Address2"); set => this["Address2"] = value; }
             public string Address3 { get => GetString("Address3"); set => this["Address3"] = value; }

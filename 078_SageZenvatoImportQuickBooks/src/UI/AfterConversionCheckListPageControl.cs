@@ -255,14 +255,14 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
             hotSpotInfo2.HelpId = null;
             hotSpotInfo2.HoverColor = null;
             hotSpotInfo2.ID = null;
-            hotSpotInfo2.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.HyperLink;
+            hotSpotInfo2.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.SolidUnderline;
             hotSpotInfo2.Value = "Reconcile all bank accounts";
 
             hotSpotInfo3.Color = null;
             hotSpotInfo3.HelpId = null;
             hotSpotInfo3.HoverColor = null;
             hotSpotInfo3.ID = null;
-            hotSpotInfo3.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.TextOnly;
+            hotSpotInfo3.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo3.Value = resources.GetString("hotSpotInfo2.Value");
             this.lbl_Item4.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo2,
@@ -355,21 +355,21 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
             hotSpotInfo4.HelpId = null;
             hotSpotInfo4.HoverColor = null;
             hotSpotInfo4.ID = null;
-            hotSpotInfo4.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.TextOnly;
+            hotSpotInfo4.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo4.Value = @"If you processed payroll in QuickBooks, your financial statement in Sage 50 may be incorrect because payroll information cannot be converted. To correct this, you may need to ";
 
             hotSpotInfo5.Color = null;
             hotSpotInfo5.HelpId = null;
             hotSpotInfo5.HoverColor = null;
             hotSpotInfo5.ID = "";
-            hotSpotInfo5.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.HyperLink;
+            hotSpotInfo5.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.SolidUnderline;
             hotSpotInfo5.Value = "make journal entries";
 
             hotSpotInfo6.Color = null;
             hotSpotInfo6.HelpId = null;
             hotSpotInfo6.HoverColor = null;
             hotSpotInfo6.ID = null;
-            hotSpotInfo6.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.TextOnly;
+            hotSpotInfo6.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo6.Value = " to the trial balance in Sage 50.";
             this.lblPayroll_Item1.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo4,
@@ -391,14 +391,14 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
             hotSpotInfo7.HelpId = null;
             hotSpotInfo7.HoverColor = null;
             hotSpotInfo7.ID = "";
-            hotSpotInfo7.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.HyperLink;
+            hotSpotInfo7.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.SolidUnderline;
             hotSpotInfo7.Value = "Review and verify all employee federal allowances";
 
             hotSpotInfo8.Color = null;
             hotSpotInfo8.HelpId = null;
             hotSpotInfo8.HoverColor = null;
             hotSpotInfo8.ID = null;
-            hotSpotInfo8.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.TextOnly;
+            hotSpotInfo8.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo8.Value = ", before running payroll.";
             this.lblPayroll_Item2.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo7,
@@ -430,14 +430,14 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
             hotSpotInfo9.HelpId = null;
             hotSpotInfo9.HoverColor = null;
             hotSpotInfo9.ID = null;
-            hotSpotInfo9.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.HyperLink;
+            hotSpotInfo9.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.SolidUnderline;
             hotSpotInfo9.Value = "Review all invoices before printing";
 
             hotSpotInfo10.Color = null;
             hotSpotInfo10.HelpId = null;
             hotSpotInfo10.HoverColor = null;
             hotSpotInfo10.ID = null;
-            hotSpotInfo10.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.TextOnly;
+            hotSpotInfo10.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo10.Value = ". Markup amounts from QuickBooks are converted as line items on invoices in Sage 50" +
                 ". As a result, they will appear on invoices that you print for your customers.";
             this.lbl_Item5.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
@@ -459,14 +459,14 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
             hotSpotInfo11.HelpId = null;
             hotSpotInfo11.HoverColor = null;
             hotSpotInfo11.ID = null;
-            hotSpotInfo11.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.TextOnly;
+            hotSpotInfo11.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo11.Value = "Complete the Sage 50 Setup Guide";
 
             hotSpotInfo12.Color = null;
             hotSpotInfo12.HelpId = null;
             hotSpotInfo12.HoverColor = null;
             hotSpotInfo12.ID = null;
-            hotSpotInfo12.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.TextOnly;
+            hotSpotInfo12.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo12.Value = ". The Setup Guide walks you through setting up your company, including default info" +
                 "rmation and beginning balances.";
             this.lbl_Item3.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
@@ -487,13 +487,13 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
             hotSpotInfo13.HelpId = null;
             hotSpotInfo13.HoverColor = null;
             hotSpotInfo13.ID = null;
-            hotSpotInfo13.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.HyperLink;
+            hotSpotInfo13.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.SolidUnderline;
             hotSpotInfo13.Value = "Verify all account balances and lists";
             hotSpotInfo14.Color = null;
             hotSpotInfo14.HelpId = null;
             hotSpotInfo14.HoverColor = null;
             hotSpotInfo14.ID = null;
-            hotSpotInfo14.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.TextOnly;
+            hotSpotInfo14.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo14.Value = ". Print financial statements, aging statements, and lists to ensure that balances a" +
                 "nd basic list data, such as names and phone numbers are converted correctly.";
             this.lbl_Item2.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
@@ -515,13 +515,13 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
             hotSpotInfo15.HelpId = null;
             hotSpotInfo15.HoverColor = null;
             hotSpotInfo15.ID = "";
-            hotSpotInfo15.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.HyperLink;
+            hotSpotInfo15.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.SolidUnderline;
             hotSpotInfo15.Value = "Review the conversion log";
             hotSpotInfo16.Color = null;
             hotSpotInfo16.HelpId = null;
             hotSpotInfo16.HoverColor = null;
             hotSpotInfo16.ID = null;
-            hotSpotInfo16.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.TextOnly;
+            hotSpotInfo16.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo16.Value = ". The conversion log reports what could not be converted to Sage 50.";
             this.lbl_Item1.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo15,

@@ -128,7 +128,7 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
             hotSpotInfo3.HelpId = null;
             hotSpotInfo3.HoverColor = null;
             hotSpotInfo3.ID = null;
-            hotSpotInfo3.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None;
+            hotSpotInfo3.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo3.Value = resources.GetString("hotSpotInfo3.Value");
             this.zenvatoLabel1.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo3};
@@ -146,7 +146,7 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
             hotSpotInfo1.HelpId = null;
             hotSpotInfo1.HoverColor = null;
             hotSpotInfo1.ID = null;
-            hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None;
+            hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo1.Value = "This costing method determines the cost of inventory items by assuming the oldest i" +
                 "tems are to be sold first (first in, first out).";
             this.zenvatoLabel2.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
@@ -165,7 +165,7 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
             hotSpotInfo2.HelpId = null;
             hotSpotInfo2.HoverColor = null;
             hotSpotInfo2.ID = null;
-            hotSpotInfo2.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None;
+            hotSpotInfo2.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo2.Value = "This costing method determines the cost of inventory items by assuming the newest i" +
                 "tems are to be sold first (last in, first out).";
             this.zenvatoLabel3.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {

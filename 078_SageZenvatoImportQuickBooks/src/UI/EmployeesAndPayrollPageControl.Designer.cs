@@ -97,7 +97,7 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
             // 
             this.zenvatoLabel1.BackColor = System.Drawing.Color.Transparent;
             this.zenvatoLabel1.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
-        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo { Color = null, HelpId = null, HoverColor = null, ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None, Value = "Since you have employees, you have the option to set up payroll and enter employee" +
+        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo { Color = null, HelpId = null, HoverColor = null, ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text, Value = "Since you have employees, you have the option to set up payroll and enter employee" +
                 " salary history before you start using Sage 50." }};
             this.zenvatoLabel1.Location = new System.Drawing.Point(13, 22);
             this.zenvatoLabel1.Name = "zenvatoLabel1";
@@ -110,7 +110,7 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
             // 
             this.zenvatoLabel2.BackColor = System.Drawing.Color.Transparent;
             this.zenvatoLabel2.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
-        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo { Color = null, HelpId = null, HoverColor = null, ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None, Value = "If you will not be using Sage 50 for payroll or if you want to enter this informat" +
+        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo { Color = null, HelpId = null, HoverColor = null, ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text, Value = "If you will not be using Sage 50 for payroll or if you want to enter this informat" +
                 "ion later, you can skip this step." }};
             this.zenvatoLabel2.Location = new System.Drawing.Point(13, 66);
             this.zenvatoLabel2.Name = "zenvatoLabel2";

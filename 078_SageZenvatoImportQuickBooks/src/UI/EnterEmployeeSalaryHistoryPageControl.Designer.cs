@@ -89,9 +89,9 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
             // 
             this.zenvatoLabel1.BackColor = System.Drawing.Color.Transparent;
             this.zenvatoLabel1.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
-        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo { Color = null, HelpId = null, HoverColor = null, ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None, Value = "When you are done, click " },
-        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo { Bold = true, Color = null, HelpId = null, HoverColor = null, ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None, Value = "Next" },
-        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo { Color = null, HelpId = null, HoverColor = null, ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None, Value = " to continue." }};
+        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo { Color = null, HelpId = null, HoverColor = null, ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text, Value = "When you are done, click " },
+        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo { Bold = true, Color = null, HelpId = null, HoverColor = null, ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text, Value = "Next" },
+        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo { Color = null, HelpId = null, HoverColor = null, ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text, Value = " to continue." }};
             this.zenvatoLabel1.Location = new System.Drawing.Point(404, 348);
             this.zenvatoLabel1.Name = "zenvatoLabel1";
             this.zenvatoLabel1.Size = new System.Drawing.Size(239, 23);
@@ -103,11 +103,11 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
             // 
             this.zenvatoLabel2.BackColor = System.Drawing.Color.Transparent;
             this.zenvatoLabel2.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
-        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo { Color = null, HelpId = null, HoverColor = null, ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None, Value = "The salary history information you need to enter may be found on the " },
-        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo { Color = null, HelpId = "16271", HoverColor = null, ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Help, Value = "Payroll Liability Balance" },
-        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo { Color = null, HelpId = null, HoverColor = null, ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None, Value = " report in QuickBooks. To enter salary history, click the " },
-        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo { Bold = true, Color = null, HelpId = null, HoverColor = null, ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None, Value = "Enter Employee Beginning Balances" },
-        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo { Color = null, HelpId = null, HoverColor = null, ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None, Value = " button below." }};
+        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo { Color = null, HelpId = null, HoverColor = null, ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text, Value = "The salary history information you need to enter may be found on the " },
+        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo { Color = null, HelpId = "16271", HoverColor = null, ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.DashedUnderline, Value = "Payroll Liability Balance" },
+        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo { Color = null, HelpId = null, HoverColor = null, ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text, Value = " report in QuickBooks. To enter salary history, click the " },
+        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo { Bold = true, Color = null, HelpId = null, HoverColor = null, ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text, Value = "Enter Employee Beginning Balances" },
+        new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo { Color = null, HelpId = null, HoverColor = null, ID = null, Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text, Value = " button below." }};
             this.zenvatoLabel2.Location = new System.Drawing.Point(7, 16);
             this.zenvatoLabel2.Name = "zenvatoLabel2";
             this.zenvatoLabel2.Size = new System.Drawing.Size(600, 35);

@@ -105,7 +105,7 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
             hotSpotInfo1.HelpId = null;
             hotSpotInfo1.HoverColor = null;
             hotSpotInfo1.ID = null;
-            hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None;
+            hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo1.Value = "When Sage 50 tries to copy your company data from QuickBooks, you may receive an “" +
                 "Application with No Certificate” message in QuickBooks. If so, click Yes to allo" +
                 "w Sage 50 to access your company.";
@@ -136,7 +136,7 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
             hotSpotInfo2.HelpId = null;
             hotSpotInfo2.HoverColor = null;
             hotSpotInfo2.ID = null;
-            hotSpotInfo2.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None;
+            hotSpotInfo2.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo2.Value = resources.GetString("hotSpotInfo1.Value");
             this.zenvatoLabel2.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo2};

@@ -192,20 +192,20 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
 			hotSpotInfo1.HelpId = null;
 			hotSpotInfo1.HoverColor = null;
 			hotSpotInfo1.ID = null;
-			hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Normal;
+			hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
 			hotSpotInfo1.Value = "Please review the proposed Sage 50 account IDs. Enter any missing account IDs, and make edits as necessary. Then, click";
 			hotSpotInfo2.Bold = true;
 			hotSpotInfo2.Color = null;
 			hotSpotInfo2.HelpId = null;
 			hotSpotInfo2.HoverColor = null;
 			hotSpotInfo2.ID = null;
-			hotSpotInfo2.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Normal;
+			hotSpotInfo2.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
 			hotSpotInfo2.Value = " Next";
 			hotSpotInfo3.Color = null;
 			hotSpotInfo3.HelpId = null;
 			hotSpotInfo3.HoverColor = null;
 			hotSpotInfo3.ID = null;
-			hotSpotInfo3.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Normal;
+			hotSpotInfo3.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
 			hotSpotInfo3.Value = " to continue.";
 			this.zenvatoLabel1.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo1,
@@ -225,7 +225,7 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
 			hotSpotInfo4.HelpId = null;
 			hotSpotInfo4.HoverColor = null;
 			hotSpotInfo4.ID = null;
-			hotSpotInfo4.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Link;
+			hotSpotInfo4.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.SolidUnderline;
 			hotSpotInfo4.Value = "How are accounts auto numbered?";
 			this.lblAccountsAutoNo.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo4};
@@ -244,7 +244,7 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
 			hotSpotInfo5.HelpId = null;
 			hotSpotInfo5.HoverColor = null;
 			hotSpotInfo5.ID = null;
-			hotSpotInfo5.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Link;
+			hotSpotInfo5.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.SolidUnderline;
 			hotSpotInfo5.Value = "How are accounts converted?";
 			this.lblAcctConverted.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo5};
@@ -263,13 +263,13 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
 			hotSpotInfo6.HelpId = "000031";
 			hotSpotInfo6.HoverColor = null;
 			hotSpotInfo6.ID = null;
-			hotSpotInfo6.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Contextual;
+			hotSpotInfo6.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.DashedUnderline;
 			hotSpotInfo6.Value = "Account IDs";
 			hotSpotInfo7.Color = null;
 			hotSpotInfo7.HelpId = null;
 			hotSpotInfo7.HoverColor = null;
 			hotSpotInfo7.ID = null;
-			hotSpotInfo7.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Normal;
+			hotSpotInfo7.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
 			hotSpotInfo7.Value = " are required in Sage 50. Some or all of your accounts in QuickBooks do not have account numbers, so we have automatically created the following Sage 50 account IDs.";
 			this.zenvatoLabel2.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo6,
@@ -288,14 +288,14 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
 			hotSpotInfo8.HelpId = null;
 			hotSpotInfo8.HoverColor = null;
 			hotSpotInfo8.ID = null;
-			hotSpotInfo8.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Normal;
+			hotSpotInfo8.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
 			hotSpotInfo8.Value = "If we were unable to create an account ID, the field in the Sage 50 Account ID column will be blank. Make sure that all blank IDs are filled before continuing.";
 			hotSpotInfo9.Bold = true;
 			hotSpotInfo9.Color = null;
 			hotSpotInfo9.HelpId = null;
 			hotSpotInfo9.HoverColor = null;
 			hotSpotInfo9.ID = null;
-			hotSpotInfo9.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Normal;
+			hotSpotInfo9.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
 			hotSpotInfo9.Value = " You can add IDs or change an ID we created by typing directly into the Sage 50 Account ID column.";
 			this.zenvatoLabel3.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo8,

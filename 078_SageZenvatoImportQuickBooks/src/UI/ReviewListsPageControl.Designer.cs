@@ -160,7 +160,7 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
       hotSpotInfo1.HelpId = null;
       hotSpotInfo1.HoverColor = null;
       hotSpotInfo1.ID = null;
-      hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None;
+      hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
       hotSpotInfo1.Value = "Select a list to review. From the list, you can edit IDs before they are converted " +
     "to Sage 50. When you have finished reviewing one more lists, click ";
       hotSpotInfo2.Bold = true;
@@ -168,13 +168,13 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
       hotSpotInfo2.HelpId = null;
       hotSpotInfo2.HoverColor = null;
       hotSpotInfo2.ID = null;
-      hotSpotInfo2.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None;
+      hotSpotInfo2.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
       hotSpotInfo2.Value = "Next ";
       hotSpotInfo3.Color = null;
       hotSpotInfo3.HelpId = null;
       hotSpotInfo3.HoverColor = null;
       hotSpotInfo3.ID = null;
-      hotSpotInfo3.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None;
+      hotSpotInfo3.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
       hotSpotInfo3.Value = "to start the conversion.";
       this.zenvatoLabel1.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo1,

@@ -105,7 +105,7 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
       hotSpotInfo5.HelpId = null;
       hotSpotInfo5.HoverColor = null;
       hotSpotInfo5.ID = null;
-      hotSpotInfo5.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None;
+      hotSpotInfo5.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
       hotSpotInfo5.Value = resources.GetString("hotSpotInfo5.Value");
       this.zenvatoLabel1.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo5};
@@ -123,13 +123,13 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
       hotSpotInfo6.HelpId = null;
       hotSpotInfo6.HoverColor = null;
       hotSpotInfo6.ID = null;
-      hotSpotInfo6.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None;
+      hotSpotInfo6.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
       hotSpotInfo6.Value = "Default ";
       hotSpotInfo7.Color = null;
       hotSpotInfo7.HelpId = "000025";
       hotSpotInfo7.HoverColor = null;
       hotSpotInfo7.ID = null;
-      hotSpotInfo7.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.HelpAndActivate;
+      hotSpotInfo7.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.DashedUnderline;
       hotSpotInfo7.Value = "sales account:";
       this.zenvatoLabel2.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo6,
@@ -148,13 +148,13 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
       hotSpotInfo8.HelpId = null;
       hotSpotInfo8.HoverColor = null;
       hotSpotInfo8.ID = null;
-      hotSpotInfo8.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.None;
+      hotSpotInfo8.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
       hotSpotInfo8.Value = "Default ";
       hotSpotInfo9.Color = null;
       hotSpotInfo9.HelpId = "000026";
       hotSpotInfo9.HoverColor = null;
       hotSpotInfo9.ID = null;
-      hotSpotInfo9.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.HelpAndActivate;
+      hotSpotInfo9.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.DashedUnderline;
       hotSpotInfo9.Value = "expense account:";
       this.zenvatoLabel3.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo8,

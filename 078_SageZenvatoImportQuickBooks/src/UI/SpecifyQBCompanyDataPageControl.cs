@@ -399,7 +399,7 @@ public class SpecifyQBCompanyDataPageControl : BasePageControl, ISpecifyQBData
 			HelpId = null,
 			HoverColor = null,
 			ID = null,
-			Type = Enum_HotSpotType.None,
+			Type = Enum_HotSpotType.Text,
 			Value = " Lists only, with no transactions"
 		} };
 		rdoListsOnly.Location = new Point(87, 131);
@@ -417,7 +417,7 @@ public class SpecifyQBCompanyDataPageControl : BasePageControl, ISpecifyQBData
 			HelpId = null,
 			HoverColor = null,
 			ID = null,
-			Type = Enum_HotSpotType.None,
+			Type = Enum_HotSpotType.Text,
 			Value = " All lists and some transactions"
 		} };
 		rdoAllListsSomeTransactions.Location = new Point(87, 80);
@@ -439,7 +439,7 @@ public class SpecifyQBCompanyDataPageControl : BasePageControl, ISpecifyQBData
 				HelpId = null,
 				HoverColor = null,
 				ID = null,
-				Type = Enum_HotSpotType.None,
+				Type = Enum_HotSpotType.Text,
 				Value = " All "
 			},
 			new HotSpotInfo
@@ -448,7 +448,7 @@ public class SpecifyQBCompanyDataPageControl : BasePageControl, ISpecifyQBData
 				HelpId = "000024",
 				HoverColor = null,
 				ID = null,
-				Type = Enum_HotSpotType.Link,
+				Type = Enum_HotSpotType.SolidUnderline,
 				Value = "lists"
 			},
 			new HotSpotInfo
@@ -457,7 +457,7 @@ public class SpecifyQBCompanyDataPageControl : BasePageControl, ISpecifyQBData
 				HelpId = null,
 				HoverColor = null,
 				ID = null,
-				Type = Enum_HotSpotType.None,
+				Type = Enum_HotSpotType.Text,
 				Value = " and all transactions"
 			}
 		};
@@ -478,7 +478,7 @@ public class SpecifyQBCompanyDataPageControl : BasePageControl, ISpecifyQBData
 			HelpId = "000030",
 			HoverColor = null,
 			ID = null,
-			Type = Enum_HotSpotType.Link,
+			Type = Enum_HotSpotType.SolidUnderline,
 			Value = "Transactions from:"
 		} };
 		lblContent57.Location = new Point(121, 106);

@@ -62,10 +62,11 @@ namespace Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks
                 {
                     handler?.Invoke(this, new CachingStatusEventArgs(CachingStatus.StartLoadData));
                     QuickBooksConnection connection = Connection;
-                    TransactionAdapter.s_transDataSet = new TransactionDataSet();
+                    TransactionDataSet transactions = new TransactionDataSet();
                     string assetAndCogs = connection.EntityFile("AssetAndCOGS");
                     if (File.Exists(assetAndCogs))
-                        TransactionAdapter.s_transDataSet.ReadXml(assetAndCogs, XmlReadMode.IgnoreSchema);
+                        transactions.ReadXml(assetAndCogs, XmlReadMode.IgnoreSchema);
+                    TransactionAdapter.Reset(transactions);
                     handler?.Invoke(this, new CachingStatusEventArgs(CachingStatus.CompleteLoadData));
                 }
                 catch (Exception ex)

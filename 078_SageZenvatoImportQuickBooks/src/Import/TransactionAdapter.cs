@@ -22,6 +22,16 @@ namespace Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks
             TaxItem
         }
 
+        /// <summary>Starts a new company's set of transactions.</summary>
+        internal static void Reset(TransactionDataSet transactions)
+        {
+            lock (s_merged)
+            {
+                s_merged.Clear();
+                s_transDataSet = transactions;
+            }
+        }
+
         /// <summary>Adds one entity's transactions (each file once).</summary>
         internal static void Add(TransactionDataSet transactions, string file)
         {

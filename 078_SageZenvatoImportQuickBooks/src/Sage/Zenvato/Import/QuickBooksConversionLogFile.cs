@@ -62,6 +62,9 @@ namespace Sage.Zenvato.Import
 
         public static string LogFilePath { get; set; }
 
+        /// <summary>The category the conversion's own records are written under.</summary>
+        public static new LogFile.LogCategory LogCategory => LogFile.LogCategory.QuickBooksConversion;
+
         private static QuickBooksConversionLogFile m_instance;
 
         public static QuickBooksConversionLogFile Instance

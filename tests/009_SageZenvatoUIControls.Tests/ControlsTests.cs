@@ -17,12 +17,15 @@ using Xunit;
 
 public class ControlsTests
 {
-    private static object Field(object o, string name)
+    internal static object Field(object o, string name)
     {
-        return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        FieldInfo f = null;
+        for (Type t = o.GetType(); f == null && t != null; t = t.BaseType)
+            f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+        return f.GetValue(o);
     }
 
-    private static void Call(object o, string name, params object[] args)
+    internal static void Call(object o, string name, params object[] args)
     {
         Type t = o.GetType();
         MethodInfo m = null;
@@ -115,7 +118,7 @@ public sealed class AutoFillCompany
                 cmd.ExecuteNonQuery();
             using (var cmd = new NpgsqlCommand(
                 "INSERT INTO company (guid, companyname, dbnserver, dbn) VALUES ('\\x0102030405060708090a0b0c0d0e0f10', 'Bellwether Garden Supply', '127.0.0.1', '" + Database + "');" +
-                "INSERT INTO customers (guid, customerid, customer_bill_name, customerisinactive) VALUES ('\\x01', 'ARCHER', 'Archer Nursery', 0), ('\\x02', 'BAKER', 'Baker Farms', 1), ('\\x03', 'ALDRED', 'Aldred Homes', 0)", c))
+                "INSERT INTO customers (guid, customerid, customer_bill_name, customerisinactive) VALUES ('\\x00000000000000000000000000000001', 'ARCHER', 'Archer Nursery', 0), ('\\x00000000000000000000000000000002', 'BAKER', 'Baker Farms', 1), ('\\x00000000000000000000000000000003', 'ALDRED', 'Aldred Homes', 0)", c))
                 cmd.ExecuteNonQuery();
         }
         CompanyContext.Instance.SetupConnectionStringInfo(Server, Database, DbUser, DbPassword, "DEFAULT");
@@ -138,6 +141,39 @@ public sealed class AutoFillCompany
 
 public class AutoFillTests : IClassFixture<AutoFillCompany>
 {
+    // The customer look-up: a typed ID is taken as the stored record, a word of the name finds
+    // the customer in the drop list, and an unknown ID is a new entry, not a pick.
+    [Fact]
+    public void CustomerLookupPicksByIdAndByNameAndTakesAnUnknownIdAsNew()
+    {
+        using (var form = new Form())
+        {
+            var box = new CustomerSDEControl();
+            form.Controls.Add(box);
+            form.Show();
+            Application.DoEvents();
+            int picked = 0, added = 0;
+            box.SelectionChangeCommitted += delegate { picked++; };
+            box.NewEntryCommitted += delegate { added++; };
+
+            box.Text = "ARCHER";
+            box.Modified = true;
+            ControlsTests.Call(box, "OnLeave", EventArgs.Empty);
+            Assert.Equal(1, picked);
+            Assert.Equal("ARCHER", box.GetEditingControlFormattedValue(DataGridViewDataErrorContexts.Formatting));
+
+            var list = ControlsTests.Field(box, "m_list");
+            list.GetType().GetProperty("SearchString", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(list, "Nursery");
+            Assert.Equal("ARCHER", ((VirtualSDEList)list).CurrentRowValue);
+
+            box.Text = "NOBODY";
+            box.Modified = true;
+            ControlsTests.Call(box, "OnLeave", EventArgs.Empty);
+            Assert.Equal(1, picked);
+            Assert.Equal(1, added);
+        }
+    }
+
     // The auto-fill box lists the company's active customer IDs in order, and the name source
     // lists the names of every customer.
     [Fact]

@@ -3,7 +3,6 @@ using Sage.Zenvato.BusinessLogic.ApplicationLogic;
 using Sage.Zenvato.BusinessLogic.CloudID;
 using static Sage.Zenvato.BusinessLogic.CloudID.CloudIDAuthModel;
 using Sage.Zenvato.BusinessLogic.CloudService;
-using Sage.Zenvato.BusinessLogic.Entitlement;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
 

@@ -13,7 +13,6 @@ using Sage.CloudID.OAuthClient.WinForms;
 using Sage.CloudID.OAuthClient;
 using Sage.CloudID.OAuthClient.Exceptions;
 using Sage.Collaboration.Common;
-using Sage.BankingCloud.Client.Storage;
 using Sage.Zenvato.Common;
 using Sage.DALRONO.RALNONO.Framework.Common;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using Sage.BankingCloud.Client.Storage;
-using Sage.BankingCloud.Client.Utils;
 using Sage.CloudID.OAuthClient;
 using Sage.CloudID.OAuthClient.Storage;
 using Sage.Zenvato.BusinessLogic.ConnectedBridge;
@@ -106,7 +104,7 @@ namespace Sage.Zenvato.BusinessLogic.CloudID
         {
             var users = new Sage.Zenvato.BusinessLogic.Collections.UserList();
             users.Load(users.Filter);
-            foreach (var user in users)
+            foreach (User user in users)
             {
                 // Case-insensitive comparison; a user with a null Email throws here.
                 if (user.Email.ToLower().Equals(email.ToLower()))

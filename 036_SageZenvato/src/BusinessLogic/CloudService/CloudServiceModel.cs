@@ -4,8 +4,6 @@ using Sage.Zenvato.Common;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Licensing;
-using Sage.Zenvato.DataAccess.CloudService.FinancialService;
-using Sage.Zenvato.DataTypes.CloudService;
 
 
 namespace Sage.Zenvato.BusinessLogic.CloudService

@@ -91,6 +91,31 @@ namespace CustomerSales
             Assert.False(Customer.DoesCustomerExist("ALDRED"));
         }
 
+        // A saved customer's ID is changed in its stored row (the row's change counter moves on, as the
+        // caller's copy does); a new customer with forced ID generation gets the first unused number.
+        [Fact]
+        public void CustomerIDIsChangedOrGenerated()
+        {
+            Customer customer = NewCustomer("HOLLIS");
+            customer.ChangeID("HOLLIS2", "New ID");
+            customer.Revision.Increment();
+            Assert.False(Customer.DoesCustomerExist("HOLLIS"));
+            customer.Description = "Hollis Lumber";
+            customer.Save();
+            var renamed = new Customer();
+            renamed.Load("HOLLIS2");
+            Assert.Equal("Hollis Lumber", renamed.Description);
+
+            var generated = new Customer();
+            generated.ID = "TYPED";
+            generated.ForceIdGeneration = true;
+            generated.Description = "Walk-in";
+            generated.Save();
+            Assert.Equal("1", generated.ID);
+            Assert.True(Customer.DoesCustomerExist("1"));
+            Assert.False(Customer.DoesCustomerExist("TYPED"));
+        }
+
         // The ID rule: an ID must be given, and may not hold a character the lists search with.
         [Fact]
         public void CustomerIDMustBeGivenAndPlain()

@@ -1074,24 +1074,21 @@ namespace Sage.Zenvato.BusinessLogic
             }
         }
 
-        public MerchantInfoData MerchantInfo
+        private MerchantInfoType m_merchantInfo;
+
+        /// <summary>
+        /// The card processing merchant's id and key, kept encrypted under the company's merchant
+        /// key (read and written through MerchantInfoType).
+        /// </summary>
+        public MerchantInfoType MerchantInfo
         {
-            [System.Diagnostics.DebuggerStepThrough]
-            get { return MyDHO.MerchantInfo; }
-            set
+            get
             {
-                if (!object.Equals(MerchantInfo, value))
+                if (m_merchantInfo == null)
                 {
-                    PrePropertySet("MerchantInfo", MerchantInfo, value);
-                    try
-                    {
-                        MyDHO.MerchantInfo = value;
-                    }
-                    finally
-                    {
-                        PostPropertySet("MerchantInfo", value);
-                    }
+                    m_merchantInfo = new MerchantInfoType(this, "MerchantInfo", MyDHO.MerchantInfo);
                 }
+                return m_merchantInfo;
             }
         }
 

@@ -257,7 +257,7 @@ namespace Sage.Zenvato.DataTypes
       int assignedKMSId;
       // The key id is looked up on every call, so data written after a key change records the new
       // key id.
-      PTKmsServices.Instance().GetKeyIDByCategory(KMSCategory.MerchantInformation, out assignedKMSId);
+      PTKmsServices.Instance().GetKeyIDByCategory(KMSCategory.GeneralAR_Merchant, out assignedKMSId);
       m_data.KmsKeyId = assignedKMSId;
 
       // Encryt m_Id 

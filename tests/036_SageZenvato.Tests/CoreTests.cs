@@ -113,6 +113,15 @@ namespace Core
             Assert.Equal("Bellwether Garden Supply", Company.Instance.CompanyName);
             Assert.Equal("58-1234567", Company.Instance.FederalEIN);
             Assert.False(Company.Instance.IsCloudOnboarded);
+            Assert.False(Company.Instance.IsSageDriveInUse);
+
+            // Sharing the company, then pausing it: the stored state is what another workstation reads.
+            Company.Instance.SageDriveDataSetID = "ds-4711";
+            Company.Instance.SageDriveStatus = 2;
+            Company.Instance.Save();
+            Assert.True(Company.Instance.IsSageDriveInUse);
+            Assert.False(Company.Instance.LiveSageDriveActive);
+            Assert.Equal(2u, Company.Instance.LiveSageDriveStatus);
         }
 
         // A user is saved with a salted password hash (the user row's encrypted fields go through the

@@ -32,21 +32,21 @@ namespace Sage.Zenvato.Collaboration
         private static readonly string m_registrationKey = "SageDriveCloudIDURL";
         private static readonly string m_serverManagementCenterKey = "SageDriveManagementCenterURL";
         /// <summary>
-        /// The UI assembly is bound by reflection through its full name, so this type,
-        /// ApplicationSessionType and SageDriveMissedPayloadMessageType resolve only when that
-        /// assembly's version and public key token match these strings exactly. On a mismatch
-        /// Type.GetType returns null, and the first member lookup on it throws.
+        /// The UI assembly is bound by reflection through its simple name (the build neither
+        /// versions nor signs it), so this type, ApplicationSessionType and
+        /// SageDriveMissedPayloadMessageType resolve when Sage.Zenvato.UI.dll is in the program's
+        /// folder. Without it Type.GetType returns null, and the first member lookup on it throws.
         /// </summary>
         private static Type SageDriveErrorHandler = Type.GetType(string.Format(
-                "Sage.Zenvato.UI.SageDrive.ErrorMessageHandlerDialog, Sage.Zenvato.UI, Version={0}, Culture=neutral, PublicKeyToken=d06c16dde04d83e4",
+                "Sage.Zenvato.UI.SageDrive.ErrorMessageHandlerDialog, Sage.Zenvato.UI",
                 "2026.2.00.0234"));
 
         private static Type ApplicationSessionType = Type.GetType(string.Format(
-                "Sage.Zenvato.UI.ApplicationSession, Sage.Zenvato.UI, Version={0}, Culture=neutral, PublicKeyToken=d06c16dde04d83e4",
+                "Sage.Zenvato.UI.ApplicationSession, Sage.Zenvato.UI",
                 "2026.2.00.0234"));
 
         private static Type SageDriveMissedPayloadMessageType = Type.GetType(string.Format(
-                "Sage.Zenvato.UI.SageDrive.SageDriveMissedPayload, Sage.Zenvato.UI, Version={0}, Culture=neutral, PublicKeyToken=d06c16dde04d83e4",
+                "Sage.Zenvato.UI.SageDrive.SageDriveMissedPayload, Sage.Zenvato.UI",
                 "2026.2.00.0234"));
 
         /// <summary>
@@ -875,7 +875,7 @@ namespace Sage.Zenvato.Collaboration
 
             // Method info and type avoid dependency. Careful the type must match the assembly we are calling.
             var progressType = Type.GetType(string.Format(
-                    "Sage.Zenvato.UI.SageDrive.SageDriveProgress, Sage.Zenvato.UI, Version={0}, Culture=neutral, PublicKeyToken=d06c16dde04d83e4",
+                    "Sage.Zenvato.UI.SageDrive.SageDriveProgress, Sage.Zenvato.UI",
                     "2026.2.00.0234"));
 
             if (!IsAPIAccessor)
@@ -2123,7 +2123,7 @@ namespace Sage.Zenvato.Collaboration
             if (canApplyRebase)
             {
                 var progressType = System.Type.GetType(string.Format(
-                            "Sage.Zenvato.UI.SageDrive.SageDriveController, Sage.Zenvato.UI, Version={0}, Culture=neutral, PublicKeyToken=d06c16dde04d83e4",
+                            "Sage.Zenvato.UI.SageDrive.SageDriveController, Sage.Zenvato.UI",
                 "2026.2.00.0234"));
 
                 // Bypass dependency for SageDriveController

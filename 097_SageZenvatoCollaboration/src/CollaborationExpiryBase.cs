@@ -87,9 +87,10 @@ namespace Sage.Zenvato.Collaboration
         {
             ZenvatoLogFile.Instance.Info(LogFile.LogCategory.CollaborationLogSwitch, string.Format("Entered {0} (Expiry)", MethodBase.GetCurrentMethod().Name));
 
-            // The UI assembly is bound by its full name, so the version string must match the
-            // deployed assembly exactly; otherwise GetType returns null and the lines below throw.
-            Type appsession = Type.GetType(string.Format("Sage.Zenvato.UI.ApplicationSession, Sage.Zenvato.UI, Version={0}, Culture=neutral, PublicKeyToken=d06c16dde04d83e4", m_VersionNumberFive));
+            // The UI assembly is bound by its simple name (the build neither versions nor signs it);
+            // without Sage.Zenvato.UI.dll beside the program GetType returns null and the lines
+            // below throw.
+            Type appsession = Type.GetType(string.Format("Sage.Zenvato.UI.ApplicationSession, Sage.Zenvato.UI", m_VersionNumberFive));
             MethodInfo FlashWindow = appsession.GetMethod("FlashWindow");
             MethodInfo CloseAndReopenCompany = appsession.GetMethod("CloseAndReopenCompany");
             MethodInfo ForceCloseOfSageDriveSingleUser = appsession.GetMethod("ForceCloseOfSageDriveSingleUser");

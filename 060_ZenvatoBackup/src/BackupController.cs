@@ -257,7 +257,7 @@ namespace ZenvatoBackup
                                             // This flag lets a non-admin user back up even when
                                             // logging users out is required. See the condition
                                             // below.
-                                            bHasBackupFlag = (user.GetAccessLevel(PermissionType.PERM_ALLOWCLOSEDBACKUP_EVEN_IF_NOT_ADMIN) == AccessLevel.Full);
+                                            bHasBackupFlag = (user.GetAccessLevel(PermissionType.FileBackup) == AccessLevel.Full);
                                         }
                                     }
 

@@ -1,0 +1,133 @@
+using System;
+using System.IO;
+using System.Linq;
+using Npgsql;
+using Sage.Zenvato.BusinessLogic;
+using Sage.Zenvato.DataTypes;
+using Xunit;
+using ZenvatoBackup;
+
+namespace Backup
+{
+    // A company of its own: a PostgreSQL database made from 050's schema, its folder (COMPANY.DAT,
+    // COSESS.DAT, VERSION.TXT and the locator file naming the database server), the engine's database
+    // directory naming the folder, and a user with the right to back up.
+    public sealed class BackupCompany
+    {
+        public const string Server = "127.0.0.1", Database = "zv_060_backup", DbUser = "master", DbPassword = "Zenvato1";
+        public readonly string Root = Path.Combine(Path.GetTempPath(), "zv_060_backup");
+        public string CompanyPath { get { return Path.Combine(Root, "company") + Path.DirectorySeparatorChar; } }
+
+        public BackupCompany()
+        {
+            if (Directory.Exists(Root))
+                Directory.Delete(Root, true);
+            Directory.CreateDirectory(CompanyPath);
+            File.WriteAllText(Path.Combine(CompanyPath, "COMPANY.DAT"), "company");
+            File.WriteAllText(Path.Combine(CompanyPath, "COSESS.DAT"), "sessions");
+            File.WriteAllText(Path.Combine(CompanyPath, "VERSION.TXT"), "26.201\r\n");
+            File.WriteAllText(CompanyPath + "~PVSW~.LOC", Server + "\r\n");
+            string directory = Path.Combine(Root, "dbnames.cfg");
+            File.WriteAllText(directory, Database + "\t" + CompanyPath.ToLower() + "\t" + CompanyPath.ToLower() + "\n");
+            Environment.SetEnvironmentVariable("PSQL_DBNAMES", directory);
+
+            string admin = string.Format("Host={0};Database=postgres;Username={1};Password={2}", Server, DbUser, DbPassword);
+            using (var c = new NpgsqlConnection(admin))
+            {
+                c.Open();
+                using (var cmd = new NpgsqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database, c))
+                    cmd.ExecuteNonQuery();
+            }
+            NpgsqlConnection.ClearAllPools();
+            using (var c = new NpgsqlConnection(admin.Replace("Database=postgres", "Database=" + Database)))
+            {
+                c.Open();
+                using (var cmd = new NpgsqlCommand(File.ReadAllText(Script()), c))
+                    cmd.ExecuteNonQuery();
+                using (var cmd = new NpgsqlCommand("INSERT INTO company (guid, companyname, dbnserver, dbn, iscashbasis) " +
+                    "VALUES ('\\x0102030405060708090a0b0c0d0e0f10', 'Bellwether Garden Supply', '127.0.0.1', 'zv_060_backup', 0)", c))
+                    cmd.ExecuteNonQuery();
+            }
+            // The server login the backup logs on with, as the program's database set-up gives it.
+            CompanyContext.Instance.SetupConnectionStringInfo(Server, Database, DbUser, DbPassword, "DEFAULT");
+            CompanyContext.Instance.SetCompanyDataPath(CompanyPath);
+            CompanyContext.Instance.OpenCompany();
+            User admin2 = new User();
+            admin2.Name = "Admin";
+            admin2.SetHashAndSalt("Garden42");
+            admin2.SetFullAccess();
+            admin2.Save();
+            CompanyContext.Instance.CloseCompany();
+        }
+
+        public string Config(string name, string backupPath, string userId)
+        {
+            string file = Path.Combine(Root, name + ".ptc");
+            BackupConfig config = new BackupConfig();
+            config.CompanyPath = CompanyPath;
+            config.BackupPath = backupPath;
+            config.UserId = userId;
+            config.Password = "Garden42";
+            config.Save(file);
+            return file;
+        }
+
+        private static string Script()
+        {
+            for (var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
+            {
+                string path = Path.Combine(d.FullName, "050_SageZenvatoDataAccess", "schema", "company.sql");
+                if (File.Exists(path))
+                    return path;
+            }
+            throw new FileNotFoundException("company.sql");
+        }
+    }
+
+    public class BackupTests : IClassFixture<BackupCompany>
+    {
+        private readonly BackupCompany m_company;
+
+        public BackupTests(BackupCompany company)
+        {
+            m_company = company;
+        }
+
+        // -Backup=<config>: the company's files are zipped into the backup folder, the log beside the
+        // configuration tells of it, and the status is OK.
+        [Fact(Skip = "The exclusive lock (070 SingleUserAccess.StartExternal) needs LockArea/UnlockArea in the native host stand-in (stubs/NativeHost), not there yet")]
+        public void BackupWritesTheZipAndTheLog()
+        {
+            string target = Path.Combine(m_company.Root, "backups");
+            Directory.CreateDirectory(target);
+            string config = m_company.Config("daily", target, "Admin");
+
+            Assert.Equal(BackupStatus.STATUS_OK, new BackupController().RunBackup(config));
+
+            string zip = Directory.GetFiles(target).Single();
+            using (var archive = Ionic.Zip.ZipFile.Read(zip))
+                Assert.Contains(archive.Entries, e => e.FileName.EndsWith("COMPANY.DAT", StringComparison.OrdinalIgnoreCase));
+            Assert.Contains("Backup started at", File.ReadAllText(Path.ChangeExtension(config, ".log")));
+        }
+
+        // The statuses that stop a backup: a configuration that is not one, a company folder the
+        // database server doesn't hold.
+        [Fact]
+        public void BackupStopsWithTheMatchingStatus()
+        {
+            string bad = Path.Combine(m_company.Root, "bad.ptc");
+            File.WriteAllText(bad, "not a configuration");
+            Assert.Equal(BackupStatus.STATUS_ERR_GENERAL, new BackupController().RunBackup(bad));
+
+            string noCompany = Path.Combine(m_company.Root, "nocompany.ptc");
+            BackupConfig config = new BackupConfig();
+            config.CompanyPath = Path.Combine(m_company.Root, "elsewhere") + Path.DirectorySeparatorChar;
+            config.BackupPath = m_company.Root;
+            Directory.CreateDirectory(config.CompanyPath);
+            File.WriteAllText(config.CompanyPath + "~PVSW~.LOC", BackupCompany.Server);
+            config.Save(noCompany);
+            Assert.Equal(BackupStatus.STATUS_ERR_DATABASEPATH_NOT_ON_SERVER, new BackupController().RunBackup(noCompany));
+            Assert.Contains("could not determine database name", File.ReadAllText(Path.ChangeExtension(noCompany, ".log")));
+        }
+    }
+}

@@ -107,7 +107,7 @@ namespace Sage.Zenvato.UI.AccountantsBusinessMonitor
         /// </summary>
         public string GetCompanyDataServerName()
         {
-            return SBD.ACS.Framework.DataAccess.DbManager.Instance.DefaultServer;
+            return Sage.DALRONO.RALNONO.Framework.DataAccess.DbManager.Instance.DefaultServer;
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using MelmeNex.Old;
 using MelmeNex.Old.Interfaces;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Common;

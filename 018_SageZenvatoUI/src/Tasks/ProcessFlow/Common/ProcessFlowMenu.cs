@@ -1,9 +1,5 @@
 using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.Zenvato.DataTypes;
-using Sage.Zenvato.DataTypes.Collections;
-using Sage.Zenvato.UI.Tasks.Goals.People.Customer;
-using Sage.Zenvato.UI.Tasks.Goals.People.Vendor;
-using Sage.Zenvato.UI.InventoryControl.Inventory.LotSerialHistory;
 
 namespace Sage.Zenvato.UI.Tasks.ProcessFlow.Common
 {

@@ -97,6 +97,10 @@ namespace Sage.Zenvato.UI
             bool showHelp = (buttons & MessageBoxExButtons.Help) == MessageBoxExButtons.Help;
             text = OverrideZenvatoMsgBoxEvent.Apply(owner, text ?? string.Empty, ref showHelp);
             var choice = (MessageBoxButtons)((int)buttons & 0x0F);
+            // 0x100 (the native box's second-button default, as in NoYes) makes the second button
+            // the default.
+            if (((int)buttons & 0x100) != 0)
+                defaultButton = MessageBoxDefaultButton.Button2;
             if (showHelp)
                 return MessageBox.Show(owner, text, caption ?? DefaultCaption, choice, icon, defaultButton, 0, string.Empty, HelpNavigator.TopicId, helpId.ToString());
             return MessageBox.Show(owner, text, caption ?? DefaultCaption, choice, icon, defaultButton);

@@ -244,7 +244,7 @@ namespace Sage.Zenvato.Domain.Entities
 							// linked to another transaction. ApplyToInvoiceLines holds the linked
 							// ones, and a line can never be in both lists.
 							return detail.RowNumber > 0 &&
-							detail.RowType == Zenvato.DataTypes.JrnlRowType.Item &&
+							detail.RowType == Zenvato.DataTypes.JrnlRowType.Normal &&
 							detail.MyEntity.LinkToAnotherTrx == 0;
 						});
 				}
@@ -266,7 +266,7 @@ namespace Sage.Zenvato.Domain.Entities
 								// ApplyToSalesLines. Together the two views split the item rows
 								// with a positive row number.
 								return detail.RowNumber > 0 &&
-								detail.RowType == Zenvato.DataTypes.JrnlRowType.Item &&
+								detail.RowType == Zenvato.DataTypes.JrnlRowType.Normal &&
 								detail.MyEntity.LinkToAnotherTrx != 0;
 							});
 				}
@@ -282,7 +282,7 @@ namespace Sage.Zenvato.Domain.Entities
 			BusinessLogic.CustomerCreditMemoDetail item = Context.WrappedContext.Factories.CustomerCreditMemoDetailFactory.Create();
 			// JournalRowEx decides which detail type CreateNormalDistribution builds. The cast
 			// below relies on it being set to the credit memo detail value.
-			item.JournalRowEx = Zenvato.DataTypes.JournalRowExType.CreditMemoDetail;
+			item.JournalRowEx = Zenvato.DataTypes.JournalRowExType.CustomerCreditMemoSalesRow;
 			CustomerCreditMemoSalesLine newDetail = (CustomerCreditMemoSalesLine)CreateNormalDistribution(item);
 			CustomerCreditMemoDetails.Add(newDetail);
 			return newDetail;
@@ -371,7 +371,7 @@ namespace Sage.Zenvato.Domain.Entities
 			CheckSalesInvoiceLineOKToApplyTo(siLine);
 
 			BusinessLogic.CustomerCreditMemoDetail item = Context.WrappedContext.Factories.CustomerCreditMemoDetailFactory.Create();
-			item.JournalRowEx = Zenvato.DataTypes.JournalRowExType.CreditMemoSalesInvoiceDetail;
+			item.JournalRowEx = Zenvato.DataTypes.JournalRowExType.CustomerCreditMemoInvoiceRow;
 			// CreateNormalDistribution returns a detail type chosen by JournalRowEx, which is why
 			// the cast to the invoice line type holds only after JournalRowEx is set on the line
 			// above.
@@ -893,7 +893,7 @@ namespace Sage.Zenvato.Domain.Entities
                                                                                                             // Every item row with a positive row number appears
                                                                                                             // here, whether it is linked to an invoice or not.
                                                                                                             return detail.RowNumber > 0 &&
-                                                                                                            detail.RowType == Zenvato.DataTypes.JrnlRowType.Item;
+                                                                                                            detail.RowType == Zenvato.DataTypes.JrnlRowType.Normal;
                                                                                                         });
                 }
                 return m_rows;

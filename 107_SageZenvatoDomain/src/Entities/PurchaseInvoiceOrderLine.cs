@@ -269,9 +269,9 @@ namespace Sage.Zenvato.Domain.Entities
             this.Date = poDetail.Date;
             this.Description = poDetail.Description;
             this.JobReference = poDetail.JobReference;
-            this.LinkJournalRowEx = JournalRowExType.POInvoiceDetailDue;
+            this.LinkJournalRowEx = JournalRowExType.PurchaseOrderRow;
             this.Quantity = decimal.Zero;
-            this.RowType = JrnlRowType.Total;
+            this.RowType = JrnlRowType.Normal;
             this.StockingQuantity = poDetail.StockingQuantity;
             this.StockingUnitPrice = poDetail.StockingUnitPrice;
             this.InventoryItemReference = poDetail.InventoryItemReference;

@@ -46,7 +46,7 @@ namespace Domain
         private const string Rows =
             "INSERT INTO company (guid, companyname, dbnserver, dbn) VALUES ('\\x1102030405060708090a0b0c0d0e0f10', 'Domain Garden Supply', '127.0.0.1', 'zv_107_domain')";
 
-        private static string Script()
+        internal static string Script()
         {
             for (var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
             {
@@ -105,8 +105,8 @@ namespace Domain
             Assert.False(m_context.Factories.CustomerFactory.TryLoad(customer.Key, out gone));
         }
 
-        // A stock item is created with two price levels and priced for a customer on the second
-        // level; the items are listed with a filter on the item kind.
+        // A stock item is created with two price levels, listed (the stock-item list filters on the
+        // item kind), priced for a customer on the second level, changed and deleted.
         [Fact]
         public void ItemIsPricedAtTheCustomersLevel()
         {
@@ -129,6 +129,13 @@ namespace Domain
             items.Load();
             Assert.Equal("WIDGET", items.Single().ID);
             Assert.Equal(9m, m_context.Services.Pricing.CalculateUnitPrice(customer, items.Single(), 1));
+
+            item.Description = "Garden widget, large";
+            item.Save();
+            Assert.Equal("Garden widget, large", m_context.Factories.StockItemFactory.Load(item.Key).Description);
+            item.Delete();
+            StockItem gone;
+            Assert.False(m_context.Factories.StockItemFactory.TryLoad(item.Key, out gone));
         }
 
         // Each receipt reference taken is the one after the last.
@@ -178,6 +185,37 @@ namespace Domain
             var company = CompanyDirectory.Instance.GetCompanyList(DomainCompany.Server).Single();
             Assert.Equal(DomainCompany.Database, company.DbName);
             Assert.Equal(folder.ToLower(), company.Path);
+        }
+
+        // API seats of the environment: with one seat allowed, a live seat of another workstation
+        // leaves none; a second allowed seat is free.
+        [Fact]
+        public void ApiSeatBeyondTheAllowedCountIsRefused()
+        {
+            const string global = "zv_107_global";
+            string admin = string.Format("Host={0};Database=postgres;Username={1};Password={2}", DomainCompany.Server, DomainCompany.DbUser, DomainCompany.DbPassword);
+            using (var c = new NpgsqlConnection(admin))
+            {
+                c.Open();
+                using (var cmd = new NpgsqlCommand("DROP DATABASE IF EXISTS " + global + "; CREATE DATABASE " + global, c))
+                    cmd.ExecuteNonQuery();
+            }
+            int productType = (int)Sage.Zenvato.Common.FlavorManager.GetProductType();
+            using (var c = new NpgsqlConnection(admin.Replace("Database=postgres", "Database=" + global)))
+            {
+                c.Open();
+                string script = File.ReadAllText(Path.Combine(Path.GetDirectoryName(DomainCompany.Script()), "global.sql"));
+                using (var cmd = new NpgsqlCommand(script, c))
+                    cmd.ExecuteNonQuery();
+                using (var cmd = new NpgsqlCommand("INSERT INTO environmentsession (username, workstation, usetype, producttypecode, timestamp) " +
+                    "VALUES ('OTHER', 'OTHERPC', 1, " + productType + ", now())", c))
+                    cmd.ExecuteNonQuery();
+            }
+            Sage.DALRONO.RALNONO.Framework.DataAccess.DbManager.Instance.CacheConnectionParameterSet("GLOBAL",
+                new Sage.DALRONO.RALNONO.Framework.DataAccess.ConnectionParameters(DomainCompany.Server, global, DomainCompany.DbUser, DomainCompany.DbPassword));
+
+            Assert.False(ProductLicense.IsAPISessionAvailableEnv(1, Sage.Zenvato.DataTypes.LicenseUseType.APIUser));
+            Assert.True(ProductLicense.IsAPISessionAvailableEnv(2, Sage.Zenvato.DataTypes.LicenseUseType.APIUser));
         }
     }
 }

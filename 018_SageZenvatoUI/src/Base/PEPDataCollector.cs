@@ -29,12 +29,12 @@ namespace Sage.Zenvato.UI
         public bool CollectPEPData { get; set; }
 
         /// <summary>
-        /// Called once at the start of a session: the records go to the company that is open when
-        /// each is made, so only the collection state is reset here.
+        /// Called once at the start of a session. Each record goes to the company that is open when
+        /// it is made, and the host sets CollectPEPData (before or after this call), so there is
+        /// nothing to carry over here.
         /// </summary>
         public static void Initialize()
         {
-            s_instance.CollectPEPData = false;
         }
 
         public void TrackMenu(string menuName)

@@ -63,7 +63,7 @@ namespace Sage.Zenvato.CompanyTiering.BusinessLogic
                       && !ObsoleteService.IsFeatureRetired( "Company Access Tiering" )
                       && !ObsoleteService.IsFeatureObsolete( "Company Access Tiering", false )
                       && !CompanyHelper.IsSampleCompany()
-                      && !( CompanyContext.Instance.CompanyIsOpen && Company.Instance.IsArchivedCompany );
+                      && !( CompanyContext.Instance.CompanyIsOpen && Company.Instance.IsArchivedCoOrExpired );
             }
         }
 

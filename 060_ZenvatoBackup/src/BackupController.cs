@@ -14,11 +14,9 @@ using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.ApplicationLogic;
 using Sage.Zenvato.Common;
 using static Sage.Zenvato.Common.MessageHelp;
-//TMP using Sage.Zenvato.Common.Security;
 using Sage.Zenvato.Common.Win32;
 using static Sage.Zenvato.Common.WebHelp;
 using Sage.Zenvato.DataAccess;
-//TMP using Sage.Zenvato.DataAccess.Security;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.InterOp.Managed;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
@@ -259,7 +257,7 @@ namespace ZenvatoBackup
                                             // This flag lets a non-admin user back up even when
                                             // logging users out is required. See the condition
                                             // below.
-                                            bHasBackupFlag = (user.GetAccessLevel(PermissionType.PERM_ALLOWCLOSEDBACKUP_EVEN_IF_NOT_ADMIN) == AccessLevel.Full);
+                                            bHasBackupFlag = (user.GetAccessLevel(PermissionType.FileBackup) == AccessLevel.Full);
                                         }
                                     }
 

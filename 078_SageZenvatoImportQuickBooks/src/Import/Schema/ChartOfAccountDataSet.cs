@@ -27,6 +27,7 @@ namespace Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema
             public ChartOfAccountRow(DataRowBuilder builder) : base(builder) { }
             public int Key { get => Get<int>("Key"); set => this["Key"] = value; }
             public string AccountNumber { get => GetString("AccountNumber"); set => this["AccountNumber"] = value; }
+            public string AccountType { get => GetString("AccountType"); set => this["AccountType"] = value; }
             public string Inactive { get => GetString("Inactive"); set => this["Inactive"] = value; }
             public string LastDocNum { get => GetString("LastDocNum"); set => this["LastDocNum"] = value; }
             public string Name { get => GetString("Name"); set => this["Name"] = value; }

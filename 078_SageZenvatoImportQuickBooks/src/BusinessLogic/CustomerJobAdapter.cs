@@ -799,7 +799,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                         customer.IsDueOnDayOfNextMonth = true;
                     }
 
-                    PaymentTerms paymentTerms = new PaymentTerms(
+                    Sage.Zenvato.DataAccess.PaymentTermsData paymentTerms = new Sage.Zenvato.DataAccess.PaymentTermsData(
                         (isDateDriven ? (ushort)row.DueBefore : (ushort)row.DueDays),
                         (ushort)row.DiscountDays,
                         Convert.ToDecimal(discountPercentString),

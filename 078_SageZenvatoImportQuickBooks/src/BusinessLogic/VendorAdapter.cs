@@ -376,7 +376,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 
                     // Date-driven terms use the day of the month the payment is due; other terms
                     // use a count of days.
-                    PaymentTerms pegasusPaymentTerms = new PaymentTerms(isDateDriven ? (ushort)drTerms.DueBefore : (ushort)drTerms.DueDays,
+                    Sage.Zenvato.DataAccess.PaymentTermsData pegasusPaymentTerms = new Sage.Zenvato.DataAccess.PaymentTermsData(isDateDriven ? (ushort)drTerms.DueBefore : (ushort)drTerms.DueDays,
                                                                           (ushort)drTerms.DiscountDays,
                                                                           Convert.ToDecimal(discountPercent),
                                                                           decimal.Zero,

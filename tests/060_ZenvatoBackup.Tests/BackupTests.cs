@@ -84,7 +84,13 @@ namespace Backup
         }
     }
 
-    public class BackupTests : IClassFixture<BackupCompany>
+    [CollectionDefinition("BackupCompany")]
+    public sealed class BackupCompanyCollection : ICollectionFixture<BackupCompany>
+    {
+    }
+
+    [Collection("BackupCompany")]
+    public class BackupTests
     {
         private readonly BackupCompany m_company;
 

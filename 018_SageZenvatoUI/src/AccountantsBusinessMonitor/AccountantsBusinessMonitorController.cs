@@ -174,7 +174,7 @@ namespace Sage.Zenvato.UI.AccountantsBusinessMonitor
                 var isPaired = false;
                 // Checks that a company is open before it reads Company or the preferences, so
                 // those are never touched with no company loaded.
-                if(CompanyContext.Instance.CompanyIsOpen  && !Company.Instance.IsArchivedCompany && !CompanyHelper.IsSampleCompany())
+                if(CompanyContext.Instance.CompanyIsOpen  && !Company.Instance.IsArchivedCoOrExpired && !CompanyHelper.IsSampleCompany())
                 {
 
                     BusinessMonitorSystemPreferences businessMonitorSystemPreferencesTemp = new BusinessMonitorSystemPreferences();

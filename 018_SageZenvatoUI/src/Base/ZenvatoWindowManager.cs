@@ -92,8 +92,6 @@ namespace Sage.Zenvato.UI
             return form;
         }
 
-        // The attribute is found by its name and its DialogID property, so the registration works
-        // with the attribute of whichever part declares it.
         private static void Register(Assembly assembly)
         {
             if (assembly.IsDynamic || !s_scanned.Add(assembly))
@@ -114,23 +112,16 @@ namespace Sage.Zenvato.UI
                 object[] attributes;
                 try
                 {
-                    attributes = type.GetCustomAttributes(false);
+                    attributes = type.GetCustomAttributes(typeof(DialogAttribute), false);
                 }
                 catch (Exception)
                 {
                     continue;
                 }
-                foreach (object attribute in attributes)
+                foreach (DialogAttribute attribute in attributes)
                 {
-                    if (attribute.GetType().Name != "DialogAttribute")
-                        continue;
-                    PropertyInfo idProperty = attribute.GetType().GetProperty("ID");
-                    if (idProperty != null && idProperty.PropertyType == typeof(DialogID))
-                    {
-                        DialogID dialogId = (DialogID)idProperty.GetValue(attribute, null);
-                        if (!s_registered.ContainsKey(dialogId))
-                            s_registered[dialogId] = type;
-                    }
+                    if (!s_registered.ContainsKey(attribute.ID))
+                        s_registered[attribute.ID] = type;
                 }
             }
         }

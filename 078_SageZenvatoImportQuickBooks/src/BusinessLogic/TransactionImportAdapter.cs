@@ -303,7 +303,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 					}
 					catch(Exception e)
 					{
-						QuickBooksConversionLogFile.Instance.DebugFormat(SageLogCategory.ConvertFromQuickBooks, Sage.Zenvato.Common.ResourceManager.Instance.GetString("Conversion.QuickBooks.TransactionImport.ErrorConverting.LogErrorText"), new object[] {this.TransactionTypeName, info.Key.ToString(), e});
+						QuickBooksConversionLogFile.Instance.DebugFormat(LogCategory.ConvertFromQuickBooks, Sage.Zenvato.Common.ResourceManager.Instance.GetString("Conversion.QuickBooks.TransactionImport.ErrorConverting.LogErrorText"), new object[] {this.TransactionTypeName, info.Key.ToString(), e});
 					}
 					finally
 					{
@@ -315,11 +315,11 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 				SaveEntityList();
 
 				if (m_sAfterConversionLogMessage.Length > 0)
-					QuickBooksConversionLogFile.Instance.InfoFormat(SageLogCategory.ConvertFromQuickBooks, m_sAfterConversionLogMessage);
+					QuickBooksConversionLogFile.Instance.InfoFormat(LogCategory.ConvertFromQuickBooks, m_sAfterConversionLogMessage);
 			}
 			catch(Exception e)
 			{
-				QuickBooksConversionLogFile.Instance.DebugFormat(SageLogCategory.ConvertFromQuickBooks, Sage.Zenvato.Common.ResourceManager.Instance.GetString("Conversion.QuickBooks.TransactionImport.ErrorConvertingAndSavingAllTran.LogErrorText"), new object[]{this.TransactionTypeName, e});
+				QuickBooksConversionLogFile.Instance.DebugFormat(LogCategory.ConvertFromQuickBooks, Sage.Zenvato.Common.ResourceManager.Instance.GetString("Conversion.QuickBooks.TransactionImport.ErrorConvertingAndSavingAllTran.LogErrorText"), new object[]{this.TransactionTypeName, e});
 			}
 			CompleteProgress();
 		}
@@ -339,13 +339,13 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 			if (date >= QuickBooksConversionParameters.Instance.TransactionCheckDate.AddYears(NUMBER_OF_OPEN_YEARS))
 			{
 				string strMsgText = Sage.Zenvato.Common.ResourceManager.Instance.GetString("Conversion.QuickBooks.TransactionImport.DateInRange.BeyondOpenFiscalYear.LogInfoText");
-				QuickBooksConversionLogFile.Instance.WarnFormat(SageLogCategory.ConvertFromQuickBooks, string.Format(strMsgText, this.TransactionTypeName, date.ToShortDateString(), documentNumber));
+				QuickBooksConversionLogFile.Instance.WarnFormat(LogCategory.ConvertFromQuickBooks, string.Format(strMsgText, this.TransactionTypeName, date.ToShortDateString(), documentNumber));
 				return false;
 			}
 			else if((QuickBooksConversionParameters.Instance.TransactionsFromDate != string.Empty) && (date < Convert.ToDateTime(QuickBooksConversionParameters.Instance.TransactionsFromDate)))
 			{
 				string strMsgText = Sage.Zenvato.Common.ResourceManager.Instance.GetString("Conversion.QuickBooks.TransactionImport.DateInRange.BeyondTranDate.LogInfoText");
-				QuickBooksConversionLogFile.Instance.WarnFormat(SageLogCategory.ConvertFromQuickBooks, string.Format(strMsgText, this.TransactionTypeName, date.ToShortDateString(), documentNumber));
+				QuickBooksConversionLogFile.Instance.WarnFormat(LogCategory.ConvertFromQuickBooks, string.Format(strMsgText, this.TransactionTypeName, date.ToShortDateString(), documentNumber));
 				return false;
 			}
 
@@ -673,9 +673,9 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 						valid = m_saveInvalidTransaction;
 
 					if (problem.HadAnError && !m_validationWarnOnly)
-						QuickBooksConversionLogFile.Instance.ErrorFormat(SageLogCategory.ConvertFromQuickBooks, error);
+						QuickBooksConversionLogFile.Instance.ErrorFormat(LogCategory.ConvertFromQuickBooks, error);
 					else
-						QuickBooksConversionLogFile.Instance.WarnFormat(SageLogCategory.ConvertFromQuickBooks, error);
+						QuickBooksConversionLogFile.Instance.WarnFormat(LogCategory.ConvertFromQuickBooks, error);
 
 				}
 			}

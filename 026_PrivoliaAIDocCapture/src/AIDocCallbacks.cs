@@ -1,9 +1,6 @@
 using Privolia.AIDocCapture.Interfaces;
-using Privolia.AIDocCapture.Model.Dto;
 using Privolia.UI.Controls;
-using Sage.Extraction.ApiClient;
 using Sage.Extraction.Model;
-using Sage.DALRONO.RALNONO.Client.LocalDataContext;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

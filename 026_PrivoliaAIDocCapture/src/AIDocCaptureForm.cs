@@ -415,7 +415,7 @@ namespace Privolia.AIDocCapture
                 HelpId = null,
                 HoverColor = null,
                 ID = null,
-                Type = Enum_HotSpotType.value,
+                Type = Enum_HotSpotType.Text,
                 Value = ProductFunctions.Instance.GetDescritionLabelText()
             };
 
@@ -426,7 +426,7 @@ namespace Privolia.AIDocCapture
                 HelpId = null,
                 HoverColor = null,
                 ID = null,
-                Type = Enum_HotSpotType.value,
+                Type = Enum_HotSpotType.Text,
                 Value = AIDocModel.EmailForAIDoc
             };
 
@@ -436,7 +436,7 @@ namespace Privolia.AIDocCapture
                 HelpId = null,
                 HoverColor = null,
                 ID = null,
-                Type = Enum_HotSpotType.value,
+                Type = Enum_HotSpotType.Text,
                 Value = PERIOD_TEXT
             };
 
@@ -920,7 +920,7 @@ namespace Privolia.AIDocCapture
                         HoverColor = null,
                         HelpId = null,
                         ID = null,
-                        Type = Enum_HotSpotType.value,
+                        Type = Enum_HotSpotType.Text,
                         Value = message
                     };
                     collection.Add(valueSuccess);
@@ -935,7 +935,7 @@ namespace Privolia.AIDocCapture
                         HoverColor = null,
                         HelpId = null,
                         ID = null,
-                        Type = Enum_HotSpotType.value,
+                        Type = Enum_HotSpotType.Text,
                         Value = message
                     };
                     collection.Add(valueError);
@@ -950,7 +950,7 @@ namespace Privolia.AIDocCapture
                         HoverColor = null,
                         HelpId = null,
                         ID = null,
-                        Type = Enum_HotSpotType.value,
+                        Type = Enum_HotSpotType.Text,
                         Value = message
                     };
                     collection.Add(valueWarning);
@@ -965,7 +965,7 @@ namespace Privolia.AIDocCapture
                     HoverColor = null,
                     HelpId = null,
                     ID = null,
-                    Type = Enum_HotSpotType.value,
+                    Type = Enum_HotSpotType.Text,
                     Value = " "
 
                 };
@@ -976,7 +976,7 @@ namespace Privolia.AIDocCapture
                     HoverColor = ViewFailuresColor,
                     HelpId = null,
                     ID = VIEWFAILURE_ID,
-                    Type = Enum_HotSpotType.hotspot,
+                    Type = Enum_HotSpotType.SolidUnderline,
                     Value = VIEWFAILURES_TEXT
                 };
                 collection.Add(singleSpace);
@@ -1316,7 +1316,7 @@ namespace Privolia.AIDocCapture
             hotSpotInfo1.HelpId = null;
             hotSpotInfo1.HoverColor = null;
             hotSpotInfo1.ID = null;
-            hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.value;
+            hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo1.Value = "AI Document Capture";
             this.m_aiDocCaptureLabel.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo1};
@@ -1338,7 +1338,7 @@ namespace Privolia.AIDocCapture
             hotSpotInfo2.HelpId = null;
             hotSpotInfo2.HoverColor = null;
             hotSpotInfo2.ID = null;
-            hotSpotInfo2.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.value;
+            hotSpotInfo2.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo2.Value = "Create purchase invoices, credit notes, or receipts by uploading documents or images. You can upload files directly or email them to: <companyname>@ai.example.";
             this.m_descriptionLabel.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo2};
@@ -1360,7 +1360,7 @@ namespace Privolia.AIDocCapture
             hotSpotInfo3.HelpId = null;
             hotSpotInfo3.HoverColor = null;
             hotSpotInfo3.ID = null;
-            hotSpotInfo3.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.value;
+            hotSpotInfo3.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo3.Value = "Showing uploaded files from";
             this.m_fromDateLabel.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo3};
@@ -1382,7 +1382,7 @@ namespace Privolia.AIDocCapture
             hotSpotInfo4.HelpId = null;
             hotSpotInfo4.HoverColor = null;
             hotSpotInfo4.ID = null;
-            hotSpotInfo4.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.value;
+            hotSpotInfo4.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo4.Value = " to";
             this.m_toDateLabel.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo4};
@@ -1437,7 +1437,7 @@ namespace Privolia.AIDocCapture
             hotSpotInfo5.HelpId = null;
             hotSpotInfo5.HoverColor = null;
             hotSpotInfo5.ID = null;
-            hotSpotInfo5.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.value;
+            hotSpotInfo5.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo5.Value = "Show posted";
             this.m_postedCheckBox.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo5};
@@ -1495,7 +1495,7 @@ namespace Privolia.AIDocCapture
             hotSpotInfo6.HelpId = null;
             hotSpotInfo6.HoverColor = null;
             hotSpotInfo6.ID = null;
-            hotSpotInfo6.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.value;
+            hotSpotInfo6.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo6.Value = "AI Document Capture is a Northwind AI service";
             this.m_legalInfoLabel.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo6};
@@ -1516,7 +1516,7 @@ namespace Privolia.AIDocCapture
             hotSpotInfo7.HelpId = null;
             hotSpotInfo7.HoverColor = null;
             hotSpotInfo7.ID = null;
-            hotSpotInfo7.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.value;
+            hotSpotInfo7.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo7.Value = "Last updated 9:05am 28 Feb 2025";
             this.m_refreshLabel.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo7};
@@ -1613,7 +1613,7 @@ namespace Privolia.AIDocCapture
             hotSpotInfo7.HelpId = null;
             hotSpotInfo7.HoverColor = null;
             hotSpotInfo7.ID = null;
-            hotSpotInfo7.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.value;
+            hotSpotInfo7.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo7.Value = "2 transactions have been successfully posted. 2 credits have been deducted.";
             this.m_notificationLabel.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo7};

@@ -104,8 +104,8 @@ namespace Privolia.AIDocCapture
                 {
                     PrePropertySet(
                         "StartDate",
-                        oldValue: m_startDate,
-                        newValue: value
+                        currentValue: m_startDate,
+                        value: value
                     );
                     try
                     {
@@ -140,8 +140,8 @@ namespace Privolia.AIDocCapture
 
                     PrePropertySet(
                         "EndDate",
-                        oldValue: m_endDate,
-                        newValue: value
+                        currentValue: m_endDate,
+                        value: value
                     );
                     try
                     {
@@ -183,8 +183,8 @@ namespace Privolia.AIDocCapture
                 {
                     PrePropertySet(
                         "NotificationVisible",
-                        oldValue: m_notificationVisible,
-                        newValue: value
+                        currentValue: m_notificationVisible,
+                        value: value
                     );
                     try
                     {
@@ -210,8 +210,8 @@ namespace Privolia.AIDocCapture
                 {
                     PrePropertySet(
                         "ShowPosted",
-                        oldValue: m_showPosted,
-                        newValue: value
+                        currentValue: m_showPosted,
+                        value: value
                     );
                     try
                     {
@@ -442,7 +442,7 @@ namespace Privolia.AIDocCapture
             cbColInfo.Frozen = true;
             cbColInfo.MinimumWidth = 25;                   // Added to prevent being hidden when the column size becomes too small.
             cbColInfo.UpdateOnClick = true;                // Checkbox can be changed with single-click in addition to double click
-            cbColInfo.HeaderType = CheckBoxColumnInfo.CBHeaderType.None;
+            cbColInfo.HeaderType = CheckBoxColumnInfo.CBHeaderType.Text;
             cbColInfo.DoRowSelection = true;               // Clicking anywhere in a cell will toggle the checkbox
             cbColInfo.CheckUncheckAll = true;              // Enable the header check box for all rows selection
             cbColInfo.AllowUnselectAll = true;             // Enable the header uncheck box for all rows unselection
@@ -527,7 +527,7 @@ namespace Privolia.AIDocCapture
             simplyLinkColInfo.FillWeight = 29.4f;
             simplyLinkColInfo.Width = 287;
             simplyLinkColInfo.MinimumWidth = 30;                   // Added to prevent being hidden when the column size becomes too small.
-            simplyLinkColInfo.LinkBehaviour = SimplyLinkColumnInfo.LinkBehavior.NeverUnderlined;
+            simplyLinkColInfo.LinkBehaviour = SimplyLinkColumnInfo.LinkBehavior.NeverUnderline;
             simplyLinkColInfo.Resizable = GridViewTriState.True;
             simplyLinkColInfo.HeaderAlign = GridColumnAlign.Left;
             simplyLinkColInfo.DataAlign = GridColumnAlign.Left;

@@ -253,9 +253,9 @@ namespace Privolia.AIDocCapture
                     }
                 };
             var request = new AccountsPayableRunRequestAccountsPayableWorkflowParameters_(
-                document: input,
-                override_parameters: overrideParameters,
-                file_metadata: metadata,
+                inputData: input,
+                overrideParameters: overrideParameters,
+                metadata: metadata,
                 customerUniqueId: ProductFunctions.Instance.AIDocCustomerUniqueID
             );
             var result = await CallWithRetryAndErrorHandling(() =>

@@ -1,6 +1,5 @@
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.UI;
-using Sage.Products;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -834,7 +834,7 @@ namespace Privolia.AIDocCapture
             {
                 new HotSpotInfo { Color = null, HoverColor = null, HelpId = null, ID = null, Type = Enum_HotSpotType.Text, Value = string.Format(failedFileText, m_uploadErrors.Count) },
                 new HotSpotInfo { Color = null, HoverColor = null, HelpId = null, ID = null, Type = Enum_HotSpotType.Text, Value = " " }, // In order to format one of two hotspots to the left of the other
-                new HotSpotInfo { Color = ViewErrorLogColor, HoverColor = ViewErrorLogColor, HelpId = null, ID = VIEW_ERRORS_HOTSPOT_ID, Bold = true, Type = Enum_HotSpotType.Link, Value = ProductFunctions.Instance.GetString("NET_AIDocCapture", "VIEWERRORLOG_TEXT") }
+                new HotSpotInfo { Color = ViewErrorLogColor, HoverColor = ViewErrorLogColor, HelpId = null, ID = VIEW_ERRORS_HOTSPOT_ID, Bold = true, Type = Enum_HotSpotType.SolidUnderline, Value = ProductFunctions.Instance.GetString("NET_AIDocCapture", "VIEWERRORLOG_TEXT") }
             };
         }
 

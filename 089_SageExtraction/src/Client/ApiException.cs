@@ -5,7 +5,7 @@ namespace Sage.Extraction.Client
     /// <summary>A failed call: ErrorCode is the HTTP status (0 when no answer came), ErrorContent the body.</summary>
     public class ApiException : Exception
     {
-        public ApiException(int errorCode, string message, object errorContent = null)
+        public ApiException(int errorCode, string message, string errorContent = null)
             : base(message)
         {
             ErrorCode = errorCode;
@@ -14,6 +14,6 @@ namespace Sage.Extraction.Client
 
         public int ErrorCode { get; private set; }
 
-        public object ErrorContent { get; private set; }
+        public string ErrorContent { get; private set; }
     }
 }

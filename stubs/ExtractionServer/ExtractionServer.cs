@@ -3,8 +3,9 @@
 // feedback, email-in settings) and answers from it. An uploaded document is read as a plain-text
 // invoice: "Key: value" lines (invoice number, date, due date, PO, vendor, bill to, subtotal, tax,
 // total, currency, terms) and item lines "description  qty  unit-price  amount"; the vendor is the
-// "Vendor:" line or else the first plain line. A document with neither an invoice number nor a
-// total can't be read and ends in status "error". Every route but the file download needs a bearer
+// "Vendor:" line or else the first plain line. A text with neither an invoice number nor a total
+// is a "non accounting document"; a binary document (not plain text) ends in status "error".
+// Every route but the file download needs a bearer
 // token (401 without). Routes, under the base path:
 //   POST  v2/company/create, PATCH v2/company/update, POST v2/data-sync/{customer}/business/upsert
 //   POST  v2/workflow/accounts-payable/{run|feed|status|results|download|delete|feedback|
@@ -260,6 +261,7 @@ namespace ExtractionServer
             };
             doc.Metadata["orchestration_id"] = doc.OrchestrationId;
             doc.Metadata["file_upload_time"] = doc.UploadTime;
+            doc.Metadata["request_origin"] = "API";
             doc.Extraction = InvoiceReader.Read(content);
             doc.Status = doc.Extraction == null ? "error" : "completed";
             Documents[doc.OrchestrationId] = doc;
@@ -337,7 +339,7 @@ namespace ExtractionServer
         private static readonly Regex KeyValue = new Regex(@"^\s*([A-Za-z][A-Za-z0-9 #/.()%]*?)\s*:\s*(.+?)\s*$");
         private static readonly Regex Item = new Regex(@"^\s*(.+?)\s{2,}(\d+(?:\.\d+)?)\s+\$?(-?[\d,]*\.\d{2})\s+\$?(-?[\d,]*\.\d{2})\s*$");
 
-        /// <summary>The extraction, or null when the document isn't a readable plain-text invoice.</summary>
+        /// <summary>The extraction; a text without invoice fields is a "non accounting document"; null for a binary document (not plain text).</summary>
         public static JObject Read(byte[] content)
         {
             if (content.Any(b => b == 0)) return null;
@@ -385,13 +387,14 @@ namespace ExtractionServer
                     extraction[parts[0]][parts[1]] = Field(value, line, i, lines.Length, width);
             }
             var header = (JObject)extraction["header"];
-            if (header["document_id"] == null && header["total_amount"] == null) return null;
+            if (header["document_id"] == null && header["total_amount"] == null)
+                return new JObject { ["header"] = new JObject { ["document_type"] = Field("non accounting document", "", 0, 1, 1) } };
             if (extraction["vendor"]["name"] == null && firstPlainLine != null)
                 extraction["vendor"]["name"] = Field(firstPlainLine, lines[firstPlainIndex], firstPlainIndex, lines.Length, width);
             string all = string.Join("\n", lines);
-            string type = Regex.IsMatch(all, @"credit (note|memo)", RegexOptions.IgnoreCase) ? "credit_note"
-                : Regex.IsMatch(all, @"\binvoice\b", RegexOptions.IgnoreCase) ? "invoice" : "receipt";
-            header["document_type"] = new JObject { ["value"] = type, ["confidence"] = 1.0, ["tagged"] = false };
+            bool credit = Regex.IsMatch(all, @"credit (note|memo)", RegexOptions.IgnoreCase);
+            header["document_type"] = Field(credit || Regex.IsMatch(all, @"\binvoice\b", RegexOptions.IgnoreCase) ? "invoice" : "receipt", "", 0, 1, 1);
+            header["invoice_type"] = Field(credit ? "credit" : "debit", "", 0, 1, 1);
             return extraction;
         }
 

@@ -101,7 +101,9 @@ namespace Privolia.AIDocCapture.Interfaces
 
         public virtual string TestingAIDocURL()
         {
-            return null;
+            // The program's setting "AIDocCapture.TestingURL" points the service elsewhere (a
+            // stand-in on this machine); unset, the normal endpoint is used.
+            return System.Configuration.ConfigurationManager.AppSettings["AIDocCapture.TestingURL"];
         }
 
         public virtual void ReviewTransaction(AIDocReviewLine reviewLine)

@@ -642,24 +642,26 @@ namespace Privolia.UI.Controls.GridView
             column.DataAlignment = (System.Windows.Forms.HorizontalAlignment)info.DataAlign;           
             column.ColumnID = info.ColumnID;
             column.StatusString = info.StatusString;
-            column.TrackVisitedState = false;
+            // The link settings go on the cell template, as the column's own setters do when it is in no grid yet.
+            var template = (DataGridViewLinkCell)column.CellTemplate;
+            template.TrackVisitedState = false;
             column.CellClicked = info.CellClicked;
             // set the link type
             if (info.Enabled)
             {
-                column.LinkBehavior = (LinkBehavior)info.LinkBehaviour;
+                template.LinkBehavior = (LinkBehavior)info.LinkBehaviour;
                 // set color
-                column.LinkColor = (info.LinkColor.ToArgb() == 0 ? UIConst.LinkColor : info.LinkColor);
-                column.ActiveLinkColor = (info.LinkColor.ToArgb() == 0 ? UIConst.ActiveLinkColor : info.ActiveLinkColor);
+                template.LinkColor = (info.LinkColor.ToArgb() == 0 ? UIConst.LinkColor : info.LinkColor);
+                template.ActiveLinkColor = (info.LinkColor.ToArgb() == 0 ? UIConst.ActiveLinkColor : info.ActiveLinkColor);
                 column.SelectionLinkColor = (info.LinkColor.ToArgb() == 0 ? UIConst.LinkColor : info.LinkColor);
                 column.SelectionActiveLinkColor = (info.LinkColor.ToArgb() == 0 ? UIConst.ActiveLinkColor : info.ActiveLinkColor);
             }
             else
             {
                 // A disabled link shows as grey, never underlined text.
-                column.LinkBehavior = LinkBehavior.NeverUnderline;
-                column.LinkColor = System.Drawing.SystemColors.GrayText;
-                column.ActiveLinkColor = System.Drawing.SystemColors.GrayText;
+                template.LinkBehavior = LinkBehavior.NeverUnderline;
+                template.LinkColor = System.Drawing.SystemColors.GrayText;
+                template.ActiveLinkColor = System.Drawing.SystemColors.GrayText;
                 column.SelectionLinkColor = System.Drawing.SystemColors.GrayText;
                 column.SelectionActiveLinkColor = System.Drawing.SystemColors.GrayText;
             }

@@ -1249,6 +1249,9 @@ namespace Sage.Zenvato.Common
             case PreferenceGroup.Cache:
                 return "Cache";
 
+            case PreferenceGroup.InProductMessaging:
+                return "InProductMessaging";
+
             case PreferenceGroup.Last:
                 return string.Empty;
 

@@ -1,7 +1,7 @@
 /* Stands in for the native application's PchUp.dll (product flavour, version and licence answers),
  * only the functions that 067's FlavorManager and ZenvatoPaths reach. The installed product here is
  * one fixed edition, Complete (short name PCW, product type 1), release 2026.2, service release 0:
- *   ?GetFlavorShortName@@YGPBDXZ, ?GetFlavorMediumName@@YGPBDXZ, ?GetProductName@@YGPBDXZ,
+ *   ?GetFlavorShortName@@YGPBDXZ, ?GetRealFlavorBasedOnSerialNumber@@YGPBDXZ, ?GetFlavorMediumName@@YGPBDXZ, ?GetProductName@@YGPBDXZ,
  *   ?GetProductIDForInterOp@@YGPBDXZ, ?GetProductType@@..., ?GetFlavorType@@...: that edition;
  *   ?GetVersionID@@YGHXZ, ?GetMarketingProductNumber@@YGHXZ, ?GetMinorRelease@@YGHXZ,
  *   ?GetServiceRelease@@YGHXZ, ?GetBuildNumberForInterOp@@YGPBDXZ: that release;
@@ -23,6 +23,7 @@
 #define REG_KEY "SOFTWARE\\Zenvato\\Version\\26\\"
 
 const char *GetFlavorShortName(void) { return "PCW"; }
+const char *GetRealFlavorBasedOnSerialNumber(void) { return GetFlavorShortName(); }
 const char *GetFlavorMediumName(void) { return "Complete"; }
 const char *GetProductName(void) { return "Zenvato Complete Accounting"; }
 const char *GetProductIDForInterOp(void) { return "PCW"; }

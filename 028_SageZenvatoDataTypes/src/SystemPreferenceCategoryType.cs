@@ -35,5 +35,7 @@ namespace Sage.Zenvato.DataTypes
         TORDALORPreferences = 23,
         User = 24,
         enSPC_AIDC = 25,
+        // Members the callers in 097 use; their values follow the highest above.
+        RemoteUpdate = 26,
     };
 }

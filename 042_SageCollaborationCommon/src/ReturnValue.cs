@@ -44,6 +44,19 @@ namespace Sage.Collaboration.Common
         ConfigurationError,
         AccountLoginRequired,
         HttpBadRequest,
-        RebaseRequiredForOperation
+        RebaseRequiredForOperation,
+        // Results the back office (097) gives that the lists above lack.
+        ReturnValue_UnableToConsumePayloads,
+        ReturnValue_CurrentUserConflictCompanyInUse,
+        ReturnValue_CurrentUserConflictSerializedLocks,
+        ReturnValue_HaveCloudRebase,
+        ReturnValue_CompanyNeedsToBeOpenedInS50,
+        ReturnValue_UnknownError,
+        ReturnValue_UserNotPartOfCollaboration,
+        OpenCompanyWithLocalPurchasePricing,
+        OpenCompanyWithClosedCollaboration,
+        BadCompanySchemaVersion,
+        CompanyRequiresS2SColab,
+        DeviceCollaborationBackgroundTasksStopped
     }
 }

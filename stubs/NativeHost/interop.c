@@ -79,11 +79,15 @@ void SaveTheMessage(int number, const char *message)
 }
 
 /* The host's single-user access object (070's SingleUserAccess): it keeps its area. This host runs one
- * program alone, so LockArea always grants the lock and UnlockArea has nothing to release. */
+ * program alone, so LockArea, TryLockArea and LockAreaWithRetry always grant the lock and UnlockArea has nothing to release. */
 typedef struct { int area; } CPAWSingleUserAccess;
 CPAWSingleUserAccess *ConstructSingleUserAccess(CPAWSingleUserAccess *p, int area)
 { if (p) p->area = area; return p; }
 void DestroySingleUserAccess(CPAWSingleUserAccess *p) { (void)p; }
 int LockArea(CPAWSingleUserAccess *p, int retryId, int mode, const char *path, unsigned char showMsg)
 { (void)p; (void)retryId; (void)mode; (void)path; (void)showMsg; return 1; }
+int TryLockArea(CPAWSingleUserAccess *p, int mode, const char *path) { (void)p; (void)mode; (void)path; return 1; }
+int LockAreaWithRetry(CPAWSingleUserAccess *p, int retryId, int mode, const char *path, unsigned char showMsg,
+                      unsigned char retry)
+{ (void)p; (void)retryId; (void)mode; (void)path; (void)showMsg; (void)retry; return 1; }
 void UnlockArea(CPAWSingleUserAccess *p, const char *path) { (void)p; (void)path; }

@@ -743,7 +743,7 @@ namespace Sage.Zenvato.DataTypes
 		PurchasesInventoryReceivedForJobDialog = 262,
 		QUICK_BOOKS_IMPORT_WIZARD = 263,
 		QUOTE_DIALOG = 264,
-		QuickBooksConversionWizard = 265,
+		QuickBooksConversionWizard = QUICK_BOOKS_IMPORT_WIZARD,
 		QuoteDialog = QUOTE_DIALOG,
 		QuoteListDialog = 266,
 		QuotesForJobDialog = 267,

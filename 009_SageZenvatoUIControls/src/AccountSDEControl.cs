@@ -90,7 +90,7 @@ namespace Sage.Zenvato.UI.Controls
 
             try
             {
-                account.Load(key);
+                account.Load(new KeyInfo<String>(key));
                 if (account.Inactive)
                 {
                     // Inactive accounts show "ID - cue" instead of the description.
@@ -181,7 +181,7 @@ namespace Sage.Zenvato.UI.Controls
 			MiniAccount dataElem = new MiniAccount();
 			try
 			{
-				dataElem.Load(entry);
+				dataElem.Load(new KeyInfo<String>(entry));
 				retVal = dataElem.ID;
 			}
 			catch(RecordNotFoundException e)

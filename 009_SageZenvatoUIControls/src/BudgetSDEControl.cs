@@ -44,7 +44,7 @@ namespace Sage.Zenvato.UI.Controls
 			MiniBudget dataElem = new MiniBudget();
 			try
 			{
-				dataElem.Load(entry);
+				dataElem.Load(new KeyInfo<String>(entry));
 				retVal = dataElem.ID;
 			}
 			catch(RecordNotFoundException e)

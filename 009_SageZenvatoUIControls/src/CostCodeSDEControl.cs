@@ -65,7 +65,7 @@ namespace Sage.Zenvato.UI.Controls
             MiniCostCode dataElem = new MiniCostCode();
 			try
 			{
-				dataElem.Load(entry);
+				dataElem.Load(new KeyInfo<String>(entry));
 				retVal = dataElem.ID;
 			}
 			catch(RecordNotFoundException e)

@@ -100,7 +100,7 @@ namespace Sage.Zenvato.UI.Controls
             MiniEmployee dataElem = new MiniEmployee();
 			try
 			{
-				dataElem.Load(entry);
+				dataElem.Load(new KeyInfo<String>(entry));
 				retVal = dataElem.ID;
 			}
 			catch(RecordNotFoundException e)

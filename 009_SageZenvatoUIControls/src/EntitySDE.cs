@@ -87,7 +87,7 @@ namespace Sage.Zenvato.UI.Controls
 			// tell list what type it is
 			m_list.DataObjectTemplate = dateTemplate;
 			// set virtual control validation settings
-			base.ControlValidationMode = ((ValidationMode)0x10 /* ThroughCodeOnly: member to come in 084 */);
+			base.ControlValidationMode = ValidationMode.ThroughCodeOnly;
 			// get design time mode at creation time
 			m_designTime = BaseUserControl.IsDesignMode;
 		}
@@ -163,7 +163,7 @@ namespace Sage.Zenvato.UI.Controls
 		/// tabs.  EntitySDE hides this propery and indicates that it should be used for those SDE which DO NOT use ComboBoxes.
 		/// </summary>
 		[System.ComponentModel.Category("Focus")]
-		[System.ComponentModel.DefaultValue(((ValidationMode)0x10 /* ThroughCodeOnly: member to come in 084 */))]
+		[System.ComponentModel.DefaultValue(ValidationMode.ThroughCodeOnly)]
 		[System.ComponentModel.Description("Behavior of the control when validation fails")]
 		public override ValidationMode ControlValidationMode
 		{

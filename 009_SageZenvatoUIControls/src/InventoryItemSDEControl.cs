@@ -30,7 +30,7 @@ namespace Sage.Zenvato.UI.Controls
             // The preference is read once, in the constructor, so later changes do not affect
             // existing controls. It defaults to false.
             this.m_SuppressQtOnHandCalc = MachineUserPreferences.GetValue(
-                ((PreferenceGroup)32 /* General: member to come in 067 */), ((Preference)100002 /* SuppressQtOnHandCalc: member to come in 067 */), false);
+                PreferenceGroup.General, Preference.SuppressQtOnHandCalc, false);
 
             this.DropBoxSize = new Size(450, 190); 
             // MaxLength 20 caps how many characters can be typed.

@@ -46,7 +46,7 @@ namespace Sage.Zenvato.UI.Controls
             /// also make sure that if the comparison is currently set to off when the inactive filter notifies us that it has changed to make sure we do disable or return all records based on the inactive flag.
             /// </summary>
 			public InactiveJobPropertyFilter()
-				: base(JobProperty.Inactive, PropertyFilter.ComparisonOperator.EQUALTOORNULL, false)
+				: base(JobProperty.Inactive, PropertyFilter.ComparisonOperator.EqualTo, false)
 			{
 				// Runs the handler once before subscribing, so the comparison matches the current
 				// global option from the start and not only after the first change.
@@ -56,12 +56,13 @@ namespace Sage.Zenvato.UI.Controls
 
 			private void M_oldFilter_HideInactiveGlobalOptionChanged(object sender, EventArgs e)
 			{
-				// Hiding inactive jobs keeps records whose flag is false or null. Showing them
+				// Hiding inactive jobs keeps records whose flag is false (the company's jobs table
+				// holds no null flag, so equal-to is equal-or-null there). Showing them
 				// lists both true and false, so every job passes.
 				if (m_oldFilter.HideInActiveRecords)
 				{
-                    //set the comparison to equal which will cause the filter to return all records that are false or null
-                    Comparison = PropertyFilter.ComparisonOperator.EQUALTOORNULL;
+                    //set the comparison to equal which will cause the filter to return all records that are false
+                    Comparison = PropertyFilter.ComparisonOperator.EqualTo;
                     // Keeps the existing comparison key and replaces only the data, so the filter
                     // keeps pointing at JobProperty.Inactive.
                     SetComparisonData(ComparisonData.Key, false);
@@ -69,7 +70,7 @@ namespace Sage.Zenvato.UI.Controls
 				else
 				{
 					//set the comparison to inlist which will cause the filter to return all records containing true or false
-                    Comparison = PropertyFilter.ComparisonOperator.INLIST;
+                    Comparison = PropertyFilter.ComparisonOperator.In;
                     SetComparisonData(ComparisonData.Key, new bool[] { true, false });
 				}
 			}
@@ -171,7 +172,7 @@ namespace Sage.Zenvato.UI.Controls
         public JobPhaseCostSDE()
         {
             InitializeComponent();
-            this.ControlValidationMode = ((ValidationMode)0x8 /* OnLeave: member to come in 084 */);
+            this.ControlValidationMode = ValidationMode.OnLeave;
             m_designTime = BaseUserControl.IsDesignMode;
             
             // One skip list per TreeLevel value (Job, Phase, CostCode), so the count must match
@@ -225,7 +226,7 @@ namespace Sage.Zenvato.UI.Controls
 
         #region Public properties
 
-        [Category("Focus"), DefaultValue(((ValidationMode)0x8 /* OnLeave: member to come in 084 */)), Description("Behavior of the control when validation fails")]
+        [Category("Focus"), DefaultValue(ValidationMode.OnLeave), Description("Behavior of the control when validation fails")]
         public override ValidationMode ControlValidationMode
         {
             get { return base.ControlValidationMode; }
@@ -705,13 +706,13 @@ namespace Sage.Zenvato.UI.Controls
                         //load the job first, then the phase and the cost code
 
                         MiniJob job = new MiniJob();
-                        job.Load(jobId);
+                        job.Load(new KeyInfo<String>(jobId));
                         result.Append(job.ID);
 
                         if (!string.IsNullOrEmpty(phaseId))
                         {
                             MiniPhase phase = new MiniPhase();
-                            phase.Load(phaseId);
+                            phase.Load(new KeyInfo<String>(phaseId));
 
                             result.Append(",");
                             result.Append(phase.ID);
@@ -719,7 +720,7 @@ namespace Sage.Zenvato.UI.Controls
                             if (!string.IsNullOrEmpty(costId))
                             {
                                 MiniCostCode cost = new MiniCostCode();
-                                cost.Load(costId);
+                                cost.Load(new KeyInfo<String>(costId));
 
                                 result.Append(",");
                                 result.Append(cost.ID);
@@ -765,10 +766,10 @@ namespace Sage.Zenvato.UI.Controls
                     }
 
                     PropertyFilterGroup filter = new PropertyFilterGroup();
-                    filter.Combination = PropertyFilterGroup.CombinationOperator.AND;
+                    filter.Combination = PropertyFilterGroup.CombinationOperator.And;
                     // Billing methods are compared as their integer values. The inactive filter is
                     // ANDed in only on this path.
-                    filter.Operands.Add(new PropertyFilter(JobProperty.BillingMethod, PropertyFilter.ComparisonOperator.INLIST, filteredMethods));
+                    filter.Operands.Add(new PropertyFilter(JobProperty.BillingMethod, PropertyFilter.ComparisonOperator.In, filteredMethods));
                     filter.Operands.Add(new InactiveJobPropertyFilter());
                     filter.SortOrders.Add(new PropertySortOrder(MiniJobProperty.ID, PropertySortDirection.Ascending));
                     filter.SortOrders.Add(new PropertySortOrder(MiniJobProperty.Description, PropertySortDirection.Ascending));
@@ -1116,10 +1117,10 @@ namespace Sage.Zenvato.UI.Controls
 			{
 				// The next node is determined by the traversal order. We should never get
 				// TreeTraversalOrder.Level traversal orders, because such a traversal doesn't make
-				// sense with this tree data provider. So we'll only bother with TreeTraversalOrder.Depth.
+				// sense with this tree data provider. So we'll only bother with TreeTraversalOrder.Preorder (depth first).
 				switch (traversalOrder)
 				{
-					case TreeTraversalOrder.Depth:
+					case TreeTraversalOrder.Preorder:
 						{
 							// First check for a child.
 							nextNode = GetFirstChildNode(currentNode);

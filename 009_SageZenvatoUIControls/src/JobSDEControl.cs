@@ -76,7 +76,7 @@ namespace Sage.Zenvato.UI.Controls
 			MiniJob dataElem = new MiniJob();
 			try
 			{
-				dataElem.Load(entry);
+				dataElem.Load(new KeyInfo<String>(entry));
 				retVal = dataElem.ID;
 			}
 			catch(RecordNotFoundException e)

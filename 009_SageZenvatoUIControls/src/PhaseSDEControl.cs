@@ -90,7 +90,7 @@ namespace Sage.Zenvato.UI.Controls
 
             try
             {
-                tmp.Load(entry);
+                tmp.Load(new KeyInfo<String>(entry));
                 id = tmp.ID;
             }
             catch (RecordNotFoundException)

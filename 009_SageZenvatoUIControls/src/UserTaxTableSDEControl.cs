@@ -93,7 +93,7 @@ namespace Sage.Zenvato.UI.Controls
             {
                 // Load throws RecordNotFoundException when nothing matches; that case falls
                 // through to return the empty ID.
-                mutt.Load(entry);
+                mutt.Load(new KeyInfo<String>(entry));
                 id = mutt.ID;
             }
             catch(RecordNotFoundException)

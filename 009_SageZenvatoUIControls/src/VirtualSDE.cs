@@ -183,7 +183,7 @@ namespace Sage.Zenvato.UI.Controls
             {
                 // Autocomplete defaults to on and automatic opening to off when no machine or user
                 // preference is stored.
-                return MachineUserPreferences.GetValue(((PreferenceGroup)31 /* kVirtualSDE: member to come in 067 */), ((Preference)100000 /* EnableAutoComplete: member to come in 067 */), true);
+                return MachineUserPreferences.GetValue(PreferenceGroup.kVirtualSDE, Preference.EnableAutoComplete, true);
             }
         }
 
@@ -191,7 +191,7 @@ namespace Sage.Zenvato.UI.Controls
         {
             get
             {
-                return MachineUserPreferences.GetValue(((PreferenceGroup)31 /* kVirtualSDE: member to come in 067 */), ((Preference)100001 /* EnableAutoOpen: member to come in 067 */), false); ;
+                return MachineUserPreferences.GetValue(PreferenceGroup.kVirtualSDE, Preference.EnableAutoOpen, false); ;
             }
         }
 
@@ -329,7 +329,7 @@ namespace Sage.Zenvato.UI.Controls
             m_list.ValueNeeded += new ValueNeededEventHander(m_list_ValueNeeded);
 
             // default values for some property values.
-            ControlValidationMode = ((ValidationMode)0x800 /* PreventOnLeave: member to come in 084 */);
+            ControlValidationMode = ValidationMode.PreventOnLeave;
             ValidateOnKeyPress = true;
 
             // Setup the caching of the cursors so we don't have to re-create it each time.

@@ -9,6 +9,7 @@ using Sage.Zenvato.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls.DropContentControls;
+using Win32 = Sage.DALRONO.RALNONO.Framework.Common.Win32;
 
 namespace Sage.Zenvato.UI.Controls
 {
@@ -415,7 +416,7 @@ namespace Sage.Zenvato.UI.Controls
             {                
                 this.SelectedItem = m_TreeControl.GetFullNodeValue(m_TreeControl.CurrentNode);
             }
-            this.Hide(SageDropControlHostClosedReason.OK);
+            this.Hide(SageDropControlHostClosedReason.Accepted);
 
 			if (m_OkButtonPressed != null)
 			{

@@ -10,6 +10,7 @@ using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.UI;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls.DropContentControls;
+using Win32 = Sage.DALRONO.RALNONO.Framework.Common.Win32;
 
 namespace Sage.Zenvato.UI.Controls
    {
@@ -75,7 +76,7 @@ namespace Sage.Zenvato.UI.Controls
           m_list.SelectionChanged += m_list_SelectionChanged;
           m_list.OkButtonPressed += m_list_OkButtonPressed;
 
-          ControlValidationMode = ((ValidationMode)0x1000 /* OnFocusLostOrClosing: member to come in 084 */);
+          ControlValidationMode = ValidationMode.OnFocusLostOrClosing;
           ValidateOnKeyPress = true;
 
           if (!BaseUserControl.IsDesignMode)
@@ -614,7 +615,7 @@ namespace Sage.Zenvato.UI.Controls
                      {
                      base.dirtyText = m_list.CurrentRowValue;
                      }
-                  CloseList(SageDropControlHostClosedReason.Selected);
+                  CloseList(SageDropControlHostClosedReason.Accepted);
                   }
                else
                   {
@@ -880,7 +881,7 @@ namespace Sage.Zenvato.UI.Controls
                      base.dirtyText = m_list.CurrentRowValue;
                      }
 
-                  CloseList(SageDropControlHostClosedReason.Selected);
+                  CloseList(SageDropControlHostClosedReason.Accepted);
                   }
                else
                   {
@@ -963,7 +964,7 @@ namespace Sage.Zenvato.UI.Controls
                         base.dirtyText = m_list.CurrentRowValue;
                         }
 
-                     CloseList(SageDropControlHostClosedReason.Selected);
+                     CloseList(SageDropControlHostClosedReason.Accepted);
                      }
                   else
                      {

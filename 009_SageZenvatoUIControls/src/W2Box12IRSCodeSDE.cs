@@ -28,7 +28,10 @@ namespace Sage.Zenvato.UI.Controls
                 // list.
                 this.EditEnabled = false;
                 this.ListSelectionRequired = true;
-                this.DataSource = TaxInfoDefaults.CreateW2Box12IRSCodeList();
+                // 036's W2Box12IRSCodeList is a plain List; its codes are bound through 086's BasicList.
+                Sage.DALRONO.RALNONO.Framework.Common.Collections.BasicList<Sage.Zenvato.BusinessLogic.Collections.W2Box12IRSCode> codes = new Sage.DALRONO.RALNONO.Framework.Common.Collections.BasicList<Sage.Zenvato.BusinessLogic.Collections.W2Box12IRSCode>();
+                TaxInfoDefaults.CreateW2Box12IRSCodeList().ForEach(codes.Add);
+                this.DataSource = codes;
             }
         }
     }

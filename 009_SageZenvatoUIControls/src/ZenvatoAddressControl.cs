@@ -400,7 +400,7 @@ namespace Sage.Zenvato.UI.Controls
             | System.Windows.Forms.AnchorStyles.Right)));
           this.m_textCountry.AutoFillSource = Sage.Zenvato.BusinessLogic.AutoFillQueryManager.AutoFillSourceType.Country;
           this.m_textCountry.ButtonVisible = false;
-          this.m_textCountry.ControlValidationMode = ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x200 /* AllowAnyTextValue: member to come in 084 */);
+          this.m_textCountry.ControlValidationMode = Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.AllowAnyTextValue;
           this.m_textCountry.Cursor = System.Windows.Forms.Cursors.IBeam;
           this.m_textCountry.DropBoxSize = new System.Drawing.Size(127, 172);
           this.m_textCountry.EditEnabled = false;
@@ -518,7 +518,7 @@ namespace Sage.Zenvato.UI.Controls
           this.m_textCity.Anchor = System.Windows.Forms.AnchorStyles.None;
           this.m_textCity.AutoFillSource = Sage.Zenvato.BusinessLogic.AutoFillQueryManager.AutoFillSourceType.City;
           this.m_textCity.ButtonVisible = false;
-          this.m_textCity.ControlValidationMode = ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x200 /* AllowAnyTextValue: member to come in 084 */);
+          this.m_textCity.ControlValidationMode = Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.AllowAnyTextValue;
           this.m_textCity.Cursor = System.Windows.Forms.Cursors.IBeam;
           this.m_textCity.DropBoxSize = new System.Drawing.Size(117, 172);
           this.m_textCity.EditEnabled = false;
@@ -539,7 +539,7 @@ namespace Sage.Zenvato.UI.Controls
           this.m_textState.Anchor = System.Windows.Forms.AnchorStyles.None;
           this.m_textState.AutoFillSource = Sage.Zenvato.BusinessLogic.AutoFillQueryManager.AutoFillSourceType.State;
           this.m_textState.ButtonVisible = false;
-          this.m_textState.ControlValidationMode = ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x200 /* AllowAnyTextValue: member to come in 084 */);
+          this.m_textState.ControlValidationMode = Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.AllowAnyTextValue;
           this.m_textState.Cursor = System.Windows.Forms.Cursors.IBeam;
           this.m_textState.DropBoxSize = new System.Drawing.Size(117, 172);
           this.m_textState.EditEnabled = false;
@@ -561,7 +561,7 @@ namespace Sage.Zenvato.UI.Controls
           this.m_textZip.Anchor = System.Windows.Forms.AnchorStyles.None;
           this.m_textZip.AutoFillSource = Sage.Zenvato.BusinessLogic.AutoFillQueryManager.AutoFillSourceType.Zip;
           this.m_textZip.ButtonVisible = false;
-          this.m_textZip.ControlValidationMode = ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x200 /* AllowAnyTextValue: member to come in 084 */);
+          this.m_textZip.ControlValidationMode = Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.AllowAnyTextValue;
           this.m_textZip.Cursor = System.Windows.Forms.Cursors.IBeam;
           this.m_textZip.DropBoxSize = new System.Drawing.Size(117, 172);
           this.m_textZip.EditEnabled = false;

@@ -102,7 +102,7 @@ namespace Sage.Zenvato.UI.Controls
             MiniZenvatoTaxTable mini = new MiniZenvatoTaxTable();
             try
             {
-                mini.Load(entry);
+                mini.Load(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<String>(entry));
                 ID = mini.ID;
             }
             catch (dta.RecordNotFoundException) { }

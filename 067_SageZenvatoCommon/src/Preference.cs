@@ -41,6 +41,10 @@ namespace Sage.Zenvato.Common
 		// Members the callers in 036 use; their values follow the highest above.
 		Cloud = 30,
 		// Members the callers in 050 use; their values follow the highest above.
+		// Members the callers in 009 use; their values follow the highest above.
+		kVirtualSDE = 31,
+		General = 32,
+		TimeAndExpenses = 33,
 	}
     /// <summary>
     /// Names follow group, then key, then a type suffix such as _bool, _int or _string. Several,
@@ -188,5 +192,12 @@ namespace Sage.Zenvato.Common
         ShowOnlyActiveCustomers = 130,
         // Members the callers in 036 use; their values follow the highest above.
         ChangeCloudOwnerEmail = 131,
+        // Members the callers in 009 use; their values follow the highest above.
+        EnableAutoComplete = 132,
+        EnableAutoOpen = 133,
+        SuppressQtOnHandCalc = 134,
+        AutoComplete = 135,
+        AutoDropDown = 136,
+        TE_SET_SUPPRESS_QUANTITY_ON_HAND = 137,
     }
 }

@@ -25,7 +25,12 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
             /// <summary>
             /// The source is the mouse.
             /// </summary>
-            MouseClick = 2
+            MouseClick = 2,
+
+            /// <summary>
+            /// The user confirmed the node (double-click or Enter).
+            /// </summary>
+            NavigationBack = 3
         }
 
         // members

@@ -38,6 +38,11 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 			}
 		}
 
+		protected SageTextBoxStyle GetInternalStyle()
+		{
+			return InternalStyle;
+		}
+
 		/// <summary>A copy of the column style; assigning replaces the column style.</summary>
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), DefaultValue(null)]
 		public SageTextBoxStyle ExtendedStyle

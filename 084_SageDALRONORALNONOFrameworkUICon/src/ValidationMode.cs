@@ -12,6 +12,16 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         None=0,
         Flash = 0x1,
         Beep = 0x2,
-        Restore = 0x4
+        Restore = 0x4,
+        OnLeave = 0x8,
+        ThroughCodeOnly = 0x10,
+        Runtime = 0x20,
+        FocusLeave = 0x40,
+        KeyPress = 0x80,
+        TextChanged = 0x100,
+        AllowAnyTextValue = 0x200,
+        ValidateOnHasChanges = 0x400,
+        PreventOnLeave = 0x800,
+        OnFocusLostOrClosing = 0x1000
     }
 }

@@ -22,6 +22,11 @@ namespace Sage.DALRONO.RALNONO.Framework.Common
         public const int WM_COMMAND = 0x0111;
         public const int WM_LBUTTONDOWN = 0x0201;
         public const int WM_MOUSEWHEEL = 0x020A;
+        public const int WM_WINDOWPOSCHANGING = 0x0046;
+        public const int WM_NCHITTEST = 0x0084;
+        public const int WM_PARENTNOTIFY = 0x0210;
+        public const int htClient = 1;
+        public const int SWP_HIDEWINDOW = 0x0080;
 
         public const int GWL_EXSTYLE = -20;
         public const int GW_OWNER = 4;
@@ -104,6 +109,18 @@ namespace Sage.DALRONO.RALNONO.Framework.Common
             public uint dwFlags;
             public uint uCount;
             public uint dwTimeout;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct WINDOWPOS
+        {
+            public IntPtr hwnd;
+            public IntPtr hwndInsertAfter;
+            public int x;
+            public int y;
+            public int cx;
+            public int cy;
+            public int flags;
         }
 
         [StructLayout(LayoutKind.Sequential)]
@@ -482,6 +499,15 @@ namespace Sage.DALRONO.RALNONO.Framework.Common
 
         [DllImport("user32.dll")]
         public static extern uint MapVirtualKey(uint uCode, uint uMapType);
+
+        [DllImport("user32.dll", CharSet = CharSet.Auto)]
+        public static extern uint RealGetWindowClass(IntPtr hwnd, StringBuilder pszType, uint cchType);
+
+        /// <summary>The high-order word of a message parameter.</summary>
+        public static int HiWord(int value)
+        {
+            return (value >> 16) & 0xFFFF;
+        }
 
         [DllImport("shell32.dll", CharSet = CharSet.Auto)]
         public static extern IntPtr ExtractAssociatedIconEx(IntPtr hInst, string lpIconPath, ref IntPtr lpiIconIndex, out IntPtr lpiIconId);

@@ -241,7 +241,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             this.m_autofill_From.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left)
                         | AnchorStyles.Right)));
             this.m_autofill_From.AutoFillSource = Sage.Zenvato.BusinessLogic.AutoFillQueryManager.AutoFillSourceType.Customer;
-            this.m_autofill_From.ControlValidationMode = ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x400 /* ValidateOnHasChanges: member to come in 084 */);
+            this.m_autofill_From.ControlValidationMode = Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.ValidateOnHasChanges;
             this.m_autofill_From.Cursor = System.Windows.Forms.Cursors.IBeam;
             this.m_autofill_From.DropBoxSize = new System.Drawing.Size(117, 172);
             this.m_autofill_From.EditEnabled = false;
@@ -263,7 +263,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             this.m_autofill_To.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left)
                         | AnchorStyles.Right)));
             this.m_autofill_To.AutoFillSource = Sage.Zenvato.BusinessLogic.AutoFillQueryManager.AutoFillSourceType.Customer;
-            this.m_autofill_To.ControlValidationMode = ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x400 /* ValidateOnHasChanges: member to come in 084 */);
+            this.m_autofill_To.ControlValidationMode = Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.ValidateOnHasChanges;
             this.m_autofill_To.Cursor = System.Windows.Forms.Cursors.IBeam;
             this.m_autofill_To.DropBoxSize = new System.Drawing.Size(117, 172);
             this.m_autofill_To.EditEnabled = false;

@@ -92,7 +92,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             this.m_txtbox_From.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.m_txtbox_From.AutoDecimalPosition = ((uint)(0u));
-            this.m_txtbox_From.ControlValidationMode = ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x20 /* Runtime: member to come in 084 */);
+            this.m_txtbox_From.ControlValidationMode = Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.Runtime;
             this.m_txtbox_From.Location = new System.Drawing.Point(130, 40);
             this.m_txtbox_From.Margin = new System.Windows.Forms.Padding(0);
             this.m_txtbox_From.MaxValue = new decimal(new int[] {
@@ -122,7 +122,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             this.m_txtbox_To.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.m_txtbox_To.AutoDecimalPosition = ((uint)(0u));
-            this.m_txtbox_To.ControlValidationMode = ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x20 /* Runtime: member to come in 084 */);
+            this.m_txtbox_To.ControlValidationMode = Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.Runtime;
             this.m_txtbox_To.Location = new System.Drawing.Point(305, 40);
             this.m_txtbox_To.Margin = new System.Windows.Forms.Padding(0);
             this.m_txtbox_To.MaxValue = new decimal(new int[] {
@@ -338,7 +338,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             this.m_txtbox_EqualTo.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.m_txtbox_EqualTo.AutoDecimalPosition = ((uint)(0u));
-            this.m_txtbox_EqualTo.ControlValidationMode = ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x20 /* Runtime: member to come in 084 */);
+            this.m_txtbox_EqualTo.ControlValidationMode = Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.Runtime;
             this.m_txtbox_EqualTo.Location = new System.Drawing.Point(130, 75);
             this.m_txtbox_EqualTo.Margin = new System.Windows.Forms.Padding(0);
             this.m_txtbox_EqualTo.MaxValue = new decimal(new int[] {
@@ -368,7 +368,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             this.m_txtbox_GreaterThan.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.m_txtbox_GreaterThan.AutoDecimalPosition = ((uint)(0u));
-            this.m_txtbox_GreaterThan.ControlValidationMode = ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x20 /* Runtime: member to come in 084 */);
+            this.m_txtbox_GreaterThan.ControlValidationMode = Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.Runtime;
             this.m_txtbox_GreaterThan.Location = new System.Drawing.Point(130, 110);
             this.m_txtbox_GreaterThan.Margin = new System.Windows.Forms.Padding(0);
             this.m_txtbox_GreaterThan.MaxValue = new decimal(new int[] {
@@ -398,7 +398,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
             this.m_txtbox_LessThan.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.m_txtbox_LessThan.AutoDecimalPosition = ((uint)(0u));
-            this.m_txtbox_LessThan.ControlValidationMode = ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x20 /* Runtime: member to come in 084 */);
+            this.m_txtbox_LessThan.ControlValidationMode = Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.Runtime;
             this.m_txtbox_LessThan.Location = new System.Drawing.Point(130, 145);
             this.m_txtbox_LessThan.Margin = new System.Windows.Forms.Padding(0);
             this.m_txtbox_LessThan.MaxValue = new decimal(new int[] {

@@ -503,8 +503,8 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
       // 
       this.m_txtbox_From.Anchor = ( ( System.Windows.Forms.AnchorStyles )( ( System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left )
             | System.Windows.Forms.AnchorStyles.Right ) );
-      this.m_txtbox_From.ControlValidationMode = ( Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode )( ( ( ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x40 /* FocusLeave: member to come in 084 */) | ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x80 /* KeyPress: member to come in 084 */) )
-            | ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x100 /* TextChanged: member to come in 084 */) ) );
+      this.m_txtbox_From.ControlValidationMode = ( Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode )( ( ( Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.FocusLeave | Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.KeyPress )
+            | Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.TextChanged ) );
       this.m_txtbox_From.Location = new System.Drawing.Point( 130, 40 );
       this.m_txtbox_From.Margin = new System.Windows.Forms.Padding(0);
       this.m_txtbox_From.MaxValue = new System.Nullable<int>( 999999999 );
@@ -524,8 +524,8 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
       // 
       this.m_txtbox_To.Anchor = ( ( System.Windows.Forms.AnchorStyles )( ( System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left )
             | System.Windows.Forms.AnchorStyles.Right ) );
-      this.m_txtbox_To.ControlValidationMode = ( Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode )( ( ( ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x40 /* FocusLeave: member to come in 084 */) | ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x80 /* KeyPress: member to come in 084 */) )
-            | ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x100 /* TextChanged: member to come in 084 */) ) );
+      this.m_txtbox_To.ControlValidationMode = ( Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode )( ( ( Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.FocusLeave | Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.KeyPress )
+            | Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.TextChanged ) );
       this.m_txtbox_To.Location = new System.Drawing.Point( 277, 40 );
       this.m_txtbox_To.Margin = new System.Windows.Forms.Padding(0);
       this.m_txtbox_To.MaxValue = new System.Nullable<int>( 999999999 );
@@ -731,8 +731,8 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
       // 
       this.m_txtbox_EqualTo.Anchor = ( ( System.Windows.Forms.AnchorStyles )( ( System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left )
             | System.Windows.Forms.AnchorStyles.Right ) );
-      this.m_txtbox_EqualTo.ControlValidationMode = ( Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode )( ( ( ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x40 /* FocusLeave: member to come in 084 */) | ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x80 /* KeyPress: member to come in 084 */) )
-            | ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x100 /* TextChanged: member to come in 084 */) ) );
+      this.m_txtbox_EqualTo.ControlValidationMode = ( Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode )( ( ( Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.FocusLeave | Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.KeyPress )
+            | Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.TextChanged ) );
       this.m_txtbox_EqualTo.Location = new System.Drawing.Point( 130, 75 );
       this.m_txtbox_EqualTo.Margin = new System.Windows.Forms.Padding(0);
       this.m_txtbox_EqualTo.MaxValue = new System.Nullable<int>( 999999999 );
@@ -752,8 +752,8 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
       // 
       this.m_txtbox_GreaterThan.Anchor = ( ( System.Windows.Forms.AnchorStyles )( ( System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left )
             | System.Windows.Forms.AnchorStyles.Right ) );
-      this.m_txtbox_GreaterThan.ControlValidationMode = ( Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode )( ( ( ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x40 /* FocusLeave: member to come in 084 */) | ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x80 /* KeyPress: member to come in 084 */) )
-            | ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x100 /* TextChanged: member to come in 084 */) ) );
+      this.m_txtbox_GreaterThan.ControlValidationMode = ( Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode )( ( ( Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.FocusLeave | Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.KeyPress )
+            | Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.TextChanged ) );
       this.m_txtbox_GreaterThan.Location = new System.Drawing.Point( 130, 110 );
       this.m_txtbox_GreaterThan.Margin = new System.Windows.Forms.Padding(0);
       this.m_txtbox_GreaterThan.MaxValue = new System.Nullable<int>( 999999999 );
@@ -773,8 +773,8 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
       // 
       this.m_txtbox_LessThan.Anchor = ( ( System.Windows.Forms.AnchorStyles )( ( System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left )
             | System.Windows.Forms.AnchorStyles.Right ) );
-      this.m_txtbox_LessThan.ControlValidationMode = ( Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode )( ( ( ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x40 /* FocusLeave: member to come in 084 */) | ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x80 /* KeyPress: member to come in 084 */) )
-            | ((Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode)0x100 /* TextChanged: member to come in 084 */) ) );
+      this.m_txtbox_LessThan.ControlValidationMode = ( Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode )( ( ( Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.FocusLeave | Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.KeyPress )
+            | Sage.DALRONO.RALNONO.Framework.UI.Controls.ValidationMode.TextChanged ) );
       this.m_txtbox_LessThan.Location = new System.Drawing.Point( 130, 145 );
       this.m_txtbox_LessThan.Margin = new System.Windows.Forms.Padding(0);
       this.m_txtbox_LessThan.MaxValue = new System.Nullable<int>( 999999999 );

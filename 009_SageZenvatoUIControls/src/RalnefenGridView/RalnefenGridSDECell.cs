@@ -410,7 +410,7 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
                                 // Shows "ID - Description", or "ID - " plus the inactive cue for
                                 // an inactive account. An unknown account shows no extended text,
                                 // so the raw key is painted.
-                                account.Load(m_lastExtendedTextKey);
+                                account.Load(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<String>(m_lastExtendedTextKey));
                                 if (account.Inactive)
                                     m_lastExtendedText = string.Format("{0} - {1}", account.ID, ResourceManager.Instance.GetString("SDE.InactiveCue", false));
                                 else

@@ -9,7 +9,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls.DropContentControls
     /// </summary>
     public enum SageDropControlHostClosedReason
     {
-        Unknown,Canceled,Accepted
+        Unknown,Canceled,Accepted,NameChanged
     }
 
 

@@ -118,7 +118,10 @@ public sealed class AutoFillCompany
                 cmd.ExecuteNonQuery();
             using (var cmd = new NpgsqlCommand(
                 "INSERT INTO company (guid, companyname, dbnserver, dbn) VALUES ('\\x0102030405060708090a0b0c0d0e0f10', 'Bellwether Garden Supply', '127.0.0.1', '" + Database + "');" +
-                "INSERT INTO customers (guid, customerid, customer_bill_name, customerisinactive) VALUES ('\\x00000000000000000000000000000001', 'ARCHER', 'Archer Nursery', 0), ('\\x00000000000000000000000000000002', 'BAKER', 'Baker Farms', 1), ('\\x00000000000000000000000000000003', 'ALDRED', 'Aldred Homes', 0)", c))
+                "INSERT INTO customers (guid, customerid, customer_bill_name, customerisinactive) VALUES ('\\x00000000000000000000000000000001', 'ARCHER', 'Archer Nursery', 0), ('\\x00000000000000000000000000000002', 'BAKER', 'Baker Farms', 1), ('\\x00000000000000000000000000000003', 'ALDRED', 'Aldred Homes', 0);" +
+                "INSERT INTO chart (guid, accountid, accountdescription, accounttype) VALUES ('\\x00000000000000000000000000000011', '10200', 'Regular Checking Account', 0), ('\\x00000000000000000000000000000012', '40000', 'Sales', 21);" +
+                "INSERT INTO vendors (guid, vendorid, name) VALUES ('\\x00000000000000000000000000000021', 'ABNEY', 'Abney and Son Contractors'), ('\\x00000000000000000000000000000022', 'CLINE', 'Cline Construction');" +
+                "INSERT INTO lineitem (guid, itemid, itemdescription) VALUES ('\\x00000000000000000000000000000031', 'RAKE', 'Leaf rake, bamboo'), ('\\x00000000000000000000000000000032', 'HOSE', 'Garden hose, 50 ft')", c))
                 cmd.ExecuteNonQuery();
         }
         CompanyContext.Instance.SetupConnectionStringInfo(Server, Database, DbUser, DbPassword, "DEFAULT");
@@ -186,5 +189,99 @@ public class AutoFillTests : IClassFixture<AutoFillCompany>
 
         DataTable names = new AutoFillQueryManager(AutoFillQueryManager.AutoFillSourceType.CustomerName).AutoFill();
         Assert.Equal(new[] { "Aldred Homes", "Archer Nursery", "Baker Farms" }, names.Rows.Cast<DataRow>().Select(r => (string)r[0]).ToArray());
+    }
+
+    // Types an ID into a look-up and leaves it: how many picks and new entries it committed.
+    static int[] Commit(EntitySDE box, string text)
+    {
+        int picked = 0, added = 0;
+        EventHandler p = delegate { picked++; }, a = delegate { added++; };
+        box.SelectionChangeCommitted += p;
+        box.NewEntryCommitted += a;
+        box.Text = text;
+        box.Modified = true;
+        ControlsTests.Call(box, "OnLeave", EventArgs.Empty);
+        box.SelectionChangeCommitted -= p;
+        box.NewEntryCommitted -= a;
+        return new[] { picked, added };
+    }
+
+    static string FindByName(EntitySDE box, string word)
+    {
+        var list = ControlsTests.Field(box, "m_list");
+        list.GetType().GetProperty("SearchString", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(list, word);
+        return ((VirtualSDEList)list).CurrentRowValue;
+    }
+
+    // The account, vendor and item look-ups: a stored ID is picked, a word of the name finds the
+    // record in the drop list, and an unknown ID is not picked. (The item list's rows also show the
+    // quantity on hand, which the native application computes and its stand-in doesn't yet: the
+    // item look-up's name search waits for it.)
+    [Theory]
+    [InlineData(typeof(AccountSDEControl), "10200", "Checking", "NOSUCH")]
+    [InlineData(typeof(VendorSDEControl), "CLINE", "Construction", "NOBODY")]
+    [InlineData(typeof(InventoryItemSDEControl), "RAKE", null, "NOTHING")]
+    public void LookupPicksByIdAndByNameAndRefusesAnUnknownId(Type type, string id, string word, string unknown)
+    {
+        using (var form = new Form())
+        {
+            var box = (EntitySDE)Activator.CreateInstance(type);
+            form.Controls.Add(box);
+            form.Show();
+            Application.DoEvents();
+
+            Assert.Equal(new[] { 1, 0 }, Commit(box, id));
+            Assert.Equal(id, box.GetEditingControlFormattedValue(DataGridViewDataErrorContexts.Formatting));
+            if (word != null)
+                Assert.Equal(id, FindByName(box, word));
+            Assert.Equal(0, Commit(box, unknown)[0]);
+        }
+    }
+
+    // The auto-fill grid (the multiple-ID picker over an auto-fill list) fills its rows from the
+    // company's active customers; ticking a row picks that customer.
+    [Fact]
+    public void AutoFillGridFillsItsRowsAndPicksTheTickedOne()
+    {
+        using (var form = new Form())
+        {
+            var selector = new MultipleIDSelector();
+            form.Controls.Add(selector);
+            form.Show();
+            selector.GridDriver = new AutofillGridDriver(AutoFillQueryManager.AutoFillSourceType.CustomerActive);
+            var grid = (DataGridView)ControlsTests.Field(selector, "dataGridView1");
+            Assert.Equal(new object[] { "ALDRED", "ARCHER" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value).ToArray());
+
+            int changed = 0;
+            selector.CheckChanged += delegate { changed++; };
+            grid[0, 1].Value = true;
+            Assert.Equal(1, changed);
+            Assert.Equal(new object[] { "ARCHER" }, selector.CheckedItems.ToArray());
+        }
+    }
+
+    // The look-up list's toolstrip: OK puts the found row into the box as a pick, New raises the
+    // list's new-record command.
+    [Fact]
+    public void LookupToolstripTakesTheFoundRowAndRaisesNew()
+    {
+        using (var form = new Form())
+        {
+            var box = new VendorSDEControl();
+            form.Controls.Add(box);
+            form.Show();
+            Application.DoEvents();
+            var list = (VirtualSDEList)ControlsTests.Field(box, "m_list");
+            int picked = 0, added = 0;
+            box.SelectionChangeCommitted += delegate { picked++; };
+            list.NewButtonPressed += delegate { added++; };
+
+            FindByName(box, "Abney");
+            list.Buttons["SDEOK"].PerformClick();
+            Assert.Equal(1, picked);
+            Assert.Equal("ABNEY", box.Text);
+            list.Buttons["SDENew"].PerformClick();
+            Assert.Equal(1, added);
+        }
     }
 }

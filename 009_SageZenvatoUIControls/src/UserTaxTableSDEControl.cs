@@ -12,7 +12,6 @@ using Sage.Zenvato.UI;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections;
-using Sage.DALRONO.RALNONO.Framework.BusinessLogic.QueryResults;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.UI;
 
@@ -94,7 +93,7 @@ namespace Sage.Zenvato.UI.Controls
             {
                 // Load throws RecordNotFoundException when nothing matches; that case falls
                 // through to return the empty ID.
-                mutt.Load(entry);
+                mutt.Load(new KeyInfo<String>(entry));
                 id = mutt.ID;
             }
             catch(RecordNotFoundException)

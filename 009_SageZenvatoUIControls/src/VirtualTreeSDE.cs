@@ -10,6 +10,7 @@ using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.UI;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls.DropContentControls;
+using Win32 = Sage.DALRONO.RALNONO.Framework.Common.Win32;
 
 namespace Sage.Zenvato.UI.Controls
    {
@@ -614,16 +615,16 @@ namespace Sage.Zenvato.UI.Controls
                      {
                      base.dirtyText = m_list.CurrentRowValue;
                      }
-                  CloseList(SageDropControlHostClosedReason.Selected);
+                  CloseList(SageDropControlHostClosedReason.Accepted);
                   }
                else
                   {
-                  CloseList(SageDropControlHostClosedReason.Cancel);
+                  CloseList(SageDropControlHostClosedReason.Canceled);
                   }
                }
             else if (key == Keys.Tab || key == Keys.Escape)
                {
-               CloseList(SageDropControlHostClosedReason.Cancel);
+               CloseList(SageDropControlHostClosedReason.Canceled);
 
                //Return handled so that .NET Framework does not
                //process Escape key as shortcut key to close Form.
@@ -880,11 +881,11 @@ namespace Sage.Zenvato.UI.Controls
                      base.dirtyText = m_list.CurrentRowValue;
                      }
 
-                  CloseList(SageDropControlHostClosedReason.Selected);
+                  CloseList(SageDropControlHostClosedReason.Accepted);
                   }
                else
                   {
-                  CloseList(SageDropControlHostClosedReason.Cancel);
+                  CloseList(SageDropControlHostClosedReason.Canceled);
                   }
                this.OnSelectionMade(EventArgs.Empty);
                return true;
@@ -963,11 +964,11 @@ namespace Sage.Zenvato.UI.Controls
                         base.dirtyText = m_list.CurrentRowValue;
                         }
 
-                     CloseList(SageDropControlHostClosedReason.Selected);
+                     CloseList(SageDropControlHostClosedReason.Accepted);
                      }
                   else
                      {
-                     CloseList(SageDropControlHostClosedReason.Cancel);
+                     CloseList(SageDropControlHostClosedReason.Canceled);
                      }
                   }
                }

@@ -381,7 +381,7 @@ namespace Sage.Zenvato.UI.Controls
           hotSpotInfo6.HelpId = null;
           hotSpotInfo6.HoverColor = null;
           hotSpotInfo6.ID = null;
-          hotSpotInfo6.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.ttsSHowTooltip;
+          hotSpotInfo6.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.DashedUnderline;
           hotSpotInfo6.Value = "";
           this.m_labelAddress2.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo6};
@@ -440,7 +440,7 @@ namespace Sage.Zenvato.UI.Controls
           hotSpotInfo7.HelpId = null;
           hotSpotInfo7.HoverColor = null;
           hotSpotInfo7.ID = null;
-          hotSpotInfo7.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.ttsSHowTooltip;
+          hotSpotInfo7.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.DashedUnderline;
           hotSpotInfo7.Value = "Country:";
           this.m_labelCountry.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo7};
@@ -463,7 +463,7 @@ namespace Sage.Zenvato.UI.Controls
           hotSpotInfo8.HelpId = null;
           hotSpotInfo8.HoverColor = null;
           hotSpotInfo8.ID = null;
-          hotSpotInfo8.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.ttsSHowTooltip;
+          hotSpotInfo8.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.DashedUnderline;
           hotSpotInfo8.Value = "City, ST, &Zip:";
           this.m_labelCityStateZip.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo8};
@@ -486,7 +486,7 @@ namespace Sage.Zenvato.UI.Controls
           hotSpotInfo9.HelpId = null;
           hotSpotInfo9.HoverColor = null;
           hotSpotInfo9.ID = null;
-          hotSpotInfo9.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.ttsSHowTooltip;
+          hotSpotInfo9.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.DashedUnderline;
           hotSpotInfo9.Value = "Mailing &Address:";
           this.m_labelAddress1.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo9};

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Text;
 
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
-using Sage.DALRONO.RALNONO.Framework.UI.ScreenValidation;
 using Sage.DALRONO.RALNONO.Framework.UI;
 using dta = Sage.DALRONO.RALNONO.Framework.DataTypes;
 
@@ -103,7 +102,7 @@ namespace Sage.Zenvato.UI.Controls
             MiniZenvatoTaxTable mini = new MiniZenvatoTaxTable();
             try
             {
-                mini.Load(entry);
+                mini.Load(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<String>(entry));
                 ID = mini.ID;
             }
             catch (dta.RecordNotFoundException) { }

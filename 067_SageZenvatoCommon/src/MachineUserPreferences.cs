@@ -1257,7 +1257,8 @@ namespace Sage.Zenvato.Common
 
             }
 
-			return string.Empty;
+			// Groups that other parts' callers name beyond the list above keep their own names.
+			return id.ToString();
 		}
 
 		/// <summary>
@@ -1646,7 +1647,8 @@ namespace Sage.Zenvato.Common
             
 			}
 
-			return "";
+			// Preferences that other parts' callers name beyond the list above keep their own names.
+			return id.ToString();
 		}
 
 		#region Public methods

@@ -8,15 +8,9 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
 	using Common = Sage.Zenvato.Common;
 	using DataAccess = Sage.Zenvato.DataAccess;
 	using BusinessLogic = Sage.Zenvato.BusinessLogic;
-	using Api = InterOp.WelvivioAPI;
-	using ApiUty = InterOp.WelvivioAPIUtilities;
-	using Data = Sage.Zenvato.Data;
 	using UI = Sage.Zenvato.UI;
 	using UIControls = Sage.Zenvato.UI.Controls;
-	using Resource = Sage.Zenvato.Resources;
 	using DataTypes = Sage.Zenvato.DataTypes;
-	using UITypes = Sage.Zenvato.DataTypes.UserInterface;
-	using MergeAgent = Sage.Zenvato.MergeAgent;
 	using Sage.DALRONO.RALNONO.Framework.UI.Controls;
     using Sage.DALRONO.RALNONO.Framework.Common;
 
@@ -54,7 +48,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
 							this.m_radio_Range.Checked = true;
 							break;
 
-						case DataTypes.FilterOptions.eFilterOperator.Equals:
+						case DataTypes.FilterOptions.eFilterOperator.EqualTo:
 							this.m_radio_EqualTo.Checked = true;
 							break;
 
@@ -81,7 +75,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
           case DataTypes.FilterOptions.eFilterOperator.Range:
             text = FromValue;
             break;
-          case DataTypes.FilterOptions.eFilterOperator.Equals:
+          case DataTypes.FilterOptions.eFilterOperator.EqualTo:
             text = EqualToValue;
             break;
           case DataTypes.FilterOptions.eFilterOperator.GreaterThan:
@@ -101,7 +95,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
 						FromValue = value;
 						break;
 
-					case DataTypes.FilterOptions.eFilterOperator.Equals:
+					case DataTypes.FilterOptions.eFilterOperator.EqualTo:
 						EqualToValue = value;
 						break;
 
@@ -128,7 +122,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
 						text = ToValue;
 						break;
 
-					case DataTypes.FilterOptions.eFilterOperator.Equals:
+					case DataTypes.FilterOptions.eFilterOperator.EqualTo:
 					case DataTypes.FilterOptions.eFilterOperator.GreaterThan:
 					case DataTypes.FilterOptions.eFilterOperator.LessThan:
 						break;
@@ -143,7 +137,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
 						ToValue = value;
 						break;
 
-					case DataTypes.FilterOptions.eFilterOperator.Equals:
+					case DataTypes.FilterOptions.eFilterOperator.EqualTo:
 					case DataTypes.FilterOptions.eFilterOperator.GreaterThan:
 					case DataTypes.FilterOptions.eFilterOperator.LessThan:
 						break;
@@ -303,7 +297,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
 					args.SetValuesToArgs( argSet, this.FromValue, this.ToValue );
 					break;
 
-				case DataTypes.FilterOptions.eFilterOperator.Equals:
+				case DataTypes.FilterOptions.eFilterOperator.EqualTo:
 					args.SetValuesToArgs( argSet, this.EqualToValue, "" );
 					break;
 
@@ -351,7 +345,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
 		{
 			RadioButton radio = sender as RadioButton;
 			if( radio.Checked == true )
-				FilterOperatorChanged( DataTypes.FilterOptions.eFilterOperator.Equals );
+				FilterOperatorChanged( DataTypes.FilterOptions.eFilterOperator.EqualTo );
 		}
 
 		/// <summary>Handles OnCheckedChanged event for the m_radio_GreaterThan control.</summary>
@@ -379,7 +373,7 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
     
     private void m_txtbox_EqualTo_Enter( object sender, EventArgs e )
     {
-      this.SelectedOperation = DataTypes.FilterOptions.eFilterOperator.Equals;
+      this.SelectedOperation = DataTypes.FilterOptions.eFilterOperator.EqualTo;
       this.m_oldEqualToValue = this.m_txtbox_EqualTo.Text;
     }
 

@@ -20,7 +20,6 @@ using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Common;
-using Sage.Zenvato.CompanyTiering;
 using Sage.Zenvato.DataTypes;
 
 using BLL = Sage.Zenvato.BusinessLogic;
@@ -30,8 +29,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Represents a single line in a cash disbursement.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.EntityComparer, typeof(BLL.CashDisbursementDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(CashDisbursementDetailFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BLL.CashDisbursementDetail))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.CashDisbursementDetailFactory))]
     public class CashDisbursementDetail : CheckDetail
     {
         #region INTERNAL IMPLEMENTATION
@@ -99,7 +98,7 @@ namespace Sage.Zenvato.Domain.Entities
                 // Only unlinked journal rows with a positive row number count as expense lines, so
                 // row zero and discount rows are never treated as expenses even when they carry no
                 // link.
-                return RowNumber > 0 && RowType == JrnlRowType.Jrnl && MyEntity.LinkToAnotherTrx == 0;
+                return RowNumber > 0 && RowType == JrnlRowType.Normal && MyEntity.LinkToAnotherTrx == 0;
             }
         }
         /// <summary>

@@ -5,7 +5,6 @@ using Sage.Zenvato.Domain.Collections.Generic;
 using Sage.Zenvato.Domain.Exceptions;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.Validations;
 using ZenvatoDataTypes = Sage.Zenvato.DataTypes;
 
 namespace Sage.Zenvato.Domain.Entities
@@ -15,9 +14,9 @@ namespace Sage.Zenvato.Domain.Entities
 	/// <summary>
 	/// PurchaseInvoice represents a Bill in UI.
 	/// </summary>
-	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes( Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.ENTITY_WRAPPER, typeof( Sage.Zenvato.BusinessLogic.PurchaseInvoice ) )]
-	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes( Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.ENTITY_FACTORY, typeof( Sage.Zenvato.Domain.Factories.PurchaseInvoiceFactory ) )]
-	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes( Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.DATA_SINK, typeof( TransactionDataSink<> ) )]
+	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes( Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof( Sage.Zenvato.BusinessLogic.PurchaseInvoice ) )]
+	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes( Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof( Sage.Zenvato.Domain.Factories.PurchaseInvoiceFactory ) )]
+	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes( Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof( TransactionDataSink<> ) )]
 	public class PurchaseInvoice : AccountingInvoice
 	{
 		EntityList<PurchaseInvoiceOrderLine> m_applyToOrderLines;
@@ -302,7 +301,7 @@ namespace Sage.Zenvato.Domain.Entities
 						delegate(PurchaseInvoiceDetail detail) {
 							// Only real line items with a positive row number are exposed; header
 							// rows and other row types are filtered out.
-							return ((detail.RowNumber > 0) && (detail.RowType == ZenvatoDataTypes.JrnlRowType.LINE_ITEM));
+							return ((detail.RowNumber > 0) && (detail.RowType == ZenvatoDataTypes.JrnlRowType.Normal));
 						});
 				}
 
@@ -699,7 +698,7 @@ namespace Sage.Zenvato.Domain.Entities
 		public PurchaseInvoicePurchasesLine AddPurchaseInvoicePurchasesLine()
 		{
 			Sage.Zenvato.BusinessLogic.PurchaseInvoiceDetail bllInvoiceDetail = Context.WrappedContext.Factories.PurchaseInvoiceDetailFactory.Create();
-			bllInvoiceDetail.JournalRowEx = ZenvatoDataTypes.JournalRowExType.EX_ROW_AP_PURCHASE;
+			bllInvoiceDetail.JournalRowEx = ZenvatoDataTypes.JournalRowExType.PurchaseInvoicePurchasesRow;
 			PurchaseInvoicePurchasesLine newInvoiceDetail = ( PurchaseInvoicePurchasesLine )CreateNormalDistribution( bllInvoiceDetail );
 			this.PurchaseInvoiceDetails.Add( newInvoiceDetail );
 
@@ -713,7 +712,7 @@ namespace Sage.Zenvato.Domain.Entities
 			CheckPurchaseOrderDetailOKToApplyTo( poLine );
 
 			Sage.Zenvato.BusinessLogic.PurchaseInvoiceDetail bllInvoiceDetail = Context.WrappedContext.Factories.PurchaseInvoiceDetailFactory.Create();
-			bllInvoiceDetail.JournalRowEx = ZenvatoDataTypes.JournalRowExType.EX_ROW_AP_ORDER;
+			bllInvoiceDetail.JournalRowEx = ZenvatoDataTypes.JournalRowExType.PurchaseInvoicePurchaseOrderRow;
 			PurchaseInvoiceOrderLine newInvoiceDetail = ( PurchaseInvoiceOrderLine )CreateNormalDistribution( bllInvoiceDetail );
 
 			// The line is filled from the order line before being added, so list change handlers
@@ -786,7 +785,7 @@ namespace Sage.Zenvato.Domain.Entities
 		public void RemovePurchaseInvoiceOrderDetail( PurchaseInvoiceOrderLine detail )
 		{
 			// Only a line that belongs to this bill's wrapped detail list can be removed.
-			if ( detail == null || this.MyEntity.PurchaseInvoiceDetails.Contains( detail.MyEntity ) == false )
+			if ( detail == null || ((System.Collections.IList)this.MyEntity.PurchaseInvoiceDetails).Contains( detail.MyEntity ) == false )
 			{
 				throw new ArgumentException( "The Purchase order line can't be found." );
 			}
@@ -858,7 +857,7 @@ namespace Sage.Zenvato.Domain.Entities
 					this.m_applyToPurchasesLines =
 						new EntityList<PurchaseInvoicePurchasesLine>( this.Context, this.PurchaseInvoiceDetails,
 						detail => detail.RowNumber > 0 &&
-						detail.RowType == ZenvatoDataTypes.JrnlRowType.LINE_ITEM &&
+						detail.RowType == ZenvatoDataTypes.JrnlRowType.Normal &&
 						detail.MyEntity.LinkToAnotherTrx == 0 );
 				}
 				return this.m_applyToPurchasesLines;
@@ -888,7 +887,7 @@ namespace Sage.Zenvato.Domain.Entities
 					this.m_withholdRetainageLines =
 						new EntityList<PurchaseInvoiceRetainageLine>( this.Context, this.PurchaseInvoiceDetails,
 						detail => detail.RowType ==
-							ZenvatoDataTypes.JrnlRowType.ACCT_RETAINAGE );
+							ZenvatoDataTypes.JrnlRowType.Retainage );
 				}
 				return this.m_withholdRetainageLines;
 			}

@@ -18,8 +18,8 @@ namespace Sage.Zenvato.Domain.Entities
 	/// <summary>
 	///		SalesTaxAgency
 	/// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogic, typeof(Sage.Zenvato.BusinessLogic.SalesTaxAuthority))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(SalesTaxAgencyFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.SalesTaxAuthority))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(SalesTaxAgencyFactory))]
     public class SalesTaxAgency :
         BaseDomainEntity
     {
@@ -106,7 +106,7 @@ namespace Sage.Zenvato.Domain.Entities
                         }
                         else
                         {
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                         }
                     }
                     else
@@ -205,7 +205,7 @@ namespace Sage.Zenvato.Domain.Entities
                         }
                         else
                         {
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                         }
                     }
                     else
@@ -496,12 +496,12 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 if (m_rateCalculation == null)
                 {
-                    SalesTaxRate bllRate = this.MyEntity.Rate;
+                    var bllRate = this.MyEntity.Rate;
                     // A formula rate gives a two-tier calculation: Rate1 up to RateChangeAt, then
                     // Rate2, with the basis flag set only for gross-amount taxation.
                     if (bllRate.UsesFormula)
                     {
-                        m_rateCalculation = new TwoLevelSalesTaxRateCalculation(bllRate.Rate1, bllRate.RateChangeAt, bllRate.Rate2, (bllRate.TaxBasis == SalesTaxBasisType.GrossAmount));
+                        m_rateCalculation = new TwoLevelSalesTaxRateCalculation(bllRate.Rate1, bllRate.RateChangeAt, bllRate.Rate2, (bllRate.TaxBasis == SalesTaxBasisType.TotalTaxableSales));
                     }
                     else
                     {

@@ -8,8 +8,8 @@ using Sage.Zenvato.Domain.DataTypes;
 using Sage.Zenvato.Domain.Validations;
 using Sage.Zenvato.Domain.Collections.Generic;
 using Sage.Zenvato.BusinessLogic;
-using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.BusinessLogic.Query.AgingQueryManager;
+using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Common;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
@@ -25,8 +25,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Represents a product provider.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogicMappedType, typeof(BusinessLogic.Vendor))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(VendorFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BusinessLogic.Vendor))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.VendorFactory))]
     public class Vendor : BaseDomainEntity
     {
         private const int MAXIMUM_ADDRESS_COUNT = 21;
@@ -82,13 +82,13 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 switch (number.Type)
                 {
-                    case PhoneNumberType.Telephone:
+                    case PhoneNumberType.PhoneNumber1:
                         MyEntity.PhoneNumber = number.Number;
                         break;
-                    case PhoneNumberType.Alternative:
+                    case PhoneNumberType.PhoneNumber2:
                         MyEntity.PhoneNumber2 = number.Number;
                         break;
-                    case PhoneNumberType.Fax:
+                    case PhoneNumberType.Fax1:
                         MyEntity.FAXNumber = number.Number;
                         break;
                     default:
@@ -1127,7 +1127,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 if (this.m_customFields == null)
                 {
-                    this.m_customFields = new CustomFieldValueList(Context, MyEntity.CustomFields, APDefaults.Instance.CustomFields);
+                    this.m_customFields = new CustomFieldValueList(Context, new PrimitiveOwnedArray<string>(MyEntity, "CustomFields", MyEntity.CustomFields), APDefaults.Instance.CustomFields);
                 }
 
                 return this.m_customFields;
@@ -1173,9 +1173,9 @@ namespace Sage.Zenvato.Domain.Entities
                     // The list always holds these three entries in this order, so PreSave finds
                     // each type once.
                     m_phoneNumbers = new PhoneNumberList(Context);
-                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Telephone, MyEntity.PhoneNumber));
-                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Alternative, MyEntity.PhoneNumber2));
-                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Fax, MyEntity.FAXNumber));
+                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.PhoneNumber1, MyEntity.PhoneNumber));
+                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.PhoneNumber2, MyEntity.PhoneNumber2));
+                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Fax1, MyEntity.FAXNumber));
                 }
 
                 return m_phoneNumbers;
@@ -1245,7 +1245,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return MyEntity.Payments;
+                return new PrimitiveOwnedArray<decimal>(MyEntity, "Payments", MyEntity.Payments);
             }
         }
 
@@ -1372,7 +1372,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return MyEntity.Purchases;
+                return new PrimitiveOwnedArray<decimal>(MyEntity, "Purchases", MyEntity.Purchases);
             }
         }
 

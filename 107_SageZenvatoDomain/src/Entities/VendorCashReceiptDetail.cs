@@ -10,13 +10,10 @@ using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
-using Sage.Zenvato.BusinessLogic.Common;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Domain.Collections.Generic;
 using Sage.Zenvato.Domain.DataTypes;
 using Sage.Zenvato.Domain.Exceptions;
-using Sage.Zenvato.Domain.Internal;
-using Sage.Zenvato.Domain.Properties;
 using Sage.Zenvato.Domain.Validations;
 using Sage.Zenvato.Domain.Factories;
 
@@ -52,8 +49,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// a customer is a master, but a sales order is a transaction because it records the purchase of goods or services by that customer at a point in time.
     /// </para>
 	/// </remarks>
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryForType, typeof(CashReceiptDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryType, typeof(VendorCashReceiptDetailFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.CashReceiptDetail))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(VendorCashReceiptDetailFactory))]
     public class VendorCashReceiptDetail : CheckDetail
     {
         #region Constructors
@@ -62,7 +59,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// Internal so that instances come only from the factory named in the attributes, each
         /// wrapping one CashReceiptDetail.
         /// </summary>
-        internal  VendorCashReceiptDetail(CompanyContext owningContext, CashReceiptDetail zenvatoEntity)
+        internal  VendorCashReceiptDetail(CompanyContext owningContext, Sage.Zenvato.BusinessLogic.CashReceiptDetail zenvatoEntity)
             : base(owningContext, zenvatoEntity)
         {
         }
@@ -106,10 +103,10 @@ namespace Sage.Zenvato.Domain.Entities
         /// <summary>
         /// This is the instance of the data layer object that this object represents.
         /// </summary>
-        internal CashReceiptDetail MyEntity
+        internal Sage.Zenvato.BusinessLogic.CashReceiptDetail MyEntity
         {
             // WrappedEntity is always the CashReceiptDetail given to the constructor.
-            get { return (CashReceiptDetail)WrappedEntity; }
+            get { return (Sage.Zenvato.BusinessLogic.CashReceiptDetail)WrappedEntity; }
         }
 
         /// <inheritdoc />

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Sage.DALRONO.RALNONO.Framework.Exceptions;
 using domainEntity = Sage.Zenvato.Domain.Entities;
 using blTypes = Sage.Zenvato.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
@@ -21,7 +20,7 @@ namespace Sage.Zenvato.Domain.Factories
 		{
 			// Retainage lines share CustomerCreditMemoDetail with sales and invoice lines, so this
 			// value is the only thing that keeps those lines out of the results.
-			FilterExpression JournalRowExFilters = FilterExpression.Equal(FilterExpression.Property("CustomerCreditMemoRetainageLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.CustomerCreditMemoRetainage));
+			FilterExpression JournalRowExFilters = FilterExpression.Equal(FilterExpression.Property("CustomerCreditMemoRetainageLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.CustomerCreditMemoRetainageRow));
 			return JournalRowExFilters;
 		}
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Sage.DALRONO.RALNONO.Framework.Exceptions;
 using domainEntity = Sage.Zenvato.Domain.Entities;
 using blTypes = Sage.Zenvato.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
@@ -23,7 +22,7 @@ namespace Sage.Zenvato.Domain.Factories
 			FilterExpression rowNumberRowTypeFilters = TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(domainEntity.VendorCreditMemoPurchasesLine).Name);
 			// This JournalRowEx value separates purchases lines from other rows that pass the row
 			// number and row type filter.
-			FilterExpression rowTypeFilters = FilterExpression.Equal(FilterExpression.Property("VendorCreditMemoPurchasesLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.VendorCreditMemoPurchases));
+			FilterExpression rowTypeFilters = FilterExpression.Equal(FilterExpression.Property("VendorCreditMemoPurchasesLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.VendorCreditMemoPurchasesRow));
 			// Both conditions must hold for a row to be returned.
 			return FilterExpression.AndAlso(rowNumberRowTypeFilters, rowTypeFilters);
 		}

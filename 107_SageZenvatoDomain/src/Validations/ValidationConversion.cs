@@ -9,6 +9,7 @@ using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Domain.Entities;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
+using ValidatingComponent = Sage.Zenvato.Domain.Entities.ValidatingComponent;
 
 namespace Sage.Zenvato.Domain.Validations
 {
@@ -1068,7 +1069,7 @@ namespace Sage.Zenvato.Domain.Validations
                 // problem is assigned in this case, so the result is null and the caller reports
                 // an unspecified problem.
                 case "ValidationCheck":
-                    APIApplicationAccess aaa = zenvatoValidationProblem.Object as APIApplicationAccess;
+                    Sage.Zenvato.BusinessLogic.APIApplicationAccess aaa = zenvatoValidationProblem.Object as Sage.Zenvato.BusinessLogic.APIApplicationAccess;
                     break;
             }
             return problem;

@@ -1,0 +1,287 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Npgsql;
+using Sage.DALRONO.RALNONO.Framework.UI;
+using Sage.Zenvato.BusinessLogic;
+using Sage.Zenvato.DataTypes.FilterOptions;
+using Sage.Zenvato.DataTypes.NavigationPanel;
+using Sage.Zenvato.UI.Controls;
+using Sage.Zenvato.UI.Controls.FilterOptions;
+using Sage.Zenvato.UI.Controls.NavigationPanel;
+using Xunit;
+
+public class ControlsTests
+{
+    internal static object Field(object o, string name)
+    {
+        FieldInfo f = null;
+        for (Type t = o.GetType(); f == null && t != null; t = t.BaseType)
+            f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+        return f.GetValue(o);
+    }
+
+    internal static void Call(object o, string name, params object[] args)
+    {
+        Type t = o.GetType();
+        MethodInfo m = null;
+        for (; m == null && t != null; t = t.BaseType)
+            m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+        m.Invoke(o, args);
+    }
+
+    // The range panel reports the operator the user picks, then the From value typed (its old
+    // and new text); entering the box again changes no operator, and leaving it unchanged
+    // reports nothing.
+    [Fact]
+    public void RangeFilterPanelReportsTheOperatorAndTheTypedValue()
+    {
+        var panel = new AllRangeFilterText();
+        ((IInitializable)panel).Initialize();
+        var ops = new List<FilterChangedArguments>();
+        var values = new List<FilterChangedArguments>();
+        panel.FilterOperationChanged += a => ops.Add(a);
+        panel.FilterValueChanged += a => values.Add(a);
+
+        ((RadioButton)Field(panel, "m_radio_Range")).Checked = true;
+        var from = (TextBox)Field(panel, "m_txtbox_From");
+        Call(panel, "m_txtbox_Range_Enter", from, EventArgs.Empty);
+        Assert.Equal(eFilterOperator.RecordRange, panel.SelectedOperation);
+        var op = Assert.Single(ops);
+        Assert.Equal(eFilterOperator.RecordAll, op.OriginalOperation);
+        Assert.Equal(eFilterOperator.RecordRange, op.NewOperation);
+
+        from.Text = "A100";
+        Call(panel, "m_txtbox_From_Leave", from, EventArgs.Empty);
+        var v = Assert.Single(values);
+        Assert.Equal(eFilterOperator.RecordRange, v.NewOperation);
+        Assert.Equal("", v.OriginalValue1);
+        Assert.Equal("A100", v.NewValue1);
+        Assert.Equal("A100", panel.FromText);
+
+        Call(panel, "m_txtbox_Range_Enter", from, EventArgs.Empty);
+        Call(panel, "m_txtbox_From_Leave", from, EventArgs.Empty);
+        Assert.Single(values);
+    }
+
+    // A click on an entry's text selects it and raises the pane's commands; a disabled entry
+    // ignores the click.
+    [Fact]
+    public void NavigationPaneSelectsTheClickedEntryAndIgnoresADisabledOne()
+    {
+        var def = new NavigationListDefinition();
+        def.Initialize();
+        def.Nodes.Add(new NodeDefinition { Text = "Company", Value = 1, Enabled = true, Available = true });
+        def.Nodes.Add(new NodeDefinition { Text = "Accounts", Value = 2, Enabled = true, Available = true });
+        def.Nodes.Add(new NodeDefinition { Text = "Taxes", Value = 3, Enabled = false, Available = true });
+        var view = new NavigationListView();
+        view.SetListFromDefinition(def);
+        var selected = new List<int>();
+        var clicked = new List<int>();
+        view.NodeSelected += a => selected.Add(a.Node.Value);
+        view.TextClicked += a => clicked.Add(a.Node.Value);
+
+        Call(Field(view.FindNode(2), "m_label_Text"), "OnClick", EventArgs.Empty);
+        Assert.Equal(new[] { 2 }, selected);
+        Assert.Equal(new[] { 2 }, clicked);
+        Assert.Equal(2, view.SelectedNode.Node.Value);
+
+        Call(Field(view.FindNode(3), "m_label_Text"), "OnClick", EventArgs.Empty);
+        Assert.Equal(new[] { 2 }, selected);
+        Assert.Equal(2, view.SelectedNode.Node.Value);
+    }
+}
+
+// A company database of its own (050's schema script) with three customers.
+public sealed class AutoFillCompany
+{
+    public const string Server = "127.0.0.1", Database = "zv_009_autofill", DbUser = "master", DbPassword = "Zenvato1";
+
+    public AutoFillCompany()
+    {
+        string admin = string.Format("Host={0};Database=postgres;Username={1};Password={2}", Server, DbUser, DbPassword);
+        using (var c = new NpgsqlConnection(admin))
+        {
+            c.Open();
+            using (var cmd = new NpgsqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database, c))
+                cmd.ExecuteNonQuery();
+        }
+        NpgsqlConnection.ClearAllPools();
+        using (var c = new NpgsqlConnection(admin.Replace("Database=postgres", "Database=" + Database)))
+        {
+            c.Open();
+            using (var cmd = new NpgsqlCommand(File.ReadAllText(Script()), c))
+                cmd.ExecuteNonQuery();
+            using (var cmd = new NpgsqlCommand(
+                "INSERT INTO company (guid, companyname, dbnserver, dbn) VALUES ('\\x0102030405060708090a0b0c0d0e0f10', 'Bellwether Garden Supply', '127.0.0.1', '" + Database + "');" +
+                "INSERT INTO customers (guid, customerid, customer_bill_name, customerisinactive) VALUES ('\\x00000000000000000000000000000001', 'ARCHER', 'Archer Nursery', 0), ('\\x00000000000000000000000000000002', 'BAKER', 'Baker Farms', 1), ('\\x00000000000000000000000000000003', 'ALDRED', 'Aldred Homes', 0);" +
+                "INSERT INTO chart (guid, accountid, accountdescription, accounttype) VALUES ('\\x00000000000000000000000000000011', '10200', 'Regular Checking Account', 0), ('\\x00000000000000000000000000000012', '40000', 'Sales', 21);" +
+                "INSERT INTO vendors (guid, vendorid, name) VALUES ('\\x00000000000000000000000000000021', 'ABNEY', 'Abney and Son Contractors'), ('\\x00000000000000000000000000000022', 'CLINE', 'Cline Construction');" +
+                "INSERT INTO lineitem (guid, itemid, itemdescription) VALUES ('\\x00000000000000000000000000000031', 'RAKE', 'Leaf rake, bamboo'), ('\\x00000000000000000000000000000032', 'HOSE', 'Garden hose, 50 ft')", c))
+                cmd.ExecuteNonQuery();
+        }
+        CompanyContext.Instance.SetupConnectionStringInfo(Server, Database, DbUser, DbPassword, "DEFAULT");
+        CompanyContext.Instance.SetCompanyDataPath(Path.GetTempPath());
+        if (!CompanyContext.Instance.CompanyIsOpen)
+            CompanyContext.Instance.OpenCompany();
+    }
+
+    private static string Script()
+    {
+        for (var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
+        {
+            string path = Path.Combine(d.FullName, "050_SageZenvatoDataAccess", "schema", "company.sql");
+            if (File.Exists(path))
+                return path;
+        }
+        throw new FileNotFoundException("company.sql");
+    }
+}
+
+public class AutoFillTests : IClassFixture<AutoFillCompany>
+{
+    // The customer look-up: a typed ID is taken as the stored record, a word of the name finds
+    // the customer in the drop list, and an unknown ID is a new entry, not a pick.
+    [Fact]
+    public void CustomerLookupPicksByIdAndByNameAndTakesAnUnknownIdAsNew()
+    {
+        using (var form = new Form())
+        {
+            var box = new CustomerSDEControl();
+            form.Controls.Add(box);
+            form.Show();
+            Application.DoEvents();
+            int picked = 0, added = 0;
+            box.SelectionChangeCommitted += delegate { picked++; };
+            box.NewEntryCommitted += delegate { added++; };
+
+            box.Text = "ARCHER";
+            box.Modified = true;
+            ControlsTests.Call(box, "OnLeave", EventArgs.Empty);
+            Assert.Equal(1, picked);
+            Assert.Equal("ARCHER", box.GetEditingControlFormattedValue(DataGridViewDataErrorContexts.Formatting));
+
+            var list = ControlsTests.Field(box, "m_list");
+            list.GetType().GetProperty("SearchString", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(list, "Nursery");
+            Assert.Equal("ARCHER", ((VirtualSDEList)list).CurrentRowValue);
+
+            box.Text = "NOBODY";
+            box.Modified = true;
+            ControlsTests.Call(box, "OnLeave", EventArgs.Empty);
+            Assert.Equal(1, picked);
+            Assert.Equal(1, added);
+        }
+    }
+
+    // The auto-fill box lists the company's active customer IDs in order, and the name source
+    // lists the names of every customer.
+    [Fact]
+    public void AutoFillBoxListsTheActiveCustomersOfTheCompany()
+    {
+        var box = new ZenvatoAutoFillComboBox();
+        box.AutoFillSource = AutoFillQueryManager.AutoFillSourceType.CustomerActive;
+        box.ForceLoadData();
+        Assert.Equal(new[] { "ALDRED", "ARCHER" }, box.AutoFillDataSource.Rows.Cast<DataRow>().Select(r => (string)r[0]).ToArray());
+
+        DataTable names = new AutoFillQueryManager(AutoFillQueryManager.AutoFillSourceType.CustomerName).AutoFill();
+        Assert.Equal(new[] { "Aldred Homes", "Archer Nursery", "Baker Farms" }, names.Rows.Cast<DataRow>().Select(r => (string)r[0]).ToArray());
+    }
+
+    // Types an ID into a look-up and leaves it: how many picks and new entries it committed.
+    static int[] Commit(EntitySDE box, string text)
+    {
+        int picked = 0, added = 0;
+        EventHandler p = delegate { picked++; }, a = delegate { added++; };
+        box.SelectionChangeCommitted += p;
+        box.NewEntryCommitted += a;
+        box.Text = text;
+        box.Modified = true;
+        ControlsTests.Call(box, "OnLeave", EventArgs.Empty);
+        box.SelectionChangeCommitted -= p;
+        box.NewEntryCommitted -= a;
+        return new[] { picked, added };
+    }
+
+    static string FindByName(EntitySDE box, string word)
+    {
+        var list = ControlsTests.Field(box, "m_list");
+        list.GetType().GetProperty("SearchString", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(list, word);
+        return ((VirtualSDEList)list).CurrentRowValue;
+    }
+
+    // The account, vendor and item look-ups: a stored ID is picked, a word of the name finds the
+    // record in the drop list, and an unknown ID is not picked. (The item list's rows also show the
+    // quantity on hand, which the native application computes and its stand-in doesn't yet: the
+    // item look-up's name search waits for it.)
+    [Theory]
+    [InlineData(typeof(AccountSDEControl), "10200", "Checking", "NOSUCH")]
+    [InlineData(typeof(VendorSDEControl), "CLINE", "Construction", "NOBODY")]
+    [InlineData(typeof(InventoryItemSDEControl), "RAKE", null, "NOTHING")]
+    public void LookupPicksByIdAndByNameAndRefusesAnUnknownId(Type type, string id, string word, string unknown)
+    {
+        using (var form = new Form())
+        {
+            var box = (EntitySDE)Activator.CreateInstance(type);
+            form.Controls.Add(box);
+            form.Show();
+            Application.DoEvents();
+
+            Assert.Equal(new[] { 1, 0 }, Commit(box, id));
+            Assert.Equal(id, box.GetEditingControlFormattedValue(DataGridViewDataErrorContexts.Formatting));
+            if (word != null)
+                Assert.Equal(id, FindByName(box, word));
+            Assert.Equal(0, Commit(box, unknown)[0]);
+        }
+    }
+
+    // The auto-fill grid (the multiple-ID picker over an auto-fill list) fills its rows from the
+    // company's active customers; ticking a row picks that customer.
+    [Fact]
+    public void AutoFillGridFillsItsRowsAndPicksTheTickedOne()
+    {
+        using (var form = new Form())
+        {
+            var selector = new MultipleIDSelector();
+            form.Controls.Add(selector);
+            form.Show();
+            selector.GridDriver = new AutofillGridDriver(AutoFillQueryManager.AutoFillSourceType.CustomerActive);
+            var grid = (DataGridView)ControlsTests.Field(selector, "dataGridView1");
+            Assert.Equal(new object[] { "ALDRED", "ARCHER" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value).ToArray());
+
+            int changed = 0;
+            selector.CheckChanged += delegate { changed++; };
+            grid[0, 1].Value = true;
+            Assert.Equal(1, changed);
+            Assert.Equal(new object[] { "ARCHER" }, selector.CheckedItems.ToArray());
+        }
+    }
+
+    // The look-up list's toolstrip: OK puts the found row into the box as a pick, New raises the
+    // list's new-record command.
+    [Fact]
+    public void LookupToolstripTakesTheFoundRowAndRaisesNew()
+    {
+        using (var form = new Form())
+        {
+            var box = new VendorSDEControl();
+            form.Controls.Add(box);
+            form.Show();
+            Application.DoEvents();
+            var list = (VirtualSDEList)ControlsTests.Field(box, "m_list");
+            int picked = 0, added = 0;
+            box.SelectionChangeCommitted += delegate { picked++; };
+            list.NewButtonPressed += delegate { added++; };
+
+            FindByName(box, "Abney");
+            list.Buttons["SDEOK"].PerformClick();
+            Assert.Equal(1, picked);
+            Assert.Equal("ABNEY", box.Text);
+            list.Buttons["SDENew"].PerformClick();
+            Assert.Equal(1, added);
+        }
+    }
+}

@@ -15,6 +15,10 @@ namespace Sage.Zenvato.BusinessLogic.Collections
         {
         }
 
+        public ContactList(bool wantsPages, bool async) : base(new EntityDHOList(new Sage.Zenvato.DataAccess.Collections.ContactDHODataSource(async)), wantsPages)
+        {
+        }
+
         protected override System.Enum EnumFromPropertyName(string propertyName)
         {
             return Contact.EnumFromPropertyName(propertyName);

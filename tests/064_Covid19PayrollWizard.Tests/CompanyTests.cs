@@ -3,12 +3,14 @@ using System.Data;
 using System.IO;
 using Covid19PayrollWizard.Sage50Adapter;
 using Microsoft.Win32;
+using Pervasive.Data.SqlClient;
 using Xunit;
 
 // The adapter's company: a company folder as the product leaves it (version.txt, ~PVSW~.LOC naming the
-// database server, the .DAT files). Opening it recovers the database's master password through Windows'
-// CryptoAPI (advapi32), which Mono does not have: there the open stops, after the version, server and
-// database name steps, before any connection is made.
+// database server, the .DAT files). Opening it recovers the database's master password: the CryptoAPI stand-in
+// (stubs/advapi32) decrypts the credential of the first connection, which reads the encrypted master password.
+// That credential is redacted in the first commit (a zeroed placeholder), so the connection carries no login
+// and the open stops there.
 public class CompanyTests
 {
     private static string CompanyFolder(string version)
@@ -22,10 +24,11 @@ public class CompanyTests
     }
 
     [Fact]
-    public void OpeningACompanyStopsAtTheWindowsMasterPasswordRecovery()
+    public void OpeningACompanyStopsAtTheRedactedMasterPasswordConnection()
     {
-        DllNotFoundException e = Assert.Throws<DllNotFoundException>(() => new Company(CompanyFolder("30.101")));
-        Assert.Contains("advapi32", e.Message);
+        Exception e = Record.Exception(() => new Company(CompanyFolder("30.101")));
+        Assert.IsType<PsqlException>(e);
+        Assert.Contains("DetermineMasterPassword", e.StackTrace);
     }
 
     // Only versions 29 and 30 open; a version line too short to hold major, minor and flavour is not a company.

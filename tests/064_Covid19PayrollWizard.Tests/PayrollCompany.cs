@@ -32,7 +32,6 @@ public sealed class PayrollCompany
         {
             c.Open();
             Execute(c, File.ReadAllText(Script("050_SageZenvatoDataAccess", "company.sql")));
-            Execute(c, File.ReadAllText(Script("064_Covid19PayrollWizard", "payroll.sql")));
             Execute(c, Rows);
             // The payroll user: salted password hash, and a role with the payroll transaction list reports right
             // (entry 68 of the encrypted rights).

@@ -1249,12 +1249,16 @@ namespace Sage.Zenvato.Common
             case PreferenceGroup.Cache:
                 return "Cache";
 
+            case PreferenceGroup.InProductMessaging:
+                return "InProductMessaging";
+
             case PreferenceGroup.Last:
                 return string.Empty;
 
             }
 
-			return string.Empty;
+			// Groups that other parts' callers name beyond the list above keep their own names.
+			return id.ToString();
 		}
 
 		/// <summary>
@@ -1643,7 +1647,8 @@ namespace Sage.Zenvato.Common
             
 			}
 
-			return "";
+			// Preferences that other parts' callers name beyond the list above keep their own names.
+			return id.ToString();
 		}
 
 		#region Public methods

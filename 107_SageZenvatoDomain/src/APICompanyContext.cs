@@ -19,6 +19,8 @@ using System.Reflection;
 using Sage.Collaboration;
 using Sage.Collaboration.Common;
 using Sage.Zenvato.CompanyTiering.BusinessLogic;
+using AuthorizationException = Sage.Zenvato.Domain.Exceptions.AuthorizationException;
+using APIApplicationAccess = Sage.Zenvato.Domain.Entities.APIApplicationAccess;
 
 namespace Sage.Zenvato.Domain
 {
@@ -35,7 +37,7 @@ namespace Sage.Zenvato.Domain
         private const string DISABLE_AUTO_ACCESS = "DisableAutoAccess";
         private AuthorizationResult m_authorizationResult;
         private string m_applicationName;
-        private LogonSession m_logonSession;
+        private Entities.LogonSession m_logonSession;
         private ApplicationCredentials m_applicationCredentials;
         private string m_applicationIdentifier;
         private IDictionary<string, object> m_authenticationCredentials;
@@ -67,7 +69,7 @@ namespace Sage.Zenvato.Domain
         /// Created lazily on first use, so the session entity exists only once the logon is
         /// recorded.
         /// </summary>
-        private LogonSession LogonSession
+        private Entities.LogonSession LogonSession
         {
             get
             {
@@ -91,15 +93,15 @@ namespace Sage.Zenvato.Domain
                 // value read before close stays readable after it; CloseInternal clears it.
                 if (m_address == null && !IsClosed)
                 {
-                    m_address = Factories.NameAndAddressFactory.Create(new Zenvato.DataTypes.NameAndAddress(Company.Instance.Name,
-                        "Name",
+                    m_address = Factories.NameAndAddressFactory.Create(new Sage.Zenvato.BusinessLogic.NameAndAddress(null,
+                        "Name", new Sage.Zenvato.DataAccess.NameAndAddressData(
                         Company.Instance.Name.Name,
                         Company.Instance.Name.Address1,
                         Company.Instance.Name.Address2,
                         Company.Instance.Name.City,
                         Company.Instance.Name.State,
                         Company.Instance.Name.Zip,
-                        Company.Instance.Name.Country));
+                        Company.Instance.Name.Country)));
                 }
                 return m_address;
             }
@@ -153,7 +155,7 @@ namespace Sage.Zenvato.Domain
             //PMET-49943
             using (new InteropWrapper<IInteropCaller>("PAWPosting.dll",
                                                       "PAWPosting.InteropCaller",
-                                                      CompanyContext.Instance.CompanyDataPath))//Close
+                                                      BusinessLogic.CompanyContext.Instance.CompanyDataPath))//Close
             {
                 // The posting interop wrapper is held open for the whole close, so close work that
                 // posts through it has the company data path set.
@@ -211,7 +213,7 @@ namespace Sage.Zenvato.Domain
                     //PMET-49943
                     using (new InteropWrapper<IInteropCaller>("PAWPosting.dll",
                                                             "PAWPosting.InteropCaller",
-                                                            CompanyContext.Instance.CompanyDataPath))//Open
+                                                            BusinessLogic.CompanyContext.Instance.CompanyDataPath))//Open
                     {
                         // if not new company, call Collab Api SettingUp CloudCompanyProperties flow
                         // This flow handles sage drive holding lock, updating headers, backup logic and also emitting Import within backup so everyone is aware of the open
@@ -271,7 +273,7 @@ namespace Sage.Zenvato.Domain
                             string auditMessage = string.Format(AUDIT_FORMAT_OPEN, m_applicationName,
                                                                 Environment.MachineName, Environment.UserName);
                             AuditRecorder.RecordEntry(REFERENCE_OPEN_TXT, WrappedContext.CurrentUser.UserID,
-                                                      AuditTrailActionType.Misc, AuditTrailType.ApplicationError,
+                                                      AuditTrailActionType.Misc, AuditTrailType.AUDTR_OTHER,
                                                       auditMessage);
 
                             // Usage tracking runs last and swallows its own errors, so it never
@@ -300,7 +302,7 @@ namespace Sage.Zenvato.Domain
             {
                 // Without an access mode nothing was opened, so there is nothing to undo before
                 // throwing.
-                AuthorizationResult = AuthorizationResult.DatabaseUnavailable;
+                AuthorizationResult = AuthorizationResult.CompanyLocked;
                 throw new AuthorizationException(AuthorizationResult, "Company access not available at this time.");
             }
         }
@@ -368,7 +370,7 @@ namespace Sage.Zenvato.Domain
                 {
                     AuditRecorder.RecordEntry(REFERENCE_CLOSE_TXT, WrappedContext.CurrentUser.UserID,
                                           AuditTrailActionType.Misc,
-                                          AuditTrailType.ApplicationError, auditMessage);
+                                          AuditTrailType.AUDTR_OTHER, auditMessage);
                 }
                 catch (Exception ex)
                 {
@@ -388,7 +390,7 @@ namespace Sage.Zenvato.Domain
                     CollaborationUtil.Instance.CompletePayloadUploads();
 
                     // Release Collab Locks on Logout
-                    CollaborationUtil.Instance.ReleaseAllLocks(1, CollaborationLockLayer.CloudOnly);
+                    CollaborationUtil.Instance.ReleaseAllLocks(1, CollaborationLockLayer.InnerLayerLock);
 
                     // PMET-52531 - To prevent the consumer processing a COD payload when COD should not be running (because of concurrency check)
                     // Stop the consume payload background worker because we are finished with the Collab DB for a while 
@@ -491,7 +493,7 @@ namespace Sage.Zenvato.Domain
 
             // Starts as Authorized, so a company with no access mode, where the checks below are
             // skipped, reports Authorized.
-            m_authorizationResult = AuthorizationResult.Authorized;
+            m_authorizationResult = AuthorizationResult.Granted;
             PreOpen();
             OpenForInternalUse();
             try
@@ -499,7 +501,7 @@ namespace Sage.Zenvato.Domain
                 //PMET-49943
                 using (new InteropWrapper<IInteropCaller>("PAWPosting.dll",
                                                            "PAWPosting.InteropCaller",
-                                                            CompanyContext.Instance.CompanyDataPath))
+                                                            BusinessLogic.CompanyContext.Instance.CompanyDataPath))
                 {
                     // if not new company, call Collab Api SettingUp CloudCompanyProperties flow
                     if (!Company.Instance.IsSageDriveInUse || 
@@ -519,16 +521,16 @@ namespace Sage.Zenvato.Domain
                             // 2. Check sample company at the same time to only allow sample company without app id to be opened
                             if (string.IsNullOrEmpty(m_applicationIdentifier) && !FlavorManager.IsSampleCompany(CompanyId.Path, CompanyId.CompanyName))
                             {
-                                m_authorizationResult = AuthorizationResult.BadParameters;
+                                m_authorizationResult = AuthorizationResult.NoCredentials;
                                 throw new InvalidApplicationIdentifierException("When application identifier is not supplied, only sample companies can be opened.");
                             }
 
                             // Access records are looked at or created only while an API licence
                             // seat is free; otherwise this throws.
-                            if (CompanyLicense.IsAPISessionAvailableCo(LicenseUseType.APIUse))
+                            if (CompanyLicense.IsAPISessionAvailableCo(LicenseUseType.APIUser))
                             {
-                                m_authorizationResult = AuthorizationResult.Unknown;
-                                // First contact: an application owned by the publisher gets Public
+                                m_authorizationResult = AuthorizationResult.None;
+                                // First contact: an application owned by the publisher gets Granted
                                 // access and its own third-party user, and any other gets a
                                 // Pending record only when requestAccess is true. With neither,
                                 // the result stays Unknown.
@@ -538,7 +540,7 @@ namespace Sage.Zenvato.Domain
                                     {
                                         var apiAppAccess = Factories.APIApplicationAccessFactory.Create();
                                         apiAppAccess.ChecksumKey = APIApplicationAccess.ComputeChecksumKey(m_applicationCredentials, apiAppAccess);
-                                        apiAppAccess.Access = AuthorizationResult.Public;
+                                        apiAppAccess.Access = AuthorizationResult.Granted;
                                         apiAppAccess.UserName = User.CreateThirdPartyUser(apiAppAccess.Name);
                                         apiAppAccess.Save();
                                         m_authorizationResult = apiAppAccess.Access;
@@ -592,7 +594,7 @@ namespace Sage.Zenvato.Domain
             {
                 // Locks are released and the internal open undone in every case, since this check
                 // leaves the company closed.
-                CollaborationUtil.Instance.ReleaseAllLocks(1, CollaborationLockLayer.CloudOnly);
+                CollaborationUtil.Instance.ReleaseAllLocks(1, CollaborationLockLayer.InnerLayerLock);
                 CloseForInternalUse();
             }
             return m_authorizationResult;
@@ -608,7 +610,7 @@ namespace Sage.Zenvato.Domain
         private AuthenticationResult InitializeUserContext(ApplicationCredentials applicationCredentials)
         {
             // Returns Failed when there is no access record, when login is restricted, when the
-            // user does not pass the checks or when access is not Public; the reason is left in
+            // user does not pass the checks or when access is not Granted; the reason is left in
             // AuthorizationResult.
             AuthenticationResult result = AuthenticationResult.Failed;
             try
@@ -636,16 +638,16 @@ namespace Sage.Zenvato.Domain
                             if (apiUser.IsActive == true && apiUser.IsNonInteractiveUser == true && !apiUser.IsDeleted && !apiUser.IsCompanyRecord && !apiUser.Inactive && apiUser.IsUserRecord)//PMET-20735
                             {
                                 AuthorizationResult = apiAppAccess.Access;
-                                // OEMPending is turned into Pending in the stored record but lets
-                                // this open go ahead as Public.
-                                if (AuthorizationResult == AuthorizationResult.OEMPending)
+                                // Once (a first OEM open) is turned into Pending in the stored record but lets
+                                // this open go ahead as Granted.
+                                if (AuthorizationResult == AuthorizationResult.Once)
                                 {
                                     apiAppAccess.Access = AuthorizationResult.Pending;
                                     apiAppAccess.Save();
-                                    AuthorizationResult = AuthorizationResult.Public;
+                                    AuthorizationResult = AuthorizationResult.Granted;
                                 }
 
-                                if (AuthorizationResult == AuthorizationResult.Public)
+                                if (AuthorizationResult == AuthorizationResult.Granted)
                                 {
                                     // The licence seat is taken only once the user and access have
                                     // passed, and before the user is set, so a full licence leaves
@@ -667,12 +669,12 @@ namespace Sage.Zenvato.Domain
                         else
                         {
                             WrappedContext.CurrentUser = null;
-                            AuthorizationResult = AuthorizationResult.LoginRestricted;
+                            AuthorizationResult = AuthorizationResult.LoginPrevented;
                         }
                     }
                     catch (RecordNotFoundException)
                     {
-                        AuthorizationResult = AuthorizationResult.Unknown;
+                        AuthorizationResult = AuthorizationResult.None;
                     }
                 }
             }
@@ -769,13 +771,13 @@ namespace Sage.Zenvato.Domain
             {
                 case ReturnValue.Success:
                     return true;
-                case ReturnValue.SageDriveDownloadBackupFail:
+                case ReturnValue.SyncStateOutOfDate:
                     throw new SageDriveAccessException("This company needs to be opened with Sage 50 in order to apply the latest Remote Data Access data.");
-                case ReturnValue.UserBlowsAllReleaseAvailable:
+                case ReturnValue.DatasetVersionUpdateRequired:
                     throw new IncompatibleCompanyVersionException("Company needs to be converted to new version. Open in Sage 50 to start conversion.");
-                case ReturnValue.UserVersionOutOfDate:
+                case ReturnValue.NewVersionRequired:
                     throw new IncompatibleCompanyVersionException("Sage 50 needs to be upgraded to newer version.");
-                case ReturnValue.SageDriveLockConflict:
+                case ReturnValue.LockFailure:
                     throw new ConcurrencyException("Unable to open company at this time due to Remote Data Access lock conflict. Please try again later.");
                 default:
                     throw new ConcurrencyException(string.Format("Unexpected Remote Data Access return value: {0}", returnValue));

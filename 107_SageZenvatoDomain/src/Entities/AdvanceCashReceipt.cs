@@ -10,7 +10,6 @@ using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Domain.Collections.Generic;
 using Sage.Zenvato.Domain.DataTypes;
-using Sage.Zenvato.Domain.Services;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections.Generic;
 using Sage.Zenvato.Domain.Exceptions;
 
@@ -21,9 +20,9 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// This class represents a cash receipt that is used to generate prepayments.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.TransactionDetailsType, typeof(Sage.Zenvato.BusinessLogic.CashReceipt))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryType, typeof(Sage.Zenvato.Domain.Factories.AdvanceCashReceiptFactory))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.EntityDataSinkType, typeof(Collections.Generic.TransactionDataSink<>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.CashReceipt))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.AdvanceCashReceiptFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof(Collections.Generic.TransactionDataSink<>))]
     public class AdvanceCashReceipt : Check
     {
         #region Members
@@ -359,7 +358,7 @@ namespace Sage.Zenvato.Domain.Entities
                 AdvanceCashReceiptDetail detail = AdvanceCashReceiptDetails[index];
                 // Only a row with both RowNumber 0 and type Header is kept. All other rows are
                 // removed by this loop.
-                if (0 == detail.RowNumber && JrnlRowType.Header == detail.RowType)
+                if (0 == detail.RowNumber && JrnlRowType.Normal == detail.RowType)
                 {
                     index++;
                 }
@@ -398,7 +397,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // Loads the invoice through the cash receipt shadow key of this receipt's journal
                 // key. A new business object and a load are made on every read.
-                JournalKey1KeyInfo key = new JournalKey1KeyInfo(this.MyEntity.JournalKey.MakeShadowOfJournalKey(JrnlShadowType.CashReceipt));
+                JournalKey1KeyInfo key = new JournalKey1KeyInfo(this.MyEntity.JournalKey.MakeShadowOfJournalKey(JrnlShadowType.ShadowForPrePay));
                 Sage.Zenvato.BusinessLogic.SalesInvoice teletranEntity = new Sage.Zenvato.BusinessLogic.SalesInvoice();
                 teletranEntity.Load(key);
                 // The as-cast yields null if the loaded object is not an AccountingInvoice; the
@@ -639,7 +638,7 @@ namespace Sage.Zenvato.Domain.Entities
                         {
                             // Keeps only header-type rows whose row number is greater than 0, so
                             // the row 0 header kept by ClearDetails is excluded.
-                            return (detail.RowNumber > 0) && (detail.RowType == JrnlRowType.Header);
+                            return (detail.RowNumber > 0) && (detail.RowType == JrnlRowType.Normal);
                         });
                 }
                 return m_rows;

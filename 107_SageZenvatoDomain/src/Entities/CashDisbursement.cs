@@ -1,27 +1,26 @@
 using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.Zenvato.Domain.Collections.Generic;
-using Sage.Zenvato.Domain.Entities.Collections;
 using Sage.Zenvato.Domain.Exceptions;
 using Sage.Zenvato.Domain.Factories;
 using Sage.Zenvato.Domain.Validations;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
-using Sage.DALRONO.RALNONO.Framework.DataAccess.QueryBuilder;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
+using ValidationException = Sage.Zenvato.Domain.Exceptions.ValidationException;
 
 namespace Sage.Zenvato.Domain.Entities
 {
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogicEntity,
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass,
         typeof(Sage.Zenvato.BusinessLogic.CashDisbursement))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogicFactory,
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass,
         typeof(CashDisbursementFactory))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DataSink,
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass,
         typeof(TransactionDataSink<>))]
     public class CashDisbursement : Check
     {
@@ -153,7 +152,7 @@ namespace Sage.Zenvato.Domain.Entities
         #endregion
 
         #region Methods
-        internal LINE_TYPE CreateCashDisbursementDetail<LINE_TYPE>(DataTypes.JournalRowExType rowExType) where LINE_TYPE : CashDisbursementDetail
+        internal LINE_TYPE CreateCashDisbursementDetail<LINE_TYPE>(Sage.Zenvato.DataTypes.JournalRowExType rowExType) where LINE_TYPE : CashDisbursementDetail
         {
             // Obtain the TransactionDetail StandardBase entity
             var blDetail = this.Context.WrappedContext.Factories.CashDisbursementDetailFactory.Create();
@@ -168,7 +167,7 @@ namespace Sage.Zenvato.Domain.Entities
         public PaymentExpenseLine AddPaymentExpenseLine()
         {
             // Prepare detail object
-            var line = CreateCashDisbursementDetail<PaymentExpenseLine>(DataTypes.JournalRowExType.ProjectedPaymentDetailInvoice);
+            var line = CreateCashDisbursementDetail<PaymentExpenseLine>(Sage.Zenvato.DataTypes.JournalRowExType.CashDisbursementExpensesRow);
             // Add detail to the detail list
             CashDisbursementDetails.Add(line);
 
@@ -180,7 +179,7 @@ namespace Sage.Zenvato.Domain.Entities
             // Validate input argument
             CheckInvoiceDetailOKToApplyTo(referencedInvoice);
             // Prepare detail object
-            var line = CreateCashDisbursementDetail<PaymentInvoiceLine>(DataTypes.JournalRowExType.ResolutionPaymentDetailInvoice);
+            var line = CreateCashDisbursementDetail<PaymentInvoiceLine>(Sage.Zenvato.DataTypes.JournalRowExType.CashDisbursementInvoiceRow);
             line.CopyFromInvoiceDetail(referencedInvoice);
             // Add detail to the detail list
             int insertIndex = -1;
@@ -218,7 +217,7 @@ namespace Sage.Zenvato.Domain.Entities
             // A null line, or a line not held by this payment's wrapped detail list, raises
             // ArgumentException rather than being ignored.
             if (paymentLine == null ||
-                !MyEntity.CashDisbursementDetails.Contains(paymentLine.MyEntity))
+                !((System.Collections.IList)MyEntity.CashDisbursementDetails).Contains(paymentLine.MyEntity))
             {
                 throw new ArgumentException("The Payment line can't be found.");
             }
@@ -261,7 +260,7 @@ namespace Sage.Zenvato.Domain.Entities
                 {
                     // The discount line is created only on the first non-zero discount; later
                     // changes reuse it and update only its amount.
-                    discountLine = CreateCashDisbursementDetail<CashDisbursementDetail>(DataTypes.JournalRowExType.Undefined);
+                    discountLine = CreateCashDisbursementDetail<CashDisbursementDetail>(Sage.Zenvato.DataTypes.JournalRowExType.NoneRow);
                     sourceLine.CashDisbursementDiscountDetail = discountLine;
                     sourceLine.CopyToDiscountLine(discountLine);
                     CashDisbursementDetails.Add(discountLine);
@@ -636,7 +635,7 @@ namespace Sage.Zenvato.Domain.Entities
                         }
                         else
                         {
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                         }
                     }
                     else
@@ -661,7 +660,7 @@ namespace Sage.Zenvato.Domain.Entities
                 {
                     // Rows holds only normal rows with a positive RowNumber.
                     m_rows = new EntityList<CashDisbursementDetail>(Context, AllTransactionLines,
-                        delegate(CashDisbursementDetail detail) { return ((detail.RowNumber > 0) && (detail.RowType == DataTypes.JrnlRowType.NormalRow)); });
+                        delegate(CashDisbursementDetail detail) { return ((detail.RowNumber > 0) && (detail.RowType == Sage.Zenvato.DataTypes.JrnlRowType.Normal)); });
                 }
                 return m_rows;
             }

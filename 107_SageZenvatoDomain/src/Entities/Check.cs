@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Sage.Zenvato.Platform;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.DataTypes;
 
 using Sage.Zenvato.Domain.Validations;
-using Sage.Zenvato.Domain.Entities.Validations;
 using Sage.Zenvato.Domain.Exceptions;
-using Sage.DALRONO.RALNONO.Framework.Collections.Validations;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 
@@ -100,7 +97,7 @@ namespace Sage.Zenvato.Domain.Entities
         // cache, so the next read builds it again.
         if (m_mainAddress == null)
         {
-          m_mainAddress = Context.Factories.NameAndAddressFactory.Create(MyEntity.MainAddress);
+          m_mainAddress = Context.Factories.NameAndAddressFactory.Create(new Sage.Zenvato.BusinessLogic.NameAndAddress(MyEntity, "MainAddress", MyEntity.MainAddress));
         }
 
         return m_mainAddress;
@@ -222,7 +219,7 @@ namespace Sage.Zenvato.Domain.Entities
       // line that is not a CheckDetail gives null here.
       CheckDetail detail = this.AllTransactionLines[newIndex] as CheckDetail;
       //we need to keep the stock and unit price updated
-      if (detail.RowNumber > 0 && detail.RowType == JrnlRowType.Item)
+      if (detail.RowNumber > 0 && detail.RowType == JrnlRowType.Normal)
       {
         UpdateLineItem(detail);
       }
@@ -237,7 +234,7 @@ namespace Sage.Zenvato.Domain.Entities
       // Quantity or UnitPrice re-copies both values.
       CheckDetail saveInvoiceDetail = detail as CheckDetail;
       //we need to keep the stock and unit price updated
-      if (saveInvoiceDetail.RowNumber > 0 && saveInvoiceDetail.RowType == JrnlRowType.Item)
+      if (saveInvoiceDetail.RowNumber > 0 && saveInvoiceDetail.RowType == JrnlRowType.Normal)
       {
         UpdateLineItem(saveInvoiceDetail);
       }
@@ -280,7 +277,7 @@ namespace Sage.Zenvato.Domain.Entities
       {
         // Only invoice and order-fulfillment accrual lines matter. Cash basis is read only when
         // such a line exists, and the break limits this to one problem.
-        if (detail.JournalRowEx == DataTypes.JournalRowExType.InvoiceAccrual || detail.JournalRowEx == DataTypes.JournalRowExType.OrderFulfillmentAccrual)
+        if (detail.JournalRowEx == Sage.Zenvato.DataTypes.JournalRowExType.InvoiceAccrual || detail.JournalRowEx == Sage.Zenvato.DataTypes.JournalRowExType.OrderFulfillmentAccrual)
         {
           if (BusinessLogic.Company.Instance.IsCashBasis)
           {
@@ -306,7 +303,7 @@ namespace Sage.Zenvato.Domain.Entities
       // Cash basis is tested per matching line, the same way as for the current lines above.
       foreach (BusinessLogic.TransactionDetail detail in this.MyEntity.Original.TransactionDetails)
       {
-        if (detail.JournalRowEx == DataTypes.JournalRowExType.InvoiceAccrual || detail.JournalRowEx == DataTypes.JournalRowExType.OrderFulfillmentAccrual)
+        if (detail.JournalRowEx == Sage.Zenvato.DataTypes.JournalRowExType.InvoiceAccrual || detail.JournalRowEx == Sage.Zenvato.DataTypes.JournalRowExType.OrderFulfillmentAccrual)
         {
           if (BusinessLogic.Company.Instance.IsCashBasis)
           {

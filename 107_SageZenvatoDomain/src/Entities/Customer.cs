@@ -6,12 +6,10 @@ namespace Sage.Zenvato.Domain.Entities
     using Sage.Zenvato.BusinessLogic;
     using Sage.Zenvato.BusinessLogic.Query.AgingQueryManager;
     using Sage.Zenvato.Common;
-    using Sage.Zenvato.CompanyTiering;
     using Sage.Zenvato.DataAccess.Query;
     using Sage.Zenvato.DataTypes;
     using Sage.Zenvato.Domain.Collections;
     using Sage.Zenvato.Domain.Collections.Generic;
-    using Sage.Zenvato.Domain.Configuration.Entities;
     using Sage.Zenvato.Domain.DataTypes;
     using Sage.Zenvato.Domain.Exceptions;
     using Sage.Zenvato.Domain.Factories;
@@ -21,9 +19,11 @@ namespace Sage.Zenvato.Domain.Entities
     using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
     using Sage.DALRONO.RALNONO.Framework.DataAccess;
     using Sage.DALRONO.RALNONO.Framework.DataTypes;
+    using ValidationProblemList = Sage.Zenvato.Domain.ValidationProblemList;
+    using CompanyContext = Sage.Zenvato.Domain.CompanyContext;
 
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogic, typeof(Sage.Zenvato.BusinessLogic.Customer))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factories, typeof(CustomerFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.Customer))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.CustomerFactory))]
     public class Customer : BaseDomainEntity
     {
         /// <summary>
@@ -717,7 +717,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return this.MyEntity.Payments;
+                return new PrimitiveOwnedArray<decimal>(this.MyEntity, "Payments", this.MyEntity.Payments);
             }
         }
 
@@ -856,7 +856,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return this.MyEntity.Sales;
+                return new PrimitiveOwnedArray<decimal>(this.MyEntity, "Sales", this.MyEntity.Sales);
             }
         }
 
@@ -1546,7 +1546,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 if (this.m_customFields == null)
                 {
-                    this.m_customFields = new CustomFieldValueList(this.Context, this.MyEntity.CustomFields, ARDefaults.Instance.CustomFields);
+                    this.m_customFields = new CustomFieldValueList(this.Context, new PrimitiveOwnedArray<string>(this.MyEntity, "CustomFields", this.MyEntity.CustomFields), ARDefaults.Instance.CustomFields);
                 }
 
                 return this.m_customFields;
@@ -1716,9 +1716,9 @@ namespace Sage.Zenvato.Domain.Entities
                     this.m_phoneNumbers = new PhoneNumberList(this.Context);
 
                     ////first we need to add the "real" phone numbers
-                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Phone1, this.MyEntity.PhoneNumber));
-                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Phone2, this.MyEntity.PhoneNumber2));
-                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Fax, this.MyEntity.FaxNumber));
+                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.PhoneNumber1, this.MyEntity.PhoneNumber));
+                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.PhoneNumber2, this.MyEntity.PhoneNumber2));
+                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Fax1, this.MyEntity.FaxNumber));
                 }
 
                 return this.m_phoneNumbers;
@@ -1739,12 +1739,12 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // Reads and writes here change only the cached list. They reach the backing entity
                 // in PreSave.
-                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Fax).Number;
+                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Fax1).Number;
             }
 
             set
             {
-                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Fax).Number = value;
+                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Fax1).Number = value;
             }
         }
 
@@ -1760,12 +1760,12 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Phone1).Number;
+                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.PhoneNumber1).Number;
             }
 
             set
             {
-                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Phone1).Number = value;
+                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.PhoneNumber1).Number = value;
             }
         }
 
@@ -1781,12 +1781,12 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Phone2).Number;
+                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.PhoneNumber2).Number;
             }
 
             set
             {
-                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Phone2).Number = value;
+                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.PhoneNumber2).Number = value;
             }
         }
 
@@ -1953,7 +1953,7 @@ namespace Sage.Zenvato.Domain.Entities
                 // fresh backing address. That address sits in slot i and is linked to the backing
                 // contact at the same index. This assumes Contacts and MyEntity.Contacts share the
                 // same order.
-                if (contact.Address != null && contact.Address.MyEntity != null && ((Entity)contact.Address.MyEntity).IsAdded && this.MyEntity.Addresses.IndexOf(contact.Address.MyEntity) == -1)
+                if (contact.Address != null && contact.Address.MyEntity != null && ((Entity)contact.Address.MyEntity).IsAdded && ((System.Collections.IList)this.MyEntity.Addresses).IndexOf(contact.Address.MyEntity) == -1)
                 {
                     Sage.Zenvato.BusinessLogic.Address newAddress = this.MyEntity.Addresses.AddNew() as Sage.Zenvato.BusinessLogic.Address;
                     contact.Address.ReplaceBackingEntity(newAddress);
@@ -1984,13 +1984,13 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 switch (number.Type)
                 {
-                    case PhoneNumberType.Phone1:
+                    case PhoneNumberType.PhoneNumber1:
                         this.MyEntity.PhoneNumber = number.Number;
                         break;
-                    case PhoneNumberType.Phone2:
+                    case PhoneNumberType.PhoneNumber2:
                         this.MyEntity.PhoneNumber2 = number.Number;
                         break;
-                    case PhoneNumberType.Fax:
+                    case PhoneNumberType.Fax1:
                         this.MyEntity.FaxNumber = number.Number;
                         break;
                 }
@@ -2593,26 +2593,26 @@ namespace Sage.Zenvato.Domain.Entities
         /// <returns>True if no validation errors were detected.</returns>
         public virtual bool ValidateCreditStatus(ValidationProblemList problemList, decimal balanceChangeAmount)
         {
-            // Hold always adds an error. ApproveOnlyWithinLimit adds an error, and ApproveAlways a
+            // Hold always adds an error. Hold-over-limit adds an error, and notify-over-limit a
             // warning, only when a positive change would push the balance above the credit limit.
             // For example, a balance of 900, a change of 200 and a limit of 1000 give 1100, which
             // is over.
             switch (this.CreditStatus)
             {
-                case CustomerCreditStatus.Hold:
+                case CustomerCreditStatus.CreditStatusHold:
                     problemList.Add(new CreditStatusProblem(ProblemSeverity.Error, "Amount", "The customer credit status is set to hold."));
                     break;
-                case CustomerCreditStatus.ApproveOnlyWithinLimit:
+                case CustomerCreditStatus.CreditStatusHoldoverLimit:
                     if (balanceChangeAmount > 0 && Balance + balanceChangeAmount > this.Terms.CreditLimit)
                     {
                         problemList.Add(new CreditStatusProblem(ProblemSeverity.Error, "Amount", "The customer is over their credit limit."));
                     }
 
                     break;
-                case CustomerCreditStatus.NotifyAndApprove:
+                case CustomerCreditStatus.CreditStatusNotify:
                     problemList.Add(new CreditStatusProblem(ProblemSeverity.Warning, "Amount", "A transaction is being entered. This customer's credit status has been set to notify when a transaction is entered."));
                     break;
-                case CustomerCreditStatus.ApproveAlways:
+                case CustomerCreditStatus.CreditStatusNotifyOverLimit:
                     if (balanceChangeAmount > 0 && Balance + balanceChangeAmount > this.Terms.CreditLimit)
                     {
                         problemList.Add(new CreditStatusProblem(ProblemSeverity.Warning, "Amount", "The customer is over their credit limit."));

@@ -12,8 +12,8 @@ using Factories = Sage.Zenvato.Domain.Factories;
 namespace Sage.Zenvato.Domain.Entities
 {
     /// <remarks />
-    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.Factory, typeof(Factories.CustomerCreditMemoSalesLineFactory))]
-    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.Entity,  typeof(BusinessLogic.CustomerCreditMemoDetail))]
+    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Factories.CustomerCreditMemoSalesLineFactory))]
+    [RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.WrappedClass,  typeof(BusinessLogic.CustomerCreditMemoDetail))]
     public 
         class CustomerCreditMemoSalesLine : 
                 CustomerCreditMemoDetail,
@@ -129,7 +129,7 @@ namespace Sage.Zenvato.Domain.Entities
                 // test IsEmpty rather than null.
                 if (m_job == null)
                 {
-                    m_job = Factory.CreateEntityReference<Job>(new KeyInfo<int>(MyEntity.JobRecordNumber));
+                    m_job = EntityReference.Create<Job>(new KeyInfo<int>(MyEntity.JobRecordNumber));
                 }
 
                 return m_job; 
@@ -144,7 +144,7 @@ namespace Sage.Zenvato.Domain.Entities
                     {
                         // Only integer keys are accepted because the wrapped record stores the job
                         // as an int record number.
-                        Framework.DataTypes.KeyInfo<int> keyInfo = value.GetKey<Framework.DataTypes.KeyInfo<int>>();
+                        Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int> keyInfo = value.GetKey<Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>>();
                         if (null != keyInfo)
                         {
                             MyEntity.JobRecordNumber = keyInfo.Key;
@@ -241,8 +241,8 @@ namespace Sage.Zenvato.Domain.Entities
                         // are rejected below.
                         if (value is EntityReference<CustomerCreditMemoSalesLine>)
                         {
-                            Framework.DataTypes.KeyInfo<Guid> Key
-                                = ((EntityReference<CustomerCreditMemoSalesLine>)value).GetKey<Framework.DataTypes.KeyInfo<Guid>>();
+                            Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<Guid> Key
+                                = ((EntityReference<CustomerCreditMemoSalesLine>)value).GetKey<Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<Guid>>();
 
                             // A reference without a Guid key is passed through unchanged rather
                             // than converted.
@@ -268,8 +268,8 @@ namespace Sage.Zenvato.Domain.Entities
                     {
                         if (value is EntityReference<Job>)
                         {
-                            Framework.DataTypes.KeyInfo<int> JobRef
-                                = ((EntityReference<Job>)value).GetKey<Framework.DataTypes.KeyInfo<int>>();
+                            Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int> JobRef
+                                = ((EntityReference<Job>)value).GetKey<Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>>();
 
                             // A reference without an int key is passed through unchanged.
                             if (null != JobRef)

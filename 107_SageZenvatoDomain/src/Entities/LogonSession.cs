@@ -14,8 +14,6 @@ using SBD = Sage.DALRONO.RALNONO;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
-using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Constraints;
-using Sage.DALRONO.RALNONO.Framework.BusinessLogic.ValueTypes;
 using SBDC = Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 
 using DTE = Sage.Zenvato.Domain.Entities;
@@ -30,8 +28,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Represents a LogonSession business object.
     /// </summary>
-    [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BllType, typeof(BLLTypes.LogonSession))]
-    [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DomainFactory, typeof(Factories.LogonSessionFactory))]
+    [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BLLTypes.LogonSession))]
+    [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Factories.LogonSessionFactory))]
     public class LogonSession
         : BaseDomainEntity
     {
@@ -318,7 +316,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// <param name="entity">The <c>BaseDomainEntity</c> that was deleted.</param>
         public LoadedEventArgs(
             BaseDomainEntity entity)
-            : base(entity, BatchSequence.Independent)
+            : base(entity, BatchSequence.None)
         {
         }
         
@@ -332,7 +330,7 @@ namespace Sage.Zenvato.Domain.Entities
             EntityReference key,
             string className,
             string fullClassName)
-            : base(key, className, fullClassName, BatchSequence.Independent)
+            : base(key, className, fullClassName, BatchSequence.None)
         {
         }
         #endregion
@@ -442,7 +440,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <summary>
 		/// Provides access to the wrapped BLL object.
 		/// </summary>
-		internal ValidatingComponent WrappedValidatingComponent
+		internal Sage.DALRONO.RALNONO.Framework.BusinessLogic.ValidatingComponent WrappedValidatingComponent
 		{
 			get { return WrappedComponent; }
 		}
@@ -457,7 +455,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// <param name="entity">The <see cref="ValidatingComponent" /> this domain entity wraps.</param>
         internal BaseDomainEntity(
             CompanyContext owningContext,
-            ValidatingComponent entity)
+            Sage.DALRONO.RALNONO.Framework.BusinessLogic.ValidatingComponent entity)
             : base(entity)
         {
             // The context is set only here; the setter is private, so it cannot change after
@@ -772,7 +770,7 @@ namespace Sage.Zenvato.Domain.Entities
                 PostSave();
                 // AcceptChanges runs here and also inside SaveInternal, so one successful Save
                 // raises Saved (or Deleted) twice.
-                AcceptChanges(BatchSequence.Independent);
+                AcceptChanges(BatchSequence.None);
             }
             catch
             {
@@ -815,7 +813,7 @@ namespace Sage.Zenvato.Domain.Entities
                 WrappedEntity.Save();
                 // This runs before PostSave, so Saved subscribers see the key as it stood before
                 // ReplaceKeys refreshed it from the saved entity.
-                AcceptChanges(BatchSequence.Independent);
+                AcceptChanges(BatchSequence.None);
             }
             catch (Exception ex)
             {
@@ -935,7 +933,7 @@ namespace Sage.Zenvato.Domain.Entities
                 WrappedEntity.Delete();
                 // IsDeleted on the wrapped entity decides whether AcceptChanges raises Deleted or
                 // Saved.
-                AcceptChanges(BatchSequence.Independent);
+                AcceptChanges(BatchSequence.None);
             }
             catch
             {

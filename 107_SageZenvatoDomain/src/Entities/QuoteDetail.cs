@@ -13,12 +13,13 @@ namespace Sage.Zenvato.Domain.Entities
     using Sage.Zenvato.DataTypes;
     using Sage.Zenvato.Domain.Factories;
     using System.Linq;
+    using CompanyContext = Sage.Zenvato.Domain.CompanyContext;
 
     /// <summary>
     /// Represents a detail record for a Quote 
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.LogicalData, typeof(Sage.Zenvato.BusinessLogic.QuoteDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.EntityFactory, typeof(QuoteDetailFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.QuoteDetail))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.QuoteDetailFactory))]
     public class QuoteDetail : InvoiceDetail, ISalesTaxableLine, ISupportsJobs
     {
         /// <summary>

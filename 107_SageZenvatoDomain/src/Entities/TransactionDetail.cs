@@ -11,8 +11,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Abstract transaction detail class representing a line on a transaction.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.EntityCore, typeof(Sage.Zenvato.BusinessLogic.TransactionDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.EntityFactory, typeof(TransactionDetailFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.TransactionDetail))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(TransactionDetailFactory))]
     public abstract class TransactionDetail : BaseDomainEntity
     {
         #region Initialization and Wrapping
@@ -562,11 +562,11 @@ namespace Sage.Zenvato.Domain.Entities
         public virtual bool IsUsed => true;
 
         /// <summary>
-        /// If true, this tranaction detail is not the main row and RowType is JrnlRowType.eJrnlNormalRow</summary>
+        /// If true, this tranaction detail is not the main row and RowType is JrnlRowType.Normal</summary>
         public virtual bool IsNormalLine
         {
             // Row 0 is the main row, so only later rows of normal type count as normal lines.
-            get { return (this.RowNumber > 0 && this.RowType == JrnlRowType.eJrnlNormalRow); }
+            get { return (this.RowNumber > 0 && this.RowType == JrnlRowType.Normal); }
         }
 
         /// <summary>
@@ -588,12 +588,12 @@ namespace Sage.Zenvato.Domain.Entities
         /// <returns>the quantity</returns>
         public decimal CalculateQuantity(decimal unitcost, decimal amount)
         {
-            Quantity quantity = 0;
+            decimal quantity = 0;
             // A zero unit cost returns quantity 0 and never divides by zero; for example amount 10
-            // and cost 4 give 2.5 before Quantity precision applies.
+            // and cost 4 give 2.5.
             if (unitcost != decimal.Zero)
             {
-                quantity = new Quantity(amount / unitcost);
+                quantity = amount / unitcost;
             }
 
             return quantity;
@@ -606,12 +606,12 @@ namespace Sage.Zenvato.Domain.Entities
         /// <returns>unit cost</returns>
         public decimal CalculateUnitCost(decimal quantity, decimal amount)
         {
-            UnitPrice cost = 0;
+            decimal cost = 0;
             // A zero quantity returns a unit cost of 0; for example amount 10 and quantity 4 give
-            // 2.5 before UnitPrice precision applies.
+            // 2.5.
             if (quantity != decimal.Zero)
             {
-                cost = new UnitPrice(amount / quantity);
+                cost = amount / quantity;
             }
 
             return cost;

@@ -10,15 +10,13 @@ using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
-using Sage.Zenvato.BusinessLogic.Common;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Domain.Collections.Generic;
 using Sage.Zenvato.Domain.DataTypes;
 using Sage.Zenvato.Domain.Exceptions;
-using Sage.Zenvato.Domain.Internal;
-using Sage.Zenvato.Domain.Properties;
 using Sage.Zenvato.Domain.Validations;
 using Sage.Zenvato.Domain.Factories;
+using ValidationException = Sage.Zenvato.Domain.Exceptions.ValidationException;
 
 namespace Sage.Zenvato.Domain.Entities
 {
@@ -52,8 +50,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// a customer is a master, but a sales order is a transaction because it records the purchase of goods or services by that customer at a point in time.
     /// </para>
 	/// </remarks>
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryForType, typeof(Address))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryType, typeof(VendorContactFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.Address))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(VendorContactFactory))]
     public class VendorContact : Contact
     {
         #region Constructors
@@ -62,18 +60,18 @@ namespace Sage.Zenvato.Domain.Entities
         /// The constructor wraps an Address record, and the contact's name lives in that record's
         /// Name.
         /// </summary>
-        internal VendorContact(CompanyContext owningContext, Address zenvatoEntity)
+        internal VendorContact(CompanyContext owningContext, Sage.Zenvato.BusinessLogic.Address zenvatoEntity)
             : base(owningContext, zenvatoEntity)
         {
             // Splits the stored Name into its parts, or into CompanyName, as soon as the object
             // exists, so the getters below have values to read.
             ParseFullName();
         }
-        private Vendor MyVendor
+        private Sage.Zenvato.BusinessLogic.Vendor MyVendor
         {
             // The vendor is two levels above the wrapped address. The phone numbers and
             // LastSavedAt read from it.
-            get { return (Vendor)this.VendorAddress.MyEntity.Parent.Parent; }
+            get { return (Sage.Zenvato.BusinessLogic.Vendor)this.VendorAddress.MyEntity.Parent.Parent; }
         }	    
         #endregion
 	
@@ -101,17 +99,17 @@ namespace Sage.Zenvato.Domain.Entities
         /// <summary>
         /// This is the instance of the data layer object that this object represents.
         /// </summary>
-        internal Address MyEntity
+        internal Sage.Zenvato.BusinessLogic.Address MyEntity
         {
             // The wrapped entity is always the Address given to the constructor or set through
             // VendorAddress.
-            get { return (Address)WrappedEntity; }
+            get { return (Sage.Zenvato.BusinessLogic.Address)WrappedEntity; }
         }
 
         /// <summary>
         /// Gets the address of the contact.
         /// </summary>
-        public override Address Address
+        public override Sage.Zenvato.Domain.Entities.Address Address
         {
             // The base Address is served by the vendor-specific wrapper.
             get { return this.VendorAddress; }
@@ -163,11 +161,11 @@ namespace Sage.Zenvato.Domain.Entities
                     m_phoneNumbers = new PhoneNumberList(Context);
 
                     // Get the phone numbers from master Vendor entity
-                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Business, this.MyVendor.PhoneNumber));                    
+                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.PhoneNumber1, this.MyVendor.PhoneNumber));                    
                     // The numbers are copies taken from the vendor master, so editing this list
                     // does not change the vendor.
-                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Business2, this.MyVendor.PhoneNumber2));                    
-                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Fax, this.MyVendor.FAXNumber));                    
+                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.PhoneNumber2, this.MyVendor.PhoneNumber2));                    
+                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Fax1, this.MyVendor.FAXNumber));                    
                 }
                 return m_phoneNumbers;
             }
@@ -249,7 +247,7 @@ namespace Sage.Zenvato.Domain.Entities
         // Not supported for vendor contacts; a default is returned.
         public override GenderType Gender
         {
-            get { return GenderType.None; }
+            get { return GenderType.NotSpecified; }
             // The assignment is ignored. The getter always returns None.
             set { GenderType value2 = this.Gender; }
         }
@@ -290,7 +288,7 @@ namespace Sage.Zenvato.Domain.Entities
                     // The middle initial is limited to one character. A longer value throws a
                     // ValidationException and the field keeps its old value.
                     ValidateStringLengthAttribute validationBridge = new ValidateStringLengthAttribute() { MaxLength = 1 };
-                    ValidationProblem wrappedProblem = ValidationHelpers.ValidateStringLength(
+                    Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationProblem wrappedProblem = ValidationHelpers.ValidateStringLength(
                         MyEntity,
                         "MiddleInitial",
                         value,
@@ -315,7 +313,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// <inheritdoc />
         public override NameToUseOnFormsType NameToUseOnForms
         {
-            get { return NameToUseOnFormsType.Company; }
+            get { return NameToUseOnFormsType.CompanyName; }
             // The assignment is ignored. Forms always use the company name.
             set { NameToUseOnFormsType value2 = this.NameToUseOnForms; }
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Sage.DALRONO.RALNONO.Framework.Exceptions;
 using domainEntity = Sage.Zenvato.Domain.Entities;
 using blTypes = Sage.Zenvato.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
@@ -188,7 +187,7 @@ namespace Sage.Zenvato.Domain.Factories
 		{
 			//we need to filter by RowType and R6/R7
 			FilterExpression rowNumberRowTypeFilters = TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(domainEntity.PaymentInvoiceLine).Name);
-			FilterExpression compoundR6R7Filters = FilterExpression.Equal(FilterExpression.Property("PaymentInvoiceLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.PaymentInvoice));
+			FilterExpression compoundR6R7Filters = FilterExpression.Equal(FilterExpression.Property("PaymentInvoiceLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.CashDisbursementInvoiceRow));
 			// Both conditions must hold for a row to be returned.
 			return FilterExpression.AndAlso(rowNumberRowTypeFilters, compoundR6R7Filters);
 		}

@@ -220,8 +220,10 @@ namespace Sage.Zenvato.DataTypes
         /// only by renaming the entry in place.
         /// </summary>
         Unused016 = 159, //No longer used, not re-used to ensure proper inventory of unused items.
-        Unused017 = 160,
-        Unused018 = 161,
+        // Placeholders renamed in place for the payroll dashboards the HR invitation reads (036); a
+        // number past 179 has no slot in the 180 access levels a role or user keeps.
+        EditPayrollDashboard = 160,
+        EditManualPayrollDashboard = 161,
         Unused019 = 162,
         Unused020 = 163,
         Unused021 = 164,

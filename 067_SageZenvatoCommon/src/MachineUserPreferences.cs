@@ -1252,6 +1252,9 @@ namespace Sage.Zenvato.Common
             case PreferenceGroup.InProductMessaging:
                 return "InProductMessaging";
 
+            case PreferenceGroup.PtwAuthentication:
+                return "PtwAuthentication";
+
             case PreferenceGroup.Last:
                 return string.Empty;
 
@@ -1643,6 +1646,12 @@ namespace Sage.Zenvato.Common
 
 			case Preference.AVSVerificationDisabled:
 				return "AVSVerificationDisabled";
+
+			case Preference.LastUserEmail:
+				return "LastUserEmail";
+
+			case Preference.LastUserName:
+				return "LastUserName";
             
 			}
 

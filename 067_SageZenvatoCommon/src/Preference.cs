@@ -46,6 +46,8 @@ namespace Sage.Zenvato.Common
 		kVirtualSDE = 32,
 		General = 33,
 		TimeAndExpenses = 34,
+		// Members the callers in 036 (the cloud sign-in's last user) use; their values follow the highest above.
+		PtwAuthentication = 35,
 	}
     /// <summary>
     /// Names follow group, then key, then a type suffix such as _bool, _int or _string. Several,
@@ -200,5 +202,8 @@ namespace Sage.Zenvato.Common
         AutoComplete = 135,
         AutoDropDown = 136,
         TE_SET_SUPPRESS_QUANTITY_ON_HAND = 137,
+        // Members the callers in 036 (the cloud sign-in's last user) use; their values follow the highest above.
+        LastUserEmail = 138,
+        LastUserName = 139,
     }
 }

@@ -23,6 +23,10 @@ namespace Sage.CloudID.OAuthClient
         public bool SupressUserInteraction { get; set; }
         public string StoragePartition { get; set; }
         public string LoginHint { get; set; }
+        /// <summary>Context the sign-in page is given (business, tenant, roles, owner e-mail), as text.</summary>
+        public string ContextHint { get; set; }
+        /// <summary>Ask the service for the user's identity (ID token) with the access token.</summary>
+        public bool RequestAuthorisationIdentity { get; set; }
     }
 
     public class TokenExpiry

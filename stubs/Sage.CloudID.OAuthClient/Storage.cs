@@ -52,5 +52,12 @@ namespace Sage.CloudID.OAuthClient.Storage
             lock (_tokens)
                 _tokens.Remove(KeyOf(clientID, scope, audience, storagePartition));
         }
+
+        /// <summary>Forgets every access token kept.</summary>
+        public void Clear()
+        {
+            lock (_tokens)
+                _tokens.Clear();
+        }
     }
 }

@@ -116,7 +116,7 @@ namespace Sage.Zenvato.BusinessLogic
                 if (m_user != null)
                 {
                     roleInfo.RoleName.Add(ResourceManager.Instance.GetString("ConnectedBridge.UserRole.Standard"));
-                    if (m_user.GetAccessLevel(PermissionType.UsersPermissions) == AccessLevel.Change)
+                    if (m_user.GetAccessLevel(PermissionType.Users) == AccessLevel.Edit)
                     {
                         roleInfo.RoleName.Add(ResourceManager.Instance.GetString("ConnectedBridge.UserRole.UserAdmin"));
                     }

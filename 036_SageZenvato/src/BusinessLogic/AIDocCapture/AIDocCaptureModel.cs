@@ -132,7 +132,7 @@ namespace Sage.Zenvato.BusinessLogic.AIDocCapture
         public static bool HasAIDocCaptureGenVendorTransAccess(User user)
         {
             // Read access or higher on the generate-transaction permission is enough.
-            return user.GetAccessLevel(PermissionType.enPT_AIDocCaptureGenerateTran) >= AccessLevel.AL_Read;
+            return user.GetAccessLevel(PermissionType.AIDocCaptureGenVendorTrans) >= AccessLevel.Read;
         }
     }
 }

@@ -711,7 +711,7 @@ namespace Sage.Zenvato.BusinessLogic.CloudID
 
             using (var machinePref = new MachineUserPreferences())
             {
-                machinePref.SetCurrentKey(RegistryRootEnum.HKEY_LOCAL_MACHINE, PreferenceGroup.PtwAuthentication, RegistryOpenMode.Read);
+                machinePref.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.PtwAuthentication, RegistryOpenMode.Read);
                 strRetVal = machinePref.GetValue(pref, string.Empty);
             }
 
@@ -751,7 +751,7 @@ namespace Sage.Zenvato.BusinessLogic.CloudID
         {
             using (var machinePref = new MachineUserPreferences())
             {
-                machinePref.SetCurrentKey(RegistryRootEnum.HKEY_LOCAL_MACHINE, PreferenceGroup.PtwAuthentication, RegistryOpenMode.Write);
+                machinePref.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.PtwAuthentication, RegistryOpenMode.Write);
                 machinePref.SetValue(pref, value);
             }
         }

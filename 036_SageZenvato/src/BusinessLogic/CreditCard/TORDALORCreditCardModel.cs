@@ -146,7 +146,7 @@ namespace Sage.Zenvato.BusinessLogic.CreditCard
 
             //Serial Number Data
             postData.Append("&sn=");
-            string serialNumberAndGuid = SerialNumberManager.Instance.CurrentSerialNumber + randomGuid;
+            string serialNumberAndGuid = ApplicationLogic.SerialNumberManager.Instance.CurrentSerialNumber + randomGuid;
             postData.Append(EncryptPKI(serialNumberAndGuid, publicKey, true));
 
             string federalEIN = Company.Instance.FederalEIN;

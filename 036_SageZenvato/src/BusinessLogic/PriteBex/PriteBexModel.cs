@@ -281,7 +281,7 @@ namespace Sage.Zenvato.BusinessLogic.PriteBex
         {
             // Edit or higher grants access, which assumes AccessLevel values rise with privilege.
             // A null user throws here.
-            return user.GetAccessLevel(PermissionType.PriteBexUploadPayslipsAccess) >= AccessLevel.Edit;
+            return user.GetAccessLevel(PermissionType.PriteBexUploadPayslips) >= AccessLevel.Edit;
         }
 
         /// <summary>
@@ -290,7 +290,7 @@ namespace Sage.Zenvato.BusinessLogic.PriteBex
         public static bool UserHasHREmployeeAccess(User user)
         {
             // Same Edit threshold as the payslip check, applied to the employee permission.
-            return user.GetAccessLevel(PermissionType.PriteBexEmployeeAccess) >= AccessLevel.Edit;
+            return user.GetAccessLevel(PermissionType.PriteBexManageEmpAccess) >= AccessLevel.Edit;
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
+using Sage.Zenvato.DataTypes.QueryEnums;
 using Sage.Zenvato.DataAccess.Query;
 using Sage.Zenvato.Common.Filter;
 using Sage.Zenvato.Common.Query;
@@ -301,13 +302,13 @@ namespace Sage.Zenvato.BusinessLogic.Query
     public class VendorSearchFactory
     {
         /// <summary>
-        /// Builds a case-insensitive Like filter in Right mode on one property.
+        /// Builds a case-insensitive Like filter in begins-with mode (wildcard on the right) on one property.
         /// </summary>
         static private StringPropertyFilter CreateLikeFilter(Enum propId, string searchText)
         {
             StringPropertyFilter newFilter = new StringPropertyFilter();
             newFilter.Comparison = PropertyFilter.ComparisonOperator.Like;
-            newFilter.Mode = StringPropertyFilter.LikeComparisonMode.Right;
+            newFilter.Mode = StringPropertyFilter.LikeComparisonMode.BeginsWith;
             newFilter.SetComparisonData(propId, searchText);
             newFilter.CaseSensitive = false;
             return newFilter;
@@ -318,7 +319,7 @@ namespace Sage.Zenvato.BusinessLogic.Query
             QuerySpecification settings = CreateSettings(searchType, searchText);
             // Hide-inactive comes from the saved vendor list preference and defaults to showing
             // inactive vendors.
-            settings.HideInactive = MachineUserPreferences.GetValue(PreferenceGroup.ListDefaults, Preference.VendorListHideInactive, false);
+            settings.HideInactive = MachineUserPreferences.GetValue(PreferenceGroup.Display, Preference.HideInactiveVendor, false);
             PropertyFilterGroup filterGroup = new PropertyFilterGroup();
 
             bool addStandardFilter = true;
@@ -356,7 +357,7 @@ namespace Sage.Zenvato.BusinessLogic.Query
                     filterGroup.Operands.Add(CreateLikeFilter(VendorQueryProperty.Phone2, searchText));
                     filterGroup.Operands.Add(CreateLikeFilter(VendorQueryProperty.Fax, searchText));
                     // OR means a match in any of phone, second phone or fax returns the vendor.
-                    filterGroup.Combination = PropertyFilterGroup.CombinationOperator.OR;
+                    filterGroup.Combination = PropertyFilterGroup.CombinationOperator.Or;
                     settings.Filters = filterGroup;
                     break;
                 case VendorSearchType.City:

@@ -223,5 +223,33 @@ namespace Core
             Assert.ThrowsAny<TypeLoadException>(() => SerialNumberManager.Instance.ValidateActivationInfo("1234567890", "ABCD", "C1", false));
             Assert.ThrowsAny<TypeLoadException>(() => TrialManager.Instance.RemainingTrialDays);
         }
+    
+
+        // The invoice payment provider: a company without the card processor's merchant keys starts
+        // with none and can choose neither the processor nor the payment cloud before onboarding; with
+        // the merchant ID and key the processor is taken and stored.
+        [Fact]
+        public void PaymentProviderNeedsTheMerchantKeys()
+        {
+            var model = new Sage.Zenvato.BusinessLogic.CreditCard.PaymentModel();
+            model.InitializeProviderPreference();
+            Assert.Equal(Sage.Zenvato.BusinessLogic.CreditCard.PaymentProvider.None, new Sage.Zenvato.BusinessLogic.CreditCard.PaymentModel().GetPaymentProvider());
+            Assert.False(model.UpdatePaymentProvider(Sage.Zenvato.BusinessLogic.CreditCard.PaymentProvider.TORDALOR));
+            Assert.False(model.UpdatePaymentProvider(Sage.Zenvato.BusinessLogic.CreditCard.PaymentProvider.PaymentCloud));
+
+            ARDefaults.Instance.MerchantInfo.Id = "M-88213";
+            Assert.False(Sage.Zenvato.BusinessLogic.CreditCard.Click2PayModel.HasValidTORDALORKeys());
+            ARDefaults.Instance.MerchantInfo.Key = "k-5531";
+            try
+            {
+                Assert.True(Sage.Zenvato.BusinessLogic.CreditCard.Click2PayModel.HasValidTORDALORKeys());
+                Assert.True(model.UpdatePaymentProvider(Sage.Zenvato.BusinessLogic.CreditCard.PaymentProvider.TORDALOR));
+                Assert.Equal(Sage.Zenvato.BusinessLogic.CreditCard.PaymentProvider.TORDALOR, new Sage.Zenvato.BusinessLogic.CreditCard.PaymentModel().GetPaymentProvider());
+            }
+            finally
+            {
+                ARDefaults.Instance.MerchantInfo.Id = ARDefaults.Instance.MerchantInfo.Key = string.Empty;
+            }
+        }
     }
 }

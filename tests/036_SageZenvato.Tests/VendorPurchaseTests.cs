@@ -209,5 +209,26 @@ namespace VendorPurchases
             Assert.Equal(invoice.PostOrder, savedLine.LinkToAnotherTrx);
             Assert.Equal("B-7781", savedLine.PurchaseInvoice.Reference);
         }
+    
+
+        // The vendor search box: a name search matches the start of the name; a phone search looks in
+        // either telephone number (the first column is the vendor ID).
+        [Fact]
+        public void VendorSearchFindsByNameAndEitherPhone()
+        {
+            var ashford = new Vendor { ID = "QS-ASHFORD", Description = "Quarry Stone Ashford", PhoneNumber = "770-555-0101" };
+            ashford.Save();
+            var briar = new Vendor { ID = "QS-BRIAR", Description = "Briar Quarry Stone", PhoneNumber2 = "770-555-0199" };
+            briar.Save();
+
+            Func<Sage.Zenvato.BusinessLogic.Query.VendorSearchType, string, string[]> search = (type, text) =>
+                Sage.Zenvato.BusinessLogic.Query.VendorSearchFactory.CreateQueryManager(type, text).Execute()
+                    .Tables[0].Rows.Cast<System.Data.DataRow>().Select(r => ((string)r[0]).Trim()).OrderBy(id => id).ToArray();
+
+            Assert.Equal(new[] { "QS-ASHFORD" }, search(Sage.Zenvato.BusinessLogic.Query.VendorSearchType.VendorName, "quarry"));
+            Assert.Equal(new[] { "QS-ASHFORD", "QS-BRIAR" }, search(Sage.Zenvato.BusinessLogic.Query.VendorSearchType.Phone, "770-555-01"));
+            ashford.Delete();
+            briar.Delete();
+        }
     }
 }

@@ -64,6 +64,11 @@ namespace Sage.Zenvato.BusinessLogic.Collections
             }
         }
 
+        public int Add(Account entity)
+        {
+            return ListInterface.Add(entity);
+        }
+
         protected override EntityDLO DLO
         {
             get { return AccountDLO.Instance; }

@@ -275,7 +275,12 @@ namespace Sage.Zenvato.Common
             Manex = welvivioProductPAWNormandy,
             QuantumAccountant = welvivioProductPAWAccountantQuantum,
             VERSION_ADVANTAGE_PLUS = welvivioProductPAWTotal + 1,
-            VERSION_EMERALD = welvivioProductPAWTotal + 2
+            VERSION_EMERALD = welvivioProductPAWTotal + 2,
+            // Members the callers in 078 (the conversion's flavour page and parameters) use; their values follow the highest above.
+            WELVIVIO_ATTACHE_TIME_AND_QUOTE = welvivioProductPAWTotal + 3,
+            WELVIVIO_ATTACHE_ONLY = welvivioProductPAWTotal + 4,
+            WELVIVIO_ATTACHE_OFFICE = welvivioProductPAWTotal + 5,
+            ProductTypeAccountingWebConnector = welvivioProductPAWTotal + 6
         };
 
         /// <summary>

@@ -22,6 +22,8 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         AllowAnyTextValue = 0x200,
         ValidateOnHasChanges = 0x400,
         PreventOnLeave = 0x800,
-        OnFocusLostOrClosing = 0x1000
+        OnFocusLostOrClosing = 0x1000,
+        // The member a designer in 078 (a date column of the company grid) sets; its value follows the highest above.
+        ValidateNextControlExit = 0x2000
     }
 }

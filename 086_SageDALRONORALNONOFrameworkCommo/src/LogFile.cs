@@ -214,6 +214,8 @@ namespace Sage.DALRONO.RALNONO.Framework.Common
             UserInterface = 161,
             UserLog = 162,
             ZenvatoInventory = 163,
+            // Members the callers in 078 (the conversion's vendor payments) use; their values follow the highest above.
+            VENDORPAYMENT = 164,
             DATABASE = Database,
             ERROR = Error,
             SQL = Sql,

@@ -32,7 +32,7 @@ namespace Sage.Zenvato.Import
                 }
                 if (String.IsNullOrEmpty(ConfigurationManager.AppSettings["Debug_LogLevel"]))
                 {
-                    CurrentLoggingLevel = LoggingLevel.Error;
+                    CurrentLoggingLevel = LoggingLevel.Low;
                 }
                 else
                 {

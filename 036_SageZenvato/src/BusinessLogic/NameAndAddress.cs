@@ -52,6 +52,21 @@ namespace Sage.Zenvato.BusinessLogic
         {
             return new NameAndAddress(null, null, (NameAndAddressData)m_data.Clone());
         }
+
+        /// <summary>
+        /// The records that hold their address as plain data (checks, receipts, disbursements) are
+        /// read and written through the same component as the invoices and orders: the component
+        /// works on the record's own data.
+        /// </summary>
+        public static implicit operator NameAndAddress(NameAndAddressData data)
+        {
+            return data == null ? null : new NameAndAddress(null, null, data);
+        }
+
+        public static implicit operator NameAndAddressData(NameAndAddress address)
+        {
+            return address == null ? null : address.Data;
+        }
     }
 
     /// <summary>

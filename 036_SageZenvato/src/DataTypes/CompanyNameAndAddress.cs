@@ -463,5 +463,11 @@ namespace Sage.Zenvato.DataTypes
       }
 
     }
+
+    /// <summary>The company record's name and address, worked on through this component (its own data).</summary>
+    public static implicit operator CompanyNameAndAddress(CompanyNameAddrTypeData data)
+    {
+      return data == null ? null : new CompanyNameAndAddress(null, null, data);
+    }
   }
 }

@@ -65,8 +65,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             // Validation is turned off while the array is replaced and strings are truncated, then
             // turned back on before Save.
             InvDefaults.Instance.SkipPropertyLevelValidation = true;
-            InvDefaults.Instance.DefaultItem = new ItemClassDefaultArray(InvDefaults.Instance,
-                "DefaultItem", itemClassDefaults.ToArray());
+            InvDefaults.Instance.DefaultItem = itemClassDefaults.ToArray();
             // Over-long strings are cut to fit before the object is saved.
             ZenvatoEntityAdapter.TruncateStringProperties(InvDefaults.Instance);
             InvDefaults.Instance.SkipPropertyLevelValidation = false;

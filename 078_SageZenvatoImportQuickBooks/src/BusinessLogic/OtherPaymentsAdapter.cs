@@ -243,7 +243,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                 {
                                     //if there was no customer, then address information from the vendor load will serve our purposes
                                     cashDisbursement.MainAddress =
-                                        ((ValidatingComponent)vendor.Addresses.GetByTypeCode(VendorAddressType.MainAddress).AddressData).Clone() as Sage.Zenvato.DataTypes.NameAndAddress;
+                                        ((ValidatingComponent)vendor.Addresses.GetByTypeCode(VendorAddressType.MainAddress).AddressData).Clone() as NameAndAddress;
                                 }
 
                             }

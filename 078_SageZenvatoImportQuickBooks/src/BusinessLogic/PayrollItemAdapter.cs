@@ -794,17 +794,17 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 
 				// With both state and locality empty, GovernmentType keeps its default.
 				if ( locality != string.Empty )
-					userTaxTable.GovernmentType = (short)GovernmentTypes.ddlSessionGovtTypeLocal;
+					userTaxTable.GovernmentType = (short)Sage.Zenvato.DataTypes.GovernmentType.Local;
 				else
 					if ( state != string.Empty )
-					userTaxTable.GovernmentType = (short)GovernmentTypes.ddlSessionGovtTypeState;
+					userTaxTable.GovernmentType = (short)Sage.Zenvato.DataTypes.GovernmentType.State;
 
-				userTaxTable.FilingStatus = (short)FilingStatus.ddlSessionFilingStatusSingle;
+				userTaxTable.FilingStatus = (short)Sage.Zenvato.DataTypes.FilingStatus.Single;
 				
 				if ( additionFlag )
-					userTaxTable.TaxType = TaxType.Addition;
+					userTaxTable.TaxType = Sage.Zenvato.DataTypes.TaxType.Addition;
 				else
-					userTaxTable.TaxType = TaxType.Withholding;
+					userTaxTable.TaxType = Sage.Zenvato.DataTypes.TaxType.Deduction;
 
 				// The limit is turned into a wage base by dividing by the rate. For example, a
 				// limit of 434 at 6.2 percent gives 434 / 0.062 = 7000.00. Both values are rounded

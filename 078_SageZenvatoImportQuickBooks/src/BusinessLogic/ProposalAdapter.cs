@@ -411,11 +411,11 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                 // non-taxable. With no matching row, the default tax type stays.
                                 if (((SalesTaxDataSet.SalesTaxRow)drSalesTaxMasterRows[0]).Taxable == "T")
                                 {
-                                    newDetail.SalesTaxType = (uint)ProposalDetail.SalesTaxTypeOption.Tax;
+                                    newDetail.SalesTaxType = (uint)Sage.Zenvato.DataTypes.SalesTaxType.Taxable;
                                 }
                                 else
                                 {
-                                    newDetail.SalesTaxType = (uint) ProposalDetail.SalesTaxTypeOption.NonTax;
+                                    newDetail.SalesTaxType = (uint)Sage.Zenvato.DataTypes.SalesTaxType.NonTaxable;
                                 }
                             }
                         }

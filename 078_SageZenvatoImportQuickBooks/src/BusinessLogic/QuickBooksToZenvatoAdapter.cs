@@ -964,12 +964,12 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             // turned back on afterward.
             if (FlavorManager.FeatureEnabled("Smart Posting"))
             {
-                Company.Instance.PostingType = (UInt16)ePostingOptions.SmartPosting;
+                Company.Instance.PostingType = (UInt16)Sage.Zenvato.DataTypes.PostingType.SmartPosting;
                 SmartPostingStatusWatcher.Instance.Disabled = true; // Disables notifications that PEX is turned off when PEX is turned back on.
             }
             else
             {
-                Company.Instance.PostingType = (UInt16)ePostingOptions.PostingAll;
+                Company.Instance.PostingType = (UInt16)Sage.Zenvato.DataTypes.PostingType.RealTimePosting;
             }
             // The audit trail is enabled only after all conversion entries have been saved.
             Company.Instance.UseAuditTrail = true;
@@ -2973,7 +2973,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 
             int currentPeriodOrdinal = 0;
 
-            FromToDate nextMonth = new FromToDate();
+            FromToDateData nextMonth = new FromToDateData();
 
             // Type 0 uses calendar months; any other type takes period dates from
             // FiscalYearStructureTable.
@@ -3038,7 +3038,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                         periodLoop <= NUMBER_OF_MONTHS_PER_YEAR; periodLoop++)
                 {
                     nextMonth.To = GLPeriods.EndOfMonth(nextMonth.To);
-                    thePeriods.Periods[periodLoop] = new FromToDate(nextMonth.From, nextMonth.To);
+                    thePeriods.Periods[periodLoop] = new FromToDateData(nextMonth.From, nextMonth.To);
                     nextMonth.From = nextMonth.To;
                     nextMonth.From = nextMonth.From.AddDays(1);
                     nextMonth.To = nextMonth.From;
@@ -3050,7 +3050,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                         + NUMBER_OF_MONTHS_PER_YEAR; periodLoop++)
                 {
                     nextMonth.To = GLPeriods.EndOfMonth(nextMonth.To);
-                    thePeriods.Periods[periodLoop] = new FromToDate(nextMonth.From, nextMonth.To);
+                    thePeriods.Periods[periodLoop] = new FromToDateData(nextMonth.From, nextMonth.To);
 
                     nextMonth.From = nextMonth.To;
                     nextMonth.From = nextMonth.From.AddDays(1);
@@ -3067,7 +3067,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                         periodLoop <= ((int)FIRST_PERIOD_OF_NEXT_YEAR) + NUMBER_OF_MONTHS_PER_YEAR; periodLoop++)
                 {
                     nextMonth.To = GLPeriods.EndOfMonth(nextMonth.To);
-                    thePeriods.Periods[periodLoop] = new FromToDate(nextMonth.From, nextMonth.To);
+                    thePeriods.Periods[periodLoop] = new FromToDateData(nextMonth.From, nextMonth.To);
 
                     nextMonth.From = nextMonth.To;
                     nextMonth.From = nextMonth.From.AddDays(1);

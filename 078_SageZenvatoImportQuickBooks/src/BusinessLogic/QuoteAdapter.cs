@@ -358,11 +358,11 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                 SalesTaxDataSet.SalesTaxRow drSTax = (SalesTaxDataSet.SalesTaxRow)drStx[0];
                                 if (drSTax.Taxable == "T")
                                 {
-                                    quoteDetail.SalesTaxType = (uint)SalesTaxTypes.Taxable;
+                                    quoteDetail.SalesTaxType = (uint)Sage.Zenvato.DataTypes.SalesTaxType.Taxable;
                                 }   
                                 else
                                 {
-                                    quoteDetail.SalesTaxType = (uint)SalesTaxTypes.NonTaxable;
+                                    quoteDetail.SalesTaxType = (uint)Sage.Zenvato.DataTypes.SalesTaxType.NonTaxable;
                                 }
                             }
                             #endregion

@@ -333,7 +333,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                      cashReceipt.LedgerKey.RecordNumber = customer.RecordNumber;
                      NameAndAddress address =
                         customer.Addresses.GetByTypeCode(CustomerAddressType.Main).AddressData as NameAndAddress;
-                     SetAddresses(cashReceipt.MainAddress as NameAndAddress, address.Address1, address.Address2, address.City,
+                     SetAddresses((NameAndAddress)cashReceipt.MainAddress, address.Address1, address.Address2, address.City,
                                   address.State, address.Zip);
                      cashReceipt.MainAddress.Name = address.Name;
                      cashReceipt.SalesTaxCode = customer.Addresses.GetByTypeCode(CustomerAddressType.Main).SalesTaxCode;
@@ -532,7 +532,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
          {
             NameAndAddress address =
                customer.Addresses.GetByTypeCode(CustomerAddressType.Main).AddressData as NameAndAddress;
-            SetAddresses(cashReceiptPrepayment.MainAddress as NameAndAddress, address.Address1, address.Address2, address.City,
+            SetAddresses((NameAndAddress)cashReceiptPrepayment.MainAddress, address.Address1, address.Address2, address.City,
                          address.State, address.Zip);
             cashReceiptPrepayment.MainAddress.Name = address.Name;
             cashReceiptPrepayment.SalesTaxCode = customer.Addresses.GetByTypeCode(CustomerAddressType.Main).SalesTaxCode;

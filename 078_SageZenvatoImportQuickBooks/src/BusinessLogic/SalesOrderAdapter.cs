@@ -366,7 +366,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                         {
                             order.SalesTaxCode = salesTaxCode.ID;
                             sd.TaxAuthorityCode = salesTaxCode.ID;
-                            sd.RowType = (JrnlRowType)JRN_ROW_TYPE.SALESTAX;
+                            sd.RowType = (JrnlRowType)JrnlRowType.SalesTax;
                         }
                     }
                     else if (row.Account != 0)    // only save the detail row if the line references a valid account
@@ -386,7 +386,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                             {
                                 order.SalesTaxCode = sta.GetSalesTaxCodeID(true);
                                 sd.TaxAuthorityCode = sta.ID;
-                                sd.RowType = (JrnlRowType)JRN_ROW_TYPE.SALESTAX;
+                                sd.RowType = (JrnlRowType)JrnlRowType.SalesTax;
                             }
                         }
                         else if (row.EntityType == "Vendor")
@@ -398,7 +398,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                 // Takes the code's authorities in line order; more vendor lines
                                 // than authorities in the code throws.
                                 sd.TaxAuthorityCode = salesTaxCode.SalesTaxAuthorities[salesTaxAuthorityIndex++];
-                                sd.RowType = (JrnlRowType)JRN_ROW_TYPE.SALESTAX;
+                                sd.RowType = (JrnlRowType)JrnlRowType.SalesTax;
                             }
                             else
                             {
@@ -412,7 +412,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                     SalesTaxAuthority sta = ZenvatoEntityAdapter.SalesTaxAuthorityDescriptionDictionary[desc];
                                     order.SalesTaxCode = sta.GetSalesTaxCodeID(true);
                                     sd.TaxAuthorityCode = sta.ID;
-                                    sd.RowType = (JrnlRowType)JRN_ROW_TYPE.SALESTAX;
+                                    sd.RowType = (JrnlRowType)JrnlRowType.SalesTax;
                                 }
                                 catch (KeyNotFoundException) { }
                             }
@@ -444,11 +444,11 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                 SalesTaxDataSet.SalesTaxRow stRow = (SalesTaxDataSet.SalesTaxRow)salesTaxRows[0];
                                 if (stRow.Taxable == "T")
                                 {
-                                    sd.SalesTaxType = (uint)StockTaxType.Taxable;
+                                    sd.SalesTaxType = (uint)Sage.Zenvato.DataTypes.SalesTaxType.Taxable;
                                 }
                                 else
                                 {
-                                    sd.SalesTaxType = (uint)StockTaxType.NonTaxable;
+                                    sd.SalesTaxType = (uint)Sage.Zenvato.DataTypes.SalesTaxType.NonTaxable;
                                 }
                             }
                         }

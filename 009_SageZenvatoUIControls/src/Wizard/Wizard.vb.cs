@@ -40,6 +40,8 @@ namespace Sage.Zenvato.UI.Controls
 		Ok = 3,
 		Cancel = 4,
 		Help = 5,
+		// The member a wizard in 078 (the conversion wizard's button handler) names; its value follows the highest above.
+		Instruction = 6,
 	}
 
     public delegate void WizardButtonEventHandler( object sender, WizardButtonEventArgs e);

@@ -360,6 +360,12 @@ namespace Sage.Zenvato.BusinessLogic
             return new Account(DHO.Key);
         }
 
+        /// <summary>The account's activity of each period (period 1 first).</summary>
+        public TransactionAmountData[] Balances
+        {
+            get { return MyDHO.Balances; }
+        }
+
         public override List<KeyInfoBase> GetKeys()
         {
             List<KeyInfoBase> retVal = new List<KeyInfoBase>();

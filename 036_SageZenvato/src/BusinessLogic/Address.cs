@@ -248,6 +248,12 @@ namespace Sage.Zenvato.BusinessLogic
             }
         }
 
+        /// <summary>The address's data, which a contact showing this address shares.</summary>
+        internal AddressDHO AddressDHO
+        {
+            get { return MyDHO; }
+        }
+
         public override List<KeyInfoBase> GetKeys()
         {
             List<KeyInfoBase> retVal = new List<KeyInfoBase>();

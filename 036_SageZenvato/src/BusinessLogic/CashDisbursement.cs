@@ -220,6 +220,12 @@ namespace Sage.Zenvato.BusinessLogic
         }
       }
     }
+    /// <summary>
+    /// True for a disbursement paid by a check the company prints (a conversion sets it for the
+    /// payments it brings in as general entries).
+    /// </summary>
+    public bool IsCheck { get; set; }
+
     #endregion
 }
 }

@@ -486,6 +486,13 @@ namespace Sage.Zenvato.BusinessLogic
             }
         }
 
+        /// <summary>Sets the contact up as its customer's or vendor's primary contact, from the defaults.</summary>
+        public void LoadDefaultValuesPrimaryContact()
+        {
+            LoadDefaults();
+            IsPrimaryContact = true;
+        }
+
         public override List<KeyInfoBase> GetKeys()
         {
             List<KeyInfoBase> retVal = new List<KeyInfoBase>();
@@ -654,6 +661,16 @@ namespace Sage.Zenvato.BusinessLogic
                     PropertyInitialized("ContactAddress");
                 }
                 return m_contactAddress;
+            }
+            set
+            {
+                PrePropertySet("ContactAddress", m_contactAddress, value);
+                try
+                {
+                    m_contactAddress = value;
+                    MyDHO.ContactAddress = value == null ? null : value.AddressDHO;
+                }
+                finally { PostPropertySet("ContactAddress", value); }
             }
         }
 

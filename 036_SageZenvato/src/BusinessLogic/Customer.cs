@@ -1041,6 +1041,40 @@ namespace Sage.Zenvato.BusinessLogic
             base.DetachFromDataSource();
         }
 
+        /// <summary>
+        /// True when the due day of the terms is a day of the next month rather than a number of
+        /// days after the transaction (the terms' "day is actual").
+        /// </summary>
+        public bool IsDueOnDayOfNextMonth
+        {
+            get { return PaymentTerms != null && PaymentTerms.DayIsActual; }
+            set
+            {
+                PaymentTermsData terms = PaymentTerms == null ? new PaymentTermsData() : (PaymentTermsData)PaymentTerms.Clone();
+                terms.DayIsActual = value;
+                PaymentTerms = terms;
+            }
+        }
+
+        /// <summary>The customer's balance as of the day: the net of its transactions dated up to then.</summary>
+        public decimal CalculateForwardBalanceAsOf(DateTime asOf)
+        {
+            return LedgerBalances.CustomerVendor('R', RecordNumber, asOf);
+        }
+
+        // The lines of the bill-to address (empty while the customer has none).
+        public string Address1 { get { return BillToLine(a => a.Address1); } }
+        public string Address2 { get { return BillToLine(a => a.Address2); } }
+        public string City { get { return BillToLine(a => a.City); } }
+        public string State { get { return BillToLine(a => a.State); } }
+        public string Zip { get { return BillToLine(a => a.Zip); } }
+
+        private string BillToLine(Func<NameAndAddress, string> line)
+        {
+            Address billTo = BillToAddress;
+            return billTo == null || billTo.AddressData == null ? String.Empty : (line(billTo.AddressData) ?? String.Empty);
+        }
+
         public override List<KeyInfoBase> GetKeys()
         {
             List<KeyInfoBase> retVal = new List<KeyInfoBase>();

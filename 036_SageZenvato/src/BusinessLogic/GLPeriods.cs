@@ -83,12 +83,30 @@ namespace Sage.Zenvato.BusinessLogic
         public uint CurrentPeriod
         {
             get { return MyDHO.CurrentPeriod; }
+            set
+            {
+                if (CurrentPeriod != value)
+                {
+                    PrePropertySet("CurrentPeriod", CurrentPeriod, value);
+                    try { MyDHO.CurrentPeriod = value; }
+                    finally { PostPropertySet("CurrentPeriod", value); }
+                }
+            }
         }
 
         /// <summary>Periods the company's fiscal year has (12 or 13).</summary>
         public uint NumberOfPeriodsInYear
         {
             get { return MyDHO.NumberOfPeriodsInYear; }
+            set
+            {
+                if (NumberOfPeriodsInYear != value)
+                {
+                    PrePropertySet("NumberOfPeriodsInYear", NumberOfPeriodsInYear, value);
+                    try { MyDHO.NumberOfPeriodsInYear = value; }
+                    finally { PostPropertySet("NumberOfPeriodsInYear", value); }
+                }
+            }
         }
 
         /// <summary>The dates of every period, period 1 first.</summary>
@@ -161,6 +179,27 @@ namespace Sage.Zenvato.BusinessLogic
         public uint YearOfCurrentPeriod
         {
             get { return (uint)GetToDateForPeriod(CurrentPeriod).Year; }
+        }
+
+        /// <summary>The calendar year the company's books were set up for.</summary>
+        public uint CalendarYear
+        {
+            get { return MyDHO.CalendarYear; }
+            set
+            {
+                if (CalendarYear != value)
+                {
+                    PrePropertySet("CalendarYear", CalendarYear, value);
+                    try { MyDHO.CalendarYear = value; }
+                    finally { PostPropertySet("CalendarYear", value); }
+                }
+            }
+        }
+
+        /// <summary>The last day of the month the date falls in.</summary>
+        public static DateTime EndOfMonth(DateTime date)
+        {
+            return new DateTime(date.Year, date.Month, DateTime.DaysInMonth(date.Year, date.Month), date.Hour, date.Minute, date.Second);
         }
 
         public override List<KeyInfoBase> GetKeys()

@@ -827,6 +827,18 @@ namespace Sage.Zenvato.BusinessLogic
     /// <summary>
     /// Gets the full list of keys for this business object.
     /// </summary>
+    /// <summary>The quantity on hand as of the day (the item's inventory ledger up to then).</summary>
+    public decimal LookupQuantityOnHand(DateTime asOf)
+    {
+      return LedgerBalances.ItemQuantity(RecordNumber, asOf);
+    }
+
+    /// <summary>The value on hand as of the day (the item's inventory ledger up to then).</summary>
+    public decimal LookupBalanceAsOfDate(DateTime asOf)
+    {
+      return LedgerBalances.ItemValue(RecordNumber, asOf);
+    }
+
     public override List<KeyInfoBase> GetKeys()
     {
       List<KeyInfoBase> retVal = new List<KeyInfoBase>();

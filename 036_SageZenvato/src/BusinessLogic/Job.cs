@@ -610,6 +610,12 @@ namespace Sage.Zenvato.BusinessLogic
             return new Job(DHO.Key);
         }
 
+        /// <summary>The job's balance as of the day: the net of the ledger rows charged to it up to then.</summary>
+        public decimal GetBalanceAsOf(DateTime asOf)
+        {
+            return LedgerBalances.Job(RecordNumber, asOf);
+        }
+
         public override List<KeyInfoBase> GetKeys()
         {
             List<KeyInfoBase> retVal = new List<KeyInfoBase>();

@@ -108,6 +108,12 @@ namespace Sage.Zenvato.BusinessLogic
         /// </summary>
         public bool ForceIdGeneration { get; set; }
 
+        /// <summary>
+        /// The description the audit trail gives this save when a program (not the user) makes the
+        /// record, such as a conversion ("Sales Tax Code: X").
+        /// </summary>
+        public string TransactionAuditDescription { get; set; }
+
         protected override void PreSave()
         {
             if (ForceIdGeneration && IsAdded)

@@ -100,6 +100,21 @@ namespace Sage.Zenvato.BusinessLogic
             }
         }
 
+        /// <summary>The custom fields of the employee records (label and whether in use).</summary>
+        public CustomFieldData[] CustomFields
+        {
+            get { return MyDHO.CustomFields; }
+            set
+            {
+                if (!Equals(CustomFields, value))
+                {
+                    PrePropertySet("CustomFields", CustomFields, value);
+                    try { MyDHO.CustomFields = value; }
+                    finally { PostPropertySet("CustomFields", value); }
+                }
+            }
+        }
+
         public override List<KeyInfoBase> GetKeys()
         {
             return new List<KeyInfoBase> { new KeyInfo<Guid>(MyDHO.Guid) };

@@ -171,6 +171,51 @@ namespace Sage.Zenvato.BusinessLogic
             }
         }
 
+        /// <summary>The vendor the tax is paid to, named by its ID (the authority keeps its record number).</summary>
+        public string VendorID
+        {
+            set
+            {
+                Vendor vendor = new Vendor();
+                vendor.Load(value);
+                VendorRecordNumber = vendor.RecordNumber;
+            }
+        }
+
+        /// <summary>The GL account the tax is booked to, named by its ID (the authority keeps its record number).</summary>
+        public string GLAccountID
+        {
+            set
+            {
+                Account account = new Account();
+                account.Load(value);
+                GLAcntNumber = account.GLAccountNumber;
+            }
+        }
+
+        /// <summary>
+        /// The ID of the sales tax code made of this authority alone: the code of the same ID. When
+        /// there is none and <paramref name="AddNew"/> is set, that code is made and saved; else the
+        /// answer is empty.
+        /// </summary>
+        public string GetSalesTaxCodeID(bool AddNew)
+        {
+            if (SalesTaxCode.DoesSalesTaxCodeExist(ID))
+            {
+                return ID;
+            }
+            if (!AddNew)
+            {
+                return String.Empty;
+            }
+            SalesTaxCode code = new SalesTaxCode();
+            code.ID = ID;
+            code.Description = Description;
+            code.SalesTaxAuthorities[0] = ID;
+            code.Save();
+            return code.ID;
+        }
+
         public override List<KeyInfoBase> GetKeys()
         {
             List<KeyInfoBase> retVal = new List<KeyInfoBase>();

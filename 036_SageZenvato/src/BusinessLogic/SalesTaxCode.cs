@@ -129,6 +129,17 @@ namespace Sage.Zenvato.BusinessLogic
             }
         }
 
+        /// <summary>The ID of the code's authority in the given row; empty past the last one.</summary>
+        public string GetTaxAuthorityCode(int row)
+        {
+            string[] authorities = SalesTaxAuthorities;
+            if (authorities == null || row < 0 || row >= authorities.Length || authorities[row] == null)
+            {
+                return String.Empty;
+            }
+            return authorities[row];
+        }
+
         public override List<KeyInfoBase> GetKeys()
         {
             List<KeyInfoBase> retVal = new List<KeyInfoBase>();

@@ -390,6 +390,17 @@ namespace Sage.Zenvato.BusinessLogic
                 }
                 return m_journalKey;
             }
+            set
+            {
+                // The key's values are copied (the two transactions keep keys of their own).
+                PrePropertySet("JournalKey", JournalKey, value);
+                try
+                {
+                    MyDHO.JournalKey = (JournalKey1Data)value.Data.Clone();
+                    m_journalKey = null;
+                }
+                finally { PostPropertySet("JournalKey", value); }
+            }
         }
 
         /// <summary>
@@ -406,6 +417,38 @@ namespace Sage.Zenvato.BusinessLogic
                 }
                 return m_ledgerKey;
             }
+            set
+            {
+                // The key's values are copied (the two transactions keep keys of their own).
+                PrePropertySet("LedgerKey", LedgerKey, value);
+                try
+                {
+                    MyDHO.LedgerKey = (JournalKey2Data)value.Data.Clone();
+                    m_ledgerKey = null;
+                }
+                finally { PostPropertySet("LedgerKey", value); }
+            }
+        }
+
+        /// <summary>
+        /// False once the transaction has been checked and its problems reported: its later saves
+        /// then store it without validating it again.
+        /// </summary>
+        public bool ValidationEnabled { get; set; } = true;
+
+        public override bool Validate(ValidationProblemList problemList)
+        {
+            if (!ValidationEnabled)
+            {
+                return true;
+            }
+            return base.Validate(problemList);
+        }
+
+        /// <summary>The kind of the transaction as a user reads it ("Sales Invoice").</summary>
+        public virtual string UserReadableName
+        {
+            get { return System.Text.RegularExpressions.Regex.Replace(GetType().Name, "(?<=[a-z])(?=[A-Z])", " "); }
         }
 
         /// <summary>

@@ -1045,6 +1045,47 @@ namespace Sage.Zenvato.BusinessLogic
     /// <summary>
     /// Gets the full list of keys for this business object.
     /// </summary>
+    /// <summary>
+    /// True when the due day of the terms is a day of the next month rather than a number of
+    /// days after the transaction (the terms' "day is actual").
+    /// </summary>
+    public bool IsDueOnDayOfNextMonth
+    {
+        get { return Terms != null && Terms.DayIsActual; }
+        set
+        {
+        PaymentTermsData terms = Terms == null ? new PaymentTermsData() : (PaymentTermsData)Terms.Clone();
+        terms.DayIsActual = value;
+        Terms = terms;
+        }
+    }
+
+    /// <summary>The vendor's balance as of the day: the net of its transactions dated up to then.</summary>
+    public decimal CalculateForwardBalanceAsOf(DateTime asOf)
+    {
+      return LedgerBalances.CustomerVendor('P', RecordNumber, asOf);
+    }
+
+    // The five custom fields, one slot each of CustomFields.
+    public string CustomField1 { get { return GetCustomField(0); } set { SetCustomField(0, value); } }
+    public string CustomField2 { get { return GetCustomField(1); } set { SetCustomField(1, value); } }
+    public string CustomField3 { get { return GetCustomField(2); } set { SetCustomField(2, value); } }
+    public string CustomField4 { get { return GetCustomField(3); } set { SetCustomField(3, value); } }
+    public string CustomField5 { get { return GetCustomField(4); } set { SetCustomField(4, value); } }
+
+    private string GetCustomField(int slot)
+    {
+      string[] fields = CustomFields;
+      return fields == null || slot >= fields.Length ? String.Empty : fields[slot];
+    }
+
+    private void SetCustomField(int slot, string value)
+    {
+      string[] fields = (string[])CustomFields.Clone();
+      fields[slot] = value;
+      CustomFields = fields;
+    }
+
     public override List<KeyInfoBase> GetKeys()
     {
       List<KeyInfoBase> retVal = new List<KeyInfoBase>();

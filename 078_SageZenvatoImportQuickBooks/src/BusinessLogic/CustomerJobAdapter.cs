@@ -721,7 +721,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 Account account = GetAccountForKey(DefaultQBAccountNumbers.Instance.IncomeAccountNumber);
                 if (account != null)
                 {
-                    customer.UsualSalesAccount = account.RecordNumber;
+                    customer.UsualSalesAccount = account.GLAccountNumber;
                 }
             }
             customer.DateAdded = QuickBooksConversionParameters.Instance.ConversionDate;

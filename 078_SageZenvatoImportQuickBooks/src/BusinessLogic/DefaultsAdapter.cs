@@ -83,7 +83,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 // Sets the default purchase account to the target record mapped from the source
                 // expense account.
                 APDefaults.Instance.SkipPropertyLevelValidation = true;
-                APDefaults.Instance.DefPurcAcctRecNum = expenseAccount.RecordNumber;
+                APDefaults.Instance.DefPurcAcctRecNum = expenseAccount.GLAccountNumber;
                 ZenvatoEntityAdapter.TruncateStringProperties(APDefaults.Instance);
                 APDefaults.Instance.SkipPropertyLevelValidation = false;
                 APDefaults.Instance.Save();
@@ -96,7 +96,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             if (null != incomeAccount)
             {
                 ARDefaults.Instance.SkipPropertyLevelValidation = true;
-                ARDefaults.Instance.DefaultSalesAccount = incomeAccount.RecordNumber;
+                ARDefaults.Instance.DefaultSalesAccount = incomeAccount.GLAccountNumber;
                 ZenvatoEntityAdapter.TruncateStringProperties(ARDefaults.Instance);
                 ARDefaults.Instance.SkipPropertyLevelValidation = false;
                 ARDefaults.Instance.Save();

@@ -166,7 +166,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 							zenvatoEmployee.TerminationDate = quickBooksEmployee.Released;
 							}
 
-						zenvatoEmployee.SSNText = quickBooksEmployee.SocialSecurityNumber;
+						zenvatoEmployee.SSN = quickBooksEmployee.SocialSecurityNumber;
 
 						// QuickBooks columns CustomField1 to CustomField5 map to zero-based
 						// CustomFields[0] to [4], each cut to 40 characters.

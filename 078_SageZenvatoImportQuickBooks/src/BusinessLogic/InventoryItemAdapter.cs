@@ -686,7 +686,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 								Account account = GetAccountForKey(accountValue);
 								if (account != null)
 								{
-										accountRecordNumber = account.RecordNumber;
+										accountRecordNumber = account.GLAccountNumber;
 								}
 						}
 

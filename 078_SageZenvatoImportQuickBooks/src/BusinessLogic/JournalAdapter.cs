@@ -270,7 +270,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                         // description and the row text.
                         creditMemo.Description = address.Name;
                         salesDetail.RowDescription = address.Name;
-                        creditMemo.GLAcntNumber = acct.RecordNumber;
+                        creditMemo.GLAcntNumber = acct.GLAccountNumber;
                         creditMemo.MainAmount = drLine.Amount;
                         salesDetail.RowNumber = 0;
                         salesDetail.DistNumber = 0;
@@ -286,7 +286,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                     salesDetail.SkipPropertyLevelValidation = true;
                     salesDetail.LoadDefaults();
                     salesDetail.RowDate = drLine.Date;//The QuickBooks file for sales invoice has this date.
-                    salesDetail.GLAcntNumber = acct.RecordNumber;
+                    salesDetail.GLAcntNumber = acct.GLAccountNumber;
                     salesDetail.Amount = drLine.Amount;
                     salesDetail.InvNumForThisTrx = creditMemo.Reference;
 
@@ -376,7 +376,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                         Sage.Zenvato.BusinessLogic.Address address = vendor.Addresses.GetByTypeCode(VendorAddressType.VendorAddress);
                         creditMemo.Description = address.Name;
                         purchDetail.RowDescription = address.Name;
-                        creditMemo.GLAcntNumber = acct.RecordNumber;
+                        creditMemo.GLAcntNumber = acct.GLAccountNumber;
                         creditMemo.MainAmount = drLine.Amount;
                         purchDetail.RowNumber = 0;
                         purchDetail.DistNumber = 0;
@@ -394,7 +394,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                     purchDetail.SkipPropertyLevelValidation = true;
                     purchDetail.LoadDefaults();
                     purchDetail.RowDate = drLine.Date;//The QuickBooks file for purchases has this date.
-                    purchDetail.GLAcntNumber = acct.RecordNumber;
+                    purchDetail.GLAcntNumber = acct.GLAccountNumber;
                     purchDetail.Amount = drLine.Amount;
                     purchDetail.InvNumForThisTrx = creditMemo.Reference;
 

@@ -1609,8 +1609,8 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                 Account sa = ((Dictionary<int, Account>)ZenvatoEntityAdapter.EntityKeyMappings["ChartOfAccount"])[DefaultQBAccountNumbers.Instance.IncomeAccountNumber];
                                 if (sa != null)
                                 {
-                                    invoice.GLAcntNumber = sa.RecordNumber;
-                                    sid.GLAcntNumber = sa.RecordNumber;
+                                    invoice.GLAcntNumber = sa.GLAccountNumber;
+                                    sid.GLAcntNumber = sa.GLAccountNumber;
                                 }
                             }
                             sid.RowDate = dateForBalanceAdjustments;
@@ -1628,7 +1628,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                 Account sa = ((Dictionary<int, Account>)ZenvatoEntityAdapter.EntityKeyMappings["ChartOfAccount"])[DefaultQBAccountNumbers.Instance.IncomeAccountNumber];
                                 if (sa != null)
                                 {
-                                    sid.GLAcntNumber = sa.RecordNumber;
+                                    sid.GLAcntNumber = sa.GLAccountNumber;
                                 }
                             }
                             sid.RowDate = dateForBalanceAdjustments;
@@ -1669,7 +1669,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                     int retainedEarningskey = 0;
                     if (retainedEarnings != null)
                     {
-                        retainedEarningskey = retainedEarnings.RecordNumber;
+                        retainedEarningskey = retainedEarnings.GLAccountNumber;
                     }
 
                     // Row 0 is the balancing row that carries the running total; job rows start at
@@ -1893,8 +1893,8 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                     Account ea = ((Dictionary<int, Account>)ZenvatoEntityAdapter.EntityKeyMappings["ChartOfAccount"])[DefaultQBAccountNumbers.Instance.ExpenseAccountNumber];
                                     if (ea != null)
                                     {
-                                        invoice.GLAcntNumber = ea.RecordNumber;
-                                        pid.GLAcntNumber = ea.RecordNumber;
+                                        invoice.GLAcntNumber = ea.GLAccountNumber;
+                                        pid.GLAcntNumber = ea.GLAccountNumber;
                                     }
                                 }
                                 pid.RowDate = dateForBalanceAdjustments;
@@ -1912,7 +1912,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                     Account ea = ((Dictionary<int, Account>)ZenvatoEntityAdapter.EntityKeyMappings["ChartOfAccount"])[DefaultQBAccountNumbers.Instance.ExpenseAccountNumber];
                                     if (ea != null)
                                     {
-                                        pid.GLAcntNumber = ea.RecordNumber;
+                                        pid.GLAcntNumber = ea.GLAccountNumber;
                                     }
                                 }
                                 pid.RowDate = dateForBalanceAdjustments;

@@ -898,7 +898,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
          customerCreditMemo.LedgerKey.Date = tranLine.Date;
          customerCreditMemo.LedgerKey.RecordNumber = customer.RecordNumber;
          customerCreditMemo.LastActivityDate = tranLine.Date;
-         customerCreditMemo.GLAcntNumber = receivableAccount.RecordNumber;
+         customerCreditMemo.GLAcntNumber = receivableAccount.GLAccountNumber;
          // Both the header and the receivables row carry the negated discount.
          customerCreditMemo.MainAmount = -tranLine.Amount;
          customerCreditMemo.Reference = ReferenceFactory.PaymentSalesInvoiceAndCreditMemoGenerator.GenerateUniqueReferenceAndLog(tranLine.DocumentNumber, tranLine.TransactionType, "Credit Memo", tranLine.Date);
@@ -911,7 +911,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
          detail.LoadDefaults();
          detail.RowNumber = 0;
          detail.RowDate = tranLine.Date;
-         detail.GLAcntNumber = receivableAccount.RecordNumber;
+         detail.GLAcntNumber = receivableAccount.GLAccountNumber;
          detail.Amount = -tranLine.Amount;
          detail.InvNumForThisTrx = customerCreditMemo.Reference;
          detail.RowDescription = customer.ID;
@@ -923,7 +923,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
          detail.LoadDefaults();
          detail.RowNumber = 1;
          detail.RowDate = tranLine.Date;
-         detail.GLAcntNumber = discountAccount.RecordNumber;
+         detail.GLAcntNumber = discountAccount.GLAccountNumber;
          detail.Amount = tranLine.Amount;
          detail.InvNumForThisTrx = customerCreditMemo.Reference;
          detail.RowDescription = "Discount";

@@ -252,7 +252,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
           ZenvatoEntityAdapter.TruncateStringProperties( cashDisbursement );
           if ( TransactionImportAdapter.ValidateTransaction( cashDisbursement ) )
           {
-            QuickBooksConversionLogFile.Instance.InfoFormat( QuickBooksConversionLogFile.LogCategory.VENDORPAYMENT,
+            QuickBooksConversionLogFile.Instance.InfoFormat( Sage.DALRONO.RALNONO.Framework.Common.LogFile.LogCategory.VENDORPAYMENT,
             string.Format( ResourceManager.Instance.GetString( "Conversion.QuickBooks.VendorPayment.HeaderRow.LogInfoText" ), drDoc.Key, cashDisbursement.LedgerKey.RecordNumber, cashDisbursement.GLAcntNumber, cashDisbursement.MainAmount ) );
             // resort the TransactionDetail records by row number for a valid October 2010 import
             RenumberDistributionLines( cashDisbursement );
@@ -262,7 +262,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
         }
         else
         {
-          QuickBooksConversionLogFile.Instance.ErrorFormat( QuickBooksConversionLogFile.LogCategory.VENDORPAYMENT,
+          QuickBooksConversionLogFile.Instance.ErrorFormat( Sage.DALRONO.RALNONO.Framework.Common.LogFile.LogCategory.VENDORPAYMENT,
               ResourceManager.Instance.GetString( "Conversion.QuickBooks.VendorPayment.HeaderRowNotMapped.LogErrorText" ), drDoc.Key );
         }
       }
@@ -372,7 +372,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
           unitPrice = unitPrice.Replace( "%", string.Empty );
           cashDisbursementDetail.StockingUnitPrice = cashDisbursementDetail.UnitPrice = Convert.ToDecimal( unitPrice );
         }
-        QuickBooksConversionLogFile.Instance.InfoFormat( QuickBooksConversionLogFile.LogCategory.VENDORPAYMENT,
+        QuickBooksConversionLogFile.Instance.InfoFormat( Sage.DALRONO.RALNONO.Framework.Common.LogFile.LogCategory.VENDORPAYMENT,
                    string.Format( ResourceManager.Instance.GetString( "Conversion.QuickBooks.VendorPayment.DetailRow.LogInfoText" ), tranLinesRow.Key, cashDisbursementDetail.RowNumber, cashDisbursementDetail.ItemRecordNumber, cashDisbursementDetail.GLAcntNumber, tranLinesRow.Amount, cashDisbursementDetail.Amount ) );
 
         cashDisbursement.CashDisbursementDetails.Add( cashDisbursementDetail );
@@ -516,9 +516,9 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
       cashDisbursementDetail.Amount = -difference;
       cashDisbursementDetail.RowDescription = "PrePayment";
       Account payableAccount = GetAccountForKey( DefaultQBAccountNumbers.Instance.PayablesAccountNumber );
-      if ( payableAccount.RecordNumber != 0 )
+      if ( payableAccount.GLAccountNumber != 0 )
       {
-        cashDisbursementDetail.GLAcntNumber = payableAccount.RecordNumber;
+        cashDisbursementDetail.GLAcntNumber = payableAccount.GLAccountNumber;
       }
       else
       {
@@ -615,7 +615,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 
           cashDisbursementDetail.Amount = tranLinesRow.Amount;
 
-          QuickBooksConversionLogFile.Instance.InfoFormat( QuickBooksConversionLogFile.LogCategory.VENDORPAYMENT,
+          QuickBooksConversionLogFile.Instance.InfoFormat( Sage.DALRONO.RALNONO.Framework.Common.LogFile.LogCategory.VENDORPAYMENT,
                      string.Format( ResourceManager.Instance.GetString( "Conversion.QuickBooks.VendorPayment.DetailRow.LogInfoText" ), tranLinesRow.Key, cashDisbursementDetail.RowNumber, cashDisbursementDetail.ItemRecordNumber, cashDisbursementDetail.GLAcntNumber, tranLinesRow.Amount, cashDisbursementDetail.Amount ) );
 
           // Zero-amount entry rows with no link and a non-zero row number are dropped.
@@ -631,7 +631,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
         else
         {
           // A broken chain stops mapping here. The rows added so far are kept.
-          QuickBooksConversionLogFile.Instance.ErrorFormat( QuickBooksConversionLogFile.LogCategory.VENDORPAYMENT,
+          QuickBooksConversionLogFile.Instance.ErrorFormat( Sage.DALRONO.RALNONO.Framework.Common.LogFile.LogCategory.VENDORPAYMENT,
               ResourceManager.Instance.GetString( "Conversion.QuickBooks.VendorPayment.DetailRowNotMapped.LogErrorText" ), transactionKey );
           return;
         }
@@ -690,7 +690,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
           {
             vendorName = vendor.Description;
           }
-          QuickBooksConversionLogFile.Instance.WarnFormat( QuickBooksConversionLogFile.LogCategory.VENDORPAYMENT,
+          QuickBooksConversionLogFile.Instance.WarnFormat( Sage.DALRONO.RALNONO.Framework.Common.LogFile.LogCategory.VENDORPAYMENT,
               ResourceManager.Instance.GetString( "Conversion.QuickBooks.VendorPayment.SingleInvoicePartialPaymentDiscount" ), vendorName,
               cashDisbursement.MainAmount, cashDisbursement.LedgerKey.Date.ToString( "MM/dd/yyyy" ), cashDisbursement.Reference );
 
@@ -739,7 +739,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
               break;
           }
 
-          QuickBooksConversionLogFile.Instance.InfoFormat( QuickBooksConversionLogFile.LogCategory.VENDORPAYMENT,
+          QuickBooksConversionLogFile.Instance.InfoFormat( Sage.DALRONO.RALNONO.Framework.Common.LogFile.LogCategory.VENDORPAYMENT,
               string.Format( ResourceManager.Instance.GetString( "Conversion.QuickBooks.ReceiptsInvoice.DetailRow.LogInfoText" ), tranLine.Key, cashDisbursementDetail2.RowNumber, cashDisbursementDetail2.ItemRecordNumber, cashDisbursementDetail2.GLAcntNumber, tranLine.Amount, cashDisbursementDetail2.Amount ) );
 
           cashDisbursement.CashDisbursementDetails.Add( cashDisbursementDetail2 );
@@ -756,7 +756,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
       {
         vendorName = vendor.Description;
       }
-      QuickBooksConversionLogFile.Instance.WarnFormat( QuickBooksConversionLogFile.LogCategory.VENDORPAYMENT,
+      QuickBooksConversionLogFile.Instance.WarnFormat( Sage.DALRONO.RALNONO.Framework.Common.LogFile.LogCategory.VENDORPAYMENT,
           ResourceManager.Instance.GetString( "Conversion.QuickBooks.VendorPayment.MultipleInvoiceDiscount" ), vendorName,
           cashDisbursement.MainAmount, cashDisbursement.LedgerKey.Date.ToString( "MM/dd/yyyy" ), cashDisbursement.Reference );
 
@@ -822,7 +822,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
       vendorCreditMemo.LedgerKey.RecordNumber = vendor.RecordNumber;
       vendorCreditMemo.LastActivityDate = tranLine.Date;
 
-      vendorCreditMemo.GLAcntNumber = payableAccount.RecordNumber;
+      vendorCreditMemo.GLAcntNumber = payableAccount.GLAccountNumber;
       vendorCreditMemo.MainAmount = -tranLine.Amount;
 
       vendorCreditMemo.Reference = ReferenceFactory.InvRecAndVendCreditGenerator.GenerateUniqueReferenceAndLog(tranLine.DocumentNumber, tranLine.TransactionType, "Credit Memo", tranLine.Date);
@@ -838,7 +838,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 
       vendorCreditMemoDetail.RowNumber = 0;
       vendorCreditMemoDetail.RowDate = tranLine.Date;
-      vendorCreditMemoDetail.GLAcntNumber = payableAccount.RecordNumber;
+      vendorCreditMemoDetail.GLAcntNumber = payableAccount.GLAccountNumber;
       vendorCreditMemoDetail.Amount = -tranLine.Amount;
       vendorCreditMemoDetail.InvNumForThisTrx = vendorCreditMemo.Reference;
       vendorCreditMemoDetail.RowDescription = vendorAddress.Name;
@@ -850,7 +850,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 
       vendorCreditMemoDetail.RowNumber = 1;
       vendorCreditMemoDetail.RowDate = tranLine.Date;
-      vendorCreditMemoDetail.GLAcntNumber = accountAccount.RecordNumber;
+      vendorCreditMemoDetail.GLAcntNumber = accountAccount.GLAccountNumber;
       vendorCreditMemoDetail.Amount = tranLine.Amount;
       vendorCreditMemoDetail.InvNumForThisTrx = vendorCreditMemo.Reference;
       vendorCreditMemoDetail.RowDescription = "Discount";
@@ -899,7 +899,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
           cashDisbursementDetail.RowNumber = 1;
           cashDisbursementDetail.RowDescription = StringUtilities.Head( tranLinesRow.Memo.Trim(), 160 ).Trim();
 
-          QuickBooksConversionLogFile.Instance.InfoFormat( QuickBooksConversionLogFile.LogCategory.VENDORPAYMENT,
+          QuickBooksConversionLogFile.Instance.InfoFormat( Sage.DALRONO.RALNONO.Framework.Common.LogFile.LogCategory.VENDORPAYMENT,
                      ResourceManager.Instance.GetString( "Conversion.QuickBooks.VendorPayment.DetailRow.LogInfoText" ), tranLinesRow.Key, cashDisbursementDetail.RowNumber, cashDisbursementDetail.ItemRecordNumber, cashDisbursementDetail.GLAcntNumber, tranLinesRow.Amount, cashDisbursementDetail.Amount );
 
           if ( ( cashDisbursementDetail.RowNumber == 0 ) ||
@@ -915,7 +915,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
       if ( ( cashDisbursement.PayCustOrRecVend == true ) &&
            ( cashDisbursement.CustVendRecNumber != 0 ) )
       {
-        QuickBooksConversionLogFile.Instance.InfoFormat( QuickBooksConversionLogFile.LogCategory.VENDORPAYMENT,
+        QuickBooksConversionLogFile.Instance.InfoFormat( Sage.DALRONO.RALNONO.Framework.Common.LogFile.LogCategory.VENDORPAYMENT,
           string.Format( ResourceManager.Instance.GetString( "Conversion.QuickBooks.VendorPayment.HeaderRow.LogInfoText" ), drDoc.Key, cashDisbursement.LedgerKey.RecordNumber, cashDisbursement.GLAcntNumber, cashDisbursement.MainAmount ) );
         // resort the TransactionDetail records by row number for a valid October 2010 import
         ZenvatoEntityAdapter.TruncateStringProperties( cashDisbursement );
@@ -925,7 +925,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
       }
       else
       {
-        QuickBooksConversionLogFile.Instance.ErrorFormat( QuickBooksConversionLogFile.LogCategory.VENDORPAYMENT,
+        QuickBooksConversionLogFile.Instance.ErrorFormat( Sage.DALRONO.RALNONO.Framework.Common.LogFile.LogCategory.VENDORPAYMENT,
             ResourceManager.Instance.GetString( "Conversion.QuickBooks.VendorPayment.HeaderRowNotMapped.LogErrorText" ), drDoc.Key );
       }
       return null;
@@ -983,7 +983,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
           }
         }
 
-        QuickBooksConversionLogFile.Instance.InfoFormat( QuickBooksConversionLogFile.LogCategory.VENDORPAYMENT,
+        QuickBooksConversionLogFile.Instance.InfoFormat( Sage.DALRONO.RALNONO.Framework.Common.LogFile.LogCategory.VENDORPAYMENT,
                    string.Format( ResourceManager.Instance.GetString( "Conversion.QuickBooks.VendorPayment.DetailRow.LogInfoText" ), tranLinesRow.Key, cashDisbursementDetail.RowNumber, cashDisbursementDetail.ItemRecordNumber, cashDisbursementDetail.GLAcntNumber, tranLinesRow.Amount, cashDisbursementDetail.Amount ) );
 
         cashDisbursement.CashDisbursementDetails.Add( cashDisbursementDetail );

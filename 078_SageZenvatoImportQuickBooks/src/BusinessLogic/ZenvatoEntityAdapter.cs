@@ -1064,7 +1064,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 
                 if (account != null)
                 {
-                    return account.RecordNumber;
+                    return account.GLAccountNumber;
                 }
             }
 
@@ -1076,7 +1076,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 
                 if (account != null)
                 {
-                    return account.RecordNumber;
+                    return account.GLAccountNumber;
                 }
             }
 

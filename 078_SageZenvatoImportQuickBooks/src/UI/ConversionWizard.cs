@@ -884,7 +884,7 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
                 switch (e.Button)
                 {
                     #region Finish
-                    case WizardButton.Finish:
+                    case WizardButton.Ok:
                         // In the after conversion check list page the finish button closes the wizard.
                         if (currentPage == PageIds.AfterConversionCheckList)
                         {

@@ -40,6 +40,27 @@ namespace Sage.Zenvato.BusinessLogic.Collections
             ListInterface.Remove(entity);
         }
 
+        /// <summary>
+        /// The address in the slot the type names (its number: 0 the bill-to or mail-to address, then
+        /// the ship-to or remit-to ones). A slot the record has no address in yet gets a new, empty
+        /// one, added to the list, so that callers can fill it in.
+        /// </summary>
+        public Address GetByTypeCode(System.Enum typeCode)
+        {
+            uint slot = System.Convert.ToUInt32(typeCode);
+            foreach (Address address in this)
+            {
+                if (address.SlotNumber == slot)
+                {
+                    return address;
+                }
+            }
+            Address added = new Address(this, "Data");
+            added.SlotNumber = slot;
+            Add(added);
+            return added;
+        }
+
         public new Address this[int index]
         {
             get { return (Address)ListInterface[index]; }

@@ -111,6 +111,10 @@ namespace Sage.Zenvato.BusinessLogic.Legacy
         /// </summary>
         public int TransmitAMNotification(Type entityType, AMNotificationType type, KeyInfoBase idKey, KeyInfo<Guid> guidKey)
         {
+            if (!LegacyNotificationsEnabled)
+            {
+                return 0;
+            }
             Guid guid = guidKey != null ? guidKey.Key : Guid.Empty;
             LegacyChangeNotificationEventArgs args = new LegacyChangeNotificationEventArgs(entityType, type,
                 new LegacyChangeNotificationData(idKey, guid, BatchSequence.None));
@@ -126,8 +130,21 @@ namespace Sage.Zenvato.BusinessLogic.Legacy
         /// The AM broadcasts a posted change back: wParam is the kind of change, lParam the number
         /// it was posted under. The handlers registered for its entity type are called.
         /// </summary>
+        /// <summary>
+        /// While false, changes are not posted to the application manager (a wizard that makes many
+        /// records at once turns this off).
+        /// </summary>
+        public bool LegacyNotificationsEnabled { get; set; } = true;
+
+        /// <summary>While false, changes the application manager hands back call no handlers.</summary>
+        public bool ManagedNotificationsEnabled { get; set; } = true;
+
         public void ReceiveAMNotification(uint wParam, int lParam)
         {
+            if (!ManagedNotificationsEnabled)
+            {
+                return;
+            }
             LegacyChangeNotificationEventArgs args;
             LegacyChangeNotificationEventHandler handlers = null;
             lock (m_lock)

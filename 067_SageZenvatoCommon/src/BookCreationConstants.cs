@@ -1,4 +1,4 @@
-namespace Sage.Zenvato.BusinessLogic
+namespace Sage.Zenvato.Common
 {
     /// <summary>
     /// Choices made when a new company's books are set up.

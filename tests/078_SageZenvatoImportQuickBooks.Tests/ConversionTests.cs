@@ -36,18 +36,35 @@ namespace ImportQuickBooks
             adapter.ImportRecords(main, extra.ToArray());
         }
 
-        // The vendors of the source company are read and end up in the company's database.
+        // The chart of accounts, the customers and the vendors of the source company are read and
+        // end up in the company's database.
         [Fact]
-        public void VendorsOfTheSourceEndUpInTheCompany()
+        public void SourceListsEndUpInTheCompany()
         {
-            string company = SourceCompany(("Vendor",
-                "<Vendor><Key>1</Key><Name>Greenleaf</Name><CompanyName>Greenleaf Nursery</CompanyName><Address1>12 Elm St</Address1>" +
-                "<City>Norcross</City><State>GA</State><PostalCode>30092</PostalCode><CreditLimit>0</CreditLimit><Inactive>F</Inactive><Terms>0</Terms><VendorType>0</VendorType></Vendor>"));
+            string company = SourceCompany(
+                ("ChartOfAccount",
+                    "<ChartOfAccount><Key>1</Key><AccountNumber>1000</AccountNumber><Name>Checking</Name><AccountType>Bank</AccountType><Inactive>F</Inactive></ChartOfAccount>" +
+                    "<ChartOfAccount><Key>2</Key><AccountNumber>1100</AccountNumber><Name>Accounts Receivable</Name><AccountType>AcctRec</AccountType><Inactive>F</Inactive></ChartOfAccount>" +
+                    "<ChartOfAccount><Key>4</Key><AccountNumber>2000</AccountNumber><Name>Accounts Payable</Name><AccountType>AcctPay</AccountType><Inactive>F</Inactive></ChartOfAccount>" +
+                    "<ChartOfAccount><Key>5</Key><AccountNumber>3900</AccountNumber><Name>Retained Earnings</Name><AccountType>Equity</AccountType><SpecialAccount>RetEarnings</SpecialAccount><Inactive>F</Inactive></ChartOfAccount>" +
+                    "<ChartOfAccount><Key>3</Key><AccountNumber>4000</AccountNumber><Name>Landscaping Income</Name><AccountType>Income</AccountType><Inactive>F</Inactive></ChartOfAccount>"),
+                ("CustomerJob",
+                    "<CustomerJob><Key>7</Key><Name>Pinewood</Name><CompanyName>Pinewood Estates</CompanyName><Parent>0</Parent><NestLevel>0</NestLevel>" +
+                    "<Balance>0</Balance><CreditLimit>0</CreditLimit><CustomerType>0</CustomerType><JobType>0</JobType><JobStart>2012-01-01T00:00:00</JobStart><JobProjectedEnd>2012-01-01T00:00:00</JobProjectedEnd><JobActualEnd>2012-01-01T00:00:00</JobActualEnd><SalesRepKey>0</SalesRepKey>" +
+                    "<TaxItem>0</TaxItem><Terms>0</Terms><BillAddress1>4 Pine Rd</BillAddress1><BillCity>Atlanta</BillCity><BillState>GA</BillState>" +
+                    "<BillPostalCode>30301</BillPostalCode><InActive>F</InActive></CustomerJob>"),
+                ("Vendor",
+                    "<Vendor><Key>1</Key><Name>Greenleaf</Name><CompanyName>Greenleaf Nursery</CompanyName><Address1>12 Elm St</Address1>" +
+                    "<City>Norcross</City><State>GA</State><PostalCode>30092</PostalCode><CreditLimit>0</CreditLimit><Inactive>F</Inactive><Terms>0</Terms><VendorType>0</VendorType></Vendor>"));
             var source = new QuickBooksAdapter(company);
 
+            Convert(new ChartofAccountsAdapter(), source);
+            Convert(new CustomerJobAdapter(), source);
             Convert(new VendorAdapter(), source);
             foreach (var f in Directory.GetFiles(Path.GetDirectoryName(company), "*.log", SearchOption.AllDirectories)) Console.WriteLine(File.ReadAllText(f));
 
+            Assert.Equal("Landscaping Income", ConversionCompany.Scalar("SELECT accountdescription FROM chart WHERE accountid = '4000'"));
+            Assert.Equal("Pinewood Estates", ConversionCompany.Scalar("SELECT customer_bill_name FROM customers WHERE customerid = 'Pinewood'"));
             Assert.Equal("Greenleaf Nursery", ConversionCompany.Scalar("SELECT name FROM vendors WHERE vendorid = 'Greenleaf'"));
         }
     }

@@ -19,6 +19,8 @@ namespace ImportQuickBooks
             Sage.Zenvato.Import.QuickBooksConversionLogFile.LogFilePath = dir;
             string company = Path.Combine(dir, "Acme.qbw");
             File.WriteAllText(company, "<QuickBooksCompany Version=\"2012\" />");
+            // Each conversion starts from clean adapters, as the wizard's model sets them up.
+            new QuickBooksConversionModel().ResetStaticObjects();
             foreach (var (entity, records) in files)
                 File.WriteAllText(Path.Combine(dir, "Acme." + entity + ".xml"), "<Data>" + records + "</Data>");
             return company;
@@ -61,11 +63,27 @@ namespace ImportQuickBooks
             Convert(new ChartofAccountsAdapter(), source);
             Convert(new CustomerJobAdapter(), source);
             Convert(new VendorAdapter(), source);
-            foreach (var f in Directory.GetFiles(Path.GetDirectoryName(company), "*.log", SearchOption.AllDirectories)) Console.WriteLine(File.ReadAllText(f));
 
             Assert.Equal("Landscaping Income", ConversionCompany.Scalar("SELECT accountdescription FROM chart WHERE accountid = '4000'"));
             Assert.Equal("Pinewood Estates", ConversionCompany.Scalar("SELECT customer_bill_name FROM customers WHERE customerid = 'Pinewood'"));
             Assert.Equal("Greenleaf Nursery", ConversionCompany.Scalar("SELECT name FROM vendors WHERE vendorid = 'Greenleaf'"));
+        }
+
+        // A vendor record the mapping rejects (its credit limit is missing) is left out and the
+        // rejection is written to the conversion log; the vendors after it still convert.
+        [Fact]
+        public void RejectedVendorIsReportedInTheLog()
+        {
+            string company = SourceCompany(("Vendor",
+                "<Vendor><Key>1</Key><Name>Broken</Name><CompanyName>Broken Pots</CompanyName><Inactive>F</Inactive><Terms>0</Terms><VendorType>0</VendorType></Vendor>" +
+                "<Vendor><Key>2</Key><Name>Stonework</Name><CompanyName>Stonework Supply</CompanyName><CreditLimit>0</CreditLimit><Inactive>F</Inactive><Terms>0</Terms><VendorType>0</VendorType></Vendor>"));
+
+            Convert(new VendorAdapter(), new QuickBooksAdapter(company));
+
+            Assert.Equal(0L, ConversionCompany.Scalar("SELECT COUNT(*) FROM vendors WHERE vendorid = 'Broken'"));
+            Assert.Equal("Stonework Supply", ConversionCompany.Scalar("SELECT name FROM vendors WHERE vendorid = 'Stonework'"));
+            string log = File.ReadAllText(Path.Combine(Path.GetDirectoryName(company), "IntuitConversion.log"));
+            Assert.Contains("Conversion.QuickBooks.Vendor.SingleVendor.LogErrorText", log);
         }
     }
 }

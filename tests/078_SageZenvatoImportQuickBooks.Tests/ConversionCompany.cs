@@ -30,10 +30,28 @@ namespace ImportQuickBooks
                 using (var cmd = new NpgsqlCommand("INSERT INTO company (guid, companyname, dbnserver, dbn, iscashbasis) " +
                     "VALUES ('\\x0102030405060708090a0b0c0d0e0f10', 'Acme Landscaping', '127.0.0.1', '" + Database + "', 0)", c))
                     cmd.ExecuteNonQuery();
+                using (var cmd = new NpgsqlCommand(Periods(), c))
+                    cmd.ExecuteNonQuery();
             }
             CompanyContext.Instance.SetupConnectionStringInfo(Server, Database, DbUser, DbPassword, "DEFAULT");
             CompanyContext.Instance.SetCompanyDataPath(Path.GetTempPath());
             CompanyContext.Instance.OpenCompany();
+        }
+
+        // The general ledger's periods as a new company has them: monthly, 2025 closed, 2026 and 2027
+        // open (14 slots a year, the last two unused), the current period December 2026.
+        private static string Periods()
+        {
+            string columns = "acctgmodule, guid, nummonthinyr, currentperiod, calendaryear", values = "13, '\\x5a454e5641544f50455249304453a001', 12, 26, 2026";
+            for (int slot = 0; slot < 42; slot++)
+            {
+                int year = 2025 + slot / 14, month = slot % 14 + 1;
+                string from = month <= 12 ? new DateTime(year, month, 1).ToString("yyyy-MM-dd") : "1900-01-01";
+                string to = month <= 12 ? new DateTime(year, month, DateTime.DaysInMonth(year, month)).ToString("yyyy-MM-dd") : "1900-01-01";
+                columns += ", periods" + slot + "frmdate, periods" + slot + "todate";
+                values += ", '" + from + "', '" + to + "'";
+            }
+            return "INSERT INTO general_gl (" + columns + ") VALUES (" + values + ")";
         }
 
         public static NpgsqlConnection Connect()

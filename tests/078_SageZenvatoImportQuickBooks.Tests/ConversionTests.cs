@@ -38,8 +38,8 @@ namespace ImportQuickBooks
             adapter.ImportRecords(main, extra.ToArray());
         }
 
-        // The chart of accounts, the customers and the vendors of the source company are read and
-        // end up in the company's database.
+        // The chart of accounts, the customers, the vendors and an invoice of the source company are
+        // read and end up in the company's database.
         [Fact]
         public void SourceListsEndUpInTheCompany()
         {
@@ -55,15 +55,22 @@ namespace ImportQuickBooks
                     "<Balance>0</Balance><CreditLimit>0</CreditLimit><CustomerType>0</CustomerType><JobType>0</JobType><JobStart>2012-01-01T00:00:00</JobStart><JobProjectedEnd>2012-01-01T00:00:00</JobProjectedEnd><JobActualEnd>2012-01-01T00:00:00</JobActualEnd><SalesRepKey>0</SalesRepKey>" +
                     "<TaxItem>0</TaxItem><Terms>0</Terms><BillAddress1>4 Pine Rd</BillAddress1><BillCity>Atlanta</BillCity><BillState>GA</BillState>" +
                     "<BillPostalCode>30301</BillPostalCode><InActive>F</InActive></CustomerJob>"),
+                ("Invoices", "<TranDocs><Key>100</Key><TransactionType>Invoice</TransactionType><Date>2026-12-05T00:00:00</Date><DocumentNumber>1001</DocumentNumber><DocumentNumber2></DocumentNumber2><Memo></Memo><DocumentMessage></DocumentMessage><CustomerMessage>0</CustomerMessage><FirstLink>0</FirstLink><FirstTransaction>1000</FirstTransaction><SalesRepKey>0</SalesRepKey><ShipDate>2026-12-05T00:00:00</ShipDate><ShipmentMethod>0</ShipmentMethod><Terms>0</Terms><Address1>4 Pine Rd</Address1><Address2></Address2><Address3></Address3><Address4></Address4><Address5></Address5><City>Atlanta</City><State>GA</State><PostalCode>30301</PostalCode><CompanyAddress1></CompanyAddress1><CompanyAddress2></CompanyAddress2><CompanyAddress3></CompanyAddress3><CompanyAddress4></CompanyAddress4><CompanyAddress5></CompanyAddress5><CompanyCity></CompanyCity><CompanyState></CompanyState><CompanyPostalCode></CompanyPostalCode></TranDocs><TranLines><Key>1000</Key><Document>100</Document><Line>0</Line><TransactionType>Invoice</TransactionType><Date>2026-12-05T00:00:00</Date><DocumentMain>T</DocumentMain><DocumentNumber>1001</DocumentNumber><Due>2026-12-31T00:00:00</Due><Entity>7</Entity><EntityType>CustJob</EntityType><Account>2</Account><AccountType>AcctRec</AccountType><AccountAsset>0</AccountAsset><AccountCOGS>0</AccountCOGS><DebitCOGS>0</DebitCOGS><Amount>250</Amount><Item>0</Item><ItemType></ItemType><ItemCount>0</ItemCount><UnitPrice>0</UnitPrice><InvoicedCount>0</InvoicedCount><ReceivedCount>0</ReceivedCount><IsClosed>F</IsClosed><Memo>Spring planting</Memo><NextTransaction>1001</NextTransaction><PaymentMethod>0</PaymentMethod><SalesTaxKey>0</SalesTaxKey></TranLines><TranLines><Key>1001</Key><Document>100</Document><Line>1</Line><TransactionType>Invoice</TransactionType><Date>2026-12-05T00:00:00</Date><DocumentMain>F</DocumentMain><DocumentNumber>1001</DocumentNumber><Due>2026-12-31T00:00:00</Due><Entity>7</Entity><EntityType>CustJob</EntityType><Account>3</Account><AccountType>Income</AccountType><AccountAsset>0</AccountAsset><AccountCOGS>0</AccountCOGS><DebitCOGS>0</DebitCOGS><Amount>-250</Amount><Item>0</Item><ItemType></ItemType><ItemCount>0</ItemCount><UnitPrice>0</UnitPrice><InvoicedCount>0</InvoicedCount><ReceivedCount>0</ReceivedCount><IsClosed>F</IsClosed><Memo>Spring planting</Memo><NextTransaction>0</NextTransaction><PaymentMethod>0</PaymentMethod><SalesTaxKey>0</SalesTaxKey></TranLines>"),
                 ("Vendor",
                     "<Vendor><Key>1</Key><Name>Greenleaf</Name><CompanyName>Greenleaf Nursery</CompanyName><Address1>12 Elm St</Address1>" +
                     "<City>Norcross</City><State>GA</State><PostalCode>30092</PostalCode><CreditLimit>0</CreditLimit><Inactive>F</Inactive><Terms>0</Terms><VendorType>0</VendorType></Vendor>"));
             var source = new QuickBooksAdapter(company);
+            // The fiscal year chosen on the wizard's periods page: the company's first open year.
+            QuickBooksConversionParameters.Instance.TransactionCheckDate = new DateTime(2026, 1, 1);
+            // The lists kept on the wizard's review page.
+            QuickBooksConversionParameters.Instance.SelectedLists = new System.Collections.ArrayList { "Customers", "Vendors" };
 
             Convert(new ChartofAccountsAdapter(), source);
             Convert(new CustomerJobAdapter(), source);
             Convert(new VendorAdapter(), source);
+            Convert(new InvoicesAdapter(), source);
 
+            Assert.Equal(250m, ConversionCompany.Scalar("SELECT mainamount FROM jrnlhdr WHERE reference = '1001' AND module = 'R'"));
             Assert.Equal("Landscaping Income", ConversionCompany.Scalar("SELECT accountdescription FROM chart WHERE accountid = '4000'"));
             Assert.Equal("Pinewood Estates", ConversionCompany.Scalar("SELECT customer_bill_name FROM customers WHERE customerid = 'Pinewood'"));
             Assert.Equal("Greenleaf Nursery", ConversionCompany.Scalar("SELECT name FROM vendors WHERE vendorid = 'Greenleaf'"));

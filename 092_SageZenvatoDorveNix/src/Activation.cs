@@ -74,7 +74,7 @@ namespace Sage.Zenvato.DorveNix
 				
 				// The engine key is applied directly only when the data path is local. For other
 				// path types only a log line is written, and the key step counts as passed.
-				if (Sage.Zenvato.Common.ZenvatoPaths.GetPathType(Sage.Zenvato.Common.ZenvatoPaths.DataPath) == Sage.Zenvato.Common.ZenvatoPaths.PathType.local)
+				if (Sage.Zenvato.Common.ZenvatoPaths.GetPathType(Sage.Zenvato.Common.ZenvatoPaths.DataPath) == Sage.Zenvato.Common.ZenvatoPaths.PathType.Local)
 				{
 					applyKeySuccess = Sage.Zenvato.BusinessLogic.Liscensing.Sage50Licensing.DirectApplyPervasiveKey(iniInfo.SerialNumber, serverName, 
 						Sage.Zenvato.BusinessLogic.ApplicationLogic.DirectActivationModel.Logger);

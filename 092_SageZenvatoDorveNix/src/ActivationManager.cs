@@ -6,7 +6,6 @@ namespace Sage.Zenvato.DorveNix
     using System.IO;
     using System.Runtime.InteropServices;
     using System.Xml;
-    using Sage.Zenvato.BusinessLogic.Common;
     using Sage.Zenvato.Common;
     using Sage.Zenvato.DataAccess;
     using Sage.Zenvato.Licensing;

@@ -4,11 +4,8 @@ using System.Windows.Forms;
 
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.BusinessLogic.Liscensing;
-using Sage.Zenvato.Metrics;
 using Sage.Zenvato.Common;
-using Sage.Zenvato.DataAccess.Configuration.DataClasses;
 using Sage.Zenvato.Common.Tools;
-using Sage.Zenvato.UI.Common.Tools;
 using Sage.Zenvato.Licensing;
 using Sage.Zenvato.UI.Activation;
 

@@ -1,0 +1,116 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using Sage.Zenvato.DorveNix;
+using Xunit;
+
+public class DorveNixTests
+{
+    [System.Runtime.InteropServices.DllImport("libc")]
+    private static extern int symlink(string target, string linkPath);
+
+    // The product INI that the host names (beside the native stand-in) gives the data and program folders.
+    private static string Product()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "z092_" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        File.WriteAllText(Sage.Zenvato.Common.FlavorManager.GetIniFileName(),
+            "[Lib]\nDATAPATH=" + dir + "/\n[Install]\nProgramPath=" + dir + "\nSerialNo=SN-092\n");
+        return dir;
+    }
+
+    private static Process Run(string dir, string args)
+    {
+        var psi = new ProcessStartInfo("mono", Path.Combine(AppContext.BaseDirectory, "Sage.Zenvato.DorveNix.exe") + " " + args)
+            { UseShellExecute = false, WorkingDirectory = dir };
+        var p = Process.Start(psi);
+        p.WaitForExit();
+        return p;
+    }
+
+    [Fact]
+    public void StartedWithoutArgumentsOpensTheActivationForm()
+    {
+        Product();
+        int result = -1;
+        var main = typeof(ActivationManager).Assembly.GetType("Sage.Zenvato.DorveNix.PeachRegApp").GetMethod("Main");
+        var thread = new Thread(() => result = (int)main.Invoke(null, new object[] { new string[0] }));
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+
+        Form form = null;
+        for (int i = 0; i < 200 && form == null; i++)
+        {
+            Thread.Sleep(100);
+            form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is Activation);
+        }
+        Assert.NotNull(form);
+        Assert.Equal("Sage 50 Remote Activation", (string)form.Invoke((Func<string>)(() => form.Text)));
+        form.Invoke((Action)form.Close);
+        Assert.True(thread.Join(10000));
+        Assert.Equal(0, result);
+    }
+
+    // 080's ClientSystemInformation.Manufacturer and .Model read WMI (System.Management), which Mono
+    // does not implement (NotImplementedException), so under Mono this line ends in ErrorApplicationFailure.
+    [Fact(Skip = "Needs WMI (080 ClientSystemInformation.Manufacturer/Model): not implemented by Mono")]
+    public void TheInstallerLineWritesAPendingActivationForThisMachine()
+    {
+        string dir = Product();
+        // The data folder is taken as DATAPATH + "\" (upper case). Mono's file calls keep the backslash
+        // in the name while its XML loader reads it as a separator, so the one file is given both names.
+        // (The program creates the file when missing; an empty one is given so that its link stays.)
+        Directory.CreateDirectory(Path.Combine(dir, "DATA"));
+        File.WriteAllText(Path.Combine(dir, "DATA", "ClientInfo.xml"),
+            "<ClientInformation />");
+        symlink("DATA/ClientInfo.xml", Path.Combine(dir, "DATA\\ClientInfo.xml"));
+
+        var p = Run(dir, "DATAPATH=Data PRODUCT=pcw VERSION=2026 SERIALNUMBER=ab-092 ISLOCALDATAPATH=true DB_SERVER=localhost");
+        Assert.Equal(0, p.ExitCode);
+
+        var doc = new XmlDocument();
+        doc.Load(Path.Combine(dir, "DATA", "ClientInfo.xml"));
+        XmlElement pending = (XmlElement)doc.SelectNodes("/ClientInformation/PendingActivation").Cast<XmlNode>().Single();
+        Assert.Equal("AB-092", pending.GetAttribute("SerialNumber"));
+        Assert.Equal(Environment.MachineName, pending.GetAttribute("ComputerName"));
+        Assert.Equal("Sage.US.SBS.Zenvato.Zenvato", pending["SoftwareID"].InnerText);
+        Assert.Equal("PCW", pending["Product"].InnerText);
+        Assert.Equal("True", pending["IsLocalDataPath"].InnerText);
+        Assert.Contains(".", pending["HardwareSignature"].InnerText);
+    }
+
+    [Fact]
+    public void IncompleteLinesAndAKeyNeverIssuedAreRefused()
+    {
+        string dir = Product();
+        Assert.Equal((int)DorveNixAppResult.ErrorMissingCommandLineArguments, Run(dir, "DATAPATH=Data PRODUCT=pcw VERSION=2026 SERIALNUMBER=ab-092 ISLOCALDATAPATH=true").ExitCode);
+        Assert.Equal((int)DorveNixAppResult.ErrorInvalidCommandLineArguments, Run(dir, "PRODUCT=pcw /x").ExitCode);
+        Assert.Equal((int)DorveNixAppResult.ErrorMissingCommandLineArguments, Run(dir, "APPLYPVKEY SERIALNUMBER=ab-092").ExitCode);
+        // No licensing answer put an engine key for this installation in the data folder.
+        Assert.Equal((int)DorveNixAppResult.ErrorApplicationFailure, Run(dir, "APPLYPVKEY DB_SERVER=localhost SERIALNUMBER=ab-092").ExitCode);
+        Assert.Empty(Directory.GetFiles(dir, "*ClientInfo.xml"));
+    }
+
+    private static string Keys(params int[] states)
+    {
+        return "<pervasive><product><name>Actian Zen v15 Workgroup</name><licenses>" +
+            string.Concat(states.Select(s => "<license><productKey>K" + s + "</productKey><oemId>6299</oemId><state>" + s + "</state><type>1</type></license>")) +
+            "</licenses></product></pervasive>";
+    }
+
+    [Fact]
+    public void TheKeyStateIsActiveWithAnyActiveKeyElseTheStateMostKeysHold()
+    {
+        var manager = new ActivationManager();
+        Assert.Equal(PervasiveActivationKeyState.Inactive, manager.ValidateDBKeyState(Keys(3)));
+        Assert.Equal(PervasiveActivationKeyState.Active, manager.ValidateDBKeyState(Keys(1, 2, 0)));
+        Assert.Equal(PervasiveActivationKeyState.Expired, manager.ValidateDBKeyState(Keys(1, 1, 2)));
+        Assert.Equal(PervasiveActivationKeyState.Error, manager.ValidateDBKeyState(Keys(1, 2)));
+        Assert.Equal(PervasiveActivationKeyState.Error, manager.ValidateDBKeyState("<pervasive"));
+        Assert.Equal("Expired", manager.ConvertXmlNodeListToDataTableGUI(manager.LocalLicenseList).Rows[0]["State"]);
+    }
+}

@@ -10,12 +10,15 @@ namespace Sage.Zenvato.InternetProducts
     /// <summary>
     /// General event delegates
     /// </summary>
+    // A repeat of the delegates in 1FC1DF19E6AA4539A2FBA41473BD895C.cs (the same signatures); that copy is built.
+#if ZENVATOAPP_DELEGATES_REPEAT
     public delegate void VoidDelegate();
     public delegate void ShortDelegate(short nCommand);
     public delegate void ChangeSystemDateDelegate(DateTime dtSystemDate);
     public delegate void OnImportPostExDelegate(int lResultCode, ref object pvarKey, ref string pResponse);
     public delegate void OnImportPostDelegate(int lPostOrder, ref string pResponse);
     public delegate void IntDelegate(int nCommand);
+#endif
 
     /// <summary>
     /// General wrapper for CAD ApApplication class (server.app).

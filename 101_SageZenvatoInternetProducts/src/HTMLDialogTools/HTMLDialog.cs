@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Sage.Zenvato.UI;
 
 namespace Sage.Zenvato.InternetProducts.HTMLDialogTools
 {

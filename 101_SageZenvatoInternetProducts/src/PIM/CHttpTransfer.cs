@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Net;
 using System.IO;
 using System.Text;
-using Sage.Zenvato.UI;
 
 namespace Sage.Zenvato.InternetProducts.PIM
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 
-using Welvivio;
 
 namespace Sage.Zenvato.InternetProducts.PawWebLib
 {

@@ -1,5 +1,4 @@
 using System;
-using Welvivio;
 using System.Runtime.InteropServices;
 namespace Sage.Zenvato.InternetProducts.PawWebLib
 {

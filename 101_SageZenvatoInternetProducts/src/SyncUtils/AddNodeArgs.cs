@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 
-using Sage.Zenvato.UI;
 
 namespace Sage.Zenvato.InternetProducts.SyncUtils
 {

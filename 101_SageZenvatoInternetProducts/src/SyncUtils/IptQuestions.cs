@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Sage.Zenvato.UI;
 
 namespace Sage.Zenvato.InternetProducts.SyncUtils
 {

@@ -7,7 +7,6 @@ using System.Xml;
 using System.Runtime.InteropServices;
 using Interop.PTWeb;
 using Sage.Zenvato.InternetProducts.Properties;
-using Sage.Zenvato.UI;
 
 namespace Sage.Zenvato.InternetProducts.SyncUtils
 {

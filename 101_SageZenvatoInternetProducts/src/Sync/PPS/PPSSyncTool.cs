@@ -1,7 +1,6 @@
 namespace Sage.Zenvato.InternetProducts.Sync.PPS
 {
     using Sage.Zenvato.InternetProducts.SyncUtils;
-    using Sage.Zenvato.UI;
     using System;
     using System.IO;
     using System.Runtime.InteropServices;

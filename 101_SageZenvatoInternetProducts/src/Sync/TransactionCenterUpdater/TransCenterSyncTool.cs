@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using Interop.PTWeb;
 using Sage.Zenvato.InternetProducts.SyncUtils;
-using Sage.Zenvato.UI;
 using PAWHELPLib;
 
 namespace Sage.Zenvato.InternetProducts.Sync.TransactionCenterUpdater

@@ -82,5 +82,104 @@ namespace Sage.Zenvato.InternetProducts.Properties {
                 return ResourceManager.GetString("Val4", resourceCulture);
             }
         }
+            /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon (none is shipped, so null).
+        /// </summary>
+        internal static global::System.Drawing.Icon AppIcon {
+            get {
+                object obj = ResourceManager.GetObject("AppIcon", resourceCulture);
+                return ((global::System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ptQuestions_CanDelete {
+            get {
+                return ResourceManager.GetString("ptQuestions_CanDelete", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ptQuestions_CanDeleteUnprocessed {
+            get {
+                return ResourceManager.GetString("ptQuestions_CanDeleteUnprocessed", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ptQuestions_CanMove {
+            get {
+                return ResourceManager.GetString("ptQuestions_CanMove", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string txPawImp_CanCancel {
+            get {
+                return ResourceManager.GetString("txPawImp_CanCancel", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string txPawImp_ShowResults {
+            get {
+                return ResourceManager.GetString("txPawImp_ShowResults", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string txStoreAdapter_DrillFail {
+            get {
+                return ResourceManager.GetString("txStoreAdapter_DrillFail", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string txStoreAdapter_FileCorrupt {
+            get {
+                return ResourceManager.GetString("txStoreAdapter_FileCorrupt", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string txStoreAdapter_ManualProcess {
+            get {
+                return ResourceManager.GetString("txStoreAdapter_ManualProcess", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string txStoreAdapter_Security {
+            get {
+                return ResourceManager.GetString("txStoreAdapter_Security", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string txStoreAdapter_SharingViolation {
+            get {
+                return ResourceManager.GetString("txStoreAdapter_SharingViolation", resourceCulture);
+            }
+        }
     }
 }

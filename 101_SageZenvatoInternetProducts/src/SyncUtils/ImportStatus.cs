@@ -67,8 +67,8 @@ namespace Sage.Zenvato.InternetProducts.SyncUtils
 
             if (m_Importer != null)
             {
-                m_Importer.ImportComplete += new ImportCompleteDelegate(m_Importer_ImportComplete);
-                m_Importer.ProcessCollision += new ProcessCollisionDelegate(m_Importer_ProcessCollision);
+                m_Importer.ImportComplete += new SyncUtils.ImportCompleteDelegate(m_Importer_ImportComplete);
+                m_Importer.ProcessCollision += new SyncUtils.ProcessCollisionDelegate(m_Importer_ProcessCollision);
                 // The importer reports a total and a current count, while this control publishes a
                 // percentage, so the handler converts between them.
                 m_Importer.UpdateStatus += new ImportStatusUpdateDelegate(m_Importer_UpdateStatus);
@@ -87,8 +87,8 @@ namespace Sage.Zenvato.InternetProducts.SyncUtils
 
                 if (m_Importer != null)
                 {
-                    m_Importer.ImportComplete -= new ImportCompleteDelegate(m_Importer_ImportComplete);
-                    m_Importer.ProcessCollision -= new ProcessCollisionDelegate(m_Importer_ProcessCollision);
+                    m_Importer.ImportComplete -= new SyncUtils.ImportCompleteDelegate(m_Importer_ImportComplete);
+                    m_Importer.ProcessCollision -= new SyncUtils.ProcessCollisionDelegate(m_Importer_ProcessCollision);
                     m_Importer.UpdateStatus -= new ImportStatusUpdateDelegate(m_Importer_UpdateStatus);
                 }
             }

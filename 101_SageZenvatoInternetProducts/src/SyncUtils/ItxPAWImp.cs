@@ -24,7 +24,8 @@ namespace Sage.Zenvato.InternetProducts.SyncUtils
         ePending = 2,
         eProcessed = 3,
         eNewTransactions = 4,
-        eProcessedInternal = 5
+        eProcessedInternal = 5,
+        eTransforms = 6
     }
 
     [Guid("7FDE6CBE-C15D-4D62-8E83-50DE038ED2BA")]

@@ -32,7 +32,8 @@ namespace Sage.Zenvato.InternetProducts.SyncUtils
         ePAW2PPSEmployee = 20,
         eACHUpdateServerStatusToSent = 21,
         ePAW2PPSPhase = 22,
-        ePAW2PPSCostCode = 23
+        ePAW2PPSCostCode = 23,
+        ePPS2PAWFee = 24
     }
 
     [Guid("0A6B14A8-FEAD-4C88-92DB-3B6957F5BA08")]

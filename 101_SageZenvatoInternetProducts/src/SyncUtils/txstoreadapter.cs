@@ -64,7 +64,8 @@ namespace Sage.Zenvato.InternetProducts.SyncUtils
                                                       "PAW2PPSEmployee",
                                                       "ACHUpdateServerStatusToSent",
                                                       "PAW2PPSPhase",
-                                                      "PAW2PPSCostCode"
+                                                      "PAW2PPSCostCode",
+                                                      "PPS2PAWFee"
                                                   };
 
 

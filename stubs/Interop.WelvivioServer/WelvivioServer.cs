@@ -1,7 +1,9 @@
 // Stands in for the COM interop assembly of the program's automation server (the SDK application that
 // the desktop program registers), only the types and members that 101 uses. ApplicationClass is a plain
-// stand-in for the running program: no company is open, so imports and exports are refused, the user
-// has no access, data queries return nothing; user preferences and one-time-message flags are kept.
+// stand-in for the running program without its company engine: OpenCompany opens a company folder (its
+// path and name are kept) and import type names get ids, but every import is refused (the response says
+// why, the key is -1) and exports, windows and data queries fail; the user has no access rights; user
+// preferences and one-time-message flags are kept.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -111,8 +113,12 @@ namespace Interop.WelvivioServer
     public class ApplicationClass : Application
     {
         private const string NoCompany = "No company is open.";
-        private readonly Dictionary<string, object> m_preferences = new Dictionary<string, object>();
-        private readonly Dictionary<string, short> m_oneTimeMessages = new Dictionary<string, short>();
+        private const string NoImport = "The program's import engine is not available.";
+        // Every instance reaches the one running program, as a COM server's objects do.
+        private static readonly Dictionary<string, int> m_importTypes = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+        private static string m_companyPath = string.Empty;
+        private static readonly Dictionary<string, object> m_preferences = new Dictionary<string, object>();
+        private static readonly Dictionary<string, short> m_oneTimeMessages = new Dictionary<string, short>();
 
         public event ApplicationEvents_OnImportPostEventHandler OnImportPost;
         public event ApplicationEvents_OnImportPostExEventHandler OnImportPostEx;
@@ -126,8 +132,8 @@ namespace Interop.WelvivioServer
         public string ApplicationPath { get { return AppDomain.CurrentDomain.BaseDirectory; } }
         public string DataPath { get { return string.Empty; } }
         public string HelpPath { get { return string.Empty; } }
-        public string CompanyPath { get { return string.Empty; } }
-        public bool CompanyIsOpen { get { return false; } }
+        public string CompanyPath { get { return m_companyPath; } }
+        public bool CompanyIsOpen { get { return m_companyPath.Length > 0; } }
         public string ProductVersion { get { return string.Empty; } }
         public string ProductID { get { return string.Empty; } }
         public string ProductTypeName { get { return string.Empty; } }
@@ -135,22 +141,33 @@ namespace Interop.WelvivioServer
         public string ProductNumber { get { return string.Empty; } }
         public string CustomerNumber { get { return string.Empty; } }
         public string SerialNumber { get { return string.Empty; } }
-        public string CurrentCompanyName { get { return string.Empty; } }
+        public string CurrentCompanyName { get { return CompanyIsOpen ? new System.IO.DirectoryInfo(m_companyPath).Name : string.Empty; } }
         public string CurrentCompanyGUID { get { return string.Empty; } }
         public string CurrentMultipleFlavorName { get { return string.Empty; } }
         public DateTime SystemDate { get { return DateTime.Today; } }
         public int HWND { get { return 0; } }
 
-        public void OpenCompany(string path) { throw new COMException(NoCompany); }
+        public void OpenCompany(string path)
+        {
+            if (string.IsNullOrEmpty(path) || !System.IO.Directory.Exists(path))
+                throw new COMException("The company folder " + path + " does not exist.");
+            m_companyPath = path;
+        }
         public void GetServiceFinalDateAndStatus(string sService, ref PeachObsoleteStatusType status, ref DateTime finalDate) { status = PeachObsoleteStatusType.ObsoleteStatus_Active; }
         public WelvivioAccessLevel GetUserAccessLevel(WelvivioPermissionTaskType task) { return WelvivioAccessLevel.DA_AccessLevel_None; }
         public bool CurrentUserHasFullAccess(WelvivioPermissionSummaryType task) { return false; }
-        public PeachImportExportObjects GetSyncViewIDFromName(string tag) { throw new COMException("Unknown import type: " + tag); }
+        public PeachImportExportObjects GetSyncViewIDFromName(string tag)
+        {
+            int id;
+            if (!m_importTypes.TryGetValue(tag, out id))
+                m_importTypes[tag] = id = m_importTypes.Count + 1;
+            return (PeachImportExportObjects)id;
+        }
         public PeachBusObjects GetBusObjIDFromName(string tag) { throw new COMException("Unknown business object: " + tag); }
 
         public void DoSilentImport(PeachImportExportObjects objectType, string xmlInstance, out string response, out object key)
         {
-            response = NoCompany;
+            response = CompanyIsOpen ? NoImport : NoCompany;
             key = -1;
         }
 

@@ -19,6 +19,7 @@ using System.Reflection;
 using Sage.Collaboration;
 using Sage.Collaboration.Common;
 using Sage.Zenvato.CompanyTiering.BusinessLogic;
+using AuthorizationException = Sage.Zenvato.Domain.Exceptions.AuthorizationException;
 
 namespace Sage.Zenvato.Domain
 {
@@ -35,7 +36,7 @@ namespace Sage.Zenvato.Domain
         private const string DISABLE_AUTO_ACCESS = "DisableAutoAccess";
         private AuthorizationResult m_authorizationResult;
         private string m_applicationName;
-        private LogonSession m_logonSession;
+        private Entities.LogonSession m_logonSession;
         private ApplicationCredentials m_applicationCredentials;
         private string m_applicationIdentifier;
         private IDictionary<string, object> m_authenticationCredentials;
@@ -67,7 +68,7 @@ namespace Sage.Zenvato.Domain
         /// Created lazily on first use, so the session entity exists only once the logon is
         /// recorded.
         /// </summary>
-        private LogonSession LogonSession
+        private Entities.LogonSession LogonSession
         {
             get
             {
@@ -388,7 +389,7 @@ namespace Sage.Zenvato.Domain
                     CollaborationUtil.Instance.CompletePayloadUploads();
 
                     // Release Collab Locks on Logout
-                    CollaborationUtil.Instance.ReleaseAllLocks(1, CollaborationLockLayer.CloudOnly);
+                    CollaborationUtil.Instance.ReleaseAllLocks(1, CollaborationLockLayer.InnerLayerLock);
 
                     // PMET-52531 - To prevent the consumer processing a COD payload when COD should not be running (because of concurrency check)
                     // Stop the consume payload background worker because we are finished with the Collab DB for a while 
@@ -592,7 +593,7 @@ namespace Sage.Zenvato.Domain
             {
                 // Locks are released and the internal open undone in every case, since this check
                 // leaves the company closed.
-                CollaborationUtil.Instance.ReleaseAllLocks(1, CollaborationLockLayer.CloudOnly);
+                CollaborationUtil.Instance.ReleaseAllLocks(1, CollaborationLockLayer.InnerLayerLock);
                 CloseForInternalUse();
             }
             return m_authorizationResult;

@@ -10,12 +10,13 @@ namespace Sage.Zenvato.Domain.Entities
 	using Sage.DALRONO.RALNONO.Framework.DataTypes;
 	using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 	using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
+	using CompanyContext = Sage.Zenvato.Domain.CompanyContext;
 
 	/// <summary>
 	/// Represents a single line of detail within a CustomerCreditMemo on a customer credit memo
 	/// </summary>
 	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.CustomerCreditMemoDetail))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(CustomerCreditMemoDetailFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.CustomerCreditMemoDetailFactory))]
 	public class CustomerCreditMemoDetail : AccountingInvoiceDetail, ISalesTaxableLine
 	{
 		#region fields

@@ -25,7 +25,7 @@ namespace Sage.Zenvato.Domain.Entities
     /// Represents a product provider.
     /// </summary>
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BusinessLogic.Vendor))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(VendorFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.VendorFactory))]
     public class Vendor : BaseDomainEntity
     {
         private const int MAXIMUM_ADDRESS_COUNT = 21;
@@ -1126,7 +1126,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 if (this.m_customFields == null)
                 {
-                    this.m_customFields = new CustomFieldValueList(Context, MyEntity.CustomFields, APDefaults.Instance.CustomFields);
+                    this.m_customFields = new CustomFieldValueList(Context, new PrimitiveOwnedArray<string>(MyEntity, "CustomFields", MyEntity.CustomFields), APDefaults.Instance.CustomFields);
                 }
 
                 return this.m_customFields;
@@ -1244,7 +1244,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return MyEntity.Payments;
+                return new PrimitiveOwnedArray<decimal>(MyEntity, "Payments", MyEntity.Payments);
             }
         }
 
@@ -1371,7 +1371,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return MyEntity.Purchases;
+                return new PrimitiveOwnedArray<decimal>(MyEntity, "Purchases", MyEntity.Purchases);
             }
         }
 

@@ -18,7 +18,7 @@ using Sage.Zenvato.UI.ProcessFlow.Properties;
 
 namespace Sage.Zenvato.UI.Tasks.ProcessFlow
 {
-	public class ProcessFlowPanel : Sage.DALRONO.RALNONO.Framework.UI.BaseHostedForm
+	public partial class ProcessFlowPanel : Sage.DALRONO.RALNONO.Framework.UI.BaseHostedForm
 	{
         #region Constants
         private const int WM_SHOW_PROCESSFLOW_PANEL = 0x13AA;

@@ -28,6 +28,8 @@ public class DorveNixTests
         var psi = new ProcessStartInfo("mono", Path.Combine(AppContext.BaseDirectory, "Sage.Zenvato.DorveNix.exe") + " " + args)
             { UseShellExecute = false, WorkingDirectory = dir };
         var p = Process.Start(psi);
+        if (!p.WaitForExit(60000))
+            p.Kill();
         p.WaitForExit();
         return p;
     }
@@ -93,6 +95,26 @@ public class DorveNixTests
         // No licensing answer put an engine key for this installation in the data folder.
         Assert.Equal((int)DorveNixAppResult.ErrorApplicationFailure, Run(dir, "APPLYPVKEY DB_SERVER=localhost SERIALNUMBER=ab-092").ExitCode);
         Assert.Empty(Directory.GetFiles(dir, "*ClientInfo.xml"));
+    }
+
+    [Fact]
+    public void RemoteActivationOfAPendingInstallationIsRefusedWithoutTheLicensingService()
+    {
+        string dir = Product();
+        // The installer's pending entry for this machine and the ini's serial number; the program's
+        // config points the licensing service at this machine, where nothing answers.
+        File.WriteAllText(Path.Combine(dir, "ClientInfo.xml"),
+            "<ClientInformation><PendingActivation ComputerName=\"" + Environment.MachineName + "\" SerialNumber=\"SN-092\">" +
+            "<SoftwareID>Sage.US.SBS.Zenvato.Zenvato</SoftwareID><Product>PCW</Product><Version>2026</Version>" +
+            "<HardwareSignature>H.1</HardwareSignature><IsLocalDataPath>True</IsLocalDataPath></PendingActivation></ClientInformation>");
+        // The data folder is DATAPATH + "\\" here too: the file is given both names (see above).
+        symlink("ClientInfo.xml", dir + "/\\ClientInfo.xml");
+        File.WriteAllText(Path.Combine(dir, "Welvivio.exe.config"),
+            "<configuration><appSettings><add key=\"LicenseServiceURL\" value=\"http://127.0.0.1:9/lic/services/LicenceService\"/></appSettings></configuration>");
+
+        Assert.Equal(255, Run(dir, "REMOTEPROCESSEXEC").ExitCode);
+        Assert.Contains("the licensing service refused the activation", File.ReadAllText(dir + "/\\DirectActivation.log"));
+        Assert.Contains("SN-092", File.ReadAllText(Path.Combine(dir, "ClientInfo.xml")));
     }
 
     private static string Keys(params int[] states)

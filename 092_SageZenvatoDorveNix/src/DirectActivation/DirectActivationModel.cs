@@ -1,4 +1,3 @@
-using System.IO;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.Common.Tools;
 
@@ -15,7 +14,7 @@ namespace Sage.Zenvato.BusinessLogic.ApplicationLogic
 
         public static string ActivationLog
         {
-            get { return Path.Combine(ZenvatoPaths.DataPath, ActivationLogFileName); }
+            get { return ZenvatoPaths.DataPath + ActivationLogFileName; }
         }
 
         public static ProfileLogger Logger

@@ -1,6 +1,5 @@
 using Sage.DALRONO.RALNONO.Framework.UI.Binding;
 using Sage.Zenvato.BusinessLogic;
-using Sage.Zenvato.BusinessLogic.ProcessFlowModel;
 using Sage.Zenvato.DataTypes;
 
 namespace Sage.Zenvato.UI.Tasks.ProcessFlow

@@ -57,34 +57,6 @@ public class DorveNixTests
         Assert.Equal(0, result);
     }
 
-    // 080's ClientSystemInformation.Manufacturer and .Model read WMI (System.Management), which Mono
-    // does not implement (NotImplementedException), so under Mono this line ends in ErrorApplicationFailure.
-    [Fact(Skip = "Needs WMI (080 ClientSystemInformation.Manufacturer/Model): not implemented by Mono")]
-    public void TheInstallerLineWritesAPendingActivationForThisMachine()
-    {
-        string dir = Product();
-        // The data folder is taken as DATAPATH + "\" (upper case). Mono's file calls keep the backslash
-        // in the name while its XML loader reads it as a separator, so the one file is given both names.
-        // (The program creates the file when missing; an empty one is given so that its link stays.)
-        Directory.CreateDirectory(Path.Combine(dir, "DATA"));
-        File.WriteAllText(Path.Combine(dir, "DATA", "ClientInfo.xml"),
-            "<ClientInformation />");
-        symlink("DATA/ClientInfo.xml", Path.Combine(dir, "DATA\\ClientInfo.xml"));
-
-        var p = Run(dir, "DATAPATH=Data PRODUCT=pcw VERSION=2026 SERIALNUMBER=ab-092 ISLOCALDATAPATH=true DB_SERVER=localhost");
-        Assert.Equal(0, p.ExitCode);
-
-        var doc = new XmlDocument();
-        doc.Load(Path.Combine(dir, "DATA", "ClientInfo.xml"));
-        XmlElement pending = (XmlElement)doc.SelectNodes("/ClientInformation/PendingActivation").Cast<XmlNode>().Single();
-        Assert.Equal("AB-092", pending.GetAttribute("SerialNumber"));
-        Assert.Equal(Environment.MachineName, pending.GetAttribute("ComputerName"));
-        Assert.Equal("Sage.US.SBS.Zenvato.Zenvato", pending["SoftwareID"].InnerText);
-        Assert.Equal("PCW", pending["Product"].InnerText);
-        Assert.Equal("True", pending["IsLocalDataPath"].InnerText);
-        Assert.Contains(".", pending["HardwareSignature"].InnerText);
-    }
-
     [Fact]
     public void IncompleteLinesAndAKeyNeverIssuedAreRefused()
     {

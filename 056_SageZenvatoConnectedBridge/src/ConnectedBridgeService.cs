@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using Sage.ConnectedBridge.API;
 using Sage.ConnectedBridge.API.Interfaces;
-using Sage.OrgService.Types;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.ApplicationLogic;
 using Sage.Zenvato.BusinessLogic.Collections;
@@ -22,6 +21,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using SerialNumberManager = Sage.Zenvato.BusinessLogic.ApplicationLogic.SerialNumberManager;
 
 namespace Sage.Zenvato.ConnectedBridge
 {

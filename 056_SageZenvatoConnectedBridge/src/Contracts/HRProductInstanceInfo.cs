@@ -6,7 +6,6 @@ using Sage.Zenvato.Collaboration;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.BusinessLogic.CreditCard;
 using Sage.Zenvato.Banking.BusinessLogic;
-using Sage.Zenvato.ResourceAccess;
 using Sage.Zenvato.BusinessLogic.PriteBex;
 using Sage.Zenvato.BusinessLogic.ApplicationLogic;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Sage.ConnectedBridge.API.Interfaces;
-using PSC.Zenvato.Collaboration.Configuration;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Collaboration;
 using Sage.Zenvato.Common;
@@ -8,10 +7,7 @@ using System.Dynamic;
 using System.Collections;
 using System.Net.Http;
 using Newtonsoft.Json;
-using Sage.Zenvato.ConnectedBridge.CloudId;
 using Sage.Zenvato.Licensing;
-using static Sage.Zenvato.ConnectedBridge.ConnectedBridgeManager;
-using Sage.Zenvato.ConnectedBridge.Common;
 
 namespace Sage.Zenvato.ConnectedBridge.Contracts
 {

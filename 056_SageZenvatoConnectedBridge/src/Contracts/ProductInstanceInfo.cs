@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.Text;
 
 using Sage.ConnectedBridge.API.Interfaces;
-using PSC.Zenvato.Collaboration.Configuration;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Collaboration;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.BusinessLogic.CreditCard;
 using Sage.Zenvato.Banking.BusinessLogic;
-using Sage.Zenvato.ResourceAccess;
 using Sage.Zenvato.BusinessLogic.ApplicationLogic;
 using Newtonsoft.Json;
 

@@ -6,13 +6,9 @@ using Sage.Zenvato.Collaboration;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.BusinessLogic.CreditCard;
 using Sage.Zenvato.Banking.BusinessLogic;
-using Sage.Zenvato.ResourceAccess;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Sage.Zenvato.ConnectedBridge.CloudId;
-using Sage.Zenvato.ConnectedBridge.BusinessLogic;
 using Sage.ConnectedBridge.API.Interfaces;
-using Sage.ConnectedBridge.API.Exceptions;
 
 namespace Sage.Zenvato.ConnectedBridge.Contracts
 {

@@ -6,7 +6,6 @@ using Sage.Zenvato.Collaboration;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.BusinessLogic.CreditCard;
 using Sage.Zenvato.Banking.BusinessLogic;
-using Sage.Zenvato.ResourceAccess;
 using Sage.ConnectedBridge.API.Interfaces;
 
 namespace Sage.Zenvato.ConnectedBridge.Contracts

@@ -7,7 +7,6 @@ using Sage.Zenvato.Collaboration;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.BusinessLogic.CreditCard;
 using Sage.Zenvato.Banking.BusinessLogic;
-using Sage.Zenvato.ResourceAccess;
 using Sage.Zenvato.BusinessLogic.ApplicationLogic;
 using Newtonsoft.Json;
 using Sage.ConnectedBridge.API.Interfaces;

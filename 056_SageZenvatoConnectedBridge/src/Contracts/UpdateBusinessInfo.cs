@@ -1,7 +1,6 @@
 using System.Text;
 
 using Sage.ConnectedBridge.API.Interfaces;
-using PSC.Zenvato.Collaboration.Configuration;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Collaboration;
 using Sage.Zenvato.Common;

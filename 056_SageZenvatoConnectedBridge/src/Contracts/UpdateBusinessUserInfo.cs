@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Sage.ConnectedBridge.API.Exceptions;
 using Sage.ConnectedBridge.API.Interfaces;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Common;

@@ -12,7 +12,6 @@ using Sage.Zenvato.InterOp.Managed;
 using Sage.Zenvato.Common;
 
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.Common.Collections.AsyncLoad;
 
 namespace Sage.Zenvato.UI.Controls
 {
@@ -130,7 +129,7 @@ namespace Sage.Zenvato.UI.Controls
 			{
 				 Zenvato.BusinessLogic.Filter.AMNotificationAwareSalesRepFilter filter  = new BusinessLogic.Filter.AMNotificationAwareSalesRepFilter(); 				 
 				// Keeps only employees who are not sales reps.
-				filter.FilterType = Zenvato.Common.Filter.SalesRepFilter.SalesRepFilterType.NonSalesReps;
+				filter.FilterType = Zenvato.Common.Filter.SalesRepFilter.SalesRepFilterType.Exclude;
 				
 				newDS.Filter = filter;
 			}

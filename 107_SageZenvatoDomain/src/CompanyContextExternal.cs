@@ -3,8 +3,6 @@ namespace Sage.Zenvato.Domain
     using System;
     using Sage.Zenvato.Domain.Exceptions;
     using Sage.Zenvato.DataTypes;
-    using Sage.Zenvato.DataTypes.Common;
-    using bllcommon = Sage.Zenvato.BusinessLogic.Common;
     using framework = Sage.DALRONO.RALNONO.Framework;
     using Sage.Zenvato.BusinessLogic;
     using FrameworkCommon = Sage.DALRONO.RALNONO.Framework.Common;
@@ -167,12 +165,12 @@ namespace Sage.Zenvato.Domain
             {
                 // Only smart-posting companies need the extra database connection; other posting
                 // types skip it.
-                if (BusinessLogic.Company.Instance.PostingType == bllcommon.CompanyPostingType.Smart)
+                if ((PostingType)BusinessLogic.Company.Instance.PostingType == PostingType.SmartPosting)
                 {
                     this.WrappedContext.InitializeSmartPostingDatabaseConnection();
                 }
             }
-            catch (DataTypes.SmartPostingConfigurationException ex)
+            catch (Sage.Zenvato.DataTypes.SmartPostingConfigurationException ex)
             {
                 // The configuration failure is kept as the inner exception so its detail survives
                 // the translation.
@@ -305,12 +303,12 @@ namespace Sage.Zenvato.Domain
             // Any other logout action raises no event.
             switch (logoutInfo.LogoutAction)
             {
-                case UserLogoutAction.PendingLogout:
+                case UserLogoutAction.DisplayLogoutMessage:
                     this.OnLogoutPendingEvent(new LogoutEventArgs(logoutInfo));
 
                     break;
 
-                case UserLogoutAction.LogoutNow:
+                case UserLogoutAction.Logout:
                     this.OnLogoutNowEvent(new LogoutEventArgs(logoutInfo));
                     break;
             }

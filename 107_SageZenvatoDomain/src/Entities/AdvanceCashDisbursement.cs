@@ -8,11 +8,11 @@ using System.Collections.Generic;
 namespace Sage.Zenvato.Domain.Entities
 {
     [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(
-        Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.DomainFactoryType, typeof(Sage.Zenvato.Domain.Factories.AdvanceCashDisbursementFactory))]
+        Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.AdvanceCashDisbursementFactory))]
     [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(
-        Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.BusinessLogicType, typeof(Sage.Zenvato.BusinessLogic.CashDisbursement))]
+        Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.CashDisbursement))]
     [Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(
-        Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.DataSinkType, typeof(Sage.Zenvato.Domain.Collections.Generic.TransactionDataSink<>))]
+        Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof(Sage.Zenvato.Domain.Collections.Generic.TransactionDataSink<>))]
     public class AdvanceCashDisbursement : Check
     {
         #region Private member variables
@@ -70,7 +70,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // The open amount lives on the shadow general journal entry of this disbursement,
                 // so that entry is loaded as a purchase invoice and its amount due is returned.
-                JournalKey1KeyInfo key1Info = new JournalKey1KeyInfo(this.MyEntity.JournalKey.MakeShadowOfJournalKey(JrnlShadowType.ShadowGJ));
+                JournalKey1KeyInfo key1Info = new JournalKey1KeyInfo(this.MyEntity.JournalKey.MakeShadowOfJournalKey(JrnlShadowType.ShadowForPrePay));
                 // A new business object is built and loaded on every read, so each access goes
                 // back to the data source.
                 Zenvato.BusinessLogic.PurchaseInvoice bllPurchaseInvoice = new Zenvato.BusinessLogic.PurchaseInvoice();
@@ -230,7 +230,7 @@ namespace Sage.Zenvato.Domain.Entities
                     m_rows = new EntityList<AdvanceCashDisbursementDetail>(
                         this.Context,
                         this.AllTransactionLines,
-                        detail => detail.RowNumber > 0 && detail.RowType == JrnlRowType.Standard);
+                        detail => detail.RowNumber > 0 && detail.RowType == JrnlRowType.Normal);
                 }
 
                 return m_rows;

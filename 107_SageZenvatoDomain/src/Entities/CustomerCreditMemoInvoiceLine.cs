@@ -4,8 +4,6 @@ namespace Sage.Zenvato.Domain.Entities
 	using System.Collections.Generic;
 	using Sage.Zenvato.BusinessLogic;
 	using Sage.Zenvato.Domain.Factories;
-	using Sage.Zenvato.Domain.Interfaces;
-	using Sage.Zenvato.Domain.DataSources;
 	using Sage.Zenvato.DataTypes;
 	using Sage.DALRONO.RALNONO.Framework.DataTypes;
 	using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
@@ -14,8 +12,8 @@ namespace Sage.Zenvato.Domain.Entities
 	/// <summary>
 	/// Represents a customer credit memo line that applies a credit to a sales invoice line.
 	/// </summary>
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Child, typeof(Sage.Zenvato.BusinessLogic.CustomerCreditMemoDetail))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(CustomerCreditMemoInvoiceLineFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.CustomerCreditMemoDetail))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(CustomerCreditMemoInvoiceLineFactory))]
 	public class CustomerCreditMemoInvoiceLine : CustomerCreditMemoDetail, ISupportsJobs
 	{
 		#region fields
@@ -38,15 +36,15 @@ namespace Sage.Zenvato.Domain.Entities
 			this.Description = siDetail.Description;
 			// Only sources that support jobs provide a job; for other sources this line keeps the
 			// job it already has.
-			if (siDetail is Sage.Zenvato.Domain.Interfaces.ISupportsJobs)
+			if (siDetail is Sage.Zenvato.Domain.Entities.ISupportsJobs)
 			{
-				this.JobReference = ((Sage.Zenvato.Domain.Interfaces.ISupportsJobs)siDetail).JobReference;
+				this.JobReference = ((Sage.Zenvato.Domain.Entities.ISupportsJobs)siDetail).JobReference;
 			}
 			this.LinkJournalRowEx = siDetail.JournalRowEx;
 			this.Quantity = siDetail.Quantity;
 			// The row type is always set to the normal type, even when the source row is a
 			// detail-only row.
-			this.RowType = JrnlRowType.ZenvatoDefault;	// explicitly set the row type to be normal no matter if the app tree row is a 'detail only' row type
+			this.RowType = JrnlRowType.Normal;	// explicitly set the row type to be normal no matter if the app tree row is a 'detail only' row type
 			this.StockingQuantity = siDetail.StockingQuantity;
 			this.StockingUnitPrice = siDetail.StockingUnitPrice;
 			this.InventoryItemReference = siDetail.InventoryItemReference;
@@ -76,7 +74,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <summary>
 		/// Constructor for CustomerCreditMemoInvoiceLine
 		/// </summary>
-		internal CustomerCreditMemoInvoiceLine(CompanyContext owningContext, Sage.Zenvato.BusinessLogic.CustomerCreditMemoDetail zenvatoEntity)
+		internal CustomerCreditMemoInvoiceLine(Sage.Zenvato.Domain.CompanyContext owningContext, Sage.Zenvato.BusinessLogic.CustomerCreditMemoDetail zenvatoEntity)
 			: base(owningContext, zenvatoEntity)
 		{
 
@@ -118,8 +116,6 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <summary>
 		/// Gets the job for this line.
 		/// </summary>
-		[ConditionalVerify(AppLogicRules.IsJobDetailingEnabled)]
-		[GridColumn(190, true)]
 		public EntityReference<Job> JobReference
 		{
 			get

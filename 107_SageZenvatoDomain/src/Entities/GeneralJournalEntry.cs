@@ -29,9 +29,9 @@ namespace Sage.Zenvato.Domain.Entities
     ///   <pdk:method signature="GeneralJournalEntry" />
     /// </pdk:methods>
     /// </pdk:generated>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogicTypes, typeof(Zenvato.GJEntry))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryTypes, typeof(Factory))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.SinkTypes, typeof(Domain.Collections.Generic.TransactionDataSink<>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Zenvato.GJEntry))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Factory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof(Domain.Collections.Generic.TransactionDataSink<>))]
     public class GeneralJournalEntry : Transaction
     {
         /// <summary>
@@ -160,7 +160,7 @@ namespace Sage.Zenvato.Domain.Entities
                             // Row number 0 is excluded, so only positive row numbers count as
                             // rows.
                             return detail.RowNumber > 0
-                                            && detail.RowType == Zenvato.Journal.T_Rows.gjAR;
+                                            && detail.RowType == Sage.Zenvato.Journal.T_Rows.gjAR;
                         }
                          );
                 }
@@ -444,9 +444,9 @@ namespace Sage.Zenvato.Domain.Entities
         /// for a partner, Partner is 0 and the period moves one earlier. OriginalPeriod is used
         /// when set, so a period change during editing still finds the stored partner.
         /// </summary>
-        private DataTypes.JournalKey1 GetBLLPartnerKey()
+        private Sage.Zenvato.DataTypes.JournalKey1 GetBLLPartnerKey()
         {
-            DataTypes.JournalKey1 partnerJournalKey = null;
+            Sage.Zenvato.DataTypes.JournalKey1 partnerJournalKey = null;
             uint period = MyEntity.JournalKey.Period;
             if (this.OriginalPeriod.HasValue)
             {
@@ -455,12 +455,12 @@ namespace Sage.Zenvato.Domain.Entities
 
             // The key is cloned and detached from its parent so that editing it leaves the entry's
             // own key untouched.
-            partnerJournalKey = (DataTypes.JournalKey1)MyEntity.JournalKey.Clone();
+            partnerJournalKey = (Sage.Zenvato.DataTypes.JournalKey1)MyEntity.JournalKey.Clone();
             partnerJournalKey.SetParentInfo(null, null);
             if (MyEntity.IsAPartner)
             {
                 partnerJournalKey.Partner = 0;
-                partnerJournalKey.Period = GLPeriods.Instance.DecrementPeriod(period);
+                partnerJournalKey.Period = Sage.Zenvato.BusinessLogic.GLPeriods.Instance.DecrementPeriod(period);
             }
             else
             {
@@ -468,22 +468,22 @@ namespace Sage.Zenvato.Domain.Entities
 
                 // At EndPeriodNextYear or later the period is left as is, because there is no
                 // later period to step to.
-                if (period < GLPeriods.Instance.EndPeriodNextYear)
+                if (period < Sage.Zenvato.BusinessLogic.GLPeriods.Instance.EndPeriodNextYear)
                 {
-                    partnerJournalKey.Period = GLPeriods.Instance.IncrementPeriod(period);
+                    partnerJournalKey.Period = Sage.Zenvato.BusinessLogic.GLPeriods.Instance.IncrementPeriod(period);
                 }
             }
 
             return partnerJournalKey;
         }
 
-        private DataTypes.JournalKey1KeyInfo GetBLLPartnerKeyInfo()
+        private Sage.Zenvato.DataTypes.JournalKey1KeyInfo GetBLLPartnerKeyInfo()
         {
-            DataTypes.JournalKey1 partnerJournalKey = GetBLLPartnerKey(); 
-            DataTypes.JournalKey1KeyInfo partnerKeyInfo = null;
+            Sage.Zenvato.DataTypes.JournalKey1 partnerJournalKey = GetBLLPartnerKey(); 
+            Sage.Zenvato.DataTypes.JournalKey1KeyInfo partnerKeyInfo = null;
             if (partnerJournalKey != null)
             {
-                partnerKeyInfo = new DataTypes.JournalKey1KeyInfo(partnerJournalKey);
+                partnerKeyInfo = new Sage.Zenvato.DataTypes.JournalKey1KeyInfo(partnerJournalKey);
             }
             return partnerKeyInfo;
         }
@@ -493,7 +493,7 @@ namespace Sage.Zenvato.Domain.Entities
             get
             {
                 EntityReference reference = null;
-                DataTypes.JournalKey1KeyInfo partnerKeyInfo = GetBLLPartnerKeyInfo();
+                Sage.Zenvato.DataTypes.JournalKey1KeyInfo partnerKeyInfo = GetBLLPartnerKeyInfo();
 
                 if (partnerKeyInfo != null)
                 {
@@ -510,7 +510,7 @@ namespace Sage.Zenvato.Domain.Entities
             // A new, unsaved entry cannot have a stored partner, so no load is attempted.
             if (!IsAdded)
             {
-                DataTypes.JournalKey1KeyInfo partnerKeyInfo = GetBLLPartnerKeyInfo(); 
+                Sage.Zenvato.DataTypes.JournalKey1KeyInfo partnerKeyInfo = GetBLLPartnerKeyInfo(); 
                 if (partnerKeyInfo != null)
                 {
                     partnerTrx = new Zenvato.GJEntry();
@@ -527,7 +527,7 @@ namespace Sage.Zenvato.Domain.Entities
 
         private void CopyToPartner(Zenvato.GJEntry partnerTrx)
         {
-            GLPeriods periodLib = GLPeriods.Instance;
+            Zenvato.GLPeriods periodLib = Zenvato.GLPeriods.Instance;
             // The partner is dated on the first day of the period after the one holding the entry
             // date. For example, an entry in period 3 gets a partner dated at the start of period
             // 4.
@@ -593,7 +593,7 @@ namespace Sage.Zenvato.Domain.Entities
             if (MyEntity.IsReversed
                 &&
                 Zenvato.GLPeriods.Instance.GetPeriodForDate(MyEntity.LedgerKey.Date)
-                    == GLPeriods.Instance.EndPeriodNextOpenYear)
+                    == Sage.Zenvato.BusinessLogic.GLPeriods.Instance.EndPeriodNextOpenYear)
             {
                 ValueOutOfRangeProblem<DateTime> problem = new ValueOutOfRangeProblem
                     <DateTime>

@@ -18,8 +18,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Represents a domain object for working with a <see cref="BizLogic.PurchaseInvoiceDetail"/> business object.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.PrimaryEntity, typeof(BizLogic.PurchaseInvoiceDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(PurchaseInvoiceDetailFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BizLogic.PurchaseInvoiceDetail))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(PurchaseInvoiceDetailFactory))]
     public class PurchaseInvoiceDetail : AccountingInvoiceDetail
     {
     #region Internal Constructors
@@ -332,7 +332,7 @@ namespace Sage.Zenvato.Domain.Entities
                 // A PO detail link exists only when the linked journal type is jourCYPO. For any
                 // other type this returns null and the check runs again on each read.
                 if (m_purchaseOrderDetailReference == null &&
-                        MyEntity.AnotherTrxJournalExType == DataTypes.JournalExType.jourCYPO)
+                        MyEntity.AnotherTrxJournalExType == Sage.Zenvato.DataTypes.JournalExType.PurchaseOrderEx)
                     m_purchaseOrderDetailReference = EntityReference.Create<PurchaseOrderDetail>(MyEntity.AnotherTrxDetailKey);
                 return m_purchaseOrderDetailReference;
                 }

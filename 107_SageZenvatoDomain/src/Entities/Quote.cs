@@ -8,7 +8,6 @@ using Sage.Zenvato.Domain.Exceptions;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Domain.Factories;
-using Sage.Zenvato.Domain.Entities.Delegates;
 
 using BLL = Sage.Zenvato.BusinessLogic;
 
@@ -17,9 +16,9 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Quote Domain Entity.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedEntityType, typeof(BLL.Quote))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryType, typeof(QuoteFactory))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DataSinkType, typeof(TransactionDataSink<>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BLL.Quote))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.QuoteFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof(TransactionDataSink<>))]
     public class Quote : Invoice, ISalesTaxable, ISupportsFreight
     {
         #region Private Members
@@ -99,7 +98,7 @@ namespace Sage.Zenvato.Domain.Entities
             get 
             {
                 if (m_customerReference == null)
-                    m_customerReference = EntityReference.Create<Customer>((KeyInfo<int>)MyEntity.LedgerKey.RecordNumber);
+                    m_customerReference = EntityReference.Create<Customer>(new KeyInfo<int>(MyEntity.LedgerKey.RecordNumber));
                 
                 return m_customerReference; 
             }
@@ -204,7 +203,7 @@ namespace Sage.Zenvato.Domain.Entities
             get 
             {
                 if (m_salesRepresentativeReference == null)
-                    m_salesRepresentativeReference = EntityReference.Create<Employee>((KeyInfo<int>)MyEntity.EmpRecordNumber);
+                    m_salesRepresentativeReference = EntityReference.Create<Employee>(new KeyInfo<int>(MyEntity.EmpRecordNumber));
                 
                 return m_salesRepresentativeReference; 
             }
@@ -237,7 +236,7 @@ namespace Sage.Zenvato.Domain.Entities
             get 
             {
                 if (m_salesTaxCodeReference == null)
-                    m_salesTaxCodeReference = EntityReference.Create<SalesTaxCode>((KeyInfo<string>)MyEntity.SalesTaxCode);
+                    m_salesTaxCodeReference = EntityReference.Create<SalesTaxCode>(new KeyInfo<string>(MyEntity.SalesTaxCode));
                 
                 return m_salesTaxCodeReference; 
             }
@@ -305,7 +304,7 @@ namespace Sage.Zenvato.Domain.Entities
                             AllTransactionLines,
                             delegate(QuoteDetail detail)
                             {
-                                return (detail.RowNumber > 0 && detail.RowType == JrnlRowType.DataRow);
+                                return (detail.RowNumber > 0 && detail.RowType == JrnlRowType.Normal);
                             });
                 }
                 return m_rows;

@@ -16,7 +16,7 @@ namespace Sage.Zenvato.Domain.Entities
 	/// <summary>
 	/// The class represents the SalesInvoiceDetail domain entity.
 	/// </summary>
-	[RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.MappingClass, typeof(BusinessLogic.SalesInvoiceDetail))]
+	[RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BusinessLogic.SalesInvoiceDetail))]
 	[RelatedFrameworkTypesAttribute(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Domain.Factories.SalesInvoiceDetailFactory))]
 	public class SalesInvoiceDetail : AccountingInvoiceDetail, ISalesTaxableLine
 	{
@@ -585,7 +585,7 @@ namespace Sage.Zenvato.Domain.Entities
             get
             {
                 //Prepare the _DSalesOrderDetailReference
-                if (m_salesOrderDetailReference == null && MyEntity.AnotherTrxJournalExType == JournalExType.SalesOrderDetail)
+                if (m_salesOrderDetailReference == null && MyEntity.AnotherTrxJournalExType == JournalExType.SalesOrderEx)
                 {
                     m_salesOrderDetailReference = EntityReference.Create<SalesOrderDetail>(MyEntity.AnotherTrxDetailKey);
                 }
@@ -598,7 +598,7 @@ namespace Sage.Zenvato.Domain.Entities
             get
             {
                 //Prepare the _DProposalDetailReference
-                if (m_proposalDetailReference == null && MyEntity.AnotherTrxJournalExType == JournalExType.ProposalDetail)
+                if (m_proposalDetailReference == null && MyEntity.AnotherTrxJournalExType == JournalExType.ProposalEx)
                 {
                     m_proposalDetailReference = EntityReference.Create<ProposalDetail>(MyEntity.AnotherTrxDetailKey);
                 }

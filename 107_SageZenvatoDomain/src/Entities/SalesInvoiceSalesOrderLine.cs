@@ -5,7 +5,6 @@ using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.Zenvato.Domain.Entities;
 using Sage.Zenvato.Domain;
-using Sage.Zenvato.Domain.Services;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Domain.Factories;
 using Sage.Zenvato.BusinessLogic;
@@ -20,8 +19,8 @@ namespace Sage.Zenvato.Domain.Entities
 	///		Represents the concept of a line item posted as part of a sales invoice
 	///		and linked to a sales order to be billed.
 	/// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogic, typeof(Sage.Zenvato.BusinessLogic.SalesInvoiceDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(SalesInvoiceSalesOrderLineFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.SalesInvoiceDetail))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(SalesInvoiceSalesOrderLineFactory))]
     public class SalesInvoiceSalesOrderLine : SalesInvoiceDetail, ISupportsJobs, ISalesInvoiceLineItem
     {
         #region Instance Fields
@@ -114,7 +113,7 @@ namespace Sage.Zenvato.Domain.Entities
                         }
                         else
                         {
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                         }
                     }
                     else
@@ -332,9 +331,9 @@ namespace Sage.Zenvato.Domain.Entities
             // Goes through the JobReference setter, so an order line job reference without an
             // integer key throws RecordNotFoundException.
             this.JobReference = soDetail.JobReference;
-            this.LinkJournalRowEx = JournalRowExType.None;
+            this.LinkJournalRowEx = JournalRowExType.NoneRow;
             this.Quantity = 0;
-            this.RowType = JrnlRowType.Debit;
+            this.RowType = JrnlRowType.Normal;
             this.StockingQuantity = soDetail.StockingQuantity;
             this.StockingUnitPrice = soDetail.StockingUnitPrice;
             this.InventoryItemReference = soDetail.InventoryItemReference;

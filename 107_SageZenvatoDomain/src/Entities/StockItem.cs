@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Sage.DALRONO.RALNONO.Framework.Common.Threading;
 using Sage.Zenvato.Domain.DataTypes;
 using Sage.Zenvato.Domain.Exceptions;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.Zenvato.Domain.EntityCollections;
-using Sage.Zenvato.Domain.QueryExpressions;
 using Sage.Zenvato.Domain.Factories;
 
 namespace Sage.Zenvato.Domain.Entities
@@ -16,8 +13,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Represents an stock item.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Entity, typeof(Sage.Zenvato.BusinessLogic.InventoryItem))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(StockItemFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.InventoryItem))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(StockItemFactory))]
     public class StockItem : InventoryItem
     {
         #region Constructors/Initializers
@@ -45,7 +42,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // The base key is cast to the strongly typed reference. It is built by
                 // GenerateKeyFromWrappedEntity below, so the cast matches that type.
-                return (EntityReference<StockItem>)((BaseDomainEntity)this).KeyAsBaseType;
+                return (EntityReference<StockItem>)this.KeyAsBaseType;
             }
         }
 
@@ -124,7 +121,7 @@ namespace Sage.Zenvato.Domain.Entities
                             // Unlike the scalar setters, the reference setters are not wrapped in
                             // ExceptionTranslator. Errors from the record surface untranslated,
                             // and this RecordNotFoundException is thrown as is.
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                         }
                     }
                     else
@@ -175,7 +172,7 @@ namespace Sage.Zenvato.Domain.Entities
                         }
                         else
                         {
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                         }
                     }
                     else
@@ -323,7 +320,7 @@ namespace Sage.Zenvato.Domain.Entities
                         }
                         else
                         {
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                         }
                     }
                     else
@@ -477,7 +474,7 @@ namespace Sage.Zenvato.Domain.Entities
                         }
                         else
                         {
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                         }
                     }
                     else
@@ -619,7 +616,7 @@ namespace Sage.Zenvato.Domain.Entities
                         }
                         else
                         {
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                         }
                     }
                     else

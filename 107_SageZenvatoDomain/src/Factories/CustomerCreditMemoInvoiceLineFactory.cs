@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Sage.DALRONO.RALNONO.Framework.Exceptions;
 using domainEntity = Sage.Zenvato.Domain.Entities;
 using blTypes = Sage.Zenvato.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
@@ -23,7 +22,7 @@ namespace Sage.Zenvato.Domain.Factories
 			FilterExpression rowNumberRowTypeFilters = TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(domainEntity.CustomerCreditMemoInvoiceLine).Name);
 			// This JournalRowEx value separates invoice lines from sales lines that pass the same
 			// row number and row type filter.
-			FilterExpression rowTypeFilters = FilterExpression.Equal(FilterExpression.Property("CustomerCreditMemoInvoiceLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.CustomerCreditMemoInvoice));
+			FilterExpression rowTypeFilters = FilterExpression.Equal(FilterExpression.Property("CustomerCreditMemoInvoiceLine.JournalRowEx"), FilterExpression.Constant(JournalRowExType.CustomerCreditMemoInvoiceRow));
 			// Both conditions must hold for a row to be returned.
 			return FilterExpression.AndAlso(rowNumberRowTypeFilters, rowTypeFilters);
 		}

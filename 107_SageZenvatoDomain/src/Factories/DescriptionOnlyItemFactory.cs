@@ -25,7 +25,7 @@ namespace Sage.Zenvato.Domain.Factories
 			base.InitializeEntity(entity);
 			// Set after the base initialization so the base cannot replace it; LoadDefaults still
 			// runs afterwards in Create.
-			entity.Classification = InventoryItemType.DescriptionOnly;
+			entity.Classification = InventoryItemType.DescOnly;
 		}
 		/// <summary>
 		/// Inventory items share one stored table, so lists from this factory keep only description
@@ -35,7 +35,7 @@ namespace Sage.Zenvato.Domain.Factories
 		{
 			return FilterExpression.Equal(
                 FilterExpression.Property("DescriptionOnlyItem.Classification"),
-                FilterExpression.Constant(InventoryItemType.DescriptionOnly));
+                FilterExpression.Constant(InventoryItemType.DescOnly));
 		}
 		internal DescriptionOnlyItemFactory(CompanyContext owningContext)
 			: base(owningContext)
@@ -86,21 +86,21 @@ namespace Sage.Zenvato.Domain.Factories
 
 		string ISupportsFilters.MapPropertyPath(string propertyPath)
 		{
-			string elementName = GetElementFromPropertyPath(propertyPath);
+			string elementName = GetElementFromPropertyPath(propertyPath, false);
 
             return DescriptionOnlyItem.MapDescriptionOnlyItemPropertyPath(elementName);
 		}
 
 		object ISupportsFilters.TransformPropertyValue(string propertyPath, object value)
 		{
-			string elementName = GetElementFromPropertyPath(propertyPath);
+			string elementName = GetElementFromPropertyPath(propertyPath, false);
 
 			return DescriptionOnlyItem.TransformDescriptionOnlyItemPropertyValue(elementName, value);
 		}
 
 		SortExpression ISupportsFilters.TranslateSorter(SortExpression domainSort)
 		{
-			string propName = GetElementFromPropertyPath(domainSort.PropertyPath);
+			string propName = GetElementFromPropertyPath(domainSort.PropertyPath, false);
 			string mappedPath = DescriptionOnlyItem.MapDescriptionOnlyItemPropertyPath(propName);
 			bool sortAscending = domainSort.IsAscending;
 
@@ -109,7 +109,7 @@ namespace Sage.Zenvato.Domain.Factories
 
 		FilterExpression ISupportsFilters.TranslatePropertyFilterExpression(PropertyFilterExpression propExpr, string propertyPath)
 		{
-			string propertyName = GetElementFromPropertyPath(propertyPath);
+			string propertyName = GetElementFromPropertyPath(propertyPath, false);
 
 			return DescriptionOnlyItem.TranslateDescriptionOnlyItemPropertyFilterExpression(propExpr, propertyName);
 		}

@@ -1,0 +1,46 @@
+using System.Drawing.Design;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
+
+using Sage.Zenvato.UI.Controls;
+using Sage.Zenvato.Common;
+
+#pragma warning disable 169
+
+namespace Sage.Zenvato.UI.Controls
+{
+	/// <summary>
+	/// WizardDesigner picks the previous and next buttons by this value; Custom is 0 and is the
+	/// default.
+	/// </summary>
+	public enum ButtonLayout
+	{
+        Custom = 0,
+		PrevNext,
+		PrevNextCancel,
+		PrevNextCancelHelp,
+		OKCancelHelp,
+        HelpBackNext,
+        HelpCancelBackNext,
+        HelpCancelPrevOK,
+        HelpCancelOKPrevNext,
+        HelpCancelPrevNextFinish,
+	}
+	
+	public delegate void PageChangeEventHandler( object sender, PageChangeEventArgs e);
+
+    /// <summary>
+    /// None is 0, so an unset value means no button.
+    /// </summary>
+    public enum WizardButton
+	{
+        None = 0,
+		Back = 1,
+		Next = 2, 
+		Ok = 3,
+		Cancel = 4,
+		Help = 5,
+	}
+
+    public delegate void WizardButtonEventHandler( object sender, WizardButtonEventArgs e);
+}

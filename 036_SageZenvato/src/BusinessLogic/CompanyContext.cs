@@ -260,6 +260,41 @@ namespace Sage.Zenvato.BusinessLogic
             return false;
         }
 
+        /// <summary>
+        /// Asks every other user of the company to log out in delay minutes, showing message
+        /// (the users' logout time and message, which each session polls).
+        /// </summary>
+        public void LogoutAllUsersExceptCurrentUser(int reason, string message, int delay)
+        {
+            LogoutUsers(message, delay, CurrentUserIfLoggedIn);
+        }
+
+        /// <summary>Asks every user of the company to log out now, showing message.</summary>
+        public void LogoutAllUsers(int reason, string message)
+        {
+            LogoutUsers(message, 0, null);
+        }
+
+        private void LogoutUsers(string message, int delay, User except)
+        {
+            DateTime logoutTime = ServerLocalDateTimeExtrapolated.AddMinutes(delay);
+            foreach (User user in new Collections.UserList())
+            {
+                if (except == null || user.Guid != except.Guid)
+                {
+                    user.LogoutDateTimeUTC = logoutTime;
+                    user.LogoutMessage = message;
+                    user.Save();
+                }
+            }
+        }
+
+        /// <summary>The major version of a company's data: the first two characters of its VERSION.TXT ("26" of "26.201").</summary>
+        public static string ParseVersionTxt(string companyPath)
+        {
+            return System.IO.File.ReadAllLines(System.IO.Path.Combine(companyPath, "VERSION.TXT"))[0].Substring(0, 2);
+        }
+
         public void LogoutCurrentUser()
         {
             m_currentUser = null;

@@ -287,6 +287,8 @@ namespace Sage.Zenvato.Common.Scheduler
         /// </summary>
         public ScheduledTaskList()
         {
+            // No Task Scheduler under Mono, whose COM activation aborts the runtime even when refused: refused here as where the class is not registered.
+            if (Type.GetType("Mono.Runtime") != null) throw new COMException("The Task Scheduler is not available.", unchecked((int)0x80040154));
             Type type = Type.GetTypeFromCLSID(TaskSchedulerIds.CLSID_CTaskScheduler, true);
             m_scheduler = (ITaskScheduler)Activator.CreateInstance(type);
         }

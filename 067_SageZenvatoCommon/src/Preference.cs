@@ -42,6 +42,12 @@ namespace Sage.Zenvato.Common
 		Cloud = 30,
 		// Members the callers in 052 use; their values follow the highest above.
 		InProductMessaging = 31,
+		// Members the callers in 009 use; their values follow the highest above.
+		kVirtualSDE = 32,
+		General = 33,
+		TimeAndExpenses = 34,
+		// Members the callers in 036 (the cloud sign-in's last user) use; their values follow the highest above.
+		PtwAuthentication = 35,
 	}
     /// <summary>
     /// Names follow group, then key, then a type suffix such as _bool, _int or _string. Several,
@@ -189,5 +195,15 @@ namespace Sage.Zenvato.Common
         ShowOnlyActiveCustomers = 130,
         // Members the callers in 036 use; their values follow the highest above.
         ChangeCloudOwnerEmail = 131,
+        // Members the callers in 009 use; their values follow the highest above.
+        EnableAutoComplete = 132,
+        EnableAutoOpen = 133,
+        SuppressQtOnHandCalc = 134,
+        AutoComplete = 135,
+        AutoDropDown = 136,
+        TE_SET_SUPPRESS_QUANTITY_ON_HAND = 137,
+        // Members the callers in 036 (the cloud sign-in's last user) use; their values follow the highest above.
+        LastUserEmail = 138,
+        LastUserName = 139,
     }
 }

@@ -812,7 +812,7 @@ namespace ZenvatoBackup
 
             // The method logs in only if no user is current, and logs out only the session it
             // opened itself.
-            bool bLogoutReqd = CompanyContext.Instance.CurrentUser == null;
+            bool bLogoutReqd = CompanyContext.Instance.CurrentUserIfLoggedIn == null;
             
             try
             {
@@ -1165,7 +1165,7 @@ namespace ZenvatoBackup
 
             // Logs in and out only when no user is already current. An existing session is reused
             // and left open for its owner.
-            bool needToLogout = CompanyContext.Instance.CurrentUser == null;
+            bool needToLogout = CompanyContext.Instance.CurrentUserIfLoggedIn == null;
 
             try
             {
@@ -1210,7 +1210,7 @@ namespace ZenvatoBackup
 
             // As in TestConnection, an existing session is reused and not closed here; only a
             // login made by this method is undone.
-            bool needToLogout = CompanyContext.Instance.CurrentUser == null;
+            bool needToLogout = CompanyContext.Instance.CurrentUserIfLoggedIn == null;
 
             try
             {

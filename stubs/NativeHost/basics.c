@@ -3,7 +3,8 @@
  *       company is never a read-only remote-data copy here, so the answer is 0 (writable);
  *   ?IsFeatureRetired@@YG_NPBD@Z  (067 ObsoleteService, asked by 098's card requests): a feature is
  *       retired when its name is in the list that the environment variable ZENVATO_RETIRED_FEATURES
- *       holds (names separated by ';', matched without regard to case); with no list none is.
+ *       holds (names separated by ';', matched without regard to case); with no list none is;
+ *   ?GetGlobalPasswordPtr@@YGPAVCPassword@@XZ  (050's current user; see below).
  * Mono reaches them through the <dllentry> lines of the calling assembly's .dll.config. */
 #include <stdlib.h>
 #include <string.h>
@@ -30,3 +31,8 @@ int IsFeatureRetired(const char *feature)
     }
     return 0;
 }
+
+/* ?GetGlobalPasswordPtr@@YGPAVCPassword@@XZ (050 UserDLO, the current user): the user the application
+ * logged in; no program here logs one in, so it is the blank user object (empty name, no rights). */
+static char s_globalPassword[4096];
+void *GetGlobalPasswordPtr(void) { return s_globalPassword; }

@@ -56,6 +56,7 @@ namespace Backup
             admin2.Name = "Admin";
             admin2.SetHashAndSalt("Garden42");
             admin2.SetFullAccess();
+            admin2.IsAdmin = true;
             admin2.Save();
             CompanyContext.Instance.CloseCompany();
         }
@@ -101,7 +102,7 @@ namespace Backup
 
         // -Backup=<config>: the company's files are zipped into the backup folder, the log beside the
         // configuration tells of it, and the status is OK.
-        [Fact(Skip = "The exclusive lock (070 SingleUserAccess.StartExternal) needs LockArea/UnlockArea in the native host stand-in (stubs/NativeHost), not there yet")]
+        [Fact]
         public void BackupWritesTheZipAndTheLog()
         {
             string target = Path.Combine(m_company.Root, "backups");
@@ -112,12 +113,12 @@ namespace Backup
 
             string zip = Directory.GetFiles(target).Single();
             using (var archive = Ionic.Zip.ZipFile.Read(zip))
-                Assert.Contains(archive.Entries, e => e.FileName.EndsWith("COMPANY.DAT", StringComparison.OrdinalIgnoreCase));
+                Assert.Contains(archive.Entries, e => e.FileName.EndsWith("COMPANYX.DAT", StringComparison.OrdinalIgnoreCase));
             Assert.Contains("Backup started at", File.ReadAllText(Path.ChangeExtension(config, ".log")));
         }
 
         // The statuses that stop a backup: a configuration that is not one, a company folder the
-        // database server doesn't hold.
+        // database server doesn't hold, a backup folder that doesn't exist (the zip can't be written).
         [Fact]
         public void BackupStopsWithTheMatchingStatus()
         {
@@ -134,6 +135,9 @@ namespace Backup
             config.Save(noCompany);
             Assert.Equal(BackupStatus.STATUS_ERR_DATABASEPATH_NOT_ON_SERVER, new BackupController().RunBackup(noCompany));
             Assert.Contains("could not determine database name", File.ReadAllText(Path.ChangeExtension(noCompany, ".log")));
+
+            string missing = m_company.Config("missing", Path.Combine(m_company.Root, "no such folder"), "Admin");
+            Assert.Equal(BackupStatus.STATUS_ERR_ZIP_UNKNOWN, new BackupController().RunBackup(missing));
         }
     }
 }

@@ -71,7 +71,7 @@ namespace Backup
         }
 
         // -Edit=<config>: the form shows the configuration, and Save writes the changes to its file.
-        [Fact(Skip = "067's ScheduledTaskList activates the Task Scheduler through COM, which aborts Mono; needs the Task Scheduler stand-in in 067 (h097 report)")]
+        [Fact]
         public void EditSavesTheConfiguration()
         {
             string config = m_company.Config("edit", Path.Combine(m_company.Root, "backups"), "Admin");
@@ -95,7 +95,7 @@ namespace Backup
         }
 
         // -StartWith=<encoded partial config>: the form opens filled in from the partial configuration.
-        [Fact(Skip = "067's ScheduledTaskList activates the Task Scheduler through COM, which aborts Mono; needs the Task Scheduler stand-in in 067 (h097 report)")]
+        [Fact]
         public void StartWithFillsTheFormIn()
         {
             string partial = string.Format("<BackupConfig><CompanyPath>{0}</CompanyPath><BackupPath>{1}</BackupPath>" +

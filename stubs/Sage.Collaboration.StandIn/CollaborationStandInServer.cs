@@ -1,6 +1,8 @@
 // Stands in for the collaboration (dataset sharing) web service that 022's CollaborationServiceAPI
-// talks to. Only the routes the client calls for datasets, locks and payload uploads are served;
-// it keeps what is posted (datasets, locks, uploaded payloads, sync states) and answers from it.
+// talks to. Only the routes the client calls are served (clients, datasets, lock create/refresh/
+// release, payload upload/status/pull/download, rebase status); it keeps what is posted (clients,
+// datasets, locks, uploaded payloads, sync states) and answers from it. A push rebase is asked for
+// once a dataset holds RebaseAfterPayloads payloads.
 // It listens on 127.0.0.1 only; the client's ServiceRootURL setting points at Url.
 using System;
 using System.Collections.Generic;
@@ -18,6 +20,7 @@ namespace Sage.Collaboration.StandIn
     {
         public sealed class StoredPayload
         {
+            public string UUID;
             public string Scope;
             public string SyncState;
             public string Content;
@@ -43,6 +46,14 @@ namespace Sage.Collaboration.StandIn
         readonly JsonDotNetSerializer m_json = new JsonDotNetSerializer();
         readonly Dictionary<string, DatasetState> m_datasets = new Dictionary<string, DatasetState>();
         readonly Dictionary<string, PendingUpload> m_uploads = new Dictionary<string, PendingUpload>();
+        readonly Dictionary<string, Client> m_clients = new Dictionary<string, Client>();
+        readonly Dictionary<string, int> m_refreshes = new Dictionary<string, int>();
+
+        /// <summary>The lock refresh interval the service gives its clients, in milliseconds.</summary>
+        public int HeartBeatInterval { get; set; } = 30000;
+
+        /// <summary>The payload count at which the service asks for a push rebase.</summary>
+        public const int RebaseAfterPayloads = 100;
         readonly object m_sync = new object();
         Thread m_thread;
 
@@ -77,6 +88,16 @@ namespace Sage.Collaboration.StandIn
             }
         }
 
+        /// <summary>How many times the lock was refreshed.</summary>
+        public int RefreshesOf(string lockId)
+        {
+            lock (m_sync)
+            {
+                int count;
+                return m_refreshes.TryGetValue(lockId, out count) ? count : 0;
+            }
+        }
+
         void Serve()
         {
             while (m_listener.IsListening)
@@ -92,7 +113,7 @@ namespace Sage.Collaboration.StandIn
                     int status;
                     string answer;
                     lock (m_sync)
-                        answer = Route(ctx.Request.HttpMethod, ctx.Request.Url.AbsolutePath, body, out status);
+                        answer = Route(ctx.Request.HttpMethod, ctx.Request.Url.AbsolutePath, ctx.Request.QueryString, body, out status);
                     ctx.Response.StatusCode = status;
                     if (answer != null)
                     {
@@ -118,11 +139,67 @@ namespace Sage.Collaboration.StandIn
             });
         }
 
-        string Route(string method, string path, string body, out int status)
+        string Route(string method, string path, System.Collections.Specialized.NameValueCollection query, string body, out int status)
         {
             string[] p = path.Trim('/').Split('/');
             if (p.Length < 2 || p[0] != "api")
                 return Diagnosis("Invalid Request", "unknown route", out status, 404);
+
+            // /api/clients and /api/clients/{id}
+            if (p[1] == "clients")
+            {
+                if (p.Length == 2 && method == "GET")
+                {
+                    status = 200;
+                    return m_json.Serialize(new ClientCollection { Clients = m_clients.Values.ToList() });
+                }
+                if (p.Length == 2 && method == "POST")
+                {
+                    var request = (ClientRequest)m_json.Deserialize(body, typeof(ClientRequest));
+                    if (request == null || string.IsNullOrEmpty(request.Title))
+                        return Diagnosis("Invalid Request", "no client title", out status, 400);
+                    var client = new Client { UUID = Guid.NewGuid().ToString(), Title = request.Title, PriorityLevel = request.PriorityLevel, Properties = request.Properties };
+                    m_clients[client.UUID] = client;
+                    status = 201;
+                    return m_json.Serialize(client);
+                }
+                Client known;
+                if (p.Length != 3 || !m_clients.TryGetValue(p[2], out known))
+                    return Diagnosis("ClientNotFound", "no such client", out status, 404);
+                if (method == "GET")
+                {
+                    status = 200;
+                    return m_json.Serialize(known);
+                }
+                if (method == "PATCH" || method == "PUT")
+                {
+                    var request = (ClientRequest)m_json.Deserialize(body, typeof(ClientRequest));
+                    if (request == null)
+                        return Diagnosis("Invalid Request", "no client", out status, 400);
+                    if (request.Title != null) known.Title = request.Title;
+                    known.PriorityLevel = request.PriorityLevel;
+                    if (request.Properties != null) known.Properties = request.Properties;
+                    status = 200;
+                    return m_json.Serialize(known);
+                }
+                if (method == "DELETE")
+                {
+                    m_clients.Remove(p[2]);
+                    status = 204;
+                    return null;
+                }
+                return Diagnosis("Invalid Request", "unknown route", out status, 404);
+            }
+
+            // /api/downloads/{payload id}: the content of a stored payload.
+            if (p[1] == "downloads" && p.Length == 3 && method == "GET")
+            {
+                StoredPayload stored = m_datasets.Values.SelectMany(d => d.Payloads).FirstOrDefault(x => x.UUID == p[2]);
+                if (stored == null)
+                    return Diagnosis("Invalid Request", "no such payload", out status, 404);
+                status = 200;
+                return stored.Content;
+            }
 
             // /api/datasets and /api/datasets/{id}
             if (p[1] == "datasets")
@@ -170,7 +247,7 @@ namespace Sage.Collaboration.StandIn
                     DatasetState ds = upload.Owner;
                     ds.SyncCounter++;
                     string syncState = ds.SyncCounter.ToString();
-                    ds.Payloads.Add(new StoredPayload { Scope = upload.Scope, SyncState = syncState, Content = upload.Content });
+                    ds.Payloads.Add(new StoredPayload { UUID = p[2], Scope = upload.Scope, SyncState = syncState, Content = upload.Content });
                     status = 200;
                     return m_json.Serialize(new PayloadUploadCompletion
                     {
@@ -209,7 +286,18 @@ namespace Sage.Collaboration.StandIn
                 string lockId = Guid.NewGuid().ToString();
                 dataset.LockByScope[request.Scope] = lockId;
                 status = 201;
-                return m_json.Serialize(new Lock { UUID = lockId, Scope = request.Scope, HeartBeatInterval = 30000, SyncState = current });
+                return m_json.Serialize(new Lock { UUID = lockId, Scope = request.Scope, HeartBeatInterval = HeartBeatInterval, SyncState = current });
+            }
+            if (p.Length == 6 && p[2] == "locks" && p[4] == "$service" && p[5] == "refresh" && method == "POST")
+            {
+                string scope = dataset.LockByScope.Where(kv => kv.Value == p[3]).Select(kv => kv.Key).FirstOrDefault();
+                if (scope == null)
+                    return Diagnosis("InvalidLock", "lock not held", out status, 404);
+                int count;
+                m_refreshes.TryGetValue(p[3], out count);
+                m_refreshes[p[3]] = count + 1;
+                status = 200;
+                return m_json.Serialize(new Lock { UUID = p[3], Scope = scope, HeartBeatInterval = HeartBeatInterval, SyncState = current });
             }
             if (p.Length == 4 && p[2] == "locks" && method == "DELETE")
             {
@@ -240,6 +328,36 @@ namespace Sage.Collaboration.StandIn
                     SyncState = current, LockId = held, Scope = request.Scope, UUID = uploadId,
                     CompletionUrl = uploadUrl + "/complete", CancellationUrl = uploadUrl + "/cancel"
                 });
+            }
+            if ((rest == "payloads/$service/status" || rest == "payloads/$service/pull") && method == "POST")
+            {
+                var request = (PayloadDownloadRequest)m_json.Deserialize(body, typeof(PayloadDownloadRequest));
+                int since;
+                if (request == null || string.IsNullOrEmpty(request.Scope) || !int.TryParse(request.SyncState ?? "0", out since))
+                    return Diagnosis("Invalid Request", "no scope or sync state", out status, 400);
+                List<StoredPayload> newer = dataset.Payloads.Where(x => x.Scope == request.Scope && int.Parse(x.SyncState) > since).ToList();
+                status = 200;
+                if (rest == "payloads/$service/status")
+                    return m_json.Serialize(new PayloadStatus
+                    {
+                        TotalPayloads = newer.Count, TotalPayloadSize = newer.Sum(x => Encoding.UTF8.GetByteCount(x.Content)),
+                        PullPayloadInterval = 1000, LatestSyncState = current
+                    });
+                int start = int.Parse(query["startIndex"] ?? "0"), count = int.Parse(query["count"] ?? "1");
+                return m_json.Serialize(new PayloadDownloadInfoCollection
+                {
+                    Payloads = newer.Skip(start).Take(count).Select(x => new PayloadDownloadInfo
+                    {
+                        Instructions = new List<Instruction> { new Instruction("indirect", "application/json", Url + "/downloads/" + x.UUID, null) },
+                        Scope = x.Scope, SyncState = x.SyncState, UUID = x.UUID, Size = Encoding.UTF8.GetByteCount(x.Content).ToString(),
+                        IsUptoDate = x.SyncState == current
+                    }).ToList()
+                });
+            }
+            if (rest == "rebases/$service/status" && method == "POST")
+            {
+                status = 200;
+                return m_json.Serialize(new RebaseStatus { RequiresPushRebase = dataset.Payloads.Count >= RebaseAfterPayloads });
             }
             return Diagnosis("Invalid Request", "unknown route", out status, 404);
         }

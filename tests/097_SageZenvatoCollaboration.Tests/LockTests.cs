@@ -61,5 +61,26 @@ namespace Collaboration
             Assert.False(manager.HasLock);
             Assert.Equal(ReturnValue.Success, other.RequestLock("/"));
         }
+
+        // While the lock is held, the refresh worker refreshes it in the cloud on the service's
+        // heartbeat (at least every 10 seconds).
+        [Fact]
+        public void HeldLockIsRefreshed()
+        {
+            m_server.HeartBeatInterval = 1000;
+            CollaborationService service = Client(null);
+            var manager = new CollaborationLockManager();
+            manager.InitializeCloudService(service);
+
+            Assert.Equal(RequestLockReturn.Succeed_NewLock, manager.RequestLock("/", CollaborationLockLayer.OuterLayerLock));
+            string lockId = service.GetLockId("/");
+            DateTime until = DateTime.Now.AddSeconds(20);
+            while (m_server.RefreshesOf(lockId) == 0 && DateTime.Now < until)
+                System.Threading.Thread.Sleep(200);
+
+            Assert.Equal(1, m_server.RefreshesOf(lockId));
+            Assert.False(manager.IsLockExpired("/"));
+            Assert.True(manager.ReleaseLock("/", CollaborationLockLayer.OuterLayerLock));
+        }
     }
 }

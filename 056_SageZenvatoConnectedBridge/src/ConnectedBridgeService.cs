@@ -358,7 +358,7 @@ namespace Sage.Zenvato.ConnectedBridge
                     localUser.EndWriteOperation();
 
                     //Forcing CompanyContext to create a new instance of current user on next access
-                    CompanyContext.Instance.CurrentUser = null;
+                    CompanyContext.Instance.LogoutCurrentUser();
                 }
             }
             else

@@ -9,7 +9,8 @@ using Sage.Zenvato.BusinessLogic.Collections;
 
 using Sage.Zenvato.Common;
 
-using Sage.DALRONO.RALNONO.Framework.Common.LogFile;
+using Sage.DALRONO.RALNONO.Framework.Common;
+using static Sage.DALRONO.RALNONO.Framework.Common.LogFile;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema;
 
@@ -72,11 +73,11 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 if (m_dependencies == null)
                 {
                     m_dependencies = new List<QuickBooksEntities>();
-                    m_dependencies.Add(QuickBooksEntities.Employees);
-                    m_dependencies.Add(QuickBooksEntities.CustomerTypes);
-                    m_dependencies.Add(QuickBooksEntities.AccountSets);
+                    m_dependencies.Add(QuickBooksEntities.CustomerJob);
+                    m_dependencies.Add(QuickBooksEntities.Employee);
+                    m_dependencies.Add(QuickBooksEntities.CustomerType);
+                    m_dependencies.Add(QuickBooksEntities.JobType);
                     m_dependencies.Add(QuickBooksEntities.PaymentTerms);
-                    m_dependencies.Add(QuickBooksEntities.SalesTaxInformation);
                 }
                 return m_dependencies;
             }
@@ -720,7 +721,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 Account account = GetAccountForKey(DefaultQBAccountNumbers.Instance.IncomeAccountNumber);
                 if (account != null)
                 {
-                    customer.UsualSalesAccount = account.RecordNumber;
+                    customer.UsualSalesAccount = account.GLAccountNumber;
                 }
             }
             customer.DateAdded = QuickBooksConversionParameters.Instance.ConversionDate;
@@ -798,7 +799,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                         customer.IsDueOnDayOfNextMonth = true;
                     }
 
-                    PaymentTerms paymentTerms = new PaymentTerms(
+                    Sage.Zenvato.DataAccess.PaymentTermsData paymentTerms = new Sage.Zenvato.DataAccess.PaymentTermsData(
                         (isDateDriven ? (ushort)row.DueBefore : (ushort)row.DueDays),
                         (ushort)row.DiscountDays,
                         Convert.ToDecimal(discountPercentString),

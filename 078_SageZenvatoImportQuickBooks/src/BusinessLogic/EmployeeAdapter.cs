@@ -75,12 +75,12 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 				if (m_dependencies == null)
 					{
 					m_dependencies = new List<QuickBooksEntities>();
-					m_dependencies.Add(QuickBooksEntities.SalesRep);
-					m_dependencies.Add(QuickBooksEntities.CustomerJob);
-					m_dependencies.Add(QuickBooksEntities.CustomerType);
+					m_dependencies.Add(QuickBooksEntities.Employee);
 					m_dependencies.Add(QuickBooksEntities.Payroll);
-					m_dependencies.Add(QuickBooksEntities.Deduction);
+					m_dependencies.Add(QuickBooksEntities.CustomerType);
+					m_dependencies.Add(QuickBooksEntities.CustomerJob);
 					m_dependencies.Add(QuickBooksEntities.PayType);
+					m_dependencies.Add(QuickBooksEntities.SalesReps);
 					}
 
 				return m_dependencies;
@@ -166,7 +166,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 							zenvatoEmployee.TerminationDate = quickBooksEmployee.Released;
 							}
 
-						zenvatoEmployee.SSNText = quickBooksEmployee.SocialSecurityNumber;
+						zenvatoEmployee.SSN = quickBooksEmployee.SocialSecurityNumber;
 
 						// QuickBooks columns CustomField1 to CustomField5 map to zero-based
 						// CustomFields[0] to [4], each cut to 40 characters.

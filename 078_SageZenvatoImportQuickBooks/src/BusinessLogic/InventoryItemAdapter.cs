@@ -12,6 +12,7 @@ using Sage.Zenvato.Common;
 
 
 using Sage.DALRONO.RALNONO.Framework.Common;
+using static Sage.DALRONO.RALNONO.Framework.Common.LogFile;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections;
@@ -97,8 +98,8 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 								if (m_dependencies == null)
 								{
 										m_dependencies = new List<QuickBooksEntities>();
-										m_dependencies.Add(QuickBooksEntities.Vendor);
-										m_dependencies.Add(QuickBooksEntities.Account); 
+										m_dependencies.Add(QuickBooksEntities.InventoryItem);
+										m_dependencies.Add(QuickBooksEntities.SalesTax);
 								}
 
 								return m_dependencies;
@@ -685,7 +686,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 								Account account = GetAccountForKey(accountValue);
 								if (account != null)
 								{
-										accountRecordNumber = account.RecordNumber;
+										accountRecordNumber = account.GLAccountNumber;
 								}
 						}
 

@@ -60,10 +60,10 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 if (m_dependencies == null)
                 {
                     m_dependencies = new List<QuickBooksEntities>();
+                    m_dependencies.Add(QuickBooksEntities.Estimates);
                     m_dependencies.Add(QuickBooksEntities.PaymentTerms);
                     m_dependencies.Add(QuickBooksEntities.CustomerMessage);
                     m_dependencies.Add(QuickBooksEntities.SalesTax);
-                    m_dependencies.Add(QuickBooksEntities.Inventory);
                 }
                 return m_dependencies;
             }
@@ -411,11 +411,11 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                 // non-taxable. With no matching row, the default tax type stays.
                                 if (((SalesTaxDataSet.SalesTaxRow)drSalesTaxMasterRows[0]).Taxable == "T")
                                 {
-                                    newDetail.SalesTaxType = (uint)ProposalDetail.SalesTaxTypeOption.Tax;
+                                    newDetail.SalesTaxType = (uint)Sage.Zenvato.DataTypes.SalesTaxType.Taxable;
                                 }
                                 else
                                 {
-                                    newDetail.SalesTaxType = (uint) ProposalDetail.SalesTaxTypeOption.NonTax;
+                                    newDetail.SalesTaxType = (uint)Sage.Zenvato.DataTypes.SalesTaxType.NonTaxable;
                                 }
                             }
                         }

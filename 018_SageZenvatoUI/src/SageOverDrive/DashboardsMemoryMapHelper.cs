@@ -7,6 +7,7 @@ using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.BusinessLogic;
 using System.Text;
 using Newtonsoft.Json;
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 
 namespace Sage.Zenvato.UI.SageOverDrive
 {
@@ -40,7 +41,7 @@ namespace Sage.Zenvato.UI.SageOverDrive
             bankAndCashOrCreditCard.Comparison = PropertyFilter.ComparisonOperator.In;
             var filterHideInActive = new PropertyFilter();
             filterHideInActive.SetComparisonData(PropertyEnums.AccountProperty.Hide, false);
-            filterHideInActive.Comparison = PropertyFilter.ComparisonOperator.Equal;
+            filterHideInActive.Comparison = PropertyFilter.ComparisonOperator.EqualTo;
             var findExpensesType = new PropertyFilterGroup();
             findExpensesType.Operands.Add(bankAndCashOrCreditCard);
             findExpensesType.Operands.Add(filterHideInActive);            
@@ -69,10 +70,10 @@ namespace Sage.Zenvato.UI.SageOverDrive
             var incomeAccounts = new AccountList();
             var incomeTypeFilter = new PropertyFilter();
             incomeTypeFilter.SetComparisonData(PropertyEnums.AccountProperty.Type, AccountType.Income);
-            incomeTypeFilter.Comparison = PropertyFilter.ComparisonOperator.Equal;
+            incomeTypeFilter.Comparison = PropertyFilter.ComparisonOperator.EqualTo;
             var incomeHideFilter = new PropertyFilter();
             incomeHideFilter.SetComparisonData(PropertyEnums.AccountProperty.Hide, false);
-            incomeHideFilter.Comparison = PropertyFilter.ComparisonOperator.Equal;
+            incomeHideFilter.Comparison = PropertyFilter.ComparisonOperator.EqualTo;
             var incomeFilterGroup = new PropertyFilterGroup();
             incomeFilterGroup.Operands.Add(incomeTypeFilter);
             incomeFilterGroup.Operands.Add(incomeHideFilter);

@@ -1249,6 +1249,12 @@ namespace Sage.Zenvato.Common
             case PreferenceGroup.Cache:
                 return "Cache";
 
+            case PreferenceGroup.InProductMessaging:
+                return "InProductMessaging";
+
+            case PreferenceGroup.PtwAuthentication:
+                return "PtwAuthentication";
+
             case PreferenceGroup.Last:
                 return string.Empty;
 
@@ -1640,6 +1646,12 @@ namespace Sage.Zenvato.Common
 
 			case Preference.AVSVerificationDisabled:
 				return "AVSVerificationDisabled";
+
+			case Preference.LastUserEmail:
+				return "LastUserEmail";
+
+			case Preference.LastUserName:
+				return "LastUserName";
             
 			}
 

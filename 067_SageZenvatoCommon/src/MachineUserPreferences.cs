@@ -1260,7 +1260,8 @@ namespace Sage.Zenvato.Common
 
             }
 
-			return string.Empty;
+			// Groups that other parts' callers name beyond the list above keep their own names.
+			return id.ToString();
 		}
 
 		/// <summary>
@@ -1655,7 +1656,8 @@ namespace Sage.Zenvato.Common
             
 			}
 
-			return "";
+			// Preferences that other parts' callers name beyond the list above keep their own names.
+			return id.ToString();
 		}
 
 		#region Public methods

@@ -10,6 +10,7 @@ using Sage.Zenvato.Common;
 
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema;
+using Sage.DALRONO.RALNONO.Framework.Common;
 
 
 namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
@@ -87,7 +88,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 				if (m_dependencies == null)
 				{
 					m_dependencies = new List<QuickBooksEntities>();
-					m_dependencies.Add(QuickBooksEntities.ListItemInventoryAssembly);
+					m_dependencies.Add(QuickBooksEntities.InventoryAssembly);
 				}
 				return m_dependencies;
 			}

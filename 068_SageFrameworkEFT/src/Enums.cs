@@ -28,6 +28,15 @@ namespace Sage.Framework.EFT
         OKCancel = 1,
         RetryCancel = 5,
         YesNo = 4,
-        YesNoCancel = 3
+        YesNoCancel = 3,
+        // The names the program's screens (018 and the parts over it) use for the same choices.
+        Ok = OK,
+        OkCancel = OKCancel,
+        None = OK,
+        CancelRetry = RetryCancel,
+        Yes = YesNo,
+        No = YesNo,
+        // Yes/No with the second button as the default (ZenvatoMessageBox's second-button-default bit, 0x100).
+        NoYes = YesNo | 0x100
     }
 }

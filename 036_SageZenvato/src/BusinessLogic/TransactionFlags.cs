@@ -17,13 +17,13 @@ namespace Sage.Zenvato.BusinessLogic
     }
 
     /// <summary>
-    /// Indexes into the GL period dates (<see cref="GLPeriods.Periods"/>) of the first period of the
-    /// previous year and of the current fiscal year, as the company's periods are laid out when a
-    /// company is converted (the three years start at periods 1, 15 and 29).
+    /// Indexes into the GL period dates (<see cref="GLPeriods.Periods"/>, which holds period p at index
+    /// p - 1, 14 slots a year) of the first period of the previous year (period 1) and of the current
+    /// fiscal year (period 15).
     /// </summary>
     public enum GLPeriodKeys
     {
-        PreviousYear1 = 1,
-        CurrentFiscalYear = 15
+        PreviousYear1 = 0,
+        CurrentFiscalYear = 14
     }
 }

@@ -53,6 +53,23 @@ namespace Sage.Data.Exchange.Model
     {
         public IAppAdapter Adapter { get; set; }
 
+        public string Name
+        {
+            get { return OnGetName(); }
+        }
+
+        /// <summary>Not offered to users by name.</summary>
+        public bool Hidden
+        {
+            get { return OnGetHidden(); }
+        }
+
+        /// <summary>Runs only under a parent query, never on its own.</summary>
+        public bool IsSubQueryOnly
+        {
+            get { return OnGetIsSubQueryOnly(); }
+        }
+
         public DataQueryCapabilities Capabilities
         {
             get { return OnGetCapabilities(); }
@@ -66,6 +83,18 @@ namespace Sage.Data.Exchange.Model
         protected virtual DataQueryCapabilities OnGetCapabilities()
         {
             return DataQueryCapabilities.None;
+        }
+
+        protected abstract string OnGetName();
+
+        protected virtual bool OnGetHidden()
+        {
+            return false;
+        }
+
+        protected virtual bool OnGetIsSubQueryOnly()
+        {
+            return false;
         }
 
         protected abstract IDataReader OnRun(DataContext context, QueryDeltaState stateBefore);

@@ -53,7 +53,8 @@ namespace Sage.Data.Exchange
         /// </summary>
         public IAppAdapter LoadAppAdapter(string name)
         {
-            string folder = Path.GetDirectoryName(typeof(DataExchangeCoreEngine).Assembly.Location);
+            // The program's folder: in the shadow-copying domain the assemblies themselves are loaded from the cache.
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
             string assemblyName = name;
             while (!string.IsNullOrEmpty(assemblyName) && !File.Exists(Path.Combine(folder, assemblyName + ".dll")))
             {

@@ -15,6 +15,11 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic
 			this.Filters = null;
 		}
 
+		public static LoadModifiers Create()
+		{
+			return new LoadModifiers();
+		}
+
 		public SortExpressionList Sorts { get; private set; }
 		public FilterExpression Filters { get; set; }
 		/// <summary>

@@ -1,6 +1,6 @@
 using Sage.Zenvato.CollectData.Common;
 using Sage.Zenvato.CollectData.WebService.Data;
-using Sage.Zenvato.Common.FlavorManager;
+using static Sage.Zenvato.Common.FlavorManager;
 using System;
 
 namespace Sage.Zenvato.CollectData

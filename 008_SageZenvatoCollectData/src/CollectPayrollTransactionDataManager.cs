@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Sage.Zenvato.CollectData.Common;
 using Sage.Zenvato.BusinessLogic;
-using Sage.Zenvato.BusinessLogic.Base;
 using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.DataTypes.PropertyEnums;
@@ -11,7 +10,6 @@ using Sage.Zenvato.Common.Filter;
 using Sage.Zenvato.CollectData.WebService.Data;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using System.IO;
-using Sage.Zenvato.BusinessLogic.Collections.Custom;
 
 namespace Sage.Zenvato.CollectData
 {
@@ -340,8 +338,8 @@ namespace Sage.Zenvato.CollectData
             PaycheckList paycheckList = new PaycheckList();
             PropertyFilterGroup pfg = new PropertyFilterGroup();
             pfg.Combination = PropertyFilterGroup.CombinationOperator.And;
-            pfg.Operands.Add(new PropertyFilter(PaycheckProperty.Date, PropertyFilter.ComparisonOperator.GreaterThanEqual, startDate));
-            pfg.Operands.Add(new PropertyFilter(PaycheckProperty.Date, PropertyFilter.ComparisonOperator.LessThanEqual, endDate));
+            pfg.Operands.Add(new PropertyFilter(PaycheckProperty.Date, PropertyFilter.ComparisonOperator.GreaterThanEqualTo, startDate));
+            pfg.Operands.Add(new PropertyFilter(PaycheckProperty.Date, PropertyFilter.ComparisonOperator.LessThanEqualTo, endDate));
 
             // Cheques already held in memory are left out by GUID, so rebuilding does not add them
             // twice. Entries whose CheckGuid does not parse are not excluded.
@@ -357,7 +355,7 @@ namespace Sage.Zenvato.CollectData
                         guidList.Add(guid);
                     }
                 }
-                PropertyFilter guidFilter = new PropertyFilter(PaycheckProperty.TransactionID, PropertyFilter.ComparisonOperator.Contains, guidList);
+                PropertyFilter guidFilter = new PropertyFilter(PaycheckProperty.TransactionID, PropertyFilter.ComparisonOperator.In, guidList);
                 guidFilter.Not = true;
                 pfg.Operands.Add(guidFilter);
             }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Sage.Zenvato.Common.Filter.KeyFilters;
-using Sage.Zenvato.CollectData.SearchModels;
 using Sage.Zenvato.CollectData.Common;
 using Sage.Zenvato.BusinessLogic;
 

@@ -865,10 +865,10 @@ namespace Sage.Zenvato.CollectData
                 using (Sage.Zenvato.Common.MachineUserPreferences machineUserPreferences = new Sage.Zenvato.Common.MachineUserPreferences())
                 {
                     machineUserPreferences.SetCurrentKey(Sage.Zenvato.Common.RegistryRootEnum.LocalMachine,
-                        Sage.Zenvato.Common.PreferenceGroup.SOFT_GROUP_COLLECT_DATA,
-                        Sage.Zenvato.Common.RegistryOpenMode.ReadOnlyNoWriteTree);
+                        Sage.Zenvato.Common.PreferenceGroup.CollectData,
+                        Sage.Zenvato.Common.RegistryOpenMode.Read);
 
-                    return ((machineUserPreferences.GetValue(Sage.Zenvato.Common.Preference.COLLECT_DATA_BINARYFILESTATUS,
+                    return ((machineUserPreferences.GetValue(Sage.Zenvato.Common.Preference.CollectData_FileCreated_int,
                         CollectDataRegistryKeyDefaultValue) & BinaryFileCreatedFlag) == BinaryFileCreatedFlag);
                 }
             }
@@ -1362,13 +1362,13 @@ namespace Sage.Zenvato.CollectData
             using (Sage.Zenvato.Common.MachineUserPreferences machineUserPreferences = new Sage.Zenvato.Common.MachineUserPreferences())
             {
                 machineUserPreferences.SetCurrentKey(Sage.Zenvato.Common.RegistryRootEnum.LocalMachine,
-                    Sage.Zenvato.Common.PreferenceGroup.SOFT_GROUP_COLLECT_DATA,
-                    Sage.Zenvato.Common.RegistryOpenMode.ReadWriteAllowAccess);
+                    Sage.Zenvato.Common.PreferenceGroup.CollectData,
+                    Sage.Zenvato.Common.RegistryOpenMode.Write);
 
-                int value = machineUserPreferences.GetValue(Sage.Zenvato.Common.Preference.COLLECT_DATA_BINARYFILESTATUS,
+                int value = machineUserPreferences.GetValue(Sage.Zenvato.Common.Preference.CollectData_FileCreated_int,
                             CollectDataRegistryKeyDefaultValue);
                 value |= BinaryFileCreatedFlag;
-                machineUserPreferences.SetValue(Sage.Zenvato.Common.Preference.COLLECT_DATA_BINARYFILESTATUS,
+                machineUserPreferences.SetValue(Sage.Zenvato.Common.Preference.CollectData_FileCreated_int,
                     value);
             }
         }

@@ -78,7 +78,7 @@ namespace Sage.Zenvato.CollectData
                 {
                     // The status is converted through Int32, so the two enums must keep matching
                     // numeric values.
-                    dataModel.DataStatus = (SanMeterDataModel.SanMeterDataStatus)(Int32)DataStatus.READY_TO_UPLOAD;
+                    dataModel.DataStatus = (Int32)(SanMeterDataModel.DataStatusType)(Int32)DataStatus.READY_TO_UPLOAD;
                 }
                 else
                 {
@@ -113,7 +113,7 @@ namespace Sage.Zenvato.CollectData
                 if (DataModelList.Contains(dataModel) == true)
                 {
                     index = DataModelList.IndexOf(dataModel);
-                    DataModelList[index].DataStatus = (SanMeterDataModel.SanMeterDataStatus)(Int32)DataStatus.UNKNOWN;
+                    DataModelList[index].DataStatus = (Int32)(SanMeterDataModel.DataStatusType)(Int32)DataStatus.UNKNOWN;
                 }
             }
         }

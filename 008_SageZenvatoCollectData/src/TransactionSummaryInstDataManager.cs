@@ -4,6 +4,7 @@ using System.IO;
 using Sage.Zenvato.BusinessLogic;
 using Data = Sage.Zenvato.CollectData.WebService.Data;
 using Sage.Zenvato.DataTypes;
+using Sage.Zenvato.CollectData.Common;
 
 namespace Sage.Zenvato.CollectData
 {

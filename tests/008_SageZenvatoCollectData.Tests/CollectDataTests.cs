@@ -1,0 +1,182 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Npgsql;
+using Sage.Zenvato.BusinessLogic;
+using Sage.Zenvato.CollectData.Service.StandIn;
+using Sage.Zenvato.CollectData.WebService.Data;
+using Sage.Zenvato.Common;
+using Sage.Zenvato.DataTypes;
+using Xunit;
+
+namespace Sage.Zenvato.CollectData.Tests
+{
+    // A company and a global database of their own (050's schema scripts), opened as the program opens it; the collect-data
+    // service is the stand-in on 127.0.0.1, named by the machine setting CollectDataURL; the shared documents
+    // folder (%PUBLIC%\Documents) is a temporary folder.
+    public sealed class CollectDataCompany : IDisposable
+    {
+        public const string Server = "127.0.0.1", Database = "zv_008_collectdata", DbUser = "master", DbPassword = "Zenvato1";
+        public readonly CollectDataServer Service = new CollectDataServer(18008);
+        public readonly string Public = Path.Combine(Path.GetTempPath(), "zv008-" + Guid.NewGuid().ToString("N"));
+
+        public const string Global = "zv_008_global";
+
+        public CollectDataCompany()
+        {
+            Create(Database, "company.sql");
+            Create(Global, "global.sql");
+            Directory.CreateDirectory(Path.Combine(Public, "Documents"));
+            Environment.SetEnvironmentVariable("PUBLIC", Public);
+            CompanyContext.Instance.SetupConnectionStringInfo(Server, Database, DbUser, DbPassword, "DEFAULT");
+            CompanyContext.Instance.SetupConnectionStringInfo(Server, Global, DbUser, DbPassword, "GLOBAL");
+            CompanyContext.Instance.SetCompanyDataPath(Path.GetTempPath());
+        }
+
+        private static void Create(string database, string script)
+        {
+            string admin = string.Format("Host={0};Database=postgres;Username={1};Password={2}", Server, DbUser, DbPassword);
+            using (var c = new NpgsqlConnection(admin))
+            {
+                c.Open();
+                using (var cmd = new NpgsqlCommand("DROP DATABASE IF EXISTS " + database + "; CREATE DATABASE " + database, c))
+                    cmd.ExecuteNonQuery();
+            }
+            NpgsqlConnection.ClearAllPools();
+            using (var c = new NpgsqlConnection(admin.Replace("Database=postgres", "Database=" + database)))
+            {
+                c.Open();
+                using (var cmd = new NpgsqlCommand(File.ReadAllText(Script(script)), c))
+                    cmd.ExecuteNonQuery();
+            }
+        }
+
+        private static string Script(string name)
+        {
+            for (var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
+            {
+                string path = Path.Combine(d.FullName, "050_SageZenvatoDataAccess", "schema", name);
+                if (File.Exists(path))
+                    return path;
+            }
+            throw new FileNotFoundException(name);
+        }
+
+        public void Dispose()
+        {
+            Service.Dispose();
+            Directory.Delete(Public, true);
+        }
+    }
+
+    [CollectionDefinition("CollectDataCompany")]
+    public sealed class CollectDataCompanyCollection : ICollectionFixture<CollectDataCompany>
+    {
+    }
+
+    [Collection("CollectDataCompany")]
+    public class CollectDataTests
+    {
+        private static readonly Guid CompanyGuid = new Guid("6f9619ff-8b86-d011-b42d-00c04fc964ff");
+        private readonly CollectDataCompany company;
+
+        // Each test starts on a newly opened company (closing it purges the collectors) and this machine's
+        // settings: collection on and asked about an hour ago, the service address, no data file made yet.
+        public CollectDataTests(CollectDataCompany company)
+        {
+            this.company = company;
+            if (CompanyContext.Instance.CompanyIsOpen)
+                CompanyContext.Instance.CloseCompany();
+            CompanyContext.Instance.OpenCompany();
+            using (var prefs = new MachineUserPreferences())
+            {
+                prefs.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.CollectData, RegistryOpenMode.Write);
+                prefs.SetValue(Preference.CollectData_Url_string, company.Service.Url);
+                prefs.SetValue(Preference.CollectData_Collection_Enabled_bool, true);
+                prefs.SetValue(Preference.CollectData_Collection_LastChecked_Date, DateTime.Now.AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss"));
+                prefs.SetValue(Preference.CollectData_FileCreated_int, 0);
+            }
+        }
+
+        private delegate void StartSession(string serialNumber, string customerID, bool isProductActivated, string marketingProductNumber, int productType, int seatCount,
+            int minorRelease, bool isEducational, bool isBetaUser, int salesChannel, bool isTrial, Guid companyGuid, bool isSampleCompany, string companyName,
+            string companyFEIN, string companyStreet1, string companyStreet2, string companyCity, string companyProvState, string companyCountry, string companyPostalZip, string sageIDToken);
+
+        private static void Start(StartSession start)
+        {
+            start("SN-2026-0001", "0012345678", true, "2026", (int)FlavorManager.WelvivioProductTypeCode.Complete, 3, 1, false, false, 0, false,
+                CompanyGuid, false, "Bellwether Garden Supply", "58-1234567", "1505 Pavilion Place", "", "Norcross", "GA", "USA", "30093", "");
+        }
+
+        private string DataFile(string name)
+        {
+            return Directory.GetFiles(company.Public, "*" + name, SearchOption.AllDirectories).SingleOrDefault();
+        }
+
+        private static bool CollectionIsOn()
+        {
+            using (var prefs = new MachineUserPreferences())
+            {
+                prefs.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.CollectData, RegistryOpenMode.Read);
+                return prefs.GetValue(Preference.CollectData_Collection_Enabled_bool, true);
+            }
+        }
+
+        private static bool WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 200 && !condition(); i++)
+                Thread.Sleep(100);
+            return condition();
+        }
+
+        // Usage data: a month's transaction totals are collected in a session, written to the local data file
+        // encrypted, and uploaded when the session ends; the service reads them with its private key.
+        [Fact]
+        public void TransactionTotals_AreWrittenEncryptedAndUploaded()
+        {
+            Start(CollectDataInteropHelper.StartTransactionSummaryCollectDataSession);
+            CollectDataInteropHelper.CollectTransactionSummaryData(3, 2026, "Invoice", 1250.50m, 4);
+            CollectDataInteropHelper.EndTransactionSummaryCollectDataSession();
+
+            Assert.True(WaitFor(() => company.Service.Records("S50UploadTransactionSummaryData").Count > 0));
+            var sent = company.Service.Records("S50UploadTransactionSummaryData").Cast<TransactionSummaryData>().Single();
+            Assert.Equal(new object[] { 3, 2026, "Invoice", 1250.50m, 4, "0012345678", "Bellwether Garden Supply" },
+                new object[] { sent.TransactionMonth, sent.TransactionYear, sent.TransactionType, sent.TransactionTotalAmount, sent.TransactionTotalCount, sent.AccountId, sent.CompanyName });
+
+            string file = DataFile("S50A006N.DAT");
+            Assert.NotNull(file);
+            Assert.DoesNotContain("Bellwether", Encoding.ASCII.GetString(File.ReadAllBytes(file)));
+            Assert.True(WaitFor(() => SystemPreference.DoesSystemPreferenceExist("UPDtTrsSm")));
+        }
+
+        // The feature switch: once the day since the last question is over, the service is asked; when it
+        // answers "off", that is kept and the session's counts are neither written nor uploaded.
+        [Fact]
+        public void ServiceSwitchedOff_NothingIsWrittenOrSent()
+        {
+            company.Service.CollectDataStatus = 0;
+            try
+            {
+                using (var prefs = new MachineUserPreferences())
+                {
+                    prefs.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.CollectData, RegistryOpenMode.Write);
+                    prefs.SetValue(Preference.CollectData_Collection_LastChecked_Date, DateTime.Now.AddDays(-2).ToString("yyyy-MM-dd HH:mm:ss"));
+                }
+                Start(CollectDataInteropHelper.StartSanCollectDataSession);
+                CollectDataInteropHelper.AddUsageMeterCount(JournalExType.Invoice, 'R');
+                Assert.True(WaitFor(() => !CollectionIsOn()));
+                CollectDataInteropHelper.EndSanCollectDataSession();
+
+                Thread.Sleep(500);
+                Assert.Null(DataFile("S50A004N.DAT"));
+                Assert.Empty(company.Service.Records("S50UploadSanMeterData"));
+            }
+            finally
+            {
+                company.Service.CollectDataStatus = 1;
+            }
+        }
+    }
+}

@@ -4,8 +4,10 @@
 // their SOAPAction: it hands out the public half of an RSA key of its own, and an upload is unwrapped as the
 // real service does it (AES key and IV with the private key, the data with them), deserialized into 053's
 // data lists and kept; the answer is 1, or -1 when the data can't be read.
-// Start: mono bin/Sage.Zenvato.CollectData.Service.StandIn.exe <port> [status=<0|1>]; point the client at it with
-// the machine setting CollectDataURL (HKLM, the product key's Flags group) = http://127.0.0.1:<port>/CollectData.svc
+// Start: mono bin/Sage.Zenvato.CollectData.Service.StandIn.exe <port> [status=<0|1>]; point the client at
+// http://127.0.0.1:<port>/CollectData.svc with the client endpoints in the program's configuration (contracts
+// Sage.Zenvato.CollectData.Common.ICollectDataService and IS50SICollectDataService), or with the machine setting
+// CollectDataURL (HKLM, the product key's Flags group).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -78,7 +80,11 @@ namespace Sage.Zenvato.CollectData.Service.StandIn
                 try { ctx = listener.GetContext(); }
                 catch (Exception) { return; }
                 try { Handle(ctx); }
-                catch (Exception) { Reply(ctx, 500, null); }
+                catch (Exception)
+                {
+                    try { Reply(ctx, 500, null); }
+                    catch (Exception) { }
+                }
             }
         }
 

@@ -14,7 +14,7 @@ using Xunit;
 namespace Sage.Zenvato.CollectData.Tests
 {
     // A company and a global database of their own (050's schema scripts), opened as the program opens it; the collect-data
-    // service is the stand-in on 127.0.0.1, named by the machine setting CollectDataURL; the shared documents
+    // service is the stand-in on 127.0.0.1, named by the endpoints in App.config; the shared documents
     // folder (%PUBLIC%\Documents) is a temporary folder.
     public sealed class CollectDataCompany : IDisposable
     {
@@ -83,7 +83,7 @@ namespace Sage.Zenvato.CollectData.Tests
         private readonly CollectDataCompany company;
 
         // Each test starts on a newly opened company (closing it purges the collectors) and this machine's
-        // settings: collection on and asked about an hour ago, the service address, no data file made yet.
+        // settings: collection on and asked about an hour ago, no service address of its own, no data file made yet.
         public CollectDataTests(CollectDataCompany company)
         {
             this.company = company;
@@ -93,7 +93,7 @@ namespace Sage.Zenvato.CollectData.Tests
             using (var prefs = new MachineUserPreferences())
             {
                 prefs.SetCurrentKey(RegistryRootEnum.LocalMachine, PreferenceGroup.CollectData, RegistryOpenMode.Write);
-                prefs.SetValue(Preference.CollectData_Url_string, company.Service.Url);
+                prefs.SetValue(Preference.CollectData_Url_string, string.Empty);
                 prefs.SetValue(Preference.CollectData_Collection_Enabled_bool, true);
                 prefs.SetValue(Preference.CollectData_Collection_LastChecked_Date, DateTime.Now.AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss"));
                 prefs.SetValue(Preference.CollectData_FileCreated_int, 0);
@@ -140,8 +140,8 @@ namespace Sage.Zenvato.CollectData.Tests
             CollectDataInteropHelper.CollectTransactionSummaryData(3, 2026, "Invoice", 1250.50m, 4);
             CollectDataInteropHelper.EndTransactionSummaryCollectDataSession();
 
-            Assert.True(WaitFor(() => company.Service.Records("S50UploadTransactionSummaryData").Count > 0));
-            var sent = company.Service.Records("S50UploadTransactionSummaryData").Cast<TransactionSummaryData>().Single();
+            Assert.True(WaitFor(() => company.Service.Records("S50UploadTransactionSummaryData").Cast<TransactionSummaryData>().Any(t => t.TransactionType == "Invoice")));
+            var sent = company.Service.Records("S50UploadTransactionSummaryData").Cast<TransactionSummaryData>().Single(t => t.TransactionType == "Invoice");
             Assert.Equal(new object[] { 3, 2026, "Invoice", 1250.50m, 4, "0012345678", "Bellwether Garden Supply" },
                 new object[] { sent.TransactionMonth, sent.TransactionYear, sent.TransactionType, sent.TransactionTotalAmount, sent.TransactionTotalCount, sent.AccountId, sent.CompanyName });
 
@@ -149,6 +149,36 @@ namespace Sage.Zenvato.CollectData.Tests
             Assert.NotNull(file);
             Assert.DoesNotContain("Bellwether", Encoding.ASCII.GetString(File.ReadAllBytes(file)));
             Assert.True(WaitFor(() => SystemPreference.DoesSystemPreferenceExist("UPDtTrsSm")));
+        }
+
+        // A data file that can't be read back (damaged) is reported as user error data, uploaded when the session
+        // ends, and the transaction totals are rebuilt from the company's posted journals for the next upload.
+        [Fact]
+        public void DamagedDataFile_IsReportedAndTotalsAreRebuiltFromJournals()
+        {
+            using (var c = new NpgsqlConnection(string.Format("Host={0};Database={1};Username={2};Password={3}", CollectDataCompany.Server, CollectDataCompany.Database, CollectDataCompany.DbUser, CollectDataCompany.DbPassword)))
+            {
+                c.Open();
+                using (var cmd = new NpgsqlCommand("DELETE FROM jrnlhdr; INSERT INTO jrnlhdr (journalguid, journalex, transactiondate, mainamount, trxisposted) VALUES ('\\x01', 8, '2026-02-10', 300, 1), ('\\x02', 8, '2026-02-20', 45.5, 1), ('\\x03', 8, '2026-02-21', 99, 0)", c))
+                    cmd.ExecuteNonQuery();
+            }
+            string folder = Path.Combine(company.Public, "Documents", "Northwind Works", "Northwind Ledger", "US", "2026");
+            Directory.CreateDirectory(folder);
+            File.WriteAllBytes(Path.Combine(folder, "S50A006N.DAT"), Encoding.ASCII.GetBytes("not the collector's data"));
+
+            Start(CollectDataInteropHelper.StartTransactionSummaryCollectDataSession);
+            CollectDataInteropHelper.CollectTransactionSummaryData(4, 2026, "Receipt", 10m, 1);
+            CollectDataInteropHelper.EndTransactionSummaryCollectDataSession();
+            Assert.True(WaitFor(() => company.Service.Records("S50UploadUserErrorData").Cast<ErrorData>().Any(e => e.Code == (int)ErrorDataModel.ErrorType.ReadFile)));
+
+            Assert.True(WaitFor(() => company.Service.Records("S50UploadTransactionSummaryData").Cast<TransactionSummaryData>().Any(t => t.TransactionType == "Receipt")));
+            Thread.Sleep(500);
+            Start(CollectDataInteropHelper.StartTransactionSummaryCollectDataSession);
+            CollectDataInteropHelper.EndTransactionSummaryCollectDataSession();
+            Assert.True(WaitFor(() => company.Service.Records("S50UploadTransactionSummaryData").Cast<TransactionSummaryData>().Any(t => t.TransactionMonth == 2)));
+            var rebuilt = company.Service.Records("S50UploadTransactionSummaryData").Cast<TransactionSummaryData>().Single(t => t.TransactionMonth == 2);
+            Assert.Equal(new object[] { 2026, ((JournalExType)8).ToString(), 345.5m, 2 },
+                new object[] { rebuilt.TransactionYear, rebuilt.TransactionType, rebuilt.TransactionTotalAmount, rebuilt.TransactionTotalCount });
         }
 
         // The feature switch: once the day since the last question is over, the service is asked; when it

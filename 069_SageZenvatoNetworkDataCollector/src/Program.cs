@@ -47,22 +47,22 @@ namespace Sage.Zenvato.Network.DataCollector
                         case ProcessingTaskType.UpdateServerFormsList:
                             processor.UpdateServerFormsList();
                             break;
-                        case ProcessingTaskType.All:
+                        case ProcessingTaskType.QueueAllCompanies:
                             processor.QueueAllCompanies();
                             break;
                         case ProcessingTaskType.DeleteLocalData:
                             processor.DeleteLocalDataForCompany(GetCompanyIdentifier(args));
                             break;
-                        case ProcessingTaskType.Company:
+                        case ProcessingTaskType.ProcessCompany:
                             processor.ProcessCompany(GetCompanyIdentifier(args));
                             break;
-                        case ProcessingTaskType.Cancel:
+                        case ProcessingTaskType.CancelProcessing:
                             processor.Cancel();
                             break;
                     }
 
-                    //Only log the cancellation if processor. Do not log for intentional cancellation .e.g. ProcessingTaskType.Cancel.
-                    if (processor.TokenSource.IsCancellationRequested && taskType != ProcessingTaskType.Cancel)
+                    //Only log the cancellation if processor. Do not log for intentional cancellation .e.g. ProcessingTaskType.CancelProcessing.
+                    if (processor.TokenSource.IsCancellationRequested && taskType != ProcessingTaskType.CancelProcessing)
                         SageNetworkLogFile.Instance.Warning("Process Canceled");
 
                 }

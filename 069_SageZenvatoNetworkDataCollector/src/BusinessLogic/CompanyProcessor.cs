@@ -99,7 +99,7 @@ namespace Sage.Zenvato.Network.DataCollector.BusinessLogic
 
 					try
 					{
-						ServiceCallHelper.SyncNow(comp.Guid, companyUri, skipFullSyncTimer: false);
+						ServiceCallHelper.SyncNow(comp.Guid, companyUri, fullSync: false);
 					}
 					catch (Exception ex)
 					{

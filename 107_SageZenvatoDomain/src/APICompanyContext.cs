@@ -19,6 +19,8 @@ using System.Reflection;
 using Sage.Collaboration;
 using Sage.Collaboration.Common;
 using Sage.Zenvato.CompanyTiering.BusinessLogic;
+using AuthorizationException = Sage.Zenvato.Domain.Exceptions.AuthorizationException;
+using APIApplicationAccess = Sage.Zenvato.Domain.Entities.APIApplicationAccess;
 
 namespace Sage.Zenvato.Domain
 {
@@ -35,7 +37,7 @@ namespace Sage.Zenvato.Domain
         private const string DISABLE_AUTO_ACCESS = "DisableAutoAccess";
         private AuthorizationResult m_authorizationResult;
         private string m_applicationName;
-        private LogonSession m_logonSession;
+        private Entities.LogonSession m_logonSession;
         private ApplicationCredentials m_applicationCredentials;
         private string m_applicationIdentifier;
         private IDictionary<string, object> m_authenticationCredentials;
@@ -67,7 +69,7 @@ namespace Sage.Zenvato.Domain
         /// Created lazily on first use, so the session entity exists only once the logon is
         /// recorded.
         /// </summary>
-        private LogonSession LogonSession
+        private Entities.LogonSession LogonSession
         {
             get
             {
@@ -91,15 +93,15 @@ namespace Sage.Zenvato.Domain
                 // value read before close stays readable after it; CloseInternal clears it.
                 if (m_address == null && !IsClosed)
                 {
-                    m_address = Factories.NameAndAddressFactory.Create(new Zenvato.DataTypes.NameAndAddress(Company.Instance.Name,
-                        "Name",
+                    m_address = Factories.NameAndAddressFactory.Create(new Sage.Zenvato.BusinessLogic.NameAndAddress(null,
+                        "Name", new Sage.Zenvato.DataAccess.NameAndAddressData(
                         Company.Instance.Name.Name,
                         Company.Instance.Name.Address1,
                         Company.Instance.Name.Address2,
                         Company.Instance.Name.City,
                         Company.Instance.Name.State,
                         Company.Instance.Name.Zip,
-                        Company.Instance.Name.Country));
+                        Company.Instance.Name.Country)));
                 }
                 return m_address;
             }
@@ -388,7 +390,7 @@ namespace Sage.Zenvato.Domain
                     CollaborationUtil.Instance.CompletePayloadUploads();
 
                     // Release Collab Locks on Logout
-                    CollaborationUtil.Instance.ReleaseAllLocks(1, CollaborationLockLayer.CloudOnly);
+                    CollaborationUtil.Instance.ReleaseAllLocks(1, CollaborationLockLayer.InnerLayerLock);
 
                     // PMET-52531 - To prevent the consumer processing a COD payload when COD should not be running (because of concurrency check)
                     // Stop the consume payload background worker because we are finished with the Collab DB for a while 
@@ -525,7 +527,7 @@ namespace Sage.Zenvato.Domain
 
                             // Access records are looked at or created only while an API licence
                             // seat is free; otherwise this throws.
-                            if (CompanyLicense.IsAPISessionAvailableCo(LicenseUseType.APIUse))
+                            if (CompanyLicense.IsAPISessionAvailableCo(LicenseUseType.APIUser))
                             {
                                 m_authorizationResult = AuthorizationResult.Unknown;
                                 // First contact: an application owned by the publisher gets Public
@@ -592,7 +594,7 @@ namespace Sage.Zenvato.Domain
             {
                 // Locks are released and the internal open undone in every case, since this check
                 // leaves the company closed.
-                CollaborationUtil.Instance.ReleaseAllLocks(1, CollaborationLockLayer.CloudOnly);
+                CollaborationUtil.Instance.ReleaseAllLocks(1, CollaborationLockLayer.InnerLayerLock);
                 CloseForInternalUse();
             }
             return m_authorizationResult;

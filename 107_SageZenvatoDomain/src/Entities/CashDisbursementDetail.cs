@@ -20,7 +20,6 @@ using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Common;
-using Sage.Zenvato.CompanyTiering;
 using Sage.Zenvato.DataTypes;
 
 using BLL = Sage.Zenvato.BusinessLogic;
@@ -30,8 +29,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Represents a single line in a cash disbursement.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.EntityComparer, typeof(BLL.CashDisbursementDetail))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(CashDisbursementDetailFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BLL.CashDisbursementDetail))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.CashDisbursementDetailFactory))]
     public class CashDisbursementDetail : CheckDetail
     {
         #region INTERNAL IMPLEMENTATION

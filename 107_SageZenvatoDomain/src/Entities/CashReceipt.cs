@@ -5,28 +5,24 @@ using System.ComponentModel;
 using System.Linq;
 using System.Linq.Expressions;
 
-using Sage.Zenvato.Domain.AppSpecific;
-using Sage.Zenvato.Domain.Associations;
 using Sage.Zenvato.Domain.Collections;
 using Sage.Zenvato.Domain.Collections.Generic;
 using Sage.Zenvato.Domain.DataTypes;
 using Sage.Zenvato.Domain.Factories;
 using Sage.Zenvato.Domain.Validations;
 using Sage.Zenvato.Domain.Exceptions;
-using Sage.Zenvato.Domain.ServiceInterfaces;
-using Sage.Zenvato.Lib;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.ServiceInterfaces;
 using zenvatoData = Sage.Zenvato.DataTypes;
+using ValidationException = Sage.Zenvato.Domain.Exceptions.ValidationException;
 
 namespace Sage.Zenvato.Domain.Entities
 {
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryableWrappee, typeof(BusinessLogic.CashReceipt))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryType, typeof(CashReceiptFactory))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DataSink, typeof(TransactionDataSink<>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BusinessLogic.CashReceipt))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(CashReceiptFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof(TransactionDataSink<>))]
     public partial class CashReceipt : Check, ISalesTaxable
     {
         #region Fields
@@ -342,7 +338,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             // Throws when the line is null or does not belong to this receipt, so removing the
             // same line twice fails.
-            if (receiptLine == null || !MyEntity.CashReceiptDetails.Contains(receiptLine.MyEntity))
+            if (receiptLine == null || !((System.Collections.IList)MyEntity.CashReceiptDetails).Contains(receiptLine.MyEntity))
                 throw new ArgumentException("The Receipt line can't be found.");
 
             MyEntity.CashReceiptDetails.Delete(receiptLine.MyEntity);
@@ -794,7 +790,7 @@ namespace Sage.Zenvato.Domain.Entities
                         if (keyValue != null)
                             MyEntity.LedgerKey.RecordNumber = keyValue.Key;
                         else
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                     }
                     else
                         MyEntity.LedgerKey.RecordNumber = 0;
@@ -894,7 +890,7 @@ namespace Sage.Zenvato.Domain.Entities
                         if (keyValue != null)
                             MyEntity.EmpRecordNumber = keyValue.Key;
                         else
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                     }
                     else
                         MyEntity.EmpRecordNumber = 0;
@@ -926,7 +922,7 @@ namespace Sage.Zenvato.Domain.Entities
                         if (keyValue != null)
                             MyEntity.SalesTaxCode = keyValue.Key;
                         else
-                            throw new RecordNotFoundException(value.ToString());
+                            throw new RecordNotFoundException(value.ToString(), "");
                     }
                     else
                         MyEntity.SalesTaxCode = string.Empty;

@@ -19,8 +19,8 @@ namespace Sage.Zenvato.Domain.Entities
 	/// Business Domain representation of the Zenvato Business Logic entity
 	/// <see cref="BLLEntity.VendorCreditMemoDetail">VendorCreditMemoDetail</see>
 	/// </summary>
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedType, typeof(BLLEntity.VendorCreditMemoDetail))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DomainFactory, typeof(VendorCreditMemoDetailFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BLLEntity.VendorCreditMemoDetail))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(VendorCreditMemoDetailFactory))]
 	public class VendorCreditMemoDetail : AccountingInvoiceDetail
 	{
 		#region Constructor
@@ -166,7 +166,7 @@ namespace Sage.Zenvato.Domain.Entities
 						{
 							// A reference whose key is not a single Int32 is rejected before
 							// anything is stored, so the link and the cache stay unchanged.
-							throw new RecordNotFoundException(value.ToString(""));
+							throw new RecordNotFoundException(value.ToString(), "");
 						}
 					}
 					else

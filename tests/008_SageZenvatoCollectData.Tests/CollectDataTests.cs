@@ -87,6 +87,9 @@ namespace Sage.Zenvato.CollectData.Tests
         public CollectDataTests(CollectDataCompany company)
         {
             this.company = company;
+            string documents = Path.Combine(company.Public, "Documents");
+            Directory.Delete(documents, true);
+            Directory.CreateDirectory(documents);
             if (CompanyContext.Instance.CompanyIsOpen)
                 CompanyContext.Instance.CloseCompany();
             CompanyContext.Instance.OpenCompany();
@@ -179,6 +182,22 @@ namespace Sage.Zenvato.CollectData.Tests
             var rebuilt = company.Service.Records("S50UploadTransactionSummaryData").Cast<TransactionSummaryData>().Single(t => t.TransactionMonth == 2);
             Assert.Equal(new object[] { 2026, ((JournalExType)8).ToString(), 345.5m, 2 },
                 new object[] { rebuilt.TransactionYear, rebuilt.TransactionType, rebuilt.TransactionTotalAmount, rebuilt.TransactionTotalCount });
+        }
+
+        // Usage meter counts (journals posted per kind) are kept in their local data file, encrypted, and go up
+        // only once they are four days old: a new count is written but not sent.
+        [Fact]
+        public void UsageMeterCounts_AreKeptLocallyUntilOldEnough()
+        {
+            Start(CollectDataInteropHelper.StartSanCollectDataSession);
+            CollectDataInteropHelper.AddUsageMeterCount(JournalExType.Invoice, 'R');
+            CollectDataInteropHelper.AddUsageMeterCount(CollectSanMeterDataInteropHelper.MeterJournalType.Receipt);
+            CollectDataInteropHelper.EndSanCollectDataSession();
+
+            Assert.True(WaitFor(() => DataFile("S50A004N.DAT") != null));
+            Assert.DoesNotContain("Bellwether", Encoding.ASCII.GetString(File.ReadAllBytes(DataFile("S50A004N.DAT"))));
+            Thread.Sleep(500);
+            Assert.Empty(company.Service.Records("S50UploadSanMeterData"));
         }
 
         // The feature switch: once the day since the last question is over, the service is asked; when it

@@ -89,7 +89,7 @@ namespace Sage.Zenvato.Network.DataCollector.DataAccess
         /// <param name="settings">The query settings for the execution</param>
         /// <param name="dbOperation">The database operation. A new operation will be created if not supplied</param>
         /// <returns>A dataset with the query results</returns>
-        public override System.Data.DataSet Execute(QuerySettings settings, DbOperationContext dbOperation)
+        public override System.Data.DataSet Execute(QuerySettings settings, DbOperationContext dbOperation = null)
         {
             // A null settings object is rejected before any connection is opened.
             if (settings == null) throw new ArgumentNullException("settings");

@@ -18,7 +18,7 @@ namespace Sage.Zenvato.Network.DataCollector.Helpers
         private static string FilePath { get { return Sage.Zenvato.BusinessLogic.SageNetwork.SageNetworkModel.SyncLogFilePath; } }
         private static string FilePathTmp { get { return Sage.Zenvato.BusinessLogic.SageNetwork.SageNetworkModel.SyncLogFilePath + ".tmp"; } }
 
-        public static void LogSyncError(string logText, bool isNormalLogIncluded, [CallerMemberName] string memberName = "", [CallerFilePath] string sourceFileName = "", [CallerLineNumber] int sourceLineNumber = 0)
+        public static void LogSyncError(string logText, bool isNormalLogIncluded = false, [CallerMemberName] string memberName = "", [CallerFilePath] string sourceFileName = "", [CallerLineNumber] int sourceLineNumber = 0)
         {
             // When the flag is set, the error is also written to the rolling log, with the
             // caller's member, file and line passed through.

@@ -338,8 +338,8 @@ namespace Sage.Zenvato.CollectData
             PaycheckList paycheckList = new PaycheckList();
             PropertyFilterGroup pfg = new PropertyFilterGroup();
             pfg.Combination = PropertyFilterGroup.CombinationOperator.And;
-            pfg.Operands.Add(new PropertyFilter(PaycheckProperty.Date, PropertyFilter.ComparisonOperator.GreaterThanEqualTo, startDate));
-            pfg.Operands.Add(new PropertyFilter(PaycheckProperty.Date, PropertyFilter.ComparisonOperator.LessThanEqualTo, endDate));
+            pfg.Operands.Add(new PropertyFilter(PaycheckProperty.LedgerKey_Date, PropertyFilter.ComparisonOperator.GreaterThanEqualTo, startDate));
+            pfg.Operands.Add(new PropertyFilter(PaycheckProperty.LedgerKey_Date, PropertyFilter.ComparisonOperator.LessThanEqualTo, endDate));
 
             // Cheques already held in memory are left out by GUID, so rebuilding does not add them
             // twice. Entries whose CheckGuid does not parse are not excluded.
@@ -355,7 +355,7 @@ namespace Sage.Zenvato.CollectData
                         guidList.Add(guid);
                     }
                 }
-                PropertyFilter guidFilter = new PropertyFilter(PaycheckProperty.TransactionID, PropertyFilter.ComparisonOperator.In, guidList);
+                PropertyFilter guidFilter = new PropertyFilter(PaycheckProperty.JournalGUID, PropertyFilter.ComparisonOperator.In, guidList);
                 guidFilter.Not = true;
                 pfg.Operands.Add(guidFilter);
             }

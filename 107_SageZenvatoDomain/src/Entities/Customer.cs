@@ -4,6 +4,7 @@ namespace Sage.Zenvato.Domain.Entities
     using System.Collections.Generic;
     using System.Linq;
     using Sage.Zenvato.BusinessLogic;
+    using Sage.Zenvato.BusinessLogic.Query.AgingQueryManager;
     using Sage.Zenvato.Common;
     using Sage.Zenvato.DataAccess.Query;
     using Sage.Zenvato.DataTypes;
@@ -1715,9 +1716,9 @@ namespace Sage.Zenvato.Domain.Entities
                     this.m_phoneNumbers = new PhoneNumberList(this.Context);
 
                     ////first we need to add the "real" phone numbers
-                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Phone1, this.MyEntity.PhoneNumber));
-                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Phone2, this.MyEntity.PhoneNumber2));
-                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Fax, this.MyEntity.FaxNumber));
+                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.PhoneNumber1, this.MyEntity.PhoneNumber));
+                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.PhoneNumber2, this.MyEntity.PhoneNumber2));
+                    this.m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Fax1, this.MyEntity.FaxNumber));
                 }
 
                 return this.m_phoneNumbers;
@@ -1738,12 +1739,12 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // Reads and writes here change only the cached list. They reach the backing entity
                 // in PreSave.
-                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Fax).Number;
+                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Fax1).Number;
             }
 
             set
             {
-                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Fax).Number = value;
+                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Fax1).Number = value;
             }
         }
 
@@ -1759,12 +1760,12 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Phone1).Number;
+                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.PhoneNumber1).Number;
             }
 
             set
             {
-                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Phone1).Number = value;
+                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.PhoneNumber1).Number = value;
             }
         }
 
@@ -1780,12 +1781,12 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Phone2).Number;
+                return this.PhoneNumbers.First(p => p.Type == PhoneNumberType.PhoneNumber2).Number;
             }
 
             set
             {
-                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.Phone2).Number = value;
+                this.PhoneNumbers.First(p => p.Type == PhoneNumberType.PhoneNumber2).Number = value;
             }
         }
 
@@ -1983,13 +1984,13 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 switch (number.Type)
                 {
-                    case PhoneNumberType.Phone1:
+                    case PhoneNumberType.PhoneNumber1:
                         this.MyEntity.PhoneNumber = number.Number;
                         break;
-                    case PhoneNumberType.Phone2:
+                    case PhoneNumberType.PhoneNumber2:
                         this.MyEntity.PhoneNumber2 = number.Number;
                         break;
-                    case PhoneNumberType.Fax:
+                    case PhoneNumberType.Fax1:
                         this.MyEntity.FaxNumber = number.Number;
                         break;
                 }
@@ -2592,26 +2593,26 @@ namespace Sage.Zenvato.Domain.Entities
         /// <returns>True if no validation errors were detected.</returns>
         public virtual bool ValidateCreditStatus(ValidationProblemList problemList, decimal balanceChangeAmount)
         {
-            // Hold always adds an error. ApproveOnlyWithinLimit adds an error, and ApproveAlways a
+            // Hold always adds an error. Hold-over-limit adds an error, and notify-over-limit a
             // warning, only when a positive change would push the balance above the credit limit.
             // For example, a balance of 900, a change of 200 and a limit of 1000 give 1100, which
             // is over.
             switch (this.CreditStatus)
             {
-                case CustomerCreditStatus.Hold:
+                case CustomerCreditStatus.CreditStatusHold:
                     problemList.Add(new CreditStatusProblem(ProblemSeverity.Error, "Amount", "The customer credit status is set to hold."));
                     break;
-                case CustomerCreditStatus.ApproveOnlyWithinLimit:
+                case CustomerCreditStatus.CreditStatusHoldoverLimit:
                     if (balanceChangeAmount > 0 && Balance + balanceChangeAmount > this.Terms.CreditLimit)
                     {
                         problemList.Add(new CreditStatusProblem(ProblemSeverity.Error, "Amount", "The customer is over their credit limit."));
                     }
 
                     break;
-                case CustomerCreditStatus.NotifyAndApprove:
+                case CustomerCreditStatus.CreditStatusNotify:
                     problemList.Add(new CreditStatusProblem(ProblemSeverity.Warning, "Amount", "A transaction is being entered. This customer's credit status has been set to notify when a transaction is entered."));
                     break;
-                case CustomerCreditStatus.ApproveAlways:
+                case CustomerCreditStatus.CreditStatusNotifyOverLimit:
                     if (balanceChangeAmount > 0 && Balance + balanceChangeAmount > this.Terms.CreditLimit)
                     {
                         problemList.Add(new CreditStatusProblem(ProblemSeverity.Warning, "Amount", "The customer is over their credit limit."));

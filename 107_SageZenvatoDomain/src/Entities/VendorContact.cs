@@ -67,11 +67,11 @@ namespace Sage.Zenvato.Domain.Entities
             // exists, so the getters below have values to read.
             ParseFullName();
         }
-        private Vendor MyVendor
+        private Sage.Zenvato.BusinessLogic.Vendor MyVendor
         {
             // The vendor is two levels above the wrapped address. The phone numbers and
             // LastSavedAt read from it.
-            get { return (Vendor)this.VendorAddress.MyEntity.Parent.Parent; }
+            get { return (Sage.Zenvato.BusinessLogic.Vendor)this.VendorAddress.MyEntity.Parent.Parent; }
         }	    
         #endregion
 	
@@ -161,11 +161,11 @@ namespace Sage.Zenvato.Domain.Entities
                     m_phoneNumbers = new PhoneNumberList(Context);
 
                     // Get the phone numbers from master Vendor entity
-                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Business, this.MyVendor.PhoneNumber));                    
+                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.PhoneNumber1, this.MyVendor.PhoneNumber));                    
                     // The numbers are copies taken from the vendor master, so editing this list
                     // does not change the vendor.
-                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Business2, this.MyVendor.PhoneNumber2));                    
-                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Fax, this.MyVendor.FAXNumber));                    
+                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.PhoneNumber2, this.MyVendor.PhoneNumber2));                    
+                    m_phoneNumbers.Add(new PhoneNumber(PhoneNumberType.Fax1, this.MyVendor.FAXNumber));                    
                 }
                 return m_phoneNumbers;
             }
@@ -247,7 +247,7 @@ namespace Sage.Zenvato.Domain.Entities
         // Not supported for vendor contacts; a default is returned.
         public override GenderType Gender
         {
-            get { return GenderType.None; }
+            get { return GenderType.NotSpecified; }
             // The assignment is ignored. The getter always returns None.
             set { GenderType value2 = this.Gender; }
         }
@@ -288,7 +288,7 @@ namespace Sage.Zenvato.Domain.Entities
                     // The middle initial is limited to one character. A longer value throws a
                     // ValidationException and the field keeps its old value.
                     ValidateStringLengthAttribute validationBridge = new ValidateStringLengthAttribute() { MaxLength = 1 };
-                    ValidationProblem wrappedProblem = ValidationHelpers.ValidateStringLength(
+                    Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationProblem wrappedProblem = ValidationHelpers.ValidateStringLength(
                         MyEntity,
                         "MiddleInitial",
                         value,
@@ -313,7 +313,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// <inheritdoc />
         public override NameToUseOnFormsType NameToUseOnForms
         {
-            get { return NameToUseOnFormsType.Company; }
+            get { return NameToUseOnFormsType.CompanyName; }
             // The assignment is ignored. Forms always use the company name.
             set { NameToUseOnFormsType value2 = this.NameToUseOnForms; }
         }

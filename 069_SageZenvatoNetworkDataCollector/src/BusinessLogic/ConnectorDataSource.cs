@@ -26,6 +26,7 @@ using Sage.Zenvato.Network.Common;
 using Sage.Zenvato.Network.DataCollector.DataTypes;
 using Sage.Zenvato.Network.DataCollector.Extensions;
 using Sage.Zenvato.Network.DataCollector.Helpers;
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 
 
 
@@ -539,7 +540,7 @@ namespace Sage.Zenvato.Network.DataCollector.BusinessLogic
             // Voided receipts are left out of the query. A receipt voided after it was exported
             // only reaches the server as a deletion if it appears in the deleted-key detection.
             filter.Operands.Add(new PropertyFilter(PropertyEnums.CashReceiptProperty.VoidedTransaction,
-                                                   PropertyFilter.ComparisonOperator.Equal,
+                                                   PropertyFilter.ComparisonOperator.EqualTo,
                                                    false));
 
             // sort the records by GUID
@@ -691,7 +692,7 @@ namespace Sage.Zenvato.Network.DataCollector.BusinessLogic
                                                        creditMemoList.ExtractData(companyEprKey,
                                                                                   customer));
 
-                        var detail = new ExtractedData(NetworkDataTypes.AR_Credit_Memo_Line,
+                        var detail = new ExtractedData(NetworkDataTypes.AR_Credit_Memo_Applied,
                                                        creditMemoList.ExtractDetailData());
 
                         RaiseDataExtractedEvent(header);
@@ -808,10 +809,10 @@ namespace Sage.Zenvato.Network.DataCollector.BusinessLogic
                        Operands       =
                            {
                                new PropertyFilter(property,
-                                                  PropertyFilter.ComparisonOperator.GreaterThanOrEqualTo,
+                                                  PropertyFilter.ComparisonOperator.GreaterThanEqualTo,
                                                   from),
                                new PropertyFilter(property,
-                                                  PropertyFilter.ComparisonOperator.LessThanOrEqualTo,
+                                                  PropertyFilter.ComparisonOperator.LessThanEqualTo,
                                                   to),
                            }
                    };
@@ -980,7 +981,7 @@ namespace Sage.Zenvato.Network.DataCollector.BusinessLogic
                 // iterations.
                 var filter = new PropertyFilterGroup();
                 filter.Operands.Add(new PropertyFilter(PropertyEnums.SageNetworkHashProperty.ReferenceDeleted,
-                                                       PropertyFilter.ComparisonOperator.Equal,
+                                                       PropertyFilter.ComparisonOperator.EqualTo,
                                                        false));
 
                 // collect all keys that have been deleted from the underlying layer
@@ -1106,7 +1107,7 @@ namespace Sage.Zenvato.Network.DataCollector.BusinessLogic
                 case NetworkDataTypes.AR_Credit_Memo:
                     var creditMemo = new CustomerCreditMemo();
                     creditMemo.Load(key);
-                    DeleteServerRecords(NetworkDataTypes.AR_Credit_Memo_Line,
+                    DeleteServerRecords(NetworkDataTypes.AR_Credit_Memo_Applied,
                                         creditMemo.CreditMemoDetails.Select(p => p.GUID));
                     break;
                 case NetworkDataTypes.AR_Payment:
@@ -1128,7 +1129,7 @@ namespace Sage.Zenvato.Network.DataCollector.BusinessLogic
             // Hashes are matched by data type and reference key, so a line GUID only deletes
             // hashes stored under this line type.
             filter.Operands.Add(new PropertyFilter(PropertyEnums.SageNetworkHashProperty.DataType,
-                                                   PropertyFilter.ComparisonOperator.Equal,
+                                                   PropertyFilter.ComparisonOperator.EqualTo,
                                                    (UInt32)dataType));
             filter.Operands.Add(new PropertyFilter(PropertyEnums.SageNetworkHashProperty.ReferenceKey,
                                                    PropertyFilter.ComparisonOperator.In,

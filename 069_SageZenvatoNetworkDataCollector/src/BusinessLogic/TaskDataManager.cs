@@ -12,6 +12,7 @@ using Sage.Zenvato.BusinessLogic.Collections;
 using SageNetworkStatusListCollection = Sage.Zenvato.BusinessLogic.Collections.SageNetworkStatusList;
 using Sage.Zenvato.Network.DataCollector.DataAccess;
 using Sage.Zenvato.Network.DataCollector.Extensions;
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 
 namespace Sage.Zenvato.Network.DataCollector.BusinessLogic
 {
@@ -53,8 +54,8 @@ namespace Sage.Zenvato.Network.DataCollector.BusinessLogic
         public static SageNetworkStatusListCollection GetReadyToUploadStatuses()
         {
             var filter = new PropertyFilterGroup();
-            filter.Combination = PropertyFilterGroup.CombinationOperator.AND;
-            filter.Operands.Add(new PropertyFilter(PropertyEnums.SageNetworkStatusProperty.LocalState, PropertyFilter.ComparisonOperator.Equal, (ushort)LocalStates.WaitingForUpload));
+            filter.Combination = PropertyFilterGroup.CombinationOperator.And;
+            filter.Operands.Add(new PropertyFilter(PropertyEnums.SageNetworkStatusProperty.LocalState, PropertyFilter.ComparisonOperator.EqualTo, (ushort)LocalStates.WaitingForUpload));
             filter.SortOrders.Add(new PropertySortOrder(PropertyEnums.SageNetworkStatusProperty.ID, PropertySortDirection.Ascending));
             var list = new SageNetworkStatusListCollection
             {
@@ -71,8 +72,8 @@ namespace Sage.Zenvato.Network.DataCollector.BusinessLogic
         public static SageNetworkStatusListCollection GetActiveSyncStatuses()
         {
             var filter = new PropertyFilterGroup();
-            filter.Combination = PropertyFilterGroup.CombinationOperator.OR;
-            filter.Operands.Add(new PropertyFilter(PropertyEnums.SageNetworkStatusProperty.LocalState, PropertyFilter.ComparisonOperator.Equal, (ushort)LocalStates.Uploaded));
+            filter.Combination = PropertyFilterGroup.CombinationOperator.Or;
+            filter.Operands.Add(new PropertyFilter(PropertyEnums.SageNetworkStatusProperty.LocalState, PropertyFilter.ComparisonOperator.EqualTo, (ushort)LocalStates.Uploaded));
             filter.Operands.Add(new PropertyFilter(PropertyEnums.SageNetworkStatusProperty.ServerState, PropertyFilter.ComparisonOperator.In, SageNetworkHelper.CompletedServerStatuses) { Not = true });
 
             filter.SortOrders.Add(new PropertySortOrder(PropertyEnums.SageNetworkStatusProperty.ID, PropertySortDirection.Descending));
@@ -90,7 +91,7 @@ namespace Sage.Zenvato.Network.DataCollector.BusinessLogic
         public static SageNetworkStatusListCollection GetIncompleteSyncStatuses()
         {
             var filter = new PropertyFilterGroup();
-            filter.Combination = PropertyFilterGroup.CombinationOperator.AND;
+            filter.Combination = PropertyFilterGroup.CombinationOperator.And;
             filter.Operands.Add(new PropertyFilter(PropertyEnums.SageNetworkStatusProperty.LocalState, PropertyFilter.ComparisonOperator.In, SageNetworkHelper.IncompleteLocalStatuses));
 
             filter.SortOrders.Add(new PropertySortOrder(PropertyEnums.SageNetworkStatusProperty.ID, PropertySortDirection.Descending));
@@ -111,7 +112,7 @@ namespace Sage.Zenvato.Network.DataCollector.BusinessLogic
             var list = new SageNetworkStatusListCollection { ReloadKeysOnSavedAndDeletedEvent = false };
 
             PropertyFilterGroup filter = new PropertyFilterGroup();
-            filter.Operands.Add(new PropertyFilter(PropertyEnums.SageNetworkStatusProperty.SyncMode, PropertyFilter.ComparisonOperator.Equal, (ushort)SageConnectorSDK.NetStandard20.Enums.SyncMode.DATA));
+            filter.Operands.Add(new PropertyFilter(PropertyEnums.SageNetworkStatusProperty.SyncMode, PropertyFilter.ComparisonOperator.EqualTo, (ushort)SageConnectorSDK.NetStandard20.Enums.SyncMode.DATA));
             filter.SortOrders.Add(new PropertySortOrder(PropertyEnums.SageNetworkStatusProperty.ID, PropertySortDirection.Descending));
             // This uses Load where the other queries use LoadAll; only the first entry is read.
             list.Load(filter);

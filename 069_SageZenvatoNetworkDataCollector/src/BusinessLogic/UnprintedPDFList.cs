@@ -6,6 +6,7 @@ using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.Common.Filter;
 using Sage.Zenvato.Network.DataCollector.DataTypes;
 using Sage.Zenvato.DataTypes;
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 
 namespace Sage.Zenvato.Network.DataCollector.BusinessLogic
 {
@@ -70,13 +71,13 @@ namespace Sage.Zenvato.Network.DataCollector.BusinessLogic
                     // Not = true turns the test into "HistoryDocumentID is not empty", so only
                     // documents that have a history document are taken.
                     filter.Operands.Add(new PropertyFilter(PropertyEnums.SalesInvoiceProperty.HistoryDocumentID,
-                                                           PropertyFilter.ComparisonOperator.Equal,
+                                                           PropertyFilter.ComparisonOperator.EqualTo,
                                                            String.Empty) { Not = true });
                     break;
                 case NetworkDataTypes.AR_Credit_Memo:
                     filter = new PropertyFilterGroup();
                     filter.Operands.Add(new PropertyFilter(PropertyEnums.CustomerCreditMemoProperty.HistoryDocumentID,
-                                                           PropertyFilter.ComparisonOperator.Equal,
+                                                           PropertyFilter.ComparisonOperator.EqualTo,
                                                            String.Empty) { Not = true });
                     break;
             }

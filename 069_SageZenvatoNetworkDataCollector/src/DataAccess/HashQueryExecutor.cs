@@ -42,7 +42,7 @@ namespace Sage.Zenvato.Network.DataCollector.DataAccess
                 }
                 else if (hashSettings.Operation == HashQuerySettings.OperationType.PurgeNonErrored)
                 {
-                    filters.Operands.Add(new PropertyFilter(SageNetworkHashProperty.ErpKey, PropertyFilter.ComparisonOperator.InSet, hashSettings.ErroredErpKeys) { Not = true });
+                    filters.Operands.Add(new PropertyFilter(SageNetworkHashProperty.ErpKey, PropertyFilter.ComparisonOperator.In, hashSettings.ErroredErpKeys) { Not = true });
                 }
                 dbOperation.Open();
 

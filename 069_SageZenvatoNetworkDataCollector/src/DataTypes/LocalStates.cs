@@ -10,7 +10,18 @@ namespace Sage.Zenvato.Network.DataCollector.DataTypes
         WaitingForUpload = 1,
         Uploading = 2,
         Uploaded = 3,
-        Failed = 4
+        Failed = 4,
+        // The stages that the collector's status checks name; numbered on from the ones above.
+        WaitingForStage1 = 5,
+        FileBeingBuilt = 6,
+        WaitingForObjectExtraction = 7,
+        BusyWithObjectExtraction = 8,
+        WaitingForAttachmentCollection = 9,
+        BusyWithAttachmentCollection = 10,
+        UploadingFailed = 11,
+        WaitingForRetry = 12,
+        BusyWithStage2 = 13,
+        WaitingForStage2 = 14
     }
 
     /// <summary>

@@ -14,7 +14,7 @@ namespace Sage.Zenvato.Network.DataCollector.Extensions
         /// <summary>
         /// File names are always the parent Guid followed by .pdf, e.g. "{guid}.pdf".
         /// </summary>
-        public static string GetFileName(Guid parentGuid) => $"{parentGuid}.pdf";
+        public static string GetFileName(this Guid parentGuid) => $"{parentGuid}.pdf";
 
         internal static readonly string[] Columns =
         {
@@ -29,7 +29,7 @@ namespace Sage.Zenvato.Network.DataCollector.Extensions
         /// <summary>
         /// The attachment takes the parent's revision, so it is resent whenever the parent changes.
         /// </summary>
-        internal static ExtractedRecord ExtractAttachment(NetworkDataTypes parentDataType, Guid parentGuid, uint parentRevision)
+        internal static ExtractedRecord ExtractAttachment(this NetworkDataTypes parentDataType, Guid parentGuid, uint parentRevision)
         {
             var erpKey = GetErpKey(parentGuid);
             var csvLineBuilder = new CsvLineBuilder(Columns.Length);

@@ -47,7 +47,7 @@ namespace Sage.Zenvato.Network.DataCollector.Helpers
             return System.Convert.ToBase64String(Hasher.ComputeHash(bytes));
         }
 
-        public static string ComputeHash(string text)
+        public static string ComputeHash(this string text)
         {
             return System.Convert.ToBase64String(Hasher.ComputeHash(Encoding.UTF8.GetBytes(text)));
         }

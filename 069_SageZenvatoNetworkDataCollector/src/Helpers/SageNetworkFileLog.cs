@@ -115,7 +115,7 @@ namespace Sage.Zenvato.Network.DataCollector.Helpers
         }
         public bool Info(string description, string callingAssemblyName = "", [CallerMemberName] string memberName = "", [CallerFilePath] string sourceFileName = "", [CallerLineNumber] int sourceLineNumber = 0)
         {
-            return WriteEvent(RecordType.Info, description, GetCallingAssemblyName(callingAssemblyName), memberName, sourceFileName, sourceLineNumber);
+            return WriteEvent(RecordType.Information, description, GetCallingAssemblyName(callingAssemblyName), memberName, sourceFileName, sourceLineNumber);
         }
         public bool Warning(string description, string callingAssemblyName = "", [CallerMemberName] string memberName = "", [CallerFilePath] string sourceFileName = "", [CallerLineNumber] int sourceLineNumber = 0)
         {
@@ -155,19 +155,19 @@ namespace Sage.Zenvato.Network.DataCollector.Helpers
         }
         protected bool ShouldLogThisEvent(RecordType eventType)
         {
-            // Full logs everything, Normal drops only Debug, None logs nothing, and an unknown
+            // High logs everything, Low drops only Debug, None logs nothing, and an unknown
             // level logs everything.
             switch (CurrentLoggingLevel)
             {
-                case LoggingLevel.Full:
+                case LoggingLevel.High:
                     return true;
-                case LoggingLevel.Normal:
+                case LoggingLevel.Low:
                     switch (eventType)
                     {
                         case RecordType.Exception:
                         case RecordType.Warning:
                         case RecordType.Error:
-                        case RecordType.Info:
+                        case RecordType.Information:
                             return true;
                         default:
                             break;
@@ -207,7 +207,7 @@ namespace Sage.Zenvato.Network.DataCollector.Helpers
                 case RecordType.Warning:
                     eventTypeAbreviation = "W";
                     break;
-                case RecordType.Info:
+                case RecordType.Information:
                     eventTypeAbreviation = "I";
                     break;
                 case RecordType.Debug:

@@ -136,7 +136,7 @@ namespace PDFGen
                                     Sage.Zenvato.NativeAccessInit.Managed_PDF_Info xMessage = null;
                                     switch (pXe.Key.EntityDataType)
                                     {
-                                        case NetworkDataTypes.INVOICE:
+                                        case NetworkDataTypes.AR_Invoice:
                                             {
                                                 SageNetworkLogFile.Instance.Debug("Starting to print Invoice");
                                                 xMessage = new Managed_PDF_Info();
@@ -145,7 +145,7 @@ namespace PDFGen
                                                 xMessage.JournalExType = 8;
                                             }
                                             break;
-                                        case NetworkDataTypes.CREDIT_MEMO:
+                                        case NetworkDataTypes.AR_Credit_Memo:
                                             {
                                                 SageNetworkLogFile.Instance.Debug("Starting to print Credit Memo");
                                                 xMessage = new Managed_PDF_Info();

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using Sage.Zenvato.SageNetwork;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.Zenvato.Common;
 

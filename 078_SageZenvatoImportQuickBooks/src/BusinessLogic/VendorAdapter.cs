@@ -6,7 +6,8 @@ using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.Common.LogFile;
+using Sage.DALRONO.RALNONO.Framework.Common;
+using static Sage.DALRONO.RALNONO.Framework.Common.LogFile;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema;
 
@@ -76,9 +77,9 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 if (m_dependencies == null)
                 {
                     m_dependencies = new List<QuickBooksEntities>();
-                    m_dependencies.Add(QuickBooksEntities.Account);
-                    m_dependencies.Add(QuickBooksEntities.PaymentTerms);
+                    m_dependencies.Add(QuickBooksEntities.Vendor);
                     m_dependencies.Add(QuickBooksEntities.VendorType);
+                    m_dependencies.Add(QuickBooksEntities.PaymentTerms);
                 }
 
                 return m_dependencies;
@@ -375,7 +376,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 
                     // Date-driven terms use the day of the month the payment is due; other terms
                     // use a count of days.
-                    PaymentTerms pegasusPaymentTerms = new PaymentTerms(isDateDriven ? (ushort)drTerms.DueBefore : (ushort)drTerms.DueDays,
+                    Sage.Zenvato.DataAccess.PaymentTermsData pegasusPaymentTerms = new Sage.Zenvato.DataAccess.PaymentTermsData(isDateDriven ? (ushort)drTerms.DueBefore : (ushort)drTerms.DueDays,
                                                                           (ushort)drTerms.DiscountDays,
                                                                           Convert.ToDecimal(discountPercent),
                                                                           decimal.Zero,

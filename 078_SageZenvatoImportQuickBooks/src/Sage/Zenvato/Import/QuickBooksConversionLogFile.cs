@@ -32,7 +32,7 @@ namespace Sage.Zenvato.Import
                 }
                 if (String.IsNullOrEmpty(ConfigurationManager.AppSettings["Debug_LogLevel"]))
                 {
-                    CurrentLoggingLevel = LoggingLevel.Error;
+                    CurrentLoggingLevel = LoggingLevel.Low;
                 }
                 else
                 {
@@ -61,6 +61,9 @@ namespace Sage.Zenvato.Import
         }
 
         public static string LogFilePath { get; set; }
+
+        /// <summary>The category the conversion's own records are written under.</summary>
+        public static new LogFile.LogCategory LogCategory => LogFile.LogCategory.QuickBooksConversion;
 
         private static QuickBooksConversionLogFile m_instance;
 

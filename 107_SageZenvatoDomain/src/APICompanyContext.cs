@@ -774,9 +774,9 @@ namespace Sage.Zenvato.Domain
                 case ReturnValue.SyncStateOutOfDate:
                     throw new SageDriveAccessException("This company needs to be opened with Sage 50 in order to apply the latest Remote Data Access data.");
                 case ReturnValue.DatasetVersionUpdateRequired:
-                    throw new IncompatibleCompanyVersionException("Company needs to be converted to new version. Open in Sage 50 to start conversion.");
+                    throw new Exceptions.IncompatibleCompanyVersionException("Company needs to be converted to new version. Open in Sage 50 to start conversion.");
                 case ReturnValue.NewVersionRequired:
-                    throw new IncompatibleCompanyVersionException("Sage 50 needs to be upgraded to newer version.");
+                    throw new Exceptions.IncompatibleCompanyVersionException("Sage 50 needs to be upgraded to newer version.");
                 case ReturnValue.LockFailure:
                     throw new ConcurrencyException("Unable to open company at this time due to Remote Data Access lock conflict. Please try again later.");
                 default:

@@ -133,7 +133,7 @@ namespace Sage.Zenvato.Domain
             // touches the shared business layer.
             if (!this.IsCompatibleSchemaVersion)
             {
-                throw new IncompatibleCompanyVersionException("Company requires conversion.");
+                throw new Exceptions.IncompatibleCompanyVersionException("Company requires conversion.");
             }
 
             BusinessLogic.CompanyContext.Initialize();

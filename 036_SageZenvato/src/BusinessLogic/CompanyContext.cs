@@ -45,8 +45,25 @@ namespace Sage.Zenvato.BusinessLogic
         private SafeDelegate m_companyClosed;
         private CompanyServices m_services;
 
+        private const string SMART_POSTING_PARAMETER_SET = "SMARTPOSTING";
+
+        private readonly LicenseSessionTimer m_sessionTimer = new LicenseSessionTimer();
+
         protected CompanyContext()
         {
+            FactoriesBase = new CompanyFactoryGroup(this);
+        }
+
+        /// <summary>The entity factories of the company.</summary>
+        public CompanyFactoryGroup Factories
+        {
+            get { return (CompanyFactoryGroup)FactoriesBase; }
+        }
+
+        /// <summary>The timer that keeps this workstation's licensed seat alive while a company is open.</summary>
+        public LicenseSessionTimer SessionTimer
+        {
+            get { return m_sessionTimer; }
         }
 
         /// <summary>The context; created by Initialize, or on first use.</summary>
@@ -238,6 +255,7 @@ namespace Sage.Zenvato.BusinessLogic
                 }
                 return m_currentUser;
             }
+            set { m_currentUser = value; }
         }
 
         /// <summary>The user logged in, or null.</summary>
@@ -357,6 +375,54 @@ namespace Sage.Zenvato.BusinessLogic
         public DateTime ServerLocalDateTimeExtrapolated
         {
             get { return DatabaseContextDLO.GlobalServerLocalDateTimeExtrapolated; }
+        }
+
+        /// <summary>The server's UTC time now.</summary>
+        public DateTime ServerUTCDateTimeExtrapolated
+        {
+            get { return ServerLocalDateTimeExtrapolated.ToUniversalTime(); }
+        }
+
+        /// <summary>Marks the open company as opened by another program than the accounting program.</summary>
+        public void CompanyOpenedExternal()
+        {
+            ExternalOpen = true;
+        }
+
+        /// <summary>
+        /// A smart-posting company posts through the company database: its connection is kept under
+        /// the smart-posting parameter set.
+        /// </summary>
+        public void InitializeSmartPostingDatabaseConnection()
+        {
+            if (DbManager.Instance.DefaultDatabase == null)
+            {
+                throw new Sage.Zenvato.DataTypes.SmartPostingConfigurationException("No company database is set up for smart posting.");
+            }
+            DbManager.Instance.CacheConnectionParameterSet(SMART_POSTING_PARAMETER_SET,
+                new ConnectionParameters(s_dbServer, DbManager.Instance.DefaultDatabase, s_dbUser, s_dbPassword));
+        }
+
+        /// <summary>True while a user's earliest log-in time (when set) is still to come.</summary>
+        public bool IsLoginRestricted(DateTime? earliestLoginTime)
+        {
+            return earliestLoginTime.HasValue && ServerLocalDateTimeExtrapolated < earliestLoginTime.Value;
+        }
+
+        /// <summary>
+        /// The version of a company's data, from the first line of its VERSION.TXT (also given in
+        /// version); empty when the company folder holds none.
+        /// </summary>
+        public static string ReadSchemaVersion(string companyPath, ref string version)
+        {
+            string file = System.IO.Path.Combine(companyPath ?? string.Empty, "VERSION.TXT");
+            if (!System.IO.File.Exists(file))
+            {
+                return string.Empty;
+            }
+            string[] lines = System.IO.File.ReadAllLines(file);
+            version = lines.Length > 0 ? lines[0].Trim() : string.Empty;
+            return version;
         }
 
         internal void RaiseSageDriveReady()

@@ -175,6 +175,98 @@ namespace Sage.Zenvato.BusinessLogic
             get { return GetToDateForPeriod(EndPeriodNextOpenYear); }
         }
 
+        /// <summary>Every period number in use, year slot by year slot (kept once read).</summary>
+        public List<uint> PeriodNumbers
+        {
+            get
+            {
+                if (m_periodNumbers == null)
+                {
+                    List<uint> numbers = new List<uint>();
+                    for (uint slot = 0; slot < 3; slot++)
+                    {
+                        for (uint index = 1; index <= NumberOfPeriodsInYear; index++)
+                        {
+                            numbers.Add(slot * PERIODS_PER_YEAR_SLOT + index);
+                        }
+                    }
+                    m_periodNumbers = numbers;
+                }
+                return m_periodNumbers;
+            }
+        }
+
+        private List<uint> m_periodNumbers;
+
+        /// <summary>The period after the one given; past a year's last period, the next year's first.</summary>
+        public uint IncrementPeriod(uint period)
+        {
+            uint next = period + 1;
+            if ((next - 1) % PERIODS_PER_YEAR_SLOT >= NumberOfPeriodsInYear)
+            {
+                next = ((next - 1) / PERIODS_PER_YEAR_SLOT + 1) * PERIODS_PER_YEAR_SLOT + 1;
+            }
+            return next;
+        }
+
+        /// <summary>The period before the one given; before a year's first period, the last year's last.</summary>
+        public uint DecrementPeriod(uint period)
+        {
+            if ((period - 1) % PERIODS_PER_YEAR_SLOT == 0)
+            {
+                return period <= PERIODS_PER_YEAR_SLOT ? period : period - PERIODS_PER_YEAR_SLOT + NumberOfPeriodsInYear - 1;
+            }
+            return period - 1;
+        }
+
+        /// <summary>The segments account IDs are made of.</summary>
+        public AccountSegmentData[] AccountSegments
+        {
+            get { return MyDHO.AccountSegments; }
+        }
+
+        public int BeginingBalanceEquityAccount
+        {
+            get { return MyDHO.BeginingBalanceEquityAccount; }
+            set
+            {
+                if (BeginingBalanceEquityAccount != value)
+                {
+                    PrePropertySet("BeginingBalanceEquityAccount", BeginingBalanceEquityAccount, value);
+                    try { MyDHO.BeginingBalanceEquityAccount = value; }
+                    finally { PostPropertySet("BeginingBalanceEquityAccount", value); }
+                }
+            }
+        }
+
+        public int CashAccount
+        {
+            get { return MyDHO.CashAccount; }
+            set
+            {
+                if (CashAccount != value)
+                {
+                    PrePropertySet("CashAccount", CashAccount, value);
+                    try { MyDHO.CashAccount = value; }
+                    finally { PostPropertySet("CashAccount", value); }
+                }
+            }
+        }
+
+        public int RoundAccountNumber
+        {
+            get { return MyDHO.RoundAccountNumber; }
+            set
+            {
+                if (RoundAccountNumber != value)
+                {
+                    PrePropertySet("RoundAccountNumber", RoundAccountNumber, value);
+                    try { MyDHO.RoundAccountNumber = value; }
+                    finally { PostPropertySet("RoundAccountNumber", value); }
+                }
+            }
+        }
+
         /// <summary>The calendar year the current period falls in.</summary>
         public uint YearOfCurrentPeriod
         {

@@ -834,6 +834,26 @@ namespace Sage.Zenvato.BusinessLogic
     }
 
     /// <summary>The value on hand as of the day (the item's inventory ledger up to then).</summary>
+    /// <summary>
+    /// The quantity that can be sold as of the day: on hand less what open sales orders hold,
+    /// plus what open purchase orders bring when those are counted.
+    /// </summary>
+    public decimal CalculateQuantityAvailable(DateTime asOf, bool includePurchaseOrders)
+    {
+      decimal available = LookupQuantityOnHand(asOf) - LedgerBalances.ItemOnOpenOrders(RecordNumber, (int)JournalType.SalesOrders, asOf);
+      if (includePurchaseOrders)
+      {
+        available += LedgerBalances.ItemOnOpenOrders(RecordNumber, (int)JournalType.PurchaseOrders, asOf);
+      }
+      return available;
+    }
+
+    /// <summary>True for an item tracked by serial number.</summary>
+    public bool IsSerializedType
+    {
+      get { return Class == InventoryItemType.SerializedStockItem || Class == InventoryItemType.SerializedAssembly; }
+    }
+
     public decimal LookupBalanceAsOfDate(DateTime asOf)
     {
       return LedgerBalances.ItemValue(RecordNumber, asOf);

@@ -38,6 +38,16 @@ namespace Sage.Zenvato.BusinessLogic
                 recordNumber, asOf.Date);
         }
 
+        /// <summary>
+        /// The item's quantity on the open (not completed) orders of a journal (sales or purchase
+        /// orders) dated on or before the day.
+        /// </summary>
+        public static decimal ItemOnOpenOrders(int recordNumber, int journal, DateTime asOf)
+        {
+            return Sum("SELECT SUM(JrnlRow.StockingQuantity) FROM JrnlRow JOIN JrnlHdr ON JrnlHdr.PostOrder = JrnlRow.PostOrder WHERE JrnlRow.ItemRecordNumber = ? AND JrnlHdr.JrnlKey_Journal = ? AND JrnlHdr.CompletedDate IS NULL AND JrnlHdr.TransactionDate <= ?",
+                recordNumber, journal, asOf.Date);
+        }
+
         private static decimal Sum(string sql, params object[] values)
         {
             using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))

@@ -11,6 +11,8 @@ namespace Sage.Zenvato.BusinessLogic
             Job_UsesPhases,
             Job_UsesPhases_And_AppliedToTransaction,
             RelatedRecordExists,
+            CannotTurnOnPhaseUsageForCostPlus,
+            CannotTurnOnPhaseUsageForTime_MaterialsOrFixedPrice,
         }
 
         public ProblemTypes ProblemType { get; set; }

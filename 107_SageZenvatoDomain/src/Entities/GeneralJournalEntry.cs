@@ -466,9 +466,9 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 partnerJournalKey.Partner = 1;
 
-                // At EndPeriodNextYear or later the period is left as is, because there is no
+                // At EndPeriodNextOpenYear or later the period is left as is, because there is no
                 // later period to step to.
-                if (period < Sage.Zenvato.BusinessLogic.GLPeriods.Instance.EndPeriodNextYear)
+                if (period < Sage.Zenvato.BusinessLogic.GLPeriods.Instance.EndPeriodNextOpenYear)
                 {
                     partnerJournalKey.Period = Sage.Zenvato.BusinessLogic.GLPeriods.Instance.IncrementPeriod(period);
                 }

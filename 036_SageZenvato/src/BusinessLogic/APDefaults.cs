@@ -339,6 +339,47 @@ namespace Sage.Zenvato.BusinessLogic
       }
     }
 
+    private List<string> m_paymentMethods;
+
+    /// <summary>
+    /// The names of the vendor payment methods (the payables area's rows of the PaymentMethod
+    /// table, by their index); a vendor's default payment method is a position in this list.
+    /// </summary>
+    public List<string> PaymentMethods
+    {
+      get
+      {
+        if (m_paymentMethods == null)
+        {
+          List<string> names = new List<string>();
+          foreach (PaymentMethodDHO row in LoadPaymentMethodRows())
+          {
+            names.Add(row.PaymentMethodDesc);
+          }
+          m_paymentMethods = names;
+        }
+        return m_paymentMethods;
+      }
+    }
+
+    /// <summary>The payables area's payment method rows, by their index.</summary>
+    internal static List<PaymentMethodDHO> LoadPaymentMethodRows()
+    {
+      List<PaymentMethodDHO> rows = new List<PaymentMethodDHO>();
+      using (DbOperationContext operation = PaymentMethodDLO.Instance.GetDbOperationContext(true))
+      {
+        foreach (PaymentMethodDHO row in PaymentMethodDLO.Instance.LoadAll((EntitySortOrder)null, operation))
+        {
+          if (row.AreaKey == (uint)ModuleType.AP)
+          {
+            rows.Add(row);
+          }
+        }
+      }
+      rows.Sort(delegate(PaymentMethodDHO a, PaymentMethodDHO b) { return a.PaymentMethodIndex.CompareTo(b.PaymentMethodIndex); });
+      return rows;
+    }
+
     private static void OnCompanyClosed(object sender, EventArgs e)
     {
       s_instance = null;

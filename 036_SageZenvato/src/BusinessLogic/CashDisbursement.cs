@@ -200,6 +200,36 @@ namespace Sage.Zenvato.BusinessLogic
     /// <summary>
     /// The payment method record number of the vendor payment; see PaymentMethodRecNum.
     /// </summary>
+    /// <summary>
+    /// The name of the payment's method (its PaymentMethodRecNum row); a name that is no payables
+    /// payment method leaves the method as it is.
+    /// </summary>
+    public string PaymentMethod
+    {
+      get
+      {
+        foreach (PaymentMethodDHO row in APDefaults.LoadPaymentMethodRows())
+        {
+          if (row.RecordNumber == PaymentMethodRecNum)
+          {
+            return row.PaymentMethodDesc;
+          }
+        }
+        return string.Empty;
+      }
+      set
+      {
+        foreach (PaymentMethodDHO row in APDefaults.LoadPaymentMethodRows())
+        {
+          if (row.PaymentMethodDesc == value)
+          {
+            PaymentMethodRecNum = row.RecordNumber;
+            return;
+          }
+        }
+      }
+    }
+
     public int PaymentMethodRecNum
     {
       [DebuggerStepThrough]

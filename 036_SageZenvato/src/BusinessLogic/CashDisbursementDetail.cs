@@ -124,6 +124,12 @@ namespace Sage.Zenvato.BusinessLogic
     /// <summary>
     /// Returns the enum for property name.
     /// </summary>
+    /// <summary>The payment's discount row for the invoice this row pays, found or made.</summary>
+    public CashDisbursementDetail FindOrCreateDiscountDetail()
+    {
+      return (CashDisbursementDetail)FindOrCreateDiscountRow(delegate { return new CashDisbursementDetail(); });
+    }
+
     public static new Enum EnumFromPropertyName(string propertyName)
     {
       switch (propertyName)

@@ -129,6 +129,27 @@ namespace Sage.Zenvato.BusinessLogic
             }
         }
 
+        /// <summary>True when the customer paid online (an electronic payment).</summary>
+        public bool PaidOnline
+        {
+            get { return EBP_Data.IsElectronicPayment; }
+            set
+            {
+                if (PaidOnline != value)
+                {
+                    PrePropertySet("PaidOnline", PaidOnline, value);
+                    try
+                    {
+                        EBP_Data.IsElectronicPayment = value;
+                    }
+                    finally
+                    {
+                        PostPropertySet("PaidOnline", value);
+                    }
+                }
+            }
+        }
+
         public string ReceiptNum
         {
             [System.Diagnostics.DebuggerStepThrough]

@@ -200,6 +200,12 @@ namespace Sage.Zenvato.BusinessLogic
             }
         }
 
+        /// <summary>The receipt's discount row for the invoice this row pays, found or made.</summary>
+        public CashReceiptDetail FindOrCreateDiscountDetail()
+        {
+            return (CashReceiptDetail)FindOrCreateDiscountRow(delegate { return new CashReceiptDetail(); });
+        }
+
         public static void DeleteCashReceiptDetail(Guid gUID)
         {
             CashReceiptDetailDLO.Instance.Delete(new KeyInfo<Guid>(gUID));

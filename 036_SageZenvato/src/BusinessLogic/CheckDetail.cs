@@ -109,6 +109,36 @@ namespace Sage.Zenvato.BusinessLogic
       }
     }
 
+    /// <summary>
+    /// The discount row of the invoice this row pays (same link, row type Discount) among the
+    /// payment's rows; without one, a new discount row is made and added to them.
+    /// </summary>
+    protected CheckDetail FindOrCreateDiscountRow(Func<CheckDetail> create)
+    {
+      System.Collections.IList rows = Parent as System.Collections.IList;
+      if (rows != null)
+      {
+        foreach (object item in rows)
+        {
+          CheckDetail row = item as CheckDetail;
+          if (row != null && row != this && row.RowType == JrnlRowType.Discount
+              && row.LinkToAnotherTrx == LinkToAnotherTrx && row.LinkToOtherTrxIndex == LinkToOtherTrxIndex)
+          {
+            return row;
+          }
+        }
+      }
+      CheckDetail discount = create();
+      discount.RowType = JrnlRowType.Discount;
+      discount.LinkToAnotherTrx = LinkToAnotherTrx;
+      discount.LinkToOtherTrxIndex = LinkToOtherTrxIndex;
+      if (rows != null)
+      {
+        rows.Add(discount);
+      }
+      return discount;
+    }
+
     public uint LinkToOtherTrxIndex
     {
       [DebuggerStepThrough]

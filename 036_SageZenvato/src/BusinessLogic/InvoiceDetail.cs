@@ -93,6 +93,80 @@ namespace Sage.Zenvato.BusinessLogic
             }
         }
 
+        /// <summary>The kind of transaction the row this line is linked to belongs to (NoneEx without a link).</summary>
+        public JournalExType AnotherTrxJournalExType
+        {
+            get
+            {
+                if (LinkToAnotherTrx == 0)
+                {
+                    return JournalExType.NoneEx;
+                }
+                switch (LinkJournalRowEx)
+                {
+                    case JournalRowExType.SalesOrderRow:
+                        return JournalExType.SalesOrderEx;
+                    case JournalRowExType.ProposalRow:
+                        return JournalExType.ProposalEx;
+                    case JournalRowExType.QuoteRow:
+                        return JournalExType.JournalQuoteEx;
+                    case JournalRowExType.PurchaseOrderRow:
+                        return JournalExType.PurchaseOrderEx;
+                    case JournalRowExType.SalesInvoiceSalesRow:
+                    case JournalRowExType.SalesInvoiceSalesOrderRow:
+                    case JournalRowExType.SalesInvoiceProposalRow:
+                    case JournalRowExType.SalesInvoiceRetainageRow:
+                        return JournalExType.SalesInvoiceEx;
+                    case JournalRowExType.CustomerCreditMemoSalesRow:
+                    case JournalRowExType.CustomerCreditMemoInvoiceRow:
+                    case JournalRowExType.CustomerCreditMemoRetainageRow:
+                        return JournalExType.CustomerCreditMemoEx;
+                    case JournalRowExType.PurchaseInvoicePurchasesRow:
+                    case JournalRowExType.PurchaseInvoicePurchaseOrderRow:
+                    case JournalRowExType.PurchaseInvoiceRetainageRow:
+                        return JournalExType.PurchaseEx;
+                    case JournalRowExType.VendorCreditMemoPurchasesRow:
+                    case JournalRowExType.VendorCreditMemoInvoiceRow:
+                    case JournalRowExType.VendorCreditMemoRetainageRow:
+                        return JournalExType.VendorCreditMemoEx;
+                    default:
+                        return JournalExType.NoneEx;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The key of the row this line is linked to (row LinkToAnotherTrxIndex of transaction
+        /// LinkToAnotherTrx); null without a link or when that row is gone.
+        /// </summary>
+        public KeyInfoBase AnotherTrxDetailKey
+        {
+            get
+            {
+                if (LinkToAnotherTrx == 0)
+                {
+                    return null;
+                }
+                using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
+                {
+                    System.Data.IDbCommand command = operation.CreateCommand();
+                    command.CommandText = "SELECT rGUID FROM JrnlRow WHERE PostOrder = ? AND RowNumber = ?";
+                    foreach (object value in new object[] { LinkToAnotherTrx, (int)LinkToAnotherTrxIndex })
+                    {
+                        System.Data.IDbDataParameter param = command.CreateParameter();
+                        param.Value = value;
+                        command.Parameters.Add(param);
+                    }
+                    object guid = command.ExecuteScalar();
+                    if (guid == null || guid is DBNull)
+                    {
+                        return null;
+                    }
+                    return new KeyInfo<Guid>(guid is Guid ? (Guid)guid : new Guid((byte[])guid));
+                }
+            }
+        }
+
         public int LinkToAnotherTrx
         {
             [System.Diagnostics.DebuggerStepThrough]

@@ -1197,6 +1197,20 @@ namespace Sage.Zenvato.DataTypes
         {
             return new JournalKey1(Parent, ParentPropertyName, (JournalKey1Data)m_data.Clone());
         }
+
+        /// <summary>The key of this transaction's shadow of the kind given (a detached copy).</summary>
+        public JournalKey1 MakeShadowOfJournalKey(JrnlShadowType shadowType)
+        {
+            JournalKey1Data data = (JournalKey1Data)m_data.Clone();
+            data.Shadow = (ushort)shadowType;
+            return new JournalKey1(null, null, data);
+        }
+
+        /// <summary>The key of the transaction this shadow stands for (a detached copy).</summary>
+        public JournalKey1 MakeJournalKeyFromShadow()
+        {
+            return MakeShadowOfJournalKey(JrnlShadowType.NoShadow);
+        }
     }
 
     /// <summary>

@@ -170,6 +170,27 @@ namespace Sage.Zenvato.BusinessLogic
       }
     }
 
+    /// <summary>
+    /// The name of the vendor's default payment method (from the payables payment methods); a name
+    /// that is not one of them leaves the default as it is.
+    /// </summary>
+    public string PaymentMethodDescription
+    {
+      get
+      {
+        List<string> names = APDefaults.Instance.PaymentMethods;
+        return DefaultPaymentMethod < names.Count ? names[(int)DefaultPaymentMethod] : string.Empty;
+      }
+      set
+      {
+        int index = APDefaults.Instance.PaymentMethods.IndexOf(value);
+        if (index >= 0)
+        {
+          DefaultPaymentMethod = (uint)index;
+        }
+      }
+    }
+
     public uint DefaultPaymentMethod
     {
       [DebuggerStepThrough]

@@ -266,7 +266,7 @@ namespace Sage.Zenvato.Domain.Entities
       // is a cross payment, while any existing cross payment fails. The cast throws if Original is
       // not a BusinessLogic.Check.
       BusinessLogic.Check existingEntity = (BusinessLogic.Check)this.MyEntity.Original;
-      if (!existingEntity.IsAdded && existingEntity.IsCrossPayment)
+      if (!existingEntity.IsAdded && existingEntity.PayCustOrRecVend)
         problemList.Add(new UnsupportedFeatureProblem(ProblemSeverity.Error, "IsCrossPayment", "Currently, transactions involving receiving money from Vendor or Payments to Customer cannot be saved using the .NET SDK."));
       return problemList.HadNoErrors;
     }

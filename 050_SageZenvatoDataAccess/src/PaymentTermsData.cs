@@ -143,6 +143,40 @@ namespace Sage.Zenvato.DataAccess
 		#region ICloneable Members
 
 		/// <returns>A clone of the specified instance of the DHO in that all fields, references, LOBs and dependents are correctly duplicated.</returns>
+		/// <summary>
+		/// The terms as the program shows them: "C.O.D.", "Prepaid", or the discount (if any) and
+		/// when payment is due, e.g. "2% 10, Net 30 Days".
+		/// </summary>
+		public string ToZenvatoString()
+		{
+			if (IsCOD)
+			{
+				return "C.O.D.";
+			}
+			if (IsPrepay)
+			{
+				return "Prepaid";
+			}
+			string due;
+			if (IsDueMonthEnd)
+			{
+				due = "Net Due at Month End";
+			}
+			else if (DayIsActual)
+			{
+				due = string.Format("Net Due on Day {0}", DueDays);
+			}
+			else
+			{
+				due = string.Format("Net {0} Days", DueDays);
+			}
+			if (DiscountPercent != 0m)
+			{
+				return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.##}% {1}, {2}", DiscountPercent, DiscountDays, due);
+			}
+			return due;
+		}
+
 		public object Clone()
 		{
 			// This is a shallow copy; every field is a value type, so the copy is fully

@@ -86,6 +86,24 @@ namespace Sage.Zenvato.DataAccess
             }
         }
 
+        /// <summary>
+        /// The tax on an amount: Rate1 percent, or, with a formula, Rate1 percent up to RateChangeAt
+        /// and Rate2 percent on the rest; rounded to the cent.
+        /// </summary>
+        public decimal CalculateTax(decimal taxableAmount)
+        {
+            decimal tax;
+            if (UsesFormula && RateChangeAt > 0m && taxableAmount > RateChangeAt)
+            {
+                tax = RateChangeAt * Rate1 / 100m + (taxableAmount - RateChangeAt) * Rate2 / 100m;
+            }
+            else
+            {
+                tax = taxableAmount * Rate1 / 100m;
+            }
+            return Math.Round(tax, 2, MidpointRounding.AwayFromZero);
+        }
+
         public override bool Equals(object obj)
         {
             if (this == obj)

@@ -16,7 +16,7 @@ using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 
 namespace Sage.Zenvato.BusinessLogic
 {
-  public abstract partial class CheckDetail : TransactionDetail
+  public abstract partial class CheckDetail : TransactionDetail, ILineItemInventoryDetail
   {
 
     #region Constructors

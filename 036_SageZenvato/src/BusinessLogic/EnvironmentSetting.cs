@@ -5,6 +5,8 @@ using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.Zenvato.DataAccess;
+using Sage.DALRONO.RALNONO.Framework.DataAccess.Collections;
+using Sage.DALRONO.RALNONO.Framework.Common.Collections;
 
 namespace Sage.Zenvato.BusinessLogic
 {
@@ -66,11 +68,53 @@ namespace Sage.Zenvato.BusinessLogic
         public string Category
         {
             get { return MyDHO.Category; }
+            set
+            {
+                if (Category != value)
+                {
+                    PrePropertySet("Category", Category, value);
+                    try { MyDHO.Category = value; }
+                    finally { PostPropertySet("Category", value); }
+                }
+            }
         }
 
         public string ValueName
         {
             get { return MyDHO.ValueName; }
+            set
+            {
+                if (ValueName != value)
+                {
+                    PrePropertySet("ValueName", ValueName, value);
+                    try { MyDHO.ValueName = value; }
+                    finally { PostPropertySet("ValueName", value); }
+                }
+            }
+        }
+
+        /// <summary>
+        /// With it on, a failed save (a concurrency or duplicate error) is thrown as it is, with no
+        /// merge with the stored row first.
+        /// </summary>
+        public bool TurnOffCustomSaveErrorHandling
+        {
+            get { return MergeRule == TableMergeRule.None; }
+            set
+            {
+                if (value)
+                {
+                    MergeRule = TableMergeRule.None;
+                }
+            }
+        }
+
+        /// <summary>Loads the stored setting of the category and name; false when there is none.</summary>
+        public bool TryLoad(string category, string valueName)
+        {
+            bool found = TryLoad(new KeyInfo<string, string>(category, valueName));
+            StoredSettingExists = found;
+            return found;
         }
 
         public int NumericValue
@@ -158,6 +202,52 @@ namespace Sage.Zenvato.BusinessLogic
                 }
             }
             return settings.ToArray();
+        }
+    }
+}
+
+namespace Sage.Zenvato.BusinessLogic.Collections
+{
+    /// <summary>A list of the installation's settings (EnvironmentSetting), loaded with a filter.</summary>
+    public class EnvironmentSettingList : ZenvatoEntityList
+    {
+        public EnvironmentSettingList() : this(new EntityDHOList(new Sage.Zenvato.DataAccess.Collections.EnvironmentSettingDHODataSource())) { }
+
+        public EnvironmentSettingList(EntityDHOList dhos) : base(dhos) { }
+
+        /// <summary>Loads the settings the filter keeps.</summary>
+        public void LoadAll(EntityFilter filter)
+        {
+            Load(filter);
+        }
+
+        protected override Enum EnumFromPropertyName(string propertyName)
+        {
+            return (Sage.Zenvato.DataTypes.PropertyEnums.EnvironmentSettingProperty)Enum.Parse(typeof(Sage.Zenvato.DataTypes.PropertyEnums.EnvironmentSettingProperty), propertyName);
+        }
+
+        protected override Entity TransformDHO(EntityDHO dho)
+        {
+            return new EnvironmentSetting((EnvironmentSettingDHO)dho);
+        }
+
+        public new EnvironmentSetting this[int index]
+        {
+            get { return (EnvironmentSetting)ListInterface[index]; }
+            set { ListInterface[index] = value; }
+        }
+
+        protected override void SignupForEntitySavedEvent()
+        {
+        }
+
+        protected override void SignupForEntityDeletedEvent()
+        {
+        }
+
+        protected override EntityDLO DLO
+        {
+            get { return EnvironmentSettingDLO.Instance; }
         }
     }
 }

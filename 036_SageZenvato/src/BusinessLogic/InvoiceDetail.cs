@@ -13,7 +13,7 @@ using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 
 namespace Sage.Zenvato.BusinessLogic
 {
-    public abstract partial class InvoiceDetail : TransactionDetail
+    public abstract partial class InvoiceDetail : TransactionDetail, ILineItemInventoryDetail
     {
         public InvoiceDetail()
         {

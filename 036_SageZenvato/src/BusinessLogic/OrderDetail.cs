@@ -13,7 +13,7 @@ using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 
 namespace Sage.Zenvato.BusinessLogic
 {
-    public abstract partial class OrderDetail : TransactionDetail
+    public abstract partial class OrderDetail : TransactionDetail, ILineItemInventoryDetail
     {
         public OrderDetail()
         {

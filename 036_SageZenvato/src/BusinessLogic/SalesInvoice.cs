@@ -167,6 +167,61 @@ namespace Sage.Zenvato.BusinessLogic
             }
         }
 
+        /// <summary>
+        /// Problems that keep the invoice from being voided: one never saved, or a shadow of another
+        /// transaction.
+        /// </summary>
+        public void ValidateTransactionVoidable(ValidationProblemList problemList)
+        {
+            if (IsAdded)
+            {
+                problemList.Add(new ValidationProblem(ValidationResult.Error, this, "PostOrder", "An invoice must be saved before it can be voided."));
+            }
+            else if (IsAShadow)
+            {
+                problemList.Add(new ValidationProblem(ValidationResult.Error, this, "JournalKey", "This invoice stands for another transaction and cannot be voided."));
+            }
+        }
+
+        /// <summary>
+        /// A reference for the voiding invoice that no other sales invoice has: this one's with "V"
+        /// (then "V2".."V99") after it; null when all are taken.
+        /// </summary>
+        public string GetVoidReferenceNumber()
+        {
+            for (int attempt = 1; attempt < 100; attempt++)
+            {
+                string candidate = Reference + "V" + (attempt == 1 ? string.Empty : attempt.ToString());
+                if (CountRows("SELECT COUNT(*) FROM JrnlHdr WHERE Reference = ? AND JrnlKey_Journal = ?", candidate, (int)JournalKey.Journal) == 0)
+                {
+                    return candidate;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>True when a row of another transaction is linked to this invoice.</summary>
+        public bool IsReferencedByOtherTransaction()
+        {
+            return CountRows("SELECT COUNT(*) FROM JrnlRow WHERE LinkToAnotherTrx = ? AND PostOrder <> ?", PostOrder, PostOrder) > 0;
+        }
+
+        private static long CountRows(string sql, params object[] values)
+        {
+            using (DbOperationContext operation = DbManager.Instance.GetOperationContext(true))
+            {
+                System.Data.IDbCommand command = operation.CreateCommand();
+                command.CommandText = sql;
+                foreach (object value in values)
+                {
+                    System.Data.IDbDataParameter param = command.CreateParameter();
+                    param.Value = value;
+                    command.Parameters.Add(param);
+                }
+                return Convert.ToInt64(command.ExecuteScalar());
+            }
+        }
+
         /// <summary>True when a line sells an item that is tracked by serial number.</summary>
         public bool HasSerializedInventoryItems()
         {

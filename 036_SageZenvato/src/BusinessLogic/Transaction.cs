@@ -632,6 +632,12 @@ namespace Sage.Zenvato.BusinessLogic
         #endregion
     }
 
+    /// <summary>A transaction line that can name an inventory item (0: none).</summary>
+    public interface ILineItemInventoryDetail
+    {
+        int ItemRecordNumber { get; }
+    }
+
     /// <summary>
     /// Base of the detail lines (journal rows) of the journal transactions, over a TransactionDetailDHO.
     /// </summary>

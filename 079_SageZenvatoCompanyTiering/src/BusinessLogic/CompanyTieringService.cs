@@ -12,7 +12,6 @@ using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections;
 using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.Zenvato.DataTypes.PropertyEnums;
 using Newtonsoft.Json;
-using Sage.Zenvato.CompanyTiering.UI;
 
 namespace Sage.Zenvato.CompanyTiering.BusinessLogic
 {

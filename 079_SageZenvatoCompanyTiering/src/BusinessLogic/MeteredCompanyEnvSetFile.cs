@@ -106,7 +106,7 @@ namespace Sage.Zenvato.CompanyTiering.BusinessLogic
                 list.Filter = categoryFilter;     // Only companies
                 list.LoadAll( list.Filter );
                 // Removal only takes effect when the list is saved on the next line.
-                list.DeleteAll();
+                list.MarkAsDeleted();
 
                 list.Save();
             }

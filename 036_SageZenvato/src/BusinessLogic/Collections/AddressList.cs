@@ -61,6 +61,19 @@ namespace Sage.Zenvato.BusinessLogic.Collections
             return added;
         }
 
+        /// <summary>The address whose Guid is given; null when the list holds none.</summary>
+        public Address GetByKey(System.Guid guid)
+        {
+            foreach (Address address in this)
+            {
+                if (address.Guid == guid)
+                {
+                    return address;
+                }
+            }
+            return null;
+        }
+
         public new Address this[int index]
         {
             get { return (Address)ListInterface[index]; }

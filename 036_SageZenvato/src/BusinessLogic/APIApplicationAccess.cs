@@ -17,6 +17,9 @@ namespace Sage.Zenvato.BusinessLogic
     /// program is (name, product, version, publisher, signer, certificate, checksums), the access
     /// the company granted it, and the checksum key that identifies the record.
     /// </summary>
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(APIApplicationAccessDLO))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Int32>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(APIApplicationAccessFactory))]
     public class APIApplicationAccess : ZenvatoBusinessObject, IKeyedData<KeyInfo<Int32>>
     {
         public APIApplicationAccess()

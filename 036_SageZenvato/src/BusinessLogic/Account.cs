@@ -21,6 +21,7 @@ namespace Sage.Zenvato.BusinessLogic
     /// </summary>
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(AccountDLO))]
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(AccountFactory))]
     public partial class Account : MaintenanceBusinessObject, IIDCreatable, IKeyedData<KeyInfo<Guid>>
     {
         public Account()

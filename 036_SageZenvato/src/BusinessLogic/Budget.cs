@@ -24,6 +24,7 @@ namespace Sage.Zenvato.BusinessLogic
     /// </summary>
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(BudgetDLO))]
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(BudgetFactory))]
     public partial class Budget : ZenvatoBusinessObject, IKeyedData<KeyInfo<Guid>>
     {
         private BudgetDetailList m_details;

@@ -15,6 +15,9 @@ namespace Sage.Zenvato.BusinessLogic {
   /// Represents the Employee record.
   /// </summary>
   #endregion
+  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(EmployeeDLO))]
+  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
+  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(EmployeeFactory))]
   public partial class Employee : MaintenanceBusinessObject, IRecordNumberSupport, IIDCreatable, IKeyedData<KeyInfo<Guid>> {
     public decimal SickAmount {
       [DebuggerStepThrough]

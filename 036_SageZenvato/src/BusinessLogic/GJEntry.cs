@@ -23,6 +23,7 @@ namespace Sage.Zenvato.BusinessLogic
     /// </summary>
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(GJEntryDLO))]
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(GJEntryFactory))]
     public partial class GJEntry : Transaction
     {
         private GJEntryDetailList m_gjEntryDetails;
@@ -428,6 +429,8 @@ namespace Sage.Zenvato.BusinessLogic
     /// A line of a general journal entry.
     /// </summary>
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(GJEntryDetailDLO))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(GJEntryDetailFactory))]
     public partial class GJEntryDetail : TransactionDetail
     {
         public GJEntryDetail()

@@ -16,6 +16,9 @@ using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 
 namespace Sage.Zenvato.BusinessLogic
 {
+  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(InventoryItemDLO))]
+  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
+  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(InventoryItemFactory))]
   public partial class InventoryItem : MaintenanceBusinessObject, IRecordNumberSupport, IIDCreatable, IKeyedData<KeyInfo<Guid>>
   {
     private static bool s_registeredForLegacyEvents = false;

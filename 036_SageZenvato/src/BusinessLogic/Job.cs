@@ -21,6 +21,7 @@ namespace Sage.Zenvato.BusinessLogic
     /// </summary>
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(JobDLO))]
     [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(JobFactory))]
     public partial class Job : MaintenanceBusinessObject, IRecordNumberSupport, IIDCreatable, IKeyedData<KeyInfo<Guid>>
     {
         private PrimitiveOwnedArray<string> m_customFields;

@@ -13,6 +13,9 @@ using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 
 namespace Sage.Zenvato.BusinessLogic
 {
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(ProposalDLO))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(ProposalFactory))]
     public partial class Proposal : Order, IKeyedData<KeyInfo<Guid>>
     {
         public Proposal()

@@ -16,6 +16,9 @@ using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 
 namespace Sage.Zenvato.BusinessLogic
 {
+  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(PurchaseInvoiceDLO))]
+  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
+  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(PurchaseInvoiceFactory))]
   public partial class PurchaseInvoice : AccountingInvoice, IKeyedData<KeyInfo<Guid>>
   {
     private PurchaseInvoiceDetailList m_purchaseInvoiceDetails;

@@ -13,6 +13,9 @@ using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 
 namespace Sage.Zenvato.BusinessLogic
 {
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(SalesTaxAuthorityDLO))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(SalesTaxAuthorityFactory))]
     public partial class SalesTaxAuthority : MaintenanceBusinessObject, IKeyedData<KeyInfo<Guid>>
     {
         public SalesTaxAuthority()

@@ -213,6 +213,9 @@ namespace Sage.Zenvato.BusinessLogic
     /// A program's logon to a company (LogonSession, in the global database): who, where and on
     /// which company; the Heartbeat is stamped by each save.
     /// </summary>
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(LogonSessionDLO))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(LogonSessionFactory))]
     public class LogonSession : ZenvatoBusinessObject, IKeyedData<KeyInfo<Guid>>
     {
         public LogonSession()

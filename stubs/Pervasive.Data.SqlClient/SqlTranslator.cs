@@ -603,7 +603,8 @@ namespace Pervasive.Data.SqlClient
                     }
                     toks.Add(new Tok(K.QIdent, id.ToString()));
                 }
-                else if (c == '?')
+                // A bare ':' (not a name, not part of a '::' cast) is a positional parameter like '?'.
+                else if (c == '?' || (c == ':' && (i + 1 >= s.Length || !(char.IsLetter(s[i + 1]) || s[i + 1] == '_' || s[i + 1] == ':')) && !(i > 0 && s[i - 1] == ':')))
                 {
                     i++;
                     toks.Add(new Tok(K.Param, "?"));

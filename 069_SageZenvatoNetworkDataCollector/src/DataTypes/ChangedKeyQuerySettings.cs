@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using Sage.Zenvato.API;
+using Sage.Zenvato.Domain;
 using Sage.Zenvato.Common.Filter;
 
 namespace Sage.Zenvato.Network.DataCollector.DataTypes

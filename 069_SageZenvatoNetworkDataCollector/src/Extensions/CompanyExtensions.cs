@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.Zenvato.BusinessLogic.SageNetwork;
+using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.Zenvato.Network.DataCollector.BusinessLogic;
 using Sage.Zenvato.Network.DataCollector.DataTypes;
 using Sage.Zenvato.Network.DataCollector.Helpers;

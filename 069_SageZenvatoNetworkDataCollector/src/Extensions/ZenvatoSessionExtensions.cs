@@ -1,4 +1,4 @@
-using Sage.Zenvato.API;
+using Sage.Zenvato.Domain;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Network.Common;
 using Sage.Zenvato.Network.DataCollector.Helpers;

@@ -16,6 +16,9 @@ using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 
 namespace Sage.Zenvato.BusinessLogic
 {
+  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(InventoryItemDLO))]
+  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
+  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(InventoryItemFactory))]
   public partial class InventoryItem : MaintenanceBusinessObject, IRecordNumberSupport, IIDCreatable, IKeyedData<KeyInfo<Guid>>
   {
     private static bool s_registeredForLegacyEvents = false;
@@ -834,6 +837,26 @@ namespace Sage.Zenvato.BusinessLogic
     }
 
     /// <summary>The value on hand as of the day (the item's inventory ledger up to then).</summary>
+    /// <summary>
+    /// The quantity that can be sold as of the day: on hand less what open sales orders hold,
+    /// plus what open purchase orders bring when those are counted.
+    /// </summary>
+    public decimal CalculateQuantityAvailable(DateTime asOf, bool includePurchaseOrders)
+    {
+      decimal available = LookupQuantityOnHand(asOf) - LedgerBalances.ItemOnOpenOrders(RecordNumber, (int)JournalType.SalesOrders, asOf);
+      if (includePurchaseOrders)
+      {
+        available += LedgerBalances.ItemOnOpenOrders(RecordNumber, (int)JournalType.PurchaseOrders, asOf);
+      }
+      return available;
+    }
+
+    /// <summary>True for an item tracked by serial number.</summary>
+    public bool IsSerializedType
+    {
+      get { return Class == InventoryItemType.SerializedStockItem || Class == InventoryItemType.SerializedAssembly; }
+    }
+
     public decimal LookupBalanceAsOfDate(DateTime asOf)
     {
       return LedgerBalances.ItemValue(RecordNumber, asOf);

@@ -1,4 +1,4 @@
-using Sage.Zenvato.API;
+using Sage.Zenvato.Domain;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.CloudID;
 using Sage.Zenvato.BusinessLogic.SageNetwork;
@@ -99,7 +99,7 @@ namespace Sage.Zenvato.Network.DataCollector.BusinessLogic
 
 					try
 					{
-						ServiceCallHelper.SyncNow(comp.Guid, companyUri, skipFullSyncTimer: false);
+						ServiceCallHelper.SyncNow(comp.Guid, companyUri, fullSync: false);
 					}
 					catch (Exception ex)
 					{

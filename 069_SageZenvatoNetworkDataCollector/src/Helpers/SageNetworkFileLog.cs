@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using Sage.Zenvato.SageNetwork;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.Zenvato.Common;
 
@@ -18,7 +17,7 @@ namespace Sage.Zenvato.Network.DataCollector.Helpers
         private static string FilePath { get { return Sage.Zenvato.BusinessLogic.SageNetwork.SageNetworkModel.SyncLogFilePath; } }
         private static string FilePathTmp { get { return Sage.Zenvato.BusinessLogic.SageNetwork.SageNetworkModel.SyncLogFilePath + ".tmp"; } }
 
-        public static void LogSyncError(string logText, bool isNormalLogIncluded, [CallerMemberName] string memberName = "", [CallerFilePath] string sourceFileName = "", [CallerLineNumber] int sourceLineNumber = 0)
+        public static void LogSyncError(string logText, bool isNormalLogIncluded = false, [CallerMemberName] string memberName = "", [CallerFilePath] string sourceFileName = "", [CallerLineNumber] int sourceLineNumber = 0)
         {
             // When the flag is set, the error is also written to the rolling log, with the
             // caller's member, file and line passed through.
@@ -115,7 +114,7 @@ namespace Sage.Zenvato.Network.DataCollector.Helpers
         }
         public bool Info(string description, string callingAssemblyName = "", [CallerMemberName] string memberName = "", [CallerFilePath] string sourceFileName = "", [CallerLineNumber] int sourceLineNumber = 0)
         {
-            return WriteEvent(RecordType.Info, description, GetCallingAssemblyName(callingAssemblyName), memberName, sourceFileName, sourceLineNumber);
+            return WriteEvent(RecordType.Information, description, GetCallingAssemblyName(callingAssemblyName), memberName, sourceFileName, sourceLineNumber);
         }
         public bool Warning(string description, string callingAssemblyName = "", [CallerMemberName] string memberName = "", [CallerFilePath] string sourceFileName = "", [CallerLineNumber] int sourceLineNumber = 0)
         {
@@ -155,19 +154,19 @@ namespace Sage.Zenvato.Network.DataCollector.Helpers
         }
         protected bool ShouldLogThisEvent(RecordType eventType)
         {
-            // Full logs everything, Normal drops only Debug, None logs nothing, and an unknown
+            // High logs everything, Low drops only Debug, None logs nothing, and an unknown
             // level logs everything.
             switch (CurrentLoggingLevel)
             {
-                case LoggingLevel.Full:
+                case LoggingLevel.High:
                     return true;
-                case LoggingLevel.Normal:
+                case LoggingLevel.Low:
                     switch (eventType)
                     {
                         case RecordType.Exception:
                         case RecordType.Warning:
                         case RecordType.Error:
-                        case RecordType.Info:
+                        case RecordType.Information:
                             return true;
                         default:
                             break;
@@ -207,7 +206,7 @@ namespace Sage.Zenvato.Network.DataCollector.Helpers
                 case RecordType.Warning:
                     eventTypeAbreviation = "W";
                     break;
-                case RecordType.Info:
+                case RecordType.Information:
                     eventTypeAbreviation = "I";
                     break;
                 case RecordType.Debug:

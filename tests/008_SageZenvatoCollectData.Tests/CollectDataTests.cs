@@ -200,18 +200,6 @@ namespace Sage.Zenvato.CollectData.Tests
             Assert.Empty(company.Service.Records("S50UploadSanMeterData"));
         }
 
-        // The paycheck columns that 050's company.sql does not hold yet (reported for it); a no-op once it does.
-        private static readonly string PaycheckColumns = "ALTER TABLE jrnlhdr "
-            + string.Concat(Enumerable.Range(1, 20).Select(i => string.Format("ADD COLUMN IF NOT EXISTS prhours{0} numeric NOT NULL DEFAULT 0, ", i)))
-            + string.Concat(Enumerable.Range(1, 4).Select(i => string.Format("ADD COLUMN IF NOT EXISTS isdddistlocked{0} integer NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS transactioncode{0} integer NOT NULL DEFAULT 0, "
-                + "ADD COLUMN IF NOT EXISTS accountnumber{0} varchar DEFAULT '', ADD COLUMN IF NOT EXISTS routingnumber{0} varchar DEFAULT '', ADD COLUMN IF NOT EXISTS drctdpstguid{0} bytea DEFAULT '\\x00000000000000000000000000000000', "
-                + "ADD COLUMN IF NOT EXISTS amtpcttodistribute{0} numeric NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS amount{0} numeric NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS allocationmethod{0} bigint NOT NULL DEFAULT 0, ", i)))
-            + "ADD COLUMN IF NOT EXISTS dirdepcmpnyacctnumb varchar DEFAULT '', ADD COLUMN IF NOT EXISTS dirdepcmpnyrtngnumb varchar DEFAULT '', ADD COLUMN IF NOT EXISTS endofpayperiod date, "
-            + "ADD COLUMN IF NOT EXISTS paymethod integer NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS weeksworked integer NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS cannotbepurged smallint NOT NULL DEFAULT 0, "
-            + "ADD COLUMN IF NOT EXISTS usedirectdeposit bigint NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS ismanualpayrollcheck smallint NOT NULL DEFAULT 0; "
-            + "ALTER TABLE jrnlrow ADD COLUMN IF NOT EXISTS emprecordnumber integer NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS laborburdenpercent numeric NOT NULL DEFAULT 0, "
-            + "ADD COLUMN IF NOT EXISTS payrollfieldnumber integer NOT NULL DEFAULT 0, ADD COLUMN IF NOT EXISTS usedforreimbexp smallint NOT NULL DEFAULT 0; ";
-
         // Payroll data: a paycheck of the company, named by its post order, is read with its pay lines (gross is the
         // sum of lines 1 to 20) and uploaded when the session ends.
         [Fact]
@@ -220,7 +208,7 @@ namespace Sage.Zenvato.CollectData.Tests
             using (var c = new NpgsqlConnection(string.Format("Host={0};Database={1};Username={2};Password={3}", CollectDataCompany.Server, CollectDataCompany.Database, CollectDataCompany.DbUser, CollectDataCompany.DbPassword)))
             {
                 c.Open();
-                using (var cmd = new NpgsqlCommand(PaycheckColumns + "INSERT INTO jrnlhdr (postorder, jrnlkey_journal, journalguid, custvendid, transactiondate, reference, mainamount, lastupdatecounter, ismanualpayrollcheck) "
+                using (var cmd = new NpgsqlCommand("INSERT INTO jrnlhdr (postorder, jrnlkey_journal, journalguid, custvendid, transactiondate, reference, mainamount, lastupdatecounter, ismanualpayrollcheck) "
                     + "VALUES (7001, 5, '\\x7001000000000000000000000000000a', 12, '2026-03-13', 'PR-1001', 812.40, 3, 1); INSERT INTO jrnlrow (postorder, journal, rownumber, amount, rguid) "
                     + "VALUES (7001, 5, 1, 1000, '\\x7001000000000000000000000000a001'), (7001, 5, 2, 150, '\\x7001000000000000000000000000a002'), (7001, 5, 25, -337.60, '\\x7001000000000000000000000000a003')", c))
                     cmd.ExecuteNonQuery();

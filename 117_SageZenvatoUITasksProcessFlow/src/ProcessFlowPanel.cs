@@ -1186,7 +1186,7 @@ namespace Sage.Zenvato.UI.Tasks.ProcessFlow
                 if (ListViewNotificationRuleController.CurrentUserHasAccess())
                 {
                     // make sure we have rights to view notification rules
-                    Sage.Zenvato.InterOp.Managed.LaunchUnmanagedWindow.LaunchNotificationRulesListView();
+                    Sage.Zenvato.InterOp.Managed.LaunchUnmanagedWindow.LaunchNotificationRulesListView(new string[0]);
                 }
                 else
                 {

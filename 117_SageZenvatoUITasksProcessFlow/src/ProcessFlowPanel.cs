@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.StatusNote;
-using Sage.Zenvato.BusinessLogic.ProcessFlowModel;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.UI;

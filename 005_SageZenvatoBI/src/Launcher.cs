@@ -12,7 +12,7 @@ namespace Sage.Zenvato.BI
 	using Sage.Zenvato.BI.UI;
 	using Sage.Zenvato.BI.Properties;
 	using Sage.Zenvato.Common;
-    using Sage.Zenvato.Common.ThreadPool;
+    using static Sage.Zenvato.Common.ThreadPool;
     using Sage.Zenvato.BusinessLogic;
 	using Sage.Zenvato.UI;
 	using Sage.Zenvato.UI.Advisor;

@@ -350,7 +350,7 @@ namespace Sage.Zenvato.BI.UI
             return bRet;
         }
 
-        private void OnHowToLinkClicked(object sender, Sage.SBD.ACS.Framework.UI.Controls.HotSpotMouseEventArgs e)
+        private void OnHowToLinkClicked(object sender, Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotMouseEventArgs e)
         {
             // Only left clicks open a browser. The switch compares against the IDs assigned in
             // SetupDialog.
@@ -397,8 +397,8 @@ namespace Sage.Zenvato.BI.UI
         private void InitializeComponent()
         {
             Sage.Zenvato.UI.Controls.StackedBorderPanelBorderDef stackedBorderPanelBorderDef1 = new Sage.Zenvato.UI.Controls.StackedBorderPanelBorderDef();
-            Sage.SBD.ACS.Framework.UI.Controls.HotSpotInfo hotSpotInfo1 = new Sage.SBD.ACS.Framework.UI.Controls.HotSpotInfo();
-            Sage.SBD.ACS.Framework.UI.Controls.HotSpotInfo hotSpotInfo2 = new Sage.SBD.ACS.Framework.UI.Controls.HotSpotInfo();
+            Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo hotSpotInfo1 = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo();
+            Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo hotSpotInfo2 = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RegistrationDialog));
             this.m_pictureBoxHeading = new System.Windows.Forms.PictureBox();
             this.m_contentPanel = new System.Windows.Forms.Panel();
@@ -412,7 +412,7 @@ namespace Sage.Zenvato.BI.UI
             this.m_panelHowTo = new Sage.Zenvato.UI.Controls.StackedBorderPanel();
             this.m_labelHowToNote = new System.Windows.Forms.Label();
             this.m_labelHowToLine1 = new System.Windows.Forms.Label();
-            this.m_labelHowToLine2 = new Sage.SBD.ACS.Framework.UI.Controls.SageLabel();
+            this.m_labelHowToLine2 = new Sage.DALRONO.RALNONO.Framework.UI.Controls.SageLabel();
             this.m_labelHowToHeading = new System.Windows.Forms.Label();
             this.m_labelDescription = new System.Windows.Forms.Label();
             this.m_labelHeading = new System.Windows.Forms.Label();
@@ -572,15 +572,15 @@ namespace Sage.Zenvato.BI.UI
             hotSpotInfo1.HelpId = null;
             hotSpotInfo1.HoverColor = null;
             hotSpotInfo1.ID = null;
-            hotSpotInfo1.Type = Sage.SBD.ACS.Framework.UI.Controls.Enum_HotSpotType.Text;
+            hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Text;
             hotSpotInfo1.Value = "2.   Learn more online:  ";
             hotSpotInfo2.Color = null;
             hotSpotInfo2.HelpId = null;
             hotSpotInfo2.HoverColor = null;
             hotSpotInfo2.ID = "Link";
-            hotSpotInfo2.Type = Sage.SBD.ACS.Framework.UI.Controls.Enum_HotSpotType.Link;
+            hotSpotInfo2.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.Link;
             hotSpotInfo2.Value = Sage.Zenvato.Common.WebUtility.BuildProductPrimaryDomainURL(string.Empty, true);
-            this.m_labelHowToLine2.HotSpots = new Sage.SBD.ACS.Framework.UI.Controls.HotSpotInfo[] {
+            this.m_labelHowToLine2.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] {
         hotSpotInfo1,
         hotSpotInfo2};
             this.m_labelHowToLine2.Location = new System.Drawing.Point(18, 57);
@@ -588,7 +588,7 @@ namespace Sage.Zenvato.BI.UI
             this.m_labelHowToLine2.Size = new System.Drawing.Size(510, 13);
             this.m_labelHowToLine2.StatusString = null;
             this.m_labelHowToLine2.TabIndex = 8;
-            this.m_labelHowToLine2.HotSpotClicked += new Sage.SBD.ACS.Framework.UI.Controls.HotSpotEventHandler(this.OnHowToLinkClicked);
+            this.m_labelHowToLine2.HotSpotClicked += new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotEventHandler(this.OnHowToLinkClicked);
             // 
             // m_labelHowToHeading
             // 
@@ -653,7 +653,7 @@ namespace Sage.Zenvato.BI.UI
         private Sage.Zenvato.UI.Controls.StackedBorderPanel m_panelHowTo;
         private System.Windows.Forms.Label m_labelHowToHeading;
         private System.Windows.Forms.Label m_labelHowToLine1;
-        private Sage.SBD.ACS.Framework.UI.Controls.SageLabel m_labelHowToLine2;
+        private Sage.DALRONO.RALNONO.Framework.UI.Controls.SageLabel m_labelHowToLine2;
         private System.Windows.Forms.Label m_labelHowToNote;
         private System.Windows.Forms.GroupBox m_groupBoxActivate;
         private System.Windows.Forms.TextBox m_textBoxKeyCode;

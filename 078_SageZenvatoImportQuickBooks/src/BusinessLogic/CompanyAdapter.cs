@@ -4,9 +4,9 @@ using System.Text.RegularExpressions;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.Common.LogFile;
+using Sage.DALRONO.RALNONO.Framework.Common;
+using static Sage.DALRONO.RALNONO.Framework.Common.LogFile;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
-using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.BusinessLogic;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema;
 
 namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
@@ -44,7 +44,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 				if (m_dependencies == null)
 				{
 					m_dependencies = new List<QuickBooksEntities>();
-					m_dependencies.Add(QuickBooksEntities.CompanyInfo);
+					m_dependencies.Add(QuickBooksEntities.Company);
 				}
 				return m_dependencies;
 			}

@@ -65,8 +65,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             // Validation is turned off while the array is replaced and strings are truncated, then
             // turned back on before Save.
             InvDefaults.Instance.SkipPropertyLevelValidation = true;
-            InvDefaults.Instance.DefaultItem = new ItemClassDefaultArray(InvDefaults.Instance,
-                "DefaultItem", itemClassDefaults.ToArray());
+            InvDefaults.Instance.DefaultItem = itemClassDefaults.ToArray();
             // Over-long strings are cut to fit before the object is saved.
             ZenvatoEntityAdapter.TruncateStringProperties(InvDefaults.Instance);
             InvDefaults.Instance.SkipPropertyLevelValidation = false;
@@ -84,7 +83,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 // Sets the default purchase account to the target record mapped from the source
                 // expense account.
                 APDefaults.Instance.SkipPropertyLevelValidation = true;
-                APDefaults.Instance.DefPurcAcctRecNum = expenseAccount.RecordNumber;
+                APDefaults.Instance.DefPurcAcctRecNum = expenseAccount.GLAccountNumber;
                 ZenvatoEntityAdapter.TruncateStringProperties(APDefaults.Instance);
                 APDefaults.Instance.SkipPropertyLevelValidation = false;
                 APDefaults.Instance.Save();
@@ -97,7 +96,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             if (null != incomeAccount)
             {
                 ARDefaults.Instance.SkipPropertyLevelValidation = true;
-                ARDefaults.Instance.DefaultSalesAccount = incomeAccount.RecordNumber;
+                ARDefaults.Instance.DefaultSalesAccount = incomeAccount.GLAccountNumber;
                 ZenvatoEntityAdapter.TruncateStringProperties(ARDefaults.Instance);
                 ARDefaults.Instance.SkipPropertyLevelValidation = false;
                 ARDefaults.Instance.Save();

@@ -7,7 +7,6 @@ using Sage.DALRONO.RALNONO.Framework.Common.Collections;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema;
 using Sage.Zenvato.BusinessLogic;
-using Sage.Zenvato.BusinessLogic.FactoryClasses;
 using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
@@ -60,7 +59,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 if(m_dependencies == null)
                 {
                     m_dependencies = new List<QuickBooksEntities>();
-                    m_dependencies.Add(QuickBooksEntities.CustomerList);
+                    m_dependencies.Add(QuickBooksEntities.OtherPayments);
                 }
                 return m_dependencies;
             }
@@ -244,7 +243,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                 {
                                     //if there was no customer, then address information from the vendor load will serve our purposes
                                     cashDisbursement.MainAddress =
-                                        ((ValidatingComponent)vendor.Addresses.GetByTypeCode(VendorAddressType.MainAddress).AddressData).Clone() as Sage.Zenvato.DataTypes.NameAndAddress;
+                                        ((ValidatingComponent)vendor.Addresses.GetByTypeCode(VendorAddressType.MainAddress).AddressData).Clone() as NameAndAddress;
                                 }
 
                             }

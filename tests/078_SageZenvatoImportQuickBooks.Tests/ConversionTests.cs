@@ -1,0 +1,89 @@
+using System;
+using System.Data;
+using System.IO;
+using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
+using Sage.Zenvato.Import.QuickBooks.BusinessLogic;
+using Xunit;
+
+namespace ImportQuickBooks
+{
+    [Collection("ConversionCompany")]
+    public class ConversionTests
+    {
+        // A source company as the user picks it: the company file and, beside it, one file of
+        // records per entity.
+        private static string SourceCompany(params (string entity, string records)[] files)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "zv078-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            Sage.Zenvato.Import.QuickBooksConversionLogFile.LogFilePath = dir;
+            string company = Path.Combine(dir, "Acme.qbw");
+            File.WriteAllText(company, "<QuickBooksCompany Version=\"2012\" />");
+            // Each conversion starts from clean adapters, as the wizard's model sets them up.
+            new QuickBooksConversionModel().ResetStaticObjects();
+            foreach (var (entity, records) in files)
+                File.WriteAllText(Path.Combine(dir, "Acme." + entity + ".xml"), "<Data>" + records + "</Data>");
+            return company;
+        }
+
+        private static void Convert(ZenvatoEntityAdapter adapter, QuickBooksAdapter source)
+        {
+            DataSet main = null;
+            var extra = new System.Collections.Generic.List<DataTable>();
+            foreach (QuickBooksEntities entity in adapter.Dependencies)
+            {
+                DataSet data = source.GetEntityAdapter(entity).RetrieveRecords(true);
+                if (main == null) main = data; else extra.Add(data.Tables[0]);
+            }
+            adapter.ImportRecords(main, extra.ToArray());
+        }
+
+        // The chart of accounts, the customers and the vendors of the source company are read and
+        // end up in the company's database.
+        [Fact]
+        public void SourceListsEndUpInTheCompany()
+        {
+            string company = SourceCompany(
+                ("ChartOfAccount",
+                    "<ChartOfAccount><Key>1</Key><AccountNumber>1000</AccountNumber><Name>Checking</Name><AccountType>Bank</AccountType><Inactive>F</Inactive></ChartOfAccount>" +
+                    "<ChartOfAccount><Key>2</Key><AccountNumber>1100</AccountNumber><Name>Accounts Receivable</Name><AccountType>AcctRec</AccountType><Inactive>F</Inactive></ChartOfAccount>" +
+                    "<ChartOfAccount><Key>4</Key><AccountNumber>2000</AccountNumber><Name>Accounts Payable</Name><AccountType>AcctPay</AccountType><Inactive>F</Inactive></ChartOfAccount>" +
+                    "<ChartOfAccount><Key>5</Key><AccountNumber>3900</AccountNumber><Name>Retained Earnings</Name><AccountType>Equity</AccountType><SpecialAccount>RetEarnings</SpecialAccount><Inactive>F</Inactive></ChartOfAccount>" +
+                    "<ChartOfAccount><Key>3</Key><AccountNumber>4000</AccountNumber><Name>Landscaping Income</Name><AccountType>Income</AccountType><Inactive>F</Inactive></ChartOfAccount>"),
+                ("CustomerJob",
+                    "<CustomerJob><Key>7</Key><Name>Pinewood</Name><CompanyName>Pinewood Estates</CompanyName><Parent>0</Parent><NestLevel>0</NestLevel>" +
+                    "<Balance>0</Balance><CreditLimit>0</CreditLimit><CustomerType>0</CustomerType><JobType>0</JobType><JobStart>2012-01-01T00:00:00</JobStart><JobProjectedEnd>2012-01-01T00:00:00</JobProjectedEnd><JobActualEnd>2012-01-01T00:00:00</JobActualEnd><SalesRepKey>0</SalesRepKey>" +
+                    "<TaxItem>0</TaxItem><Terms>0</Terms><BillAddress1>4 Pine Rd</BillAddress1><BillCity>Atlanta</BillCity><BillState>GA</BillState>" +
+                    "<BillPostalCode>30301</BillPostalCode><InActive>F</InActive></CustomerJob>"),
+                ("Vendor",
+                    "<Vendor><Key>1</Key><Name>Greenleaf</Name><CompanyName>Greenleaf Nursery</CompanyName><Address1>12 Elm St</Address1>" +
+                    "<City>Norcross</City><State>GA</State><PostalCode>30092</PostalCode><CreditLimit>0</CreditLimit><Inactive>F</Inactive><Terms>0</Terms><VendorType>0</VendorType></Vendor>"));
+            var source = new QuickBooksAdapter(company);
+
+            Convert(new ChartofAccountsAdapter(), source);
+            Convert(new CustomerJobAdapter(), source);
+            Convert(new VendorAdapter(), source);
+
+            Assert.Equal("Landscaping Income", ConversionCompany.Scalar("SELECT accountdescription FROM chart WHERE accountid = '4000'"));
+            Assert.Equal("Pinewood Estates", ConversionCompany.Scalar("SELECT customer_bill_name FROM customers WHERE customerid = 'Pinewood'"));
+            Assert.Equal("Greenleaf Nursery", ConversionCompany.Scalar("SELECT name FROM vendors WHERE vendorid = 'Greenleaf'"));
+        }
+
+        // A vendor record the mapping rejects (its credit limit is missing) is left out and the
+        // rejection is written to the conversion log; the vendors after it still convert.
+        [Fact]
+        public void RejectedVendorIsReportedInTheLog()
+        {
+            string company = SourceCompany(("Vendor",
+                "<Vendor><Key>1</Key><Name>Broken</Name><CompanyName>Broken Pots</CompanyName><Inactive>F</Inactive><Terms>0</Terms><VendorType>0</VendorType></Vendor>" +
+                "<Vendor><Key>2</Key><Name>Stonework</Name><CompanyName>Stonework Supply</CompanyName><CreditLimit>0</CreditLimit><Inactive>F</Inactive><Terms>0</Terms><VendorType>0</VendorType></Vendor>"));
+
+            Convert(new VendorAdapter(), new QuickBooksAdapter(company));
+
+            Assert.Equal(0L, ConversionCompany.Scalar("SELECT COUNT(*) FROM vendors WHERE vendorid = 'Broken'"));
+            Assert.Equal("Stonework Supply", ConversionCompany.Scalar("SELECT name FROM vendors WHERE vendorid = 'Stonework'"));
+            string log = File.ReadAllText(Path.Combine(Path.GetDirectoryName(company), "IntuitConversion.log"));
+            Assert.Contains("Conversion.QuickBooks.Vendor.SingleVendor.LogErrorText", log);
+        }
+    }
+}

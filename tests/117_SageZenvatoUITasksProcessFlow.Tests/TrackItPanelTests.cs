@@ -41,6 +41,7 @@ namespace TrackIt
                 Execute(c, "DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database);
             }
             NpgsqlConnection.ClearAllPools();
+            long shipped;
             using (var c = new NpgsqlConnection(Admin.Replace("Database=postgres", "Database=" + Database)))
             {
                 c.Open();
@@ -50,6 +51,8 @@ namespace TrackIt
                            "('Awaiting approval', 26, 1, 1, 'Send for approval'), ('Shipped', 26, 2, 0, 'Bill the customer')");
                 Execute(c, "INSERT INTO statusnote (statusnotekey, postorder, statusid, notes, createdby) " +
                            "SELECT '\\x0a0b0c0d0e0f10111213141516171819', 7, recordnumber, 'Left the dock', 'Sam' FROM statuscode WHERE statusname = 'Shipped'");
+                using (var cmd = new NpgsqlCommand("SELECT recordnumber FROM statuscode WHERE statusname = 'Shipped'", c))
+                    shipped = (long)cmd.ExecuteScalar();
             }
             CompanyContext.Instance.SetupConnectionStringInfo("127.0.0.1", Database, "master", "Zenvato1", "DEFAULT");
             CompanyContext.Instance.SetCompanyDataPath(Path.GetTempPath());
@@ -62,8 +65,9 @@ namespace TrackIt
                 int defaultStatus = panel.StatusCodeRecordNumber;
                 panel.LoadRecord(7);
 
-                Assert.NotEqual(0, defaultStatus);
-                Assert.NotEqual(defaultStatus, panel.StatusCodeRecordNumber);
+                // A new invoice starts at the default status; the saved one shows its own.
+                Assert.NotEqual((int)shipped, defaultStatus);
+                Assert.Equal((int)shipped, panel.StatusCodeRecordNumber);
                 Assert.False(panel.HasChanges());
             }
         }

@@ -28,7 +28,7 @@ namespace Sage.Zenvato.BusinessLogic
             ModelStatusNote = new StatusNoteModel();
             ModelStatusNote.StatusNameOf = delegate(int id)
             {
-                StatusCode code = AvailableCodesDataSource.Find(c => c.RecordNumber == id);
+                StatusCode code = Codes.Find(c => c.RecordNumber == id);
                 return code != null ? code.StatusName : string.Empty;
             };
             New();
@@ -63,16 +63,21 @@ namespace Sage.Zenvato.BusinessLogic
             get { return m_dho.Notes ?? string.Empty; }
         }
 
+        /// <summary>The kind's statuses as the company now holds them (read again each time, so a
+        /// status added in the settings dialog shows when the panel binds the list anew).</summary>
         public List<StatusCode> AvailableCodesDataSource
         {
             get
             {
-                if (m_codes == null)
-                {
-                    m_codes = StatusCode.LoadFor(m_statusType);
-                }
+                m_codes = StatusCode.LoadFor(m_statusType);
                 return m_codes;
             }
+        }
+
+        /// <summary>The statuses last read.</summary>
+        private List<StatusCode> Codes
+        {
+            get { return m_codes ?? AvailableCodesDataSource; }
         }
 
         public List<StatusAssignee> AvailableAssigneesDataSource
@@ -92,8 +97,7 @@ namespace Sage.Zenvato.BusinessLogic
         {
             get
             {
-                m_codes = null;
-                int index = AvailableCodesDataSource.FindIndex(c => c.IsDefaultSelection);
+                int index = Codes.FindIndex(c => c.IsDefaultSelection);
                 return index < 0 ? 0 : index;
             }
         }
@@ -106,13 +110,13 @@ namespace Sage.Zenvato.BusinessLogic
         /// <summary>The instructions (next step) of a status.</summary>
         public string LoadNextStep(int statusId)
         {
-            StatusCode code = AvailableCodesDataSource.Find(c => c.RecordNumber == statusId);
+            StatusCode code = Codes.Find(c => c.RecordNumber == statusId);
             return code != null ? code.Instructions : string.Empty;
         }
 
         public string GetDefaultAssignee(int statusId)
         {
-            StatusCode code = AvailableCodesDataSource.Find(c => c.RecordNumber == statusId);
+            StatusCode code = Codes.Find(c => c.RecordNumber == statusId);
             return code != null ? code.DefaultAssignee : string.Empty;
         }
 
@@ -140,7 +144,7 @@ namespace Sage.Zenvato.BusinessLogic
             m_dho.Notes = m_dho.Assignee = m_dho.CreatedBy = string.Empty;
             ModelStatusNote.History.Clear();
             m_codes = null;
-            StatusCode defaultCode = AvailableCodesDataSource[DefaultStatusCodeIndex];
+            StatusCode defaultCode = Codes[DefaultStatusCodeIndex];
             m_savedStatusId = 0;
             m_savedAssignee = string.Empty;
             Fill(defaultCode.RecordNumber, defaultCode.DefaultAssignee, defaultCode.DefaultAssigneeType);
@@ -167,7 +171,6 @@ namespace Sage.Zenvato.BusinessLogic
                 }
                 ModelStatusNote.History.Sort((a, b) => a.CreationDate.CompareTo(b.CreationDate));
             }
-            m_codes = null;
             m_assignees = null;
             m_savedStatusId = m_dho.StatusId;
             m_savedAssignee = m_dho.Assignee ?? string.Empty;

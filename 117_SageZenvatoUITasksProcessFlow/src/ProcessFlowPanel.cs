@@ -216,9 +216,9 @@ namespace Sage.Zenvato.UI.Tasks.ProcessFlow
 
             //Issue 7546: Editable JE - No rights prevents User from editing the status.
             //Check whether the user has the appropriate rights for viewing the process flow panel
-            if (CompanyContext.Instance.CurrentUser.HasNoRights(PermissionType.StatusCodeUpdate))
+            if (CompanyContext.Instance.CurrentUser.HasNoRights(PermissionType.TrackingStatusSettings))
             {
-                // Users lacking the StatusCodeUpdate right do not see the status setup link.
+                // Users lacking the tracking status settings right do not see the status setup link.
                 m_linkLabelAddStatus.Visible = false;
             }
 

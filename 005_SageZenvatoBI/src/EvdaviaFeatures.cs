@@ -16,6 +16,8 @@ namespace Sage.Zenvato.BI
 		ImportExport = 2,
 		Scheduler = 4,
 		Genie = 8,
-		SecurityManager = 16
+		SecurityManager = 16,
+		// Structural formatting, which every user gets (IntegratorHelper); the next bit.
+		FormatReports = 32
 	}
 }

@@ -15,6 +15,7 @@ using Sage.Zenvato.UI;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.Zenvato.DataAccess;
+using Win32 = Sage.DALRONO.RALNONO.Framework.Common.Win32;
 
 namespace Sage.Zenvato.BI
 {

@@ -952,7 +952,7 @@ namespace Sage.Zenvato.BI
 			int excelVersion = 0;
 
 			// A failed version lookup counts the same as a version below the minimum.
-			bool validVersion = ThirdPartySoftware.GetExcelVersion(ref excelVersion) && (excelVersion >= Constants.MinimalSupportedExcelVersion);
+			bool validVersion = ThirdPartySoftware.GetExcelVersion(out excelVersion) && (excelVersion >= Constants.MinimalSupportedExcelVersion);
 
 			if (!validVersion)
 			{

@@ -425,6 +425,35 @@ namespace Sage.Zenvato.BusinessLogic
             return version;
         }
 
+        /// <summary>
+        /// Tells the licensing side whether the product is activated; the list of this product's
+        /// installations is read again on its next use.
+        /// </summary>
+        public static void InitializeInstallationService(bool isProductActivated)
+        {
+            Sage.Zenvato.Licensing.Sage50ActivationService.Installations.Reset(isProductActivated);
+        }
+
+        /// <summary>
+        /// Secures a company database: the owner password becomes newPassword (connecting with
+        /// oldPassword while no company database is set up) and the report (Crystal) user is set up.
+        /// </summary>
+        public bool GrantADOWriteAccess(string server, string dbn, string newPassword, string crystalUserId, string crystalPassword, string oldPassword)
+        {
+            CompanyDatabaseAccess.GrandADOWriteAccess(server, dbn, s_dbUser ?? "Master", newPassword, crystalUserId, crystalPassword, oldPassword);
+            return true;
+        }
+
+        /// <summary>
+        /// 0 when the database holds the key testGUID names in keyTableName (the company expected);
+        /// 1 when it holds another.
+        /// </summary>
+        public int ValidateDBN(string testGUID, string server, string dbn, string password, string keyTableName)
+        {
+            Guid key = CompanyDatabaseAccess.GetDBNKey(server, dbn, password, keyTableName);
+            return key == new Guid(testGUID) ? 0 : 1;
+        }
+
         internal void RaiseSageDriveReady()
         {
             EventHandler handler = SageDriveReady;

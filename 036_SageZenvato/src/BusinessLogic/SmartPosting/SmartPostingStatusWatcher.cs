@@ -21,6 +21,15 @@ namespace Sage.Zenvato.BusinessLogic.SmartPosting
             }
         }
 
+        /// <summary>
+        /// Starts the watcher of the program; only the accounting program itself (notifyUser) gives
+        /// notices, the other programs (the smart posting service) keep it quiet.
+        /// </summary>
+        public static void Initialize(bool notifyUser)
+        {
+            Instance.Disabled = !notifyUser;
+        }
+
         /// <summary>True while the watcher gives no notices.</summary>
         public bool Disabled { get; set; }
     }

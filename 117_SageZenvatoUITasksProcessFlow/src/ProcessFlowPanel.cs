@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.StatusNote;
-using Sage.Zenvato.BusinessLogic.ProcessFlowModel;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.UI;
@@ -217,9 +216,9 @@ namespace Sage.Zenvato.UI.Tasks.ProcessFlow
 
             //Issue 7546: Editable JE - No rights prevents User from editing the status.
             //Check whether the user has the appropriate rights for viewing the process flow panel
-            if (CompanyContext.Instance.CurrentUser.HasNoRights(PermissionType.StatusCodeUpdate))
+            if (CompanyContext.Instance.CurrentUser.HasNoRights(PermissionType.TrackingStatusSettings))
             {
-                // Users lacking the StatusCodeUpdate right do not see the status setup link.
+                // Users lacking the tracking status settings right do not see the status setup link.
                 m_linkLabelAddStatus.Visible = false;
             }
 
@@ -1186,7 +1185,7 @@ namespace Sage.Zenvato.UI.Tasks.ProcessFlow
                 if (ListViewNotificationRuleController.CurrentUserHasAccess())
                 {
                     // make sure we have rights to view notification rules
-                    Sage.Zenvato.InterOp.Managed.LaunchUnmanagedWindow.LaunchNotificationRulesListView();
+                    Sage.Zenvato.InterOp.Managed.LaunchUnmanagedWindow.LaunchNotificationRulesListView(new string[0]);
                 }
                 else
                 {

@@ -17,6 +17,7 @@ using Sage.Zenvato.InterOp.Managed;
 using Sage.Zenvato.SmartPostingInterop;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
+using ShareCollection = Sage.Zenvato.BusinessLogic.DataAccess.ShareCollection;
 
 namespace Sage.Zenvato.SmartPostingService
 {

@@ -10,8 +10,8 @@ namespace Sage.Zenvato.UI
     /// <summary>
     /// Opens the program's windows by DialogID. A window class registers itself with
     /// [Dialog(DialogID.X)] (the attribute's ID); the manager finds the class among the loaded
-    /// assemblies, creates it with the constructor that takes the given arguments, initializes it and
-    /// shows it owned by the main window: modeless (a window of that id that is still open is
+    /// assemblies, creates it with the constructor that takes the given arguments (a window that
+    /// needs initializing initializes itself there) and shows it owned by the main window: modeless (a window of that id that is still open is
     /// brought to the front instead) or modal (the closed form is returned to the caller, who
     /// disposes it).
     /// </summary>
@@ -84,11 +84,9 @@ namespace Sage.Zenvato.UI
             }
             catch (TargetInvocationException e)
             {
-                throw e.InnerException;
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
             }
-            IInitializable initializable = form as IInitializable;
-            if (initializable != null)
-                initializable.Initialize();
             return form;
         }
 

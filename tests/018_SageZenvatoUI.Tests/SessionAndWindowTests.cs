@@ -1,0 +1,99 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
+using Sage.Zenvato.BusinessLogic;
+using Sage.Zenvato.BusinessLogic.SmartPosting;
+using Sage.Zenvato.DataTypes;
+using Sage.Zenvato.UI;
+using Xunit;
+
+[Collection("TestCompany")]
+public class SessionAndWindowTests
+{
+    static readonly string DataFolder = Path.Combine(Path.GetTempPath(), "zv_018_data");
+
+    static SessionAndWindowTests()
+    {
+        Directory.CreateDirectory(Path.Combine(DataFolder, "BELLWETH"));
+        File.WriteAllText(Path.Combine(DataFolder, "ZENVATO260.ini"), "[Lib]\nDATAPATH=" + DataFolder + "\n");
+        Environment.SetEnvironmentVariable("ZENVATO_PROGRAM_DATA", DataFolder);
+    }
+
+    /// <summary>Runs act once the first shown window of type T is up (it runs in that window's loop).</summary>
+    static void WhenShown<T>(Action<T> act) where T : Form
+    {
+        EventHandler idle = null;
+        idle = (s, e) =>
+        {
+            T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+            if (form == null)
+                return;
+            Application.Idle -= idle;
+            act(form);
+        };
+        Application.Idle += idle;
+    }
+
+    // The job: Open Company lists the companies of the data folder (the host's listing), and the one
+    // chosen is opened.
+    [Fact]
+    public void OpenCompanyListsTheCompaniesAndTheChosenOneOpens()
+    {
+        string companyFolder = Path.Combine(DataFolder, "BELLWETH");
+        string listed = null;
+        OpenCompanyView.CompanyListDelegate list = dir =>
+        {
+            listed = dir;
+            return Directory.GetDirectories(dir.TrimEnd('\\')).Select(d => new CompanyListItem
+            {
+                m_companyName = "Bellwether Garden Supply", m_lastModifiedDate = "12/13/2026", m_companyPath = d
+            }).ToArray();
+        };
+        CompanyContext.Instance.CloseCompany();
+        using (var main = new Form())
+        {
+            ApplicationSession.SetMainWindowHandle((int)main.Handle);
+            WhenShown<OpenCompanyView>(view =>
+            {
+                var grid = Ui.Find<DataGridView>(view, "m_gridCompanyList");
+                Assert.Equal(1, grid.Rows.Count);
+                Ui.Find<Button>(view, "m_btnOK").PerformClick();
+            });
+            using (var view = (OpenCompanyView)ZenvatoWindowManager.LaunchWindowModal(DialogID.OPEN_COMPANY, list))
+            {
+                Assert.Equal(DialogResult.OK, view.DialogResult);
+                Assert.Equal("Bellwether Garden Supply", view.SelectedCompanyName);
+                Assert.Equal(companyFolder, view.SelectedCompanyPath.TrimEnd('/'));
+                Assert.StartsWith(DataFolder, listed);
+                CompanyContext.Instance.SetupConnectionStringInfo(TestCompany.Server, TestCompany.Database, TestCompany.DbUser, TestCompany.DbPassword, "DEFAULT");
+                CompanyContext.Instance.SetCompanyDataPath(view.SelectedCompanyPath);
+                CompanyContext.Instance.OpenCompany();
+            }
+        }
+        Assert.True(CompanyContext.Instance.CompanyIsOpen);
+        Assert.Equal(companyFolder, CompanyContext.Instance.CompanyDataPath);
+        Assert.Equal("Bellwether Garden Supply", Company.Instance.CompanyName);
+    }
+
+    // The job: the session starts (business operations, smart posting notices, the session timer's
+    // logout check) and its idle task keeps running on each idle beat without closing the program.
+    [Fact]
+    public void InitializeSetsTheSessionGoingAndItsIdleTaskKeepsRunning()
+    {
+        ApplicationSession.Initialize(APP_TYPE_ENUM.ZENVATO);
+        Assert.IsType<ZenvatoOperationHandlerFactory>(BusinessOperationHandlerFactory.Instance);
+        Assert.False(SmartPostingStatusWatcher.Instance.Disabled);
+        Assert.Same(PersistenceHelpers.Instance, ZenvatoBusinessObject.PersistenceHelper);
+        using (var main = new Form())
+        {
+            main.Show();
+            ApplicationSession.SetMainWindowHandle((int)main.Handle);
+            for (int i = 0; i < 12; i++)
+                ApplicationSession.OnApplicationIdle();
+            Application.DoEvents();
+            Assert.False(main.IsDisposed);
+        }
+    }
+}

@@ -5,6 +5,8 @@
  *   CallIsCriticalProcessRunning: the host's critical process (098 runs each card request inside one):
  *       entering marks the object and counts it as running until it is destroyed;
  *   CallGetMainWindowHandle: there is no native main window, so 0;
+ *   CallIsProductActivated: there is no product activation here, so 0 (not activated): every
+ *       activation check stays in force;
  *   SaveTheMessage: appends "date time  number  message" to ERRORLOG.TXT in the data folder that the
  *       product INI file names ([Lib] DATAPATH, see host.h), as 067's ZenvatoErrorLog.Write asks.
  * Mono reaches them through the <dllentry> lines of Sage.Zenvato.InterOp.Managed.dll.config. */
@@ -91,3 +93,8 @@ int LockAreaWithRetry(CPAWSingleUserAccess *p, int retryId, int mode, const char
                       unsigned char retry)
 { (void)p; (void)retryId; (void)mode; (void)path; (void)showMsg; (void)retry; return 1; }
 void UnlockArea(CPAWSingleUserAccess *p, const char *path) { (void)p; (void)path; }
+
+int CallIsProductActivated(void)
+{
+    return 0;
+}

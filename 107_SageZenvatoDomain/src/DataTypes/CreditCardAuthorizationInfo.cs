@@ -196,7 +196,7 @@ namespace Sage.Zenvato.Domain.DataTypes
             }
 
 
-            bool isReceiptAlreadyAuthorized = ((BLLReceipt.CreditCardAuthorizationStatus == CreditCardAuthStatus.Authorized) || !string.IsNullOrEmpty(currentCCAuthCode));
+            bool isReceiptAlreadyAuthorized = ((BLLReceipt.CreditCardAuthorizationStatus == CreditCardAuthStatus.JAS_Authorized) || !string.IsNullOrEmpty(currentCCAuthCode));
 
             ValidationProblemList problems = new ValidationProblemList();
 

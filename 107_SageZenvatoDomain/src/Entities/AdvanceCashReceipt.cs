@@ -253,25 +253,25 @@ namespace Sage.Zenvato.Domain.Entities
             // authorization info object property has been created and
             // it's status is not Authorized or Pending Authorization.
             if (m_creditCardAuthorizationInfo != null &&
-                MyEntity.CreditCardAuthorizationStatus != CreditCardAuthStatus.Authorized &&
-                MyEntity.CreditCardAuthorizationStatus != CreditCardAuthStatus.PendingAuthorization)
+                MyEntity.CreditCardAuthorizationStatus != CreditCardAuthStatus.JAS_Authorized &&
+                MyEntity.CreditCardAuthorizationStatus != CreditCardAuthStatus.JAS_NotAuthorized)
             {
                 if (!string.IsNullOrEmpty(MyEntity.CreditCardMaskedNumber))
                 {
                     // A masked card number outranks every other field, so the status becomes
                     // pending even when the cardholder fields are blank.
-                    MyEntity.CreditCardAuthorizationStatus = CreditCardAuthStatus.PendingAuthorization;
+                    MyEntity.CreditCardAuthorizationStatus = CreditCardAuthStatus.JAS_NotAuthorized;
                 }
                 else if (AreCardHolderFieldsEmpty())
                 {
-                    MyEntity.CreditCardAuthorizationStatus = CreditCardAuthStatus.NotUsed;
+                    MyEntity.CreditCardAuthorizationStatus = CreditCardAuthStatus.JAS_AuthStatusNA;
                 }
                 else
                 {
                     // Cardholder name/address fields are not empty
                     // (but the Credit Card Number
                     // field is empty). Set the status to Not Complete.
-                    MyEntity.CreditCardAuthorizationStatus = CreditCardAuthStatus.NotComplete;
+                    MyEntity.CreditCardAuthorizationStatus = CreditCardAuthStatus.JAS_Incomplete;
                 }
             }
         }

@@ -206,7 +206,7 @@ namespace Sage.Zenvato.Domain
             // share list.
             if (!collectionsCommon.Win32.Win32UNC.IsUNCPath(pathFilename))
             {
-                pathFilename = collectionsCommon.Win32.Win32UNC.GetUNCPath(pathFilename);
+                pathFilename = ShareCollection.PathToUnc(pathFilename);
             }
 
             return pathFilename;

@@ -187,6 +187,14 @@ namespace Domain
             Assert.Equal(folder.ToLower(), company.Path);
         }
 
+        // The product is not activated (the native host answers so): the company's entitlements are
+        // refused with the domain's own exception.
+        [Fact]
+        public void UnregisteredProductIsRefused()
+        {
+            Assert.Throws<Sage.Zenvato.Domain.Exceptions.ProductNotRegisteredException>(() => m_context.Services.Entitlement.Refresh());
+        }
+
         // API seats of the environment: with one seat allowed, a live seat of another workstation
         // leaves none; a second allowed seat is free.
         [Fact]

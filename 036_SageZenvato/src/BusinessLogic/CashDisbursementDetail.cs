@@ -16,6 +16,9 @@ using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 
 namespace Sage.Zenvato.BusinessLogic
 {
+  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(CashDisbursementDetailDLO))]
+  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
+  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(CashDisbursementDetailFactory))]
   public partial class CashDisbursementDetail : CheckDetail
   {
 
@@ -124,6 +127,12 @@ namespace Sage.Zenvato.BusinessLogic
     /// <summary>
     /// Returns the enum for property name.
     /// </summary>
+    /// <summary>The payment's discount row for the invoice this row pays, found or made.</summary>
+    public CashDisbursementDetail FindOrCreateDiscountDetail()
+    {
+      return (CashDisbursementDetail)FindOrCreateDiscountRow(delegate { return new CashDisbursementDetail(); });
+    }
+
     public static new Enum EnumFromPropertyName(string propertyName)
     {
       switch (propertyName)

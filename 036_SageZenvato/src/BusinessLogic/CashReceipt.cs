@@ -13,6 +13,9 @@ using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 
 namespace Sage.Zenvato.BusinessLogic
 {
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(CashReceiptDLO))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(CashReceiptFactory))]
     public partial class CashReceipt : Check, IKeyedData<KeyInfo<Guid>>
     {
         public CashReceipt()
@@ -124,6 +127,27 @@ namespace Sage.Zenvato.BusinessLogic
                     finally
                     {
                         PostPropertySet("PaymentMethod", value);
+                    }
+                }
+            }
+        }
+
+        /// <summary>True when the customer paid online (an electronic payment).</summary>
+        public bool PaidOnline
+        {
+            get { return EBP_Data.IsElectronicPayment; }
+            set
+            {
+                if (PaidOnline != value)
+                {
+                    PrePropertySet("PaidOnline", PaidOnline, value);
+                    try
+                    {
+                        EBP_Data.IsElectronicPayment = value;
+                    }
+                    finally
+                    {
+                        PostPropertySet("PaidOnline", value);
                     }
                 }
             }

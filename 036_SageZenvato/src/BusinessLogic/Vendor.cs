@@ -16,6 +16,9 @@ using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 
 namespace Sage.Zenvato.BusinessLogic
 {
+  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(VendorDLO))]
+  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
+  [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(VendorFactory))]
   public partial class Vendor : MaintenanceBusinessObject, IRecordNumberSupport, IIDCreatable, IKeyedData<KeyInfo<Guid>>
   {
     private static bool s_registeredForLegacyEvents = false;
@@ -166,6 +169,27 @@ namespace Sage.Zenvato.BusinessLogic
           {
             PostPropertySet("DefaultCashAccount", value);
           }
+        }
+      }
+    }
+
+    /// <summary>
+    /// The name of the vendor's default payment method (from the payables payment methods); a name
+    /// that is not one of them leaves the default as it is.
+    /// </summary>
+    public string PaymentMethodDescription
+    {
+      get
+      {
+        List<string> names = APDefaults.Instance.PaymentMethods;
+        return DefaultPaymentMethod < names.Count ? names[(int)DefaultPaymentMethod] : string.Empty;
+      }
+      set
+      {
+        int index = APDefaults.Instance.PaymentMethods.IndexOf(value);
+        if (index >= 0)
+        {
+          DefaultPaymentMethod = (uint)index;
         }
       }
     }

@@ -24,8 +24,8 @@ public sealed class TestCompany
             c.Open();
             using (var cmd = new NpgsqlCommand(File.ReadAllText(Script()), c))
                 cmd.ExecuteNonQuery();
-            using (var cmd = new NpgsqlCommand("INSERT INTO company (guid, companyname, dbnserver, dbn, federalein, iscashbasis) " +
-                "VALUES ('\\x0102030405060708090a0b0c0d0e0f10', 'Bellwether Garden Supply', '127.0.0.1', 'zv_018_ui', '58-1234567', 0)", c))
+            using (var cmd = new NpgsqlCommand("INSERT INTO company (guid, dbnguidkey, companyname, dbnserver, dbn, federalein, iscashbasis) " +
+                "VALUES ('\\x0102030405060708090a0b0c0d0e0f10', '\\x1112131415161718191a1b1c1d1e1f20', 'Bellwether Garden Supply', '127.0.0.1', 'zv_018_ui', '58-1234567', 0)", c))
                 cmd.ExecuteNonQuery();
         }
         Open();

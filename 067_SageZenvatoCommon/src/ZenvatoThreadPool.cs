@@ -41,7 +41,8 @@ namespace Sage.Zenvato.Common
             CloudAndMobilityServicesNavAid,
             PriteBexIntegration,
             PayaPaymentCenter,
-            FortisPaymentCenter
+            FortisPaymentCenter,
+            RuleRunning
         };
         // NOTE: This class is cloned for each Privolia product. Adding an enum value above without adding the corresponding return value in the switch statement below will cause the default value in IsThreadTaskCancelable to by returned. Currently, that value is true.
 
@@ -189,6 +190,7 @@ namespace Sage.Zenvato.Common
                 case ThreadPoolGroupIds.CloudAndMobilityServicesNavAid:
                 case ThreadPoolGroupIds.PayaPaymentCenter:
                 case ThreadPoolGroupIds.FortisPaymentCenter:
+                case ThreadPoolGroupIds.RuleRunning:
                     return true;
 
                 case ThreadPoolGroupIds.MyNotifications:

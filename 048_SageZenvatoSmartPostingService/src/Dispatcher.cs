@@ -8,7 +8,6 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml.Serialization;
 using Sage.Zenvato.BusinessLogic;
-using Sage.Zenvato.BusinessLogic.DataAccess;
 using Sage.Zenvato.BusinessLogic.Diagnostic;
 using Sage.Zenvato.BusinessLogic.SmartPosting;
 using Sage.Zenvato.Common;
@@ -17,7 +16,6 @@ using Sage.Zenvato.InterOp.Managed;
 using Sage.Zenvato.SmartPostingInterop;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
-using ShareCollection = Sage.Zenvato.BusinessLogic.DataAccess.ShareCollection;
 
 namespace Sage.Zenvato.SmartPostingService
 {

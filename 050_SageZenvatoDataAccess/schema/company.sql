@@ -2574,6 +2574,7 @@ CREATE OR REPLACE FUNCTION statusnotehistoryinsert(a text[]) RETURNS TABLE (out1
   INSERT INTO statushistory (statushistorykey, postorder, statusid, assignee, assigneetype, creationdate, createdby, notes)
   VALUES (a[2]::bytea, a[3]::bigint, a[4]::integer, a[5]::varchar, a[6]::integer, a[7]::timestamp, a[8]::varchar, a[9]::varchar)
   RETURNING recordnumber
+$$;
 
 -- The programs allowed to open the company from outside (050's APIApplicationAccessDLO; 107's API
 -- open reads and updates them) and their insert procedure.

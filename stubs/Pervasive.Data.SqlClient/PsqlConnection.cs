@@ -199,7 +199,11 @@ namespace Pervasive.Data.SqlClient
                 b.Password = password;
             int lifetime;
             if (int.TryParse(keys.Get("connection lifetime"), out lifetime) && lifetime > 0)
+            {
+                // Npgsql refuses an idle lifetime shorter than its pruning interval.
+                b.ConnectionPruningInterval = Math.Min(b.ConnectionPruningInterval, lifetime);
                 b.ConnectionIdleLifetime = lifetime;
+            }
             return b.ConnectionString;
         }
     }

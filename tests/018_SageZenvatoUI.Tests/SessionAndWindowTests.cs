@@ -99,7 +99,7 @@ public class SessionAndWindowTests
 
     // The job: the host asks whether a company database is the one it expects (the key it holds):
     // 0 when it is, 1 when the database holds another company's key.
-    [Fact(Skip = "until the Pervasive stand-in keeps the pruning interval within a short connection lifetime (stubs/Pervasive.Data.SqlClient/PsqlConnection.cs)")]
+    [Fact]
     public void ValidateDatabaseConnectionTellsTheExpectedCompanyDatabaseFromAnother()
     {
         Assert.Equal(0, ApplicationSession.ValidateDatabaseConnection("14131211-1615-1817-191a-1b1c1d1e1f20",

@@ -219,7 +219,8 @@ namespace Core
         [Fact]
         public void SerialAndTrialChecksRefuseWithoutTheNativeProgram()
         {
-            Assert.ThrowsAny<TypeLoadException>(() => SerialNumberManager.Instance.IsProductActivated);
+            // The host stand-in answers that the product is not activated; the other checks end at the native program.
+            Assert.False(SerialNumberManager.Instance.IsProductActivated);
             Assert.ThrowsAny<TypeLoadException>(() => SerialNumberManager.Instance.ValidateActivationInfo("1234567890", "ABCD", "C1", false));
             Assert.ThrowsAny<TypeLoadException>(() => TrialManager.Instance.RemainingTrialDays);
         }

@@ -43,6 +43,7 @@ namespace Sage.Zenvato.BusinessLogic
         private User m_currentUser;
         private SafeDelegate m_companyOpened;
         private SafeDelegate m_companyClosed;
+        private CompanyServices m_services;
 
         protected CompanyContext()
         {
@@ -298,6 +299,25 @@ namespace Sage.Zenvato.BusinessLogic
             LogoutCurrentUser();
         }
 
+        /// <summary>The services of the open company (entitlements, prices, reference numbers).</summary>
+        public CompanyServices Services
+        {
+            get
+            {
+                if (m_services == null)
+                {
+                    m_services = new CompanyServices();
+                }
+                return m_services;
+            }
+        }
+
+        /// <summary>The Guid of the open company's record.</summary>
+        public Guid CompanyGuid
+        {
+            get { return Company.Instance.Guid; }
+        }
+
         /// <summary>The server's local time now.</summary>
         public DateTime ServerLocalDateTimeExtrapolated
         {
@@ -310,6 +330,54 @@ namespace Sage.Zenvato.BusinessLogic
             if (handler != null)
             {
                 handler(this, EventArgs.Empty);
+            }
+        }
+    }
+
+    /// <summary>The services a company context offers its users.</summary>
+    public class CompanyServices
+    {
+        private EntitlementService m_entitlement;
+        private PricingService m_pricing;
+        private ReferenceNumberService m_referenceNumber;
+
+        internal CompanyServices()
+        {
+        }
+
+        public EntitlementService Entitlement
+        {
+            get
+            {
+                if (m_entitlement == null)
+                {
+                    m_entitlement = new EntitlementService();
+                }
+                return m_entitlement;
+            }
+        }
+
+        public PricingService Pricing
+        {
+            get
+            {
+                if (m_pricing == null)
+                {
+                    m_pricing = new PricingService();
+                }
+                return m_pricing;
+            }
+        }
+
+        public ReferenceNumberService ReferenceNumber
+        {
+            get
+            {
+                if (m_referenceNumber == null)
+                {
+                    m_referenceNumber = new ReferenceNumberService();
+                }
+                return m_referenceNumber;
             }
         }
     }

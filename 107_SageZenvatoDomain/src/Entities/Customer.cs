@@ -4,14 +4,11 @@ namespace Sage.Zenvato.Domain.Entities
     using System.Collections.Generic;
     using System.Linq;
     using Sage.Zenvato.BusinessLogic;
-    using Sage.Zenvato.BusinessLogic.Query.AgingQueryManager;
     using Sage.Zenvato.Common;
-    using Sage.Zenvato.CompanyTiering;
     using Sage.Zenvato.DataAccess.Query;
     using Sage.Zenvato.DataTypes;
     using Sage.Zenvato.Domain.Collections;
     using Sage.Zenvato.Domain.Collections.Generic;
-    using Sage.Zenvato.Domain.Configuration.Entities;
     using Sage.Zenvato.Domain.DataTypes;
     using Sage.Zenvato.Domain.Exceptions;
     using Sage.Zenvato.Domain.Factories;
@@ -21,9 +18,11 @@ namespace Sage.Zenvato.Domain.Entities
     using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
     using Sage.DALRONO.RALNONO.Framework.DataAccess;
     using Sage.DALRONO.RALNONO.Framework.DataTypes;
+    using ValidationProblemList = Sage.Zenvato.Domain.ValidationProblemList;
+    using CompanyContext = Sage.Zenvato.Domain.CompanyContext;
 
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogic, typeof(Sage.Zenvato.BusinessLogic.Customer))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factories, typeof(CustomerFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.Customer))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.CustomerFactory))]
     public class Customer : BaseDomainEntity
     {
         /// <summary>
@@ -717,7 +716,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return this.MyEntity.Payments;
+                return new PrimitiveOwnedArray<decimal>(this.MyEntity, "Payments", this.MyEntity.Payments);
             }
         }
 
@@ -856,7 +855,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return this.MyEntity.Sales;
+                return new PrimitiveOwnedArray<decimal>(this.MyEntity, "Sales", this.MyEntity.Sales);
             }
         }
 
@@ -1546,7 +1545,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 if (this.m_customFields == null)
                 {
-                    this.m_customFields = new CustomFieldValueList(this.Context, this.MyEntity.CustomFields, ARDefaults.Instance.CustomFields);
+                    this.m_customFields = new CustomFieldValueList(this.Context, new PrimitiveOwnedArray<string>(this.MyEntity, "CustomFields", this.MyEntity.CustomFields), ARDefaults.Instance.CustomFields);
                 }
 
                 return this.m_customFields;
@@ -1953,7 +1952,7 @@ namespace Sage.Zenvato.Domain.Entities
                 // fresh backing address. That address sits in slot i and is linked to the backing
                 // contact at the same index. This assumes Contacts and MyEntity.Contacts share the
                 // same order.
-                if (contact.Address != null && contact.Address.MyEntity != null && ((Entity)contact.Address.MyEntity).IsAdded && this.MyEntity.Addresses.IndexOf(contact.Address.MyEntity) == -1)
+                if (contact.Address != null && contact.Address.MyEntity != null && ((Entity)contact.Address.MyEntity).IsAdded && ((System.Collections.IList)this.MyEntity.Addresses).IndexOf(contact.Address.MyEntity) == -1)
                 {
                     Sage.Zenvato.BusinessLogic.Address newAddress = this.MyEntity.Addresses.AddNew() as Sage.Zenvato.BusinessLogic.Address;
                     contact.Address.ReplaceBackingEntity(newAddress);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Sage.Collaboration.Common;
 using Sage.Zenvato.Domain.Collections.Generic;
-using Sage.Zenvato.Domain.Collections.Specialized;
 using Sage.Zenvato.Domain.Exceptions;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
@@ -17,9 +16,9 @@ namespace Sage.Zenvato.Domain.Entities
 	///</para>
 	/// </summary>
 
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.CreditMemo, typeof(BusinessLogic.CustomerCreditMemo))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(Factories.CustomerCreditMemoFactory))]
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Sink, typeof(TransactionDataSink<>))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BusinessLogic.CustomerCreditMemo))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Factories.CustomerCreditMemoFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.CollectionDataSinkClass, typeof(TransactionDataSink<>))]
 	public class CustomerCreditMemo : AccountingInvoice, ISupportsFreight, ISalesTaxable
 	{
 		protected override IEntityList AllTransactionLines
@@ -45,7 +44,7 @@ namespace Sage.Zenvato.Domain.Entities
 			{
 				// The freight line returned by the base class is marked with the sales tax record
 				// type. A null or non-credit-memo line is passed back untouched.
-				updatedLine.SalesTaxType = Zenvato.DataTypes.SalesTaxRecordType.SalesTaxType;
+				updatedLine.SalesTaxType = (int)Sage.Zenvato.DataTypes.SalesTaxType.Freight;
 			}
 			return updatedLine;
 		}
@@ -394,7 +393,7 @@ namespace Sage.Zenvato.Domain.Entities
 		{
 			// Removal is allowed only for a line that belongs to this memo, so a null or foreign
 			// line raises ArgumentException instead of deleting anything.
-			if(detail == null || !MyEntity.CreditMemoDetails.Contains(detail.MyEntity))
+			if(detail == null || !((System.Collections.IList)MyEntity.CreditMemoDetails).Contains(detail.MyEntity))
 			{
 				throw new ArgumentException("The Sales Invoice line can't be found.");
 			}

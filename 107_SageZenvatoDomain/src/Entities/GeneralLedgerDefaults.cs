@@ -18,7 +18,7 @@ namespace Sage.Zenvato.Domain.Entities
 	/// This entity contains various system wide defaults and fiscal period settings used within
 	/// the application.
 	/// </summary>
-	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.EntityFramework, typeof(Sage.Zenvato.BusinessLogic.GLPeriods))]
+	[Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypes(Sage.DALRONO.RALNONO.Framework.BusinessLogic.RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.GLPeriods))]
 	public sealed class GeneralLedgerDefaults : BaseDomainEntity
 	{
 
@@ -96,22 +96,22 @@ namespace Sage.Zenvato.Domain.Entities
 			{
 				// Stale whenever the shared GLPeriods instance has been replaced since this
 				// wrapper was built; callers should rebuild rather than trust cached values.
-				return (MyEntity != GLPeriods.Instance);
+				return (MyEntity != Sage.Zenvato.BusinessLogic.GLPeriods.Instance);
 			}
 		}
 
 
 		// Construction
 
-		internal GeneralLedgerDefaults(CompanyContext owningContext, GLPeriods zenvatoEntity)
+		internal GeneralLedgerDefaults(CompanyContext owningContext, Sage.Zenvato.BusinessLogic.GLPeriods zenvatoEntity)
 			: base(owningContext, zenvatoEntity) { }
 
 		/// <summary>
 		/// Returns the underlying PAW Business Logic entity object for this domain entity instance.
 		/// </summary>
-		internal GLPeriods MyEntity
+		internal Sage.Zenvato.BusinessLogic.GLPeriods MyEntity
 		{
-			get { return (GLPeriods)this.WrappedEntity; }
+			get { return (Sage.Zenvato.BusinessLogic.GLPeriods)this.WrappedEntity; }
 		}
 
 		#region Entity Reference Properties

@@ -1,4 +1,5 @@
 using System;
+using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -7,7 +8,6 @@ using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.Common;
-using Sage.Zenvato.Validations;
 
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework;
@@ -21,9 +21,9 @@ using Sage.Zenvato.Domain.Validations;
 namespace Sage.Zenvato.Domain.Entities
 {
     #region PurchaseInvoiceOrderLine - Domain Object
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogic,
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass,
         typeof(Sage.Zenvato.BusinessLogic.PurchaseInvoiceDetail)),
-    RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory,
+    RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass,
         typeof(Sage.Zenvato.Domain.Factories.PurchaseInvoiceOrderLineFactory))]
 
     /// <summary>

@@ -9,7 +9,6 @@ using Sage.Zenvato.Domain.Validations;
 using Sage.Zenvato.Domain.Collections.Generic;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.DataTypes;
-using Sage.Zenvato.BusinessLogic.Query.AgingQueryManager;
 using Sage.Zenvato.Common;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
@@ -25,8 +24,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// <summary>
     /// Represents a product provider.
     /// </summary>
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.BusinessLogicMappedType, typeof(BusinessLogic.Vendor))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.Factory, typeof(VendorFactory))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(BusinessLogic.Vendor))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(Sage.Zenvato.Domain.Factories.VendorFactory))]
     public class Vendor : BaseDomainEntity
     {
         private const int MAXIMUM_ADDRESS_COUNT = 21;
@@ -1127,7 +1126,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 if (this.m_customFields == null)
                 {
-                    this.m_customFields = new CustomFieldValueList(Context, MyEntity.CustomFields, APDefaults.Instance.CustomFields);
+                    this.m_customFields = new CustomFieldValueList(Context, new PrimitiveOwnedArray<string>(MyEntity, "CustomFields", MyEntity.CustomFields), APDefaults.Instance.CustomFields);
                 }
 
                 return this.m_customFields;
@@ -1245,7 +1244,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return MyEntity.Payments;
+                return new PrimitiveOwnedArray<decimal>(MyEntity, "Payments", MyEntity.Payments);
             }
         }
 
@@ -1372,7 +1371,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             get
             {
-                return MyEntity.Purchases;
+                return new PrimitiveOwnedArray<decimal>(MyEntity, "Purchases", MyEntity.Purchases);
             }
         }
 

@@ -10,15 +10,13 @@ using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
-using Sage.Zenvato.BusinessLogic.Common;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Domain.Collections.Generic;
 using Sage.Zenvato.Domain.DataTypes;
 using Sage.Zenvato.Domain.Exceptions;
-using Sage.Zenvato.Domain.Internal;
-using Sage.Zenvato.Domain.Properties;
 using Sage.Zenvato.Domain.Validations;
 using Sage.Zenvato.Domain.Factories;
+using ValidationException = Sage.Zenvato.Domain.Exceptions.ValidationException;
 
 namespace Sage.Zenvato.Domain.Entities
 {
@@ -52,8 +50,8 @@ namespace Sage.Zenvato.Domain.Entities
     /// a customer is a master, but a sales order is a transaction because it records the purchase of goods or services by that customer at a point in time.
     /// </para>
 	/// </remarks>
-	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryForType, typeof(Address))]
-    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryType, typeof(VendorContactFactory))]
+	[RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.WrappedClass, typeof(Sage.Zenvato.BusinessLogic.Address))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(VendorContactFactory))]
     public class VendorContact : Contact
     {
         #region Constructors
@@ -62,7 +60,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// The constructor wraps an Address record, and the contact's name lives in that record's
         /// Name.
         /// </summary>
-        internal VendorContact(CompanyContext owningContext, Address zenvatoEntity)
+        internal VendorContact(CompanyContext owningContext, Sage.Zenvato.BusinessLogic.Address zenvatoEntity)
             : base(owningContext, zenvatoEntity)
         {
             // Splits the stored Name into its parts, or into CompanyName, as soon as the object
@@ -101,17 +99,17 @@ namespace Sage.Zenvato.Domain.Entities
         /// <summary>
         /// This is the instance of the data layer object that this object represents.
         /// </summary>
-        internal Address MyEntity
+        internal Sage.Zenvato.BusinessLogic.Address MyEntity
         {
             // The wrapped entity is always the Address given to the constructor or set through
             // VendorAddress.
-            get { return (Address)WrappedEntity; }
+            get { return (Sage.Zenvato.BusinessLogic.Address)WrappedEntity; }
         }
 
         /// <summary>
         /// Gets the address of the contact.
         /// </summary>
-        public override Address Address
+        public override Sage.Zenvato.Domain.Entities.Address Address
         {
             // The base Address is served by the vendor-specific wrapper.
             get { return this.VendorAddress; }

@@ -40,8 +40,7 @@ internal partial class Module1
     /// Native CString assignment is called with the thiscall convention, so p0 is the CString being
     /// assigned. The return value points at that same object.
     /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe ATL.CString* AssignCString(ATL.CString* p0, sbyte* p1);
 

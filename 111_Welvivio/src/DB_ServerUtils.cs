@@ -18,7 +18,7 @@ namespace Welvivio
         public PervasiveKeyState CheckDBKeyStateForOpen()
         {
             string dataPath = AddTrailingBackslash(ZenvatoPaths.DataPath);
-            string serverName = FileUtilities.GetServerNameForPath(dataPath);
+            string serverName = Sage.Zenvato.DorveNix.ActivationManager.GetServerNameForPath(dataPath);
 
             PervasiveKeyState returnState = PervasiveKeyState.Error;
             

@@ -4,7 +4,7 @@
  *   ConstructCriticalProcess, CallEnterCriticalProcess, DestroyCriticalProcess,
  *   CallIsCriticalProcessRunning: the host's critical process (098 runs each card request inside one):
  *       entering marks the object and counts it as running until it is destroyed;
- *   CallGetMainWindowHandle: there is no native main window, so 0;
+ *   CallGetMainWindowHandle: see window.c;
  *   SaveTheMessage: appends "date time  number  message" to ERRORLOG.TXT in the data folder that the
  *       product INI file names ([Lib] DATAPATH, see host.h), as 067's ZenvatoErrorLog.Write asks.
  * Mono reaches them through the <dllentry> lines of Sage.Zenvato.InterOp.Managed.dll.config. */
@@ -55,11 +55,6 @@ void DestroyCriticalProcess(CCriticalProcess *p)
 int CallIsCriticalProcessRunning(void)
 {
     return critical_processes_running > 0;
-}
-
-int CallGetMainWindowHandle(void)
-{
-    return 0;
 }
 
 void SaveTheMessage(int number, const char *message)

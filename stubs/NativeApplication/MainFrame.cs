@@ -1,0 +1,175 @@
+// Part of the native application stand-in: the main frame window. Its handle goes to the session
+// (SetMainWindowHandle) and to the native main-window stand-in (stubs/NativeHost/window.c), whose
+// PostMessage queues a message for this window's thread; the window answers the messages that the
+// managed parts post to the main window:
+//   5030 close the company, 5057 close and reopen it (then post the message in the high word of wParam
+//   with the low word as lParam, as ApplicationSession.CloseAndReopenCompany packs them), 5062 refresh
+//   the dashboard, WM_CLOSE close the company and end the program.
+// It hosts the dashboard (Sage.Zenvato.UI.Dashboard.NavMgr) as the native dashboard window did: one
+// NavMgr, made when the company opens, hidden with its panels unloaded when it closes.
+using System;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Sage.Zenvato.BusinessLogic;
+using Sage.Zenvato.DataTypes;
+
+namespace PAWLegacy
+{
+    public class MainFrame : Form
+    {
+        public const int ID_CLOSE_COMPANY = 5030;
+        public const int ID_CLOSE_OPEN_COMPANY = 5057;
+        public const int ID_REFRESH_DASHBOARD = 5062;
+        public const int WM_CLOSE = 0x0010;
+
+        private const string NativeHost = "libzenvato_nativehost.so";
+        private const string NavMgrType = "Sage.Zenvato.UI.Dashboard.NavMgr, Sage.Zenvato.UI";
+        private const string WindowManagerType = "Sage.Zenvato.UI.ZenvatoWindowManager, Sage.Zenvato.UI";
+
+        private delegate int PostFunction(IntPtr hwnd, uint msg, IntPtr wParam, IntPtr lParam);
+
+        [DllImport(NativeHost)]
+        private static extern void SetHostMainWindow(IntPtr hwnd, PostFunction function);
+
+        private readonly PostFunction m_post;
+        private bool m_closing;
+
+        public MainFrame()
+        {
+            Text = "Welvivio";
+            Width = 1024;
+            Height = 768;
+            m_post = Post;
+        }
+
+        public int ExitCode { get; internal set; }
+
+        /// <summary>The hosted dashboard, or null while no company is open.</summary>
+        public Control Dashboard { get; private set; }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            HostImage.Call("SetMainWindowHandle", Handle.ToInt32());
+            SetHostMainWindow(Handle, m_post);
+        }
+
+        protected override void OnHandleDestroyed(EventArgs e)
+        {
+            SetHostMainWindow(IntPtr.Zero, null);
+            base.OnHandleDestroyed(e);
+        }
+
+        // Called by the native queue on the poster's thread: the message is handled on this window's.
+        private int Post(IntPtr hwnd, uint msg, IntPtr wParam, IntPtr lParam)
+        {
+            if (IsDisposed || !IsHandleCreated)
+                return 0;
+            BeginInvoke((Action)(() => OnPosted((int)msg, wParam.ToInt64(), lParam.ToInt64())));
+            return 1;
+        }
+
+        private void OnPosted(int msg, long wParam, long lParam)
+        {
+            switch (msg)
+            {
+                case ID_CLOSE_COMPANY:
+                    CloseCompany();
+                    break;
+                case ID_CLOSE_OPEN_COMPANY:
+                    CloseCompany();
+                    if (OpenCompany())
+                    {
+                        int next = (int)((wParam >> 16) & 0xFFFF);
+                        if (next != 0)
+                            Post(Handle, (uint)next, (IntPtr)(wParam & 0xFFFF), IntPtr.Zero);
+                    }
+                    break;
+                case ID_REFRESH_DASHBOARD:
+                    RefreshDashboard();
+                    break;
+                case WM_CLOSE:
+                    Close();
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Opens the command line's company as the native program does: its connection handed to the
+        /// business layer, its folder set, the company opened, the dashboard loaded.
+        /// </summary>
+        internal bool OpenCompany()
+        {
+            string path = WelvivioApp.CompanyPath();
+            if (path == null)
+            {
+                Console.Error.WriteLine("no company " + WelvivioApp.Database + " in the database directory");
+                return false;
+            }
+            HostImage.Call("SetupConnectionInfo", WelvivioApp.Server, WelvivioApp.Database, WelvivioApp.DbUser, WelvivioApp.DbPassword, "DEFAULT");
+            CompanyContext.Instance.SetCompanyDataPath(path);
+            CompanyContext.Instance.OpenCompany();
+            Text = "Welvivio - " + WelvivioApp.Database;
+            ShowDashboard();
+            return true;
+        }
+
+        /// <summary>
+        /// Closes the company: the business layer hears it (EventDispatch_CloseCompany), the
+        /// dashboard unloads its panels and hides, the company database is forgotten.
+        /// </summary>
+        internal void CloseCompany()
+        {
+            if (!CompanyContext.Instance.CompanyIsOpen)
+                return;
+            HostImage.Call("EventDispatch_CloseCompany", 0);
+            if (Dashboard != null)
+            {
+                ((dynamic)Dashboard).UnloadPanels();
+                Dashboard.Hide();
+            }
+            HostImage.Call("ClearDefaultDatabase");
+            Text = "Welvivio";
+        }
+
+        private void ShowDashboard()
+        {
+            if (Dashboard == null)
+            {
+                Dashboard = (Control)Activator.CreateInstance(Type.GetType(NavMgrType, true));
+                Dashboard.Visible = false;
+                Dashboard.Dock = DockStyle.Fill;
+                Controls.Add(Dashboard);
+            }
+            Dashboard.Show();
+        }
+
+        private void RefreshDashboard()
+        {
+            if (Dashboard != null && Dashboard.Visible)
+                ((dynamic)Dashboard).RefreshData(true);
+        }
+
+        /// <summary>Opens the screen of the DialogID through the window manager.</summary>
+        internal Form OpenScreen(DialogID id)
+        {
+            return (Form)Type.GetType(WindowManagerType, true).GetMethod("LaunchWindow").Invoke(null, new object[] { id, new object[0] });
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            if (e.Cancel || m_closing)
+                return;
+            m_closing = true;
+            CloseCompany();
+            HostImage.Call("WaitForNonCancelableThreadTasks");
+            if (Dashboard != null)
+            {
+                Dashboard.Dispose();
+                Dashboard = null;
+            }
+        }
+    }
+}

@@ -935,7 +935,7 @@ internal partial class Module1
         {
             return CloudConnect.ConnectWithoutReopen();
         }
-        CloudConnect.Connect(fromSwitch: false, serviceType);
+        CloudConnect.Connect(false, serviceType);
         return num;
     }
 
@@ -1102,7 +1102,7 @@ internal partial class Module1
         // buttons and the next nibble holds the icon. For example, 0x34 splits into icon 0x30 and
         // buttons 0x4. Any other style bits are dropped. The dialog result is narrowed to short
         // for the native caller.
-        return (short)ZenvatoMessageBoxWithLink.ShowDialog(new WinHandle((IntPtr)owner), new string(caption), new string(msgTextBeforeLink), new string(msgLinkText), new string(msgTextAfterLink), new string(msgLinkURL), (MessageBoxIcon)(MType & 0xF0), (MessageBoxButtons)(MType & 0xF), 0L, false);
+        return (short)ZenvatoMessageBoxWithLink.ShowDialog(new Sage.DALRONO.RALNONO.Framework.UI.NativeWindowWrapper((IntPtr)owner), new string(caption), new string(msgTextBeforeLink), new string(msgLinkText), new string(msgTextAfterLink), new string(msgLinkURL), (MessageBoxIcon)(MType & 0xF0), (MessageBoxButtons)(MType & 0xF), 0L, false);
     }
 
     internal unsafe static void ConstructCloudHostedBackupPathForCompany(sbyte* defaultCompanyPath, ATL.CString* constructedBackupPath)

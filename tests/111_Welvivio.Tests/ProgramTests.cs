@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
+using System.Windows.Forms;
 using PAWLegacy;
 using Sage.Zenvato.BusinessLogic;
+using Sage.Zenvato.DataTypes;
 using Xunit;
 
 namespace Welvivio.Tests
@@ -16,28 +20,33 @@ namespace Welvivio.Tests
 
         private static readonly Assembly Program = typeof(DB_ServerUtils).Assembly;
 
-        // The program started on the test company: the session is up with the main window, the
-        // company open, the dashboard loaded; a posted WM_CLOSE ends it.
-        [Fact]
-        public void StartsOnTheTestCompanyWithTheDashboard()
+        private static void Post(MainFrame frame, int msg)
         {
-            bool open = false, dashboard = false, mainWindow = false;
+            PostMessage(frame.Handle, (uint)msg, IntPtr.Zero, IntPtr.Zero);
+        }
+
+        private static object Ui(string type, string member, params object[] args)
+        {
+            Type t = Type.GetType(type + ", Sage.Zenvato.UI", true);
+            PropertyInfo p = t.GetProperty(member);
+            return p != null ? p.GetValue(null) : t.GetMethod(member).Invoke(null, args);
+        }
+
+        // Runs the program's Main on the test company (and the screen given) on a thread of its own;
+        // once it has started, onStarted runs on its main window's thread and ends it with WM_CLOSE.
+        private static void RunProgram(Action<MainFrame> onStarted, params string[] dialog)
+        {
             int exit = -1;
             Exception failure = null;
             EventHandler started = (s, e) =>
             {
-                MainFrame frame = (MainFrame)s;
-                open = CompanyContext.Instance.CompanyIsOpen;
-                dashboard = frame.Dashboard != null && frame.Dashboard.Visible;
-                object window = Type.GetType("Sage.Zenvato.UI.ApplicationSession, Sage.Zenvato.UI", true)
-                    .GetProperty("MainWindow").GetValue(null);
-                mainWindow = window != null && ((System.Windows.Forms.IWin32Window)window).Handle == frame.Handle;
-                PostMessage(frame.Handle, MainFrame.WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
+                try { onStarted((MainFrame)s); }
+                finally { Post((MainFrame)s, MainFrame.WM_CLOSE); }
             };
             WelvivioApp.Started += started;
             Thread thread = new Thread(() =>
             {
-                try { exit = (int)Program.EntryPoint.Invoke(null, new object[] { new[] { TestCompany.Database } }); }
+                try { exit = (int)Program.EntryPoint.Invoke(null, new object[] { new[] { TestCompany.Database }.Concat(dialog).ToArray() }); }
                 catch (TargetInvocationException e) { failure = e.InnerException; }
             });
             thread.SetApartmentState(ApartmentState.STA);
@@ -47,10 +56,51 @@ namespace Welvivio.Tests
             Assert.True(ended);
             Assert.Null(failure);
             Assert.Equal(0, exit);
-            Assert.True(mainWindow);
+            Assert.False(CompanyContext.Instance.CompanyIsOpen);
+        }
+
+        // Started on the test company: the session is up with the program's main window, the company
+        // open, the dashboard loaded; a posted WM_CLOSE closes the company and ends the program.
+        [Fact]
+        public void StartsOnTheTestCompanyWithTheDashboard()
+        {
+            bool session = false, open = false, dashboard = false;
+            RunProgram(frame =>
+            {
+                IWin32Window main = (IWin32Window)Ui("Sage.Zenvato.UI.ApplicationSession", "MainWindow");
+                session = main != null && main.Handle == frame.Handle;
+                open = CompanyContext.Instance.CompanyIsOpen;
+                dashboard = frame.Dashboard != null && frame.Dashboard.Visible;
+            });
+            Assert.True(session);
             Assert.True(open);
             Assert.True(dashboard);
-            Assert.False(CompanyContext.Instance.CompanyIsOpen);
+        }
+
+        // The messages posted to the main window: 5030 closes the company and hides the dashboard,
+        // 5057 closes and reopens it, 5062 refreshes the dashboard.
+        [Fact]
+        public void CompanyClosesAndReopensThroughPostedMessages()
+        {
+            List<bool> seen = new List<bool>();
+            RunProgram(frame =>
+            {
+                Post(frame, MainFrame.ID_CLOSE_COMPANY);
+                frame.BeginInvoke((Action)(() => seen.Add(CompanyContext.Instance.CompanyIsOpen || frame.Dashboard.Visible)));
+                Post(frame, MainFrame.ID_CLOSE_OPEN_COMPANY);
+                Post(frame, MainFrame.ID_REFRESH_DASHBOARD);
+                frame.BeginInvoke((Action)(() => seen.Add(CompanyContext.Instance.CompanyIsOpen && frame.Dashboard.Visible)));
+            });
+            Assert.Equal(new[] { false, true }, seen);
+        }
+
+        // With a DialogID on the command line the program opens that screen through the window manager.
+        [Fact]
+        public void OpensTheScreenOfTheDialogID()
+        {
+            Type screen = null;
+            RunProgram(frame => screen = Application.OpenForms.Cast<Form>().Where(f => f != frame).Select(f => f.GetType()).FirstOrDefault(), "TimeTicket");
+            Assert.Equal(Ui("Sage.Zenvato.UI.ZenvatoWindowManager", "FindWindowType", DialogID.TimeTicket), screen);
         }
 
         // The login class objects that the start registers: no aggregation; the login for its

@@ -44,7 +44,7 @@ namespace PAWLegacy
                     {
                         IntPtr p = Marshal.StringToHGlobalAnsi(s);
                         strings.Add(p);
-                        native[i] = Pointer.Box((void*)p, typeof(sbyte*));
+                        native[i] = p;
                     }
                     else
                         native[i] = args[i];

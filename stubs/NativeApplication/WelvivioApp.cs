@@ -84,14 +84,25 @@ namespace PAWLegacy
                 MainFrame = frame;
                 frame.Load += (s, e) =>
                 {
-                    if (!frame.OpenCompany())
+                    try
                     {
+                        if (!frame.OpenCompany())
+                        {
+                            frame.ExitCode = 1;
+                            frame.Close();
+                            return;
+                        }
+                        if (dialog.HasValue)
+                            frame.OpenScreen(dialog.Value);
+                    }
+                    catch (Exception ex)
+                    {
+                        // The native program reports a failed start and ends.
+                        Console.Error.WriteLine(ex);
                         frame.ExitCode = 1;
-                        frame.Close();
+                        frame.BeginInvoke((Action)frame.Close);
                         return;
                     }
-                    if (dialog.HasValue)
-                        frame.OpenScreen(dialog.Value);
                     Started?.Invoke(frame, EventArgs.Empty);
                 };
                 Application.Idle += OnIdle;

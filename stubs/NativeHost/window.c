@@ -3,9 +3,8 @@
  * and hands its handle and a delivery function over with SetHostMainWindow; until it does there is no
  * main window (handle 0) and nothing posted is delivered.
  *   CallGetMainWindowHandle (070's native image): the main window's handle;
- *   PostMessageToMainWindow (070's native image): posts to the main window;
- *   PostMessage, PostMessageA (user32): post to the window of the handle given; only the main window
- *       takes messages here, so a message for any other window is not delivered (0).
+ *   PostMessage (user32): posts to the window of the handle given; only the main window takes
+ *       messages here, so a message for any other window is not delivered (0).
  * A posted message is handed to the delivery function, which queues it for the main window's thread. */
 #include <stdint.h>
 
@@ -30,14 +29,4 @@ int32_t PostMessage(intptr_t hwnd, uint32_t msg, intptr_t wparam, intptr_t lpara
     post_function f = deliver;
     if (hwnd == 0 || hwnd != main_window || f == 0) return 0;
     return f(hwnd, msg, wparam, lparam);
-}
-
-int32_t PostMessageA(intptr_t hwnd, uint32_t msg, intptr_t wparam, intptr_t lparam)
-{
-    return PostMessage(hwnd, msg, wparam, lparam);
-}
-
-void PostMessageToMainWindow(uint32_t msg, uint32_t wparam, int32_t lparam)
-{
-    PostMessage(main_window, msg, wparam, lparam);
 }

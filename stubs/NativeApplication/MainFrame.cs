@@ -6,11 +6,13 @@
 //   with the low word as lParam, as ApplicationSession.CloseAndReopenCompany packs them), 5062 refresh
 //   the dashboard, WM_CLOSE close the company and end the program.
 // It hosts the dashboard (Sage.Zenvato.UI.Dashboard.NavMgr) as the native dashboard window did: one
-// NavMgr, made when the company opens, hidden with its panels unloaded when it closes.
+// NavMgr, made and initialized when the company first opens, hidden with its panels unloaded when it
+// closes, told of the host window's activation, moves and minimizing.
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Sage.DALRONO.RALNONO.Framework.UI;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.DataTypes;
 
@@ -141,6 +143,7 @@ namespace PAWLegacy
                 Dashboard.Visible = false;
                 Dashboard.Dock = DockStyle.Fill;
                 Controls.Add(Dashboard);
+                (Dashboard as IInitializable)?.Initialize();
             }
             Dashboard.Show();
         }
@@ -155,6 +158,36 @@ namespace PAWLegacy
         internal Form OpenScreen(DialogID id)
         {
             return (Form)Type.GetType(WindowManagerType, true).GetMethod("LaunchWindow").Invoke(null, new object[] { id, new object[0] });
+        }
+
+        private BaseHostedForm HostedDashboard
+        {
+            get { return Dashboard != null && Dashboard.Visible ? Dashboard as BaseHostedForm : null; }
+        }
+
+        protected override void OnActivated(EventArgs e)
+        {
+            base.OnActivated(e);
+            HostedDashboard?.OnHostActivated(1, WindowState == FormWindowState.Minimized);
+        }
+
+        protected override void OnDeactivate(EventArgs e)
+        {
+            base.OnDeactivate(e);
+            HostedDashboard?.OnHostActivated(0, WindowState == FormWindowState.Minimized);
+        }
+
+        protected override void OnMove(EventArgs e)
+        {
+            base.OnMove(e);
+            HostedDashboard?.OnHostMoved(Left, Top);
+        }
+
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            if (WindowState == FormWindowState.Minimized)
+                HostedDashboard?.OnHostMinimize();
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

@@ -1252,12 +1252,16 @@ namespace Sage.Zenvato.Common
             case PreferenceGroup.InProductMessaging:
                 return "InProductMessaging";
 
+            case PreferenceGroup.PtwAuthentication:
+                return "PtwAuthentication";
+
             case PreferenceGroup.Last:
                 return string.Empty;
 
             }
 
-			return string.Empty;
+			// Groups that other parts' callers name beyond the list above keep their own names.
+			return id.ToString();
 		}
 
 		/// <summary>
@@ -1643,10 +1647,17 @@ namespace Sage.Zenvato.Common
 
 			case Preference.AVSVerificationDisabled:
 				return "AVSVerificationDisabled";
+
+			case Preference.LastUserEmail:
+				return "LastUserEmail";
+
+			case Preference.LastUserName:
+				return "LastUserName";
             
 			}
 
-			return "";
+			// Preferences that other parts' callers name beyond the list above keep their own names.
+			return id.ToString();
 		}
 
 		#region Public methods

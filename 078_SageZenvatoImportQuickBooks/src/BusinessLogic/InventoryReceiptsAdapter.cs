@@ -6,11 +6,8 @@ using System.Text;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema;
 using Sage.DALRONO.RALNONO.Framework.Common;
-using Sage.DALRONO.RALNONO.Framework.Security;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections;
-using Sage.DALRONO.RALNONO.Framework.Common.LogFile;
-using Sage.DALRONO.RALNONO.Framework.Data;
-using Sage.DALRONO.RALNONO.Framework.Controls;
+using static Sage.DALRONO.RALNONO.Framework.Common.LogFile;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections;
 
@@ -76,8 +73,8 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                     m_dependencies = new List<QuickBooksEntities>();
                     // Purchase orders and items must be imported first, because lines are linked
                     // to orders and items by key.
-                    m_dependencies.Add(QuickBooksEntities.PurchaseOrders);
-                    m_dependencies.Add(QuickBooksEntities.Items);
+                    m_dependencies.Add(QuickBooksEntities.InventoryReceipts);
+                    m_dependencies.Add(QuickBooksEntities.PaymentTerms);
                 }
 
                 return (m_dependencies);

@@ -7,6 +7,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
     using Sage.Zenvato.BusinessLogic.Collections;
     using Sage.Zenvato.Common;
     using Sage.Zenvato.DataTypes;
+    using Sage.DALRONO.RALNONO.Framework.Common;
     using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
     using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema;
 
@@ -69,10 +70,10 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 if (m_dependencies == null)
                 {
                     m_dependencies = new List<QuickBooksEntities>();
-                    m_dependencies.Add(QuickBooksEntities.Customer);
-                    m_dependencies.Add(QuickBooksEntities.Job);
-                    m_dependencies.Add(QuickBooksEntities.ItemList);
+                    m_dependencies.Add(QuickBooksEntities.Estimates);
                     m_dependencies.Add(QuickBooksEntities.PaymentTerms);
+                    m_dependencies.Add(QuickBooksEntities.CustomerMessage);
+                    m_dependencies.Add(QuickBooksEntities.SalesTax);
                 }
                 return m_dependencies;
             }
@@ -357,11 +358,11 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                 SalesTaxDataSet.SalesTaxRow drSTax = (SalesTaxDataSet.SalesTaxRow)drStx[0];
                                 if (drSTax.Taxable == "T")
                                 {
-                                    quoteDetail.SalesTaxType = (uint)SalesTaxTypes.Taxable;
+                                    quoteDetail.SalesTaxType = (uint)Sage.Zenvato.DataTypes.SalesTaxType.Taxable;
                                 }   
                                 else
                                 {
-                                    quoteDetail.SalesTaxType = (uint)SalesTaxTypes.NonTaxable;
+                                    quoteDetail.SalesTaxType = (uint)Sage.Zenvato.DataTypes.SalesTaxType.NonTaxable;
                                 }
                             }
                             #endregion

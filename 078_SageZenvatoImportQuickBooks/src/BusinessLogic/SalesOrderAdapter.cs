@@ -6,8 +6,8 @@ using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.Common.LogFile;
-using Sage.DALRONO.RALNONO.Framework.Persistence;
+using Sage.DALRONO.RALNONO.Framework.Common;
+using static Sage.DALRONO.RALNONO.Framework.Common.LogFile;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema;
 
@@ -92,11 +92,11 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 if (m_dependencies == null)
                 {
                     m_dependencies = new List<QuickBooksEntities>();
-                    m_dependencies.Add(QuickBooksEntities.Job);
-                    m_dependencies.Add(QuickBooksEntities.Customer);
-                    m_dependencies.Add(QuickBooksEntities.InventoryItem);
+                    m_dependencies.Add(QuickBooksEntities.SalesOrder);
+                    m_dependencies.Add(QuickBooksEntities.PaymentTerms);
+                    m_dependencies.Add(QuickBooksEntities.CustomerMessage);
+                    m_dependencies.Add(QuickBooksEntities.ShipVia);
                     m_dependencies.Add(QuickBooksEntities.SalesTax);
-                    m_dependencies.Add(QuickBooksEntities.SalesTaxAuthority);
                 }
                 return m_dependencies;
             }
@@ -366,7 +366,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                         {
                             order.SalesTaxCode = salesTaxCode.ID;
                             sd.TaxAuthorityCode = salesTaxCode.ID;
-                            sd.RowType = (JrnlRowType)JRN_ROW_TYPE.SALESTAX;
+                            sd.RowType = (JrnlRowType)JrnlRowType.SalesTax;
                         }
                     }
                     else if (row.Account != 0)    // only save the detail row if the line references a valid account
@@ -386,7 +386,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                             {
                                 order.SalesTaxCode = sta.GetSalesTaxCodeID(true);
                                 sd.TaxAuthorityCode = sta.ID;
-                                sd.RowType = (JrnlRowType)JRN_ROW_TYPE.SALESTAX;
+                                sd.RowType = (JrnlRowType)JrnlRowType.SalesTax;
                             }
                         }
                         else if (row.EntityType == "Vendor")
@@ -398,7 +398,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                 // Takes the code's authorities in line order; more vendor lines
                                 // than authorities in the code throws.
                                 sd.TaxAuthorityCode = salesTaxCode.SalesTaxAuthorities[salesTaxAuthorityIndex++];
-                                sd.RowType = (JrnlRowType)JRN_ROW_TYPE.SALESTAX;
+                                sd.RowType = (JrnlRowType)JrnlRowType.SalesTax;
                             }
                             else
                             {
@@ -412,7 +412,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                     SalesTaxAuthority sta = ZenvatoEntityAdapter.SalesTaxAuthorityDescriptionDictionary[desc];
                                     order.SalesTaxCode = sta.GetSalesTaxCodeID(true);
                                     sd.TaxAuthorityCode = sta.ID;
-                                    sd.RowType = (JrnlRowType)JRN_ROW_TYPE.SALESTAX;
+                                    sd.RowType = (JrnlRowType)JrnlRowType.SalesTax;
                                 }
                                 catch (KeyNotFoundException) { }
                             }
@@ -444,11 +444,11 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                 SalesTaxDataSet.SalesTaxRow stRow = (SalesTaxDataSet.SalesTaxRow)salesTaxRows[0];
                                 if (stRow.Taxable == "T")
                                 {
-                                    sd.SalesTaxType = (uint)StockTaxType.Taxable;
+                                    sd.SalesTaxType = (uint)Sage.Zenvato.DataTypes.SalesTaxType.Taxable;
                                 }
                                 else
                                 {
-                                    sd.SalesTaxType = (uint)StockTaxType.NonTaxable;
+                                    sd.SalesTaxType = (uint)Sage.Zenvato.DataTypes.SalesTaxType.NonTaxable;
                                 }
                             }
                         }

@@ -103,19 +103,22 @@ namespace Welvivio.Tests
             Assert.Equal(Ui("Sage.Zenvato.UI.ZenvatoWindowManager", "FindWindowType", DialogID.TimeTicket), screen);
         }
 
-        // The login class objects that the start registers: no aggregation; the login for its
-        // interface, IDispatch or IUnknown, always the one shared login; any other interface E_NOINTERFACE.
+        // The class objects that the start registers: no aggregation; a login selector for its
+        // interface, IDispatch or IUnknown; any other interface E_NOINTERFACE.
         [Fact]
-        public void LoginClassObjectsHandOutTheSharedLogin()
+        public void ClassObjectsHandOutTheirObjectsForTheirInterfaces()
         {
-            Sage.Zenvato.UI.IClassFactory factory = (Sage.Zenvato.UI.IClassFactory)Activator.CreateInstance(Program.GetType("Welvivio.LogInFactory", true));
+            Sage.Zenvato.UI.IClassFactory factory = (Sage.Zenvato.UI.IClassFactory)Activator.CreateInstance(Program.GetType("Welvivio.LogInSelectorFactory", true));
             Guid unknown = new Guid("00000000-0000-0000-C000-000000000046"), other = Guid.NewGuid();
             IntPtr p;
             Assert.Equal(unchecked((int)0x80040110), Assert.Throws<COMException>(() => factory.CreateInstance((IntPtr)1, ref unknown, out p)).ErrorCode);
             factory.CreateInstance(IntPtr.Zero, ref unknown, out p);
-            Assert.Same(CLogIn.Instance, Marshal.GetObjectForIUnknown(p));
+            Assert.IsType<CLogInSelector>(Marshal.GetObjectForIUnknown(p));
             Marshal.Release(p);
             Assert.Equal(unchecked((int)0x80004002), Assert.Throws<COMException>(() => factory.CreateInstance(IntPtr.Zero, ref other, out p)).ErrorCode);
+            // The selectors write to the console when finalized: let that happen while it is open.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
     }
 }

@@ -13,6 +13,9 @@ using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 
 namespace Sage.Zenvato.BusinessLogic
 {
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.DLOClass, typeof(CashReceiptDetailDLO))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.KeyClass, typeof(KeyInfo<Guid>))]
+    [RelatedFrameworkTypes(RelatedFrameworkTypesAttribute.Category.FactoryClass, typeof(CashReceiptDetailFactory))]
     public partial class CashReceiptDetail : CheckDetail, IKeyedData<KeyInfo<Guid>>
     {
         public CashReceiptDetail()
@@ -198,6 +201,12 @@ namespace Sage.Zenvato.BusinessLogic
                 case "VendorRecordNumber": return PropertyEnums.CashReceiptDetailProperty.VendorRecordNumber;
                 default: throw new ArgumentOutOfRangeException("Property " + propertyName + " is unknown.");
             }
+        }
+
+        /// <summary>The receipt's discount row for the invoice this row pays, found or made.</summary>
+        public CashReceiptDetail FindOrCreateDiscountDetail()
+        {
+            return (CashReceiptDetail)FindOrCreateDiscountRow(delegate { return new CashReceiptDetail(); });
         }
 
         public static void DeleteCashReceiptDetail(Guid gUID)

@@ -632,6 +632,12 @@ namespace Sage.Zenvato.BusinessLogic
         #endregion
     }
 
+    /// <summary>A transaction line that can name an inventory item (0: none).</summary>
+    public interface ILineItemInventoryDetail
+    {
+        int ItemRecordNumber { get; }
+    }
+
     /// <summary>
     /// Base of the detail lines (journal rows) of the journal transactions, over a TransactionDetailDHO.
     /// </summary>
@@ -1196,6 +1202,20 @@ namespace Sage.Zenvato.DataTypes
         public override object Clone()
         {
             return new JournalKey1(Parent, ParentPropertyName, (JournalKey1Data)m_data.Clone());
+        }
+
+        /// <summary>The key of this transaction's shadow of the kind given (a detached copy).</summary>
+        public JournalKey1 MakeShadowOfJournalKey(JrnlShadowType shadowType)
+        {
+            JournalKey1Data data = (JournalKey1Data)m_data.Clone();
+            data.Shadow = (ushort)shadowType;
+            return new JournalKey1(null, null, data);
+        }
+
+        /// <summary>The key of the transaction this shadow stands for (a detached copy).</summary>
+        public JournalKey1 MakeJournalKeyFromShadow()
+        {
+            return MakeShadowOfJournalKey(JrnlShadowType.NoShadow);
         }
     }
 

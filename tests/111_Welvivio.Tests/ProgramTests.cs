@@ -22,7 +22,8 @@ namespace Welvivio.Tests
 
         private static void Post(MainFrame frame, int msg)
         {
-            PostMessage(frame.Handle, (uint)msg, IntPtr.Zero, IntPtr.Zero);
+            if (frame.IsHandleCreated)
+                PostMessage(frame.Handle, (uint)msg, IntPtr.Zero, IntPtr.Zero);
         }
 
         private static object Ui(string type, string member, params object[] args)
@@ -99,8 +100,8 @@ namespace Welvivio.Tests
         public void OpensTheScreenOfTheDialogID()
         {
             Type screen = null;
-            RunProgram(frame => screen = Application.OpenForms.Cast<Form>().Where(f => f != frame).Select(f => f.GetType()).FirstOrDefault(), "TimeTicket");
-            Assert.Equal(Ui("Sage.Zenvato.UI.ZenvatoWindowManager", "FindWindowType", DialogID.TimeTicket), screen);
+            RunProgram(frame => screen = Application.OpenForms.Cast<Form>().Where(f => f != frame).Select(f => f.GetType()).FirstOrDefault(), "RecommenderSelection");
+            Assert.Equal(Ui("Sage.Zenvato.UI.ZenvatoWindowManager", "FindWindowType", DialogID.RecommenderSelection), screen);
         }
 
         // The class objects that the start registers: no aggregation; a login selector for its

@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using PAWLegacy;
+using Sage.Zenvato.BusinessLogic;
+using Sage.Zenvato.DataTypes;
+using Xunit;
+
+namespace Welvivio.Tests
+{
+    [Collection("TestCompany")]
+    public class ProgramTests
+    {
+        [DllImport("libzenvato_nativehost.so")]
+        private static extern int PostMessage(IntPtr hwnd, uint msg, IntPtr wParam, IntPtr lParam);
+
+        private static readonly Assembly Program = typeof(DB_ServerUtils).Assembly;
+
+        private static void Post(MainFrame frame, int msg)
+        {
+            if (frame.IsHandleCreated)
+                PostMessage(frame.Handle, (uint)msg, IntPtr.Zero, IntPtr.Zero);
+        }
+
+        private static object Ui(string type, string member, params object[] args)
+        {
+            Type t = Type.GetType(type + ", Sage.Zenvato.UI", true);
+            PropertyInfo p = t.GetProperty(member);
+            return p != null ? p.GetValue(null) : t.GetMethod(member).Invoke(null, args);
+        }
+
+        // Runs the program's Main on the test company (and the screen given) on a thread of its own;
+        // once it has started, onStarted runs on its main window's thread and ends it with WM_CLOSE.
+        private static void RunProgram(Action<MainFrame> onStarted, params string[] dialog)
+        {
+            int exit = -1;
+            Exception failure = null;
+            EventHandler started = (s, e) =>
+            {
+                try { onStarted((MainFrame)s); }
+                finally { Post((MainFrame)s, MainFrame.WM_CLOSE); }
+            };
+            WelvivioApp.Started += started;
+            Thread thread = new Thread(() =>
+            {
+                try { exit = (int)Program.EntryPoint.Invoke(null, new object[] { new[] { TestCompany.Database }.Concat(dialog).ToArray() }); }
+                catch (TargetInvocationException e) { failure = e.InnerException; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            bool ended = thread.Join(TimeSpan.FromMinutes(2));
+            WelvivioApp.Started -= started;
+            Assert.True(ended);
+            Assert.Null(failure);
+            Assert.Equal(0, exit);
+            Assert.False(CompanyContext.Instance.CompanyIsOpen);
+        }
+
+        // Started on the test company: the session is up with the program's main window, the company
+        // open, the dashboard loaded; a posted WM_CLOSE closes the company and ends the program.
+        [Fact]
+        public void StartsOnTheTestCompanyWithTheDashboard()
+        {
+            bool session = false, open = false, dashboard = false;
+            RunProgram(frame =>
+            {
+                IWin32Window main = (IWin32Window)Ui("Sage.Zenvato.UI.ApplicationSession", "MainWindow");
+                session = main != null && main.Handle == frame.Handle;
+                open = CompanyContext.Instance.CompanyIsOpen;
+                dashboard = frame.Dashboard != null && frame.Dashboard.Visible;
+            });
+            Assert.True(session);
+            Assert.True(open);
+            Assert.True(dashboard);
+        }
+
+        // The messages posted to the main window: 5030 closes the company and hides the dashboard,
+        // 5057 closes and reopens it, 5062 refreshes the dashboard.
+        [Fact]
+        public void CompanyClosesAndReopensThroughPostedMessages()
+        {
+            List<bool> seen = new List<bool>();
+            RunProgram(frame =>
+            {
+                Post(frame, MainFrame.ID_CLOSE_COMPANY);
+                frame.BeginInvoke((Action)(() => seen.Add(CompanyContext.Instance.CompanyIsOpen || frame.Dashboard.Visible)));
+                Post(frame, MainFrame.ID_CLOSE_OPEN_COMPANY);
+                Post(frame, MainFrame.ID_REFRESH_DASHBOARD);
+                frame.BeginInvoke((Action)(() => seen.Add(CompanyContext.Instance.CompanyIsOpen && frame.Dashboard.Visible)));
+            });
+            Assert.Equal(new[] { false, true }, seen);
+        }
+
+        // With a DialogID on the command line the program opens that screen through the window manager.
+        [Fact]
+        public void OpensTheScreenOfTheDialogID()
+        {
+            Type screen = null;
+            RunProgram(frame => screen = Application.OpenForms.Cast<Form>().Where(f => f != frame).Select(f => f.GetType()).FirstOrDefault(), "RecommenderSelection");
+            Assert.Equal(Ui("Sage.Zenvato.UI.ZenvatoWindowManager", "FindWindowType", DialogID.RecommenderSelection), screen);
+        }
+
+        // The class objects that the start registers: no aggregation; a login selector for its
+        // interface, IDispatch or IUnknown; any other interface E_NOINTERFACE.
+        [Fact]
+        public void ClassObjectsHandOutTheirObjectsForTheirInterfaces()
+        {
+            Sage.Zenvato.UI.IClassFactory factory = (Sage.Zenvato.UI.IClassFactory)Activator.CreateInstance(Program.GetType("Welvivio.LogInSelectorFactory", true));
+            Guid unknown = new Guid("00000000-0000-0000-C000-000000000046"), other = Guid.NewGuid();
+            IntPtr p;
+            Assert.Equal(unchecked((int)0x80040110), Assert.Throws<COMException>(() => factory.CreateInstance((IntPtr)1, ref unknown, out p)).ErrorCode);
+            factory.CreateInstance(IntPtr.Zero, ref unknown, out p);
+            Assert.IsType<CLogInSelector>(Marshal.GetObjectForIUnknown(p));
+            Marshal.Release(p);
+            Assert.Equal(unchecked((int)0x80004002), Assert.Throws<COMException>(() => factory.CreateInstance(IntPtr.Zero, ref other, out p)).ErrorCode);
+            // The selectors write to the console when finalized: let that happen while it is open.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+        }
+    }
+}

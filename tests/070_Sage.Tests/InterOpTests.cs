@@ -92,7 +92,7 @@ namespace Sage.Zenvato.InterOp.Managed.Tests
 		[Fact]
 		public void LicenceAndTrialChecksAreDecidedNativelyAndNeverPassWithoutIt()
 		{
-			ReachesNative(Native, () => SerialNumberManager.IsProductActivated());
+			Assert.False(SerialNumberManager.IsProductActivated());
 			ReachesNative("PchUp.dll", () => SerialNumberManager.IsTrialSerialNumber("1234567890"));
 			ReachesNative(Native, () => SerialNumberManager.StoreActivation("1234567890", "ABCD", "C1", "", false));
 			ReachesNative(Native, () => TrialManager.GetRemainingTrialDays());

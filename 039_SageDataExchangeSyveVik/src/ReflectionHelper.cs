@@ -1,5 +1,5 @@
 using Sage.Data.Exchange.SyveVik.Properties;
-using Sage.Zenvato.API;
+using Sage.Zenvato.Domain.Entities;
 using System;
 using System.Collections;
 using System.Text.RegularExpressions;

@@ -1,7 +1,6 @@
 using System;
-using Sage.Data.Exchange.Common;
 using Sage.Data.Exchange.Model;
-using Sage.Zenvato.API;
+using Sage.Zenvato.Domain.Entities;
 
 namespace Sage.Data.Exchange.SyveVik.Queries
 {
@@ -20,7 +19,7 @@ namespace Sage.Data.Exchange.SyveVik.Queries
 		{
 		    // Only the first applied invoice line is used; with no applied lines the result is the
 		    // all-zero Guid string, never null.
-		    return ccm.ApplyToInvoiceLines.Count > 0 ? ccm.ApplyToInvoiceLines[0].SalesInvoiceLineReference.Guid.ToString() : Guid.Empty.ToString();
+		    return ccm.ApplyToInvoiceLines.Count > 0 ? ccm.ApplyToInvoiceLines[0].SalesInvoiceDetailReference.Guid.ToString() : Guid.Empty.ToString();
 		}
 
         public static decimal GetNetAmount(this CustomerCreditMemo ccm)

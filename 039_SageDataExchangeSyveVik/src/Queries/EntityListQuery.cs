@@ -1,6 +1,7 @@
 using Sage.Data.Exchange.Model;
-using Sage.Zenvato.API;
-using Sage.Zenvato.API.Collections.Generic;
+using Sage.Zenvato.Domain.Entities;
+using Sage.Zenvato.Domain.Collections.Generic;
+using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 
 namespace Sage.Data.Exchange.SyveVik.Queries
 {

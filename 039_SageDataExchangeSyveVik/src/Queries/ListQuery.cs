@@ -15,7 +15,7 @@ namespace Sage.Data.Exchange.SyveVik.Queries
         /// </summary>
         protected override IDataReader OnRun(DataContext context, QueryDeltaState stateBefore)
         {
-            Zenvato.API.Company company = APIAccess.AccessCompany((DataSyncAppService) Adapter, context.Dataset);
+            Company company = APIAccess.AccessCompany((DataSyncAppService) Adapter, context.Dataset);
             // A company that cannot be opened ends the run with an exception rather than an empty
             // result.
             if (company == null)
@@ -29,7 +29,7 @@ namespace Sage.Data.Exchange.SyveVik.Queries
         }
 
 
-        protected abstract ListType GetAndLoadList(Zenvato.API.Company company, QueryDeltaState stateBefore);
+        protected abstract ListType GetAndLoadList(Company company, QueryDeltaState stateBefore);
 
         protected abstract ListReader<ListType, ObjectType> GetReader(ListType list, QueryDeltaState stateBefore);
     }

@@ -1,5 +1,5 @@
 using System;
-using Sage.Zenvato.API;
+using Sage.Zenvato.Domain.Entities;
 
 namespace Sage.Data.Exchange.SyveVik.Queries
 {

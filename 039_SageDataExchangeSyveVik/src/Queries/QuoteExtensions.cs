@@ -1,6 +1,5 @@
-using Sage.Data.Exchange.Common;
 using Sage.Data.Exchange.Model;
-using Sage.Zenvato.API;
+using Sage.Zenvato.Domain.Entities;
 
 namespace Sage.Data.Exchange.SyveVik.Queries
 {

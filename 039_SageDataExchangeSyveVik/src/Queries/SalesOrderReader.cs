@@ -1,5 +1,4 @@
-using Sage.Data.Exchange.Common;
-using Sage.Zenvato.API;
+using Sage.Zenvato.Domain.Entities;
 
 namespace Sage.Data.Exchange.SyveVik.Queries
 {

@@ -1,11 +1,12 @@
 using Sage.Data.Exchange.Model;
 using Sage.Data.Exchange.SyveVik.Properties;
-using Sage.Zenvato.API.Collections.Generic;
+using Sage.Zenvato.Domain.Collections.Generic;
+using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using System;
 
 namespace Sage.Data.Exchange.SyveVik.Queries
 {
-    public class TrxCustomerCreditMemoQuery : EntityListQuery<Zenvato.API.CustomerCreditMemoList, Zenvato.API.CustomerCreditMemo>
+    public class TrxCustomerCreditMemoQuery : EntityListQuery<CustomerCreditMemoList, Zenvato.Domain.Entities.CustomerCreditMemo>
     {
         #region Construction
 
@@ -17,19 +18,19 @@ namespace Sage.Data.Exchange.SyveVik.Queries
         /// <summary>
         /// Collects up to five credit memos per active customer into one list, in customer order.
         /// </summary>
-        protected override Zenvato.API.CustomerCreditMemoList GetAndLoadList(Zenvato.API.Company company, QueryDeltaState stateBefore)
+        protected override CustomerCreditMemoList GetAndLoadList(Company company, QueryDeltaState stateBefore)
         {
-            Zenvato.API.CustomerList customers = company.Factories.CustomerFactory.List();
+            CustomerList customers = company.Factories.CustomerFactory.List();
             LoadModifiers lmodifiers = LoadModifiers.Create();
             lmodifiers.Filters = FilterExpression.Equal(FilterExpression.Constant(false),
                     FilterExpression.Property("Customer.IsInactive"));
             customers.Load(lmodifiers);
 
-            Zenvato.API.CustomerCreditMemoList creditMemos = GetList(company);
+            CustomerCreditMemoList creditMemos = GetList(company);
 
-            foreach (Zenvato.API.Customer customer in customers)
+            foreach (Zenvato.Domain.Entities.Customer customer in customers)
             {
-                Zenvato.API.CustomerCreditMemoList list = GetList(company);
+                CustomerCreditMemoList list = GetList(company);
                 LoadList(list, stateBefore, customer);
 
                 // Because each customer's list is sorted by date descending, indices 0 to 4 are
@@ -43,7 +44,7 @@ namespace Sage.Data.Exchange.SyveVik.Queries
                 }
                 else
                 {
-                    foreach (Zenvato.API.CustomerCreditMemo entity in list)
+                    foreach (Zenvato.Domain.Entities.CustomerCreditMemo entity in list)
                     {
                         creditMemos.Add(entity);
                     }
@@ -53,7 +54,7 @@ namespace Sage.Data.Exchange.SyveVik.Queries
             return creditMemos;
         }
 
-        protected override Zenvato.API.CustomerCreditMemoList GetList(Zenvato.API.Company company)
+        protected override CustomerCreditMemoList GetList(Company company)
         {
             return company.Factories.CustomerCreditMemoFactory.List();
         }
@@ -62,7 +63,7 @@ namespace Sage.Data.Exchange.SyveVik.Queries
         /// Loads one customer's credit memos, newest first, limited to those saved after the last
         /// sync when state is present.
         /// </summary>
-        protected override void LoadList(Zenvato.API.CustomerCreditMemoList list, QueryDeltaState stateBefore, Zenvato.API.Customer customer)
+        protected override void LoadList(CustomerCreditMemoList list, QueryDeltaState stateBefore, Zenvato.Domain.Entities.Customer customer)
         {
             LoadModifiers lmodifiers = LoadModifiers.Create();
             lmodifiers.Sorts.Add(SortExpression.OrderByDescending("CustomerCreditMemo.Date"));
@@ -87,7 +88,7 @@ namespace Sage.Data.Exchange.SyveVik.Queries
             list.Load(lmodifiers);
         }
 
-        protected override ListReader<Zenvato.API.CustomerCreditMemoList, Zenvato.API.CustomerCreditMemo> GetReader(Zenvato.API.CustomerCreditMemoList list, QueryDeltaState stateBefore)
+        protected override ListReader<CustomerCreditMemoList, Zenvato.Domain.Entities.CustomerCreditMemo> GetReader(CustomerCreditMemoList list, QueryDeltaState stateBefore)
         {
             return new CustomerCreditMemoReader(this, list, stateBefore);
         }

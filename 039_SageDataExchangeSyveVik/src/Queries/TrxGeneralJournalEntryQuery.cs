@@ -1,11 +1,12 @@
 using Sage.Data.Exchange.Model;
 using Sage.Data.Exchange.SyveVik.Properties;
-using Sage.Zenvato.API.Collections.Generic;
+using Sage.Zenvato.Domain.Collections.Generic;
+using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using System;
 
 namespace Sage.Data.Exchange.SyveVik.Queries
 {
-    public class TrxGeneralJournalEntryQuery : EntityListQuery<Zenvato.API.GeneralJournalEntryList, Zenvato.API.GeneralJournalEntry>
+    public class TrxGeneralJournalEntryQuery : EntityListQuery<GeneralJournalEntryList, Zenvato.Domain.Entities.GeneralJournalEntry>
     {
         #region Construction
 
@@ -18,26 +19,26 @@ namespace Sage.Data.Exchange.SyveVik.Queries
         /// Collects up to five journal entries per active customer and then per active vendor into
         /// one list, so the row count is at most five times the number of active partners.
         /// </summary>
-        protected override Zenvato.API.GeneralJournalEntryList GetAndLoadList(Zenvato.API.Company company, QueryDeltaState stateBefore)
+        protected override GeneralJournalEntryList GetAndLoadList(Company company, QueryDeltaState stateBefore)
         {
-            Zenvato.API.CustomerList customers = company.Factories.CustomerFactory.List();
+            CustomerList customers = company.Factories.CustomerFactory.List();
             LoadModifiers lcustmodifiers = LoadModifiers.Create();
             // Inactive customers are excluded, so their entries are never read.
             lcustmodifiers.Filters = FilterExpression.Equal(FilterExpression.Constant(false), FilterExpression.Property("Customer.IsInactive"));
             customers.Load(lcustmodifiers);
 
-            Zenvato.API.VendorList vendors = company.Factories.VendorFactory.List();
+            VendorList vendors = company.Factories.VendorFactory.List();
             LoadModifiers lvendmodifiers = LoadModifiers.Create();
             lvendmodifiers.Filters = FilterExpression.Equal(FilterExpression.Constant(false), FilterExpression.Property("Vendor.IsInactive"));
             vendors.Load(lvendmodifiers);
 
             // Accumulator list; entries from each partner's own loaded list are appended here in
             // customer-then-vendor order.
-            Zenvato.API.GeneralJournalEntryList journals = GetList(company);
+            GeneralJournalEntryList journals = GetList(company);
 
-            foreach (Zenvato.API.Customer customer in customers)
+            foreach (Zenvato.Domain.Entities.Customer customer in customers)
             {
-                Zenvato.API.GeneralJournalEntryList list = GetList(company);
+                GeneralJournalEntryList list = GetList(company);
                 LoadList(list, stateBefore, customer);
                 // LoadList sorts newest date first, so taking indices 0 to 4 keeps the five most
                 // recent entries.
@@ -50,16 +51,16 @@ namespace Sage.Data.Exchange.SyveVik.Queries
                 }
                 else
                 {
-                    foreach (Zenvato.API.GeneralJournalEntry entity in list)
+                    foreach (Zenvato.Domain.Entities.GeneralJournalEntry entity in list)
                     {
                         journals.Add(entity);
                     }
                 }
             }
 
-            foreach (Zenvato.API.Vendor vendor in vendors)
+            foreach (Zenvato.Domain.Entities.Vendor vendor in vendors)
             {
-                Zenvato.API.GeneralJournalEntryList list = GetList(company);
+                GeneralJournalEntryList list = GetList(company);
                 LoadList(list, stateBefore, vendor);
                 if (list.Count > 5)
                 {
@@ -70,7 +71,7 @@ namespace Sage.Data.Exchange.SyveVik.Queries
                 }
                 else
                 {
-                    foreach (Zenvato.API.GeneralJournalEntry entity in list)
+                    foreach (Zenvato.Domain.Entities.GeneralJournalEntry entity in list)
                     {
                         journals.Add(entity);
                     }
@@ -80,7 +81,7 @@ namespace Sage.Data.Exchange.SyveVik.Queries
             return journals;
         }
 
-        protected override Zenvato.API.GeneralJournalEntryList GetList(Zenvato.API.Company company)
+        protected override GeneralJournalEntryList GetList(Company company)
         {
             return company.Factories.GeneralJournalEntryFactory.List();
         }
@@ -89,7 +90,7 @@ namespace Sage.Data.Exchange.SyveVik.Queries
         /// Loads a customer's journal entries, newest first, limited to those saved after the last
         /// sync when a delta state is given.
         /// </summary>
-        protected override void LoadList(Zenvato.API.GeneralJournalEntryList list, QueryDeltaState stateBefore, Zenvato.API.Customer customer)
+        protected override void LoadList(GeneralJournalEntryList list, QueryDeltaState stateBefore, Zenvato.Domain.Entities.Customer customer)
         {
             LoadModifiers lmodifiers = LoadModifiers.Create();
             lmodifiers.Sorts.Add(SortExpression.OrderByDescending("GeneralJournalEntry.Date"));
@@ -116,7 +117,7 @@ namespace Sage.Data.Exchange.SyveVik.Queries
         /// <summary>
         /// Same as the customer overload, keyed on the vendor's reference instead.
         /// </summary>
-        protected override void LoadList(Zenvato.API.GeneralJournalEntryList list, QueryDeltaState stateBefore, Zenvato.API.Vendor vendor)
+        protected override void LoadList(GeneralJournalEntryList list, QueryDeltaState stateBefore, Zenvato.Domain.Entities.Vendor vendor)
         {
             LoadModifiers lmodifiers = LoadModifiers.Create();
             lmodifiers.Sorts.Add(SortExpression.OrderByDescending("GeneralJournalEntry.Date"));
@@ -137,7 +138,7 @@ namespace Sage.Data.Exchange.SyveVik.Queries
             list.Load(lmodifiers);
         }
 
-        protected override ListReader<Zenvato.API.GeneralJournalEntryList, Zenvato.API.GeneralJournalEntry> GetReader(Zenvato.API.GeneralJournalEntryList list, QueryDeltaState stateBefore)
+        protected override ListReader<GeneralJournalEntryList, Zenvato.Domain.Entities.GeneralJournalEntry> GetReader(GeneralJournalEntryList list, QueryDeltaState stateBefore)
         {
             return new GeneralJournalEntryReader(this, list, stateBefore);
         }

@@ -1,11 +1,12 @@
 using Sage.Data.Exchange.Model;
 using Sage.Data.Exchange.SyveVik.Properties;
-using Sage.Zenvato.API.Collections.Generic;
+using Sage.Zenvato.Domain.Collections.Generic;
+using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 using System;
 
 namespace Sage.Data.Exchange.SyveVik.Queries
 {
-    public class TrxProposalQuery : EntityListQuery<Zenvato.API.ProposalList, Zenvato.API.Proposal>
+    public class TrxProposalQuery : EntityListQuery<ProposalList, Zenvato.Domain.Entities.Proposal>
     {
         #region Construction
 
@@ -17,19 +18,19 @@ namespace Sage.Data.Exchange.SyveVik.Queries
         /// <summary>
         /// Collects up to five proposals per active customer; vendors are not queried.
         /// </summary>
-        protected override Zenvato.API.ProposalList GetAndLoadList(Zenvato.API.Company company, QueryDeltaState stateBefore)
+        protected override ProposalList GetAndLoadList(Company company, QueryDeltaState stateBefore)
         {
-            Zenvato.API.CustomerList customers = company.Factories.CustomerFactory.List();
+            CustomerList customers = company.Factories.CustomerFactory.List();
             LoadModifiers lmodifiers = LoadModifiers.Create();
             lmodifiers.Filters = FilterExpression.Equal(FilterExpression.Constant(false),
                     FilterExpression.Property("Customer.IsInactive"));
             customers.Load(lmodifiers);
 
-            Zenvato.API.ProposalList proposals = GetList(company);
+            ProposalList proposals = GetList(company);
 
-            foreach (Zenvato.API.Customer customer in customers)
+            foreach (Zenvato.Domain.Entities.Customer customer in customers)
             {
-                Zenvato.API.ProposalList list = GetList(company);
+                ProposalList list = GetList(company);
                 LoadList(list, stateBefore, customer);
 
                 // The list is sorted newest date first, so the first five are the most recent.
@@ -42,7 +43,7 @@ namespace Sage.Data.Exchange.SyveVik.Queries
                 }
                 else
                 {
-                    foreach (Zenvato.API.Proposal entity in list)
+                    foreach (Zenvato.Domain.Entities.Proposal entity in list)
                     {
                         proposals.Add(entity);
                     }
@@ -52,12 +53,12 @@ namespace Sage.Data.Exchange.SyveVik.Queries
             return proposals;
         }
 
-        protected override Zenvato.API.ProposalList GetList(Zenvato.API.Company company)
+        protected override ProposalList GetList(Company company)
         {
             return company.Factories.ProposalFactory.List();
         }
 
-        protected override ListReader<Zenvato.API.ProposalList, Zenvato.API.Proposal> GetReader(Zenvato.API.ProposalList list, QueryDeltaState stateBefore)
+        protected override ListReader<ProposalList, Zenvato.Domain.Entities.Proposal> GetReader(ProposalList list, QueryDeltaState stateBefore)
         {
             return new ProposalReader(this, list, stateBefore);
         }
@@ -66,7 +67,7 @@ namespace Sage.Data.Exchange.SyveVik.Queries
         /// Loads one customer's proposals, newest first, optionally only those saved after the last
         /// sync.
         /// </summary>
-        protected override void LoadList(Zenvato.API.ProposalList list, QueryDeltaState stateBefore, Zenvato.API.Customer customer)
+        protected override void LoadList(ProposalList list, QueryDeltaState stateBefore, Zenvato.Domain.Entities.Customer customer)
         {
             LoadModifiers lmodifiers = LoadModifiers.Create();
             lmodifiers.Sorts.Add(SortExpression.OrderByDescending("Proposal.Date"));

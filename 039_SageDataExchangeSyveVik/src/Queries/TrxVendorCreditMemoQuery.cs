@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Sage.Data.Exchange.Common;
 using Sage.Data.Exchange.Model;
-using Sage.Zenvato.API;
-using Sage.Zenvato.API.Collections.Generic;
+using Sage.Zenvato.Domain.Entities;
+using Sage.Zenvato.Domain.Collections.Generic;
+using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
 
 namespace Sage.Data.Exchange.SyveVik.Queries
 {

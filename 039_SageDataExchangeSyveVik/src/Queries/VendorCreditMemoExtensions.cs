@@ -1,7 +1,6 @@
 using System;
-using Sage.Data.Exchange.Common;
 using Sage.Data.Exchange.Model;
-using Sage.Zenvato.API;
+using Sage.Zenvato.Domain.Entities;
 
 namespace Sage.Data.Exchange.SyveVik.Queries
 {
@@ -19,7 +18,7 @@ namespace Sage.Data.Exchange.SyveVik.Queries
 		{
 		    // The first applied invoice line's purchase invoice Guid is used; with no lines the
 		    // all-zero Guid string is returned, not null.
-		    return vcm.ApplyToInvoiceLines.Count > 0 ? vcm.ApplyToInvoiceLines[0].PurchaseInvoiceLineReference.Guid.ToString() : Guid.Empty.ToString();
+		    return vcm.ApplyToInvoiceLines.Count > 0 ? vcm.ApplyToInvoiceLines[0].PurchaseInvoiceDetailReference.Guid.ToString() : Guid.Empty.ToString();
 		}
 
         public static string GetTransactionStatus(this VendorCreditMemo vcm)

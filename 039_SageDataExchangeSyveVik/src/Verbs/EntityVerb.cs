@@ -1,6 +1,6 @@
 using Newtonsoft.Json.Linq;
 using Sage.Data.Exchange.Model;
-using Sage.Zenvato.API;
+using Sage.Zenvato.Domain.Entities;
 using System;
 using System.Linq;
 using Sage.Data.Exchange.SyveVik.Properties;

@@ -9,12 +9,12 @@ namespace Sage.Data.Exchange.SyveVik
     internal static class EntityExtension
     {
         /// <summary>
-        /// Reads the Company property through non-public binding flags, since the entity does not
+        /// Reads the owning company (107 names it Context) through non-public binding flags, since the entity does not
         /// expose it publicly.
         /// </summary>
         public static Company GetEmbeddedCompany(this Entity entity)
         {
-            return (Company)entity.GetType().GetProperty("Company", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public).GetValue(entity, null);
+            return (Company)entity.GetType().GetProperty("Context", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public).GetValue(entity, null);
         }
     }
 

@@ -83,12 +83,30 @@ namespace Sage.Zenvato.BusinessLogic
         public uint CurrentPeriod
         {
             get { return MyDHO.CurrentPeriod; }
+            set
+            {
+                if (CurrentPeriod != value)
+                {
+                    PrePropertySet("CurrentPeriod", CurrentPeriod, value);
+                    try { MyDHO.CurrentPeriod = value; }
+                    finally { PostPropertySet("CurrentPeriod", value); }
+                }
+            }
         }
 
         /// <summary>Periods the company's fiscal year has (12 or 13).</summary>
         public uint NumberOfPeriodsInYear
         {
             get { return MyDHO.NumberOfPeriodsInYear; }
+            set
+            {
+                if (NumberOfPeriodsInYear != value)
+                {
+                    PrePropertySet("NumberOfPeriodsInYear", NumberOfPeriodsInYear, value);
+                    try { MyDHO.NumberOfPeriodsInYear = value; }
+                    finally { PostPropertySet("NumberOfPeriodsInYear", value); }
+                }
+            }
         }
 
         /// <summary>The dates of every period, period 1 first.</summary>
@@ -157,10 +175,123 @@ namespace Sage.Zenvato.BusinessLogic
             get { return GetToDateForPeriod(EndPeriodNextOpenYear); }
         }
 
+        /// <summary>Every period number in use, year slot by year slot (kept once read).</summary>
+        public List<uint> PeriodNumbers
+        {
+            get
+            {
+                if (m_periodNumbers == null)
+                {
+                    List<uint> numbers = new List<uint>();
+                    for (uint slot = 0; slot < 3; slot++)
+                    {
+                        for (uint index = 1; index <= NumberOfPeriodsInYear; index++)
+                        {
+                            numbers.Add(slot * PERIODS_PER_YEAR_SLOT + index);
+                        }
+                    }
+                    m_periodNumbers = numbers;
+                }
+                return m_periodNumbers;
+            }
+        }
+
+        private List<uint> m_periodNumbers;
+
+        /// <summary>The period after the one given; past a year's last period, the next year's first.</summary>
+        public uint IncrementPeriod(uint period)
+        {
+            uint next = period + 1;
+            if ((next - 1) % PERIODS_PER_YEAR_SLOT >= NumberOfPeriodsInYear)
+            {
+                next = ((next - 1) / PERIODS_PER_YEAR_SLOT + 1) * PERIODS_PER_YEAR_SLOT + 1;
+            }
+            return next;
+        }
+
+        /// <summary>The period before the one given; before a year's first period, the last year's last.</summary>
+        public uint DecrementPeriod(uint period)
+        {
+            if ((period - 1) % PERIODS_PER_YEAR_SLOT == 0)
+            {
+                return period <= PERIODS_PER_YEAR_SLOT ? period : period - PERIODS_PER_YEAR_SLOT + NumberOfPeriodsInYear - 1;
+            }
+            return period - 1;
+        }
+
+        /// <summary>The segments account IDs are made of.</summary>
+        public AccountSegmentData[] AccountSegments
+        {
+            get { return MyDHO.AccountSegments; }
+        }
+
+        public int BeginingBalanceEquityAccount
+        {
+            get { return MyDHO.BeginingBalanceEquityAccount; }
+            set
+            {
+                if (BeginingBalanceEquityAccount != value)
+                {
+                    PrePropertySet("BeginingBalanceEquityAccount", BeginingBalanceEquityAccount, value);
+                    try { MyDHO.BeginingBalanceEquityAccount = value; }
+                    finally { PostPropertySet("BeginingBalanceEquityAccount", value); }
+                }
+            }
+        }
+
+        public int CashAccount
+        {
+            get { return MyDHO.CashAccount; }
+            set
+            {
+                if (CashAccount != value)
+                {
+                    PrePropertySet("CashAccount", CashAccount, value);
+                    try { MyDHO.CashAccount = value; }
+                    finally { PostPropertySet("CashAccount", value); }
+                }
+            }
+        }
+
+        public int RoundAccountNumber
+        {
+            get { return MyDHO.RoundAccountNumber; }
+            set
+            {
+                if (RoundAccountNumber != value)
+                {
+                    PrePropertySet("RoundAccountNumber", RoundAccountNumber, value);
+                    try { MyDHO.RoundAccountNumber = value; }
+                    finally { PostPropertySet("RoundAccountNumber", value); }
+                }
+            }
+        }
+
         /// <summary>The calendar year the current period falls in.</summary>
         public uint YearOfCurrentPeriod
         {
             get { return (uint)GetToDateForPeriod(CurrentPeriod).Year; }
+        }
+
+        /// <summary>The calendar year the company's books were set up for.</summary>
+        public uint CalendarYear
+        {
+            get { return MyDHO.CalendarYear; }
+            set
+            {
+                if (CalendarYear != value)
+                {
+                    PrePropertySet("CalendarYear", CalendarYear, value);
+                    try { MyDHO.CalendarYear = value; }
+                    finally { PostPropertySet("CalendarYear", value); }
+                }
+            }
+        }
+
+        /// <summary>The last day of the month the date falls in.</summary>
+        public static DateTime EndOfMonth(DateTime date)
+        {
+            return new DateTime(date.Year, date.Month, DateTime.DaysInMonth(date.Year, date.Month), date.Hour, date.Minute, date.Second);
         }
 
         public override List<KeyInfoBase> GetKeys()

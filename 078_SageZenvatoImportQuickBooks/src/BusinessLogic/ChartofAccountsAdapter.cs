@@ -1,7 +1,8 @@
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections;
-using Sage.DALRONO.RALNONO.Framework.Common.LogFile;
+using Sage.DALRONO.RALNONO.Framework.Common;
+using static Sage.DALRONO.RALNONO.Framework.Common.LogFile;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema;
 using System;
@@ -140,7 +141,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 if (m_dependencies == null)
                 {
                     m_dependencies = new List<QuickBooksEntities>();
-                    m_dependencies.Add(QuickBooksEntities.Customer);
+                    m_dependencies.Add(QuickBooksEntities.ChartOfAccount);
                 }
                 return m_dependencies;
             }

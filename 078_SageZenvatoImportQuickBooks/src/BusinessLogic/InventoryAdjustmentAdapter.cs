@@ -10,6 +10,7 @@ using Sage.Zenvato.Common;
 
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks;
 using Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema;
+using Sage.DALRONO.RALNONO.Framework.Common;
 
 namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 {
@@ -79,7 +80,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 				if (m_dependencies == null)
 				{
 					m_dependencies = new List<QuickBooksEntities>();
-					m_dependencies.Add(QuickBooksEntities.ListItemInventory);
+					m_dependencies.Add(QuickBooksEntities.InventoryAdjustment);
 				}
 				return m_dependencies;
 			}

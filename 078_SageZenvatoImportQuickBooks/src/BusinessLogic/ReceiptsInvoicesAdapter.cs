@@ -54,8 +54,8 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             {
                m_dependencies = new List<QuickBooksEntities>();
 
-               m_dependencies.Add(QuickBooksEntities.QBPaymentMethod);
-               m_dependencies.Add(QuickBooksEntities.QBJob);
+               m_dependencies.Add(QuickBooksEntities.ReceiptsAgainstInvoices);
+               m_dependencies.Add(QuickBooksEntities.PaymentMethods);
             }
 
             return m_dependencies;
@@ -333,7 +333,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                      cashReceipt.LedgerKey.RecordNumber = customer.RecordNumber;
                      NameAndAddress address =
                         customer.Addresses.GetByTypeCode(CustomerAddressType.Main).AddressData as NameAndAddress;
-                     SetAddresses(cashReceipt.MainAddress as NameAndAddress, address.Address1, address.Address2, address.City,
+                     SetAddresses((NameAndAddress)cashReceipt.MainAddress, address.Address1, address.Address2, address.City,
                                   address.State, address.Zip);
                      cashReceipt.MainAddress.Name = address.Name;
                      cashReceipt.SalesTaxCode = customer.Addresses.GetByTypeCode(CustomerAddressType.Main).SalesTaxCode;
@@ -532,7 +532,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
          {
             NameAndAddress address =
                customer.Addresses.GetByTypeCode(CustomerAddressType.Main).AddressData as NameAndAddress;
-            SetAddresses(cashReceiptPrepayment.MainAddress as NameAndAddress, address.Address1, address.Address2, address.City,
+            SetAddresses((NameAndAddress)cashReceiptPrepayment.MainAddress, address.Address1, address.Address2, address.City,
                          address.State, address.Zip);
             cashReceiptPrepayment.MainAddress.Name = address.Name;
             cashReceiptPrepayment.SalesTaxCode = customer.Addresses.GetByTypeCode(CustomerAddressType.Main).SalesTaxCode;
@@ -898,7 +898,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
          customerCreditMemo.LedgerKey.Date = tranLine.Date;
          customerCreditMemo.LedgerKey.RecordNumber = customer.RecordNumber;
          customerCreditMemo.LastActivityDate = tranLine.Date;
-         customerCreditMemo.GLAcntNumber = receivableAccount.RecordNumber;
+         customerCreditMemo.GLAcntNumber = receivableAccount.GLAccountNumber;
          // Both the header and the receivables row carry the negated discount.
          customerCreditMemo.MainAmount = -tranLine.Amount;
          customerCreditMemo.Reference = ReferenceFactory.PaymentSalesInvoiceAndCreditMemoGenerator.GenerateUniqueReferenceAndLog(tranLine.DocumentNumber, tranLine.TransactionType, "Credit Memo", tranLine.Date);
@@ -911,7 +911,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
          detail.LoadDefaults();
          detail.RowNumber = 0;
          detail.RowDate = tranLine.Date;
-         detail.GLAcntNumber = receivableAccount.RecordNumber;
+         detail.GLAcntNumber = receivableAccount.GLAccountNumber;
          detail.Amount = -tranLine.Amount;
          detail.InvNumForThisTrx = customerCreditMemo.Reference;
          detail.RowDescription = customer.ID;
@@ -923,7 +923,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
          detail.LoadDefaults();
          detail.RowNumber = 1;
          detail.RowDate = tranLine.Date;
-         detail.GLAcntNumber = discountAccount.RecordNumber;
+         detail.GLAcntNumber = discountAccount.GLAccountNumber;
          detail.Amount = tranLine.Amount;
          detail.InvNumForThisTrx = customerCreditMemo.Reference;
          detail.RowDescription = "Discount";

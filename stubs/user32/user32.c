@@ -39,3 +39,14 @@ int32_t PostMessage(void *hwnd, int32_t msg, intptr_t wparam, intptr_t lparam)
     (void)hwnd; (void)msg; (void)wparam; (void)lparam;
     return 0;
 }
+
+/* The Track It panel (117): the window style it sets on its tab control has no native window to go to
+ * (the previous value, 0, is returned); there is no native message loop to hook, so no hook is set
+ * (NULL) and none is removed or chained; no native window has focus, an ancestor or a next tab item. */
+int32_t SetWindowLong(void *hwnd, int32_t index, int32_t value) { (void)hwnd; (void)index; (void)value; return 0; }
+void *SetWindowsHookEx(int32_t type, void *proc, void *module, uint32_t thread) { (void)type; (void)proc; (void)module; (void)thread; return 0; }
+int32_t UnhookWindowsHookEx(void *hook) { (void)hook; return 0; }
+int32_t CallNextHookEx(void *hook, int32_t code, uint32_t wparam, void *lparam) { (void)hook; (void)code; (void)wparam; (void)lparam; return 0; }
+void *GetAncestor(void *hwnd, uint32_t flags) { (void)hwnd; (void)flags; return 0; }
+void *GetFocus(void) { return 0; }
+void *GetNextDlgTabItem(void *dlg, void *ctl, int32_t previous) { (void)dlg; (void)ctl; (void)previous; return 0; }

@@ -1951,6 +1951,17 @@ namespace Sage.OrgService.Model
     [DataContract]
     public partial class V1RecordUserLoginByJWTResponseModel
     {
+        [DataMember(Name = "user", EmitDefaultValue = false)]
+        public V1RecordUserLoginByJWTResponseModelUser User { get; set; }
+
+    }
+
+    [DataContract]
+    public partial class V1RecordUserLoginByJWTResponseModelUser
+    {
+        [DataMember(Name = "id", EmitDefaultValue = false)]
+        public Guid? Id { get; set; }
+
     }
 
     [DataContract]

@@ -7,7 +7,8 @@ namespace Sage.OrgService.API.Interfaces
     {
         Success, BadRequest, Unauthorized, Forbidden, NotFound, RequestTimeout, Conflict,
         NotProcessable, TooManyRequests, InternalServerError, ServerUnavailable, Timeout,
-        Unknown
-
+        Unknown,
+        // The callers' starting value before a call has answered (056 OrgServiceUserManagement).
+        Failed
     }
 }

@@ -29,6 +29,26 @@ namespace Sage.Zenvato.BusinessLogic
             MergeRule = TableMergeRule.Normal;
         }
 
+        /// <summary>
+        /// The part of the receipt not applied to invoices: its non-invoice distribution rows, whose
+        /// amounts carry the opposite sign of the receipt's.
+        /// </summary>
+        public decimal NonInvoiceAmount
+        {
+            get
+            {
+                decimal amount = 0;
+                foreach (CashReceiptDetail detail in CashReceiptDetails)
+                {
+                    if (detail.RowType == JrnlRowType.ar_noninvdist)
+                    {
+                        amount -= detail.Amount;
+                    }
+                }
+                return amount;
+            }
+        }
+
         public CashReceipt(ITracksChanges parent, string parentPropertyName)
             : base(parent, parentPropertyName)
         {

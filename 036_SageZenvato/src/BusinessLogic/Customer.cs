@@ -1071,6 +1071,7 @@ namespace Sage.Zenvato.BusinessLogic
         public string City { get { return BillToLine(a => a.City); } }
         public string State { get { return BillToLine(a => a.State); } }
         public string Zip { get { return BillToLine(a => a.Zip); } }
+        public string Country { get { return BillToLine(a => a.Country); } }
 
         private string BillToLine(Func<NameAndAddress, string> line)
         {

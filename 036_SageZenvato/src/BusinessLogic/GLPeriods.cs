@@ -198,6 +198,14 @@ namespace Sage.Zenvato.BusinessLogic
 
         private List<uint> m_periodNumbers;
 
+        /// <summary>The period numbers of the open years (past the last closed year's).</summary>
+        public List<uint> OpenPeriodNumbers
+        {
+            get { return PeriodNumbers.FindAll(n => n > EndPeriodLastClosedYear); }
+        }
+
+        public Guid Guid { get { return MyDHO.Guid; } }
+
         /// <summary>The period after the one given; past a year's last period, the next year's first.</summary>
         public uint IncrementPeriod(uint period)
         {

@@ -24,6 +24,12 @@ namespace Sage.Zenvato.BusinessLogic
     {
     }
 
+    public void Load(int recordNumber)
+    {
+      base.Load(new KeyInfo<int>(recordNumber));
+      PostPropertySet(String.Empty, null);
+    }
+
     public MiniAccount(KeyInfoBase key)
       : base(key)
     {

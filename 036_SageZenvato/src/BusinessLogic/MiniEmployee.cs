@@ -24,6 +24,12 @@ namespace Sage.Zenvato.BusinessLogic
     {
     }
 
+    public void Load(int recordNumber)
+    {
+      base.Load(new KeyInfo<int>(recordNumber));
+      PostPropertySet(String.Empty, null);
+    }
+
     public MiniEmployee(KeyInfoBase key)
       : base(key)
     {

@@ -29,6 +29,12 @@ namespace Sage.Zenvato.BusinessLogic
             MergeRule = TableMergeRule.Normal;
         }
 
+        /// <summary>The customer's record number, kept in the ledger key.</summary>
+        public int CustomerID { get { return LedgerKey.RecordNumber; } }
+
+        /// <summary>The transaction's date, kept in the ledger key.</summary>
+        public DateTime LedgerKeyDate { get { return LedgerKey.Date; } }
+
         public SalesInvoice(ITracksChanges parent, string parentPropertyName)
             : base(parent, parentPropertyName)
         {

@@ -1096,19 +1096,19 @@ namespace Sage.Zenvato.Network.DataCollector.BusinessLogic
                     // the overflow paths, where the record was just loaded.
                     invoice.Load(key);
                     DeleteServerRecords(NetworkDataTypes.AR_Invoice_Line,
-                                        invoice.SalesInvoiceDetails.Select(p => p.GUID));
+                                        invoice.SalesInvoiceDetails.Select(p => p.GUID).ToList());
                     break;
                 case NetworkDataTypes.AR_Credit_Memo:
                     var creditMemo = new CustomerCreditMemo();
                     creditMemo.Load(key);
                     DeleteServerRecords(NetworkDataTypes.AR_Credit_Memo_Applied,
-                                        creditMemo.CreditMemoDetails.Select(p => p.GUID));
+                                        creditMemo.CreditMemoDetails.Select(p => p.GUID).ToList());
                     break;
                 case NetworkDataTypes.AR_Payment:
                     var receipt = new CashReceipt();
                     receipt.Load(key);
                     DeleteServerRecords(NetworkDataTypes.AR_Payment_Applied,
-                                        receipt.CashReceiptDetails.Select(p => p.GUID));
+                                        receipt.CashReceiptDetails.Select(p => p.GUID).ToList());
                     break;
             }
         }

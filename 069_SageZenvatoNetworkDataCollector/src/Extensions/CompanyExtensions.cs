@@ -176,7 +176,7 @@ namespace Sage.Zenvato.Network.DataCollector.Extensions
                 {
                     Task.Run(async () =>
                     {
-                        if (ConfigHelper.GetConnectorConfigurationLevel() == ConfigLevels.Debug)
+                        if (ConfigHelper.GetConnectorConfigurationLevel() == ConfigHelper.ConnectorConfiguration.Development)
                         {
                             SageNetworkLogFile.Instance.Warning("Connecting to production in debug mode");
                         }
@@ -345,7 +345,7 @@ namespace Sage.Zenvato.Network.DataCollector.Extensions
                 {
                     Task.Run(async () =>
                     {
-                        if (ConfigHelper.GetConnectorConfigurationLevel() == ConfigLevels.Debug)
+                        if (ConfigHelper.GetConnectorConfigurationLevel() == ConfigHelper.ConnectorConfiguration.Development)
                         {
                             SageNetworkLogFile.Instance.Warning("Connecting to production in debug mode");
                         }

@@ -9,7 +9,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections
     /// <summary>
     /// A list of <see cref="CashReceiptDetail"/> entities over the DHO list its parent holds.
     /// </summary>
-    public class CashReceiptDetailList : ZenvatoEntityList
+    public class CashReceiptDetailList : ZenvatoEntityList, System.Collections.Generic.IEnumerable<CashReceiptDetail>
     {
         public CashReceiptDetailList(EntityDHOList dhos) : base(dhos)
         {
@@ -57,6 +57,12 @@ namespace Sage.Zenvato.BusinessLogic.Collections
         protected override EntityDLO DLO
         {
             get { return CashReceiptDetailDLO.Instance; }
+        }
+
+        // The entities in list order, for the LINQ callers (069).
+        System.Collections.Generic.IEnumerator<CashReceiptDetail> System.Collections.Generic.IEnumerable<CashReceiptDetail>.GetEnumerator()
+        {
+            foreach (CashReceiptDetail entity in (System.Collections.IEnumerable)this) yield return entity;
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections
     /// <summary>
     /// A list of <see cref="Contact"/> entities over the DHO list its parent holds.
     /// </summary>
-    public class ContactList : ZenvatoEntityList
+    public class ContactList : ZenvatoEntityList, System.Collections.Generic.IEnumerable<Contact>
     {
         public ContactList(EntityDHOList dhos) : base(dhos)
         {
@@ -44,6 +44,19 @@ namespace Sage.Zenvato.BusinessLogic.Collections
             ListInterface.Remove(entity);
         }
 
+        /// <summary>The contact marked primary, or null when none is.</summary>
+        public Contact GetPrimaryContact()
+        {
+            foreach (Contact contact in (System.Collections.IEnumerable)this)
+            {
+                if (contact.IsPrimaryContact)
+                {
+                    return contact;
+                }
+            }
+            return null;
+        }
+
         public new Contact this[int index]
         {
             get { return (Contact)ListInterface[index]; }
@@ -61,6 +74,12 @@ namespace Sage.Zenvato.BusinessLogic.Collections
         protected override EntityDLO DLO
         {
             get { return ContactDLO.Instance; }
+        }
+
+        // The entities in list order, for the LINQ callers (069).
+        System.Collections.Generic.IEnumerator<Contact> System.Collections.Generic.IEnumerable<Contact>.GetEnumerator()
+        {
+            foreach (Contact entity in (System.Collections.IEnumerable)this) yield return entity;
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections
     /// <summary>
     /// A list of <see cref="CustomerCreditMemoDetail"/> entities over the DHO list its parent holds.
     /// </summary>
-    public class CustomerCreditMemoDetailList : ZenvatoEntityList
+    public class CustomerCreditMemoDetailList : ZenvatoEntityList, System.Collections.Generic.IEnumerable<CustomerCreditMemoDetail>
     {
         public CustomerCreditMemoDetailList(EntityDHOList dhos) : base(dhos)
         {
@@ -57,6 +57,12 @@ namespace Sage.Zenvato.BusinessLogic.Collections
         protected override EntityDLO DLO
         {
             get { return CustomerCreditMemoDetailDLO.Instance; }
+        }
+
+        // The entities in list order, for the LINQ callers (069).
+        System.Collections.Generic.IEnumerator<CustomerCreditMemoDetail> System.Collections.Generic.IEnumerable<CustomerCreditMemoDetail>.GetEnumerator()
+        {
+            foreach (CustomerCreditMemoDetail entity in (System.Collections.IEnumerable)this) yield return entity;
         }
     }
 }

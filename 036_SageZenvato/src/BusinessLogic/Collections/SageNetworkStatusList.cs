@@ -13,7 +13,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections {
 /// </summary>
 [BindableEntityList(typeof(Sage.Zenvato.BusinessLogic.SageNetworkStatus))]
 //<summary>This class represents a list of the business entity (Sage.Zenvato.BusinessLogic.SageNetworkStatus).</summary><remarks></remarks>
-public class SageNetworkStatusList : Sage.Zenvato.BusinessLogic.Collections.ZenvatoEntityList {
+public class SageNetworkStatusList : Sage.Zenvato.BusinessLogic.Collections.ZenvatoEntityList, System.Collections.Generic.IEnumerable<Sage.Zenvato.BusinessLogic.SageNetworkStatus> {
   /// <summary>
   /// The default list uses a new non-async SageNetworkStatus data source.
   /// </summary>
@@ -135,5 +135,11 @@ public class SageNetworkStatusList : Sage.Zenvato.BusinessLogic.Collections.Zenv
     }
   }
 
-}
+
+        // The entities in list order, for the LINQ callers (069).
+        System.Collections.Generic.IEnumerator<Sage.Zenvato.BusinessLogic.SageNetworkStatus> System.Collections.Generic.IEnumerable<Sage.Zenvato.BusinessLogic.SageNetworkStatus>.GetEnumerator()
+        {
+            foreach (Sage.Zenvato.BusinessLogic.SageNetworkStatus entity in (System.Collections.IEnumerable)this) yield return entity;
+        }
+    }
 }

@@ -9,7 +9,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections
     /// <summary>
     /// A list of <see cref="SalesInvoiceDetail"/> entities over the DHO list its parent holds.
     /// </summary>
-    public class SalesInvoiceDetailList : ZenvatoEntityList
+    public class SalesInvoiceDetailList : ZenvatoEntityList, System.Collections.Generic.IEnumerable<SalesInvoiceDetail>
     {
         public SalesInvoiceDetailList(EntityDHOList dhos) : base(dhos)
         {
@@ -57,6 +57,12 @@ namespace Sage.Zenvato.BusinessLogic.Collections
         protected override EntityDLO DLO
         {
             get { return SalesInvoiceDetailDLO.Instance; }
+        }
+
+        // The entities in list order, for the LINQ callers (069).
+        System.Collections.Generic.IEnumerator<SalesInvoiceDetail> System.Collections.Generic.IEnumerable<SalesInvoiceDetail>.GetEnumerator()
+        {
+            foreach (SalesInvoiceDetail entity in (System.Collections.IEnumerable)this) yield return entity;
         }
     }
 }

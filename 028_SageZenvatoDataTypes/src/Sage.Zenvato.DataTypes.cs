@@ -1600,6 +1600,7 @@ namespace Sage.Zenvato.DataTypes
 		jrLineItem = 59,
 		jrtRegular = 60,
 		prjrtDebit = 61,
+		RotationRetainage = 62,
 	}
 
 	public enum JrnlShadowType

@@ -5,6 +5,8 @@
  *   CallIsCriticalProcessRunning: the host's critical process (098 runs each card request inside one):
  *       entering marks the object and counts it as running until it is destroyed;
  *   CallGetMainWindowHandle: see window.c;
+ *   CallSetGlobalDBName: keeps the database server and name that the API session works on (the
+ *       host's global database name);
  *   CallIsProductActivated: there is no product activation here, so 0 (not activated): every
  *       activation check stays in force;
  *   SaveTheMessage: appends "date time  number  message" to ERRORLOG.TXT in the data folder that the
@@ -92,4 +94,12 @@ void UnlockArea(CPAWSingleUserAccess *p, const char *path) { (void)p; (void)path
 int CallIsProductActivated(void)
 {
     return 0;
+}
+
+/* The host's global database name (070 GeneralInterop.SetGlobalDBName): kept for the session. */
+static char global_db_server[1024], global_db_name[1024];
+void CallSetGlobalDBName(const char *server, const char *db)
+{
+    snprintf(global_db_server, sizeof global_db_server, "%s", server ? server : "");
+    snprintf(global_db_name, sizeof global_db_name, "%s", db ? db : "");
 }

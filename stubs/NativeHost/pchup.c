@@ -13,8 +13,12 @@
  *   ?FeatureEnabled@@YG_NPBD@Z: the licensed features of a serial number: no serial number is
  *       registered with this stand-in, so every feature (trial included) is refused;
  *   _GetFlavor@4: the flavour that an encoded serial number is for: the stand-in decodes none, so
- *       every serial number is refused with -1 (no flavour).
- * Mono reaches them through the <dllentry> lines of Sage.Zenvato.Common.dll.config. */
+ *       every serial number is refused with -1 (no flavour);
+ *   _GetMaximumDecoratedSerialNumberLength@0 (070's SerialNumberManager): the longest serial number
+ *       with its dashes, 22 characters (036 cuts an entered number to it and 070 sizes its buffers
+ *       from it); it checks nothing.
+ * Mono reaches them through the <dllentry> lines of Sage.Zenvato.Common.dll.config and (the last one)
+ * Sage.Zenvato.InterOp.Managed.dll.config. */
 #include <stdio.h>
 #include <string.h>
 #include "host.h"
@@ -58,3 +62,6 @@ int GetFlavor(const char *encodedSerialNumber)
     (void)encodedSerialNumber;
     return -1;
 }
+
+#define MAX_DECORATED_SERIAL_LENGTH 22
+int GetMaximumDecoratedSerialNumberLength(void) { return MAX_DECORATED_SERIAL_LENGTH; }

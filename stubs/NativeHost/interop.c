@@ -1,6 +1,7 @@
 /* Stands in for the native half of 070's mixed image (the library Sage.Zenvato.InterOp.Native, see
  * 070_Sage/src/Module1.Native.cs), only the functions that the built parts reach:
- *   new / delete: the image's allocator for the native objects the wrappers make;
+ *   new / delete: the image's allocator for the native objects the wrappers make (at least a pointer's
+ *       size, since the objects that 070 sizes for a 32-bit image hold one pointer);
  *   ConstructCriticalProcess, CallEnterCriticalProcess, DestroyCriticalProcess,
  *   CallIsCriticalProcessRunning: the host's critical process (098 runs each card request inside one):
  *       entering marks the object and counts it as running until it is destroyed;
@@ -24,7 +25,7 @@ static int critical_processes_running;
 
 void *new(unsigned size)
 {
-    return malloc(size ? size : 1);
+    return malloc(size > sizeof(void *) ? size : sizeof(void *));
 }
 
 void delete(void *p)

@@ -22,7 +22,7 @@ namespace ImportQuickBooks
 
         // The conversion wizard opens on its welcome page and Next walks it on to the next page
         // (run under Xvfb).
-        [Fact(Skip = "The wizard's constructor reads the support phone number through 070's GeneralInterop.GetContactInfoString, whose native ConstructString is not in stubs/NativeHost yet")]
+        [Fact(Skip = "070 declares its three ConstructString overloads under one entry name, which no dllentry can tell apart: stubs/NativeHost has them as ConstructEmptyString, ConstructStringFromChars and ConstructStringCopy, reached once 070 gives each overload that EntryPoint. Tried so, the constructor's GetContactInfoString passes and the shown wizard then stops in 009's RalnefenGrid.PaintBackgroundGridLines (No columns found) and does not finish")]
         public void WizardWalksOnFromTheWelcomePage()
         {
             using (var wizard = new ConversionWizard())

@@ -79,7 +79,7 @@ public class AdapterTests : IDisposable
     // both open the company through the program's outside-program API (107), whose session licensing
     // stays in force: with no registered product (no serial number in the product INI) the API's
     // global context refuses to open, so each run ends with that refusal and no customer comes in.
-    [Fact(Skip = "The API's licence reads the serial number from the product INI through 107's ZenvatoConfiguration.GetPrivateProfileString (kernel32.dll), which 107 maps to no stand-in yet (needs a Sage.Zenvato.Domain.dll.config dllentry onto stubs/kernel32's GetPrivateProfileStringA); the refusal asserted here follows it")]
+    [Fact]
     public void ExportAndImportEndInTheApisLicenceRefusal()
     {
         MakeCompany("INSERT INTO customers (guid, customerid, customer_bill_name, customerisinactive) VALUES " +

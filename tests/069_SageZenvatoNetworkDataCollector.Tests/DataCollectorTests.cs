@@ -7,9 +7,7 @@ using Xunit;
 public class DataCollectorTests
 {
     // A task name 058's ProcessingTaskType does not hold is refused before any company is touched.
-    // Skipped until 086 gives LogCategory None/Application/BusinessLogic/Design values whose OR (069's
-    // SageNetworkLogFile.WriteEvent) indexes the category flags: now 73|28|32|130 = 255 overruns them.
-    [Fact(Skip = "086 LogCategory values: 069's combined category overruns LogFile.CategoryFlags")]
+    [Fact]
     public void WrongTaskNameIsRefused()
     {
         string task = "NoSuchTask" + Guid.NewGuid().ToString("N");

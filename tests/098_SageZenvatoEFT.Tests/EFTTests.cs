@@ -5,6 +5,8 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using Sage.Zenvato.Common;
+using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.EFT;
 using Xunit;
 
@@ -72,6 +74,41 @@ namespace Sage.Zenvato.EFT.Tests
             }
             // The request ran inside the host's critical process, which it has left.
             Assert.False(Sage.Zenvato.InterOp.Managed.PAWCriticalProcess.DoIsCriticalProcessRunning());
+        }
+
+        // A manual charge for an invoice, approved where the test sets it, and a credit the module
+        // declines for the full refundable amount, which the program voids at once.
+        [Fact]
+        public void InvoiceChargeIsApprovedAndAFullCreditDeclinedIsVoided()
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ExchangeKey))
+                key.SetValue("Path", typeof(clSedApi.ModuleClient).Assembly.Location);
+            clSedApi.ModuleClient.Requests.Clear();
+            try
+            {
+                clSedApi.ModuleClient.ApproveRequests = true;
+                var sale = new EFTCreditCardInfo { MerchantId = MerchantId, MerchantKey = MerchantKey, Amount = 42.50m,
+                    ReceiptReference = "INV-2001", Name = "Ann B. Lee", PAN = "4111111111111111", ExpirationDate = DateTime.Today.AddYears(2) };
+                AnsweringBoxes(() => new EFTTransaction(CreditCardAccessPoint.Receipt, 0).DoManual(sale));
+                Assert.True(sale.Approved);
+                Assert.Equal(42.50m, sale.Amount);
+                Assert.Equal("INV-2001", sale.ReceiptReference);
+                Assert.Equal(6, sale.AuthorizationCode.Length);
+                Assert.Contains("<Reference1>INV-2001</Reference1><Amount>42.50</Amount>", clSedApi.ModuleClient.Requests.Last());
+
+                clSedApi.ModuleClient.ApproveRequests = false;
+                var credit = new EFTCreditCardInfo { MerchantId = MerchantId, MerchantKey = MerchantKey, Amount = -42.50m,
+                    MaxCreditAmount = -42.50m, VANReference = sale.VANReference, ReceiptReference = "INV-2001" };
+                AnsweringBoxes(() => new EFTTransaction(CreditCardAccessPoint.Receipt, 0).DoManual(credit));
+                Assert.False(credit.Approved);
+                Assert.Equal(3, clSedApi.ModuleClient.Requests.Count);
+                Assert.Contains("<VANReference>" + sale.VANReference + "</VANReference>", clSedApi.ModuleClient.Requests.Last());
+            }
+            finally
+            {
+                clSedApi.ModuleClient.ApproveRequests = false;
+                Registry.LocalMachine.DeleteSubKeyTree(ExchangeKey, false);
+            }
         }
     }
 }

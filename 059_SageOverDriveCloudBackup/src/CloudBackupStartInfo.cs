@@ -15,7 +15,7 @@ namespace Sage.OverDrive.CloudBackup
     /// Process-wide state built once from the launch arguments and read by the operations after
     /// Initialize returns true.
     /// </summary>
-    public class CloudBackupStartInfo
+    public partial class CloudBackupStartInfo
     {
         public const int EXPECTED_ARGUMENT_COUNT = 14;
 

@@ -5,18 +5,11 @@ using System.Data;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Windows.Forms;
-using Sage.Zenvato.API;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.UI;
-using Sage.Zenvato.UI.ComIntegration;
 using Sage.Zenvato.UI.Controls;
-using Sage.Zenvato.UI.Controls.Column;
 using Sage.Zenvato.UI.Controls.NavigationPanel;
-using Sage.UI.Common.BrandingService;
-using Sage.CBS.Common;
-using Sage.CBS.Engine;
 using System.Runtime.CompilerServices;
-using Sage.DALRONO.RALNONO.CloudBackup;
 
 namespace Sage.OverDrive.CloudBackup
 {
@@ -418,7 +411,9 @@ namespace Sage.OverDrive.CloudBackup
             // wizard1
             // 
             this.wizard1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-            this.wizard1.ButtonLayout = Sage.Zenvato.UI.Controls.ButtonLayout.RightToLeft;
+            // 009's Wizard has no RightToLeft layout (and no ButtonPanel/TabPanel to apply resources to): the
+            // three buttons this wizard drives are Back, Next and Cancel, 009's PrevNextCancel.
+            this.wizard1.ButtonLayout = Sage.Zenvato.UI.Controls.ButtonLayout.PrevNextCancel;
             this.wizard1.Controls.Add(this.m_O365SyncLoginPageControl);
             this.wizard1.Controls.Add(this.m_O365SyncConnectPageControl);
             this.wizard1.Controls.Add(this.m_O365SyncFinishPageControl);
@@ -430,42 +425,33 @@ namespace Sage.OverDrive.CloudBackup
             // 
             // wizard1.ButtonPanel
             // 
-            resources.ApplyResources(this.wizard1.ButtonPanel, "wizard1.ButtonPanel");
             // 
             // wizard1.ButtonPanel.BottomBorder
             // 
-            resources.ApplyResources(this.wizard1.ButtonPanel.BottomBorder, "wizard1.ButtonPanel.BottomBorder");
             // 
             // wizard1.ButtonPanel.Panel1
             // 
-            resources.ApplyResources(this.wizard1.ButtonPanel.Panel1, "wizard1.ButtonPanel.Panel1");
             // 
             // wizard1.ButtonPanel.TopBorder
             // 
-            resources.ApplyResources(this.wizard1.ButtonPanel.TopBorder, "wizard1.ButtonPanel.TopBorder");
             this.wizard1.ShowButtonPanel = true;
             this.wizard1.ShowLeftNavPanel = true;
             this.wizard1.Size = new System.Drawing.Size(838, 412);
             // 
             // wizard1.TabPanel
             // 
-            resources.ApplyResources(this.wizard1.TabPanel, "wizard1.TabPanel");
             // 
             // wizard1.TabPanel.BottomBorder
             // 
-            resources.ApplyResources(this.wizard1.TabPanel.BottomBorder, "wizard1.TabPanel.BottomBorder");
             // 
             // wizard1.TabPanel.ClientPanel
             // 
-            resources.ApplyResources(this.wizard1.TabPanel.ClientPanel, "wizard1.TabPanel.ClientPanel");
             // 
             // wizard1.TabPanel.RightPanel
             // 
-            resources.ApplyResources(this.wizard1.TabPanel.RightPanel, "wizard1.TabPanel.RightPanel");
             // 
             // wizard1.TabPanel.TopBorder
             // 
-            resources.ApplyResources(this.wizard1.TabPanel.TopBorder, "wizard1.TabPanel.TopBorder");
             // 
             // m_Icon
             // 

@@ -758,6 +758,9 @@ namespace Sage.Zenvato.Common
             BelviVanSetupWizard = 18801,
             BelviVanDownloadSummary = 18802,
             BelviVanSyncCustomer = 18803,
+            // 059's cloud backup dialogs; their topic numbers are in no file, so they take the next numbers.
+            CloudBackup_ManageCloudBackupsFileMenu,
+            o365_backup_locally,
         }
     }
 

@@ -20,6 +20,15 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 
         /// <remarks>No hot spot (event arguments not yet filled).</remarks>
         Invalid,
+
+        /// <remarks>No hot spot: the hot spot's text is drawn as plain text (059, 012, 018 name it).</remarks>
+        None,
+
+        /// <remarks>The same, as 059's on-demand backup dialog spells it.</remarks>
+        NONE,
+
+        /// <remarks>A help link (059's dashboards panel).</remarks>
+        Help,
     }
 
     /// <summary>

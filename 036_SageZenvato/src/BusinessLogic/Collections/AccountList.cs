@@ -10,7 +10,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections
 {
     /// <summary>A list of the business entity Account (the company's AccountDHODataSource rows).</summary>
     [BindableEntityList(typeof(Account))]
-    public class AccountList : ZenvatoEntityList
+    public partial class AccountList : ZenvatoEntityList
     {
         public AccountList() : base(new EntityDHOList(new AccountDHODataSource())) { }
 

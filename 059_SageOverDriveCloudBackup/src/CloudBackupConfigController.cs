@@ -8,7 +8,6 @@ using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.OverDrive.Engine;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.UI;
-using Sage.Zenvato.UI.CloudOnboarding;
 
 namespace Sage.OverDrive.CloudBackup
 {
@@ -62,10 +61,14 @@ namespace Sage.OverDrive.CloudBackup
             }
         }
 
-        /// <summary>The registration phone number, as the program's cloud connection gives it.</summary>
+        /// <summary>
+        /// The number to call to subscribe (the on-demand dialog's "subscription required" text): the
+        /// toll-free sales number of contact.ini. (018's CloudConnect.RegistrationPhoneNumber names a
+        /// "Phone" key that ContactIni doesn't map.)
+        /// </summary>
         public static string RegistrationPhoneNumber
         {
-            get { return CloudConnect.RegistrationPhoneNumber; }
+            get { return ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.ContactInfoTollFreeSales); }
         }
 
         #region Sign-in

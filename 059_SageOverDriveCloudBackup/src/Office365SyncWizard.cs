@@ -460,11 +460,7 @@ namespace Sage.OverDrive.CloudBackup
             this.m_Icon.Image = ((System.Drawing.Image)(resources.GetObject("m_Icon.Image")));
             this.m_Icon.Location = new System.Drawing.Point(0, 0);
             this.m_Icon.Size = new System.Drawing.Size(838, 44);
-            // 
-            // m_advisorNotificationIcon
-            // 
-            this.m_advisorNotificationIcon.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.m_advisorNotificationIcon.Location = new System.Drawing.Point(624, 31);
+            // (m_advisorNotificationIcon: 009's BaseWizardView, this wizard's base, has no advisor icon to place.)
             // 
             // m_O365SyncLoginPageControl
             // 

@@ -38,7 +38,9 @@ namespace Sage.Zenvato.Common
             ContactGeneralInfo,
             ContactInfoSANSupport,
             ContactInfoTrialSalesNumber,
-            ContactInfoLast
+            ContactInfoLast,
+            // 027's link to the sales network (no contact.ini key is mapped for it)
+            SALES_NETWORK_LINK
         }
 
         /// <summary>

@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 namespace Sage.Zenvato.Common
 {
     /// <summary>Opens web pages for the program's links and reads web answers.</summary>
-    public static class WebUtility
+    public static partial class WebUtility
     {
         /// <summary>Opens the address in the user's default browser.</summary>
         public static void LaunchURL(string url)

@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 
 namespace Sage.DALRONO.RALNONO.Framework.Common
 {
-    public class InternetConnection
+    public partial class InternetConnection
     {
         /// <summary>
         /// The entry point is the exact exported symbol, and ExactSpelling stops the runtime from

@@ -173,7 +173,7 @@ namespace Sage.Zenvato.OnlineUpdate.BusinessLogic
         /// <seealso cref="OnFileProgress"/>
         protected bool DownloadTheFile(string urlToDownload, string destinationFile)
         {
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(urlToDownload);
+            HttpWebRequest request = (HttpWebRequest)System.Net.WebRequest.Create(urlToDownload);
             request.KeepAlive = true;
             request.Timeout = PSO.OnlineUpdateSettings.DownloadFileTimeOut;
             request.ReadWriteTimeout = PSO.OnlineUpdateSettings.DownloadFileTimeOut;

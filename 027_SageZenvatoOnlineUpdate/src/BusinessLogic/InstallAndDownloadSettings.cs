@@ -7,7 +7,6 @@ using System.Security.Cryptography;
 using Sage.Zenvato.InterOp.Managed;
 using Sage.Zenvato.Common;
 using Sage.DALRONO.RALNONO.Framework.Common;
-using Sage.DALRONO.RALNONO.Framework.Common.Interop;
 using PSO = Sage.Zenvato.OnlineUpdate.BusinessLogic;
 using PUI = Sage.Zenvato.UI;
 using PUIC = Sage.Zenvato.UI.Controls;

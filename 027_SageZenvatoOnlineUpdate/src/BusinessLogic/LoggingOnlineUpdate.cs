@@ -4,7 +4,6 @@ using System.Text;
 using System.Xml.Serialization;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.OnlineUpdate.BusinessLogic;
-using Sage.Zenvato.OnlineUpdate.BusinessLogic.Products;
 using Sage.DALRONO.RALNONO.Framework.Common;
 
 namespace Sage.Zenvato.OnlineUpdate.BusinessLogic

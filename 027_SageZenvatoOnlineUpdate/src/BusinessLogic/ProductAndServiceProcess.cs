@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Sage.Zenvato.BusinessLogic.ApplicationLogic;
-using Sage.Zenvato.OnlineUpdate.BusinessLogic.Products;
 
 namespace Sage.Zenvato.OnlineUpdate.BusinessLogic
 {

@@ -126,7 +126,7 @@ namespace Sage.Zenvato.OnlineUpdate.UI
         public void ExecuteCheckForUpdates(bool showReminderOnError)
         {
 			// Test to see if we can connect to the Internet
-			if (!Sage.Zenvato.UI.InternetConnection.CheckForConnection())
+			if (!Sage.DALRONO.RALNONO.Framework.Common.InternetConnection.CheckForConnection())
 			{
                 LoggingOnlineUpdate.LogOutput(ResourceManager.Instance.GetString("Sage.Zenvato.OnlineUpdate.Download.ErrorConnectInternet"));
 				// No connection is only logged; the user sees nothing.
@@ -147,7 +147,7 @@ namespace Sage.Zenvato.OnlineUpdate.UI
 				Sage.Zenvato.UI.ZenvatoMessageBox.Show(null, 0,
                     ResourceManager.Instance.GetString("Sage.Zenvato.OnlineUpdate.Download.ErrorConnectInternet"),
                     ResourceManager.Instance.GetString("Sage.Zenvato.UI.GenericCaption"),
-                    Sage.Zenvato.UI.MessageBoxExButtons.OK, MessageBoxIcon.Warning);
+                    MessageBoxExButtons.OK, MessageBoxIcon.Warning);
                 LoggingOnlineUpdate.LogOutput(Properties.Resources.LogUsingAuthenticatedProxyServer);
                 return;
             }

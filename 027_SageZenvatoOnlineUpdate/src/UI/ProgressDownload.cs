@@ -4,9 +4,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.OnlineUpdate.BusinessLogic;
-using Sage.Zenvato.OnlineUpdate.Data;
-using Sage.Zenvato.OnlineUpdate.EnhancedMessages;
-using Sage.Zenvato.OnlineUpdate.ESLinks;
 using Sage.Zenvato.UI;
 
 

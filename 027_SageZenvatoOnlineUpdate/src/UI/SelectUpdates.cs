@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using Sage.Zenvato.OnlineUpdate.BusinessLogic;
 using Sage.Zenvato.UI.Controls;
-using Sage.Zenvato.OnlineUpdate.BusinessLogic.Adapter;
 using Sage.Zenvato.OnlineUpdate.Properties;
 
 namespace Sage.Zenvato.OnlineUpdate.UI

@@ -120,12 +120,18 @@ namespace Sage.Zenvato.OnlineUpdate.Web
         #region public properties
 
         /// <summary>
-        /// URL to the web service.
+        /// URL to the web service. The appSetting SageAutoUpdateServiceURL points it elsewhere (a local
+        /// update service).
         /// </summary>
         public static string WebServiceURL
         {
             get
             {
+                string configuredURL = System.Configuration.ConfigurationManager.AppSettings["SageAutoUpdateServiceURL"];
+                if (!String.IsNullOrEmpty(configuredURL))
+                {
+                    return configuredURL;
+                }
                 if (!OnlineUpdateSettings.UseSageAutoUpdateStagingServer)
                 {
                     return "https://update.vendor.example/au/services/UpdateService";

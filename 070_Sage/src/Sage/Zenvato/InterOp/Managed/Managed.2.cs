@@ -181,7 +181,7 @@ namespace Sage.Zenvato.InterOp.Managed
             CInteropEnvironmentUserRecord.m_strEmail = Module1.ToManagedString(email);
         }
 	}
-	public class ManagedTaxInfo: IDisposable
+	public partial class ManagedTaxInfo: IDisposable
     {
         public ManagedTaxInfo()
         {

@@ -1,11 +1,12 @@
 // Stands in for the vendor's auto-update client library (Sage.Ssdp.Security.Client, not served): the
 // client of the update service. It posts the installation to <UpdateServiceUri>/check and reads the
 // offered updates back (JSON), gives each update's download address (<UpdateServiceUri>/files/<id>/<file>),
-// and checks a downloaded package against the update's SHA-256. The packages here are the files
-// themselves (no envelope), so there is nothing more to unpack. The update service itself is
+// and checks a downloaded package against the update's SHA-256, then unpacks it: a package is a zip
+// holding the update's file, which is written beside it. The update service itself is
 // stubs/AutoUpdateServer.
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Runtime.Serialization.Json;
@@ -67,8 +68,8 @@ namespace Sage.Ssdp.Security.Client
         }
 
         /// <summary>
-        /// Checks the downloaded package (DownloadDir/fileName) against the update's hash. Empty on
-        /// success, else what failed.
+        /// Checks the downloaded package (DownloadDir/fileName) against the update's hash and unpacks
+        /// the file it holds into DownloadDir. Empty on success, else what failed.
         /// </summary>
         public string VerifyAndUnpack(ISoftwareUpdate update, string fileName)
         {
@@ -88,7 +89,14 @@ namespace Sage.Ssdp.Security.Client
                 Log("The package " + fileName + " does not match update " + update.UpdateId);
                 return "The package " + fileName + " does not match the update.";
             }
-            Log("The package " + fileName + " is verified");
+            using (ZipArchive archive = ZipFile.OpenRead(path))
+            {
+                foreach (ZipArchiveEntry entry in archive.Entries.Where(e => e.Name.Length > 0))
+                {
+                    entry.ExtractToFile(Path.Combine(DownloadDir, entry.Name), true);
+                }
+            }
+            Log("The package " + fileName + " is verified and unpacked");
             return string.Empty;
         }
 

@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.IO.MemoryMappedFiles;
+using System.Linq;
 using System.Text;
+using System.Threading;
+using System.Windows.Forms;
 using Newtonsoft.Json;
 using Sage.OverDrive.CloudBackup;
 using Sage.OverDrive.Engine;
@@ -113,5 +116,38 @@ public class CloudBackupProgramTests
         Assert.NotEqual(0, Run(arguments, out string output));
         Assert.Contains("FileNotFoundException", output);
         Assert.True(new OverDriveConfiguration(guid, "Acme", path, "ACME", "srv").AnyScheduledTasks());
+    }
+
+    // Any other count than 14 is refused with a message before anything is read: here the arguments
+    // without the dashboard size.
+    [Fact]
+    public void WrongArgumentCountIsRefused()
+    {
+        string guid = Guid.NewGuid().ToString("N"), path = Path.Combine(Root, "Cole") + "/";
+        ScheduledCompany(guid, path);
+        string[] arguments = SplitCommandLine(CloudBackupArguments.GetArguments(OverDriveInterface.ProcessOperation.DISABLE_BACKUP_SCHEDULED_TASK,
+            guid, "Cole", path, "srv", "COLE", "", "admin", "1", "C1", "Accounting")).Take(13).ToArray();
+
+        int boxes = 0;
+        var ui = new Thread(() =>
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    boxes++;
+                    box.Close();
+                }
+            };
+            timer.Start();
+            typeof(CloudBackupStartInfo).Assembly.EntryPoint.Invoke(null, new object[] { arguments });
+            timer.Stop();
+        });
+        ui.SetApartmentState(ApartmentState.STA);
+        ui.Start();
+        Assert.True(ui.Join(60000), "the program did not end");
+        Assert.Equal(1, boxes);
+        Assert.True(new OverDriveConfiguration(guid, "Cole", path, "COLE", "srv").AnyScheduledTasks());
     }
 }

@@ -2,7 +2,7 @@ namespace Sage.Zenvato.UI.CloudOnboarding
 {
 
 	using Sage.Zenvato.BusinessLogic;
-	using Sage.Zenvato.BusinessLogic.User;
+	using static Sage.Zenvato.BusinessLogic.User;
 	using Sage.Zenvato.Common;
 	using Sage.Zenvato.UI.Controls;
 	using Sage.Zenvato.UI.Controls.CloudOnboarding;

@@ -2362,7 +2362,12 @@ namespace Sage.Zenvato.BusinessLogic
 		    Unknown = 0,
 		    Invited = 1,
 		    Ready = 2,
-            CloudOwner = 3
+            CloudOwner = 3,
+            NoSageID = Unknown,
+            SageIDReady = Ready,
+            Inviting = 4,
+            AccountCreated = 5,
+            ReadyToUse = 6
 	    }
 
         /// <summary>

@@ -72,7 +72,7 @@ namespace Sage.Zenvato.SageNetwork.UI
                     if (!uri.IsUnc)
                     {
                         string localName = string.Empty;
-                        UncResults result = ActivationManager.GetUniversalName(CompanyContext.Instance.CompanyDataPath, out localName);
+                        UncResults result = ActivationManager.GetUniversalName(CompanyContext.Instance.CompanyDataPath, ref localName);
 
                         if (result == UncResults.ConnectionError || result == UncResults.ConnectionResult)
                         {
@@ -594,7 +594,7 @@ namespace Sage.Zenvato.SageNetwork.UI
         {
             using (ZenvatoMessageBoxWithLink zenvatoMessageBox = new ZenvatoMessageBoxWithLink())
             {
-                string supportNumber = ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.PHONE);
+                string supportNumber = ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.ContactInfoTollFreeSupport);
                 string learnMoreURL = ResourceManager.Instance.GetString("SageNetwork.NotEntitled.LearnMoreURL");
 
                 string message = ResourceManager.Instance.GetString("SageNetwork.NotEntitled.Message1");

@@ -29,6 +29,9 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 
         /// <remarks>A help link (059's dashboards panel).</remarks>
         Help,
+
+        /// <remarks>A hot spot that shows its help text as a tool tip (073's sync settings).</remarks>
+        Tooltip,
     }
 
     /// <summary>

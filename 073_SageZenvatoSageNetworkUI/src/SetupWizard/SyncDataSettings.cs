@@ -9,9 +9,8 @@ using Sage.Zenvato.BusinessLogic.SageNetwork;
 using Sage.Zenvato.CloudServices.PaymentCloud;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.Common.Filter;
-using Sage.Zenvato.Common.Forms;
-using Sage.Zenvato.Common.Helpers;
 using Sage.Zenvato.DataTypes;
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using Sage.Zenvato.Network.Common.Helpers;
 using Sage.Zenvato.UI;
 using Sage.Zenvato.UI.Controls;
@@ -179,7 +178,7 @@ namespace Sage.Zenvato.SageNetwork.UI.SetupWizard
             PropertyFilter accountTypeFilter = new PropertyFilter();
             accountTypeFilter.SetComparisonData(PropertyEnums.AccountProperty.AccountType,
                 AccountType.Expenses);
-            accountTypeFilter.Comparison = PropertyFilter.ComparisonOperator.Equal;
+            accountTypeFilter.Comparison = PropertyFilter.ComparisonOperator.EqualTo;
 
             validAccountList.Filter = accountTypeFilter;
             m_acctSDEControl.DataSource = validAccountList;

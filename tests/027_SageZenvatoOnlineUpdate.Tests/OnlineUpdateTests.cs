@@ -128,6 +128,14 @@ public class OnlineUpdateTests
         Assert.False(File.Exists(Path.Combine(Root, "downloads", "Release97.zip")));
     }
 
+    // With the update service unreachable the check fails and nothing is downloaded.
+    [Fact]
+    public void SilentDownloadEndsEmptyWhenTheServiceIsUnreachable()
+    {
+        Assert.False(SilentDownload("TRUE"));
+        Assert.Empty(Directory.GetFiles(Path.Combine(Root, "downloads"), "*.zip"));
+    }
+
     // The product is not activated (the host stand-in answers so): neither the start-up check nor the
     // menu's "check now" asks the service; the menu's check tells the user to register.
     [Fact]

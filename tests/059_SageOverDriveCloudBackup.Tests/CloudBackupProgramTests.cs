@@ -150,4 +150,26 @@ public class CloudBackupProgramTests
         Assert.Equal(1, boxes);
         Assert.True(new OverDriveConfiguration(guid, "Cole", path, "COLE", "srv").AnyScheduledTasks());
     }
+
+    // The cloud sign-in (the engine's Graph client stand-in) refuses: nobody is signed in afterwards,
+    // there is no backup location, and the dialogs are told the sign-in ended.
+    [Fact]
+    public void RefusedSignInLeavesNobodySignedIn()
+    {
+        int finished = 0;
+        EventHandler count = (s, e) => finished++;
+        CloudBackupConfigController.AuthenticationFinished += count;
+        try
+        {
+            CloudBackupConfigController.SignIn().Wait();
+        }
+        finally
+        {
+            CloudBackupConfigController.AuthenticationFinished -= count;
+        }
+        Assert.Equal(1, finished);
+        Assert.False(CloudBackupConfigController.SignedIn);
+        Assert.Equal("", CloudBackupConfigController.SignedInAccount);
+        Assert.Equal("", CloudBackupConfigController.BackupLocation);
+    }
 }

@@ -21,17 +21,18 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         /// <remarks>No hot spot (event arguments not yet filled).</remarks>
         Invalid,
 
-        /// <remarks>No hot spot: the hot spot's text is drawn as plain text (059, 012, 018 name it).</remarks>
-        None,
+        // Names other parts use, as the styles this control draws (any other value has no underline pen):
+        /// <remarks>No hot spot, plain text (059, 012, 018).</remarks>
+        None = Text,
 
         /// <remarks>The same, as 059's on-demand backup dialog spells it.</remarks>
-        NONE,
+        NONE = Text,
 
-        /// <remarks>A help link (059's dashboards panel).</remarks>
-        Help,
+        /// <remarks>A help hot spot (059's dashboards panel), drawn as the help texts are, dashed.</remarks>
+        Help = DashedUnderline,
 
-        /// <remarks>A hot spot that shows its help text as a tool tip (073's sync settings).</remarks>
-        Tooltip,
+        /// <remarks>A hot spot that shows its help text as a tool tip (073's sync settings), dashed.</remarks>
+        Tooltip = DashedUnderline,
     }
 
     /// <summary>

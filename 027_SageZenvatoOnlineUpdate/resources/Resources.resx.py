@@ -7,10 +7,12 @@ src = open('../src/Properties/Resources.Designer.cs', encoding='utf-8-sig').read
 entries = []
 for m in re.finditer(r'Looks up a localized string similar to (.*?)\n\s*/// </summary>\s*\n\s*internal static string (\w+)', src, re.S):
     text = '\n'.join(re.sub(r'^\s*///\s?', '', l) for l in m.group(1).split('\n'))
-    text = text.replace(' [rest of string was truncated]";', '')
     if text.endswith('.'):
         text = text[:-1]
-    entries.append((m.group(2), html.unescape(text)))
+    text = html.unescape(text)
+    # The Designer file cut the longest texts short; the cut-off mark is not part of the text.
+    text = text.replace(' [rest of string was truncated]";', '')
+    entries.append((m.group(2), text))
 print('<?xml version="1.0" encoding="utf-8"?>\n<root>')
 print('  <resheader name="resmimetype"><value>text/microsoft-resx</value></resheader>')
 print('  <resheader name="version"><value>2.0</value></resheader>')

@@ -15,5 +15,11 @@ namespace Sage.Zenvato.UI
             MinimizeBox = false;
             ShowInTaskbar = false;
         }
+
+        /// <summary>A dialog with its help map id (027's reminders and update list pass 0, 0 and the id).</summary>
+        public ZenvatoDialog(int parentWindow, int dialogId, int helpLevel) : this()
+        {
+            HelpLevel = helpLevel;
+        }
     }
 }

@@ -158,7 +158,7 @@ namespace Sage.Zenvato.BelviVan.DataMapping
                 acctIdMap.Load(s1AcctGuid);
                 Account acct = new Account();
                 acct.Load(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<Guid>(acctIdMap.AccountID));
-                accountId = acct.RecordNumber;
+                accountId = acct.GLAccountNumber;
             }
             catch (Exception)
             {

@@ -15,7 +15,6 @@ using Sage.Zenvato.Domain;
 using Sage.Zenvato.BusinessLogic.Collections.Generic;
 using Sage.Zenvato.BelviVan.BusinessLogic;
 using Sage.Zenvato.BelviVan.DataTypes;
-using Sage.Zenvato.BusinessLogic.SynchronizationManager;
 
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
@@ -27,9 +26,6 @@ using Sage.Zenvato.BelviVan.UI;
 using Sage.Zenvato.BusinessLogic.Query;
 using Sage.Zenvato.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections.Generic;
-using Sage.Zenvato.BelviVan.UI.Integration.ViewModel;
-using Sage.Zenvato.BelviVan.FrameworkExtensions.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.DataTypes.Internal;
 
 namespace Sage.Zenvato.BelviVan.Sync
 {

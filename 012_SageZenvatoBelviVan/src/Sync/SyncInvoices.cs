@@ -8,7 +8,6 @@ using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Domain;
-using Sage.Zenvato.Domain.Entities.Collections;
 using Sage.Zenvato.BelviVan.BusinessLogic;
 using Sage.Zenvato.BelviVan.DataMapping;
 using Sage.Zenvato.BelviVan.DataTypes;

@@ -17,5 +17,10 @@ namespace Sage.Zenvato.BelviVan.Sync
 
     protected override string ResourceName { get { return @"product_sales_price_types"; } }
     protected override string EntityName { get { return @"product_sales_price_type"; } }
+
+    protected override void ProcessDownloadedEntity(System.Guid belviVanGuid, string entityJson)
+    {
+      throw new System.NotImplementedException();
+    }
   }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Sage.Zenvato.Common;
-using Sage.Zenvato.Domain.CoreFramework;
 using Sage.Zenvato.BelviVan.DataTypes;
 using Sage.Zenvato.UI;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;

@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Common;
-using Sage.Zenvato.DataTypes.Enums;
-using Sage.Zenvato.Domain.BusinessLogic;
 using Sage.Zenvato.BelviVan.BusinessLogic;
 using Sage.Zenvato.BelviVan.DataTypes;
 using Sage.Zenvato.BelviVan.Properties;
@@ -14,7 +12,6 @@ using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
 
 using SHARED = Sage.Zenvato.Common;
-using BDL = Sage.Zenvato.Domain.BusinessLogic;
 
 namespace Sage.Zenvato.BelviVan.UI
 {

@@ -5,7 +5,6 @@ using Sage.Zenvato.Common;
 using Sage.Zenvato.UI;
 using Sage.Zenvato.UI.Controls;
 using Sage.Zenvato.BusinessLogic;
-using Sage.Zenvato.Export;
 using Sage.Zenvato.BelviVan.BusinessLogic;
 
 namespace Sage.Zenvato.BelviVan.UI

@@ -20,6 +20,12 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 
         /// <remarks>No hot spot (event arguments not yet filled).</remarks>
         Invalid,
+
+        /// <remarks>Plain text with no hot spot style (012's mapping dialogs).</remarks>
+        None,
+
+        /// <remarks>An information hot spot (012's tax mapping dialog).</remarks>
+        Info,
     }
 
     /// <summary>

@@ -25,6 +25,15 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         /// The prompt is only visible when the text box is no longer focused and there is no text - NYI
         /// </summary>
 		Unfocused = 0,
+
+        /// <summary>The prompt shows while the text box is empty (012's mapping dialogs).</summary>
+        ShowWhenEmpty,
+
+        /// <summary>The prompt shows until the text reaches its maximum length.</summary>
+        UntilMaxLimit,
+
+        /// <summary>The prompt shows while the text box is focused or hovered.</summary>
+        FocusedOrHovered,
 	}
 
     /// <summary>

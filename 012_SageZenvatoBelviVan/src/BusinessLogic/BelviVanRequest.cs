@@ -93,7 +93,7 @@ namespace Sage.Zenvato.BelviVan.BusinessLogic
         {
             var returnResult = String.Empty;
             var failureRetried = false;
-            var target = (HttpWebRequest) WebRequest.Create(GetCompleteUrl());
+            var target = (HttpWebRequest) System.Net.WebRequest.Create(GetCompleteUrl());
 
             // Header setup and token renewal share one lock so headers are never built while
             // another thread is replacing the token.

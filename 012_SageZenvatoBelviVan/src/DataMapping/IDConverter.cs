@@ -109,7 +109,7 @@ namespace Sage.Zenvato.BelviVan.DataMapping
 
             try
             {
-                taxId = BelviVanTaxIDMap.GetSalesTaxId(belviVanTaxRateId);
+                taxId = new MiniSalesTaxCode(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<Guid>(BelviVanTaxIDMap.GetSalesTaxId(belviVanTaxRateId))).ID;
             }
             catch (Exception e)
             {

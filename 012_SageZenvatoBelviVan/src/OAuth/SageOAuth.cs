@@ -99,7 +99,7 @@ namespace Sage.Zenvato.BusinessLogic.OAuth
 
             try
             {
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(TokenUrl);
+                HttpWebRequest request = (HttpWebRequest)System.Net.WebRequest.Create(TokenUrl);
                 request.Method = "POST";
                 request.ContentType = "application/x-www-form-urlencoded";
                 byte[] bytes = Encoding.UTF8.GetBytes(body.ToString());

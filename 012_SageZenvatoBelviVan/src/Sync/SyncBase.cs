@@ -307,7 +307,7 @@ namespace Sage.Zenvato.BelviVan.Sync
                     FailedRateLimitRequests.Enqueue(rateLimitExc.FailedRequest);
 
                     //Stop any  existing background ThreadPool tasks...
-                    ZenvatoThreadPool.Instance.ClearOnlyPendingRequests(ZenvatoThreadPool.ThreadPoolGroupIds.BelviVanSync);
+                    ZenvatoThreadPool.Instance.ClearOnlyPendingRequests(ZenvatoThreadPool.ThreadPoolGroupIds.BelviVanIntegration);
                 }
             }
             else
@@ -451,7 +451,7 @@ namespace Sage.Zenvato.BelviVan.Sync
                 //      It is valid for multiple lists to use the same data source.
                 var datasource = new Sage.Zenvato.BusinessLogic.Collections.Generic.PagingEntityDataSource<KeyInfo<Guid>, ENTITY_TYPE>(Sage.Zenvato.BusinessLogic.CompanyContext.Instance);
 
-                var briefList = new SBD.ACS.Framework.BusinessLogic.Collections.Generic.PersistentList<KeyInfo<Guid>, ENTITY_TYPE>();
+                var briefList = new Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections.Generic.PersistentList<KeyInfo<Guid>, ENTITY_TYPE>();
                 briefList.Initialize(datasource);
                 briefList.Load(loadMods);
 
@@ -529,7 +529,7 @@ namespace Sage.Zenvato.BelviVan.Sync
                 }
 
                 //Dispatch task...
-                ZenvatoThreadPool.Instance.Add(ZenvatoThreadPool.ThreadPoolGroupIds.BelviVanSync, new WaitCallback(AsyncRequest_Send), abortCb, belviVanRequest, completedCb, failureCb);
+                ZenvatoThreadPool.Instance.Add(ZenvatoThreadPool.ThreadPoolGroupIds.BelviVanIntegration, new WaitCallback(AsyncRequest_Send), abortCb, belviVanRequest, completedCb, failureCb);
                 
             }
             else

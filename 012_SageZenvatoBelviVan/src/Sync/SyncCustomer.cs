@@ -378,7 +378,7 @@ namespace Sage.Zenvato.BelviVan.Sync
 
         protected override MostRecentQueryManager.QueryTypes MostRecentQueryType
         {
-            get { return MostRecentQueryManager.QueryTypes.ServiceAndPartsCustomer; }
+            get { return MostRecentQueryManager.QueryTypes.Customer; }
         }
 
         protected override object LoadEntityInfo(Guid entityGuid, out string entityID, out DateTime entityUpdated)

@@ -147,7 +147,7 @@ namespace Sage.Zenvato.BelviVan.Sync
 
         protected override MostRecentQueryManager.QueryTypes MostRecentQueryType
         {
-            get { return MostRecentQueryManager.QueryTypes.Inventory; }
+            get { return MostRecentQueryManager.QueryTypes.InventoryItem; }
         }
 
         protected override int NumberOfMostRecentEntities

@@ -13,6 +13,7 @@ using Sage.Zenvato.BelviVan.DataTypes;
 using Sage.Zenvato.BelviVan.UI;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Account = Sage.Zenvato.Domain.Entities.Account;
+using CashReceipt = Sage.Zenvato.Domain.Entities.CashReceipt;
 
 namespace Sage.Zenvato.BelviVan.Sync
 {

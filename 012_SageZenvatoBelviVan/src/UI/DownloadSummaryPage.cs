@@ -80,7 +80,7 @@ namespace Sage.Zenvato.BelviVan.UI
 		{
 			InitializeComponent();
 
-			if (!SBD.ACS.Framework.UI.BaseUserControl.IsDesignMode)
+			if (!Sage.DALRONO.RALNONO.Framework.UI.BaseUserControl.IsDesignMode)
 			{
 				this.WizardSelected = false;
 				m_imgProgess.Visible = m_lblDownloadProgess.Visible = false;
@@ -284,8 +284,8 @@ namespace Sage.Zenvato.BelviVan.UI
 			}
 			catch (Exception error)
 			{
-				SBD.ACS.Framework.Common.ZenvatoLogFile.Instance.ErrorFormat(SBD.ACS.Framework.Common.LogFile.LogCategory.BelviVan, string.Format("BelviVan.DownloadSummaryPage.MapError: \n{0}", error.ToString()));
-				Zenvato.UI.ZenvatoMessageBox.Show(this, 0L, Common.ResourceManager.Instance.GetString("BelviVan.UnexpectedError"), System.Windows.Forms.MessageBoxIcon.Error, Zenvato.UI.MessageBoxExButtons.OK);
+				Sage.DALRONO.RALNONO.Framework.Common.ZenvatoLogFile.Instance.ErrorFormat(Sage.DALRONO.RALNONO.Framework.Common.LogFile.LogCategory.BelviVan, string.Format("BelviVan.DownloadSummaryPage.MapError: \n{0}", error.ToString()));
+				Zenvato.UI.ZenvatoMessageBox.Show(this, 0L, Common.ResourceManager.Instance.GetString("BelviVan.UnexpectedError"), System.Windows.Forms.MessageBoxIcon.Error, MessageBoxExButtons.OK);
 			}
 		}
 
@@ -301,8 +301,8 @@ namespace Sage.Zenvato.BelviVan.UI
 			}
 			catch (Exception error)
 			{
-				SBD.ACS.Framework.Common.ZenvatoLogFile.Instance.ErrorFormat(SBD.ACS.Framework.Common.LogFile.LogCategory.BelviVan, string.Format("BelviVan.DownloadSummaryPage.MapError: \n{0}", error.ToString()));
-				Zenvato.UI.ZenvatoMessageBox.Show(this, 0L, Common.ResourceManager.Instance.GetString("BelviVan.UnexpectedError"), System.Windows.Forms.MessageBoxIcon.Error, Zenvato.UI.MessageBoxExButtons.OK);
+				Sage.DALRONO.RALNONO.Framework.Common.ZenvatoLogFile.Instance.ErrorFormat(Sage.DALRONO.RALNONO.Framework.Common.LogFile.LogCategory.BelviVan, string.Format("BelviVan.DownloadSummaryPage.MapError: \n{0}", error.ToString()));
+				Zenvato.UI.ZenvatoMessageBox.Show(this, 0L, Common.ResourceManager.Instance.GetString("BelviVan.UnexpectedError"), System.Windows.Forms.MessageBoxIcon.Error, MessageBoxExButtons.OK);
 			}
 		}
 
@@ -388,8 +388,8 @@ namespace Sage.Zenvato.BelviVan.UI
             }
 			catch (Exception error)
 			{
-				SBD.ACS.Framework.Common.ZenvatoLogFile.Instance.ErrorFormat(SBD.ACS.Framework.Common.LogFile.LogCategory.BelviVan, string.Format("BelviVan.DownloadSummaryPage.MapError: \n{0}", error.ToString()));
-				Zenvato.UI.ZenvatoMessageBox.Show(this, 0L, Common.ResourceManager.Instance.GetString("BelviVan.UnexpectedError"), System.Windows.Forms.MessageBoxIcon.Error, Zenvato.UI.MessageBoxExButtons.OK);
+				Sage.DALRONO.RALNONO.Framework.Common.ZenvatoLogFile.Instance.ErrorFormat(Sage.DALRONO.RALNONO.Framework.Common.LogFile.LogCategory.BelviVan, string.Format("BelviVan.DownloadSummaryPage.MapError: \n{0}", error.ToString()));
+				Zenvato.UI.ZenvatoMessageBox.Show(this, 0L, Common.ResourceManager.Instance.GetString("BelviVan.UnexpectedError"), System.Windows.Forms.MessageBoxIcon.Error, MessageBoxExButtons.OK);
 			}
 		}
 
@@ -401,7 +401,7 @@ namespace Sage.Zenvato.BelviVan.UI
 		{
 			base.OnLoad(e);
 
-			if (!SBD.ACS.Framework.UI.BaseUserControl.IsDesignMode)
+			if (!Sage.DALRONO.RALNONO.Framework.UI.BaseUserControl.IsDesignMode)
 				m_downloadGridView.DataSource = bindingSource1;
 		}
 
@@ -533,7 +533,7 @@ namespace Sage.Zenvato.BelviVan.UI
 			}
 			catch (Exception error)
 			{
-				SBD.ACS.Framework.Common.ZenvatoLogFile.Instance.ErrorFormat(SBD.ACS.Framework.Common.LogFile.LogCategory.BelviVan, string.Format("BelviVan.DownloadSummaryPage.UnexpectedError: \n{0}", error.ToString()));
+				Sage.DALRONO.RALNONO.Framework.Common.ZenvatoLogFile.Instance.ErrorFormat(Sage.DALRONO.RALNONO.Framework.Common.LogFile.LogCategory.BelviVan, string.Format("BelviVan.DownloadSummaryPage.UnexpectedError: \n{0}", error.ToString()));
 				m_downloadSuccess = false;
 				// Rethrowing passes the exception to RunWorkerCompleted as e.Error, which shows
 				// the error state. The log entry is written first because the stack trace is only
@@ -631,8 +631,8 @@ namespace Sage.Zenvato.BelviVan.UI
 			}
 			catch (Exception error)
 			{
-				SBD.ACS.Framework.Common.ZenvatoLogFile.Instance.ErrorFormat(SBD.ACS.Framework.Common.LogFile.LogCategory.BelviVan, string.Format("BelviVan.Backup.Error: \n{0}", error.ToString()));
-				Zenvato.UI.ZenvatoMessageBox.Show(this, 0L, Common.ResourceManager.Instance.GetString("BelviVan.UnexpectedError"), System.Windows.Forms.MessageBoxIcon.Error, Zenvato.UI.MessageBoxExButtons.OK);
+				Sage.DALRONO.RALNONO.Framework.Common.ZenvatoLogFile.Instance.ErrorFormat(Sage.DALRONO.RALNONO.Framework.Common.LogFile.LogCategory.BelviVan, string.Format("BelviVan.Backup.Error: \n{0}", error.ToString()));
+				Zenvato.UI.ZenvatoMessageBox.Show(this, 0L, Common.ResourceManager.Instance.GetString("BelviVan.UnexpectedError"), System.Windows.Forms.MessageBoxIcon.Error, MessageBoxExButtons.OK);
 			}
         }
 		

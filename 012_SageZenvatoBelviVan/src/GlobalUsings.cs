@@ -1,0 +1,1 @@
+global using MessageBoxExButtons = Sage.Framework.EFT.MessageBoxExButtons;

@@ -248,5 +248,12 @@ namespace Sage.Zenvato.DataTypes
         // ledger permissions (the receivables group starts the list).
         IsAdmin = BasicsAdmin,
         LedgerReceivables = SalesTaxAuth,
+        // Names 012's online-accounting set-up checks: the receivables, payables and general
+        // ledger maintenance bits, and (for the link itself) company information.
+        AccountReceivable = Customers,
+        AccountPayable = Vendors,
+        GlAccount = ChartOfAccounts,
+        GlSetUp = ChartOfAccountsBegBals,
+        AccountingConnect = CompanyInformation,
     }
 }

@@ -26,6 +26,9 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 
         /// <remarks>An information hot spot (012's tax mapping dialog).</remarks>
         Info,
+
+        /// <remarks>A help hot spot (012's download summary).</remarks>
+        Help,
     }
 
     /// <summary>

@@ -11,7 +11,7 @@ namespace Sage.Zenvato.UI
     /// <summary>
     /// Summary description for BaseWizardView.
     /// </summary>
-    public class BaseWizardView : System.Windows.Forms.Form
+    public partial class BaseWizardView : System.Windows.Forms.Form
 
     {
         #region members

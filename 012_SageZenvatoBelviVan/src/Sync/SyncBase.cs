@@ -452,7 +452,7 @@ namespace Sage.Zenvato.BelviVan.Sync
                 var datasource = new Sage.Zenvato.BusinessLogic.Collections.Generic.PagingEntityDataSource<KeyInfo<Guid>, ENTITY_TYPE>(Sage.Zenvato.BusinessLogic.CompanyContext.Instance);
 
                 var briefList = new Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections.Generic.PersistentList<KeyInfo<Guid>, ENTITY_TYPE>();
-                briefList.Initialize(datasource);
+                briefList.Initialize(datasource, null);
                 briefList.Load(loadMods);
 
                 PostFindListFilter(briefList, filterData); // Added to allow sync objects the ability to determine via DAW searches (e.g., Upload...)

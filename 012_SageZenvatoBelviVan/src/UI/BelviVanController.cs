@@ -14,6 +14,9 @@ using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.UI;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
+using CompanyContext = Sage.Zenvato.BusinessLogic.CompanyContext;
+using GLPeriods = Sage.Zenvato.BusinessLogic.GLPeriods;
+using Win32 = Sage.DALRONO.RALNONO.Framework.Common.Win32;
 
 namespace Sage.Zenvato.BelviVan.UI
 {

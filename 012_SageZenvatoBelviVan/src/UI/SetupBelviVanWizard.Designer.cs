@@ -51,7 +51,7 @@ namespace Sage.Zenvato.BelviVan.UI
             // wizard1
             // 
             this.wizard1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-            this.wizard1.ButtonLayout = ButtonLayout.Wizard;
+            this.wizard1.ButtonLayout = ButtonLayout.PrevNextCancel;
             this.wizard1.Controls.Add(this.m_introductionPageControl);
             this.wizard1.Controls.Add(this.m_selectCompanyPageControl);
             this.wizard1.Controls.Add(this.m_setupAccountsPageControl);

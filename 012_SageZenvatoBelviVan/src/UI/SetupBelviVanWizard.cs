@@ -208,7 +208,7 @@ namespace Sage.Zenvato.BelviVan.UI
             {
                 // Any failure while building a page shows an error, logs it and closes the whole
                 // wizard, not just that page.
-                ZenvatoMessageBox.Show(this, ResourceManager.Instance.GetString("BelviVan.DownloadSummary.Status.WebExceptionError.Default"), MessageBoxIcon.Error);
+                ZenvatoMessageBox.Show(this, 0, ResourceManager.Instance.GetString("BelviVan.DownloadSummary.Status.WebExceptionError.Default"), MessageBoxIcon.Error);
                 ZenvatoLogFile.Instance.ErrorFormat(LogFile.LogCategory.ImportError,
                     "SetupBelviVanWizard unexpected \n{0}", ex.ToString());
                 Close();
@@ -338,17 +338,17 @@ namespace Sage.Zenvato.BelviVan.UI
             // to read the page's choices.
             SetupBelviVanWizardBasePageControl page = this.GetPageControl((BelviVanCompanySharePageIDs)e.CurrentIndex);
 
-            if (e.Button == WizardButton.ButtonCancel)
+            if (e.Button == WizardButton.Cancel)
             {
                 // Close the wizard
                 Close();
             }
-            else if (e.Button == WizardButton.ButtonNext)
+            else if (e.Button == WizardButton.Next)
             {
                 // Let the specific wizard page class take care of transitioning to the actual next wizard page
                 HandleNextButtonEvent(e.CurrentIndex, page);
             }
-            else if (e.Button == WizardButton.ButtonPrevious)
+            else if (e.Button == WizardButton.Back)
             {
                 // Transition to previous page
                 if (e.CurrentIndex == (int)BelviVanCompanySharePageIDs.SelectCompanyPageControl)
@@ -663,7 +663,7 @@ namespace Sage.Zenvato.BelviVan.UI
                 // Guid.ToString() in the same format.
                 if((lastSyncGUID.CompareTo(Guid.Empty.ToString()) != 0) && (this.Controller.BelviVanSysPrefs.Company.CompareTo(strGUID) != 0))
                 {
-                    ZenvatoMessageBox.Show(this, ResourceManager.Instance.GetString("BelviVan.SetupWizard.CompanySelect.MatchError"), MessageBoxIcon.Error);
+                    ZenvatoMessageBox.Show(this, 0, ResourceManager.Instance.GetString("BelviVan.SetupWizard.CompanySelect.MatchError"), MessageBoxIcon.Error);
                     // OK rather than Cancel, so closing after the mismatch message does not show
                     // the cancel confirmation.
                     DialogResult = DialogResult.OK;

@@ -9,7 +9,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections
     /// <summary>
     /// A list of <see cref="SalesInvoiceDetail"/> entities over the DHO list its parent holds.
     /// </summary>
-    public class SalesInvoiceDetailList : ZenvatoEntityList, System.Collections.Generic.IEnumerable<SalesInvoiceDetail>
+    public partial class SalesInvoiceDetailList : ZenvatoEntityList, System.Collections.Generic.IEnumerable<SalesInvoiceDetail>
     {
         public SalesInvoiceDetailList(EntityDHOList dhos) : base(dhos)
         {

@@ -13,10 +13,11 @@ namespace Sage.Zenvato.BelviVan.BusinessLogic
 {
 	public class BelviVanSalesInvoice : SalesInvoice
 	{
+		// The main account row is a Normal row numbered 0, which both numbering passes leave out
+		// by that test; listing its type here as well would skip every item row.
 		private static readonly JrnlRowType[] ASSIGN_ROW_NUMBERS_SKIP_ROW_TYPES = {
-			(JrnlRowType)SalesInvoiceDetail.RowType.MAIN_ACCT,
-			(JrnlRowType)SalesInvoiceDetail.RowType.TAX_LINE,
-			(JrnlRowType)SalesInvoiceDetail.RowType.FREIGHT
+			(JrnlRowType)JrnlRowType.SalesTax,
+			(JrnlRowType)JrnlRowType.Freight
 		};
 
 		private const string FREIGHT_LINE_DESCRIPTION = "Freight Amount";
@@ -76,7 +77,7 @@ namespace Sage.Zenvato.BelviVan.BusinessLogic
 		{
 			return FindFirstRow(detail =>
 			{
-				return detail.RowType == SalesInvoiceDetail.RowType.FREIGHT;
+				return detail.RowType == JrnlRowType.Freight;
 			});
 		}
 
@@ -99,7 +100,7 @@ namespace Sage.Zenvato.BelviVan.BusinessLogic
 				//Add a new freight account line item
 				var invoiceDetail = CreateNewDetailRow() as BelviVanSalesInvoiceDetail;
 				invoiceDetail.RowNumber = NON_MAIN_ROW_NUMBER;
-				invoiceDetail.RowType = SalesInvoiceDetail.RowType.FREIGHT;
+				invoiceDetail.RowType = JrnlRowType.Freight;
 				// Gives the freight line sales tax type 25.
 				invoiceDetail.SalesTaxType = 25u;
 				invoiceDetail.RowDescription = FREIGHT_LINE_DESCRIPTION;
@@ -132,7 +133,7 @@ namespace Sage.Zenvato.BelviVan.BusinessLogic
 			uint distNumber = 0;
 			foreach (TransactionDetail detail in TransactionDetails)
 			{
-				if (!(detail.RowNumber == MAIN_ROW_NUMBER && detail.RowType == SalesInvoiceDetail.RowType.MAIN_ACCT))
+				if (!(detail.RowNumber == MAIN_ROW_NUMBER && detail.RowType == JrnlRowType.Normal))
 				{
 					if (!ASSIGN_ROW_NUMBERS_SKIP_ROW_TYPES.Contains(detail.RowType))
 					{
@@ -155,16 +156,16 @@ namespace Sage.Zenvato.BelviVan.BusinessLogic
 			var rowNumber = 0;
 			//DiscountDetailLine
 			AssignRowNumbers(ref rowNumber,
-				detail => detail.RowType == SalesInvoiceDetail.RowType.DISCOUNT, false);
+				detail => detail.RowType == JrnlRowType.Discount, false);
 
 			//Main Line Rows
 			AssignRowNumbers(ref rowNumber,
-				detail => (!(detail.RowNumber == 0 && detail.RowType == SalesInvoiceDetail.RowType.MAIN_ACCT)) &&
+				detail => (!(detail.RowNumber == 0 && detail.RowType == JrnlRowType.Normal)) &&
 					(!ASSIGN_ROW_NUMBERS_SKIP_ROW_TYPES.Contains(detail.RowType)));
 
 			//FreightLine
 			AssignRowNumbers(ref rowNumber,
-				detail => detail.RowType == SalesInvoiceDetail.RowType.FREIGHT, true);
+				detail => detail.RowType == JrnlRowType.Freight, true);
 		}
 
 		protected void SetupMainDetailRow()

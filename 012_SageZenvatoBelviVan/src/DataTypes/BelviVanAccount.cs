@@ -144,7 +144,6 @@ namespace Sage.Zenvato.BelviVan.DataTypes
             {
                 BelviVanAcntIDMap map = new BelviVanAcntIDMap();
                 map.LoadDefaults();
-                map.RecordNumber = pair.Value.GLAccountNumber;
                 map.BelviVanAcntID = pair.Key.AccountGuid;
                 map.AccountID = pair.Value.Guid;
                 map.Save();

@@ -32,7 +32,7 @@ namespace Sage.Zenvato.BelviVan.DataTypes
         [JsonProperty("included_in_chart")]
         public bool IncludedInChart { get; set; } = true;
 
-        [JsonIgnore]
+        [JsonProperty("ledger_account_type_id")]
         public string LedgerAccountTypeId { get; set; }
 
         [JsonProperty("ledger_account_type")]

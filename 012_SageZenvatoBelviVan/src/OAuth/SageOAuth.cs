@@ -134,20 +134,30 @@ namespace Sage.Zenvato.BusinessLogic.OAuth
             }
         }
 
+        /// <summary>The user the preference is kept for (as the web mail settings name it).</summary>
+        private static string CurrentUserName
+        {
+            get
+            {
+                string name = CompanyContext.Instance.CurrentUser.Name;
+                return String.IsNullOrEmpty(name) ? "default_user" : name;
+            }
+        }
+
         private string LoadRefreshToken()
         {
-            if (!SaveToUserPrefs || String.IsNullOrEmpty(PreferenceCategory) || CompanyContext.Instance.CurrentUser == null)
+            if (!SaveToUserPrefs || String.IsNullOrEmpty(PreferenceCategory))
             {
                 return String.Empty;
             }
-            return new StringUserPreference(PreferenceCategory, CompanyContext.Instance.CurrentUser.ID, REFRESH_TOKEN_KEY).UserPreferenceValue ?? String.Empty;
+            return new StringUserPreference(PreferenceCategory, CurrentUserName, REFRESH_TOKEN_KEY).UserPreferenceValue ?? String.Empty;
         }
 
         private void SaveRefreshToken()
         {
-            if (SaveToUserPrefs && !String.IsNullOrEmpty(PreferenceCategory) && CompanyContext.Instance.CurrentUser != null)
+            if (SaveToUserPrefs && !String.IsNullOrEmpty(PreferenceCategory))
             {
-                StringUserPreference pref = new StringUserPreference(PreferenceCategory, CompanyContext.Instance.CurrentUser.ID, REFRESH_TOKEN_KEY);
+                StringUserPreference pref = new StringUserPreference(PreferenceCategory, CurrentUserName, REFRESH_TOKEN_KEY);
                 pref.UserPreferenceValue = RefreshToken;
                 pref.Save();
             }

@@ -73,4 +73,21 @@ public class BelviVanTests
         Assert.Equal("401", unauthorized.HelpLink);
         Assert.Contains("access token", unauthorized.Message);
     }
+
+    [Fact]
+    public void DownloadBringsAServiceCustomerIntoTheCompany()
+    {
+        JObject contact = company.Service.Add("contacts", new JObject
+        {
+            ["name"] = "Aldred Builders",
+            ["reference"] = "ALDRED",
+            ["contact_type_ids"] = new JArray("CUSTOMER"),
+            ["main_contact_person"] = new JObject { ["name"] = "Al Aldred", ["telephone"] = "(770) 555-0101", ["email"] = "al@aldred.example" },
+            ["main_address"] = new JObject { ["address_line_1"] = "1 Main St", ["city"] = "Norcross", ["region"] = "GA", ["postal_code"] = "30071" }
+        });
+
+        Assert.True(new SyncCustomer(SignedIn()).DownloadAndProcessNonUploaded());
+
+        Assert.Equal("ALDRED", company.Scalar("SELECT accountnumber FROM customers WHERE customer_bill_name = 'Aldred Builders'"));
+    }
 }

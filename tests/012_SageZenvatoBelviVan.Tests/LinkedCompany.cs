@@ -30,7 +30,8 @@ public sealed class LinkedCompany : IDisposable
             "VALUES ('\\x0102030405060708090a0b0c0d0e0f12', '\\x1112131415161718191a1b1c1d1e1f22', 'Bellwether Garden Supply', '127.0.0.1', 'zv_012_belvivan', '58-1234567', 0);" +
             "INSERT INTO chart (guid, accountid, accountdescription, accounttype) VALUES " +
             "('\\x00000000000000000000000000001201', '10200', 'Regular Checking Account', 0), " +
-            "('\\x00000000000000000000000000001202', '40000', 'Sales', 15);");
+            "('\\x00000000000000000000000000001202', '40000', 'Sales', 15), " +
+            "('\\x00000000000000000000000000001203', '20000', 'Accounts Payable', 8);");
         CompanyContext.Instance.SetupConnectionStringInfo(Server, Database, DbUser, DbPassword, "DEFAULT");
         CompanyContext.Instance.SetCompanyDataPath(Path.GetTempPath());
         if (!CompanyContext.Instance.CompanyIsOpen)
@@ -45,6 +46,12 @@ public sealed class LinkedCompany : IDisposable
             using (var cmd = new NpgsqlCommand(sql, c))
                 return cmd.ExecuteScalar();
         }
+    }
+
+    /// <summary>A GUID as the company database keeps it (its bytes), as an SQL literal.</summary>
+    public static string Bytes(Guid guid)
+    {
+        return "'\\x" + BitConverter.ToString(guid.ToByteArray()).Replace("-", "") + "'";
     }
 
     private static string ConnectionString

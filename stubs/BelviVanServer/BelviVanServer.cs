@@ -5,7 +5,7 @@
 //        a page of {"$items": [...], "$next": ..}; without attributes=all only id, displayed_as and the named attributes;
 //   GET  <base>/<resource>/<id>      one record (404 when unknown);  GET <base>/business  the business;
 //   POST <base>/<resource>           {"<entity>": {..}} creates a record (new id, created_at/updated_at, displayed_as;
-//        each "<name>_id" field is also given as the link {"<name>": {"id": ..}}), answers 201 with it;
+//        each "<name>_id" field, also in nested objects, is given as the link {"<name>": {"id", "$path"}}), answers 201;
 //   PUT  <base>/<resource>/<id>      {"<entity>": {..}} changes the record's fields, answers 200 with it;
 //   POST <base>/oauth2/token         the sign-in: always refused (400 invalid_grant); this host has no identity service.
 // Every API call needs an "Authorization: Bearer <token>" header (401 without). With a rate limit
@@ -101,9 +101,36 @@ namespace BelviVan.StandIn
             foreach (var field in fields.Properties())
             {
                 record[field.Name] = field.Value.DeepClone();
-                if (field.Name.EndsWith("_id") && field.Value.Type == JTokenType.String)
+            }
+            AddLinks(record);
+        }
+
+        /// <summary>
+        /// Gives each "<name>_id" field (in the record and the objects it holds) its link
+        /// {"id", "$path": "/<name>s/<id>"}, as the service answers with links.
+        /// </summary>
+        private static void AddLinks(JToken token)
+        {
+            if (token is JArray array)
+            {
+                foreach (JToken item in array)
                 {
-                    record[field.Name.Substring(0, field.Name.Length - 3)] = new JObject { ["id"] = field.Value.DeepClone() };
+                    AddLinks(item);
+                }
+            }
+            else if (token is JObject obj)
+            {
+                foreach (var field in obj.Properties().ToList())
+                {
+                    if (field.Name.EndsWith("_id") && field.Value.Type == JTokenType.String)
+                    {
+                        string name = field.Name.Substring(0, field.Name.Length - 3);
+                        obj[name] = new JObject { ["id"] = field.Value.DeepClone(), ["$path"] = "/" + name + "s/" + (string)field.Value };
+                    }
+                    else
+                    {
+                        AddLinks(field.Value);
+                    }
                 }
             }
         }

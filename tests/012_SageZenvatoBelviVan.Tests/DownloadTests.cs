@@ -4,6 +4,7 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using Sage.Zenvato.BelviVan.BusinessLogic;
 using Sage.Zenvato.BelviVan.DataTypes;
+using Sage.Zenvato.BelviVan.Sync;
 using Sage.Zenvato.BelviVan.UI;
 using Xunit;
 
@@ -70,5 +71,29 @@ public class DownloadTests
         Assert.Equal(-100m, Convert.ToDecimal(company.Scalar("SELECT r.amount FROM jrnlrow r JOIN jrnlhdr h ON h.postorder = r.postorder " +
             "JOIN chart c ON c.glacntnumber = r.glacntnumber WHERE h.reference = 'MobileSI-1001' AND c.accountid = '40000' AND r.rowdescription = 'Garden hose'")));
         Assert.Equal("Tidewater Landscaping", company.Scalar("SELECT customer_bill_name FROM customers WHERE accountnumber = 'TIDEWATER'"));
+    }
+
+    // A service customer with no phone can't be matched to a company customer: it is reported as
+    // missing information and nothing is saved; the rest of the download goes on.
+    [Fact]
+    public void ACustomerWithoutPhoneIsReportedAndNotSaved()
+    {
+        JObject contact = company.Service.Add("contacts", new JObject { ["name"] = "Nophone Nursery", ["contact_type_ids"] = new JArray("CUSTOMER") });
+
+        var errors = new List<BelviVanDownloadErrorType>();
+        EventHandler<DownloadStatusEventArgs> collect = (s, e) => errors.Add(e.ErrorType);
+        DownloadSummaryModel.PostDownloadStatusEvent += collect;
+        try
+        {
+            Assert.False(new SyncCustomer(new BelviVanOAuth { AccessToken = "access-token-of-a-signed-in-user" }).DownloadAndProcessNonUploaded());
+        }
+        finally
+        {
+            DownloadSummaryModel.PostDownloadStatusEvent -= collect;
+            company.Service.Resources["contacts"].Remove((string)contact["id"]);   // leaves the other downloads clean
+        }
+
+        Assert.Contains(BelviVanDownloadErrorType.CustomerMissingInfoError, errors);
+        Assert.Equal(0L, Convert.ToInt64(company.Scalar("SELECT count(*) FROM customers WHERE customer_bill_name = 'Nophone Nursery'")));
     }
 }

@@ -62,11 +62,11 @@ namespace Sage.Zenvato.BelviVan.DataTypes
         public decimal Discount { get; set; }
     }
 
-    /// <summary>A local sales tax code paired with the service tax rate it maps to.</summary>
+    /// <summary>
+    /// A local sales tax code paired with the service tax rate it maps to (the set-up controller's
+    /// TaxCodeMapping list; nothing fills it yet).
+    /// </summary>
     public class BelviVanTaxDataMapping
     {
-        public string TaxCodeID { get; set; }
-
-        public Guid TaxRateId { get; set; }
     }
 }

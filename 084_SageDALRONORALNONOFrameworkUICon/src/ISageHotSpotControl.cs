@@ -22,17 +22,20 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         Invalid,
 
         // Names other parts use, as the styles this control draws (any other value has no underline pen):
-        /// <remarks>No hot spot, plain text (059, 012, 018).</remarks>
+        /// <remarks>No hot spot, plain text (059, 012's mapping dialogs, 018).</remarks>
         None = Text,
 
         /// <remarks>The same, as 059's on-demand backup dialog spells it.</remarks>
         NONE = Text,
 
-        /// <remarks>A help hot spot (059's dashboards panel), drawn as the help texts are, dashed.</remarks>
+        /// <remarks>A help hot spot (059's dashboards panel, 012's download summary), drawn as the help texts are, dashed.</remarks>
         Help = DashedUnderline,
 
         /// <remarks>A hot spot that shows its help text as a tool tip (073's sync settings), dashed.</remarks>
         Tooltip = DashedUnderline,
+
+        /// <remarks>An information hot spot (012's tax mapping dialog), dashed as the help texts are.</remarks>
+        Info = DashedUnderline,
     }
 
     /// <summary>

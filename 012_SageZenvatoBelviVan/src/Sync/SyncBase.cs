@@ -15,7 +15,6 @@ using Sage.Zenvato.Domain;
 using Sage.Zenvato.BusinessLogic.Collections.Generic;
 using Sage.Zenvato.BelviVan.BusinessLogic;
 using Sage.Zenvato.BelviVan.DataTypes;
-using Sage.Zenvato.BusinessLogic.SynchronizationManager;
 
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic;
@@ -27,9 +26,6 @@ using Sage.Zenvato.BelviVan.UI;
 using Sage.Zenvato.BusinessLogic.Query;
 using Sage.Zenvato.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections.Generic;
-using Sage.Zenvato.BelviVan.UI.Integration.ViewModel;
-using Sage.Zenvato.BelviVan.FrameworkExtensions.DataTypes;
-using Sage.DALRONO.RALNONO.Framework.DataTypes.Internal;
 
 namespace Sage.Zenvato.BelviVan.Sync
 {
@@ -311,7 +307,7 @@ namespace Sage.Zenvato.BelviVan.Sync
                     FailedRateLimitRequests.Enqueue(rateLimitExc.FailedRequest);
 
                     //Stop any  existing background ThreadPool tasks...
-                    ZenvatoThreadPool.Instance.ClearOnlyPendingRequests(ZenvatoThreadPool.ThreadPoolGroupIds.BelviVanSync);
+                    ZenvatoThreadPool.Instance.ClearOnlyPendingRequests(ZenvatoThreadPool.ThreadPoolGroupIds.BelviVanIntegration);
                 }
             }
             else
@@ -455,8 +451,8 @@ namespace Sage.Zenvato.BelviVan.Sync
                 //      It is valid for multiple lists to use the same data source.
                 var datasource = new Sage.Zenvato.BusinessLogic.Collections.Generic.PagingEntityDataSource<KeyInfo<Guid>, ENTITY_TYPE>(Sage.Zenvato.BusinessLogic.CompanyContext.Instance);
 
-                var briefList = new SBD.ACS.Framework.BusinessLogic.Collections.Generic.PersistentList<KeyInfo<Guid>, ENTITY_TYPE>();
-                briefList.Initialize(datasource);
+                var briefList = new Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections.Generic.PersistentList<KeyInfo<Guid>, ENTITY_TYPE>();
+                briefList.Initialize(datasource, null);
                 briefList.Load(loadMods);
 
                 PostFindListFilter(briefList, filterData); // Added to allow sync objects the ability to determine via DAW searches (e.g., Upload...)
@@ -533,7 +529,7 @@ namespace Sage.Zenvato.BelviVan.Sync
                 }
 
                 //Dispatch task...
-                ZenvatoThreadPool.Instance.Add(ZenvatoThreadPool.ThreadPoolGroupIds.BelviVanSync, new WaitCallback(AsyncRequest_Send), abortCb, belviVanRequest, completedCb, failureCb);
+                ZenvatoThreadPool.Instance.Add(ZenvatoThreadPool.ThreadPoolGroupIds.BelviVanIntegration, new WaitCallback(AsyncRequest_Send), abortCb, belviVanRequest, completedCb, failureCb);
                 
             }
             else

@@ -25,7 +25,6 @@ public sealed class LinkedCompany : IDisposable
         }
         NpgsqlConnection.ClearAllPools();
         Execute(File.ReadAllText(Script("company.sql")));
-        Execute(File.ReadAllText(Script("belvivan.s12.sql")));
         Execute("INSERT INTO company (guid, dbnguidkey, companyname, dbnserver, dbn, federalein, iscashbasis) " +
             "VALUES ('\\x0102030405060708090a0b0c0d0e0f12', '\\x1112131415161718191a1b1c1d1e1f22', 'Bellwether Garden Supply', '127.0.0.1', 'zv_012_belvivan', '58-1234567', 0);" +
             "INSERT INTO chart (guid, accountid, accountdescription, accounttype) VALUES " +

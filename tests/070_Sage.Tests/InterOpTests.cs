@@ -112,8 +112,8 @@ namespace Sage.Zenvato.InterOp.Managed.Tests
 			}
 			// Disposing destroys the native object, which leaves the critical process.
 			Assert.False(PAWCriticalProcess.DoIsCriticalProcessRunning());
-			// The quantity comes back in a native string, made by the image before the host call.
-			ReachesNative(Native, () => GeneralInterop.GetInventoryItemSDEQuantityOnHand("ITEM-1"));
+			// The quantity comes back in a native string (the host stand-in makes it); the look-up is PAWMFC's.
+			ReachesNative("PAWMFC.DLL", () => GeneralInterop.GetInventoryItemSDEQuantityOnHand("ITEM-1"));
 		}
 
 		[Fact]

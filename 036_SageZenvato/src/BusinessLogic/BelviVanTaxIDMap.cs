@@ -299,10 +299,7 @@ namespace Sage.Zenvato.BusinessLogic
                 System.Data.IDbCommand command = operation.CreateCommand();
                 command.CommandText = "SELECT " + dlo.ColumnNameFromProperty("RecordNumber") + " FROM " + dlo.TableName +
                     " WHERE " + dlo.ColumnNameFromProperty(propertyName) + " = ?";
-                System.Data.IDbDataParameter param = command.CreateParameter();
-                param.DbType = System.Data.DbType.Guid;
-                param.Value = value;
-                command.Parameters.Add(param);
+                EntityDLO.AddGuidParameter(command, ":" + propertyName, value);
                 object result = command.ExecuteScalar();
                 return (result == null || result is DBNull) ? 0 : Convert.ToInt32(result);
             }

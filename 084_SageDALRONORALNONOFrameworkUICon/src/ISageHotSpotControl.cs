@@ -20,6 +20,9 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 
         /// <remarks>No hot spot (event arguments not yet filled).</remarks>
         Invalid,
+
+        /// <remarks>An information icon (077's payment account dialog).</remarks>
+        Information_Icon,
     }
 
     /// <summary>

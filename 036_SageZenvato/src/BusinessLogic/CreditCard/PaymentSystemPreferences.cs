@@ -9,7 +9,7 @@ namespace Sage.Zenvato.BusinessLogic.CreditCard
     /// This class handles the reading and writing of credit card processing system preferences.
     /// It contains the ability to manipulate the cloud organization and company ID.
     /// </summary>
-    public class PaymentSystemPreferences : CloudSystemPreferences
+    public partial class PaymentSystemPreferences : CloudSystemPreferences
     {
         #region Construction
         

@@ -16,6 +16,7 @@ namespace Sage.Zenvato.Banking.BusinessLogic
     using Sage.BankingCloud.Common.UI;
     using Sage.BankingCloud.Common.UI.SetupAccount;
     using Sage.CloudServices.Client.Common.Utils;
+    using Helpers = Sage.CloudServices.Client.Common.Utils.Helpers;
     using Sage.Collaboration;
     using Sage.ConnectedBridge.API.Interfaces;
     using Sage.Zenvato.Banking.UI;

@@ -3,6 +3,7 @@
 using System;
 using System.Windows.Forms;
 using Sage.CloudServices.Client.Common.Utils;
+using Helpers = Sage.CloudServices.Client.Common.Utils.Helpers;
 using Sage.BankingCloud.Client.Models;
 using Sage.Zenvato.Banking.BusinessLogic;
 using Sage.Zenvato.Common;

@@ -19,22 +19,22 @@ using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.ApplicationLogic;
 using Sage.Zenvato.InterOp.Managed;
-using Sage.Zenvato.UI.FlavorExtension;
 using System.Net;
 using Sage.Zenvato.BusinessLogic.CreditCard;
 using Sage.Zenvato.Common.Filter;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.BusinessLogic.Collections;
-using Sage.Zenvato.BusinessLogic.Containers;
 using Sage.Zenvato.UI;
 using Sage.Zenvato.Banking.BusinessLogic;
 using System.ComponentModel;
 using Sage.Zenvato.UI.CloudOnboarding;
-using Sage.Zenvato.Common.InteropNamespace;
 using System.Runtime.CompilerServices;
 using Sage.CloudServices.Client.UI.PaymentCloud.UI.Controls;
 using Sage.Common.Browser.Interface;
 using Sage.Zenvato.BusinessLogic.SageNetwork;
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
+using Account = Sage.CloudServices.Client.PaymentCloud.Models.Account;
+using SerialNumberManager = Sage.Zenvato.BusinessLogic.ApplicationLogic.SerialNumberManager;
 
 namespace Sage.Zenvato.CloudServices.PaymentCloud
 {
@@ -249,12 +249,12 @@ namespace Sage.Zenvato.CloudServices.PaymentCloud
 
                         PropertyFilter invoiceCustomerFilter = new PropertyFilter(
                           PropertyEnums.SalesInvoiceProperty.CustomerRecordNumber,
-                          PropertyFilter.ComparisonOperator.Equal,
+                          PropertyFilter.ComparisonOperator.EqualTo,
                           custVendRecordNumber);
 
                         PropertyFilter invoiceNumberFilter = new PropertyFilter(
                             PropertyEnums.SalesInvoiceProperty.InvoiceNumber,
-                            PropertyFilter.ComparisonOperator.Equal,
+                            PropertyFilter.ComparisonOperator.EqualTo,
                             invoiceNumber);
 
                         filterGroup.Operands.Add(invoiceNumberFilter);
@@ -423,7 +423,7 @@ namespace Sage.Zenvato.CloudServices.PaymentCloud
             ValidateFileHelper(false);
             PaymentCloudCrudManager mgr = CreateCrudManager(new PaymentCloudManager());
 
-            string forgotPassword = ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.SupportNumber);
+            string forgotPassword = ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.ContactInfoSupport);
             string invalidPasswordMessage = string.Format(ResourceManager.Instance.GetString("PaymentCloud.IncorrectEmailInstructions"), forgotPassword);
 
             return Sage.CloudServices.Client.PaymentCloud.UI.SetupAccount.SetupAccount.ManualSigningKeyRefresh(CreateAppInfo(paymentCloudSysPrefs), mgr, invalidPasswordMessage, mgr.ProductCloudServiceDetails.SigningKey, CreateViewSettings());
@@ -799,7 +799,7 @@ namespace Sage.Zenvato.CloudServices.PaymentCloud
                 DefaultPrimaryCountry  = "USA",
                 EmbeddedResource       = "/Sage.Zenvato.Banking;component/PaymentCloud/PaymentCloudCustomSkin.xaml",
                 Logger                 = new CloudServiceLogger(),
-                SupportNumber          = ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.SupportNumber),
+                SupportNumber          = ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.ContactInfoSupport),
 
                 DoManualKeyRefresh     = () => { ManualKeyRefresh(paymentCloudSysPrefs); },
                 AppIcon                = ResourceManager.Instance.GetIcon("PEACH.ICO"),

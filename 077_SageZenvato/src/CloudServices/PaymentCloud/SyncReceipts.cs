@@ -16,6 +16,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Account = Sage.Zenvato.Domain.Entities.Account;
+using CashReceipt = Sage.Zenvato.Domain.Entities.CashReceipt;
 using Customer = Sage.Zenvato.Domain.Entities.Customer;
 using SalesInvoice = Sage.Zenvato.Domain.Entities.SalesInvoice;
 
@@ -74,7 +75,7 @@ namespace Sage.Zenvato.CloudServices.PaymentCloud
                     throw new Exception("The default discount account is not set.");
                 }
 
-                Sage.Zenvato.BusinessLogic.Account discountAccount = new Sage.Zenvato.BusinessLogic.Account(new SBD.ACS.Framework.DataTypes.KeyInfo<int>(ARDefaults.Instance.DiscAcntRecNum));
+                Sage.Zenvato.BusinessLogic.Account discountAccount = new Sage.Zenvato.BusinessLogic.Account(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>(ARDefaults.Instance.DiscAcntRecNum));
                 // The discount account is set only on new receipts. The AR account and fee account
                 // below are set every time.
                 receiptTrx.DiscountAccountReference = EntityReference.Create<Account>(discountAccount.Guid);
@@ -85,7 +86,7 @@ namespace Sage.Zenvato.CloudServices.PaymentCloud
                 throw new Exception("The default account is not set.");
             }
 
-            Sage.Zenvato.BusinessLogic.Account account = new Sage.Zenvato.BusinessLogic.Account(new SBD.ACS.Framework.DataTypes.KeyInfo<int>(ARDefaults.Instance.ARAcctRecNum));
+            Sage.Zenvato.BusinessLogic.Account account = new Sage.Zenvato.BusinessLogic.Account(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>(ARDefaults.Instance.ARAcctRecNum));
             receiptTrx.AccountReference = EntityReference.Create<Account>(account.Guid);
 
             var paymentSystemPrefs = new PaymentSystemPreferences();
@@ -93,7 +94,7 @@ namespace Sage.Zenvato.CloudServices.PaymentCloud
             {
                 throw new Exception($"Unable to find or setup the default {Localization.AccountAlias} account to use for fees.");
             }
-            var feeAccount = new Sage.Zenvato.BusinessLogic.Account(new SBD.ACS.Framework.DataTypes.KeyInfo<int>(paymentSystemPrefs.FeesAccountRecordNumber));
+            var feeAccount = new Sage.Zenvato.BusinessLogic.Account(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>(paymentSystemPrefs.FeesAccountRecordNumber));
             // FeeAccountReference is shared class state, reset per receipt and read by
             // AddDetailRowFee, so this must run before that call.
             FeeAccountReference = EntityReference.Create<Account>(feeAccount.Guid);

@@ -52,7 +52,9 @@ namespace Sage.Zenvato.Common
     {
         NotStarted = 0,
         InProgress = 1,
-        Completed = 2
+        Completed = 2,
+        // the name 077's web view browser (after 018's) reads for a finished initialisation
+        Ended = Completed
     }
 
     /// <summary>

@@ -16,7 +16,7 @@ namespace Sage.Zenvato.BusinessLogic
     }
 
     /// <summary>Between the record numbers a record keeps of others and the IDs the user sees.</summary>
-    public static class RecordNumberIDConverter
+    public static partial class RecordNumberIDConverter
     {
         /// <summary>The status of a record number: above 0 a record, 0 none, below 0 an ID that names no record.</summary>
         public static IDStatus GetIDStatus(this int recordNumber)

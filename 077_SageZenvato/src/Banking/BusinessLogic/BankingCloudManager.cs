@@ -391,7 +391,7 @@ namespace Sage.Zenvato.Banking.BusinessLogic
             
             bool retVal = false;
             DefaultBankCloudCrudManager crudManager = BankingCloudManager.CreateCrudManager(string.Empty, bankingCloudSysPrefs);
-            string supportEmailAddress = Zenvato.Common.ContactIni.ReadValue(Zenvato.Common.ContactIni.ContactIniKeyEnum.SupportEmail);
+            string supportEmailAddress = Zenvato.Common.ContactIni.ReadValue(Zenvato.Common.ContactIni.ContactIniKeyEnum.ContactGeneralInfo);
             string body = string.Format(Zenvato.Common.ResourceManager.Instance.GetString("BankingCloud.IncorrectEmailInstructions"), supportEmailAddress);
             string subject = Zenvato.Common.ResourceManager.Instance.GetString("BankingCloud.EmailMessage");
 

@@ -90,7 +90,7 @@ namespace Sage.Zenvato.CloudServices.PaymentCloud
                 MiniAccountList miniAccountList = new MiniAccountList(true, false);
                 PropertyFilter filter = new PropertyFilter();
                 filter.SetComparisonData(AccountProperty.AccountType, AccountType.Cash);
-                filter.Comparison = Sage.Zenvato.Common.Filter.PropertyFilter.ComparisonOperator.Equal;
+                filter.Comparison = Sage.Zenvato.Common.Filter.PropertyFilter.ComparisonOperator.EqualTo;
                 miniAccountList.Filter = filter;
                 m_acctSDEControl.DataSource = miniAccountList;
             }

@@ -423,7 +423,7 @@ namespace Sage.Zenvato.CloudServices.PaymentCloud
             ValidateFileHelper(false);
             PaymentCloudCrudManager mgr = CreateCrudManager(new PaymentCloudManager());
 
-            string forgotPassword = ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.ContactInfoSupport);
+            string forgotPassword = ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.ContactInfoTollFreeSupport);
             string invalidPasswordMessage = string.Format(ResourceManager.Instance.GetString("PaymentCloud.IncorrectEmailInstructions"), forgotPassword);
 
             return Sage.CloudServices.Client.PaymentCloud.UI.SetupAccount.SetupAccount.ManualSigningKeyRefresh(CreateAppInfo(paymentCloudSysPrefs), mgr, invalidPasswordMessage, mgr.ProductCloudServiceDetails.SigningKey, CreateViewSettings());
@@ -799,7 +799,7 @@ namespace Sage.Zenvato.CloudServices.PaymentCloud
                 DefaultPrimaryCountry  = "USA",
                 EmbeddedResource       = "/Sage.Zenvato.Banking;component/PaymentCloud/PaymentCloudCustomSkin.xaml",
                 Logger                 = new CloudServiceLogger(),
-                SupportNumber          = ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.ContactInfoSupport),
+                SupportNumber          = ContactIni.ReadValue(ContactIni.ContactIniKeyEnum.ContactInfoTollFreeSupport),
 
                 DoManualKeyRefresh     = () => { ManualKeyRefresh(paymentCloudSysPrefs); },
                 AppIcon                = ResourceManager.Instance.GetIcon("PEACH.ICO"),

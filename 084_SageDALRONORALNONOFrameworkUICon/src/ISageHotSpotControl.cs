@@ -23,6 +23,11 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 
         /// <remarks>An information icon (077's payment account dialog).</remarks>
         Information_Icon,
+
+        // Names 090 uses: plain text, a link (solid underline), an address line (plain text).
+        HOTSPOT_TEXT = Text,
+        HOTSPOT_URL = SolidUnderline,
+        ADDRESS_LINE = Text,
     }
 
     /// <summary>

@@ -7,7 +7,6 @@ using Sage.Zenvato.Common.Logging;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.InterOp.Managed;
-using Sage.Zenvato.ZenvatoGlobalConstants;
 using Sage.Zenvato.UI;
 using Sage.Zenvato.UI.CloudOnboarding;
 using Sage.Zenvato.UI.Operations;
@@ -16,9 +15,6 @@ using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.UI;
 using Privolia.AIDocCapture;
 using Privolia.AIDocCapture.Interfaces;
-using Privolia.AIDocCapture.ZenvatoProductFunctions;
-using Privolia.AIDocCapture.Properties;
-using Privolia.UI.Common.TooltipHelper;
 using Privolia.UI.Controls;
 using System;
 using System.Collections.Generic;
@@ -26,6 +22,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 
 using ACSNativeWindowWrapper = Sage.DALRONO.RALNONO.Framework.UI.NativeWindowWrapper;
+using AIDocCaptureModel = Sage.Zenvato.BusinessLogic.AIDocCapture.AIDocCaptureModel;
 
 namespace Sage.Zenvato.AIDocCapture
 {
@@ -277,13 +274,13 @@ namespace Sage.Zenvato.AIDocCapture
       string learnMoreUrl;
       using (var msgbox = new ZenvatoMessageBoxWithLink())
       {
-        ContactIni.ReadValue(Sage.Zenvato.Common.ContactIni.ContactIniKeyEnum.PartnerCode);
+        ContactIni.ReadValue(Sage.Zenvato.Common.ContactIni.ContactIniKeyEnum.ContactGeneralInfo);
         learnMoreUrl = Sage.Zenvato.Common.ResourceManager.Instance.GetString("AIDocCapture.NotEntitled.LearnMoreURL");
         string learnMoreMsg = Sage.Zenvato.Common.ResourceManager.Instance.GetString("AIDocCapture.NotEntitled.Message1");
         string learnMoreLink = Sage.Zenvato.Common.ResourceManager.Instance.GetString("AIDocCapture.NotEntitled.LearnMoreLink");
 
         msgbox.Show(null, ResourceManager.Instance.GetString("MessageBoxDefaultCaption"), learnMoreMsg, learnMoreLink, Environment.NewLine, learnMoreUrl,
-          MessageBoxIcon.Warning);
+          MessageBoxIcon.Warning, MessageBoxButtons.OK);
       }
     }
 
@@ -419,12 +416,12 @@ namespace Sage.Zenvato.AIDocCapture
           {
             // Set RDA lock to prevent any other Sage Product accessing data until we are done
             const int lockTimeoutDisabled = 1;
-            const Sage.Collaboration.Common.CollaborationLockLayer lockLayer = Sage.Collaboration.Common.CollaborationLockLayer.Cloud;
+            const Sage.Collaboration.Common.CollaborationLockLayer lockLayer = Sage.Collaboration.Common.CollaborationLockLayer.OuterLayerLock;
             const bool synchronousClearRdaCache = false;
 
             // This lock is tracked only by the local variable and not by m_RdaLockAcquired, so
             // ReleaseCloudLock never releases it. The finally block here does.
-            isRDALockSet = Sage.Collaboration.CollaborationUtil.Instance.RequestLock(lockTimeoutDisabled, lockLayer, isSynchronous: synchronousClearRdaCache);
+            isRDALockSet = Sage.Collaboration.CollaborationUtil.Instance.RequestLock(lockTimeoutDisabled, lockLayer);
 
             if (!isRDALockSet)
             {
@@ -449,7 +446,7 @@ namespace Sage.Zenvato.AIDocCapture
       {
         if (isRDALockSet)
         {
-          const Sage.Collaboration.Common.CollaborationLockLayer lockLayer = Sage.Collaboration.Common.CollaborationLockLayer.Cloud;
+          const Sage.Collaboration.Common.CollaborationLockLayer lockLayer = Sage.Collaboration.Common.CollaborationLockLayer.OuterLayerLock;
           Sage.Collaboration.CollaborationUtil.Instance.ReleaseLock(1, lockLayer);
         }
       }
@@ -624,7 +621,7 @@ namespace Sage.Zenvato.AIDocCapture
         {
           // The flag records whether this instance now owns the lock. ReleaseCloudLock releases
           // nothing unless the flag is set.
-          m_RdaLockAcquired = Sage.Collaboration.CollaborationUtil.Instance.RequestLock(1, Sage.Collaboration.Common.CollaborationLockLayer.Cloud, false);
+          m_RdaLockAcquired = Sage.Collaboration.CollaborationUtil.Instance.RequestLock(1, Sage.Collaboration.Common.CollaborationLockLayer.OuterLayerLock, false);
           success = m_RdaLockAcquired;
         }
         catch (Exception e)
@@ -649,7 +646,7 @@ namespace Sage.Zenvato.AIDocCapture
       {
         try
         {
-          Sage.Collaboration.CollaborationUtil.Instance.ReleaseLock(1, Sage.Collaboration.Common.CollaborationLockLayer.Cloud);
+          Sage.Collaboration.CollaborationUtil.Instance.ReleaseLock(1, Sage.Collaboration.Common.CollaborationLockLayer.OuterLayerLock);
           // The flag is cleared only after the release succeeds. If the release throws, the flag
           // stays set and a later call retries it.
           m_RdaLockAcquired = false;

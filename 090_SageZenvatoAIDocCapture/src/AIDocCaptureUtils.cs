@@ -14,6 +14,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 
 namespace Sage.Zenvato.AIDocCapture
 {
@@ -120,7 +121,7 @@ namespace Sage.Zenvato.AIDocCapture
       {
         var filter = new PropertyFilter(
           PropertyEnums.AIDocTransactionProperty.OrchestrationId,
-          PropertyFilter.ComparisonOperator.Equals,
+          PropertyFilter.ComparisonOperator.EqualTo,
           orchestrationId);
 
         var transactions = new AIDocTransactionList();
@@ -141,7 +142,7 @@ namespace Sage.Zenvato.AIDocCapture
     public static HashSet<Guid> FilterRegisteredOrchestrationIds(IEnumerable<Guid> orchestrationIds)
     {
       var filter = new PropertyFilterGroup();
-      filter.Combination = PropertyFilterGroup.CombinationOperator.AND;
+      filter.Combination = PropertyFilterGroup.CombinationOperator.And;
       filter.Operands.Add(new PropertyFilter(
         PropertyEnums.AIDocTransactionProperty.OrchestrationId,
         PropertyFilter.ComparisonOperator.In,
@@ -149,7 +150,7 @@ namespace Sage.Zenvato.AIDocCapture
       // Only Posted records count as registered. Queued ones are left out of the result.
       filter.Operands.Add(new PropertyFilter(
         PropertyEnums.AIDocTransactionProperty.Status,
-        PropertyFilter.ComparisonOperator.Equals,
+        PropertyFilter.ComparisonOperator.EqualTo,
         AIDocCaptureTransactionStatus.Posted));
 
       var transactions = new AIDocTransactionList();
@@ -189,7 +190,7 @@ namespace Sage.Zenvato.AIDocCapture
       var unRegisteredPostedTransactions = new AIDocTransactionList();
       var filter = new PropertyFilter(
         PropertyEnums.AIDocTransactionProperty.Status,
-        PropertyFilter.ComparisonOperator.Equals,
+        PropertyFilter.ComparisonOperator.EqualTo,
         AIDocCaptureTransactionStatus.Queued);
       unRegisteredPostedTransactions.Load(filter);
       return unRegisteredPostedTransactions;

@@ -74,7 +74,7 @@ namespace Sage.Zenvato.AIDocCapture.TransactionProcessor
                 if (aidcTransaction != null)
                     _processor.LaunchTransactionWindow(aidcTransaction.JournalGuid);
                 else
-                    throw new SBD.ACS.Framework.DataTypes.RecordNotFoundException(orcId.ToString(), $"AIDC transaction record not found:{orcId}");
+                    throw new Sage.DALRONO.RALNONO.Framework.DataTypes.RecordNotFoundException(orcId.ToString(), $"AIDC transaction record not found:{orcId}");
             }
             else
             {

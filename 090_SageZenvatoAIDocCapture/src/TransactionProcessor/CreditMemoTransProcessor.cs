@@ -1,8 +1,5 @@
 using System;
-using Sage.Extraction.Messaging.Response;
-using Sage.Zenvato.DataAccess.ValidationFramework;
 using Sage.Zenvato.BusinessLogic;
-using Sage.Zenvato.BusinessLogic.Tasks;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
@@ -41,7 +38,7 @@ namespace Sage.Zenvato.AIDocCapture.TransactionProcessor
         {
             transaction.MainAmount = decimal.Negate(transaction.MainAmount);
             transaction.AmountPaid = decimal.Negate(transaction.AmountPaid);
-            foreach (var detail in transaction.VendorCreditMemoDetails)
+            foreach (VendorCreditMemoDetail detail in transaction.VendorCreditMemoDetails)
             {
                 detail.Amount = decimal.Negate(detail.Amount);
                 detail.Quantity = decimal.Negate(detail.Quantity);

@@ -1,4 +1,3 @@
-using Sage.Extraction.Messaging.Response;
 using Sage.Zenvato.BusinessLogic;
 using Privolia.AIDocCapture;
 using System;

@@ -1,8 +1,5 @@
 using System;
-using Sage.Extraction.Messaging.Response;
-using Sage.Zenvato.DataAccess.ValidationFramework;
 using Sage.Zenvato.BusinessLogic;
-using Sage.Zenvato.BusinessLogic.Tasks;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;

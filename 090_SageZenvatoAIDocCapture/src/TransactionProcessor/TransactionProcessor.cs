@@ -22,10 +22,6 @@ using System.Data;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Sage.Zenvato.AIDocCapture;
-using Sage.Zenvato.AIDocCapture.ViewController;
-using Sage.Zenvato.AIDocCapture.ViewController.Jobs;
-using Sage.Zenvato.AIDocCapture.Views;
-using Sage.Zenvato.Core;
 using Sage.Zenvato.UI;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections;
@@ -121,7 +117,7 @@ namespace Sage.Zenvato.AIDocCapture.TransactionProcessor
 
             var filter = new StringPropertyFilter()
             {
-                Comparison = PropertyFilter.ComparisonOperator.Equals,
+                Comparison = PropertyFilter.ComparisonOperator.EqualTo,
                 CaseSensitive = false,
                 ComparisonData = new KeyValuePair<Enum, object>(property, description.ToUpper()),
             };
@@ -167,10 +163,10 @@ namespace Sage.Zenvato.AIDocCapture.TransactionProcessor
             List<InventoryItem> foundItems = new List<InventoryItem>();
 
             InventoryItemList list = new InventoryItemList();
-            list.Load(new PropertyFilter(property, PropertyFilter.ComparisonOperator.Equals, description));
+            list.Load(new PropertyFilter(property, PropertyFilter.ComparisonOperator.EqualTo, description));
 
             // Convert from dynamic entities to a strongly typed object, so I can return those items out of scope
-            foreach (var entity in list)
+            foreach (InventoryItem entity in list)
             {
                 foundItems.Add(entity);
             }
@@ -202,8 +198,8 @@ namespace Sage.Zenvato.AIDocCapture.TransactionProcessor
             var filterGroup = new PropertyFilterGroup();
             filterGroup.Combination = PropertyFilterGroup.CombinationOperator.And;
 
-            var vendorFilter = new PropertyFilter(vendorRecordNumberProperty, PropertyFilter.ComparisonOperator.Equals, vendor.RecordNumber);
-            var referenceFilter = new PropertyFilter(referenceNumberProperty, PropertyFilter.ComparisonOperator.Equals, invoiceNo);
+            var vendorFilter = new PropertyFilter(vendorRecordNumberProperty, PropertyFilter.ComparisonOperator.EqualTo, vendor.RecordNumber);
+            var referenceFilter = new PropertyFilter(referenceNumberProperty, PropertyFilter.ComparisonOperator.EqualTo, invoiceNo);
             filterGroup.Operands.Add(vendorFilter);
             filterGroup.Operands.Add(referenceFilter);
 
@@ -241,7 +237,7 @@ namespace Sage.Zenvato.AIDocCapture.TransactionProcessor
         /// <summary>
         /// Calculates the due date based on the vendor's payment terms and the issue date.
         /// </summary>
-        private DateTime CalculateDueDateFromPaymentTerms(PaymentTerms terms, DateTime issueDate)
+        private DateTime CalculateDueDateFromPaymentTerms(PaymentTermsData terms, DateTime issueDate)
         {
             DateTime dueDate;
             // COD and prepaid terms take priority over every other terms setting.
@@ -279,7 +275,7 @@ namespace Sage.Zenvato.AIDocCapture.TransactionProcessor
         }
 
         /// <summary>
-        /// Rounds the given amount to the currency precision defined in the Sage.SBD.ACS.Framework.DataTypes.Currency.CurrencyPrecision
+        /// Rounds the given amount to the currency precision defined in the Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.Currency.CurrencyPrecision
         /// </summary>
         private decimal RoundCurrency(decimal amount)
         {
@@ -294,7 +290,7 @@ namespace Sage.Zenvato.AIDocCapture.TransactionProcessor
             string invoiceNo = GetInvoiceNo(aiDocResult);
             var vendor = GetVendor(aiDocResult);
 
-            if (!string.IsNullOrWhiteSpace(invoiceNo) && vendor != null && docType != DocumentType.None)
+            if (!string.IsNullOrWhiteSpace(invoiceNo) && vendor != null && docType != DocumentType.Unknown)
             {
                 if (HasVendorPurchaseInvoice(vendor, invoiceNo) || HasVendorCreditMemo(vendor, invoiceNo))
                 {
@@ -646,7 +642,7 @@ namespace Sage.Zenvato.AIDocCapture.TransactionProcessor
             var foundVendors = new VendorList();
             if (!string.IsNullOrWhiteSpace(value))
             {
-                foundVendors.Load(new PropertyFilter(property, PropertyFilter.ComparisonOperator.Equals, value));
+                foundVendors.Load(new PropertyFilter(property, PropertyFilter.ComparisonOperator.EqualTo, value));
             }
             // Zero or several vendors with the same value give null, so duplicate names are never
             // guessed between.

@@ -10,6 +10,8 @@ using Sage.Zenvato.BusinessLogic.AIDocCapture;
 using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.Zenvato.DataAccess.Query;
 using Privolia.AIDocCapture.Model;
+using AIDocVendorSync = Sage.Zenvato.BusinessLogic.AIDocVendorSync;
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 namespace Sage.Zenvato.AIDocCapture.VendorSync
 {
     public static partial class VendorSyncHelper
@@ -114,7 +116,7 @@ namespace Sage.Zenvato.AIDocCapture.VendorSync
                 var collection = new AIDocVendorSyncList();
                 collection.Filter = new PropertyFilter(
                     PropertyEnums.AIDocVendorSyncProperty.VENDORGUID,
-                    PropertyFilter.ComparisonOperator.IN,
+                    PropertyFilter.ComparisonOperator.In,
                     vendorGuids);
                 
                 foreach (AIDocVendorSync syncRecord in collection)
@@ -135,7 +137,7 @@ namespace Sage.Zenvato.AIDocCapture.VendorSync
             var collection = new AIDocVendorSyncList();
             collection.Filter = new PropertyFilter(
                 Sage.Zenvato.DataTypes.PropertyEnums.AIDocVendorSyncProperty.VENDORGUID,
-                PropertyFilter.ComparisonOperator.EQUAL,
+                PropertyFilter.ComparisonOperator.EqualTo,
                 vendorGuid);
             
             // When more than one record matches the GUID, only the first is returned.

@@ -2,7 +2,7 @@ using Newtonsoft.Json;
 using Sage.Zenvato.AIDocCapture.TransactionProcessor;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.AIDocCapture;
-using Sage.Zenvato.BusinessLogic.CloudID.CloudIDAuthModel;
+using static Sage.Zenvato.BusinessLogic.CloudID.CloudIDAuthModel;
 using Sage.Zenvato.BusinessLogic.CreditCard;
 using Sage.Zenvato.CloudServices.PaymentCloud;
 using Sage.Zenvato.Common;
@@ -23,6 +23,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using AIDocCaptureModel = Sage.Zenvato.BusinessLogic.AIDocCapture.AIDocCaptureModel;
 
 namespace Sage.Zenvato.AIDocCapture.ZenvatoProductFunctions
 {

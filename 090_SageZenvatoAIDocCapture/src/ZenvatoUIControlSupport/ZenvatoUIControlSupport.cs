@@ -1,11 +1,8 @@
 using Sage.Zenvato.BusinessLogic;
-using Sage.Zenvato.DataAccess.ValidationFramework;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.Common;
-using Sage.DALRONO.RALNONO.Framework.DataAccess.Factories;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.DataTypes.Interfaces;
-using Sage.DALRONO.RALNONO.Framework.UI.Controls.DataGrid;
 using Privolia.UI.Controls;
 using Privolia.UI.Controls.GridView;
 using System;
@@ -15,7 +12,7 @@ using System.Globalization;
 namespace Sage.Zenvato.AIDocCapture.ZenvatoUIControlSupport
 {
     /*
-     * Implementation of Sage.SBD.ACS.Framework.DataTypes.ICurrencyInfo
+     * Implementation of Sage.Sage.DALRONO.RALNONO.Framework.DataTypes.ICurrencyInfo
      * Certain implementations are based on what the original implementation (Sage.Zenvato.DataTypes.CurrencyInfo) does.
      */
     internal class ZenvatoCurrencyInfo : ICurrencyInfo

@@ -5,6 +5,7 @@ using Sage.Zenvato.UI.Operations;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Privolia.AIDocCapture;
 using Privolia.AIDocCapture.Interfaces;
+using AIDocCaptureModel = Sage.Zenvato.BusinessLogic.AIDocCapture.AIDocCaptureModel;
 
 namespace Sage.Zenvato.AIDocCapture.UI.Disconnect
 {

@@ -105,7 +105,7 @@ namespace Sage.Zenvato.AIDocCapture.UI.SetupWizard
                 {
                     // The wizard is closed on both success and a declined retry; the outcome is
                     // read elsewhere from the saved onboarding state.
-                    CancelWizard(applyChanges: false);
+                    CancelWizard(false);
                 });
             }
             catch (Exception e)
@@ -117,7 +117,7 @@ namespace Sage.Zenvato.AIDocCapture.UI.SetupWizard
                 ShowOkDialog(ResourceManager.Instance.GetString("AIDocCapture.Onboarding.Connecting.Failed"));
                 Invoke((Action)delegate
                 {
-                    CancelWizard(applyChanges: false);
+                    CancelWizard(false);
                 });
 
             }

@@ -21,6 +21,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using QueryEnums = Sage.Zenvato.DataTypes.QueryEnums;
 
 namespace Sage.Zenvato.AIDocCapture.UI.VendorSync
 {
@@ -247,7 +248,7 @@ namespace Sage.Zenvato.AIDocCapture.UI.VendorSync
                 var vendors = new List<AIDoc_VendorSync>();
 
                 var vendorsList = new VendorList();
-                vendorsList.Filter = new PropertyFilter(Zenvato.DataTypes.PropertyEnums.VendorProperty.RECORDNUMBER, PropertyFilter.ComparisonOperator.IN, vendorRecordNums);
+                vendorsList.Filter = new PropertyFilter(Zenvato.DataTypes.PropertyEnums.VendorProperty.RECORDNUMBER, PropertyFilter.ComparisonOperator.In, vendorRecordNums);
                 foreach (Vendor vendor in vendorsList)
                 {
                     // Invalid vendors are logged and skipped, not failed, so the rest of their

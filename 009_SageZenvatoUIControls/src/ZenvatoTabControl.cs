@@ -6,7 +6,7 @@ namespace Sage.Zenvato.UI.Controls
     /// The program's tab control: all behaviour comes from SageTabControl.
     /// </summary>
     [System.ComponentModel.DesignTimeVisible(true)]
-    public class ZenvatoTabControl : SageTabControl
+    public partial class ZenvatoTabControl : SageTabControl
     {
     }
 }

@@ -32,5 +32,11 @@ namespace Sage.Zenvato.DataTypes
 		Full,
 		// The name the callers in 036 use for no access (a permission the user does not see).
 		Hidden = None,
+		// A group whose permissions differ (shown by Users and Roles; never stored).
+		Custom,
+		// The names the Users and Roles screens give these levels.
+		FullAccess = Full,
+		ViewOnly = Read,
+		NoAccess = None,
 	}
 }

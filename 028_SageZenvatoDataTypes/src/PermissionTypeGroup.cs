@@ -40,5 +40,33 @@ namespace Sage.Zenvato.DataTypes
         EmployeePriteBex,
 
         VendorsAIDocCapture,
+
+        // The names the Users and Roles screens give these groups.
+        Customers = CustomerMaintenance,
+        Vendors = VendorsMaintenance,
+        VendorTasks = VendorsTasks,
+        VendorReports = VendorsReports,
+        VendorWriteLetters = VendorsWriteLetters,
+        PayrollMaintenence = EmployeeMaintenance,
+        PayrollTasks = EmployeeTasks,
+        GLMaintenance = BankingMaintenance,
+        GLTasks = BankingTasks,
+        GLReports = BankingReports,
+        Analysis = CompanyAnalysis,
+        FileCenter = CompanyFile,
+        AdminMaintenance = CompanyMaintenance,
+        Options = CompanyOptions,
+        DashBoard = BusinessStatus,
+        Dashboards = MyDashboard,
+        PriteBex = EmployeePriteBex,
+        AICapture = VendorsAIDocCapture,
+        // The dashboard-module groups ([ModuleSecurity] on the dashboard modules); All matches every group.
+        Inventory,
+        CustomersAndSales,
+        VendorsAndPurchases,
+        EmployeesAndPayroll,
+        Banking,
+        CompanyModules,
+        All,
     }
 }

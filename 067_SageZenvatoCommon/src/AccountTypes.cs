@@ -67,6 +67,13 @@ namespace Sage.Zenvato.Common
         PriteBex = 4,
         SageNetwork = 5, //UltraAlerts
         AIDocCapture = 6,
+        // The names the cloud onboarding wizard gives these services.
+        BANKFEEDS = BankingCloud,
+        BILLPAY = PaymentCloud,
+        BACKUP = RemoteDataAccess,
+        GATEWAY = PriteBex,
+        SAGEBUSINESSCLOUD = SageNetwork,
+        DOCAI = AIDocCapture,
     }
     /// <summary>
     /// Enumeration used to describe the level of encryption to be used

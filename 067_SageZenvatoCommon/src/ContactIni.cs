@@ -38,7 +38,9 @@ namespace Sage.Zenvato.Common
             ContactGeneralInfo,
             ContactInfoSANSupport,
             ContactInfoTrialSalesNumber,
-            ContactInfoLast
+            ContactInfoLast,
+            // The number the cloud screens give for signing up to or renewing a plan.
+            Phone = ContactInfoTollFreeSales
         }
 
         /// <summary>

@@ -280,7 +280,10 @@ namespace Sage.Zenvato.Common
             WELVIVIO_ATTACHE_TIME_AND_QUOTE = welvivioProductPAWTotal + 3,
             WELVIVIO_ATTACHE_ONLY = welvivioProductPAWTotal + 4,
             WELVIVIO_ATTACHE_OFFICE = welvivioProductPAWTotal + 5,
-            ProductTypeAccountingWebConnector = welvivioProductPAWTotal + 6
+            ProductTypeAccountingWebConnector = welvivioProductPAWTotal + 6,
+            // Product types Users and Roles checks (no licence-counted users); their values follow the highest above.
+            BUILD = welvivioProductPAWTotal + 7,
+            INTEGRATED = welvivioProductPAWTotal + 8
         };
 
         /// <summary>

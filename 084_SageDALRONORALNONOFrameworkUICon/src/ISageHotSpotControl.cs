@@ -20,6 +20,15 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 
         /// <remarks>No hot spot (event arguments not yet filled).</remarks>
         Invalid,
+
+        /// <remarks>Plain text, no hot spot (the cloud and Users and Roles screens).</remarks>
+        None,
+
+        /// <remarks>A link that opens its Value as a web address.</remarks>
+        URL,
+
+        /// <remarks>A link drawn as an anchor (live-chat message).</remarks>
+        AnchorNormal,
     }
 
     /// <summary>

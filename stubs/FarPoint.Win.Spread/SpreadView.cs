@@ -2,7 +2,7 @@
 // Only what 112 (the warm-start preloader) calls: it creates a SpreadView to page the library in.
 namespace FarPoint.Win.Spread
 {
-    public class SpreadView : System.Windows.Forms.Control
+    public partial class SpreadView : System.Windows.Forms.Control
     {
     }
 }

@@ -60,12 +60,38 @@ namespace Sage.Zenvato.UI.Controls.CloudOnboarding
     /// <summary>One page of a SimpleCloudWizard.</summary>
     public class SimpleCloudWizardPage : UserControl
     {
+        /// <summary>The frame colour of the pages' panels.</summary>
+        protected static readonly Color BORDER_COLOR = Color.FromArgb(204, 214, 219);
+
         public SimpleCloudWizard Wizard { get; internal set; }
 
         protected void Next() => Wizard?.PageContinue();
         protected void Back() => Wizard?.PageBack();
+        protected void GoBack() => Back();
         protected void CancelWizard(bool shouldDelete) => Wizard?.PageCancel(shouldDelete);
         protected void AbortWizard() => Wizard?.PageAbort();
+
+        protected static void DrawBorderForRectangle(PaintEventArgs e, Rectangle bounds, Color color, int width, ButtonBorderStyle style)
+        {
+            ControlPaint.DrawBorder(e.Graphics, bounds, color, width, style, color, width, style, color, width, style, color, width, style);
+        }
+
+        /// <summary>
+        /// Tells the user why the Sage ID sign-in did not go through (no connection, the service
+        /// down, or the sign-in refused); the page stays where it is.
+        /// </summary>
+        protected void HandleCloudIdErrors()
+        {
+            var client = Sage.Zenvato.BusinessLogic.CloudID.CloudIdAuthClient.Instance;
+            string message;
+            if (client.UnableToConnectDueToConnectivityIssues())
+                message = "Sage 50 could not connect to your Sage account. Check your Internet connection and try again.";
+            else if (client.IsServiceUnavailable())
+                message = "The Sage account service is not available right now. Try again later.";
+            else
+                message = "Signing in to your Sage account did not succeed.";
+            MessageBox.Show(this, message, "Sage 50", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+        }
     }
 
     /// <summary>The flat buttons of the cloud pages: filled green, or bordered on white.</summary>
@@ -125,12 +151,12 @@ namespace Sage.Zenvato.UI.Controls.CloudOnboarding
     }
 
     /// <summary>The turning wait mark shown while a cloud service works.</summary>
-    public class CloudWait : ProgressBar
+    public class CloudWait : UserControl
     {
         public CloudWait()
         {
-            Style = ProgressBarStyle.Marquee;
-            MarqueeAnimationSpeed = 30;
+            Size = new Size(150, 20);
+            Controls.Add(new ProgressBar { Dock = DockStyle.Fill, Style = ProgressBarStyle.Marquee, MarqueeAnimationSpeed = 30 });
         }
     }
 }

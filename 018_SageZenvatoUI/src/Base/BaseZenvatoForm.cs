@@ -41,9 +41,30 @@ namespace Sage.Zenvato.UI
         public bool IsModal { get; set; }
 
         /// <summary>Asks the main window to show the help topic of the map id for the given window.</summary>
-        protected void ShowOurHelp(int hwnd, int mapId)
+        protected static void ShowOurHelp(int hwnd, int mapId)
         {
             PAWHelp.ShowOurHelp(hwnd, mapId);
+        }
+
+        /// <summary>The F1 handler of the program's windows: the help topic of HelpLevel.</summary>
+        protected void ZenvatoDialogHelpRequested(object sender, HelpEventArgs e)
+        {
+            ShowOurHelp(Handle.ToInt32(), HelpLevel);
+            e.Handled = true;
+        }
+
+        private const int WM_SESSIONEXPIRED = 5040;
+
+        /// <summary>The session has expired and the program is logging out: closing must not be held up.</summary>
+        public bool IsAutoLogoutPending { get; private set; }
+
+        protected override void WndProc(ref Message m)
+        {
+            if (m.Msg == WM_SESSIONEXPIRED)
+            {
+                IsAutoLogoutPending = true;
+            }
+            base.WndProc(ref m);
         }
     }
 }

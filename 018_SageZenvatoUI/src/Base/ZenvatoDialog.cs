@@ -15,5 +15,12 @@ namespace Sage.Zenvato.UI
             MinimizeBox = false;
             ShowInTaskbar = false;
         }
+
+        /// <summary>A dialog whose help topic is helpLevel (the first two numbers are the native dialog's style and resource id, unused here).</summary>
+        public ZenvatoDialog(uint style, int resourceId, int helpLevel)
+            : this()
+        {
+            HelpLevel = helpLevel;
+        }
     }
 }

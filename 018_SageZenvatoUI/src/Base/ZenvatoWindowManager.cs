@@ -105,11 +105,14 @@ namespace Sage.Zenvato.UI
             }
             foreach (Type type in types)
             {
-                if (type == null || type.IsAbstract || !typeof(Form).IsAssignableFrom(type))
+                if (type == null || type.IsAbstract)
                     continue;
                 object[] attributes;
                 try
                 {
+                    // A type whose fields can't load here (another part's platform-only types) is no window of ours.
+                    if (!typeof(Form).IsAssignableFrom(type))
+                        continue;
                     attributes = type.GetCustomAttributes(typeof(DialogAttribute), false);
                 }
                 catch (Exception)

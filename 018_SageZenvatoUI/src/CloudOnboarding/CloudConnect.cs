@@ -24,7 +24,7 @@ using Sage.Zenvato.InterOp.Managed;
 using Sage.Zenvato.ConnectedBridge;
 using Sage.Zenvato.UI.CloudOnboarding.SetupWizard;
 using Sage.Zenvato.BusinessLogic.CreditCard;
-using Sage.Zenvato.BusinessLogic.UI;
+using Sage.Zenvato.DataTypes.PropertyEnums;
 using Sage.Zenvato.UI.SageDrive;
 using Sage.Zenvato.UI.CloudID;
 
@@ -66,7 +66,7 @@ namespace Sage.Zenvato.UI.CloudOnboarding
 
             // Both views derive from ZenvatoDialog, so the cast on the second branch lets the
             // conditional expression have one type for the using block.
-            using (ZenvatoDialog form = UserListView.FeatureRoles ? new UserRolesView(currentUser, canEditLogin: false, isAdding: false, canEditUsername: false, isEditDataOwnerEmail: true) : (ZenvatoDialog)new UserRightsView(currentUser, canEditLogin: false, isAdding: false, canEditUsername: false, isEditDataOwnerEmail: true))
+            using (ZenvatoDialog form = UserListView.FeatureRoles ? new UserRolesView(currentUser, canEditLogin: false, isAdding: false, canEditUsername: false, isEditDataOwnerEmail: true) : (ZenvatoDialog)new UserRightsView(currentUser, false, false, false, true))
             {
                 // Accepting the dialog without changing anything returns false, so the caller
                 // treats it the same as a cancel.
@@ -928,10 +928,10 @@ namespace Sage.Zenvato.UI.CloudOnboarding
             {
                 userView = new UserRightsView(
                     newUser,
-                    canEditLogin: false,
-                    isAdding: true,
-                    canEditUsername: true,
-                    isEditDataOwnerEmail: false
+                    false,
+                    true,
+                    true,
+                    false
                 );
             }
 
@@ -1022,12 +1022,12 @@ namespace Sage.Zenvato.UI.CloudOnboarding
                 }
                 else
                 {
-                    plReturnValue = ReturnValue.CloudIdNoAccessToDataset;
+                    plReturnValue = ReturnValue.ReturnValue_UserNotPartOfCollaboration;
                 }
             }
             else
             {
-                plReturnValue = ReturnValue.CloudIdAuthorizationFailed;
+                plReturnValue = ReturnValue.UnAuthorized;
             }
 
             return plReturnValue;

@@ -167,6 +167,12 @@ namespace Sage.Zenvato.UI.CloudOnboarding
             m_WasSageDriveActive = BusinessLogic.Company.Instance.IsSageDriveShared;
         }
 
+        /// <summary>Opens the wizard at a page of the onboarding: at UseSageAccountLogin only the account setup is shown.</summary>
+        public CloudOnboardingWizard(bool beginInExpressSetup, Sage.Zenvato.InterOp.Managed.OnboardingPageType pageType)
+            : this(false, 0, pageType == Sage.Zenvato.InterOp.Managed.OnboardingPageType.UseSageAccountLogin)
+        {
+        }
+
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
@@ -176,7 +182,7 @@ namespace Sage.Zenvato.UI.CloudOnboarding
             if (m_WasSageDriveActive)
             {
                 // Request a lock on the current company for the duration of the Wizard.
-                m_LockRequested = Sage.Collaboration.CollaborationUtil.Instance.RequestLock(CollaborationLockOwner.CloudOnboardingWizard, CollaborationLockLayer.DataAccess, userInteraction: false);
+                m_LockRequested = Sage.Collaboration.CollaborationUtil.Instance.RequestLock(1, CollaborationLockLayer.REPO_DATA_ACCESS, false);
 
                 if (!m_LockRequested)
                 {
@@ -272,7 +278,7 @@ namespace Sage.Zenvato.UI.CloudOnboarding
             // We do not need to worry with the Sage Drive shown as paused after closing the Wizard because it was not shared before opening the Wizard at all, so we released the lock.
             else if (m_LockRequested)
             {
-                Sage.Collaboration.CollaborationUtil.Instance.ReleaseLock(CollaborationLockOwner.CloudOnboardingWizard, CollaborationLockLayer.DataAccess);
+                Sage.Collaboration.CollaborationUtil.Instance.ReleaseLock(1, CollaborationLockLayer.REPO_DATA_ACCESS);
             }
 
             // The caller only ever sees OK or Cancel, never Abort, whatever result was set while

@@ -1001,7 +1001,7 @@ namespace Sage.Zenvato.UI.CloudOnboarding
 		/// </summary>
 		private void m_AddUserButton_Click(object sender, EventArgs e)
 		{
-			using (var wizard = new UserListView(canInvite: false, canGoToHRAccessScreen: false))
+			using (var wizard = new UserListView(false, false))
 			{
 				wizard.ForceHideSALPanel = true;
 				wizard.ForceHideRDAPanel = true;

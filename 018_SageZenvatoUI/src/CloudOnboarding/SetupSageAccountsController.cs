@@ -9,7 +9,7 @@ using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.Common.Filter;
 using Sage.Zenvato.DataTypes;
-using Sage.Zenvato.DataTypes.BusinessLogic.VersionControl.UserVersionControl;
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using Sage.Zenvato.UI.Users;
 using Sage.Zenvato.UI.Users.Forms;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections;
@@ -184,7 +184,7 @@ namespace Sage.Zenvato.UI.CloudOnboarding
         public void RefreshData(Form parentForm)
         {
             var userList = new UserList();
-            var filter = new PropertyFilterGroup { Combination = PropertyFilterGroup.CombinationOperator.and };
+            var filter = new PropertyFilterGroup { Combination = PropertyFilterGroup.CombinationOperator.And };
             filter.Operands.Add(new EqualFilter(PropertyEnums.UserProperty.FeatureRole, true));
             userList.Load(filter);
             // Despite the name, this list holds users that already have an invitation token, i.e.
@@ -303,14 +303,14 @@ namespace Sage.Zenvato.UI.CloudOnboarding
                 }
 
                 dr[COLUMN_HEADER_USER_NAME] = user.Name;
-                dr[COLUMN_HEADER_USER_VERSION] = user.Revision.RevisionNumber;
+                dr[COLUMN_HEADER_USER_VERSION] = ((Sage.DALRONO.RALNONO.Framework.Common.IntRevision)user.Revision).RevisionNumber;
                 dr[COLUMN_HEADER_USER_EMAIL] = user.Email;
             }
-            else if ((uint)dr[COLUMN_HEADER_USER_VERSION] != user.Revision.RevisionNumber)
+            else if ((uint)dr[COLUMN_HEADER_USER_VERSION] != ((Sage.DALRONO.RALNONO.Framework.Common.IntRevision)user.Revision).RevisionNumber)
             {
                 // Either SAL status has changed or the user version has updated
                 // Assume update name, role, or email
-                dr[COLUMN_HEADER_USER_VERSION] = user.Revision.RevisionNumber;
+                dr[COLUMN_HEADER_USER_VERSION] = ((Sage.DALRONO.RALNONO.Framework.Common.IntRevision)user.Revision).RevisionNumber;
                 dr[COLUMN_HEADER_USER_EMAIL] = user.Email;
             }
 

@@ -2,7 +2,6 @@ using System;
 using MelmeNex.Old.Interfaces;
 using Sage.Zenvato.Advisor.Hook;
 using Sage.Zenvato.BusinessLogic.Advisor;
-using Sage.Zenvato.Common.Interfaces;
 using Sage.Zenvato.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.Common;
 

@@ -7,7 +7,6 @@ using MelmeNex.Old;
 using MelmeNex.Old.UI;
 using Sage.Zenvato.Advisor.Hook;
 using Sage.Zenvato.BusinessLogic.Advisor;
-using Sage.Zenvato.BusinessLogic.Utils;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.UI.Advisor;

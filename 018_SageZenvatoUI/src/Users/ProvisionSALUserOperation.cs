@@ -102,17 +102,17 @@ internal class ProvisionSALUserOperation : ProvisionUserOperation
                 if (totalProvisioned > 0 && totalRestored > 0)
                 {
                     var restoredText = totalRestored == 1 
-                        ? ResourceManager.Instance.GetString($"{nameof(CloudOnboarding)}.{nameof(Sage.Zenvato.UI.Users.CloudOnboarding.ProvisionUsers)}.RestoredAdditional.Singular")
-                        : string.Format(ResourceManager.Instance.GetString($"{nameof(CloudOnboarding)}.{nameof(Sage.Zenvato.UI.Users.CloudOnboarding.ProvisionUsers)}.RestoredAdditional.Plural"), totalRestored);
-                    message = ResourceManager.Instance.GetString($"{nameof(CloudOnboarding)}.{nameof(Sage.Zenvato.UI.Users.CloudOnboarding.ProvisionUsers)}.Success") + "\n\n" + restoredText;
+                        ? ResourceManager.Instance.GetString($"{nameof(CloudOnboarding)}.ProvisionUsers.RestoredAdditional.Singular")
+                        : string.Format(ResourceManager.Instance.GetString($"{nameof(CloudOnboarding)}.ProvisionUsers.RestoredAdditional.Plural"), totalRestored);
+                    message = ResourceManager.Instance.GetString($"{nameof(CloudOnboarding)}.ProvisionUsers.Success") + "\n\n" + restoredText;
                 }
                 else if (totalProvisioned > 0)
                 {
-                    message = ResourceManager.Instance.GetString($"{nameof(CloudOnboarding)}.{nameof(Sage.Zenvato.UI.Users.CloudOnboarding.ProvisionUsers)}.Success");
+                    message = ResourceManager.Instance.GetString($"{nameof(CloudOnboarding)}.ProvisionUsers.Success");
                 }
                 else if (totalRestored > 0)
                 {
-                    message = ResourceManager.Instance.GetString($"{nameof(CloudOnboarding)}.{nameof(Sage.Zenvato.UI.Users.CloudOnboarding.ProvisionUsers)}.OnlyRestored");
+                    message = ResourceManager.Instance.GetString($"{nameof(CloudOnboarding)}.ProvisionUsers.OnlyRestored");
                 }
                 if (message != null)
                 {

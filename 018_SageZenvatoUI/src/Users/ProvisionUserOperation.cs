@@ -209,7 +209,7 @@ internal abstract class ProvisionUserOperation : IUserProvisionOperation
 
                 var updateResult = await OrgServiceUserManagement.Instance.UpdateBusinessInvitationStatus(inviteInfo);
                 // Only Error is reported; every other status result passes silently.
-                if (updateResult == UpdateInvitationResult.Error)
+                if (updateResult == UpdateInvitationResult.Failed)
                 {
                     ZenvatoMessageBox.Show(ApplicationSession.MainWindow,
                         0,

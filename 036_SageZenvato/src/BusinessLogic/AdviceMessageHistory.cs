@@ -12,7 +12,7 @@ namespace Sage.Zenvato.BusinessLogic
     /// One advice message a user was shown (AdviceMessageHistory): the rule and window that raised
     /// it, whether it is bookmarked, and the action payload the advisor shows it with.
     /// </summary>
-    public class AdviceMessageHistory : ZenvatoBusinessObject, IKeyedData<KeyInfo<Guid>>
+    public partial class AdviceMessageHistory : ZenvatoBusinessObject, IKeyedData<KeyInfo<Guid>>
     {
         public AdviceMessageHistory()
         {

@@ -12,7 +12,7 @@ namespace Sage.Zenvato.BusinessLogic
     /// <summary>
     /// A security role: a named set of access levels, one per permission, that users are given.
     /// </summary>
-    public class Role : ZenvatoBusinessObject, IKeyedData<KeyInfo<Guid>>
+    public partial class Role : ZenvatoBusinessObject, IKeyedData<KeyInfo<Guid>>
     {
         /// <summary>How much of the program a role (or a user's roles together) opens.</summary>
         public enum AccessSummaryType
@@ -20,6 +20,10 @@ namespace Sage.Zenvato.BusinessLogic
             None,
             Partial,
             Full,
+            // The names Users and Roles gives these summaries.
+            AllAccess = Full,
+            SelectedAccess = Partial,
+            NoAccess = None,
         }
 
         public Role()

@@ -357,6 +357,18 @@ namespace Sage.Zenvato.UI.Users.Forms
 
         #region properties
 
+        /// <summary>The password as typed (FirstUserRightsView keeps it for the sign-in).</summary>
+        protected string PasswordText => m_txtPassword.Text;
+
+        /// <summary>The first user of a company can only be its administrator.</summary>
+        protected void SetFirstAdministrator()
+        {
+            m_btnAdminAccess.Checked = true;
+            m_btnFullAccess.Enabled = false;
+            m_btnSelectedAccess.Enabled = false;
+            m_btnNoAccess.Enabled = false;
+        }
+
         /// <summary>
         /// Indicates whether the selected permissions can be edited
         /// </summary>

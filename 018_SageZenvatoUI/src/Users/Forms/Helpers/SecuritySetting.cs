@@ -23,7 +23,9 @@ namespace Sage.Zenvato.UI.Users.Forms.Helpers
             Advanced = 4,
             ReadFull = 1,
             None = -1,
-            Custom = 5
+            Custom = 5,
+            // The name SecurityControl gives the rows that only switch between no access and full.
+            NoneFull = Standard
         }
 
         public enum AvailableType

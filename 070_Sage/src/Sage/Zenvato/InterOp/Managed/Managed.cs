@@ -8,7 +8,7 @@ using Sage.Zenvato.DataTypes;
 
 namespace Sage.Zenvato.InterOp.Managed
 {
-    public class LaunchUnmanagedWindow
+    public partial class LaunchUnmanagedWindow
     {
         public LaunchUnmanagedWindow( )
         {

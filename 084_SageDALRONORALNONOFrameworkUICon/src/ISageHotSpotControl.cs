@@ -21,12 +21,21 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         /// <remarks>No hot spot (event arguments not yet filled).</remarks>
         Invalid,
 
+        /// <remarks>Plain text, no hot spot (the cloud and Users and Roles screens).</remarks>
+        None,
+
+        /// <remarks>A link that opens its Value as a web address.</remarks>
+        URL,
+
+        /// <remarks>A link drawn as an anchor (live-chat message).</remarks>
+        AnchorNormal,
+
         /// <remarks>An information icon (077's payment account dialog).</remarks>
         Information_Icon,
 
-        // Names 090 uses: plain text, a link (solid underline), an address line (plain text).
+        // Names 090 uses: plain text, a web link, an address line (plain text).
         HOTSPOT_TEXT = Text,
-        HOTSPOT_URL = SolidUnderline,
+        HOTSPOT_URL = URL,
         ADDRESS_LINE = Text,
     }
 

@@ -52,7 +52,9 @@ namespace Sage.Zenvato.Common
     {
         NotStarted = 0,
         InProgress = 1,
-        Completed = 2
+        Completed = 2,
+        // the name 077's web view browser (after 018's) reads for a finished initialisation
+        Ended = Completed
     }
 
     /// <summary>
@@ -67,6 +69,13 @@ namespace Sage.Zenvato.Common
         PriteBex = 4,
         SageNetwork = 5, //UltraAlerts
         AIDocCapture = 6,
+        // The names the cloud onboarding wizard gives these services.
+        BANKFEEDS = BankingCloud,
+        BILLPAY = PaymentCloud,
+        BACKUP = RemoteDataAccess,
+        GATEWAY = PriteBex,
+        SAGEBUSINESSCLOUD = SageNetwork,
+        DOCAI = AIDocCapture,
     }
     /// <summary>
     /// Enumeration used to describe the level of encryption to be used

@@ -36,6 +36,20 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 
         /// <remarks>An information hot spot (012's tax mapping dialog), dashed as the help texts are.</remarks>
         Info = DashedUnderline,
+
+        /// <remarks>A link (its Value a web address), underlined solid as links are (018's Users and Roles, owner change).</remarks>
+        URL = SolidUnderline,
+
+        /// <remarks>A link drawn as an anchor (live-chat message), underlined solid.</remarks>
+        AnchorNormal = SolidUnderline,
+
+        /// <remarks>An information icon (077's payment account dialog), dashed as the help texts are.</remarks>
+        Information_Icon = DashedUnderline,
+
+        // Names 090 uses: plain text, a web link, an address line (plain text).
+        HOTSPOT_TEXT = Text,
+        HOTSPOT_URL = URL,
+        ADDRESS_LINE = Text,
     }
 
     /// <summary>

@@ -638,7 +638,7 @@ namespace Sage.Zenvato.BelviVan.UI
 		
 		private void m_helpLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			this.ShowOurHelp(this.Handle.ToInt32(), this.HelpLevel);
+			ShowOurHelp(this.Handle.ToInt32(), this.HelpLevel);
 		}
 
 		private void m_checkBox_CheckedChanged(object sender, EventArgs e)

@@ -522,7 +522,7 @@ namespace Sage.Zenvato.BelviVan.UI
         /// <param name="e">Event arguments.</param>
         private void m_helpLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            this.ShowOurHelp(this.Handle.ToInt32(), this.HelpLevel);
+            ShowOurHelp(this.Handle.ToInt32(), this.HelpLevel);
         }
 
         #endregion

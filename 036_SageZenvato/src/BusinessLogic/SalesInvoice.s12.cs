@@ -33,25 +33,6 @@ namespace Sage.Zenvato.BusinessLogic
         }
 
         /// <summary>
-        /// The first sales tax type (1-based, as lines keep it) that the receivables defaults mark
-        /// not taxable; found tells whether there is one.
-        /// </summary>
-        protected uint FirstExemptTaxFlag(ref bool found)
-        {
-            SalesTypeDetailData[] types = ARDefaults.Instance.SalesType;
-            for (int index = 0; types != null && index < types.Length; index++)
-            {
-                if (types[index] != null && !types[index].Taxable)
-                {
-                    found = true;
-                    return (uint)(index + 1);
-                }
-            }
-            found = false;
-            return 0;
-        }
-
-        /// <summary>
         /// Makes the tax lines one per agency of the invoice's tax code, in the agencies' order,
         /// each carrying its agency's code, account and description; with no code or nothing to
         /// tax there are none.

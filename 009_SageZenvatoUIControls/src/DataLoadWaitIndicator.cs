@@ -13,7 +13,7 @@ namespace Sage.Zenvato.UI.Controls
     /// listed controls and restores focus afterwards.
     /// </summary>
     [DesignTimeVisible(true)]
-    public class DataLoadWaitIndicator : UserControl
+    public partial class DataLoadWaitIndicator : UserControl
     {
         #region Fields
         private Label controllerName;

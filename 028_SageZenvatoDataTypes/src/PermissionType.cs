@@ -248,5 +248,10 @@ namespace Sage.Zenvato.DataTypes
         // ledger permissions (the receivables group starts the list).
         IsAdmin = BasicsAdmin,
         LedgerReceivables = SalesTaxAuth,
+        // Names 018's Vendors to Pay module checks (full rights to one of them shows the bills to
+        // pay): the payments, the purchases (bills) and the purchase orders (requisitions).
+        TaxesRight = Payments,
+        PurchasesRight = Purchases,
+        RequisitionRight = PurchaseOrders,
     }
 }

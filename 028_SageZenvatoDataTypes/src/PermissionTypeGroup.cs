@@ -40,5 +40,7 @@ namespace Sage.Zenvato.DataTypes
         EmployeePriteBex,
 
         VendorsAIDocCapture,
+        // The group 018's Vendors to Pay module is secured under: the Business Status page it shows on.
+        FinancialStatementsRight = BusinessStatus,
     }
 }

@@ -11,7 +11,7 @@ namespace Sage.Zenvato.BusinessLogic
     /// the licensing service (080) fetches and keeps. Without a valid, signed document (no licence,
     /// or the licence server refusing) every entitlement reads as none.
     /// </summary>
-    public class EntitlementService
+    public partial class EntitlementService
     {
         // Entitlement values sit in the document as Property elements: a name, then the value as
         // the last child (the form the activation code takes, 080 EntitlementsBase).

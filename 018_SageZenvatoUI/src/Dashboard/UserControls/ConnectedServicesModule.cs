@@ -11,13 +11,12 @@ using Sage.Zenvato.BusinessLogic.SageNetwork;
 using Sage.Zenvato.Collaboration;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.ConnectedBridge;
-using Sage.Zenvato.UI.Common;
 using Sage.Zenvato.UI.Controls;
 using Sage.Zenvato.UI.Dashboard.Common;
 using Sage.Zenvato.UI.Dashboard.CustomControls;
 using Sage.Zenvato.UI.Properties;
 using Sage.DALRONO.RALNONO.Framework.Common;
-using static SageConnectorSDK.NetStandard20.Enums;
+using SageConnectorSDK.NetStandard20.Enums;
 
 namespace Sage.Zenvato.UI.Dashboard.UserControls
 {
@@ -50,7 +49,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
         private System.Windows.Forms.ToolTip toolTip;
         private System.Windows.Forms.TextBox txtDataOwner;
         private System.Windows.Forms.Label lblDataOwner;
-        private Sage.Zenvato.UI.ListView.DataLoadWaitIndicator m_waitIndicator;
+        private Sage.Zenvato.UI.Controls.DataLoadWaitIndicator m_waitIndicator;
         private System.ComponentModel.BackgroundWorker m_backgroundWorker;
         private MetroLinkLabel m_linkLblLongSyncReason;
 
@@ -164,7 +163,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
             this.txtLastTimeSynced = new System.Windows.Forms.TextBox();
             this.lblLastTimeSynced = new System.Windows.Forms.Label();
             this.lblTitleSyncStatus = new System.Windows.Forms.Label();
-            this.m_waitIndicator = new Sage.Zenvato.UI.ListView.DataLoadWaitIndicator();
+            this.m_waitIndicator = new Sage.Zenvato.UI.Controls.DataLoadWaitIndicator();
             this.m_backgroundWorker = new System.ComponentModel.BackgroundWorker();
             this.toolTip = new System.Windows.Forms.ToolTip(this.components);
             this.panelBackboard.SuspendLayout();

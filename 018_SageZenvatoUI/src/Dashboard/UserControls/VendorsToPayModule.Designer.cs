@@ -13,7 +13,6 @@ using FarPoint.Win.Spread.CellType;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.BusinessLogic;
-using Sage.Zenvato.EMarketing;
 using PT = Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.UI;
 using Sage.Zenvato.UI.Controls;

@@ -9,7 +9,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections
     /// Base of the program's bindable entity lists: an EntityList over the DHOs of one table
     /// (the typed lists add their entity's members and sign up for its saved/deleted events).
     /// </summary>
-    public abstract class ZenvatoEntityList : EntityList
+    public abstract partial class ZenvatoEntityList : EntityList
     {
         protected ZenvatoEntityList()
             : base()

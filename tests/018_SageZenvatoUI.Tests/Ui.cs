@@ -10,6 +10,21 @@ static class Ui
         return (T)root.Controls.Find(name, true).Single();
     }
 
+    /// <summary>Runs act once a window of type T that some code opens is up (in that window's loop).</summary>
+    public static void WhenOpened<T>(Action<T> act) where T : Form
+    {
+        EventHandler idle = null;
+        idle = (s, e) =>
+        {
+            T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+            if (form == null)
+                return;
+            Application.Idle -= idle;
+            act(form);
+        };
+        Application.Idle += idle;
+    }
+
     /// <summary>Runs the form modally; act runs once the form is shown.</summary>
     public static DialogResult ShowModal(Form form, Action act)
     {

@@ -41,13 +41,14 @@ namespace Sage.Zenvato.UI.ListView
                 return;
             if (m_executor == null)
             {
+                m_mapper.RuntimeData = RuntimeData;
                 m_mapper.RequireFields = AllFields(m_mapper);
                 m_executor = new ListViewExecutor(ZenvatoThreadPool.ThreadPoolGroupIds.ListViews, m_mapper);
                 m_executor.DataUpdate += OnDataUpdate;
                 m_executor.Canceled += OnDataUpdate;
             }
             IsLoading = true;
-            m_executor.Execute(new ListViewQuerySettings());
+            m_executor.Execute(new ListViewQuerySettings { RuntimeData = RuntimeData });
         }
 
         public void CancelLoad()
@@ -62,6 +63,28 @@ namespace Sage.Zenvato.UI.ListView
             Data = data.Tables.Count > 0 ? data.Tables[0] : null;
             IsLoading = false;
             DataLoaded?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>What the list's query needs to know besides its filters (a date, the period, the accounting basis), or null.</summary>
+        protected virtual object RuntimeData
+        {
+            get { return null; }
+        }
+
+        /// <summary>The current accounting period's inventory figures, inactive items included.</summary>
+        protected static InventoryRuntimeDataContainer CurrentPeriodInventory()
+        {
+            GLPeriods periods = GLPeriods.Instance;
+            uint period = periods.CurrentPeriod;
+            return new InventoryRuntimeDataContainer(period, periods.GetFromDateForPeriod(period), periods.GetToDateForPeriod(period), false, false);
+        }
+
+        /// <summary>The current period's bill of materials figures, as of the working date.</summary>
+        protected static BOMRuntimeDataContainer CurrentPeriodBillOfMaterials()
+        {
+            GLPeriods periods = GLPeriods.Instance;
+            uint period = periods.CurrentPeriod;
+            return new BOMRuntimeDataContainer(period, periods.GetFromDateForPeriod(period), periods.GetToDateForPeriod(period), false, Company.WorkingDate, DateTime.MinValue);
         }
 
         /// <summary>Every field the map knows, read from its complexity map.</summary>

@@ -147,6 +147,7 @@ namespace Sage.Zenvato.UI.ListView
     public class ListViewCustomerController : ListViewControllerBase
     {
         public ListViewCustomerController(DialogID dialogID) : base(dialogID, new CustomerListViewMap()) { }
+        protected override object RuntimeData { get { return new CustomerRuntimeData(Company.WorkingDate, false); } }
         public static bool AvalableInCurrentFlavor() { return true; }
         public static bool HasAccess(IPermissions permissions) { return HasRight(permissions, PermissionType.Customers); }
     }
@@ -154,6 +155,7 @@ namespace Sage.Zenvato.UI.ListView
     public class ListViewVendorController : ListViewControllerBase
     {
         public ListViewVendorController(DialogID dialogID) : base(dialogID, new VendorListViewMap()) { }
+        protected override object RuntimeData { get { return new VendorRuntimeDataContainer(Company.WorkingDate); } }
         public static bool AvalableInCurrentFlavor() { return true; }
         public static bool HasAccess(IPermissions permissions) { return HasRight(permissions, PermissionType.Vendors); }
     }
@@ -189,12 +191,14 @@ namespace Sage.Zenvato.UI.ListView
     public class ListViewFinanceChargesController : ListViewControllerBase
     {
         public ListViewFinanceChargesController(DialogID dialogID) : base(dialogID, new ListViewFinanceChargesMap()) { }
+        protected override object RuntimeData { get { return Company.WorkingDate; } }
         public static bool HasAccess(IPermissions permissions) { return HasRight(permissions, PermissionType.SalesInvoicing); }
     }
 
     public class ListViewSalesInvoicesController : ListViewControllerBase
     {
         public ListViewSalesInvoicesController(DialogID dialogID) : base(dialogID, new ListViewSalesInvoicesMap()) { }
+        protected override object RuntimeData { get { return Company.WorkingDate; } }
         public static bool AvalableInCurrentFlavor() { return true; }
         public static bool HasAccess(IPermissions permissions) { return HasRight(permissions, PermissionType.SalesInvoicing); }
     }
@@ -230,6 +234,7 @@ namespace Sage.Zenvato.UI.ListView
     public class ListViewCreditMemosController : ListViewControllerBase
     {
         public ListViewCreditMemosController(DialogID dialogID) : base(dialogID, new ListViewCreditMemosMap()) { }
+        protected override object RuntimeData { get { return Company.WorkingDate; } }
         public static bool AvalableInCurrentFlavor() { return true; }
         public static bool HasAccess(IPermissions permissions) { return HasRight(permissions, PermissionType.CustomerCreditMemo); }
     }
@@ -237,6 +242,7 @@ namespace Sage.Zenvato.UI.ListView
     public class ListViewVendorCreditMemoController : ListViewControllerBase
     {
         public ListViewVendorCreditMemoController(DialogID dialogID) : base(dialogID, new ListViewVendorCreditMemoMap()) { }
+        protected override object RuntimeData { get { return new VendorCreditMemoRuntimeDataContainer(Company.Instance.IsCashBasis); } }
         public static bool AvalableInCurrentFlavor() { return true; }
         public static bool HasAccess(IPermissions permissions) { return HasRight(permissions, PermissionType.VendorCreditMemo); }
     }
@@ -244,6 +250,7 @@ namespace Sage.Zenvato.UI.ListView
     public class ListViewPurchaseOrderController : ListViewControllerBase
     {
         public ListViewPurchaseOrderController(DialogID dialogID) : base(dialogID, new ListViewPurchaseOrdersMap()) { }
+        protected override object RuntimeData { get { return new PurchaseOrderRuntimeDataContainer(Company.Instance.IsCashBasis); } }
         public static bool AvailableInCurrentFlavor() { return true; }
         public static bool HasAccess(IPermissions permissions) { return HasRight(permissions, PermissionType.PurchaseOrders); }
     }
@@ -251,6 +258,7 @@ namespace Sage.Zenvato.UI.ListView
     public class ListViewPurchaseController : ListViewControllerBase
     {
         public ListViewPurchaseController(DialogID dialogID) : base(dialogID, new ListViewPurchaseMap()) { }
+        protected override object RuntimeData { get { return new PurchaseRuntimeDataContainer(Company.Instance.IsCashBasis, Company.WorkingDate); } }
         public static bool AvalableInCurrentFlavor() { return true; }
         public static bool HasAccess(IPermissions permissions) { return HasRight(permissions, PermissionType.Purchases); }
     }
@@ -279,6 +287,7 @@ namespace Sage.Zenvato.UI.ListView
     public class ListViewInventoryItemController : ListViewControllerBase
     {
         public ListViewInventoryItemController(DialogID dialogID) : base(dialogID, new InventoryItemListViewMap()) { }
+        protected override object RuntimeData { get { return CurrentPeriodInventory(); } }
         public static bool AvalableInCurrentFlavor() { return true; }
         public static bool CurrentUserHasAccess() { return HasRight(CompanyContext.Instance.CurrentUser, PermissionType.Inventory); }
         public static bool HasAccess(IPermissions permissions) { return HasRight(permissions, PermissionType.Inventory); }
@@ -287,6 +296,7 @@ namespace Sage.Zenvato.UI.ListView
     public class ListViewInventoryAdjustmentsController : ListViewControllerBase
     {
         public ListViewInventoryAdjustmentsController(DialogID dialogID) : base(dialogID, new ListViewInventoryAdjustmentForJobMap()) { }
+        protected override object RuntimeData { get { return new InventoryAdjustmentRuntimeDataContainer(false); } }
         public static bool AvailableInCurrentFlavor() { return true; }
         public static bool CurrentUserHasAccess() { return HasRight(CompanyContext.Instance.CurrentUser, PermissionType.InventoryAdjustments); }
     }
@@ -294,12 +304,14 @@ namespace Sage.Zenvato.UI.ListView
     public class ListViewInventoryAdjustmentForItemController : ListViewControllerBase
     {
         public ListViewInventoryAdjustmentForItemController(DialogID dialogID) : base(dialogID, new ListViewInventoryAdjustmentMap()) { }
+        protected override object RuntimeData { get { return new InventoryAdjustmentRuntimeDataContainer(false); } }
         public static bool HasAccess(IPermissions permissions) { return HasRight(permissions, PermissionType.InventoryAdjustments); }
     }
 
     public class ListViewItemSerialNumbersController : ListViewControllerBase
     {
         public ListViewItemSerialNumbersController(DialogID dialogID) : base(dialogID, new ListViewItemSerialNumbersMap()) { }
+        protected override object RuntimeData { get { return Company.WorkingDate; } }
         public static bool AvailableInCurrentFlavor() { return true; }
         public static bool CurrentUserHasAccess() { return HasRight(CompanyContext.Instance.CurrentUser, PermissionType.Inventory); }
     }
@@ -307,6 +319,7 @@ namespace Sage.Zenvato.UI.ListView
     public class ListViewAssemblyComponentUseController : ListViewControllerBase
     {
         public ListViewAssemblyComponentUseController(DialogID dialogID) : base(dialogID, new ListViewAssemblyComponentUseMap()) { }
+        protected override object RuntimeData { get { return CurrentPeriodInventory(); } }
         public static bool AvailableInCurrentFlavor() { return FlavorManager.FeatureEnabled("Stock and Assemblies"); }
     }
 
@@ -322,12 +335,14 @@ namespace Sage.Zenvato.UI.ListView
     public class ListViewBillOfMaterialsController : ListViewControllerBase
     {
         public ListViewBillOfMaterialsController(DialogID dialogID) : base(dialogID, new ListViewBillOfMaterialsMap()) { }
+        protected override object RuntimeData { get { return CurrentPeriodBillOfMaterials(); } }
         public static bool AvailableInCurrentFlavor() { return FlavorManager.FeatureEnabled("Stock and Assemblies"); }
     }
 
     public class ListViewItemByCustomerController : ListViewControllerBase
     {
         public ListViewItemByCustomerController(DialogID dialogID) : base(dialogID, new ListViewItemCustomersMap()) { }
+        protected override object RuntimeData { get { return Company.WorkingDate; } }
         public static bool AvalableInCurrentFlavor() { return true; }
         public static bool HasAccess(IPermissions permissions) { return HasRight(permissions, PermissionType.Inventory); }
     }
@@ -335,6 +350,7 @@ namespace Sage.Zenvato.UI.ListView
     public class ListViewItemPurchasesByVendorController : ListViewControllerBase
     {
         public ListViewItemPurchasesByVendorController(DialogID dialogID) : base(dialogID, new ListViewItemPurchasesByVendorMap()) { }
+        protected override object RuntimeData { get { return Company.WorkingDate; } }
         public static bool AvailableInCurrentFlavor() { return true; }
         public static bool HasAccess(IPermissions permissions) { return HasRight(permissions, PermissionType.Inventory); }
     }
@@ -373,12 +389,14 @@ namespace Sage.Zenvato.UI.ListView
     {
         public ListViewJobsController(DialogID dialogID) : base(dialogID, new ListViewJobMap()) { }
         protected ListViewJobsController(DialogID dialogID, ListViewBaseMapper mapper) : base(dialogID, mapper) { }
+        protected override object RuntimeData { get { return new JobsRuntimeDataContainer(false, Company.WorkingDate, false); } }
         public bool MetroStyle { get; set; }
     }
 
     public class ListViewJobsForCustomerController : ListViewJobsController
     {
         public ListViewJobsForCustomerController(DialogID dialogID) : base(dialogID, new ListViewJobsForCustomerMap()) { }
+        protected override object RuntimeData { get { return new JobsRuntimeDataContainer(false, Company.WorkingDate, false); } }
         public static bool AvalableInCurrentFlavor() { return true; }
         public static bool HasAccess(IPermissions permissions) { return HasRight(permissions, PermissionType.Jobs); }
     }
@@ -386,6 +404,7 @@ namespace Sage.Zenvato.UI.ListView
     public class ListViewJobInfoController : ListViewControllerBase
     {
         public ListViewJobInfoController(DialogID dialogID) : base(dialogID, new ListViewJobMap()) { }
+        protected override object RuntimeData { get { return new JobsRuntimeDataContainer(false, Company.WorkingDate, false); } }
         public static bool AvalableInCurrentFlavor() { return true; }
         public static bool HasAccess(IPermissions permissions) { return HasRight(permissions, PermissionType.Jobs); }
     }
@@ -414,6 +433,7 @@ namespace Sage.Zenvato.UI.ListView
     public class ListViewSalesInvoicesForJobController : ListViewControllerBase
     {
         public ListViewSalesInvoicesForJobController(DialogID dialogID) : base(dialogID, new ListViewSalesInvoicesForJobMap()) { }
+        protected override object RuntimeData { get { return Company.WorkingDate; } }
         public static bool AvalableInCurrentFlavor() { return true; }
         public static bool HasAccess(IPermissions permissions) { return HasRight(permissions, PermissionType.SalesInvoicing); }
     }
@@ -421,6 +441,7 @@ namespace Sage.Zenvato.UI.ListView
     public class ListViewSalesOrdersForJobController : ListViewControllerBase
     {
         public ListViewSalesOrdersForJobController(DialogID dialogID) : base(dialogID, new ListViewSalesOrdersForJobMap()) { }
+        protected override object RuntimeData { get { return Company.WorkingDate; } }
         public static bool AvailableInCurrentFlavor() { return FlavorManager.FeatureEnabled("Sales Orders"); }
         public static bool HasAccess(IPermissions permissions) { return HasRight(permissions, PermissionType.SalesOrders); }
     }
@@ -449,6 +470,7 @@ namespace Sage.Zenvato.UI.ListView
     public class ListViewPurchasesInventoryReceivedForJobController : ListViewControllerBase
     {
         public ListViewPurchasesInventoryReceivedForJobController(DialogID dialogID) : base(dialogID, new ListViewPurchasesInventoryReceivedForJobMap()) { }
+        protected override object RuntimeData { get { return new PurchaseRuntimeDataContainer(Company.Instance.IsCashBasis, Company.WorkingDate); } }
         public static bool AvalableInCurrentFlavor() { return true; }
         public static bool HasAccess(IPermissions permissions) { return HasRight(permissions, PermissionType.Purchases); }
     }
@@ -456,6 +478,7 @@ namespace Sage.Zenvato.UI.ListView
     public class ListViewPurchaseOrdersForJobController : ListViewControllerBase
     {
         public ListViewPurchaseOrdersForJobController(DialogID dialogID) : base(dialogID, new ListViewPurchaseOrdersForJobMap()) { }
+        protected override object RuntimeData { get { return new PurchaseOrderRuntimeDataContainer(Company.Instance.IsCashBasis); } }
         public static bool AvailableInCurrentFlavor() { return true; }
         public static bool HasAccess(IPermissions permissions) { return HasRight(permissions, PermissionType.PurchaseOrders); }
     }
@@ -498,6 +521,7 @@ namespace Sage.Zenvato.UI.ListView
     public class ListViewCreditMemosForJobController : ListViewControllerBase
     {
         public ListViewCreditMemosForJobController(DialogID dialogID) : base(dialogID, new ListViewCreditMemosForJobMap()) { }
+        protected override object RuntimeData { get { return Company.WorkingDate; } }
         public static bool AvailableInCurrentFlavor() { return true; }
         public static bool HasAccess(IPermissions permissions) { return HasRight(permissions, PermissionType.CustomerCreditMemo); }
     }
@@ -505,6 +529,7 @@ namespace Sage.Zenvato.UI.ListView
     public class ListViewVendorCreditMemosForJobController : ListViewControllerBase
     {
         public ListViewVendorCreditMemosForJobController(DialogID dialogID) : base(dialogID, new ListViewVendorCreditMemosForJobMap()) { }
+        protected override object RuntimeData { get { return new VendorCreditMemoRuntimeDataContainer(Company.Instance.IsCashBasis); } }
         public static bool AvalableInCurrentFlavor() { return true; }
         public static bool HasAccess(IPermissions permissions) { return HasRight(permissions, PermissionType.VendorCreditMemo); }
     }

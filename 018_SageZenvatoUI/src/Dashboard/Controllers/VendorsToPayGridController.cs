@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataAccess.Query;
 using Sage.Zenvato.UI.Controls;
@@ -37,6 +38,7 @@ namespace Sage.Zenvato.UI.Dashboard.Controllers
             var required = new RequiredMapperFields();
             foreach (string field in Fields)
                 required.Add(new RequiredMapField(field));
+            m_map.RuntimeData = RuntimeData();
             m_map.RequireFields = required;
         }
 
@@ -52,7 +54,7 @@ namespace Sage.Zenvato.UI.Dashboard.Controllers
                 m_executor = new ListViewExecutor(ThreadPoolID, m_map);
                 m_executor.DataUpdate += OnDataUpdate;
             }
-            var settings = new ListViewQuerySettings();
+            var settings = new ListViewQuerySettings { RuntimeData = RuntimeData() };
             settings.PrimarySort.FieldName = "DueDate";
             settings.PrimarySort.AscendingSort = true;
             m_executor.Execute(settings);
@@ -66,6 +68,12 @@ namespace Sage.Zenvato.UI.Dashboard.Controllers
         public void Unload()
         {
             m_executor?.Cancel();
+        }
+
+        /// <summary>The accounting basis and the working date, which decide what a bill still owes.</summary>
+        private static PurchaseRuntimeDataContainer RuntimeData()
+        {
+            return new PurchaseRuntimeDataContainer(Company.Instance.IsCashBasis, Company.WorkingDate);
         }
 
         private void OnDataUpdate(object sender, EventArgs e)

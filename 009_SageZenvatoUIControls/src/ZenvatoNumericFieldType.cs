@@ -7,6 +7,9 @@ namespace Sage.Zenvato.UI.Controls
     public enum ZenvatoNumericFieldType
     {
         Standard,
-        SystemDefault
+        SystemDefault,
+        // The field kinds 018's ticket window names: an amount and a unit price.
+        AmountField,
+        UnitPriceField
     }
 }

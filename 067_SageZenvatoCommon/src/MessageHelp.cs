@@ -758,6 +758,8 @@ namespace Sage.Zenvato.Common
             BelviVanSetupWizard = 18801,
             BelviVanDownloadSummary = 18802,
             BelviVanSyncCustomer = 18803,
+            // The ticket windows' help (018's TimeTicketView): the Time Tickets topic.
+            Ticketing = Time_Tickets,
         }
     }
 

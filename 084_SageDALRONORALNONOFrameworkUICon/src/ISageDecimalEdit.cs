@@ -8,7 +8,9 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
     {
         Numeric,
         Currency,
-        Custom
+        Custom,
+        // The text is shown as the program formats it (018's ticket window: the billing amount).
+        PreformattedText
     }
 
     /// <summary>

@@ -20,6 +20,10 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 
         /// <remarks>No hot spot (event arguments not yet filled).</remarks>
         Invalid,
+        // Names 018's ticket window sets (its labels' parts): highlighted text is text, a new-window
+        // link is drawn underlined.
+        HL_TEXT = Text,
+        NLW_URL = SolidUnderline,
     }
 
     /// <summary>

@@ -24,6 +24,9 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         PreventOnLeave = 0x800,
         OnFocusLostOrClosing = 0x1000,
         // The member a designer in 078 (a date column of the company grid) sets; its value follows the highest above.
-        ValidateNextControlExit = 0x2000
+        ValidateNextControlExit = 0x2000,
+        // The mode 018's ticket window gives its date pickers: validated when left (a picked date is
+        // validated then too).
+        OnLeave_OnDateSelected_CheckText = OnLeave
     }
 }

@@ -22,8 +22,9 @@ public sealed class TestCompany
         using (var c = new NpgsqlConnection(admin.Replace("Database=postgres", "Database=" + Database)))
         {
             c.Open();
-            using (var cmd = new NpgsqlCommand(File.ReadAllText(Script()), c))
-                cmd.ExecuteNonQuery();
+            foreach (string script in Scripts())
+                using (var cmd = new NpgsqlCommand(File.ReadAllText(script), c))
+                    cmd.ExecuteNonQuery();
             using (var cmd = new NpgsqlCommand("INSERT INTO company (guid, dbnguidkey, companyname, dbnserver, dbn, federalein, iscashbasis) " +
                 "VALUES ('\\x0102030405060708090a0b0c0d0e0f10', '\\x1112131415161718191a1b1c1d1e1f20', 'Bellwether Garden Supply', '127.0.0.1', 'zv_018_ui', '58-1234567', 0)", c))
                 cmd.ExecuteNonQuery();
@@ -39,13 +40,18 @@ public sealed class TestCompany
             CompanyContext.Instance.OpenCompany();
     }
 
-    private static string Script()
+    // The company schema: company.sql, then the company tables kept beside it (company.*.sql).
+    private static string[] Scripts()
     {
         for (var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
         {
-            string path = Path.Combine(d.FullName, "050_SageZenvatoDataAccess", "schema", "company.sql");
-            if (File.Exists(path))
-                return path;
+            string folder = Path.Combine(d.FullName, "050_SageZenvatoDataAccess", "schema");
+            if (File.Exists(Path.Combine(folder, "company.sql")))
+            {
+                var scripts = new System.Collections.Generic.List<string> { Path.Combine(folder, "company.sql") };
+                scripts.AddRange(Directory.GetFiles(folder, "company.*.sql"));
+                return scripts.ToArray();
+            }
         }
         throw new FileNotFoundException("company.sql");
     }

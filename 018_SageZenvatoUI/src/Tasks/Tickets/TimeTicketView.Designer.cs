@@ -422,9 +422,9 @@ namespace Sage.Zenvato.UI.Tasks.Tickets
 
                 // This message is already handled and shown to user. So they don't need to be bothered again at controller level.
                 //Tip: cast to the known validation type and set its handle property to true.
-                if (problem is ZenvatoValidationProblem)
+                if (problem is Sage.Zenvato.BusinessLogic.ZenvatoValidationProblem)
                 {
-                    ((ZenvatoValidationProblem)problem).Handled = true;
+                    ((Sage.Zenvato.BusinessLogic.ZenvatoValidationProblem)problem).Handled = true;
                 }
 
                 if (oneTimeMessageResult == DialogResult.No)

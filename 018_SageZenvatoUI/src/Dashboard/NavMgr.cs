@@ -21,7 +21,7 @@ namespace Sage.Zenvato.UI.Dashboard
     /// and dropped again by UnloadPanels (the company closes). The host refreshes, prints, cancels and
     /// invalidates through it; the modules keep their data in Cache between loads.
     /// </summary>
-    public class NavMgr : BaseHostedForm
+    public partial class NavMgr : BaseHostedForm
     {
         public enum PanelIds
         {
@@ -49,7 +49,6 @@ namespace Sage.Zenvato.UI.Dashboard
         private readonly DataCache m_cache = new DataCache();
         private NavContentPanel m_currentPanel;
         private PanelIds m_selectedPanelId = PanelIds.BusinessStatus;
-        private DashboardSettings m_companySettings;
 
         public NavMgr()
         {
@@ -117,23 +116,19 @@ namespace Sage.Zenvato.UI.Dashboard
             if (m_panels.Count == 0)
             {
                 CreatePanels();
+                AddNavButtons();
                 RefreshSageDriveLabel();
                 ShowSmartPostingLink(!Company.Instance.IsSageDriveInUse);
             }
             SelectPanel(m_selectedPanelId);
         }
 
-        private void CreatePanels()
-        {
-            AddModulePanel(PanelIds.BusinessStatus, "Business Status", DashboardModuleFactory.IsBussinessStatusModule, PermissionType.DashboardBusinessNavAid);
-            AddModulePanel(PanelIds.CustomersAndSales, "Customers & Sales", DashboardModuleFactory.IsCustomerAndSalesModule, PermissionType.DashboardCustomersNavAid);
-            AddModulePanel(PanelIds.VendorsAndPurchases, "Vendors & Purchases", DashboardModuleFactory.IsVendorAndPurchasesModule, PermissionType.DashboardVendorsNavAid);
-            AddModulePanel(PanelIds.InventoryAndServices, "Inventory & Services", DashboardModuleFactory.IsInventoryAndServicesModule, PermissionType.DashboardInventoryNavAid);
-            AddModulePanel(PanelIds.EmployeesAndPayroll, "Employees & Payroll", DashboardModuleFactory.IsEmployeesAndPayrollModule, PermissionType.DashboardEmployeesNavAid);
-            AddModulePanel(PanelIds.Banking, "Banking", DashboardModuleFactory.IsBankModule, PermissionType.DashboardBankingNavAid);
-            if (HasRight(PermissionType.DashboardCompanyNavAid))
-                AddPanel(new CompanyDashboardPanel(this));
+        /// <summary>Adds the dashboard's pages (made from DashboardModuleFactory's templates, see NavMgr.Pages.cs).</summary>
+        partial void CreatePanels();
 
+        /// <summary>One button in the navigation bar per page, in the pages' order.</summary>
+        private void AddNavButtons()
+        {
             int top = 0;
             foreach (NavContentPanel panel in m_panels)
             {
@@ -151,22 +146,6 @@ namespace Sage.Zenvato.UI.Dashboard
                 panel.SetLocation(m_panels.IndexOf(panel));
                 top += 36;
             }
-        }
-
-        private void AddModulePanel(PanelIds id, string title, Func<DashboardModuleType, bool> inTemplate, PermissionType right)
-        {
-            if (!HasRight(right))
-                return;
-            var panel = new SimpleNavContentPanel(id, Guid.NewGuid(), ZenvatoThreadPool.ThreadPoolGroupIds.Dashboard, title, Color.White, Color.Black, true);
-            foreach (DashboardModuleType type in Enum.GetValues(typeof(DashboardModuleType)).Cast<DashboardModuleType>().Distinct())
-            {
-                if (!inTemplate(type))
-                    continue;
-                LayoutModule module = DashboardModuleFactory.CreateModuleByType(type, DashboardModuleFactory.CreateModuleId(type.ToString(), panel.PanelGuid), false);
-                if (module != null)
-                    panel.AddAvailableModule((int)type, module);
-            }
-            AddPanel(panel);
         }
 
         private void AddPanel(NavContentPanel panel)
@@ -361,73 +340,6 @@ namespace Sage.Zenvato.UI.Dashboard
                     s_instance = null;
             }
             base.Dispose(disposing);
-        }
-
-        /// <summary>
-        /// The company page: the modules the company dashboard settings list (company information,
-        /// backup, data integrity...), customized in CustomizeCompanyDashboard.
-        /// </summary>
-        private sealed class CompanyDashboardPanel : SimpleNavContentPanel
-        {
-            private readonly NavMgr m_owner;
-
-            public CompanyDashboardPanel(NavMgr owner)
-                : base(PanelIds.Company, Guid.NewGuid(), ZenvatoThreadPool.ThreadPoolGroupIds.CompanyNavAid, "Company", Color.White, Color.Black, true)
-            {
-                m_owner = owner;
-                AddModules();
-            }
-
-            private void AddModules()
-            {
-                foreach (DashboardSettingsModuleInfo item in m_owner.CompanySettings.CurrentItems.OfType<DashboardSettingsModuleInfo>())
-                {
-                    DashboardModuleType type = (DashboardModuleType)item.ModuleType;
-                    LayoutModule module = DashboardModuleFactory.CreateModuleByType(type, DashboardModuleFactory.CreateModuleId(type.ToString(), PanelGuid), false);
-                    if (module != null)
-                        AddAvailableModule(item.ModuleType, module);
-                }
-            }
-
-            /// <summary>Opens the customize dialog; OK rebuilds the page from the chosen sections.</summary>
-            public override void Customize()
-            {
-                DialogResult result;
-                using (var dialog = new CustomizeCompanyDashboard(m_owner.CompanySettings))
-                    result = dialog.ShowDialog(ApplicationSession.MainWindow);
-                if (result != DialogResult.OK)
-                    return;
-                bool wasLoaded = Loaded;
-                UnloadPanel();
-                ClearAvailableModules();
-                AddModules();
-                if (wasLoaded)
-                    LoadPanel();
-            }
-        }
-
-        /// <summary>The company dashboard's sections: all it may show, and those it shows.</summary>
-        internal DashboardSettings CompanySettings
-        {
-            get
-            {
-                if (m_companySettings == null)
-                {
-                    m_companySettings = new DashboardSettings();
-                    foreach (DashboardModuleType type in new[] { DashboardModuleType.CompanyInformation, DashboardModuleType.BackupAndRestore,
-                        DashboardModuleType.SystemHardwareCheck, DashboardModuleType.DataIntegrity, DashboardModuleType.DataMaintenance,
-                        DashboardModuleType.LicensingInformation, DashboardModuleType.ConnectedServices })
-                    {
-                        DashboardSettingsModuleInfo item = type == DashboardModuleType.SystemHardwareCheck ? new SystemCheckDashboardSettingsModuleInfo()
-                            : type == DashboardModuleType.DataIntegrity ? new DataIntegrityDashboardSettingsModuleInfo()
-                            : type == DashboardModuleType.DataMaintenance ? new DataMaintenanceDashboardSettingsModuleInfo()
-                            : new DashboardSettingsModuleInfo(type);
-                        m_companySettings.AvailableItems.Add(item);
-                        m_companySettings.CurrentItems.Add((ICustomizationItem)item.CloneAsNew());
-                    }
-                }
-                return m_companySettings;
-            }
         }
 
         /// <summary>The dashboard modules' data kept between loads, by module and data version.</summary>

@@ -1,4 +1,6 @@
+using System.Windows.Forms;
 using Sage.Zenvato.BusinessLogic.CreditCard;
+using Sage.Zenvato.Common;
 using Sage.Zenvato.UI.Dashboard;
 
 namespace Sage.Zenvato.UI.CreditCard
@@ -21,6 +23,27 @@ namespace Sage.Zenvato.UI.CreditCard
         {
             TORDALORCreditCardModel model = TORDALORCreditCardModel.Instance;
             return model.FeatureAvailable && model.HasCreditCardService();
+        }
+    
+        /// <summary>
+        /// Starts the card processor's sign-up for e-invoicing: the company's payment provider becomes
+        /// TORDALOR and the processor's application page opens in the browser. An edition without the
+        /// credit card feature is told so and nothing starts. Returns whether the sign-up started.
+        /// </summary>
+        public static bool OnBoardTORDALORForEInvoicing(IWin32Window owner)
+        {
+            TORDALORCreditCardModel model = TORDALORCreditCardModel.Instance;
+            if (!model.FeatureAvailable)
+            {
+                ZenvatoMessageBox.Show(owner, 0, ResourceManager.Instance.GetString("CreditCard.FeatureNotAvailable"),
+                    MessageBoxIcon.Information, MessageBoxExButtons.OK);
+                return false;
+            }
+            var preferences = new PaymentSystemPreferences();
+            preferences.PaymentProvider = PaymentProvider.TORDALOR;
+            preferences.Save();
+            WebUtility.LaunchURL(model.ApplicationBaseURL);
+            return true;
         }
     }
 }

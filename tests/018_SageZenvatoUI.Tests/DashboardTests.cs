@@ -64,6 +64,8 @@ public class DashboardTests
             Assert.Same(nav, NavMgr.Instance);
             Assert.Equal(NavMgr.PanelIds.BusinessStatus, nav.CurrentPanel.PanelId);
             Assert.Contains(((SimpleNavContentPanel)nav.CurrentPanel).Modules, m => m is VendorsToPayModule);
+            var owing = Module<CustomersWhoOweModule>(nav, "CustomersWhoOwe");
+            WaitFor(() => owing.DataTimeStamp != DateTime.MinValue);
 
             nav.SelectPanel(NavMgr.PanelIds.CustomersAndSales);
             var customers = Module<ListViewDashboardModule>(nav, "CustomerList");

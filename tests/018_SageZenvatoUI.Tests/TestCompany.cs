@@ -28,6 +28,8 @@ public sealed class TestCompany
             using (var cmd = new NpgsqlCommand("INSERT INTO company (guid, dbnguidkey, companyname, dbnserver, dbn, federalein, iscashbasis) " +
                 "VALUES ('\\x0102030405060708090a0b0c0d0e0f10', '\\x1112131415161718191a1b1c1d1e1f20', 'Bellwether Garden Supply', '127.0.0.1', 'zv_018_ui', '58-1234567', 0)", c))
                 cmd.ExecuteNonQuery();
+            using (var cmd = new NpgsqlCommand(Periods(), c))
+                cmd.ExecuteNonQuery();
         }
         Open();
     }
@@ -38,6 +40,23 @@ public sealed class TestCompany
         CompanyContext.Instance.SetCompanyDataPath(Path.GetTempPath());
         if (!CompanyContext.Instance.CompanyIsOpen)
             CompanyContext.Instance.OpenCompany();
+    }
+
+    // The company's accounting periods (General_GL): 2025 to 2027 by month, 14 slots a year, the
+    // current period December 2026.
+    private static string Periods()
+    {
+        var columns = new System.Text.StringBuilder("acctgmodule, guid, nummonthinyr, currentperiod, calendaryear");
+        var values = new System.Text.StringBuilder("13, '\\x5a454e5641544f50455249304453a018', 12, 26, 2026");
+        for (int i = 0; i < 42; i++)
+        {
+            int year = 2025 + i / 14, month = i % 14 + 1;
+            DateTime from = month <= 12 ? new DateTime(year, month, 1) : new DateTime(1900, 1, 1);
+            DateTime to = month <= 12 ? from.AddMonths(1).AddDays(-1) : from;
+            columns.AppendFormat(", periods{0}frmdate, periods{0}todate", i);
+            values.AppendFormat(", '{0:yyyy-MM-dd}', '{1:yyyy-MM-dd}'", from, to);
+        }
+        return "INSERT INTO general_gl (" + columns + ") VALUES (" + values + ")";
     }
 
     // The company schema: company.sql, then the company tables kept beside it (company.*.sql).

@@ -6,10 +6,57 @@ using System.Drawing;
 using System.Windows.Forms;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Common;
+using Sage.Zenvato.DataAccess.Query;
 using Sage.Zenvato.DataTypes;
+using Sage.Zenvato.UI.ListView;
 
 namespace Sage.Zenvato.UI.Dashboard.UserControls
 {
+    /// <summary>A module's rows read through a 050 list map (the module's grid shows them).</summary>
+    internal sealed class ListRows : ListViewControllerBase
+    {
+        private readonly DataGridView m_grid = new DataGridView
+        {
+            Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false,
+            BackgroundColor = Color.White, BorderStyle = BorderStyle.None, Name = "m_grid",
+        };
+        private readonly DashboardModule m_module;
+        private readonly Func<object> m_runtimeData;
+
+        public ListRows(DashboardModule module, ListViewBaseMapper map, Func<object> runtimeData)
+            : base(DialogID.None, map)
+        {
+            m_module = module;
+            m_runtimeData = runtimeData;
+            module.Controls.Find("panelTop", true)[0].Controls.Add(m_grid);
+            DataLoaded += (s, e) =>
+            {
+                Action show = () => { m_grid.DataSource = Data; m_module.DataTimeStamp = DateTime.Now; };
+                if (m_module.IsDisposed)
+                    return;
+                if (m_module.IsHandleCreated)
+                    m_module.BeginInvoke(show);
+                else
+                    show();
+            };
+        }
+
+        protected override object RuntimeData
+        {
+            get { return m_runtimeData(); }
+        }
+
+        public DataGridView Grid
+        {
+            get { return m_grid; }
+        }
+
+        public void Load()
+        {
+            LoadData();
+        }
+    }
+
     /// <summary>The Business Status page's place-holder when the user may see none of its modules.</summary>
     public class EmptyBusinessStatusModule : DashboardModule
     {
@@ -223,9 +270,25 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
     /// <summary>The balances of the company's chosen accounts.</summary>
     public class AccountBalanceModule : DashboardModule
     {
+        private readonly ListRows m_rows;
+
         public AccountBalanceModule()
         {
             ModuleTitle = "Account Balance";
+            IsDataModule = true;
+            m_rows = new ListRows(this, new AccountListViewMap(), () => GLPeriods.Instance.CurrentPeriod);
+        }
+
+        public override void LoadModuleInternal()
+        {
+            base.LoadModuleInternal();
+            m_rows.Load();
+        }
+
+        protected override void RefreshModuleInternal()
+        {
+            base.RefreshModuleInternal();
+            m_rows.Load();
         }
 
         /// <summary>Moves the module's links (the Customize link among them) by x, y.</summary>
@@ -250,9 +313,25 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
     /// <summary>The customers with an open balance.</summary>
     public class CustomersWhoOweModule : DashboardModule
     {
+        private readonly ListRows m_rows;
+
         public CustomersWhoOweModule()
         {
             ModuleTitle = "Customers Who Owe";
+            IsDataModule = true;
+            m_rows = new ListRows(this, new ListViewCustomersWhoOweMap(), () => Company.WorkingDate);
+        }
+
+        public override void LoadModuleInternal()
+        {
+            base.LoadModuleInternal();
+            m_rows.Load();
+        }
+
+        protected override void RefreshModuleInternal()
+        {
+            base.RefreshModuleInternal();
+            m_rows.Load();
         }
 
         public static bool AvailableInCurrentFlavor()

@@ -2,6 +2,8 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Npgsql;
+using Sage.DALRONO.RALNONO.Framework.DataTypes;
+using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.UI;
 using Sage.Zenvato.UI.Controls;
@@ -56,5 +58,23 @@ public class TimeTicketTests
         }
         Assert.Equal("1|7|12|3|2026-03-02|1|30|Site visit", Scalar(
             "SELECT concat_ws('|', trim(ticketnumber), empvendrecordnumber, actlineitemident, customerrecordnumber, ticketdate, duration_hours, duration_minutes, internalmemo) FROM ticket"));
+    }
+
+    // The rules a ticket's save rests on: a calculated duration is the end less the start less the
+    // break, billed in hours at the rate; a ticket without its employee is refused.
+    [Fact]
+    public void ACalculatedTicketBillsItsHoursAndNeedsItsEmployee()
+    {
+        TestCompany.Open();
+        var ticket = new TimeTicket { TimedDuration = false, BillRateUnitPrice = 40m };
+        ticket.StartTime = DateTime.Today.AddHours(9);
+        ticket.EndTime = DateTime.Today.AddHours(12.5);
+        ticket.BreakTime = TimeSpan.FromMinutes(30);
+        Assert.Equal(TimeSpan.FromHours(3), ticket.DurationTime);
+        Assert.Equal(120m, ticket.BillAmount);
+
+        var problems = new ValidationProblemList();
+        Assert.False(ticket.Validate(problems));
+        Assert.Contains(problems.Cast<ValidationProblem>(), p => p.PropertyName == "EmployeeID");
     }
 }

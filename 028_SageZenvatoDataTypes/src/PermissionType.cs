@@ -348,5 +348,10 @@ namespace Sage.Zenvato.DataTypes
         // a dashboard-module row stands for the modules it lists.
         NoPermission = -1,
         AvailableForModules = -2,
+        // Names 018's Vendors to Pay module checks (full rights to one of them shows the bills to
+        // pay): the payments, the purchases (bills) and the purchase orders (requisitions).
+        TaxesRight = Payments,
+        PurchasesRight = Purchases,
+        RequisitionRight = PurchaseOrders,
     }
 }

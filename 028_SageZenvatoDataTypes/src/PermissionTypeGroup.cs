@@ -68,5 +68,7 @@ namespace Sage.Zenvato.DataTypes
         Banking,
         CompanyModules,
         All,
+        // The group 018's Vendors to Pay module is secured under: the Business Status page it shows on.
+        FinancialStatementsRight = BusinessStatus,
     }
 }

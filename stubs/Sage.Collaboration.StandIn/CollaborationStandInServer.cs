@@ -23,7 +23,8 @@ namespace Sage.Collaboration.StandIn
             public string UUID;
             public string Scope;
             public string SyncState;
-            public string Content;
+            public byte[] Content;
+            public Dictionary<string, string> Properties;
         }
 
         sealed class DatasetState
@@ -39,7 +40,8 @@ namespace Sage.Collaboration.StandIn
             public DatasetState Owner;
             public string Scope;
             public string LockId;
-            public string Content;
+            public byte[] Content;
+            public Dictionary<string, string> Properties;
         }
 
         readonly HttpListener m_listener = new HttpListener();
@@ -107,18 +109,22 @@ namespace Sage.Collaboration.StandIn
                 catch (Exception) { return; }
                 try
                 {
-                    string body;
-                    using (var reader = new StreamReader(ctx.Request.InputStream, Encoding.UTF8))
-                        body = reader.ReadToEnd();
+                    byte[] raw;
+                    using (var buffer = new MemoryStream())
+                    {
+                        ctx.Request.InputStream.CopyTo(buffer);
+                        raw = buffer.ToArray();
+                    }
                     int status;
-                    string answer;
+                    object answer;
                     lock (m_sync)
-                        answer = Route(ctx.Request.HttpMethod, ctx.Request.Url.AbsolutePath, ctx.Request.QueryString, body, out status);
+                        answer = Route(ctx.Request, raw, out status);
                     ctx.Response.StatusCode = status;
                     if (answer != null)
                     {
-                        byte[] bytes = Encoding.UTF8.GetBytes(answer);
-                        ctx.Response.ContentType = "application/json";
+                        // A payload's content goes back as it was uploaded; every other answer is JSON.
+                        byte[] bytes = answer as byte[] ?? Encoding.UTF8.GetBytes((string)answer);
+                        ctx.Response.ContentType = answer is byte[] ? "application/octet-stream" : "application/json";
                         ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
                     }
                     ctx.Response.Close();
@@ -139,8 +145,10 @@ namespace Sage.Collaboration.StandIn
             });
         }
 
-        string Route(string method, string path, System.Collections.Specialized.NameValueCollection query, string body, out int status)
+        object Route(HttpListenerRequest http, byte[] raw, out int status)
         {
+            string method = http.HttpMethod, path = http.Url.AbsolutePath, body = Encoding.UTF8.GetString(raw);
+            System.Collections.Specialized.NameValueCollection query = http.QueryString;
             string[] p = path.Trim('/').Split('/');
             if (p.Length < 2 || p[0] != "api")
                 return Diagnosis("Invalid Request", "unknown route", out status, 404);
@@ -237,7 +245,10 @@ namespace Sage.Collaboration.StandIn
                     return Diagnosis("Invalid Request", "no such upload", out status, 404);
                 if (p.Length == 3 && method == "PUT")
                 {
-                    upload.Content = body;
+                    // The payload's properties travel as x-amz-meta-* headers, as on a storage upload.
+                    upload.Content = raw;
+                    upload.Properties = http.Headers.AllKeys.Where(k => k.StartsWith("x-amz-meta-", StringComparison.OrdinalIgnoreCase))
+                        .ToDictionary(k => k.Substring("x-amz-meta-".Length), k => http.Headers[k]);
                     status = 200;
                     return null;
                 }
@@ -247,12 +258,12 @@ namespace Sage.Collaboration.StandIn
                     DatasetState ds = upload.Owner;
                     ds.SyncCounter++;
                     string syncState = ds.SyncCounter.ToString();
-                    ds.Payloads.Add(new StoredPayload { UUID = p[2], Scope = upload.Scope, SyncState = syncState, Content = upload.Content });
+                    ds.Payloads.Add(new StoredPayload { UUID = p[2], Scope = upload.Scope, SyncState = syncState, Content = upload.Content, Properties = upload.Properties });
                     status = 200;
                     return m_json.Serialize(new PayloadUploadCompletion
                     {
                         SyncState = syncState, LockId = upload.LockId, Scope = upload.Scope, UUID = p[2],
-                        Size = Encoding.UTF8.GetByteCount(upload.Content), Created = DateTime.UtcNow.ToString("o")
+                        Size = upload.Content.Length, Created = DateTime.UtcNow.ToString("o")
                     });
                 }
                 if (p.Length == 4 && p[3] == "cancel" && method == "POST")
@@ -340,7 +351,7 @@ namespace Sage.Collaboration.StandIn
                 if (rest == "payloads/$service/status")
                     return m_json.Serialize(new PayloadStatus
                     {
-                        TotalPayloads = newer.Count, TotalPayloadSize = newer.Sum(x => Encoding.UTF8.GetByteCount(x.Content)),
+                        TotalPayloads = newer.Count, TotalPayloadSize = newer.Sum(x => x.Content.Length),
                         PullPayloadInterval = 1000, LatestSyncState = current
                     });
                 int start = int.Parse(query["startIndex"] ?? "0"), count = int.Parse(query["count"] ?? "1");
@@ -349,7 +360,7 @@ namespace Sage.Collaboration.StandIn
                     Payloads = newer.Skip(start).Take(count).Select(x => new PayloadDownloadInfo
                     {
                         Instructions = new List<Instruction> { new Instruction("indirect", "application/json", Url + "/downloads/" + x.UUID, null) },
-                        Scope = x.Scope, SyncState = x.SyncState, UUID = x.UUID, Size = Encoding.UTF8.GetByteCount(x.Content).ToString(),
+                        Scope = x.Scope, SyncState = x.SyncState, UUID = x.UUID, Size = x.Content.Length.ToString(), Properties = x.Properties,
                         IsUptoDate = x.SyncState == current
                     }).ToList()
                 });

@@ -275,7 +275,8 @@ namespace Sage.Collaboration.StandIn
                 return Diagnosis("Invalid Request", "upload not ready", out status, 409);
             }
 
-            // /api/{dataset}/locks/... and /api/{dataset}/payloads/...
+            // /api/{dataset}/locks/... and /api/{dataset}/payloads/...; an empty sync state is a
+            // client that holds nothing yet.
             DatasetState dataset;
             if (!m_datasets.TryGetValue(p[1], out dataset))
                 return Diagnosis("DatasetNotFound", "no such dataset", out status, 404);
@@ -344,7 +345,7 @@ namespace Sage.Collaboration.StandIn
             {
                 var request = (PayloadDownloadRequest)m_json.Deserialize(body, typeof(PayloadDownloadRequest));
                 int since;
-                if (request == null || string.IsNullOrEmpty(request.Scope) || !int.TryParse(request.SyncState ?? "0", out since))
+                if (request == null || string.IsNullOrEmpty(request.Scope) || !int.TryParse(string.IsNullOrEmpty(request.SyncState) ? "0" : request.SyncState, out since))
                     return Diagnosis("Invalid Request", "no scope or sync state", out status, 400);
                 List<StoredPayload> newer = dataset.Payloads.Where(x => x.Scope == request.Scope && int.Parse(x.SyncState) > since).ToList();
                 status = 200;

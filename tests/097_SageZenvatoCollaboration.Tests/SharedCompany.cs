@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Npgsql;
 using Sage.Collaboration;
+using Sage.Collaboration.Common;
 using Sage.Collaboration.StandIn;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Collaboration;
@@ -22,6 +23,8 @@ namespace Collaboration
         public readonly CollaborationStandInServer Cloud = new CollaborationStandInServer(Port);
         public readonly string DatasetId;
         public readonly CollaborationBackOffice BackOffice = new CollaborationBackOffice();
+        public readonly ReturnValue Opened;
+        public readonly CollaborationService Service;
 
         public SharedCompany()
         {
@@ -65,9 +68,12 @@ namespace Collaboration
             CompanyContext.Instance.SetCompanyDataPath(data);
             CompanyContext.Instance.OpenCompany();
 
-            var service = new CollaborationService();
-            BackOffice.InitializeCloudService(service, true);
-            CollaborationUtil.Instance.InitializeInstances(BackOffice, service, Sage.Zenvato.BusinessLogic.CloudID.CloudIdAuthClient.Instance.AuthModel);
+            // The company opens as the API host (107's APICompanyContext) opens it: changes waiting
+            // in the cloud are pulled, then the session's lock is taken (single user: the
+            // multi-user entitlement is refused here).
+            Service = new CollaborationService();
+            BackOffice.InitializeCloudService(Service, true);
+            Opened = BackOffice.SetupCloudCompanyProperties();
         }
 
         /// <summary>Another workstation's client of the same dataset.</summary>

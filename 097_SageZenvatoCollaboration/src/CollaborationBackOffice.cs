@@ -474,7 +474,7 @@ namespace Sage.Zenvato.Collaboration
                 {
                     // An existing lock is reused. lockRetrieved records whether this call took the
                     // lock, so only a lock taken here is released later.
-                    if (LockManager.HasLock || (lockRetrieved = RequestLock(CollaborationScope.Root, CollaborationLockLayer.Normal)))
+                    if (LockManager.HasLock || (lockRetrieved = RequestLock(CollaborationScope.Root, CollaborationLockLayer.InnerLayerLock)))
                     {
                         // create properties for Company Base
                         Dictionary<string, object> properties = new Dictionary<string, object>();
@@ -549,7 +549,7 @@ namespace Sage.Zenvato.Collaboration
                         if (lockRetrieved && !SingleUserMode)
                         {
                             // release the lock
-                            ReleaseLock(CollaborationScope.Root, CollaborationLockLayer.Normal);
+                            ReleaseLock(CollaborationScope.Root, CollaborationLockLayer.InnerLayerLock);
                         }
                     }
                     else
@@ -563,9 +563,9 @@ namespace Sage.Zenvato.Collaboration
             {
                 // On an exception, every lock this session still holds is released, so a failed
                 // share leaves no lock behind on the server.
-                if (LockManager.HasLockAfterRelease(CollaborationLockLayer.Normal))
+                if (LockManager.HasLockAfterRelease(CollaborationLockLayer.InnerLayerLock))
                 {
-                    ReleaseLock(CollaborationScope.Root, CollaborationLockLayer.Normal, ReleaseAllLocks: true);
+                    ReleaseLock(CollaborationScope.Root, CollaborationLockLayer.InnerLayerLock, ReleaseAllLocks: true);
                 }
                 success = false;
                 ZenvatoLogFile.Instance.InfoFormat(LogFile.LogCategory.Collaboration, "{0} -Exception:{1}", System.Reflection.MethodBase.GetCurrentMethod(), exception.Message);                
@@ -1186,7 +1186,7 @@ namespace Sage.Zenvato.Collaboration
                 {
                     // Single user mode keeps the company lock for the whole session. A failed lock
                     // is reported, but the open continues.
-                    if (!RequestLock(CollaborationScope.Root, CollaborationLockLayer.Normal))
+                    if (!RequestLock(CollaborationScope.Root, CollaborationLockLayer.InnerLayerLock))
                     {
                         lockMsg = ReturnValue.ReturnValue_CurrentUserConflictCompanyInUse;     // Rebase might be required
                         // Continue Single User Mode
@@ -1634,7 +1634,7 @@ namespace Sage.Zenvato.Collaboration
                 // this function will allow the backup copy to remove the share off the drive
                 ChangeCompanyStatusToNonSageDrive();
                 UpdateDataset(GetDatasetId());
-                ReleaseLock(CollaborationScope.Root, CollaborationLockLayer.Normal, ReleaseAllLocks: true);
+                ReleaseLock(CollaborationScope.Root, CollaborationLockLayer.InnerLayerLock, ReleaseAllLocks: true);
                 CollaborationRebaseTimer.Instance.Stop();  // Stop Save Reminder
             }
             return success;
@@ -2709,7 +2709,7 @@ namespace Sage.Zenvato.Collaboration
         public bool PauseSharing()
         {
             // Request Lock
-            if (RequestLock(CollaborationScope.Root, CollaborationLockLayer.Normal))
+            if (RequestLock(CollaborationScope.Root, CollaborationLockLayer.InnerLayerLock))
             {
                 PauseSharingHelper();
                 return true;
@@ -2731,7 +2731,7 @@ namespace Sage.Zenvato.Collaboration
             StopConsumePayloadBackgroundWorker();
 
             // Release Lock
-            ReleaseLock(CollaborationScope.Root, CollaborationLockLayer.Normal, ReleaseAllLocks: true);
+            ReleaseLock(CollaborationScope.Root, CollaborationLockLayer.InnerLayerLock, ReleaseAllLocks: true);
         }
 
 		// For conversion assistant we need to add a rebase attempt
@@ -2740,7 +2740,7 @@ namespace Sage.Zenvato.Collaboration
             // Request Lock
             ReturnValue retVal;
             // This is a user retry path: 3 tries at a 500 ms base, with no extra error dialog.
-            if (RequestLock(CollaborationScope.Root, CollaborationLockLayer.Normal, NUMBER_RETRY_GETLOCK, SLEEP_TIME_RETRY_GETLOCK, out retVal, true)) // bu default 3 tries over 1.5 sec.
+            if (RequestLock(CollaborationScope.Root, CollaborationLockLayer.InnerLayerLock, NUMBER_RETRY_GETLOCK, SLEEP_TIME_RETRY_GETLOCK, out retVal, true)) // bu default 3 tries over 1.5 sec.
             {
                 PauseSharingHelper();
                 return ReturnValue.Success;
@@ -2782,7 +2782,7 @@ namespace Sage.Zenvato.Collaboration
             {
                 if (!SetPauseResume(false))
                 {
-                    ReleaseLock(CollaborationScope.Root, CollaborationLockLayer.Normal, ReleaseAllLocks: true);
+                    ReleaseLock(CollaborationScope.Root, CollaborationLockLayer.InnerLayerLock, ReleaseAllLocks: true);
                     retVal = ReturnValue.Failed;
                 }
             }
@@ -3371,7 +3371,7 @@ namespace Sage.Zenvato.Collaboration
                 Cursor tempOldCursor = Cursor.Current;
                 Cursor.Current = Cursors.WaitCursor;
                 success = CollaborationUtil.Instance.RequestLock(CollaborationScope.Root,
-                                                    CollaborationLockLayer.Normal, false);
+                                                    CollaborationLockLayer.InnerLayerLock, false);
 
                 Cursor.Current = tempOldCursor;
             }
@@ -3438,7 +3438,7 @@ namespace Sage.Zenvato.Collaboration
                     finally  // release regardless of content or exceptions.
                     {
                         ReleaseLock(CollaborationScope.Root,
-                                        CollaborationLockLayer.Normal);
+                                        CollaborationLockLayer.InnerLayerLock);
                     }
                 }
             }

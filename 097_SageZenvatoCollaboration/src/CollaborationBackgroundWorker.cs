@@ -435,7 +435,7 @@ namespace Sage.Zenvato.Collaboration
                             CollaborationBackOffice.AssertAndLog(false, "Lock released before payloads were finished uploading. This indicates a lock imbalance that should be investigated.");
 
                             // Grab lock
-                            if (CollaborationUtil.Instance.RequestLock(1, CollaborationLockLayer.Normal, false))
+                            if (CollaborationUtil.Instance.RequestLock(1, CollaborationLockLayer.InnerLayerLock, false))
                             {
                                 state = State.UploadPayload;
                                 liveLock = true;
@@ -485,7 +485,7 @@ namespace Sage.Zenvato.Collaboration
                 if (liveLock)
                 {
                     // Release m_gateLock if we hold it while exiting the thread
-                    CollaborationUtil.Instance.ReleaseLock(1, CollaborationLockLayer.Normal);
+                    CollaborationUtil.Instance.ReleaseLock(1, CollaborationLockLayer.InnerLayerLock);
                 }
                 CollaborationBackOffice.WriteLogInfo(String.Format("Payload Upload thread - thread exit with token cancel = {0}", token.IsCancellationRequested));
             }

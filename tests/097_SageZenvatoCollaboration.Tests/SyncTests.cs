@@ -24,6 +24,22 @@ namespace Collaboration
 
         // The engine's record write (as the native side hands it on) is captured outside a
         // transaction, encrypted with the company's key and pushed at once under the session's lock.
+        // The open took the company's lock for the session (single user); closing gives it back,
+        // so another workstation can take it.
+        [Fact]
+        public void SessionLockIsGivenBackWhenTheCompanyCloses()
+        {
+            CollaborationService other = m_company.Owner(m_company.DatasetId);
+            Assert.Equal(ReturnValue.Success, m_company.Opened);
+            Assert.True(m_company.BackOffice.HasLock());
+            Assert.Equal(ReturnValue.Retry, other.RequestLock("/"));
+
+            Assert.True(m_company.BackOffice.ReleaseLock(CollaborationScope.Root, CollaborationLockLayer.InnerLayerLock, true));
+            Assert.False(m_company.BackOffice.HasLock());
+            Assert.Equal(ReturnValue.Success, other.RequestLock("/"));
+            Assert.True(other.ReleaseLock("/"));
+        }
+
         [Fact(Skip = "The upload worker pushes only for a signed-in user (CollaborationUtil.UploadPayload): 036's CloudIDAuthModel signs in on a WPF dispatcher (InvokeAsync) that Mono's WindowsBase lacks, which ends the process, and the sign-in stand-in refuses every sign-in")]
         public void RecordWriteIsPushedUnderTheSessionLock()
         {
@@ -49,10 +65,12 @@ namespace Collaboration
             Assert.Empty(Directory.GetFiles(CollaborationConstants.SageDrivePayloadFolderPath));
         }
 
-        [Fact(Skip = "A downloaded payload is applied inside the posting image's interop scope, which 067's loader opens only after a strong-name check through mscoree.dll; Mono has none")]
+        [Fact(Skip = "A downloaded payload is applied inside the posting image's interop scope, which 067's loader opens only after a strong-name check through mscoree.dll: Mono has none, and this build signs nothing, so PAWPosting.dll also needs its .bypass beside it")]
         public void AnotherWorkstationsChangeIsPulledIntoTheCompany()
         {
-            // The other workstation pushes an encrypted SQL payload under its lock.
+            // This session closes (its lock is given back); the other workstation pushes an
+            // encrypted SQL payload under its lock.
+            Assert.True(m_company.BackOffice.ReleaseLock(CollaborationScope.Root, CollaborationLockLayer.InnerLayerLock, true));
             CollaborationService other = m_company.Owner(m_company.DatasetId);
             var changeset = new Changeset<CollaborationSqlPayload>();
             using (var command = new Pervasive.Data.SqlClient.PsqlCommand("INSERT INTO customers (customerid, customer_bill_name) VALUES ('BROWN', 'Brown Homes')"))
@@ -64,9 +82,7 @@ namespace Collaboration
             Assert.True(other.UploadPayload(file, "/", properties, out _));
             Assert.True(other.ReleaseLock("/"));
 
-            // Opening the company pulls it before taking the session's lock.
-            Assert.Equal(ReturnValue.Success, m_company.BackOffice.SetupCloudCompanyProperties());
-            Assert.True(m_company.BackOffice.ReleaseLock(CollaborationScope.Root, CollaborationLockLayer.Normal));
+            Assert.Equal(ReturnValue.Success, m_company.BackOffice.ConsumeLatestChangesets());
             Assert.Equal("Brown Homes", SharedCompany.Scalar("SELECT customer_bill_name FROM customers WHERE customerid = 'BROWN'"));
             Assert.Equal(m_company.Cloud.PayloadsOf(m_company.DatasetId).Last().SyncState, m_company.BackOffice.GetSyncState());
         }

@@ -1,7 +1,8 @@
 // Stands in for the collaboration (dataset sharing) web service that 022's CollaborationServiceAPI
 // talks to. Only the routes the client calls are served (clients, datasets, lock create/refresh/
 // release, payload upload/status/pull/download, rebase status); it keeps what is posted (clients,
-// datasets, locks, uploaded payloads, sync states) and answers from it. A push rebase is asked for
+// datasets, locks, uploaded payloads as sent with the x-amz-meta-* properties of their upload, sync
+// states) and answers from it. A push rebase is asked for
 // once a dataset holds RebaseAfterPayloads payloads.
 // It listens on 127.0.0.1 only; the client's ServiceRootURL setting points at Url.
 using System;

@@ -50,3 +50,9 @@ int32_t CallNextHookEx(void *hook, int32_t code, uint32_t wparam, void *lparam) 
 void *GetAncestor(void *hwnd, uint32_t flags) { (void)hwnd; (void)flags; return 0; }
 void *GetFocus(void) { return 0; }
 void *GetNextDlgTabItem(void *dlg, void *ctl, int32_t previous) { (void)dlg; (void)ctl; (void)previous; return 0; }
+
+/* The active and foreground windows (005's and 055's owner windows, 018's ApplicationSession.FlashWindow):
+ * no native window is active (NULL); a window can't be flashed (FALSE). */
+void *GetActiveWindow(void) { return 0; }
+void *GetForegroundWindow(void) { return 0; }
+int32_t FlashWindowEx(const void *info) { (void)info; return 0; }

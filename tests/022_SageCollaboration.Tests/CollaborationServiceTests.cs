@@ -115,7 +115,7 @@ namespace Sage.Collaboration.Tests
             var stored = m_server.PayloadsOf(datasetId);
             Assert.Single(stored);
             Assert.Equal("1", stored[0].SyncState);
-            var replayed = new Changeset<CollaborationSqlPayload>(stored[0].Content);
+            var replayed = new Changeset<CollaborationSqlPayload>(System.Text.Encoding.UTF8.GetString(stored[0].Content));
             var apply = new SqlCommand();
             replayed.Content[0].ApplyToIDbCommand(apply);
             Assert.Equal(save.CommandText, apply.CommandText);

@@ -21,7 +21,7 @@ namespace Collaboration
             m_company = company;
         }
 
-        [Fact(Skip = "The close runs into two gaps outside 097: the user32 stand-in has no GetForegroundWindow or FlashWindowEx (ApplicationSession.FlashWindow), and 050's schema has no Options table (GlobalOptions)")]
+        [Fact]
         public void ExpiredSessionClosesTheCompany()
         {
             using (var main = new Form())

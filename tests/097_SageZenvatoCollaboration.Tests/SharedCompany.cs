@@ -53,8 +53,9 @@ namespace Collaboration
             using (var c = new NpgsqlConnection(admin.Replace("Database=postgres", "Database=" + Database)))
             {
                 c.Open();
-                using (var cmd = new NpgsqlCommand(File.ReadAllText(Find("050_SageZenvatoDataAccess/schema/company.sql")), c))
-                    cmd.ExecuteNonQuery();
+                foreach (string schema in new[] { "company.sql", "global.sql" })
+                    using (var cmd = new NpgsqlCommand(File.ReadAllText(Find("050_SageZenvatoDataAccess/schema/" + schema)), c))
+                        cmd.ExecuteNonQuery();
                 using (var cmd = new NpgsqlCommand("INSERT INTO company (guid, companyname, dbnserver, dbn, sagedrivestatus, sagedrivedatasetid, sagedrivekey) " +
                     "VALUES ('\\x0102030405060708090a0b0c0d0e0f10', 'Bellwether Garden Supply', @server, @db, 1, @dataset, 'Bellwether drive key')", c))
                 {
@@ -65,6 +66,7 @@ namespace Collaboration
                 }
             }
             CompanyContext.Instance.SetupConnectionStringInfo(Server, Database, DbUser, DbPassword, "DEFAULT");
+            CompanyContext.Instance.SetupConnectionStringInfo(Server, Database, DbUser, DbPassword, "GLOBAL");
             CompanyContext.Instance.SetCompanyDataPath(data);
             CompanyContext.Instance.OpenCompany();
 

@@ -27,12 +27,12 @@ namespace Sage.Zenvato.UI.Users.Forms
             m_nav.Width = 200;
             m_nav.Content = content;
             var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
-            var cancel = new Button { Text = readOnly ? "Close" : "Cancel", DialogResult = DialogResult.Cancel };
+            var cancel = new Button { Name = "m_btnCancel", Text = readOnly ? "Close" : "Cancel", DialogResult = DialogResult.Cancel };
             buttons.Controls.Add(cancel);
             CancelButton = cancel;
             if (!readOnly)
             {
-                var ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
+                var ok = new Button { Name = "m_btnOK", Text = "OK", DialogResult = DialogResult.OK };
                 buttons.Controls.Add(ok);
                 AcceptButton = ok;
             }

@@ -1,0 +1,130 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Sage.Zenvato.BusinessLogic;
+using Sage.Zenvato.BusinessLogic.Collections;
+using Sage.Zenvato.DataTypes;
+using Sage.Zenvato.UI;
+using Xunit;
+
+[Collection("TestCompany")]
+public class UsersAndRolesTests
+{
+    /// <summary>
+    /// Users and Roles and the onboarding wizard are out of the build until 036's Company has setters for the
+    /// password rules and the saved-tips icon can be made under Mono (see 018's csproj); the window also needs the
+    /// host's exclusive-access and licensed-user calls (CallCompanyInExclusiveAccess, CallStartExclusiveAccess,
+    /// CallEndExclusiveAccess, CallGetAllowedUserCount ...) in the native host stand-in.
+    /// </summary>
+    internal const string Waiting = "Users and Roles waits for 036 Company setters, the advisor icon under Mono and the host's exclusive-access calls";
+
+    /// <summary>Runs act, in the window's loop, once a shown window whose type is named typeName is up.</summary>
+    static void WhenShown(string typeName, Action<Form> act)
+    {
+        EventHandler idle = null;
+        idle = (s, e) =>
+        {
+            Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType().Name == typeName);
+            if (form == null)
+                return;
+            Application.Idle -= idle;
+            act(form);
+        };
+        Application.Idle += idle;
+    }
+
+    static void Type(Form form, string name, string text) => Ui.Find<TextBox>(form, name).Text = text;
+    static void Click(Form form, string name)
+    {
+        Control control = Ui.Find<Control>(form, name);
+        if (control is RadioButton radio) radio.Checked = true;
+        else ((IButtonControl)control).PerformClick();
+    }
+
+    static User Load(string name)
+    {
+        var users = new UserList();
+        users.LoadAll();
+        return users.Cast<User>().SingleOrDefault(u => u.Name == name);
+    }
+
+    // The job: Users and Roles, opened through the window manager, adds the company's first user
+    // (its administrator), then a user whose rights are set area by area (no access to customer
+    // information, full access elsewhere); a user with that name again is refused with a message
+    // and the editor stays open.
+    [Fact(Skip = Waiting)]
+    public void AddsUsersSetsRightsAndRefusesADuplicateName()
+    {
+        string refused = null;
+        bool stayedOpen = false;
+        WhenShown("UserListView", list =>
+        {
+            WhenShown("FirstUserRightsView", first =>
+            {
+                Type(first, "m_txtUserName", "Ada");
+                Type(first, "m_txtPassword", "Garden2026!");
+                Click(first, "m_btnOK");
+            });
+            Click(list, "m_btnNew");
+
+            WhenShown("UserRightsView", second =>
+            {
+                WhenShown("SecurityControlTabView", rights =>
+                {
+                    var grid = Ui.Find<Control>(rights, "m_grid").Controls.OfType<DataGridView>().Single();
+                    var cell = (DataGridViewComboBoxCell)grid.Rows[1].Cells[1];
+                    cell.Value = cell.Items.Cast<object>().Single(i => i.ToString().Trim() == "No Access");
+                    Click(rights, "m_btnOK");
+                });
+                Type(second, "m_txtUserName", "Bert");
+                Type(second, "m_txtPassword", "Garden2026!");
+                Click(second, "m_btnSelectedAccess");
+                Click(second, "m_btnOK");
+            });
+            Click(list, "m_btnNew");
+
+            WhenShown("UserRightsView", third =>
+            {
+                WhenShown("MessageBoxForm", box => { refused = box.Text; box.Close(); });
+                Type(third, "m_txtUserName", "Bert");
+                Type(third, "m_txtPassword", "Garden2026!");
+                Click(third, "m_btnOK");
+                stayedOpen = third.Visible && third.DialogResult == DialogResult.None;
+                Click(third, "m_btnCancel");
+            });
+            Click(list, "m_btnNew");
+            Click(list, "m_btnClose");
+        });
+        ZenvatoWindowManager.LaunchWindowModal(DialogID.UsersAndRoles, false, false).Dispose();
+
+        Assert.True(Load("Ada").IsAdmin);
+        User bert = Load("Bert");
+        Assert.Equal(AccessLevel.None, bert.GetAccessLevel(PermissionType.Customers));
+        Assert.Equal(AccessLevel.Full, bert.GetAccessLevel(PermissionType.Vendors));
+        Assert.NotNull(refused);
+        Assert.True(stayedOpen);
+    }
+
+    // The job: the onboarding wizard (the host's "connect company": CloudConnect.Connect, here for a
+    // company moving to the cloud) reaches the Sage ID sign-in, whose stand-in refuses: the user is
+    // told the sign-in did not succeed and the wizard stays on its page; cancelling ends it unconnected.
+    [Fact(Skip = Waiting)]
+    public void OnboardingWizardReachesTheSignInWhichRefuses()
+    {
+        string told = null;
+        WhenShown("CloudOnboardingWizard", wizard =>
+        {
+            Click(wizard, "m_ContinueButton");                       // MigrateCompany
+            WhenShown("MessageBoxForm", box => { told = box.Controls.OfType<Control>().Select(c => c.Text).FirstOrDefault(t => t.Contains("did not succeed")); box.Close(); });
+            Click(wizard, "m_ContinueButton");                       // AreYouTheRightPerson: the sign-in
+            WhenShown("MessageBoxForm", confirm => confirm.DialogResult = DialogResult.Yes);   // "Are you sure you want to cancel?"
+            Click(wizard, "m_CancelButton");
+        });
+        Type connect = typeof(ZenvatoWindowManager).Assembly.GetType("Sage.Zenvato.UI.CloudOnboarding.CloudConnect", true);
+        bool connected = (bool)connect.GetMethod("Connect").Invoke(null, new object[] { true, 0 });
+
+        Assert.False(connected);
+        Assert.NotNull(told);
+        Assert.False(Company.Instance.IsCloudOnboarded);
+    }
+}

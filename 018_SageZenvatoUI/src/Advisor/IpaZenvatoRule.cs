@@ -14,6 +14,8 @@ using Sage.Zenvato.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections;
 using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.Zenvato.Common.Filter;
+using Sage.Zenvato.DataTypes.PropertyEnums;
+using IsoStorage = Sage.Zenvato.Common.IsoStorage;
 
 namespace Sage.Zenvato.UI.Advisor
 {
@@ -656,7 +658,7 @@ namespace Sage.Zenvato.UI.Advisor
                 whereFilterGroup.Combination = PropertyFilterGroup.CombinationOperator.And;
 
                 // Will return only rows matching the current user.
-                whereFilterGroup.Operands.Add(new PropertyFilter(AdviceUserDataProperty.UserGuid, PropertyFilter.ComparisonOperator.Equal, CompanyContext.Instance.CurrentUser.Guid));
+                whereFilterGroup.Operands.Add(new PropertyFilter(AdviceUserDataProperty.UserGuid, PropertyFilter.ComparisonOperator.EqualTo, CompanyContext.Instance.CurrentUser.Guid));
 
                 // Initiate DB load...
                 AdviceUserDataList m_adviceUserData = new Sage.Zenvato.BusinessLogic.Collections.AdviceUserDataList();

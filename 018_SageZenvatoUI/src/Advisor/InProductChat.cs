@@ -101,6 +101,19 @@ namespace Sage.Zenvato.UI.Advisor
         /// <summary>
         /// Launches the live chat support.
         /// </summary>
+        /// <summary>The chat page for this installation (cloud-hosted or not); the chat window may set another.</summary>
+        public string ChatURL
+        {
+            get { return GetChatURL(); }
+            set
+            {
+                if (FlavorManager.FeatureEnabled("Cloud Hosted"))
+                    ChatURLCloudHosted = value;
+                else
+                    ChatURLNonCloudHosted = value;
+            }
+        }
+
         public void LaunchLiveChat()
         {
             TrackPep();
@@ -153,12 +166,12 @@ namespace Sage.Zenvato.UI.Advisor
             string errorMessage = ResourceManager.Instance.GetString("InProductChat.Message.GenericError");
 
             ZenvatoMessageBox.Show(
-                owner: null,
-                helpId: 0,
-                text: string.Format(errorMessage, supportTollFreeNumber),
-                caption: ResourceManager.Instance.GetString("Sage.Zenvato.UI.GenericCaption"),
-                buttons: MessageBoxExButtons.OK,
-                icon: MessageBoxIcon.Exclamation);
+                null,
+                0,
+                string.Format(errorMessage, supportTollFreeNumber),
+                ResourceManager.Instance.GetString("Sage.Zenvato.UI.GenericCaption"),
+                MessageBoxExButtons.OK,
+                MessageBoxIcon.Exclamation);
 
             ZenvatoErrorLog.Write(0, errorMessage);
         }

@@ -49,8 +49,8 @@ public class UsersAndRolesTests
     }
 
     // The job: Users and Roles, opened through the window manager, adds the company's first user
-    // (its administrator), then a user whose rights are set area by area (no access to customer
-    // information, full access elsewhere); a user with that name again is refused with a message
+    // (its administrator), then a user whose rights are set area by area (no access to the customers
+    // area, full access elsewhere); a user with that name again is refused with a message
     // and the editor stays open.
     [Fact(Skip = Waiting)]
     public void AddsUsersSetsRightsAndRefusesADuplicateName()
@@ -71,9 +71,9 @@ public class UsersAndRolesTests
             {
                 WhenShown("SecurityControlTabView", rights =>
                 {
-                    var grid = Ui.Find<Control>(rights, "m_grid").Controls.OfType<DataGridView>().Single();
-                    var cell = (DataGridViewComboBoxCell)grid.Rows[1].Cells[1];
-                    cell.Value = cell.Items.Cast<object>().Single(i => i.ToString().Trim() == "No Access");
+                    var area = Ui.Find<ComboBox>(rights, "m_comboBoxAccess");
+                    area.Focus();
+                    area.SelectedIndex = 1;                          // customers: No Access
                     Click(rights, "m_btnOK");
                 });
                 Type(second, "m_txtUserName", "Bert");
@@ -126,5 +126,33 @@ public class UsersAndRolesTests
         Assert.False(connected);
         Assert.NotNull(told);
         Assert.False(Company.Instance.IsCloudOnboarded);
+    }
+
+    // The rights part of the job, in the rights window Users and Roles opens for a user or role: the
+    // customers area set to no access takes every customer right from the role (the grid shows it);
+    // the other areas keep full access.
+    [Fact]
+    public void TheRightsWindowSetsARolesAccessAreaByArea()
+    {
+        var role = new Role();
+        role.FullAccess = true;
+        string shown = null;
+        using (var rights = new Sage.Zenvato.UI.Users.Forms.SecurityControlTabView(role, false, Sage.Zenvato.UI.Users.Forms.SecurityControlTabView.ViewType.RoleView))
+        {
+            Ui.ShowModal(rights, () =>
+            {
+                var area = Ui.Find<ComboBox>(rights, "m_comboBoxAccess");
+                area.Focus();
+                area.SelectedIndex = 1;                              // No Access
+                var grid = Ui.Find<Control>(rights, "m_grid").Controls.OfType<DataGridView>().Single();
+                shown = grid.Rows[1].Cells[0].Value.ToString().Trim() + ":" + grid.Rows[1].Cells[1].Value.ToString().Trim();
+                Click(rights, "m_btnOK");
+            });
+            Assert.Equal(DialogResult.OK, rights.DialogResult);
+        }
+        Assert.Equal("Customer Information:No Access", shown);
+        Assert.Equal(AccessLevel.None, role.GetAccessLevel(PermissionType.Customers));
+        Assert.Equal(AccessLevel.None, role.GetAccessLevel(PermissionType.SalesInvoicing));
+        Assert.Equal(AccessLevel.Full, role.GetAccessLevel(PermissionType.Vendors));
     }
 }

@@ -1069,7 +1069,7 @@ namespace Sage.Zenvato.UI.CloudOnboarding
             return (hasValidLogin && cloudHasAccess);
         }
 
-        public static bool AuthorizeCloudIdForService(string service, bool adminTask, string forceEmail = null)
+        public static bool AuthorizeCloudIdForService(string service, bool adminTask = false, string forceEmail = null)
         {
             string email = forceEmail;
 

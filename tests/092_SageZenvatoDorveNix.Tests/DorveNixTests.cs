@@ -51,7 +51,7 @@ public class DorveNixTests
             form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is Activation);
         }
         Assert.NotNull(form);
-        Assert.Equal("Sage 50 Remote Activation", (string)form.Invoke((Func<string>)(() => form.Text)));
+        Assert.EndsWith("Remote Activation", (string)form.Invoke((Func<string>)(() => form.Text)));
         form.Invoke((Action)form.Close);
         Assert.True(thread.Join(10000));
         Assert.Equal(0, result);

@@ -85,12 +85,12 @@ namespace Sage.Zenvato.UI.Controls.CloudOnboarding
             var client = Sage.Zenvato.BusinessLogic.CloudID.CloudIdAuthClient.Instance;
             string message;
             if (client.UnableToConnectDueToConnectivityIssues())
-                message = "Sage 50 could not connect to your Sage account. Check your Internet connection and try again.";
+                message = "Zenvato could not connect to your Sage account. Check your Internet connection and try again.";
             else if (client.IsServiceUnavailable())
                 message = "The Sage account service is not available right now. Try again later.";
             else
                 message = "Signing in to your Sage account did not succeed.";
-            MessageBox.Show(this, message, "Sage 50", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(this, message, "Zenvato", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         }
     }
 

@@ -15,15 +15,13 @@ namespace Sage.Zenvato.UI
         public static readonly Color STANDARD_BACKGROUND_COLOR = Color.FromArgb(239, 239, 239);
 
         /// <summary>
-        /// The advisor's saved-tips icon. Typed as a UserControl while Controls.AdvisorNotificationIcon
-        /// stays out of the build (the business layer's advisor model is missing); the icon is
-        /// hidden, as AdvisorNotificationIcon is while the window has no saved tips.
+        /// The advisor's saved-tips icon; hidden while the window has no saved tips.
         /// </summary>
-        protected UserControl m_advisorNotificationIcon;
+        protected Sage.Zenvato.UI.Controls.AdvisorNotificationIcon m_advisorNotificationIcon;
 
         public BaseZenvatoForm()
         {
-            m_advisorNotificationIcon = new UserControl();
+            m_advisorNotificationIcon = new Sage.Zenvato.UI.Controls.AdvisorNotificationIcon();
             m_advisorNotificationIcon.Name = "m_advisorNotificationIcon";
             m_advisorNotificationIcon.Size = new Size(16, 16);
             m_advisorNotificationIcon.Anchor = AnchorStyles.Top | AnchorStyles.Right;

@@ -16,8 +16,8 @@ namespace Sage.Zenvato.UI
             ShowInTaskbar = false;
         }
 
-        /// <summary>A dialog with its help map id (027's reminders and update list pass 0, 0 and the id).</summary>
-        public ZenvatoDialog(int parentWindow, int dialogId, int helpLevel) : this()
+        /// <summary>A dialog whose help topic is helpLevel (the first two numbers are the native dialog's style and resource id, unused here).</summary>
+        public ZenvatoDialog(uint style, int resourceId, int helpLevel) : this()
         {
             HelpLevel = helpLevel;
         }

@@ -14,7 +14,7 @@ namespace Sage.Zenvato.UI.SageDrive
     {
         public ForceRebaseWarning(bool forceRebase)
         {
-            Text = "Sage 50";
+            Text = "Zenvato";
             ClientSize = new System.Drawing.Size(420, 140);
             Controls.Add(new Label
             {
@@ -52,7 +52,7 @@ namespace Sage.Zenvato.UI.SageDrive
         public ResumeRebaseUploadProgress(bool showSuccessMessage)
         {
             m_ShowSuccessMessage = showSuccessMessage;
-            Text = "Sage 50";
+            Text = "Zenvato";
             ControlBox = false;
             ClientSize = new System.Drawing.Size(360, 80);
             Controls.Add(new Label { Text = "Resuming sharing...", Bounds = new System.Drawing.Rectangle(12, 12, 336, 20) });
@@ -68,12 +68,12 @@ namespace Sage.Zenvato.UI.SageDrive
                 DialogResult = DialogResult.OK;
                 if (m_ShowSuccessMessage)
                 {
-                    MessageBox.Show(this, "Sharing has resumed.", "Sage 50", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(this, "Sharing has resumed.", "Zenvato", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
             else
             {
-                MessageBox.Show(this, "Sharing could not be resumed (" + result + ").", "Sage 50", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(this, "Sharing could not be resumed (" + result + ").", "Zenvato", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 DialogResult = DialogResult.Cancel;
             }
             Close();

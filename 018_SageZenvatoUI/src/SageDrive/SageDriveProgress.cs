@@ -15,7 +15,7 @@ namespace Sage.Zenvato.UI.SageDrive
 
         public SageDriveProgress(string message)
         {
-            Text = "Sage 50";
+            Text = "Zenvato";
             ControlBox = false;
             ClientSize = new Size(360, 80);
             Controls.Add(new Label { Text = message, Bounds = new Rectangle(12, 12, 336, 20) });

@@ -31,7 +31,7 @@ namespace Sage.Zenvato.UI.SageDriveSetup
         {
             if (!succeeded)
             {
-                MessageBox.Show(parent, "The company could not be shared. Try again later.", "Sage 50", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(parent, "The company could not be shared. Try again later.", "Zenvato", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
 

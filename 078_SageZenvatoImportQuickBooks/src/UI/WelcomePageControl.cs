@@ -9,7 +9,7 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
     public class WelcomePageControl : BasePageControl
     {
         private const string WELCOME_TEXT =
-            "This wizard converts a QuickBooks company into a new Sage 50 company. Your QuickBooks " +
+            "This wizard converts a QuickBooks company into a new Zenvato company. Your QuickBooks " +
             "company file is read, not changed. For help with the conversion, call Customer Support at ";
 
         private readonly Label m_lblWelcome;

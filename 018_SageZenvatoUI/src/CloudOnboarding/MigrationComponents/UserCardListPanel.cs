@@ -73,7 +73,7 @@ namespace Sage.Zenvato.UI.CloudOnboarding.MigrationComponents
     {
         public MigrationConfirmationMessage(List<string> cloudIdsForRemove)
         {
-            Text = "Sage 50";
+            Text = "Zenvato";
             ClientSize = new System.Drawing.Size(420, 160);
             Controls.Add(new Label
             {

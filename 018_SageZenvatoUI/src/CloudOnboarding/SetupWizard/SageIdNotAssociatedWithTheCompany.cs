@@ -11,7 +11,7 @@ namespace Sage.Zenvato.UI.CloudOnboarding.SetupWizard
     {
         public SageIdNotAssociatedWithTheCompany()
         {
-            Text = "Sage 50";
+            Text = "Zenvato";
             ClientSize = new System.Drawing.Size(420, 130);
             var message = new Label
             {

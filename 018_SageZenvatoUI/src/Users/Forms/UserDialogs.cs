@@ -192,26 +192,6 @@ namespace Sage.Zenvato.UI.Users.Forms
         public bool AdminUnlock => m_adminUnlock.Checked;
     }
 
-    /// <summary>
-    /// A message the user may ask not to see again: the choice is kept per message key in the
-    /// user's preferences.
-    /// </summary>
-    public static class OneTimeMessage
-    {
-        private const string CATEGORY = "OneTimeMessage";
-
-        public static void Show(IWin32Window owner, string key, string message, long helpId, MessageBoxIcon icon)
-        {
-            var dontShow = new BoolUserPreference(CATEGORY, CompanyContext.Instance.CurrentUser.Name, key);
-            if (dontShow.StoredPreferenceExists && dontShow.UserPreferenceValue) return;
-            if (MessageBox.Show(owner, message + "\n\nShow this message again?", "Sage 50", MessageBoxButtons.YesNo, icon) == DialogResult.No)
-            {
-                dontShow.UserPreferenceValue = true;
-                dontShow.Save();
-            }
-        }
-    }
-
     /// <summary>Installs the report writers' database functions into the company folder.</summary>
     public static class CrystalReportsSupport
     {

@@ -118,7 +118,7 @@ namespace Sage.Zenvato.UI
             {
                 // Runs off the UI thread so the dialog keeps painting. If the call throws,
                 // isSyncSuccessful stays false.
-                isSyncSuccessful = await Task.Run(() => OrgService.Instance.SyncAccountOwner());
+                isSyncSuccessful = await Task.Run(() => Sage.Zenvato.ConnectedBridge.OrgService.OrgService.Instance.SyncAccountOwner());
             }
             catch (Exception ex)
             {
@@ -153,7 +153,7 @@ namespace Sage.Zenvato.UI
         #region Windows Form Designer generated code
         private void InitializeComponent()
         {
-            SBD.ACS.Framework.UI.Controls.HotSpotInfo hotSpotInfo1 = new SBD.ACS.Framework.UI.Controls.HotSpotInfo();
+            Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo hotSpotInfo1 = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo();
             lblIntroInstruction = new Label();
             m_btnClose = new Button();
             lblStep2Instruction = new Label();
@@ -267,7 +267,7 @@ namespace Sage.Zenvato.UI
             hotSpotInfo1.ID = LINK_MANAGEACCOUNTACCESS_ID;
             hotSpotInfo1.Type = Sage.DALRONO.RALNONO.Framework.UI.Controls.Enum_HotSpotType.URL;
             hotSpotInfo1.Value = "<None>";
-            lblStep1InstructionLink.HotSpots = new SBD.ACS.Framework.UI.Controls.HotSpotInfo[] { hotSpotInfo1 };
+            lblStep1InstructionLink.HotSpots = new Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotInfo[] { hotSpotInfo1 };
             lblStep1InstructionLink.Location = new System.Drawing.Point(184, 67);
             lblStep1InstructionLink.Name = "lblStep1InstructionLink";
             lblStep1InstructionLink.Size = new System.Drawing.Size(174, 18);

@@ -2,9 +2,8 @@
  * characters, made in storage from the image's `new`, see interop.c) and for PeachLib.dll's
  * GetContactInfoString, only the functions that the built parts reach:
  *   ConstructEmptyString, ConstructStringFromChars, ConstructStringCopy: the three forms of 070's
- *       ConstructString (empty; from ANSI characters; a copy of another string). 070 declares all
- *       three under the one entry name ConstructString, which a dllentry cannot tell apart, so they
- *       are reached only once 070 gives each overload its own EntryPoint of these names;
+ *       ConstructString (empty; from ANSI characters; a copy of another string), each reached
+ *       through the EntryPoint its 070 overload names;
  *   GetBuffer: makes room for at least the given number of characters (keeping the text) and gives
  *       the writable characters; GetSimpleString: the characters; DestroyString: frees them (the
  *       object's storage is freed by `delete`);

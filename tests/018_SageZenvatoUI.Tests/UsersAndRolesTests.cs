@@ -16,7 +16,7 @@ public class UsersAndRolesTests
     /// host's exclusive-access and licensed-user calls (CallCompanyInExclusiveAccess, CallStartExclusiveAccess,
     /// CallEndExclusiveAccess, CallGetAllowedUserCount ...) in the native host stand-in.
     /// </summary>
-    internal const string Waiting = "Users and Roles waits for 036 Company setters, the advisor icon under Mono and the host's exclusive-access calls";
+    internal const string Waiting = "Users and Roles: ZenvatoGrid sets its link column's LinkColor before the column has a grid (Mono throws); onboarding: 018's Properties.Resources (the wizard pictures) is not embedded";
 
     /// <summary>Runs act, in the window's loop, once a shown window whose type is named typeName is up.</summary>
     static void WhenShown(string typeName, Action<Form> act)

@@ -879,11 +879,11 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool CallCashFlowPostFirst(HWND__* p0);
 
-	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall, EntryPoint = "ConstructStringCopy")]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern fg* ConstructString(fg* p0, fg* p1);
 
-	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall, EntryPoint = "ConstructEmptyString")]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern fg* ConstructString(fg* p0);
 
@@ -1082,7 +1082,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void TruncateString(ga* p0, int p1);
 
-	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport(NativeImage, SetLastError = true, CallingConvention = CallingConvention.ThisCall, EntryPoint = "ConstructStringFromChars")]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern fg* ConstructString(fg* p0, sbyte* p1);
 

@@ -22,7 +22,7 @@ namespace ImportQuickBooks
 
         // The conversion wizard opens on its welcome page and Next walks it on to the next page
         // (run under Xvfb).
-        [Fact(Skip = "070 declares its three ConstructString overloads under one entry name, which no dllentry can tell apart: stubs/NativeHost has them as ConstructEmptyString, ConstructStringFromChars and ConstructStringCopy, reached once 070 gives each overload that EntryPoint. Tried so, the constructor's GetContactInfoString passes and the shown wizard then stops in 009's RalnefenGrid.PaintBackgroundGridLines (No columns found) and does not finish")]
+        [Fact(Skip = "Next reaches the Select Company page, whose grid 009 RalnefenGrid.PaintBackgroundGridLines paints by Columns.GetFirstColumn/GetNextColumn: Mono's WinForms leaves those (and GetColumnCount) unimplemented, returning null and 0, so the paint throws No columns found and Mono's exception dialog holds the run; under .NET they return the grid's four visible columns")]
         public void WizardWalksOnFromTheWelcomePage()
         {
             using (var wizard = new ConversionWizard())

@@ -7,7 +7,7 @@ namespace Sage.Zenvato.BusinessLogic
     /// One company database found on a database server: its name, folder, company name and guid,
     /// and the data version it holds.
     /// </summary>
-    public class DatabaseInfo
+    public partial class DatabaseInfo
     {
         private readonly DatabaseInfoDHO m_dho;
 

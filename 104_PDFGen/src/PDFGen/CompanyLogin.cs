@@ -28,7 +28,7 @@ namespace PDFGen
         }
         static CompanyLogin()
         {
-            s_ServerName = FileUtilities.GetServerNameForPath(ZenvatoPaths.DataPath);
+            s_ServerName = Sage.Zenvato.DorveNix.ActivationManager.GetServerNameForPath(ZenvatoPaths.DataPath);
         }
         /// <summary>
         /// Uses the server resolved from the data path; the three-argument overload takes the

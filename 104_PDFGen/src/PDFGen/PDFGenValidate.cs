@@ -78,8 +78,9 @@ namespace PDFGen
             if (info.s_Output_PDF_FileName != string.Empty && info.s_Output_PDF_FileName.Length > 1)
             {
                 // With throwIfFails set to true, an unwritable or missing folder throws instead of
-                // returning false.
-                bValid = IsDirectoryWritable( String.Join("\\", info.s_Output_PDF_FileName.Split('\\').Reverse().Skip(1).Reverse()), true );
+                // returning false. (AsEnumerable: the newer compiler takes the array's Reverse for the
+                // span one, which reverses in place and returns nothing.)
+                bValid = IsDirectoryWritable( String.Join("\\", info.s_Output_PDF_FileName.Split('\\').AsEnumerable().Reverse().Skip(1).Reverse()), true );
             }
             return bValid;
         }

@@ -10,7 +10,6 @@ using Sage.Zenvato.Domain;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Network.DataCollector.Extensions;
 using Sage.Zenvato.Common;
-using Sage.Zenvato.Network.PDFGen;
 using Sage.Zenvato.NativeAccess;
 using Sage.Zenvato.NativeAccessInit;
 using Sage.Zenvato.NativeAccess.ExceptionHandling;

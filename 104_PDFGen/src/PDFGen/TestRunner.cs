@@ -4,8 +4,6 @@ using System;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
-using Sage.Zenvato.Domain.Interfaces.Services.Native.FormManager;
-using Sage.Zenvato.Domain.Native.FormManager;
 using System.Diagnostics;
 using Sage.Zenvato.Domain;
 using System.Diagnostics.Eventing.Reader;

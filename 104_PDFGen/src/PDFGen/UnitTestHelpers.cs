@@ -1,8 +1,6 @@
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.ApplicationLogic;
 using Sage.Zenvato.BusinessLogic.Collections;
-using Sage.Zenvato.BusinessLogic.Rules;
-using Sage.Zenvato.BusinessLogic.Rules.Cache;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.DataTypes;

@@ -9,7 +9,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections
 {
     /// <summary>A list of <see cref="CustomerCreditMemo"/> entities (all of the company's), to which new ones are added and saved.</summary>
     [BindableEntityList(typeof(CustomerCreditMemo))]
-    public class CustomerCreditMemoList : ZenvatoEntityList
+    public partial class CustomerCreditMemoList : ZenvatoEntityList
     {
         public CustomerCreditMemoList()
             : base(new EntityDHOList(new Sage.Zenvato.DataAccess.Collections.CustomerCreditMemoDHODataSource()))

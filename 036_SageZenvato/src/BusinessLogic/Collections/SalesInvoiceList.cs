@@ -9,7 +9,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections
 {
     /// <summary>A list of <see cref="SalesInvoice"/> entities (all of the company's), to which new ones are added and saved.</summary>
     [BindableEntityList(typeof(SalesInvoice))]
-    public class SalesInvoiceList : ZenvatoEntityList
+    public partial class SalesInvoiceList : ZenvatoEntityList
     {
         public SalesInvoiceList()
             : base(new EntityDHOList(new SalesInvoiceDHODataSource()))
@@ -54,7 +54,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections
         /// The sales invoices of the company (the data layer holds no data source of its own for them):
         /// every row of the DLO's table, unfiltered.
         /// </summary>
-        private class SalesInvoiceDHODataSource : DHODataSource
+        private partial class SalesInvoiceDHODataSource : DHODataSource
         {
             public SalesInvoiceDHODataSource() : base(false) { }
 

@@ -15,6 +15,7 @@ using Sage.Zenvato.UI;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.Zenvato.DataAccess;
+using Sage.Zenvato.DataTypes;
 using Win32 = Sage.DALRONO.RALNONO.Framework.Common.Win32;
 
 namespace Sage.Zenvato.BI
@@ -197,7 +198,7 @@ namespace Sage.Zenvato.BI
             {
                 // Only the major part is used, so the seed CAB name changes only on a major
                 // version; Version.Parse throws if the version text is not a valid version.
-                Version currVersion = Version.Parse(WelvivioVersionProvider.VersionText);
+                Version currVersion = Version.Parse(FlavorManager.GetFullVersion());
 
                 return currVersion.Major.ToString();
             }

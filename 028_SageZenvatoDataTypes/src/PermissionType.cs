@@ -253,5 +253,29 @@ namespace Sage.Zenvato.DataTypes
         TaxesRight = Payments,
         PurchasesRight = Purchases,
         RequisitionRight = PurchaseOrders,
+        // Names the BI add-on (005) checks. Its report folders: each report area's transaction and
+        // other-report bits (view and build; the custom reports), the general ledger's for the
+        // financials, cash analysis for the cash forecast, the ledger and financial statement reports
+        // for the simple trial balance and profit and loss.
+        ReportSalesViewAndBuild = ReportARTransactions,
+        ReportSalesViewAndBuildCustom = ReportAROther,
+        ReportPurchasesViewAndBuild = ReportAPTransactions,
+        ReportPurchasesViewAndBuildCustom = ReportAPOther,
+        ReportPayrollViewAndBuild = ReportPRTransactions,
+        ReportPayrollViewAndBuildCustom = ReportPROther,
+        ReportInventoryViewAndBuildCustom = ReportIVTOther,
+        ReportFinancialsViewAndBuild = ReportGLTransactions,
+        ReportFinancialsViewAndBuildCustom = ReportFinancialStatements,
+        ReportJobsViewAndBuild = ReportJobs,
+        ReportJobsViewAndBuildCustom = ReportTimeExpense,
+        ReportCashForecastAccess = CashAnalysis,
+        SimpleTrialBalanceReportAccess = ReportGeneralLedger,
+        SimpleProfitLossReportAccess = FinancialManagerAnalysyis,
+        // Its tools: import/export is the file import/export bit; the scheduler, import and report
+        // builder rights have no bit of their own and take free placeholder slots.
+        IS_IMPORTEXPORT_ENABLED = FileImportExport,
+        IS_SCHEDULER_ENABLED = 162,
+        IS_IMPORT_ENABLED = 163,
+        IS_REPORT_BUILDER_ENABLED = 164,
     }
 }

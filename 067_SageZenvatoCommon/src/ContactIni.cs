@@ -38,7 +38,9 @@ namespace Sage.Zenvato.Common
             ContactGeneralInfo,
             ContactInfoSANSupport,
             ContactInfoTrialSalesNumber,
-            ContactInfoLast
+            ContactInfoLast,
+            // The number 005's registration dialog gives to call a registration representative.
+            Phone = ContactInfoTollFreeRegistration
         }
 
         /// <summary>

@@ -20,6 +20,12 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 
         /// <remarks>No hot spot (event arguments not yet filled).</remarks>
         Invalid,
+
+        /// <remarks>A link to a web page (005's trial and registration dialogs).</remarks>
+        Link,
+
+        /// <remarks>A link to a page outside the program (005's install and upgrade dialogs).</remarks>
+        External,
     }
 
     /// <summary>

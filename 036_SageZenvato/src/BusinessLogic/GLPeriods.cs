@@ -14,7 +14,7 @@ namespace Sage.Zenvato.BusinessLogic
     /// each, numbered on (1-14 the last closed year, 15-28 the first open year, 29-42 the second
     /// open year), and the period the company is in.
     /// </summary>
-    public class GLPeriods : ZenvatoBusinessObject, IKeyedData<KeyInfo<Guid>>
+    public partial class GLPeriods : ZenvatoBusinessObject, IKeyedData<KeyInfo<Guid>>
     {
         /// <summary>Period numbers each year takes, whether it uses them all or not.</summary>
         public const uint PERIODS_PER_YEAR_SLOT = 14;

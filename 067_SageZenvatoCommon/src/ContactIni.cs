@@ -39,8 +39,9 @@ namespace Sage.Zenvato.Common
             ContactInfoSANSupport,
             ContactInfoTrialSalesNumber,
             ContactInfoLast,
-            // The number 005's registration dialog gives to call a registration representative.
-            Phone = ContactInfoTollFreeRegistration
+            // The number 005's registration dialog gives to call about an activation code: the toll-free
+            // sales number (a key the contact settings map).
+            Phone = ContactInfoTollFreeSales
         }
 
         /// <summary>

@@ -30,11 +30,14 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         /// <remarks>A link drawn as an anchor (live-chat message).</remarks>
         AnchorNormal,
 
-        /// <remarks>A link to a web page (005's trial and registration dialogs).</remarks>
-        Link,
-
-        /// <remarks>A link to a page outside the program (005's install and upgrade dialogs).</remarks>
-        External,
+        // Names 005's trial, registration, install and upgrade dialogs give their web links: links
+        // that open their Value as a web address.
+        Link = URL,
+        External = URL,
+        // Names 018's ticket window sets (its labels' parts): highlighted text is text, a new-window
+        // link is drawn underlined.
+        HL_TEXT = Text,
+        NLW_URL = SolidUnderline,
     }
 
     /// <summary>

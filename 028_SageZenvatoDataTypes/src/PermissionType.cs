@@ -248,7 +248,6 @@ namespace Sage.Zenvato.DataTypes
         // ledger permissions (the receivables group starts the list).
         IsAdmin = BasicsAdmin,
         LedgerReceivables = SalesTaxAuth,
-<<<<<<< HEAD
         // Names 018's Vendors to Pay module checks (full rights to one of them shows the bills to
         // pay): the payments, the purchases (bills) and the purchase orders (requisitions).
         TaxesRight = Payments,
@@ -278,7 +277,6 @@ namespace Sage.Zenvato.DataTypes
         IS_SCHEDULER_ENABLED = 162,
         IS_IMPORT_ENABLED = 163,
         IS_REPORT_BUILDER_ENABLED = 164,
-=======
 
         // The names the Users and Roles screens (018 security builders) give these permissions.
         AICapture = AIDocCaptureGenVendorTrans,
@@ -372,6 +370,5 @@ namespace Sage.Zenvato.DataTypes
         // a dashboard-module row stands for the modules it lists.
         NoPermission = -1,
         AvailableForModules = -2,
->>>>>>> wt/s18c
     }
 }

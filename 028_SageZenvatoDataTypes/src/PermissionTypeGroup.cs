@@ -40,10 +40,8 @@ namespace Sage.Zenvato.DataTypes
         EmployeePriteBex,
 
         VendorsAIDocCapture,
-<<<<<<< HEAD
         // The group 018's Vendors to Pay module is secured under: the Business Status page it shows on.
         FinancialStatementsRight = BusinessStatus,
-=======
 
         // The names the Users and Roles screens give these groups.
         Customers = CustomerMaintenance,
@@ -72,6 +70,5 @@ namespace Sage.Zenvato.DataTypes
         Banking,
         CompanyModules,
         All,
->>>>>>> wt/s18c
     }
 }

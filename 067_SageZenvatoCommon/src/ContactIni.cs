@@ -39,12 +39,9 @@ namespace Sage.Zenvato.Common
             ContactInfoSANSupport,
             ContactInfoTrialSalesNumber,
             ContactInfoLast,
-<<<<<<< HEAD
-            // The number 005's registration dialog gives to call about an activation code: the toll-free
-            // sales number (a key the contact settings map).
-=======
-            // The number the cloud screens give for signing up to or renewing a plan.
->>>>>>> wt/s18c
+            // The number 005's registration dialog gives to call about an activation code, and the cloud
+            // screens for signing up to or renewing a plan: the toll-free sales number (a key the contact
+            // settings map).
             Phone = ContactInfoTollFreeSales
         }
 

@@ -41,7 +41,8 @@ namespace Sage.Zenvato.Common
             ContactInfoLast,
             // 027's link to the sales network (no contact.ini key is mapped for it)
             SALES_NETWORK_LINK,
-            // The number the cloud screens give for signing up to or renewing a plan.
+            // The number 005's registration dialog gives to call about an activation code, and the cloud
+            // screens for signing up to or renewing a plan: the toll-free sales number.
             Phone = ContactInfoTollFreeSales
         }
 

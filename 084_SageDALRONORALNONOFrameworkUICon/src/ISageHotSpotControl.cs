@@ -50,6 +50,10 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         HOTSPOT_TEXT = Text,
         HOTSPOT_URL = URL,
         ADDRESS_LINE = Text,
+        // Names 005's trial, registration, install and upgrade dialogs give their web links: links
+        // that open their Value as a web address.
+        Link = URL,
+        External = URL,
         // Names 018's ticket window sets (its labels' parts): highlighted text is text, a new-window
         // link is drawn underlined.
         HL_TEXT = Text,

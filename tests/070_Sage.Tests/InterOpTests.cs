@@ -70,12 +70,13 @@ namespace Sage.Zenvato.InterOp.Managed.Tests
 		}
 
 		[Fact]
-		public void ExclusiveAccessThatTheHostRefusesLeavesNoDepth()
+		public void ExclusiveAccessIsTakenFromTheHostAndGivenBack()
 		{
-			ReachesNative(Native, () => SingleUserAccess.StartExclusiveAccess(false));
-			// Nothing was counted, so a later start still goes to the host rather than being taken
-			// as already held.
-			ReachesNative(Native, () => SingleUserAccess.StartExclusiveAccessMsg(1832u));
+			// The host (its stand-in runs one session) grants it; ending gives it back.
+			Assert.True(SingleUserAccess.StartExclusiveAccess(false));
+			Assert.True(GeneralInterop.IsCompanyInExclusiveAccess());
+			SingleUserAccess.EndExclusiveAccess();
+			Assert.False(GeneralInterop.IsCompanyInExclusiveAccess());
 		}
 
 		[Fact]

@@ -386,7 +386,7 @@ namespace Sage.Zenvato.PriteBex.UI
                             // deleted, so both deletions happen under it.
                             lockAcquired = CollaborationUtil.Instance.RequestLock(
                                 1,
-                                Sage.Collaboration.Common.CollaborationLockLayer.WorkgroupClientSide,
+                                Sage.Collaboration.Common.CollaborationLockLayer.UserLock,
                                 false);
 
                             if (!lockAcquired)
@@ -416,7 +416,7 @@ namespace Sage.Zenvato.PriteBex.UI
                         {
                             CollaborationUtil.Instance.ReleaseLock(
                                 1,
-                                Sage.Collaboration.Common.CollaborationLockLayer.WorkgroupClientSide);
+                                Sage.Collaboration.Common.CollaborationLockLayer.UserLock);
                         }
                     }                    
                 }
@@ -445,7 +445,7 @@ namespace Sage.Zenvato.PriteBex.UI
         {
             using (ZenvatoMessageBoxWithLink messageBoxWithLink = new ZenvatoMessageBoxWithLink())
             {
-                string supportPhone = Sage.Zenvato.Common.ContactIni.ReadValue(Sage.Zenvato.Common.ContactIni.ContactIniKeyEnum.CompanyPhone);
+                string supportPhone = Sage.Zenvato.Common.ContactIni.ReadValue(Sage.Zenvato.Common.ContactIni.ContactIniKeyEnum.ContactGeneralInfo);
                 string url = ResourceManager.Instance.GetString("PriteBex.NoPayrollPlan.LearnMoreURL");
                 string text = ResourceManager.Instance.GetString("PriteBex.NoPayrollPlan.Message1");
                 text += ResourceManager.Instance.GetString("PriteBex.NoPayrollPlan.Message2");

@@ -146,3 +146,17 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
         Sage.DALRONO.RALNONO.Framework.BusinessLogic.ValidatingComponent Current { get; }
     }
 }
+
+namespace Sage.Zenvato.Payroll.BusinessLogic
+{
+    /// <summary>How the company runs payroll (CompanyPolicy.PayrollOption).</summary>
+    public enum PayrollOptionType
+    {
+    }
+
+    /// <summary>The in-house option (CompanyPolicy.PayrollInHouseOption; a new policy takes the tax update service).</summary>
+    public enum PayrollInHouseOptionType
+    {
+        InHouseWithTaxUpdateService,
+    }
+}

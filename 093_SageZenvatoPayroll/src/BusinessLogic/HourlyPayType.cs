@@ -40,7 +40,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 		/// <summary>
 		/// Hourly pay types read from the HourlyFields array of the shared PRDefaults instance.
 		/// </summary>
-		protected override PayField GetPayField(int index)
+		protected override Sage.Zenvato.DataAccess.PayFieldData GetPayField(int index)
 		{
 			if (!IsValidPayTypeIndex(index))
 				throw new System.IndexOutOfRangeException();

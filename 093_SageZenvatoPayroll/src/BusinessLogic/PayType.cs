@@ -161,7 +161,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 				return (index >= 0 && index < PRDefaults.NumberOfRateFields);
 			}
 
-			protected abstract PayField GetPayField(int index);
+			protected abstract Sage.Zenvato.DataAccess.PayFieldData GetPayField(int index);
 
 			protected abstract PayType CreatePayType(int index);
 
@@ -242,7 +242,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 
 				for (ix = 0; ix < numPayTypes; ix++)
 				{
-                    PayField field = this.GetPayField(ix);
+                    Sage.Zenvato.DataAccess.PayFieldData field = this.GetPayField(ix);
                     string value = field.Name;
 
 					// The comparison ignores case, so "Regular" and "REGULAR" find the same slot.
@@ -262,7 +262,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 
 				for (ix = 0; ix < numPayTypes; ix++)
 				{
-                    PayField field = this.GetPayField(ix);
+                    Sage.Zenvato.DataAccess.PayFieldData field = this.GetPayField(ix);
                     string value = field.Name;
 
                     if (string.Compare(value, string.Empty, true) == 0)

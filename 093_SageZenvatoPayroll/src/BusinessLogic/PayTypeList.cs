@@ -3,7 +3,6 @@ using System.ComponentModel;
 using Sage.Zenvato.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.Zenvato.DataTypes;
-using Sage.Zenvato.BusinessLogic.DataTypes;
 using System.Windows.Forms;
 using Sage.Zenvato.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;

@@ -38,7 +38,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
         /// Salary pay types read from the SalaryFields array of the shared PRDefaults instance, so
         /// edits are visible to every holder of that slot.
         /// </summary>
-        protected override PayField GetPayField(int index)
+        protected override Sage.Zenvato.DataAccess.PayFieldData GetPayField(int index)
 		{
 			if (!IsValidPayTypeIndex(index))
 				throw new System.IndexOutOfRangeException();

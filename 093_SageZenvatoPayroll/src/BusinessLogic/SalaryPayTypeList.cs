@@ -1,6 +1,5 @@
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.DataTypes;
-using Sage.Zenvato.BusinessLogic.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
 
 

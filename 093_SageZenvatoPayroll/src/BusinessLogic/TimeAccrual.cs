@@ -5,8 +5,6 @@ using Sage.DALRONO.RALNONO.Framework.DataTypes;
 
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.BusinessLogic;
-using Sage.Zenvato.Payroll.DataLayer;
-using Sage.Zenvato.Payroll.UI.BenefitSetupWizard;
 
 namespace Sage.Zenvato.Payroll.BusinessLogic
 {

@@ -1,7 +1,5 @@
 using System;
 
-using Sage.Zenvato.Messaging;
-using Sage.Zenvato.API;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Payroll.Properties;

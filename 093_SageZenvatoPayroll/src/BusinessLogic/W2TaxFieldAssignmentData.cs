@@ -44,7 +44,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
         /// can index rows by box slot without growing the lists.
         /// </summary>
         public W2TaxFieldAssignmentData() : 
-            base(PayrollFieldMappingScreenType.W2BoxNumber)
+            base(PayrollFieldMappingScreenType.W2Screen)
         {
             m_box14Fields = new List<W2Box14FieldModel>();
             m_box12Fields = new List<W2Box12FieldModel>();

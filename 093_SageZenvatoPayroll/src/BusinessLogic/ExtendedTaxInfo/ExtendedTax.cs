@@ -16,19 +16,19 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.ExtendedTaxInfo
 	public class ExtendedTaxField
 	{
 		/// <summary>
-		/// Order matters: generic index n uses element n-1. So 1 is Box14_Other1, 5 is Box14_Other5
-		/// and 8 is LocalTax7. Its length is the valid range checked in IsValid.
+		/// Order matters: generic index n uses element n-1. So 1 is W2_GenericField1 (box 14, other 1), 5 is W2_GenericField5 (box 14, other 5)
+		/// and 8 is W2_GenericField8 (local tax 7). Its length is the valid range checked in IsValid.
 		/// </summary>
 		public static W2BoxIndex[] GenericFieldW2Indexes { get; } = new W2BoxIndex[]
 		{
-			Box14_Other1,
-			Box14_Other2,
-			Box14_Other3,
-			Box14_Other4,
-			Box14_Other5,
-			LocalTax5,
-			LocalTax6,
-			LocalTax7
+			W2_GenericField1,
+			W2_GenericField2,
+			W2_GenericField3,
+			W2_GenericField4,
+			W2_GenericField5,
+			W2_GenericField6,
+			W2_GenericField7,
+			W2_GenericField8
 		};
 
 		public int GenericIndex { get; set; }

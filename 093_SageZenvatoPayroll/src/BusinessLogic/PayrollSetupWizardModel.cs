@@ -3,6 +3,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 	using Sage.Zenvato.Common;
 	using Sage.Zenvato.BusinessLogic;
 	using Sage.Zenvato.BusinessLogic.Collections;
+	using PayTypes = Sage.Zenvato.BusinessLogic.PayTypes;
 
 	using Sage.Zenvato.DataTypes;
 	using Sage.DALRONO.RALNONO.Framework.BusinessLogic;

@@ -4,13 +4,11 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 	using Sage.Zenvato.BusinessLogic;
 	using Sage.Zenvato.BusinessLogic.Collections;
 	using PayTypes = Sage.Zenvato.BusinessLogic.PayTypes;
-
 	using Sage.Zenvato.DataTypes;
 	using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 	using Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections;
 	using Sage.DALRONO.RALNONO.Framework.Common;
 	using Sage.DALRONO.RALNONO.Framework.Common.Collections;
-
 	using Sage.DALRONO.RALNONO.Framework.DataTypes;
 	using Sage.DALRONO.RALNONO.Framework.UI;
 	using System;

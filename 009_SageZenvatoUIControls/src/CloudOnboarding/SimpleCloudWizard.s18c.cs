@@ -58,7 +58,7 @@ namespace Sage.Zenvato.UI.Controls.CloudOnboarding
     }
 
     /// <summary>One page of a SimpleCloudWizard.</summary>
-    public class SimpleCloudWizardPage : UserControl
+    public partial class SimpleCloudWizardPage : UserControl
     {
         /// <summary>The frame colour of the pages' panels.</summary>
         protected static readonly Color BORDER_COLOR = Color.FromArgb(204, 214, 219);

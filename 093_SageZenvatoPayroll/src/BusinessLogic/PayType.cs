@@ -362,7 +362,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 			protected virtual bool ValidateNonBlankName()
 			{
 				bool retVal = true;
-				retVal = PayrollSetupWizardUtils.ValidateNonBlankPayTypeName(this);
+				retVal = PayrollSetupWizardUtils.ValidateNonBlankPayTypeName(this.Name);
 				if (retVal == false)
 				{
 					OnBlankNameOnValidation();
@@ -373,7 +373,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 			protected virtual bool ValidateInvalidCharsInName()
 			{
 				bool retVal = true;
-				retVal = PayrollSetupWizardUtils.ValidateIsValidPayTypeName(this);
+				retVal = PayrollSetupWizardUtils.ValidateIsValidPayTypeName(this.Name);
 				if (retVal == false)
 				{
 					OnInvalidCharsInNameOnValidation();

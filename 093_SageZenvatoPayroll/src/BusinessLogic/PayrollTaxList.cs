@@ -981,7 +981,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
         /// <param name="payrollTaxType">Type of payroll tax.</param>
         /// <param name="taxName">Name of the tax.</param>
         /// <returns>The tax.</returns>
-        public PayrollTax FindPayrollTax(PayrollFieldCategory payrollFieldCategory, PayrollTaxType payrollTaxType, string taxName)
+        public PayrollTax FindPayrollTax(PayrollFieldCategory payrollFieldCategory, PayrollTaxType payrollTaxType, string taxName = null)
         {
             foreach (PayrollTax payrollTax in this)
             {

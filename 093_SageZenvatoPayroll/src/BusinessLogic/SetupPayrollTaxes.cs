@@ -789,7 +789,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
                     state);
                 if (formula != null)
                 {
-                    UnemploymentRate = comp.DecodeValue(formula);
+                    UnemploymentRate = comp.DecodeValue(formula, state);
                     OriginalUnemploymentRate = UnemploymentRate;
                 }
                 else
@@ -862,7 +862,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
                             state);
                 if (formula != null)
                 {
-                    LocalityPercentage = emp.DecodeValue(formula);
+                    LocalityPercentage = emp.DecodeValue(formula, state);
                     OriginalLocalityPercentage = LocalityPercentage;
                 }
                 else

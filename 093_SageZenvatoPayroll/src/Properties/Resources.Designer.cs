@@ -1,6 +1,7 @@
 // The strongly typed resource class of Sage.Zenvato.Payroll (its designer file and resx were absent;
-// the keys are the ones the part's files read, the texts are written from the key names; the four
-// pictures are left out, so their properties return null).
+// the keys are the ones the part's files read, the texts are written from the key names; the payroll
+// formulas with their IDs and names (the *Formula* keys) and the four pictures are left out, so their
+// properties return null).
 namespace Sage.Zenvato.Payroll.Properties {
     internal class Resources {
         private static global::System.Resources.ResourceManager resourceMan;

@@ -39,6 +39,8 @@ namespace Sage.Zenvato.Common
             ContactInfoSANSupport,
             ContactInfoTrialSalesNumber,
             ContactInfoLast,
+            // 027's link to the sales network (no contact.ini key is mapped for it)
+            SALES_NETWORK_LINK,
             // The number the cloud screens give for signing up to or renewing a plan.
             Phone = ContactInfoTollFreeSales
         }

@@ -21,14 +21,35 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         /// <remarks>No hot spot (event arguments not yet filled).</remarks>
         Invalid,
 
-        /// <remarks>Plain text, no hot spot (the cloud and Users and Roles screens).</remarks>
-        None,
+        // Names other parts use, as the styles this control draws (any other value has no underline pen):
+        /// <remarks>No hot spot, plain text (059, 012's mapping dialogs, 018).</remarks>
+        None = Text,
 
-        /// <remarks>A link that opens its Value as a web address.</remarks>
-        URL,
+        /// <remarks>The same, as 059's on-demand backup dialog spells it.</remarks>
+        NONE = Text,
 
-        /// <remarks>A link drawn as an anchor (live-chat message).</remarks>
-        AnchorNormal,
+        /// <remarks>A help hot spot (059's dashboards panel, 012's download summary), drawn as the help texts are, dashed.</remarks>
+        Help = DashedUnderline,
+
+        /// <remarks>A hot spot that shows its help text as a tool tip (073's sync settings), dashed.</remarks>
+        Tooltip = DashedUnderline,
+
+        /// <remarks>An information hot spot (012's tax mapping dialog), dashed as the help texts are.</remarks>
+        Info = DashedUnderline,
+
+        /// <remarks>A link (its Value a web address), underlined solid as links are (018's Users and Roles, owner change).</remarks>
+        URL = SolidUnderline,
+
+        /// <remarks>A link drawn as an anchor (live-chat message), underlined solid.</remarks>
+        AnchorNormal = SolidUnderline,
+
+        /// <remarks>An information icon (077's payment account dialog), dashed as the help texts are.</remarks>
+        Information_Icon = DashedUnderline,
+
+        // Names 090 uses: plain text, a web link, an address line (plain text).
+        HOTSPOT_TEXT = Text,
+        HOTSPOT_URL = URL,
+        ADDRESS_LINE = Text,
     }
 
     /// <summary>

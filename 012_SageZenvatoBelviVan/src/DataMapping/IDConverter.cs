@@ -109,7 +109,7 @@ namespace Sage.Zenvato.BelviVan.DataMapping
 
             try
             {
-                taxId = BelviVanTaxIDMap.GetSalesTaxId(belviVanTaxRateId);
+                taxId = new MiniSalesTaxCode(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<Guid>(BelviVanTaxIDMap.GetSalesTaxId(belviVanTaxRateId))).ID;
             }
             catch (Exception e)
             {
@@ -158,7 +158,7 @@ namespace Sage.Zenvato.BelviVan.DataMapping
                 acctIdMap.Load(s1AcctGuid);
                 Account acct = new Account();
                 acct.Load(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<Guid>(acctIdMap.AccountID));
-                accountId = acct.RecordNumber;
+                accountId = acct.GLAccountNumber;
             }
             catch (Exception)
             {

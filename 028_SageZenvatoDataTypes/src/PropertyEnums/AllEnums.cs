@@ -609,9 +609,9 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         EarningSummaryGUID = 1,
         FieldNumber = 2,
         Amount = 3,
-        // Members the callers in 093 use; their values follow the highest above.
-        AmountForPeriod = 4,
-        PRFldRecNum = 5,
+        // Names the callers in 093 use for the columns above.
+        AmountForPeriod = Amount,
+        PRFldRecNum = FieldNumber,
     }
 
     public enum EarnSummWageProperty

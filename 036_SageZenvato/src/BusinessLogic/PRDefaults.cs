@@ -13,7 +13,7 @@ namespace Sage.Zenvato.BusinessLogic
     /// The company's payroll defaults (the General_PR record): among them the default payroll
     /// fields every employee starts from.
     /// </summary>
-    public class PRDefaults : ZenvatoBusinessObject, IKeyedData<KeyInfo<Guid>>
+    public partial class PRDefaults : ZenvatoBusinessObject, IKeyedData<KeyInfo<Guid>>
     {
         /// <summary>Payroll fields of the employee part (numbered 1 on).</summary>
         public const int NumberOfEmployeeFields = PRDefaultsDHO.NUMBER_OF_EMPLOYEE_PR_FIELDS;

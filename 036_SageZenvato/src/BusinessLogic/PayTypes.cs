@@ -309,7 +309,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections
     /// <summary>
     /// A set of pay types (those of one wage type).
     /// </summary>
-    public class PayTypesList : List<PayTypes>
+    public partial class PayTypesList : List<PayTypes>
     {
     }
 }

@@ -10,7 +10,7 @@ namespace Sage.Zenvato.BusinessLogic
     /// A payroll tax table the user writes (the TaxTable record of the company): the formula a payroll
     /// field computes by, the government it is for, the filing status and residence it applies to.
     /// </summary>
-    public class UserTaxTable : MaintenanceBusinessObject
+    public partial class UserTaxTable : MaintenanceBusinessObject
     {
         public UserTaxTable()
         {

@@ -11,7 +11,7 @@ namespace Sage.Zenvato.BusinessLogic
     /// <summary>
     /// The company's W-2 set-up (the General_W2 record): which payroll field fills each W-2 box.
     /// </summary>
-    public class W2Defaults : ZenvatoBusinessObject, IKeyedData<KeyInfo<Guid>>
+    public partial class W2Defaults : ZenvatoBusinessObject, IKeyedData<KeyInfo<Guid>>
     {
         private static W2Defaults s_instance;
         private PrimitiveOwnedArray<ushort> m_w2Box;

@@ -6,6 +6,7 @@ using Sage.DALRONO.RALNONO.Framework.Common.Collections;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.DataTypes;
+using PropertyEnums = Sage.Zenvato.DataTypes.PropertyEnums;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.Common.Filter;
 using Sage.Zenvato.BusinessLogic;
@@ -484,7 +485,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 			filter.Combination = PropertyFilterGroup.CombinationOperator.And;
 
 			filter.Operands.Add(new PropertyFilter(PropertyEnums.EarnSummPRFldProperty.PRFldRecNum,
-				PropertyFilter.ComparisonOperator.Equal, Index));
+				PropertyFilter.ComparisonOperator.EqualTo, Index));
 			// A field counts as used only when some earning summary row for it has a non-zero
 			// period amount. Rows holding zero are ignored.
 			filter.Operands.Add(new NotEqualFilter(PropertyEnums.EarnSummPRFldProperty.AmountForPeriod, decimal.Zero));

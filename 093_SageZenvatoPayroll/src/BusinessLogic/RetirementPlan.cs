@@ -1943,7 +1943,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 
             myUser.Name = UserTaxTable.CreateFullFormulaName( CompanyPayrollField.FormulaName, currentTaxableYear );
             myUser.Classification = FormulaClassification.Formula;
-            myUser.GovernmentType = (short)GovernmentalBodyType.NotApplicable;
+            myUser.GovernmentType = (short)GovernmentType.NotApplicable;
             myUser.TaxType = TaxType.Regular;
             myUser.FilingStatus = (short)FilingStatus.SignleAndHead;
             myUser.TaxReport = false;
@@ -2030,7 +2030,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 
             myUser.Name = UserTaxTable.CreateFullFormulaName( EmployeePayrollField.FormulaName, currentTaxableYear );
             myUser.Classification = FormulaClassification.Formula;
-            myUser.GovernmentType = (short)GovernmentalBodyType.NotApplicable;
+            myUser.GovernmentType = (short)GovernmentType.NotApplicable;
             myUser.TaxType = TaxType.Regular;
             myUser.FilingStatus = (short)FilingStatus.SignleAndHead;
             myUser.TaxReport = false;

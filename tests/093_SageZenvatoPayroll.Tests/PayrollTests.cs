@@ -51,4 +51,20 @@ public class PayrollTests
         Assert.False(PayrollSetupWizardUtils.EFileRegisterdState);
         Assert.Equal(0, PayrollSetupWizardStateData.Instance.GetIntegerValue("CompanyPolicy", "TaxRegisteredWithEFile", -1));
     }
+
+    // The employee settings: custom field labels in use must be filled and differ; a faulty set is
+    // refused before anything reaches the payroll defaults.
+    [Fact]
+    public void EmployeeSettingsRefuseDuplicateCustomLabels()
+    {
+        var settings = new EmployeeSettingsModel();
+        settings.Load();
+        settings.CustomFields[0].Enabled = settings.CustomFields[1].Enabled = true;
+        settings.CustomFields[0].Label = "Shirt size";
+        settings.CustomFields[1].Label = "SHIRT SIZE";
+        var error = Assert.Throws<EmployeeSettingsModel.ValidationException>(() => settings.Save());
+        Assert.Equal(EmployeeSettingsModel.ErrorCodes.DuplicateCustomField, error.errorCode);
+        Assert.Equal(1, error.whichCustomField);
+        Assert.False(Sage.Zenvato.BusinessLogic.PRDefaults.Instance.CustomFields[0].Enabled);
+    }
 }

@@ -10,7 +10,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections
 {
     /// <summary>A list of the business entity Employee (the company's EmployeeDHODataSource rows).</summary>
     [BindableEntityList(typeof(Employee))]
-    public class EmployeeList : ZenvatoEntityList
+    public partial class EmployeeList : ZenvatoEntityList
     {
         public EmployeeList() : base(new EntityDHOList(new EmployeeDHODataSource())) { }
 

@@ -9,7 +9,7 @@ namespace Sage.Zenvato.UI
     /// A message box whose text holds a link: the text before the link, the link, the text after it;
     /// a click on the link opens its address in the browser. Buttons and icon as a message box.
     /// </summary>
-    public class ZenvatoMessageBoxWithLink : Form
+    public partial class ZenvatoMessageBoxWithLink : Form
     {
         private readonly PictureBox m_icon = new PictureBox();
         private readonly LinkLabel m_text = new LinkLabel();

@@ -165,7 +165,7 @@ namespace Sage.Zenvato.Banking.BusinessLogic
         /// <returns>true if connected, false if an error happened</returns>
         public static bool ShowSetupBankAccount(string accountRecSelectedAcntGUID)
         {
-            if (!CloudConnect.IsCloudOnboardedAndOnline(CloudConnectCheckLevelEnum.CheckIntegratedServices))
+            if (!CloudConnect.IsCloudOnboardedAndOnline((int)Zenvato.Common.CloudServiceType.BankingCloud))
             {
                 return false;
             }
@@ -223,7 +223,7 @@ namespace Sage.Zenvato.Banking.BusinessLogic
             BankingDisconnectStatus disconnectStatus = BankingDisconnectStatus.Failed;
 
             // When not onboarded or offline the result is NotAllowed rather than Failed.
-            if (!CloudConnect.IsCloudOnboardedAndOnline(CloudConnectCheckLevelEnum.CheckIntegratedServices))
+            if (!CloudConnect.IsCloudOnboardedAndOnline((int)Zenvato.Common.CloudServiceType.BankingCloud))
             {
                 return BankingDisconnectStatus.NotAllowed;
             }
@@ -284,7 +284,7 @@ namespace Sage.Zenvato.Banking.BusinessLogic
             BankTransactions bankTrans = null;
             try
             {
-                if (!CloudConnect.IsCloudOnboardedAndOnline(CloudConnectCheckLevelEnum.CheckIntegratedServices))
+                if (!CloudConnect.IsCloudOnboardedAndOnline((int)Zenvato.Common.CloudServiceType.BankingCloud))
                 {
                     return bankTrans;
                 }

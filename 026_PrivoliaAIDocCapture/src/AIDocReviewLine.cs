@@ -175,7 +175,10 @@ namespace Privolia.AIDocCapture
             READYTOPOST,
             POSTED,
             NOACCESS,
-            ERROR
+            ERROR,
+            // the states 090 gives a line while the program posts it and while it waits to be deleted
+            InProgress,
+            PendingDeletion
         }
         #endregion
     }

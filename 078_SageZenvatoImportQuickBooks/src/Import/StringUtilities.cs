@@ -3,7 +3,7 @@ using System;
 namespace Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks
 {
     /// <summary>Cuts the source program's text to the lengths of the target fields.</summary>
-    public static class StringUtilities
+    public static partial class StringUtilities
     {
         /// <summary>The first <paramref name="length"/> characters (all of a shorter text).</summary>
         public static string Head(this string value, int length)

@@ -74,7 +74,7 @@ namespace Sage.Zenvato.SageNetwork.UI
                         string localName = string.Empty;
                         UncResults result = ActivationManager.GetUniversalName(CompanyContext.Instance.CompanyDataPath, ref localName);
 
-                        if (result == UncResults.ConnectionError || result == UncResults.ConnectionResult)
+                        if (result == UncResults.ConnectionError || result == UncResults.Success)
                         {
                             uri = new Uri(localName);
                         }

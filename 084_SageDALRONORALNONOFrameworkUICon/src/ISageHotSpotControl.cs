@@ -54,6 +54,8 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         // link is drawn underlined.
         HL_TEXT = Text,
         NLW_URL = SolidUnderline,
+        // A link, as 073's network setup welcome page names it.
+        Link = SolidUnderline,
     }
 
     /// <summary>

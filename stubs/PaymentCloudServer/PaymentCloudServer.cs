@@ -173,7 +173,7 @@ namespace PaymentCloudServer
                 string url = _prefix + "pay/" + paymentId;
                 payment["paymentId"] = paymentId;
                 payment["status"] = "unpaid";
-                payment["paymentType"] = payment["paymentType"] ?? "INVOICE";
+                payment["paymentType"] = payment.Value<string>("paymentType") ?? "INVOICE"; // a JSON null asks for the default too
                 payment["payNowUrl"] = url;
                 payment["metadata"] = new JObject { ["outlook"] = Convert.ToBase64String(Encoding.UTF8.GetBytes("<a href=\"" + url + "\">Pay now</a>")) };
                 payment["updateDateTime"] = Now();

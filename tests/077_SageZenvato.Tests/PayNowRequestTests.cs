@@ -53,6 +53,16 @@ namespace Sage.Zenvato.Banking.Tests
             }
         }
 
+        public static long Count(string sql)
+        {
+            using (var c = new NpgsqlConnection(string.Format("Host={0};Database={1};Username={2};Password={3}", Server, Database, DbUser, DbPassword)))
+            {
+                c.Open();
+                using (var cmd = new NpgsqlCommand(sql, c))
+                    return Convert.ToInt64(cmd.ExecuteScalar());
+            }
+        }
+
         private static string Script()
         {
             for (var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
@@ -75,7 +85,7 @@ namespace Sage.Zenvato.Banking.Tests
     [Collection("BankingCompany")]
     public class PayNowRequestTests
     {
-        private static SalesInvoice NewInvoice(string customerId, decimal amount)
+        internal static SalesInvoice NewInvoice(string customerId, decimal amount)
         {
             var customer = new Customer();
             customer.ID = customerId;

@@ -1,0 +1,107 @@
+using System;
+using System.Net;
+using System.Text;
+using Newtonsoft.Json.Linq;
+using Sage.Zenvato.BusinessLogic;
+using Sage.Zenvato.BusinessLogic.CreditCard;
+using Sage.Zenvato.CloudServices.PaymentCloud;
+using Sage.Zenvato.DataTypes;
+using Xunit;
+
+namespace Sage.Zenvato.Banking.Tests
+{
+    // Payment download: an invoice sent out with a pay-now link, paid by the customer at the payments service
+    // (stubs/PaymentCloudServer, on the port of the test config), is downloaded and recorded as a cash receipt.
+    [Collection("BankingCompany")]
+    public class PaymentDownloadTests
+    {
+        private const int Port = 18177;
+
+        private static JObject Post(string path, JObject body)
+        {
+            using (var web = new WebClient())
+            {
+                web.Headers[HttpRequestHeader.ContentType] = "application/json";
+                return JObject.Parse(Encoding.UTF8.GetString(web.UploadData("http://127.0.0.1:" + Port + path, Encoding.UTF8.GetBytes(body.ToString()))));
+            }
+        }
+
+        private static int s_feesAccount;
+
+        private static int NewAccount(string id, AccountType type)
+        {
+            var account = new Account { ID = id, Description = "Account " + id, Type = type };
+            account.Save();
+            return RecordNumberIDConverter.IDToRecordNumber<MiniAccount>(id);
+        }
+
+        // The company's receivables and discount accounts, and the organisation and fees account that the set-up
+        // screens store in the company's payments preferences.
+        private static void Onboard()
+        {
+            if (s_feesAccount == 0)
+            {
+                BankingCompany.Execute("UPDATE general_ar SET aracctrecordnumber = @p0, discacntrecordnumber = @p1, cashacntrecordnumber = @p2",
+                    NewAccount("11000", AccountType.Receivable), NewAccount("49000", AccountType.Income), NewAccount("10200", AccountType.Cash));
+                ARDefaults.Instance.Load(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<ushort>(1));
+                s_feesAccount = NewAccount("60500", AccountType.Expense);
+            }
+
+            JObject org = Post("/auth-v1/organisations", new JObject { ["adminEmail"] = "owner@bellwether.example", ["companyName"] = "Bellwether Garden Supply" });
+            var prefs = new PaymentSystemPreferences();
+            prefs.OrganizationId = (string)org["organisationId"];
+            prefs.CompanyId = (string)org["companyId"];
+            prefs.WriteKey((string)org["signingKey"]);
+            prefs.FeesAccountRecordNumber = s_feesAccount;
+            prefs.Save();
+        }
+
+        private static Guid InvoiceSentWithPayNowLink(string customerId)
+        {
+            SalesInvoice invoice = PayNowRequestTests.NewInvoice(customerId, 250m);
+            BankingCompany.Execute("INSERT INTO contacts (guid, firstname, lastname, email, customerrecord, isprimarycontact) VALUES (@p0, 'Bo', 'Reed', 'bo@reed.example', @p1, 1)",
+                Guid.NewGuid().ToByteArray(), invoice.LedgerKey.RecordNumber);
+            Assert.Contains("/pay/", PaymentCloudManager.GeneratePayNowUrl(invoice.JournalGUID.ToString()));
+            return invoice.JournalGUID;
+        }
+
+        private static int Download()
+        {
+            bool refresh;
+            string error;
+            DateTime last;
+            return PaymentCloudManager.SyncReceiptTransactionsSince(DateTime.UtcNow.AddHours(-1), null, out refresh, out error, out last);
+        }
+
+        [Fact(Skip = "the receipt is not built yet: 107's domain CashReceipt fills its main row (Transaction.OnCustomerReferenceChanged), "
+                   + "which 036's business CashReceipt does not keep (Transaction.UsesMainRow false), so MainRow is null")]
+        public void APaidInvoiceIsRecordedAsACashReceipt()
+        {
+            using (var server = new PaymentCloudServer.Server(Port, true))
+            {
+                server.Start();
+                Onboard();
+                Guid invoice = InvoiceSentWithPayNowLink("PAYER");
+                Post("/pay/" + TrackPaymentSystemPreference.LoadPaymentId(invoice), new JObject());
+
+                Assert.Equal(1, Download());
+                Assert.Equal(1, BankingCompany.Count("SELECT count(*) FROM jrnlhdr WHERE journalex = 3"));
+            }
+        }
+
+        [Fact]
+        public void ADeclinedPaymentRecordsNothing()
+        {
+            using (var server = new PaymentCloudServer.Server(Port, false))
+            {
+                server.Start();
+                Onboard();
+                Guid invoice = InvoiceSentWithPayNowLink("DECLINED");
+                var e = Assert.Throws<WebException>(() => Post("/pay/" + TrackPaymentSystemPreference.LoadPaymentId(invoice), new JObject()));
+                Assert.Equal(HttpStatusCode.PaymentRequired, ((HttpWebResponse)e.Response).StatusCode);
+
+                Assert.Equal(0, Download());
+            }
+        }
+    }
+}

@@ -217,7 +217,7 @@ namespace Sage.Zenvato.AIDocCapture.TransactionProcessor
         private bool HasVendorPurchaseInvoice(Vendor vendor, string invoiceNo)
         {
             var purchaseInvoiceList = new PurchaseInvoiceList();
-            return TransactionExistsForVendor(purchaseInvoiceList, PurchaseInvoiceProperty.VendorRecordNumber, PurchaseInvoiceProperty.ReferenceNumber, vendor, invoiceNo);
+            return TransactionExistsForVendor(purchaseInvoiceList, PurchaseInvoiceProperty.LegacyVendorID, PurchaseInvoiceProperty.Reference, vendor, invoiceNo);
         }
 
         /// <summary>
@@ -229,7 +229,7 @@ namespace Sage.Zenvato.AIDocCapture.TransactionProcessor
         private bool HasVendorCreditMemo(Vendor vendor, string invoiceNo)
         {
             var creditMemoList = new VendorCreditMemoList();
-            return TransactionExistsForVendor(creditMemoList, VendorCreditMemoProperty.VendorRecordNumber, VendorCreditMemoProperty.ReferenceNumber, vendor, invoiceNo);
+            return TransactionExistsForVendor(creditMemoList, VendorCreditMemoProperty.JrnlKey_RecordNumber, VendorCreditMemoProperty.Reference, vendor, invoiceNo);
         }
         #endregion
 
@@ -576,7 +576,7 @@ namespace Sage.Zenvato.AIDocCapture.TransactionProcessor
                     // Only trust name matches when OCR has decent confidence
                     if (vendorNameConfidence >= VENDOR_MATCH_CONFIDENCE_THRESHOLD)
                     {
-                        vendor = FindVendorByProperty(VendorProperty.Name, vendorNameField);
+                        vendor = FindVendorByProperty(VendorProperty.Description, vendorNameField);
                     }
                     else
                     {
@@ -591,7 +591,7 @@ namespace Sage.Zenvato.AIDocCapture.TransactionProcessor
                 string vendorName = GetVendorName(aiDocResult);
                 if (!string.IsNullOrWhiteSpace(vendorName))
                 {
-                    vendor = FindVendorByProperty(VendorProperty.Name, vendorName);
+                    vendor = FindVendorByProperty(VendorProperty.Description, vendorName);
                 }
             }
 

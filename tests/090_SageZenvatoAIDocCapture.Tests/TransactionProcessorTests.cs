@@ -100,7 +100,10 @@ namespace Sage.Zenvato.AIDocCapture.Tests
         public TransactionProcessorTests()
         {
             _server.Start();
-            var host = (ProductFunctions)ProductFunctions.Instance;
+            // The extraction calls with 026's own product functions (the program's, 090's ZenvatoProductFunctions, take
+            // the token from the payments cloud sign-in, which the capture window's tests do not reach).
+            var host = new ProductFunctions();
+            ProductFunctions.SetProductFunctions(host);
             host.PaymentCloudToken = "token-090";
             host.AIDocCustomerUniqueID = new ClientManagementApi(new Configuration { BasePath = BasePath, AccessToken = "token-090" })
                 .CreateCompanyEndpointV2CompanyCreatePost(new CompanyCreateRequest(new CompanyEvent("Bellwether Garden Supply", Guid.NewGuid().ToString())))

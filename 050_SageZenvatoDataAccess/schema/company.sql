@@ -3317,3 +3317,48 @@ CREATE TABLE taxtable (
   lastupdatecounter bigint NOT NULL DEFAULT 0,
   formulaclass smallint NOT NULL DEFAULT 0
 );
+
+-- The payables defaults (General_AP, one row, AcctgModule 2), as 050's APDefaultsDLO reads and writes them; 090's
+-- transaction processor takes a captured bill's accounts-payable account from them. Belongs in company.sql.
+CREATE TABLE general_ap (
+  acctgmodule integer NOT NULL DEFAULT 0,
+  agebyduedate smallint NOT NULL DEFAULT 0,
+  numdaysinbracket0 integer NOT NULL DEFAULT 0,
+  labelforbracket0 varchar DEFAULT '',
+  numdaysinbracket1 integer NOT NULL DEFAULT 0,
+  labelforbracket1 varchar DEFAULT '',
+  numdaysinbracket2 integer NOT NULL DEFAULT 0,
+  labelforbracket2 varchar DEFAULT '',
+  numdaysinbracket3 integer NOT NULL DEFAULT 0,
+  labelforbracket3 varchar DEFAULT '',
+  apacctrecordnumber bigint NOT NULL DEFAULT 0,
+  cashacntrecordnumber bigint NOT NULL DEFAULT 0,
+  customfield_label1 varchar DEFAULT '',
+  customfield_enabled1 smallint NOT NULL DEFAULT 0,
+  customfield_label2 varchar DEFAULT '',
+  customfield_enabled2 smallint NOT NULL DEFAULT 0,
+  customfield_label3 varchar DEFAULT '',
+  customfield_enabled3 smallint NOT NULL DEFAULT 0,
+  customfield_label4 varchar DEFAULT '',
+  customfield_enabled4 smallint NOT NULL DEFAULT 0,
+  customfield_label5 varchar DEFAULT '',
+  customfield_enabled5 smallint NOT NULL DEFAULT 0,
+  defpurcacctrecnum bigint NOT NULL DEFAULT 0,
+  discacntrecordnumber bigint NOT NULL DEFAULT 0,
+  guid bytea DEFAULT '\x00000000000000000000000000000000',
+  nextponumber varchar DEFAULT '',
+  nextticket varchar DEFAULT '',
+  recentmethod bigint NOT NULL DEFAULT 0,
+  lastupdatecounter bigint NOT NULL DEFAULT 0,
+  termsduedays integer NOT NULL DEFAULT 0,
+  termsdiscdays integer NOT NULL DEFAULT 0,
+  termsdiscpercent numeric NOT NULL DEFAULT 0,
+  termscreditlimit numeric NOT NULL DEFAULT 0,
+  termschargeinterest smallint NOT NULL DEFAULT 0,
+  termscod smallint NOT NULL DEFAULT 0,
+  termsprepay smallint NOT NULL DEFAULT 0,
+  termsdayisactual smallint NOT NULL DEFAULT 0,
+  termsduemonthend smallint NOT NULL DEFAULT 0,
+  wccashacctrecnum bigint NOT NULL DEFAULT 0
+);
+INSERT INTO general_ap (acctgmodule, guid, termsduedays) VALUES (2, '\x22222222222222222222222222222222', 30);

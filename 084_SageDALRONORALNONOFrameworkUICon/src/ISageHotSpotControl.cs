@@ -50,7 +50,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         HOTSPOT_TEXT = Text,
         HOTSPOT_URL = URL,
         ADDRESS_LINE = Text,
-        // Names 005's trial, registration, install and upgrade dialogs give their web links: links
+        // Names 005's trial, registration, install and upgrade dialogs (and 073's network setup) give their web links: links
         // that open their Value as a web address.
         Link = URL,
         External = URL,
@@ -58,8 +58,6 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         // link is drawn underlined.
         HL_TEXT = Text,
         NLW_URL = SolidUnderline,
-        // A link, as 073's network setup welcome page names it.
-        Link = SolidUnderline,
     }
 
     /// <summary>

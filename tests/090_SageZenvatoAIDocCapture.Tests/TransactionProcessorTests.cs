@@ -38,7 +38,7 @@ namespace Sage.Zenvato.AIDocCapture.Tests
             using (var c = new NpgsqlConnection(admin.Replace("Database=postgres", "Database=" + Database)))
             {
                 c.Open();
-                using (var cmd = new NpgsqlCommand(File.ReadAllText(Script()) + File.ReadAllText(Path.Combine(Path.GetDirectoryName(Script()), "general_ap.s77b.sql")) + Periods +
+                using (var cmd = new NpgsqlCommand(File.ReadAllText(Script()) + Periods +
                     "INSERT INTO company (guid, companyname, dbnserver, dbn) VALUES ('\\x0900900900900900900900900900900a', 'Bellwether Garden Supply', '127.0.0.1', 'zv_090_aidoc');", c))
                     cmd.ExecuteNonQuery();
             }

@@ -14,7 +14,7 @@ namespace Sage.Zenvato.UI.Controls
     /// holds the "* = required field" label and the embedded-help tooltip controller.
     /// </summary>
     [DesignTimeVisible(false)]
-    public class BasePageControl<T> : UserControl where T : class, IWizardController
+    public partial class BasePageControl<T> : UserControl where T : class, IWizardController
     {
         private IContainer components = null;
         private ZenvatoLabel lblRequiredFields;

@@ -25,6 +25,10 @@ namespace Sage.Zenvato.UI.Controls
         HelpCancelPrevOK,
         HelpCancelOKPrevNext,
         HelpCancelPrevNextFinish,
+        // The names 093's payroll setup wizard uses for the layouts above.
+        BackNext = HelpCancelBackNext,
+        BackNextFinish = HelpCancelPrevNextFinish,
+        NextFinish = HelpCancelPrevNextFinish,
 	}
 	
 	public delegate void PageChangeEventHandler( object sender, PageChangeEventArgs e);
@@ -42,6 +46,8 @@ namespace Sage.Zenvato.UI.Controls
 		Help = 5,
 		// The member a wizard in 078 (the conversion wizard's button handler) names; its value follows the highest above.
 		Instruction = 6,
+		// 093's payroll setup wizard's name for the Finish button, the OK button of the finish layouts.
+		Finish = Ok,
 	}
 
     public delegate void WizardButtonEventHandler( object sender, WizardButtonEventArgs e);

@@ -20,7 +20,7 @@ namespace Sage.Zenvato.Payroll.UI
     /// <summary>
     /// Controller for the payroll setup wizard.
     /// </summary>
-    public class PayrollSetupWizardController : IWizardController
+    public partial class PayrollSetupWizardController : IWizardController
     {
         public NextPageButtonHandler NextPageButton;
         public delegate PayrollWizardPageIDs NextPageButtonHandler();

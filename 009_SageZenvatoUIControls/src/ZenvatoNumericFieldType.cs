@@ -10,6 +10,8 @@ namespace Sage.Zenvato.UI.Controls
         SystemDefault,
         // The field kinds 018's ticket window names: an amount and a unit price.
         AmountField,
-        UnitPriceField
+        UnitPriceField,
+        // 093's retirement plan page's name for a plain field.
+        None = Standard
     }
 }

@@ -45,7 +45,9 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
       W2Box12Codes,
       JobPhaseCostCode,
       ActivityItems,
-      Customer
+      Customer,
+      // 093's GL account grids' name for the account lookup cell.
+      Account = GLAccount
     };
     protected ControlType mControlType = ControlType.None;
     /// <summary>

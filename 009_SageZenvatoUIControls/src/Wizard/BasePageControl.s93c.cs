@@ -23,5 +23,11 @@ namespace Sage.Zenvato.UI.Controls
             if (bindingController != null && bindingController.CurrentBindingAgent != null)
                 bindingController.CurrentBindingAgent.PullDataFromAllBoundObjects();
         }
+
+        /// <summary>The plain dialog-key handling (as ZenvatoUserControl's), for pages that map keys themselves.</summary>
+        protected bool BaseWrapperProcessDialogKey(System.Windows.Forms.Keys keyData)
+        {
+            return base.ProcessDialogKey(keyData);
+        }
     }
 }

@@ -10,7 +10,7 @@ namespace Sage.Zenvato.UI
     /// The Help flag of the buttons adds a Help button. Subscribers of OverrideZenvatoMsgBoxEvent may
     /// replace the text before it is shown.
     /// </summary>
-    public class ZenvatoMessageBox
+    public partial class ZenvatoMessageBox
     {
         public const long NO_HELP_ID = 0;
 

@@ -373,7 +373,7 @@ namespace Sage.Zenvato.Payroll.UI
                                 // After the message, focus goes to a wizard button whose index
                                 // depends on the wizard context. This takes focus out of the grid
                                 // editor.
-                                if (WizardView.WizardContext == WizardContext.StartUserQuestionnaire)
+                                if (WizardView.WizardContext == PayrollSetupWizardView.PayrollSetupWizardContext.Setup)
                                     WizardView.Wizard.Button4.Focus();
                                 else
                                     WizardView.Wizard.Button3.Focus();
@@ -409,7 +409,7 @@ namespace Sage.Zenvato.Payroll.UI
                             else
                             { 
                                 ZenvatoMessageBox.Show(this,  errorMsg, MessageBoxIcon.Question);
-                                if (WizardView.WizardContext == WizardContext.StartUserQuestionnaire)
+                                if (WizardView.WizardContext == PayrollSetupWizardView.PayrollSetupWizardContext.Setup)
                                     WizardView.Wizard.Button4.Focus();
                                 else
                                     WizardView.Wizard.Button3.Focus();
@@ -444,7 +444,7 @@ namespace Sage.Zenvato.Payroll.UI
             {
                 ZenvatoMessageBox.Show(this, m_lastError, MessageBoxIcon.Question);
                 m_lastError = String.Empty;
-                if (WizardView.WizardContext == WizardContext.StartUserQuestionnaire)
+                if (WizardView.WizardContext == PayrollSetupWizardView.PayrollSetupWizardContext.Setup)
                     WizardView.Wizard.Button4.Focus();
                 else
                     WizardView.Wizard.Button3.Focus();

@@ -9,6 +9,7 @@ using Sage.Zenvato.UI;
 using Sage.Zenvato.UI.Controls;
 using PlanContributorType = Sage.Zenvato.DataTypes.PlanContributorType;
 using NodeDefinition = Sage.Zenvato.DataTypes.NavigationPanel.NodeDefinition;
+using NavigationPanel = Sage.Zenvato.UI.Controls.NavigationPanel;
 
 namespace Sage.Zenvato.Payroll.UI
 {
@@ -190,7 +191,7 @@ namespace Sage.Zenvato.Payroll.UI
         public bool IsFirstPlan()
         {
             // Would be true if first exists but has been made invalid, so we use OneNodeVisible.
-            if( this.WizardView.NavigationPanel.FindNode((int)PayrollSetupWizardView.PageIds.RetirementAdd).Children.First != null && OneNodeVisible())
+            if( this.WizardView.NavigationPanel.FindNode((int)PayrollWizardPageIDs.RetirementPlans).Children.First != null && OneNodeVisible())
             {
                 return false;
             }
@@ -200,7 +201,7 @@ namespace Sage.Zenvato.Payroll.UI
         public bool OneNodeVisible()
         {
             // A child counts only when it is both available and enabled.
-            foreach (NavigationPanel.NodeView p in WizardView.NavigationPanel.FindNode((int)PayrollSetupWizardView.PageIds.RetirementAdd).Children)
+            foreach (NavigationPanel.NodeView p in WizardView.NavigationPanel.FindNode((int)PayrollWizardPageIDs.RetirementPlans).Children)
             { 
                 if(p.Available && p.NodeEnabled)
                 {
@@ -212,7 +213,7 @@ namespace Sage.Zenvato.Payroll.UI
 
         public void MakeNodeVisible(string planName)
         {
-            foreach(NavigationPanel.NodeView p in WizardView.NavigationPanel.FindNode((int)PayrollSetupWizardView.PageIds.RetirementAdd).Children )
+            foreach(NavigationPanel.NodeView p in WizardView.NavigationPanel.FindNode((int)PayrollWizardPageIDs.RetirementPlans).Children )
             {
                 if(p.Node.Text == planName)
                 {
@@ -236,7 +237,7 @@ namespace Sage.Zenvato.Payroll.UI
         {
             bool result = false;
 
-            int parentID = (int)PayrollSetupWizardView.PageIds.RetirementAdd;
+            int parentID = (int)PayrollWizardPageIDs.RetirementPlans;
             foreach(NavigationPanel.NodeView p in WizardView.NavigationPanel.FindNode(parentID).Children )
             { 
                 if(p.Node.Text == planName)
@@ -257,7 +258,7 @@ namespace Sage.Zenvato.Payroll.UI
         /// </summary>
         public int GetNodesPageID(string planName)
         {
-            int parentID = (int)PayrollSetupWizardView.PageIds.RetirementAdd;
+            int parentID = (int)PayrollWizardPageIDs.RetirementPlans;
             foreach(NavigationPanel.NodeView p in WizardView.NavigationPanel.FindNode(parentID).Children )
             { 
                 if((p.Node.Text == planName) && p.Available && p.NodeEnabled)
@@ -274,7 +275,7 @@ namespace Sage.Zenvato.Payroll.UI
         /// <returns></returns>
         public int GetNodesPageID(string planName, int skipThisPageID, bool includeNonvisibleNodes)
         {
-            int parentID = (int)PayrollSetupWizardView.PageIds.RetirementAdd;
+            int parentID = (int)PayrollWizardPageIDs.RetirementPlans;
             foreach(NavigationPanel.NodeView p in WizardView.NavigationPanel.FindNode(parentID).Children )
             { 
                 if((p.Node.Text == planName) )
@@ -328,7 +329,7 @@ namespace Sage.Zenvato.Payroll.UI
             newPage.Tag = null;
             NodeDefinition navNode = CreateNextNode(planName, newPage.PageID);
             // The node must exist before FindNode and EnableNode can work with the new PageID.
-            this.AddNavigationNode((int)PayrollSetupWizardView.PageIds.RetirementAdd, navNode, 2);
+            this.AddNavigationNode((int)PayrollWizardPageIDs.RetirementPlans, navNode, 2);
             NavigationPanel.NodeView nodeView = WizardView.NavigationPanel.FindNode(newPage.PageID);
             // Do not disable edit mode.
             if(WizardView.WizardContext == PayrollSetupWizardView.PayrollSetupWizardContext.Edit)
@@ -423,8 +424,8 @@ namespace Sage.Zenvato.Payroll.UI
 			// On failure the user is sent back to the benefits selection page.
 			if (!Continue)
 			{
-				WizardView.NavigationPanel.EnableNode((int)PayrollSetupWizardView.PageIds.SetupBenefits);
-				WizardView.NavigationPanel.SelectNode((int)PayrollSetupWizardView.PageIds.SetupBenefits);
+				WizardView.NavigationPanel.EnableNode((int)PayrollWizardPageIDs.SetupBenefits);
+				WizardView.NavigationPanel.SelectNode((int)PayrollWizardPageIDs.SetupBenefits);
 			}
 		} // DoGenericValidation()
 

@@ -310,7 +310,7 @@ namespace Sage.Zenvato.Payroll.UI
             }
             // The model type must be set to Retirements before the binding checks below, because
             // the bindings resolve against that data source.
-            Controller.SetModelType(PayrollWizardDataSource.Retirements);
+            Controller.SetModelType(PayrollWizardDataSource.Retirements, null);
 
             // Bindings are created only once. The percent radio button's binding is used as the
             // marker for the whole set, so all bindings here must be added together or not at all.

@@ -1,4 +1,4 @@
-/* Stands in for two more functions of the native application's Basics.dll:
+/* Stands in for more functions of the native application's Basics.dll:
  *   ?ClearGeneralCache@@YGXXZ  (093 FSAPlan, after it changes the payroll fields): the native program
  *       drops its cached general (payroll defaults) records so it reads them again; this stand-in
  *       keeps no such cache, so there is nothing to drop;
@@ -12,5 +12,14 @@ void ClearGeneralCache(void)
 
 int IsSampleCompany(void)
 {
+    return 0;
+}
+
+/* 070 SingleUserAccess.ExistingLockForArea (093's payroll setup wizard, before it takes the employee,
+ * payroll entry and sync areas): whether another user holds the area's lock. This host runs one
+ * program alone (its LockArea always grants), so no other user holds any area (0). */
+int CallIsAreaLocked(int area, const char *path)
+{
+    (void)area; (void)path;
     return 0;
 }

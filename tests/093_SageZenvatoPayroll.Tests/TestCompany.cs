@@ -6,7 +6,8 @@ using Sage.Zenvato.BusinessLogic;
 using Xunit;
 
 // A company database of this part's own (050's schema script), opened as the program opens one, with a
-// payroll set up in Georgia: the payroll defaults (field 1 Gross, employee field 5 the state's employee
+// payroll set up in Georgia: the payroll defaults (field 1 Gross, the employee compensation, field 2 the
+// federal income tax, employee field 5 the state's employee
 // unemployment tax with the formula **SUI_EE), the W-2 set-up, the periods of 2025-2027 (current period
 // December 2026) and the user tax table GASUI_EE of 2026.
 public sealed class TestCompany
@@ -41,6 +42,17 @@ public sealed class TestCompany
 
     public string DataPath { get; private set; }
 
+    /// <summary>One value read straight from the company database.</summary>
+    public static object Scalar(string sql)
+    {
+        using (var c = new NpgsqlConnection(string.Format("Host={0};Database={1};Username={2};Password={3}", Server, Database, DbUser, DbPassword)))
+        {
+            c.Open();
+            using (var cmd = new NpgsqlCommand(sql, c))
+                return cmd.ExecuteScalar();
+        }
+    }
+
     private static string Rows()
     {
         var sql = new StringBuilder();
@@ -51,11 +63,11 @@ public sealed class TestCompany
         sql.Append("INSERT INTO general_w2 (accountingmodule, guid, state, originalstate) VALUES (5, '\\x93930000000000000000000000000002', 'GA', 'GA');");
         for (int i = 0; i <= 80; i++)
         {
-            string description = i == 1 ? "Gross" : i == 5 ? "SUI_EE" : "";
-            int category = i == 5 ? 726 : 0, subcategory = i == 5 ? 28 : 0, status = i == 1 || i == 5 ? 15 : 0;
-            string formula = i == 5 ? "**SUI_EE" : "";
+            string description = i == 1 ? "Gross" : i == 2 ? "Fed_Income" : i == 5 ? "SUI_EE" : "";
+            int category = i == 5 ? 726 : i == 1 ? 709 : i == 2 ? 728 : 0, subcategory = i == 5 ? 28 : i == 2 ? 1 : 0, status = i == 1 || i == 2 || i == 5 ? 15 : 0;
+            string formula = i == 5 ? "**SUI_EE" : i == 2 ? "**FIT" : "";
             sql.AppendFormat("INSERT INTO defaultpayrollfield (module, fieldnumber, defpayrollfieldguid, description, calculateable, calculationname, category, subcategory, status) " +
-                "VALUES (3, {0}, '\\x9393000000000000000000000001{0:x4}', '{1}', {2}, '{3}', {4}, {5}, {6});", i, description, i == 5 ? 1 : 0, formula, category, subcategory, status);
+                "VALUES (3, {0}, '\\x9393000000000000000000000001{0:x4}', '{1}', {2}, '{3}', {4}, {5}, {6});", i, description, i == 2 || i == 5 ? 1 : 0, formula, category, subcategory, status);
         }
         sql.Append("INSERT INTO taxtable (id, name, guid, governmenttype, filingstatus, formula, state, taxtype, formulaclass) " +
             "VALUES ('GASUI_EE', 'GASUI_EE 26', '\\x93930000000000000000000000000003', 1, 3, 'LIMIT = 9500; PERCENT = ( 0.06 ); ANSWER = -PERCENT * LIMIT;', 'GA', 0, 7);");

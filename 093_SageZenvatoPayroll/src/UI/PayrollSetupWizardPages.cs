@@ -130,11 +130,16 @@ namespace Sage.Zenvato.Payroll.UI
     [DesignTimeVisible(false)]
     public class BaseFSAPlanPageControl : PayrollSetupWizardBasePageControl
     {
+        /// <summary>The text a plan shows in the wizard's lists: its payroll field name.</summary>
         public static string GetDisplayTextFromPlanName(string planName)
         {
             return planName;
         }
 
+        /// <summary>
+        /// The page's own part of deleting a plan from the benefits summary (which then deletes the plan):
+        /// these pages add no page or navigation node per plan, so they have nothing of their own to drop.
+        /// </summary>
         public void DeleteFSAPlan(string planName)
         {
         }
@@ -144,6 +149,7 @@ namespace Sage.Zenvato.Payroll.UI
     [DesignTimeVisible(false)]
     public class BaseInsuranceTypePageControl : PayrollSetupWizardBasePageControl
     {
+        /// <summary>The text a plan shows in the wizard's lists: its payroll field name.</summary>
         public static string GetDisplayTextFromPlan(string planName, Sage.Zenvato.DataTypes.PayrollBenefitType benefitType)
         {
             return planName;

@@ -12,8 +12,7 @@ public class HRLinkTests
 {
     // The HR link's setup on a company without a payroll plan (the entitlement stand-in has none):
     // the controller refuses with the no-plan message and never opens the setup wizard.
-    [Fact(Skip = "067's string table (absent from the first commit, built empty) has no PriteBex.NoPayrollPlan texts, " +
-                 "so the no-plan message fails to format")]
+    [Fact]
     public void SetupRefusesWithoutAPayrollPlan()
     {
         var seen = new List<string>();

@@ -461,9 +461,15 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
     /// <summary>The product's licence and users.</summary>
     public class LicensingInformationModule : DashboardModule
     {
+        /// <summary>The module's "change company status" link (079's company tiering takes it up).</summary>
+        public static event EventHandler ChangeCompanyStatusLinkClicked;
+
         public LicensingInformationModule()
         {
             ModuleTitle = "Licensing Information";
+            var link = new LinkLabel { Text = "Change company status", Dock = DockStyle.Top, Name = "m_changeStatusLink" };
+            link.LinkClicked += (sender, e) => ChangeCompanyStatusLinkClicked?.Invoke(this, EventArgs.Empty);
+            panelTop.Controls.Add(link);
         }
 
         public static bool AvailableInCurrentFlavor()

@@ -1,6 +1,11 @@
 using System;
 using System.Windows.Forms;
+using MelmeNex.Core;
+using MelmeNex.Monitor.Public;
+using MelmeNex.Rules;
+using MelmeNex.WindowTracking;
 using PAWLegacy;
+using Sage.Zenvato.BusinessLogic;
 
 namespace Welvivio
 {
@@ -9,6 +14,8 @@ namespace Welvivio
     /// (suspended, then resumed together), installs the message filter that passes the native
     /// windows' messages to the native application, and runs the native application, whose main
     /// window's loop is the program's message loop; when that ends the class objects are revoked.
+    /// Before the native application runs, the start sets the advisor going on the UI thread (see
+    /// StartAdvisor); it is shut down when the loop ends.
     /// </summary>
     static class Program
     {
@@ -24,13 +31,56 @@ namespace Welvivio
             try
             {
                 Application.AddMessageFilter(new ManagedMessageFilter());
+                StartAdvisor();
                 return WelvivioApp.Run(args);
             }
             finally
             {
+                StopAdvisor();
                 SafeNativeMethods.CoRevokeClassObject(selectorCookie);
                 SafeNativeMethods.CoRevokeClassObject(loginCookie);
             }
+        }
+
+        /// <summary>
+        /// The advisor in the program: the advisor system reads its settings (AdvisorSettings.xml beside
+        /// the program) with the program's public key token as the signer of its plug-ins, gets the rule
+        /// engine and the window-tracking engine, and watches this (the UI) thread's window messages;
+        /// each company opened becomes its context, with the logged-in user. The program runs on without
+        /// the advisor when it can't start.
+        /// </summary>
+        private static void StartAdvisor()
+        {
+            try
+            {
+                AdvisorSystem advisor = AdvisorSystem.Instance;
+                advisor.SetPublicKeyToken(typeof(Program).Assembly.GetName().GetPublicKeyToken());
+                advisor.Initialize();
+                AdvisorComponentBase[] engines = { new RuleEngine(), new WindowTrackingEngine() };
+                foreach (AdvisorComponentBase engine in engines)
+                {
+                    advisor.AddEngine(engine);
+                    engine.Start();
+                }
+                ((IWinMsgReturnMonitor)advisor.ApplicationMonitor).SetMonitoringOnCurrentUiThread();
+                ((IWinMsgReturnMonitor)advisor.ApplicationMonitor).StartMonitoring();
+                CompanyContext.Instance.CompanyOpened += OnCompanyOpened;
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("The advisor did not start: " + e.Message);
+            }
+        }
+
+        private static void OnCompanyOpened(object sender, CompanyOpenedEventArgs e)
+        {
+            AdvisorSystem.Instance.SetContext(CompanyContext.Instance.CompanyGuid.ToString(), CompanyContext.Instance.CurrentUser.UserID);
+        }
+
+        private static void StopAdvisor()
+        {
+            CompanyContext.Instance.CompanyOpened -= OnCompanyOpened;
+            AdvisorSystem.Instance.Shutdown();
         }
 
         private static uint Register(Type coclass, object factory)

@@ -81,6 +81,7 @@ namespace Welvivio
         {
             CompanyContext.Instance.CompanyOpened -= OnCompanyOpened;
             AdvisorSystem.Instance.Shutdown();
+            AdvisorSystem.ResetAdvisorInstance();
         }
 
         private static uint Register(Type coclass, object factory)

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
+using MelmeNex.Core;
 using PAWLegacy;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.DataTypes;
@@ -61,21 +62,33 @@ namespace Welvivio.Tests
         }
 
         // Started on the test company: the session is up with the program's main window, the company
-        // open, the dashboard loaded; a posted WM_CLOSE closes the company and ends the program.
+        // open, the dashboard loaded, the advisor's rule and window-tracking engines running; a posted
+        // WM_CLOSE closes the company and ends the program, and the advisor with it.
         [Fact]
         public void StartsOnTheTestCompanyWithTheDashboard()
         {
             bool session = false, open = false, dashboard = false;
+            List<AdvisorComponentBase> engines = null;
+            string[] running = null;
             RunProgram(frame =>
             {
                 IWin32Window main = (IWin32Window)Ui("Sage.Zenvato.UI.ApplicationSession", "MainWindow");
                 session = main != null && main.Handle == frame.Handle;
                 open = CompanyContext.Instance.CompanyIsOpen;
                 dashboard = frame.Dashboard != null && frame.Dashboard.Visible;
+                engines = Engines().ToList();
+                running = engines.Where(e => e.CurrentState == AdvisorComponentBase.State.Running || e.CurrentState == AdvisorComponentBase.State.EngineRunning).Select(e => e.GetType().Name).ToArray();
             });
             Assert.True(session);
             Assert.True(open);
             Assert.True(dashboard);
+            Assert.Equal(new[] { "RuleEngine", "WindowTrackingEngine" }, running);
+            Assert.All(engines, e => Assert.Equal(AdvisorComponentBase.State.Shutdown, e.CurrentState));
+        }
+
+        private static IEnumerable<AdvisorComponentBase> Engines()
+        {
+            return (IEnumerable<AdvisorComponentBase>)typeof(AdvisorSystem).GetField("EngineList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AdvisorSystem.Instance);
         }
 
         // The messages posted to the main window: 5030 closes the company and hides the dashboard,

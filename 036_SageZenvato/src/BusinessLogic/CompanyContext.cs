@@ -28,7 +28,7 @@ namespace Sage.Zenvato.BusinessLogic
     /// The business layer's one company context: the database server and company database the
     /// program works on, the open company, and the user logged in to it.
     /// </summary>
-    public class CompanyContext : ContextBase
+    public partial class CompanyContext : ContextBase
     {
         private const string DEFAULT_PARAMETER_SET = "DEFAULT";
 

@@ -6,7 +6,7 @@ namespace Sage.Zenvato.BusinessLogic
     /// The company's payroll subscription, as the licence entitlements give it. Without
     /// entitlements there is none.
     /// </summary>
-    public static class PayrollService
+    public static partial class PayrollService
     {
         /// <summary>True when the payroll subscription runs on the date (its end date is on or after it).</summary>
         public static bool HasCurrentPayrollSubscription(DateTime date)

@@ -10,7 +10,7 @@ namespace Sage.Zenvato.BusinessLogic.ApplicationLogic
     /// workstation's event, text: its message, date: when, number: 1 once reported to the usage
     /// upload).
     /// </summary>
-    public static class ActivationModel
+    public static partial class ActivationModel
     {
         internal const string WORKSTATION_ACTIVATION_CATEGORY = "WorkstationActivation";
         private const int TRANSMITTED = 1;

@@ -133,7 +133,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe BankingDisconnectStatus DisconnectBankAccount(sbyte* ZenvatoAccountGUID)
+    internal static unsafe BankingCloudManager.BankingDisconnectStatus DisconnectBankAccount(sbyte* ZenvatoAccountGUID)
     {
         // A null account pointer is read as an empty string.
         string account_guid = new string(ZenvatoAccountGUID);

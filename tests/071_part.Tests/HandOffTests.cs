@@ -1,0 +1,91 @@
+using System;
+using System.Windows.Forms;
+using Sage.Zenvato.UI;
+using Xunit;
+using static PAWLegacy.Tests.NativeSide;
+
+namespace PAWLegacy.Tests
+{
+    [Collection("Host")]
+    public class HandOffTests
+    {
+        private readonly HostStart m_host;
+
+        public HandOffTests(HostStart host)
+        {
+            m_host = host;
+        }
+
+        // Session start and idle: the main application's session is up, takes the main window and
+        // idles; this copy of the program is the primary one.
+        [Fact]
+        public void SessionStartsTakesTheMainWindowAndIdles()
+        {
+            Assert.Equal(0, m_host.Session);
+            using (Form main = new Form())
+            {
+                Call("SetMainWindowHandle", main.Handle.ToInt32());
+                Assert.Equal(main.Handle, ApplicationSession.MainWindow.Handle);
+                Call("OnApplicationIdle");
+            }
+            Assert.True((bool)Call("IsPrimaryZenvatoInstance"));
+            Assert.True((int)Call("ZenvatoInstanceCount") >= 1);
+        }
+
+        // Licence seats: a user's seat is taken, counted, fills the one allowed, and is given back;
+        // a company seat with a serial number too short is refused.
+        [Fact]
+        public void LicenceSeatsAreTakenCountedAndGivenBack()
+        {
+            Assert.True((bool)Call("AcquireSessionEnv", "AMORGAN", 1u));
+            Assert.Equal(1u, (uint)Call("GetSessionCountEnv"));
+            Assert.False((bool)Call("IsAnySessionAvailableEnv", 1u));
+            Call("ReleaseSessionEnv", "AMORGAN");
+            Assert.Equal(0u, (uint)Call("GetSessionCountEnv"));
+            Assert.False((bool)Call("AcquireSessionCo", "SHORT", 0, m_host.Folder, 5u));
+        }
+
+        // Activation and subscription checks refuse under the native stand-in and without licence
+        // entitlements: the product and this workstation are not activated, the cloud plan expired.
+        [Fact]
+        public void ActivationAndSubscriptionChecksRefuse()
+        {
+            Assert.False((bool)Call("CheckActivation"));
+            Assert.False((bool)Call("IsLocalSystemActivated"));
+            Assert.True((bool)Call("IsSageDriveSubscriptionExpiredInterop"));
+        }
+
+        // Company tiering: the company is not opened read-only and, without tiering entitlements,
+        // not over the company limit.
+        [Fact]
+        public void CompanyTieringChecks()
+        {
+            Assert.False((bool)Call("IsCompanyOpenReadOnlyInteropImp"));
+            Assert.False((bool)Call("IsOverCompanyLimitInteropImp"));
+        }
+
+        // Cloud drive: the idle timer of the shared company starts and stops.
+        [Fact]
+        public void SageDriveIdleTimerStartsAndStops()
+        {
+            Call("StartSageDriveIdleTimer");
+            Assert.False(Sage.Zenvato.Collaboration.CollaborationExpiry.Instance.TimerStopped);
+            Call("StopSageDriveIdleTimer");
+            Assert.True(Sage.Zenvato.Collaboration.CollaborationExpiry.Instance.TimerStopped);
+        }
+    
+
+        // Payroll field names: 2 to 11 letters, digits or '_', a letter first; a reserved name is
+        // refused for any other benefit type or category than its own.
+        [Fact]
+        public void PayrollFieldNamesAreValidated()
+        {
+            Assert.True((bool)Call("ValidPayrollFieldName", "Bonus_1"));
+            Assert.False((bool)Call("ValidPayrollFieldName", "1Bonus"));
+            Assert.False((bool)Call("ValidPayrollFieldName", "B"));
+            int retirement = (int)Sage.Zenvato.DataTypes.PayrollFieldCategory.Retirement;
+            Assert.False((bool)Call("CheckForReservedPayrollFieldName", "adopt", (int)Sage.Zenvato.DataTypes.PayrollBenefitType.Adoption, retirement));
+            Assert.True((bool)Call("CheckForReservedPayrollFieldName", "adopt", (int)Sage.Zenvato.DataTypes.PayrollBenefitType.DependentCareReimbursementPlan, retirement));
+        }
+    }
+}

@@ -40,8 +40,6 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct CSize { }
 [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct CStringArray { }
 [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct CWinApp { }
-[StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct CWinFormsControlSite { }
-[StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct CWinFormsEventsHelper { }
 [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct CWinThread { }
 [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct CWnd { }
 [StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct DataReadyInfo { }
@@ -136,4 +134,10 @@ namespace msclr.interop.details
 {
 	/// <summary>the GCHandle holder of the marshalling context</summary>
 	[StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct cs { }
+}
+
+namespace Microsoft.VisualC.MFC
+{
+	/// <summary>MFC's native control site for a hosted Windows Forms control (its managed half: CWinFormsEventsHelper)</summary>
+	[StructLayout(LayoutKind.Sequential, Size = 1)] [NativeCppClass] internal struct CWinFormsControlSite { }
 }

@@ -29,6 +29,9 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 
         /// <remarks>A help link (059's dashboards panel).</remarks>
         Help,
+
+        /// <remarks>An information icon (077's payment account dialog).</remarks>
+        Information_Icon,
     }
 
     /// <summary>

@@ -1,12 +1,10 @@
 // Controllers of the main program's screens that its native side reaches through the host image's
-// hand-offs (Module1) and that no other part uses (the credit-card controller excepted: 018's
-// payment center and 077 use it for more, so its place is 018, where this member joins it).
+// hand-offs (Module1) and that no other part uses.
 using System;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using Sage.Zenvato.BusinessLogic;
-using Sage.Zenvato.BusinessLogic.CreditCard;
 using Sage.Zenvato.BusinessLogic.WebEmail;
 using Sage.Zenvato.Common;
 
@@ -107,21 +105,6 @@ namespace Sage.Zenvato.UI.Dashboard.Common
         public static int GetNumberOfShortcuts()
         {
             return EnvironmentSetting.GetEnvironmentSettings(CATEGORY + ":" + CompanyContext.Instance.CurrentUser.UserID).Length;
-        }
-    }
-}
-
-namespace Sage.Zenvato.UI.CreditCard
-{
-    public static class TORDALORCreditCardController
-    {
-        /// <summary>
-        /// True when credit-card processing can be turned on without asking: the feature is in the
-        /// product and the company already holds its payment service token.
-        /// </summary>
-        public static bool AutoActivateCreditCards()
-        {
-            return TORDALORCreditCardModel.Instance.FeatureAvailable && !string.IsNullOrEmpty(new TORDALORSystemPreferences().APIToken);
         }
     }
 }

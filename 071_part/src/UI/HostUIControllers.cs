@@ -130,7 +130,10 @@ namespace Sage.Zenvato.UI
 
         private static Version ProgramVersion(string folder)
         {
-            string file = Path.Combine(folder, Path.GetFileName(Process.GetCurrentProcess().MainModule.FileName));
+            System.Reflection.Assembly program = System.Reflection.Assembly.GetEntryAssembly();
+            if (program == null)
+                return null;
+            string file = Path.Combine(folder, Path.GetFileName(program.Location));
             if (!File.Exists(file))
                 return null;
             FileVersionInfo info = FileVersionInfo.GetVersionInfo(file);

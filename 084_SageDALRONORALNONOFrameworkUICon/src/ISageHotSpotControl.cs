@@ -32,6 +32,9 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 
         /// <remarks>An information icon (077's payment account dialog).</remarks>
         Information_Icon,
+
+        /// <remarks>A hot spot that shows its help text as a tool tip (073's sync settings).</remarks>
+        Tooltip,
     }
 
     /// <summary>

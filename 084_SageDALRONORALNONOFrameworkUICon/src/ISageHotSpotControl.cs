@@ -35,6 +35,11 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 
         /// <remarks>A hot spot that shows its help text as a tool tip (073's sync settings).</remarks>
         Tooltip,
+
+        // Names 090 uses: plain text, a link (solid underline), an address line (plain text).
+        HOTSPOT_TEXT = Text,
+        HOTSPOT_URL = SolidUnderline,
+        ADDRESS_LINE = Text,
     }
 
     /// <summary>

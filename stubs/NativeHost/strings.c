@@ -75,3 +75,31 @@ void GetContactInfoString(int key, CString *result)
     (void)key;
     if (result && GetBuffer(result, 0)) result->chars[0] = '\0';
 }
+
+/* The host image of the main program (071's PAWLegacy) hands managed text back into the native
+ * side's strings, of the same form as above:
+ *   AssignCString: the ATL string's assignment from ANSI characters (returns the string);
+ *   AssignStdString: the host's copy-on-write string takes the given number of bytes.
+ * Mono reaches them through the <dllentry> lines of PAWLegacy.dll.config. */
+CString *AssignCString(CString *s, const char *text)
+{
+    char *chars;
+    if (s == NULL) return s;
+    chars = string_alloc(text, 0);
+    if (chars == NULL) return s;
+    DestroyString(s);
+    s->chars = chars;
+    return s;
+}
+
+void AssignStdString(CString *s, const char *text, unsigned int length)
+{
+    char *chars;
+    if (s == NULL) return;
+    chars = string_alloc("", length);
+    if (chars == NULL) return;
+    if (text) memcpy(chars, text, length);
+    chars[length] = '\0';
+    DestroyString(s);
+    s->chars = chars;
+}

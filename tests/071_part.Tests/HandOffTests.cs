@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Sage.Zenvato.UI;
 using Xunit;
@@ -10,6 +11,11 @@ namespace PAWLegacy.Tests
     public class HandOffTests
     {
         private readonly HostStart m_host;
+
+        // The native side's own string object (its characters pointer), from the host stand-in.
+        [DllImport("libzenvato_nativehost.so")] private static extern IntPtr ConstructEmptyString(IntPtr s);
+        [DllImport("libzenvato_nativehost.so")] private static extern IntPtr GetSimpleString(IntPtr s);
+        [DllImport("libzenvato_nativehost.so")] private static extern void DestroyString(IntPtr s);
 
         public HandOffTests(HostStart host)
         {
@@ -86,6 +92,29 @@ namespace PAWLegacy.Tests
             int retirement = (int)Sage.Zenvato.DataTypes.PayrollFieldCategory.Retirement;
             Assert.False((bool)Call("CheckForReservedPayrollFieldName", "adopt", (int)Sage.Zenvato.DataTypes.PayrollBenefitType.Adoption, retirement));
             Assert.True((bool)Call("CheckForReservedPayrollFieldName", "adopt", (int)Sage.Zenvato.DataTypes.PayrollBenefitType.DependentCareReimbursementPlan, retirement));
+        }
+    
+
+        // Strings kept encrypted by the native side: encrypted into its string object, and the
+        // encrypted text decrypted back to the original.
+        [Fact]
+        public void StringsAreEncryptedAndDecryptedIntoNativeStrings()
+        {
+            IntPtr text = Marshal.AllocHGlobal(IntPtr.Size);
+            ConstructEmptyString(text);
+            try
+            {
+                Call("EncryptRijndaelSimple", "Bellwether Garden Supply", text);
+                string encrypted = Marshal.PtrToStringAnsi(GetSimpleString(text));
+                Assert.NotEqual("Bellwether Garden Supply", encrypted);
+                Call("DecryptRijndaelSimple", encrypted, text);
+                Assert.Equal("Bellwether Garden Supply", Marshal.PtrToStringAnsi(GetSimpleString(text)));
+            }
+            finally
+            {
+                DestroyString(text);
+                Marshal.FreeHGlobal(text);
+            }
         }
     }
 }

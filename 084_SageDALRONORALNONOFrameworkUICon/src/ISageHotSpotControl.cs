@@ -36,6 +36,12 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         /// <remarks>A hot spot that shows its help text as a tool tip (073's sync settings).</remarks>
         Tooltip,
 
+        /// <remarks>A link that opens its Value as a web address.</remarks>
+        URL,
+
+        /// <remarks>A link drawn as an anchor (live-chat message).</remarks>
+        AnchorNormal,
+
         // Names 090 uses: plain text, a link (solid underline), an address line (plain text).
         HOTSPOT_TEXT = Text,
         HOTSPOT_URL = SolidUnderline,

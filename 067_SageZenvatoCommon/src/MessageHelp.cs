@@ -761,6 +761,8 @@ namespace Sage.Zenvato.Common
             // 059's cloud backup dialogs; their topic numbers are in no file, so they take the next numbers.
             CloudBackup_ManageCloudBackupsFileMenu,
             o365_backup_locally,
+            // The ticket windows' help (018's TimeTicketView): the Time Tickets topic.
+            Ticketing = Time_Tickets,
         }
     }
 

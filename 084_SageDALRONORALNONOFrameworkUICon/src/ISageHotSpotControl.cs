@@ -46,6 +46,10 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         HOTSPOT_TEXT = Text,
         HOTSPOT_URL = SolidUnderline,
         ADDRESS_LINE = Text,
+        // Names 018's ticket window sets (its labels' parts): highlighted text is text, a new-window
+        // link is drawn underlined.
+        HL_TEXT = Text,
+        NLW_URL = SolidUnderline,
     }
 
     /// <summary>

@@ -21,26 +21,27 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         /// <remarks>No hot spot (event arguments not yet filled).</remarks>
         Invalid,
 
-        /// <remarks>No hot spot: the hot spot's text is drawn as plain text (059, 012, 018 name it).</remarks>
-        None,
-
-        /// <remarks>The same, as 059's on-demand backup dialog spells it.</remarks>
-        NONE,
-
-        /// <remarks>A help link (059's dashboards panel).</remarks>
-        Help,
-
         /// <remarks>An information icon (077's payment account dialog).</remarks>
         Information_Icon,
-
-        /// <remarks>A hot spot that shows its help text as a tool tip (073's sync settings).</remarks>
-        Tooltip,
 
         /// <remarks>A link that opens its Value as a web address.</remarks>
         URL,
 
         /// <remarks>A link drawn as an anchor (live-chat message).</remarks>
         AnchorNormal,
+
+        // Names other parts use, as the styles this control draws (any other value has no underline pen):
+        /// <remarks>No hot spot, plain text (059, 012, 018).</remarks>
+        None = Text,
+
+        /// <remarks>The same, as 059's on-demand backup dialog spells it.</remarks>
+        NONE = Text,
+
+        /// <remarks>A help hot spot (059's dashboards panel), drawn as the help texts are, dashed.</remarks>
+        Help = DashedUnderline,
+
+        /// <remarks>A hot spot that shows its help text as a tool tip (073's sync settings), dashed.</remarks>
+        Tooltip = DashedUnderline,
 
         // Names 090 uses: plain text, a link (solid underline), an address line (plain text).
         HOTSPOT_TEXT = Text,

@@ -43,9 +43,9 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         /// <remarks>A hot spot that shows its help text as a tool tip (073's sync settings), dashed.</remarks>
         Tooltip = DashedUnderline,
 
-        // Names 090 uses: plain text, a link (solid underline), an address line (plain text).
+        // Names 090 uses: plain text, a web link, an address line (plain text).
         HOTSPOT_TEXT = Text,
-        HOTSPOT_URL = SolidUnderline,
+        HOTSPOT_URL = URL,
         ADDRESS_LINE = Text,
         // Names 018's ticket window sets (its labels' parts): highlighted text is text, a new-window
         // link is drawn underlined.

@@ -5,6 +5,7 @@
 //   5030 close the company, 5057 close and reopen it (then post the message in the high word of wParam
 //   with the low word as lParam, as ApplicationSession.CloseAndReopenCompany packs them), 5062 refresh
 //   the dashboard, WM_CLOSE close the company and end the program.
+// With its handle up it starts the in-product advisor (AdvisorAccess) and stops it when the handle goes.
 // It hosts the dashboard (Sage.Zenvato.UI.Dashboard.NavMgr) as the native dashboard window did: one
 // NavMgr, made and initialized when the company first opens, hidden with its panels unloaded when it
 // closes, told of the host window's activation, moves and minimizing.
@@ -55,10 +56,12 @@ namespace PAWLegacy
             base.OnHandleCreated(e);
             HostImage.Call("SetMainWindowHandle", Handle.ToInt32());
             SetHostMainWindow(Handle, m_post);
+            AdvisorAccess.Start();
         }
 
         protected override void OnHandleDestroyed(EventArgs e)
         {
+            AdvisorAccess.Stop();
             SetHostMainWindow(IntPtr.Zero, null);
             base.OnHandleDestroyed(e);
         }

@@ -62,12 +62,13 @@ namespace Welvivio.Tests
         }
 
         // Started on the test company: the session is up with the program's main window, the company
-        // open, the dashboard loaded, the advisor's rule and window-tracking engines running; a posted
+        // open, the dashboard loaded, the in-product advisor watching the program's windows with its
+        // rule engine, the advisor system's rule and window-tracking engines running; a posted
         // WM_CLOSE closes the company and ends the program, and the advisor with it.
         [Fact]
         public void StartsOnTheTestCompanyWithTheDashboard()
         {
-            bool session = false, open = false, dashboard = false;
+            bool session = false, open = false, dashboard = false, inProduct = false;
             List<AdvisorComponentBase> engines = null;
             string[] running = null;
             RunProgram(frame =>
@@ -76,12 +77,15 @@ namespace Welvivio.Tests
                 session = main != null && main.Handle == frame.Handle;
                 open = CompanyContext.Instance.CompanyIsOpen;
                 dashboard = frame.Dashboard != null && frame.Dashboard.Visible;
+                var manager = Sage.Zenvato.UI.Advisor.InProductAdvisor.Instance?.Manager;
+                inProduct = manager != null && manager.GetAdvisorRegistrationProvider() != null;
                 engines = Engines().ToList();
                 running = engines.Where(e => e.CurrentState == AdvisorComponentBase.State.Running || e.CurrentState == AdvisorComponentBase.State.EngineRunning).Select(e => e.GetType().Name).ToArray();
             });
             Assert.True(session);
             Assert.True(open);
             Assert.True(dashboard);
+            Assert.True(inProduct);
             Assert.Equal(new[] { "RuleEngine", "WindowTrackingEngine" }, running);
             Assert.All(engines, e => Assert.Equal(AdvisorComponentBase.State.Shutdown, e.CurrentState));
         }

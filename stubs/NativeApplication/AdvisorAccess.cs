@@ -2,8 +2,11 @@
 // the host), which starts the in-product advisor on the main window's thread when the main window
 // is up, as the native program did: the advisor manager hooks the thread's windows, the advisor's
 // rule engine gets the manager's registration provider and a rule store (empty: no advisor content is
-// installed with the stand-in), the learning-guide engine is made, and the program's InProductAdvisor
-// (018) takes the manager. When the main window goes, the manager's listeners and engines shut down.
+// installed with the stand-in), the program's InProductAdvisor (018) takes the manager, the
+// learning-guide engine gets the program's host rules (018's IpaZenvatoRule, its window list read)
+// and the same registration provider, and the advisor's usage data starts loading from the company
+// (as on the main form's start). When the main window goes, the manager's listeners and engines shut
+// down.
 using MelmeNex.Old;
 using MelmeNex.Old.Interfaces;
 using Sage.Zenvato.Advisor.Hook;
@@ -42,8 +45,12 @@ namespace PAWLegacy
             engine.RegistrationProvider = manager.GetAdvisorRegistrationProvider();
             ((MelmeNex.Old.RuleEngine)engine).RuleStore = new RuleStore();
             RuleEngine = engine;
-            LearningGuide = AdvisorManager.GetNewInProductAdvisorEngine();
             new InProductAdvisor(manager);
+            IpaZenvatoRule hostRules = new IpaZenvatoRule();
+            IpaZenvatoRule.Initialize();
+            LearningGuide = AdvisorManager.GetNewInProductAdvisorEngine();
+            LearningGuide.SetHostRules(hostRules, manager.GetAdvisorRegistrationProvider());
+            IpaZenvatoRule.StartLoadUsageDataThread(hostRules, (MelmeNex.Old.RuleEngine)engine);
             s_manager = manager;
         }
 

@@ -253,6 +253,13 @@ namespace Sage.Zenvato.DataTypes
         TaxesRight = Payments,
         PurchasesRight = Purchases,
         RequisitionRight = PurchaseOrders,
+        // Names 012's online-accounting set-up checks: the receivables, payables and general
+        // ledger maintenance bits, and (for the link itself) company information.
+        AccountReceivable = Customers,
+        AccountPayable = Vendors,
+        GlAccount = ChartOfAccounts,
+        GlSetUp = ChartOfAccountsBegBals,
+        AccountingConnect = CompanyInformation,
 
         // The names the Users and Roles screens (018 security builders) give these permissions.
         AICapture = AIDocCaptureGenVendorTrans,

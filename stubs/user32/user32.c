@@ -57,29 +57,3 @@ void *GetActiveWindow(void) { return 0; }
 void *GetForegroundWindow(void) { return 0; }
 int32_t FlashWindowEx(const void *info) { (void)info; return 0; }
 
-/* Registered window messages (113's bubble service, through its Win32.RegisterWindowMessageW): each
- * distinct name gets its own number from 0xC000 up, the same number every time it is asked again;
- * 0 when the table is full. The name comes as UTF-16 (CharSet.Unicode). */
-#define REGISTERED_MAX 256
-static uint16_t registered_names[REGISTERED_MAX][128];
-static int registered_count;
-
-static int same_name(const uint16_t *a, const uint16_t *b)
-{
-    while (*a && *a == *b) { a++; b++; }
-    return *a == *b;
-}
-
-uint32_t RegisterWindowMessageW(const uint16_t *name)
-{
-    int i, n;
-    if (!name) return 0;
-    for (i = 0; i < registered_count; i++)
-        if (same_name(registered_names[i], name)) return 0xC000 + i;
-    if (registered_count == REGISTERED_MAX) return 0;
-    for (n = 0; n < 127 && name[n]; n++) registered_names[registered_count][n] = name[n];
-    registered_names[registered_count][n] = 0;
-    return 0xC000 + registered_count++;
-}
-
-uint32_t RegisterWindowMessage(const uint16_t *name) { return RegisterWindowMessageW(name); }

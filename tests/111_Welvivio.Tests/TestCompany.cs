@@ -42,6 +42,8 @@ namespace Welvivio.Tests
                     "INSERT INTO company (guid, companyname, dbnserver, dbn, federalein, iscashbasis) " +
                     "VALUES ('\\x0102030405060708090a0b0c0d0e0f10', 'Bellwether Garden Supply', '127.0.0.1', '" + Database + "', '58-1234567', 0)", c))
                     cmd.ExecuteNonQuery();
+                using (var cmd = new NpgsqlCommand(Sage.Zenvato.BusinessLogic.Tests.TestCompanyPeriods.Sql, c))
+                    cmd.ExecuteNonQuery();
             }
         }
 

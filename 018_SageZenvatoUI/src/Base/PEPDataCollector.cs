@@ -12,7 +12,7 @@ namespace Sage.Zenvato.UI
     /// has not joined the program; the host sets it) or no company is open; a failure to record is
     /// logged and never reaches the user.
     /// </summary>
-    public class PEPDataCollector
+    public partial class PEPDataCollector
     {
         private static readonly PEPDataCollector s_instance = new PEPDataCollector();
 

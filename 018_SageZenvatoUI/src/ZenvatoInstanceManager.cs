@@ -1,6 +1,5 @@
 // The running copies of the main program on this machine, as the native side asks after them through
-// the host image's hand-offs (Module1); 010 asks too, so its place is 018 (Sage.Zenvato.UI), where
-// it goes when 018 takes it. A copy is a process of the program's own name (other parts look the
+// the host image's hand-offs (071's Module1), and as 010 asks. A copy is a process of the program's own name (other parts look the
 // main program up the same way); the primary copy is the one started first.
 using System;
 using System.Diagnostics;

@@ -1,7 +1,6 @@
 // The program's side of the cloud backup and Office 365 sync (the OverDrive engine, 065) as the main
-// program's native side asks after it through the host image's hand-offs (Module1). 010 and 018's
-// dashboard ask too, so its place is 018 (Sage.Zenvato.UI.SageOverDrive), where it goes when 018
-// takes it. The configuration is the open company's, read from the engine's configuration store.
+// program's native side asks after it through the host image's hand-offs (071's Module1), and as 010
+// and 018's dashboard ask. The configuration is the open company's, read from the engine's configuration store.
 using System;
 using System.Windows.Forms;
 using Sage.OverDrive.Engine;

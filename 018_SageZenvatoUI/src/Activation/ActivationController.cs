@@ -1,7 +1,6 @@
 // The activation and trial screens' controllers, as the main program's native side reaches them
-// through the host image's hand-offs (Module1). Their users also include 077 (ActivationController)
-// and 010 (TrialController), so their place is 018 (Sage.Zenvato.UI), the lowest part all of them
-// use; they are here until 018 takes them. The checks answer from the business layer's activation
+// through the host image's hand-offs (071's Module1), and as 077 (ActivationController) and 010
+// (TrialController) call them. The checks answer from the business layer's activation
 // and serial-number managers (the native licence functions behind them refuse under the stand-in).
 using System.Windows.Forms;
 using Sage.Zenvato.Activation;

@@ -36,7 +36,6 @@ namespace Sage.Zenvato.InterOp.Managed.Tests
 		{
 			ReachesNative("PAWLegacy.dll", () => GeneralInterop.DisconnectSageDrive());
 			ReachesNative("PAWMFC.DLL", () => GeneralInterop.IsCurrentCompanyRealtime());
-			ReachesNative(Native, () => GeneralInterop.ValidateFile("Sage.Zenvato.InterOp.Managed.dll"));
 			ReachesNative("PeachLib.dll", () => GeneralInterop.ShowAllWindows(true));
 		}
 

@@ -32,6 +32,7 @@ public sealed class TestCompany
                 cmd.ExecuteNonQuery();
         }
         Open();
+        new User().Save();        // the company-level user (empty user ID) that every company holds
     }
 
     public static void Open()

@@ -52,7 +52,7 @@ public class UsersAndRolesTests
     // (its administrator), then a user whose rights are set area by area (no access to the customers
     // area, full access elsewhere); a user with that name again is refused with a message
     // and the editor stays open.
-    [Fact(Skip = Waiting)]
+    [Fact]
     public void AddsUsersSetsRightsAndRefusesADuplicateName()
     {
         string refused = null;
@@ -85,7 +85,8 @@ public class UsersAndRolesTests
 
             WhenShown("UserRightsView", third =>
             {
-                WhenShown("MessageBoxForm", box => { refused = box.Text; box.Close(); });
+                // (Mono's message box is never disposed; dropping its owner keeps its finalizer off the owner's layout)
+                WhenShown("MessageBoxForm", box => { refused = box.Text; box.Close(); box.Owner = null; });
                 Type(third, "m_txtUserName", "Bert");
                 Type(third, "m_txtPassword", "Garden2026!");
                 Click(third, "m_btnOK");
@@ -108,7 +109,7 @@ public class UsersAndRolesTests
     // The job: the onboarding wizard (the host's "connect company": CloudConnect.Connect, here for a
     // company moving to the cloud) reaches the Sage ID sign-in, whose stand-in refuses: the user is
     // told the sign-in did not succeed and the wizard stays on its page; cancelling ends it unconnected.
-    [Fact(Skip = Waiting)]
+    [Fact]
     public void OnboardingWizardReachesTheSignInWhichRefuses()
     {
         string told = null;

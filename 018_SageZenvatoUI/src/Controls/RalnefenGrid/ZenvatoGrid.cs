@@ -251,7 +251,7 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGrid
                 if (def is ComboBoxColDefData)
                     column = new DataGridViewComboBoxColumn { DisplayStyle = DataGridViewComboBoxDisplayStyle.DropDownButton, FlatStyle = FlatStyle.Flat };
                 else if (def is HyperLinkColDefData)
-                    column = new DataGridViewLinkColumn { LinkColor = HyperlinkColor, ActiveLinkColor = HyperlinkHoverColor, TrackVisitedState = false };
+                    column = new DataGridViewLinkColumn();
                 else if (def.DisplayFormatType == BaseColDisplayFormatType.CheckBoxformat)
                     column = new DataGridViewCheckBoxColumn();
                 else
@@ -268,6 +268,13 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGrid
                 if (def.Alignment == BaseColAlignmentType.Center)
                     column.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
                 SpreadCtrl.Columns.Add(column);
+                if (column is DataGridViewLinkColumn link)
+                {
+                    // set once the column is in the grid: Mono's setters reach the column's grid
+                    link.LinkColor = HyperlinkColor;
+                    link.ActiveLinkColor = HyperlinkHoverColor;
+                    link.TrackVisitedState = false;
+                }
             }
             FillRows();
         }

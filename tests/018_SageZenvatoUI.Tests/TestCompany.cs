@@ -7,7 +7,11 @@ using Xunit;
 // A company database of this part's own (050's schema script), opened as the program opens one.
 public sealed class TestCompany
 {
-    public const string Server = "127.0.0.1", Database = "zv_018_ui", DbUser = "master", DbPassword = "Zenvato1";
+    public const string Server = "127.0.0.1", DbUser = "master", DbPassword = "Zenvato1";
+
+    /// <summary>zv_018_ui and a mark of this checkout, so that runs from other checkouts at the same time keep apart.</summary>
+    public static readonly string Database = "zv_018_ui_" + BitConverter.ToString(System.Security.Cryptography.MD5.Create()
+        .ComputeHash(System.Text.Encoding.UTF8.GetBytes(AppDomain.CurrentDomain.BaseDirectory)), 0, 4).Replace("-", "").ToLowerInvariant();
 
     public TestCompany()
     {
@@ -26,8 +30,11 @@ public sealed class TestCompany
                 using (var cmd = new NpgsqlCommand(File.ReadAllText(script), c))
                     cmd.ExecuteNonQuery();
             using (var cmd = new NpgsqlCommand("INSERT INTO company (guid, dbnguidkey, companyname, dbnserver, dbn, federalein, iscashbasis) " +
-                "VALUES ('\\x0102030405060708090a0b0c0d0e0f10', '\\x1112131415161718191a1b1c1d1e1f20', 'Bellwether Garden Supply', '127.0.0.1', 'zv_018_ui', '58-1234567', 0)", c))
+                "VALUES ('\\x0102030405060708090a0b0c0d0e0f10', '\\x1112131415161718191a1b1c1d1e1f20', 'Bellwether Garden Supply', '127.0.0.1', @dbn, '58-1234567', 0)", c))
+            {
+                cmd.Parameters.AddWithValue("dbn", Database);
                 cmd.ExecuteNonQuery();
+            }
             using (var cmd = new NpgsqlCommand(Periods(), c))
                 cmd.ExecuteNonQuery();
         }

@@ -10,14 +10,6 @@ using Xunit;
 [Collection("TestCompany")]
 public class UsersAndRolesTests
 {
-    /// <summary>
-    /// Users and Roles and the onboarding wizard are out of the build until 036's Company has setters for the
-    /// password rules and the saved-tips icon can be made under Mono (see 018's csproj); the window also needs the
-    /// host's exclusive-access and licensed-user calls (CallCompanyInExclusiveAccess, CallStartExclusiveAccess,
-    /// CallEndExclusiveAccess, CallGetAllowedUserCount ...) in the native host stand-in.
-    /// </summary>
-    internal const string Waiting = "Users and Roles: ZenvatoGrid sets its link column's LinkColor before the column has a grid (Mono throws); onboarding: 018's Properties.Resources (the wizard pictures) is not embedded";
-
     /// <summary>Runs act, in the window's loop, once a shown window whose type is named typeName is up.</summary>
     static void WhenShown(string typeName, Action<Form> act)
     {
@@ -32,6 +24,9 @@ public class UsersAndRolesTests
         };
         Application.Idle += idle;
     }
+
+    /// <summary>The text of Mono's message box (drawn by the box, not held by a control).</summary>
+    static string Said(Form box) => (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
 
     static void Type(Form form, string name, string text) => Ui.Find<TextBox>(form, name).Text = text;
     static void Click(Form form, string name)
@@ -112,20 +107,24 @@ public class UsersAndRolesTests
     [Fact]
     public void OnboardingWizardReachesTheSignInWhichRefuses()
     {
+        var users = new UserList();                                  // a company without users yet: its one person connects it
+        users.LoadAll();
+        foreach (User user in users.Cast<User>().Where(u => u.Name != "").ToList())
+            User.DeleteUser(user.Name);
         string told = null;
         WhenShown("CloudOnboardingWizard", wizard =>
         {
             Click(wizard, "m_ContinueButton");                       // MigrateCompany
-            WhenShown("MessageBoxForm", box => { told = box.Controls.OfType<Control>().Select(c => c.Text).FirstOrDefault(t => t.Contains("did not succeed")); box.Close(); });
+            WhenShown("MessageBoxForm", box => { told = Said(box); box.Close(); box.Owner = null; });
             Click(wizard, "m_ContinueButton");                       // AreYouTheRightPerson: the sign-in
-            WhenShown("MessageBoxForm", confirm => confirm.DialogResult = DialogResult.Yes);   // "Are you sure you want to cancel?"
+            WhenShown("MessageBoxForm", confirm => { confirm.DialogResult = DialogResult.Yes; confirm.Owner = null; });   // "Are you sure you want to cancel?"
             Click(wizard, "m_CancelButton");
         });
         Type connect = typeof(ZenvatoWindowManager).Assembly.GetType("Sage.Zenvato.UI.CloudOnboarding.CloudConnect", true);
         bool connected = (bool)connect.GetMethod("Connect").Invoke(null, new object[] { true, 0 });
 
         Assert.False(connected);
-        Assert.NotNull(told);
+        Assert.Contains("did not succeed", told);
         Assert.False(Company.Instance.IsCloudOnboarded);
     }
 

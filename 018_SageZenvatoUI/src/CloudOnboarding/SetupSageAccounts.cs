@@ -80,6 +80,10 @@ namespace Sage.Zenvato.UI.CloudOnboarding
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);
+			// Under Mono a page the wizard never shows gets its Load as soon as its tab strip makes its
+			// handle (while it is built); its data is loaded only once it is in the wizard, as on Windows.
+			if (ParentForm == null)
+				return;
 			// Data is loaded in OnLoad rather than in the constructor, because ParentForm is only
 			// available once the page is in a form.
 			Controller.RefreshData(this.ParentForm);

@@ -54,7 +54,9 @@ namespace Sage.Zenvato.Common
         InProgress = 1,
         Completed = 2,
         // the name 077's web view browser (after 018's) reads for a finished initialisation
-        Ended = Completed
+        Ended = Completed,
+        // the name 018's web view browser reads for an initialisation not yet begun
+        None = NotStarted
     }
 
     /// <summary>

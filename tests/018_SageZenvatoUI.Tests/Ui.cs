@@ -25,6 +25,9 @@ static class Ui
         Application.Idle += idle;
     }
 
+    /// <summary>The text of Mono's message box (drawn by the box, not held by a control).</summary>
+    public static string Said(Form box) => (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
+
     /// <summary>Runs the form modally; act runs once the form is shown.</summary>
     public static DialogResult ShowModal(Form form, Action act)
     {

@@ -25,9 +25,6 @@ public class UsersAndRolesTests
         Application.Idle += idle;
     }
 
-    /// <summary>The text of Mono's message box (drawn by the box, not held by a control).</summary>
-    static string Said(Form box) => (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
-
     static void Type(Form form, string name, string text) => Ui.Find<TextBox>(form, name).Text = text;
     static void Click(Form form, string name)
     {
@@ -115,7 +112,7 @@ public class UsersAndRolesTests
         WhenShown("CloudOnboardingWizard", wizard =>
         {
             Click(wizard, "m_ContinueButton");                       // MigrateCompany
-            WhenShown("MessageBoxForm", box => { told = Said(box); box.Close(); box.Owner = null; });
+            WhenShown("MessageBoxForm", box => { told = Ui.Said(box); box.Close(); box.Owner = null; });
             Click(wizard, "m_ContinueButton");                       // AreYouTheRightPerson: the sign-in
             WhenShown("MessageBoxForm", confirm => { confirm.DialogResult = DialogResult.Yes; confirm.Owner = null; });   // "Are you sure you want to cancel?"
             Click(wizard, "m_CancelButton");

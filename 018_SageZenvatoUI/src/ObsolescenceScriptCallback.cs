@@ -8,6 +8,7 @@ using Sage.Zenvato.Licensing;
 using Sage.DALRONO.RALNONO.Framework.Common;
 
 using Sage.Zenvato.Activation;
+using Sage.Zenvato.InternetProducts.PawWebLib;
 
 namespace Sage.Zenvato.UI
 {

@@ -28,6 +28,9 @@ namespace Sage.Zenvato.UI
 
         protected MainMenu m_FormMenu = new MainMenu();
 
+        /// <summary>The "What's This?" help of the window's controls (the windows' designer code sets it).</summary>
+        protected WhatsThisProvider whatsThisProvider = new WhatsThisProvider();
+
         /// <summary>Whether the Help menu has a "How do I" entry; set before CustomizeHelpMenu runs.</summary>
         protected bool HasHowDoIMenu { get; set; } = true;
 

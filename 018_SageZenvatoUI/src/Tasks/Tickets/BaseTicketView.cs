@@ -25,7 +25,6 @@ namespace Sage.Zenvato.UI.Tasks.Tickets
         protected ITicketController m_Controller;
         protected ToolStrip m_toolbar;
         protected ZenvatoToolTipController m_toolTipCtrlrEmbeddedHelp;
-        protected WhatsThisProvider whatsThisProvider;
         protected AttachmentItemType m_currentItemType;
         private readonly DialogID m_dialogId;
         private readonly MenuID m_menuId;
@@ -41,7 +40,6 @@ namespace Sage.Zenvato.UI.Tasks.Tickets
             m_menuId = menuId;
             HelpLevel = (int)helpId;
             m_toolTipCtrlrEmbeddedHelp = new ZenvatoToolTipController();
-            whatsThisProvider = new WhatsThisProvider();
             m_toolbar = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, Name = "m_toolbar" };
             Controls.Add(m_toolbar);
         }

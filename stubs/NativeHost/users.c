@@ -7,6 +7,8 @@
  *   CallInsertNewLicensedUser / CallUpdateNewLicensedUser / CallDeleteNewLicensedUser: the environment's
  *       user list, kept for the session by name; a user marked licensed beyond the allowed count is
  *       refused (1), as is adding a name already there or changing or deleting one that is not; 0 otherwise;
+ *   CallGetFirstLicensedUser / CallGetNextLicensedUser: that list (name, administrator,
+ *       licensed, e-mail); the next is the one after the index given, which is set to its own;
  *   CallSetCurrentUserLoginCredentials: the host keeps no credentials.
  * Mono reaches them through the <dllentry> lines of Sage.Zenvato.InterOp.Managed.dll.config. */
 #include <string.h>
@@ -23,7 +25,7 @@ unsigned int CallGetAllowedUserCount(void) { return 1; }
 void CallSetCurrentUserLoginCredentials(CString *user, CString *password) { (void)user; (void)password; }
 
 #define USERS_MAX 64
-static struct { char name[64]; int licensed; } users[USERS_MAX];
+static struct { char name[64]; char email[128]; int admin; int licensed; } users[USERS_MAX];
 static int user_count;
 
 static int find_user(const CString *name)
@@ -41,23 +43,30 @@ static int licensed_count(int except)
     return n;
 }
 
+static void keep_user(int i, unsigned char isAdministrator, unsigned char isLicensed, const CString *email)
+{
+    users[i].admin = isAdministrator != 0;
+    users[i].licensed = isLicensed != 0;
+    users[i].email[0] = '\0';
+    if (email && email->chars) strncpy(users[i].email, email->chars, sizeof users[0].email - 1);
+}
+
 int CallInsertNewLicensedUser(CString *name, unsigned char isAdministrator, unsigned char isLicensed, CString *email)
 {
-    (void)isAdministrator; (void)email;
     if (!name || !name->chars || find_user(name) >= 0 || user_count == USERS_MAX) return 1;
     if (isLicensed && licensed_count(-1) >= (int)CallGetAllowedUserCount()) return 1;
+    memset(&users[user_count], 0, sizeof users[0]);
     strncpy(users[user_count].name, name->chars, sizeof users[0].name - 1);
-    users[user_count++].licensed = isLicensed != 0;
+    keep_user(user_count++, isAdministrator, isLicensed, email);
     return 0;
 }
 
 int CallUpdateNewLicensedUser(CString *name, unsigned char isAdministrator, unsigned char isLicensed, CString *email)
 {
     int i = find_user(name);
-    (void)isAdministrator; (void)email;
     if (i < 0) return 1;
     if (isLicensed && licensed_count(i) >= (int)CallGetAllowedUserCount()) return 1;
-    users[i].licensed = isLicensed != 0;
+    keep_user(i, isAdministrator, isLicensed, email);
     return 0;
 }
 
@@ -67,4 +76,34 @@ int CallDeleteNewLicensedUser(CString *name)
     if (i < 0) return 1;
     users[i] = users[--user_count];
     return 0;
+}
+
+extern char *GetBuffer(CString *s, int length);   /* strings.c */
+
+static void set_string(CString *s, const char *text)
+{
+    char *chars = GetBuffer(s, (int)strlen(text));
+    if (chars) strcpy(chars, text);
+}
+
+static unsigned char give_user(int i, CString *name, unsigned char *isAdmin, unsigned char *isLicensed, CString *email)
+{
+    if (i < 0 || i >= user_count) return 0;
+    set_string(name, users[i].name);
+    set_string(email, users[i].email);
+    *isAdmin = (unsigned char)users[i].admin;
+    *isLicensed = (unsigned char)users[i].licensed;
+    return 1;
+}
+
+unsigned char CallGetFirstLicensedUser(CString *name, unsigned char *isAdmin, unsigned char *isLicensed, CString *email)
+{
+    return give_user(0, name, isAdmin, isLicensed, email);
+}
+
+unsigned char CallGetNextLicensedUser(CString *name, unsigned char *isAdmin, unsigned char *isLicensed, int *index, CString *email)
+{
+    if (!give_user(*index + 1, name, isAdmin, isLicensed, email)) return 0;
+    (*index)++;
+    return 1;
 }

@@ -57,3 +57,12 @@ void *GetActiveWindow(void) { return 0; }
 void *GetForegroundWindow(void) { return 0; }
 int32_t FlashWindowEx(const void *info) { (void)info; return 0; }
 
+
+/* Window classes (009's MetroTabControl asks it of a child window that announces its creation): Mono's
+ * windows are not native ones and have no class name, so none is given (0, the name left empty). */
+uint32_t RealGetWindowClass(void *hwnd, uint16_t *name, uint32_t size)
+{
+    (void)hwnd;
+    if (name && size) name[0] = 0;
+    return 0;
+}

@@ -10,14 +10,6 @@ using Xunit;
 [Collection("TestCompany")]
 public class UsersAndRolesTests
 {
-    /// <summary>
-    /// Users and Roles and the onboarding wizard are out of the build until 036's Company has setters for the
-    /// password rules and the saved-tips icon can be made under Mono (see 018's csproj); the window also needs the
-    /// host's exclusive-access and licensed-user calls (CallCompanyInExclusiveAccess, CallStartExclusiveAccess,
-    /// CallEndExclusiveAccess, CallGetAllowedUserCount ...) in the native host stand-in.
-    /// </summary>
-    internal const string Waiting = "Users and Roles: ZenvatoGrid sets its link column's LinkColor before the column has a grid (Mono throws); onboarding: 018's Properties.Resources (the wizard pictures) is not embedded";
-
     /// <summary>Runs act, in the window's loop, once a shown window whose type is named typeName is up.</summary>
     static void WhenShown(string typeName, Action<Form> act)
     {
@@ -52,7 +44,7 @@ public class UsersAndRolesTests
     // (its administrator), then a user whose rights are set area by area (no access to the customers
     // area, full access elsewhere); a user with that name again is refused with a message
     // and the editor stays open.
-    [Fact(Skip = Waiting)]
+    [Fact]
     public void AddsUsersSetsRightsAndRefusesADuplicateName()
     {
         string refused = null;
@@ -85,7 +77,8 @@ public class UsersAndRolesTests
 
             WhenShown("UserRightsView", third =>
             {
-                WhenShown("MessageBoxForm", box => { refused = box.Text; box.Close(); });
+                // (Mono's message box is never disposed; dropping its owner keeps its finalizer off the owner's layout)
+                WhenShown("MessageBoxForm", box => { refused = box.Text; box.Close(); box.Owner = null; });
                 Type(third, "m_txtUserName", "Bert");
                 Type(third, "m_txtPassword", "Garden2026!");
                 Click(third, "m_btnOK");
@@ -108,23 +101,27 @@ public class UsersAndRolesTests
     // The job: the onboarding wizard (the host's "connect company": CloudConnect.Connect, here for a
     // company moving to the cloud) reaches the Sage ID sign-in, whose stand-in refuses: the user is
     // told the sign-in did not succeed and the wizard stays on its page; cancelling ends it unconnected.
-    [Fact(Skip = Waiting)]
+    [Fact]
     public void OnboardingWizardReachesTheSignInWhichRefuses()
     {
+        var users = new UserList();                                  // a company without users yet: its one person connects it
+        users.LoadAll();
+        foreach (User user in users.Cast<User>().Where(u => u.Name != "").ToList())
+            User.DeleteUser(user.Name);
         string told = null;
         WhenShown("CloudOnboardingWizard", wizard =>
         {
             Click(wizard, "m_ContinueButton");                       // MigrateCompany
-            WhenShown("MessageBoxForm", box => { told = box.Controls.OfType<Control>().Select(c => c.Text).FirstOrDefault(t => t.Contains("did not succeed")); box.Close(); });
+            WhenShown("MessageBoxForm", box => { told = Ui.Said(box); box.Close(); box.Owner = null; });
             Click(wizard, "m_ContinueButton");                       // AreYouTheRightPerson: the sign-in
-            WhenShown("MessageBoxForm", confirm => confirm.DialogResult = DialogResult.Yes);   // "Are you sure you want to cancel?"
+            WhenShown("MessageBoxForm", confirm => { confirm.DialogResult = DialogResult.Yes; confirm.Owner = null; });   // "Are you sure you want to cancel?"
             Click(wizard, "m_CancelButton");
         });
         Type connect = typeof(ZenvatoWindowManager).Assembly.GetType("Sage.Zenvato.UI.CloudOnboarding.CloudConnect", true);
         bool connected = (bool)connect.GetMethod("Connect").Invoke(null, new object[] { true, 0 });
 
         Assert.False(connected);
-        Assert.NotNull(told);
+        Assert.Contains("did not succeed", told);
         Assert.False(Company.Instance.IsCloudOnboarded);
     }
 

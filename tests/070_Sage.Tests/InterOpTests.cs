@@ -65,7 +65,7 @@ namespace Sage.Zenvato.InterOp.Managed.Tests
 		{
 			// The host stand-in makes the single-user access object; the lock itself is the host's.
 			new SingleUserAccess(SingleUserAccess.Area.PayrollGeneral);
-			ReachesNative(Native, () => SingleUserAccess.ExistingLockForArea(SingleUserAccess.Area.PriteBexSync));
+			Assert.False(SingleUserAccess.ExistingLockForArea(SingleUserAccess.Area.PriteBexSync));
 		}
 
 		[Fact]
@@ -97,7 +97,6 @@ namespace Sage.Zenvato.InterOp.Managed.Tests
 			ReachesNative(Native, () => SerialNumberManager.StoreActivation("1234567890", "ABCD", "C1", "", false));
 			ReachesNative(Native, () => TrialManager.GetRemainingTrialDays());
 			ReachesNative("PchUp.dll", () => new EvdaviaActivationCode("ABCD-EFGH"));
-			ReachesNative(Native, () => CLicenseesDataInterface.GetFirstUser());
 		}
 
 		[Fact]

@@ -18,12 +18,14 @@ namespace Sage.Zenvato.BusinessLogic
             NonPCIPassword,
             RecentUsedPwd,
             CannotDeleteEmail,
-            DuplicateUser,
-            NameContainedSpaces,
-            NoUser,
             OnlyActiveAdmin,
             PasswordContainedInvalidCharacters,
             PasswordSameAsUsername,
+            // the windows' names for the errors the user's checks raise (their messages: duplicate name 29706,
+            // no name 6586/29707, invalid name 17787/17788)
+            DuplicateUser = Duplicate,
+            NameContainedSpaces = IllegalCharacters,
+            NoUser = Blank,
         }
 
         public UserValidationException(ErrorType error)

@@ -377,5 +377,9 @@ namespace Sage.Zenvato.DataTypes
         TaxesRight = Payments,
         PurchasesRight = Purchases,
         RequisitionRight = PurchaseOrders,
+        // Names 093's reclassify utility checks before it opens the payroll settings wizard: the payroll
+        // register (the payroll transaction report) and the paychecks (payroll entry).
+        PayrollRegister = ReportPRTransactions,
+        Paychecks = Payroll,
     }
 }

@@ -60,6 +60,9 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         NLW_URL = SolidUnderline,
         // 093's retirement plans page: a text part its designer names by key, drawn as text.
         HT_SourceKey = Text,
+
+        /// <remarks>A clickable hot spot in running text (093's reclassify dialog), underlined solid.</remarks>
+        HotSpot = SolidUnderline,
     }
 
     /// <summary>

@@ -22,7 +22,7 @@ namespace ImportQuickBooks
 
         // The conversion wizard opens on its welcome page and Next walks it on to the next page
         // (run under Xvfb).
-        [Fact(Skip = "Next reaches the Select Company page, whose grid 009 RalnefenGrid.PaintBackgroundGridLines paints by Columns.GetFirstColumn/GetNextColumn: Mono's WinForms leaves those (and GetColumnCount) unimplemented, returning null and 0, so the paint throws No columns found and Mono's exception dialog holds the run; under .NET they return the grid's four visible columns")]
+        [Fact]
         public void WizardWalksOnFromTheWelcomePage()
         {
             using (var wizard = new ConversionWizard())

@@ -74,12 +74,6 @@ public class ReclassifyPayrollTests
                 }
             }
         };
-        // 009's RalnefenGrid paints its background lines after Columns.GetFirstColumn(Visible), which Mono's
-        // grid answers with null: each paint of the two grids throws "No columns found!" (a fault of 009
-        // under Mono, reported). Mono ends the process on such an exception in a message box's loop unless
-        // the thread's exceptions are handled, so here they are written out and the dialog goes on.
-        ThreadExceptionEventHandler paintFault = (o, e) => Console.Error.WriteLine(e.Exception.Message);
-        Application.ThreadException += paintFault;
         timer.Start();
         try
         {
@@ -90,7 +84,6 @@ public class ReclassifyPayrollTests
         finally
         {
             timer.Dispose();
-            Application.ThreadException -= paintFault;
             TestCompany.Scalar("UPDATE defaultpayrollfield SET description = '', category = 0, subcategory = 0 WHERE fieldnumber = 6");
             PRDefaults.Instance.Load();
         }

@@ -18,7 +18,7 @@ using Sage.Zenvato.Common;
 namespace Sage.Zenvato.UI.Controls.RalnefenGridView
 {
    [System.ComponentModel.DesignTimeVisible(true)]
-   public class RalnefenGrid : BaseRalnefenGrid
+   public partial class RalnefenGrid : BaseRalnefenGrid
    {
 	  /// <summary>
 	  /// Event can be attached to fire after grids validation pass.
@@ -1059,7 +1059,7 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
 			ArrayList tempList = new ArrayList();
 			PrintDoc.ColumnIdxsForPage = tempList;
 
-			DataGridViewColumn col = Columns.GetFirstColumn(DataGridViewElementStates.Visible);
+			DataGridViewColumn col = FirstVisibleColumn();
 			// Columns are walked in display order. DisplayIndex is compared with the page's start
 			// and end range.
 			while (col != null && col.DisplayIndex <= endCol)
@@ -1071,18 +1071,18 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
 						break;
 					tempList.Add(col.Index);
 				}
-				col = Columns.GetNextColumn(col, DataGridViewElementStates.Visible, DataGridViewElementStates.None);
+				col = NextVisibleColumn(col);
 			}
 		}
 
 		protected int GetColumnIdxBasedOnDisplayIndex(int displayIdx)
 		{
-			DataGridViewColumn col = Columns.GetFirstColumn(DataGridViewElementStates.Visible);
+			DataGridViewColumn col = FirstVisibleColumn();
 			while (col != null)
 			{
 				if (col.DisplayIndex == displayIdx)
 					return col.Index;
-				col = Columns.GetNextColumn(col, DataGridViewElementStates.Visible, DataGridViewElementStates.None);
+				col = NextVisibleColumn(col);
 			}
 			return -1;
 		}
@@ -1623,12 +1623,12 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
 			// Columns scrolled off to the left start at negative x. Lines are drawn only for
 			// column edges at x 0 or more.
 			xOffset -= HorizontalScrollingOffset;
-			DataGridViewColumn col = Columns.GetFirstColumn(DataGridViewElementStates.Visible);
+			DataGridViewColumn col = FirstVisibleColumn();
 			while (col != null)
 			{
 				xOffset += col.Width;
 				bFoundReadOnlyCol |= col.ReadOnly;
-				col = Columns.GetNextColumn(col, DataGridViewElementStates.Visible, DataGridViewElementStates.None);
+				col = NextVisibleColumn(col);
 			}
 
 			// With no visible columns, xOffset stays at or below zero, and painting stops with an
@@ -1717,7 +1717,7 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
 			/// Loop over all columns (testing for readonly) to print vertical lines.  Incrementing x offset.
 			topStart.X -= HorizontalScrollingOffset;
 			bottomStart.X -= HorizontalScrollingOffset;
-			col = Columns.GetFirstColumn(DataGridViewElementStates.Visible);
+			col = FirstVisibleColumn();
 			using (SolidBrush fillBrush = new SolidBrush(Color.FromArgb(225, 225, 225)))
 			{
 				while (col != null)
@@ -1740,7 +1740,7 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
 					{
 						myLines.Add(new List<Point>(new Point[] {topStart, bottomStart}));
 					}
-					col = Columns.GetNextColumn(col, DataGridViewElementStates.Visible, DataGridViewElementStates.None);
+					col = NextVisibleColumn(col);
 				}
 			}
 
@@ -1920,7 +1920,7 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
 				return false;
 
 			DataGridViewRow row = Rows[e.RowIndex];
-			DataGridViewColumn col = Columns.GetFirstColumn(DataGridViewElementStates.Visible);
+			DataGridViewColumn col = FirstVisibleColumn();
 			bool bCheckbox = false;
 			while (col != null)
 			{
@@ -1930,8 +1930,7 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
 					break;
 				}
 
-				col = Columns.GetNextColumn(col, 
-				  DataGridViewElementStates.Visible, DataGridViewElementStates.None);
+				col = NextVisibleColumn(col);
 			}
 
 			if (!bCheckbox)

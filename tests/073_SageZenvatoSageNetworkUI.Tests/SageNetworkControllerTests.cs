@@ -85,19 +85,21 @@ namespace Sage.Zenvato.SageNetwork.UI.Tests
             return forms;
         }
 
-        // Without the plan (the subscription stand-in answers unpaid) the setup wizard does not open.
-        [Fact]
-        public void SetupWithoutThePlanShowsOnlyTheNoPlanMessage()
+        // Without the plan (the subscription stand-in answers unpaid) neither the setup wizard opens nor does sync now
+        // reach the service client: only the no-plan message shows.
+        [Theory]
+        [InlineData(SageNetworkController.SageNetworkWindowID.SetupWizard)]
+        [InlineData(SageNetworkController.SageNetworkWindowID.SyncNow)]
+        public void WithoutThePlanOnlyTheNoPlanMessageShows(SageNetworkController.SageNetworkWindowID id)
         {
-            var forms = Run(SageNetworkController.SageNetworkWindowID.SetupWizard);
+            var forms = Run(id);
 
             Assert.IsType<ZenvatoMessageBoxWithLink>(Assert.Single(forms));
         }
 
         // Disconnecting needs no plan, but a company not connected to the cloud is sent to the cloud sign-in first,
         // which the sign-in stand-in refuses: nothing is disconnected.
-        [Fact(Skip = "reaches 018's CloudOnboardingWizard, whose pages read images from Sage.Zenvato.UI.Properties.Resources, "
-                   + "which 018 does not embed yet (MissingManifestResourceException on closing the wizard)")]
+        [Fact]
         public void DisconnectSendsAnUnconnectedCompanyToTheSignIn()
         {
             var forms = Run(SageNetworkController.SageNetworkWindowID.DisconnectSageNetwork);

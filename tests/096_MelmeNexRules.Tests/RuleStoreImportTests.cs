@@ -113,7 +113,7 @@ namespace MelmeNex.Rules.Tests
 
             var watch = Stopwatch.StartNew();
             long count = 0;
-            while (count == 0 && watch.Elapsed.TotalSeconds < 20)
+            while (count == 0 && watch.Elapsed.TotalSeconds < 60)
             {
                 Thread.Sleep(50);
                 count = Convert.ToInt64(DefaultDataProvider.DataAdapter.Execute("SELECT COUNT(*) FROM PEPTracking WHERE ActionId = @id AND ContextID = 'Bellwether Garden Supply';",

@@ -48,9 +48,15 @@ namespace Tiering
         }
     }
 
+    [CollectionDefinition("Global")]
+    public sealed class GlobalCollection : ICollectionFixture<GlobalDatabase>
+    {
+    }
+
     // The metering store over the installation's settings: one row per company in category CTC,
     // and the plan.
-    public class MeteredCompanyStoreTests : IClassFixture<GlobalDatabase>
+    [Collection("Global")]
+    public class MeteredCompanyStoreTests
     {
 
         private static MeteredCompany Company(string name, AccessLevel status)

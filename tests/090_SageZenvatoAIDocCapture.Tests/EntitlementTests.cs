@@ -18,8 +18,7 @@ namespace Sage.Zenvato.AIDocCapture.Tests
         {
             var shown = new List<string>();
             var forms = new List<string>();
-            Exception error = null;
-            var thread = new Thread(() =>
+            UiThread.Run(() =>
             {
                 var timer = new System.Windows.Forms.Timer { Interval = 200 };
                 timer.Tick += (s, e) =>
@@ -34,14 +33,8 @@ namespace Sage.Zenvato.AIDocCapture.Tests
                 };
                 timer.Start();
                 try { AIDocCaptureController.ShowAIDocCaptureUI(AIDocCaptureController.AIDocCaptureWindowID.AIDocCapture); }
-                catch (Exception e) { error = e; }
-                timer.Stop();
+                finally { timer.Stop(); }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(60000), "the menu entry hung");
-
-            Assert.Null(error);
             Assert.Equal(new[] { nameof(ZenvatoMessageBoxWithLink) }, forms.Distinct());
             Assert.StartsWith(Sage.Zenvato.Common.ResourceManager.Instance.GetString("AIDocCapture.NotEntitled.Message1"), Assert.Single(shown));
             Assert.False(Sage.Zenvato.BusinessLogic.AIDocCapture.AIDocCaptureModel.IsAIDocCaptureOnboarded());

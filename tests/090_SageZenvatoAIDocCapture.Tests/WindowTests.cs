@@ -12,9 +12,6 @@ using Xunit;
 
 namespace Sage.Zenvato.AIDocCapture.Tests
 {
-    // The capture window (opened by its dialog id, as the controller launches it, hosting 026's capture form)
-    // and the repair-connection dialog open under Xvfb with their texts. The program's own path to them stops
-    // earlier at the plan check (EntitlementTests).
     // The one STA thread with a message loop that every window of the tests runs on (Mono's WinForms
     // synchronization context posts to the first UI thread it was made on).
     public static class UiThread
@@ -38,6 +35,9 @@ namespace Sage.Zenvato.AIDocCapture.Tests
         }
     }
 
+    // The capture window (opened through the window manager by the dialog id it is registered under, hosting
+    // 026's capture form) and the repair-connection dialog open under Xvfb with their texts. The program's own
+    // path to them stops earlier at the plan check (EntitlementTests).
     [Collection("AIDocCompany")]
     public class WindowTests : IDisposable
     {

@@ -682,7 +682,7 @@ namespace Sage.Zenvato.DataTypes
 		BulkVendorSyncProgressWindow,
 		// Members the callers in 005, 010, 018, 045, 055, 078, 090, 093, 115, 117 use; their values follow the highest above.
 		AIDOCCAPTUREWINDOW = AIDocCaptureWindow,
-		AIDocCapture = 206,
+		AIDocCapture = AIDocCaptureWindow,
 		AccessPoints = 207,
 		AddOns = 208,
 		AdviceHistory = 209,
@@ -814,7 +814,7 @@ namespace Sage.Zenvato.DataTypes
 		maintSalesTaxWizard = 332,
 		maintTimeTicketEntry = TimeTicket,
 		maintVendor = 334,
-		syncVendors = 335,
+		syncVendors = BulkVendorSyncProgress,
 	};
 
 	public enum EmployeeNameOrder

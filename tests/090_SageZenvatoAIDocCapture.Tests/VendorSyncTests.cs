@@ -33,7 +33,7 @@ namespace Sage.Zenvato.AIDocCapture.Tests
         public void Dispose() => _server.Dispose();
 
         // The company schema (050's company.sql) lacks the aidocvendorsync table the sync record is kept in.
-        [Fact(Skip = "050's company.sql has no aidocvendorsync table yet")]
+        [Fact]
         public void AVendorIsUploadedAndItsStatusKept()
         {
             var vendor = new Vendor { ID = "FOREST", Description = "Forest Timber Ltd.", VendorSince = new DateTime(2026, 3, 1) };

@@ -21,6 +21,12 @@ namespace Sage.Zenvato.UI
         private static readonly HashSet<Assembly> s_scanned = new HashSet<Assembly>();
         private static readonly Dictionary<DialogID, Form> s_open = new Dictionary<DialogID, Form>();
 
+        /// <summary>Opens the window modal or modeless (090 names the mode: false, modeless); no constructor arguments.</summary>
+        public static Form LaunchWindow(DialogID id, bool modal)
+        {
+            return modal ? LaunchWindowModal(id) : LaunchWindow(id);
+        }
+
         public static Form LaunchWindow(DialogID id, params object[] args)
         {
             Form open;

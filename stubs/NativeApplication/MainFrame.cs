@@ -160,7 +160,7 @@ namespace PAWLegacy
         /// <summary>Opens the screen of the DialogID through the window manager.</summary>
         internal Form OpenScreen(DialogID id)
         {
-            return (Form)Type.GetType(WindowManagerType, true).GetMethod("LaunchWindow").Invoke(null, new object[] { id, new object[0] });
+            return (Form)Type.GetType(WindowManagerType, true).GetMethod("LaunchWindow", new[] { typeof(DialogID), typeof(object[]) }).Invoke(null, new object[] { id, new object[0] });
         }
 
         private BaseHostedForm HostedDashboard

@@ -4,8 +4,13 @@
 // managed parts post to the main window:
 //   5030 close the company, 5057 close and reopen it (then post the message in the high word of wParam
 //   with the low word as lParam, as ApplicationSession.CloseAndReopenCompany packs them), 5062 refresh
-//   the dashboard, WM_CLOSE close the company and end the program.
-// With its handle up it starts the in-product advisor (AdvisorAccess) and stops it when the handle goes.
+//   the dashboard, WM_CLOSE close the company and end the program, WM_USER_LAUNCH open the window of
+//   070's launch block (LaunchUnmanagedWindow; taken from stubs/NativeHost/launch.x45.c): the customer
+//   window (CustomerWindow) for PEGCMD_CUSTOMERCODE, on the block's first ID; the native program's
+//   other windows are not stood in for.
+// With its handle up it starts the in-product advisor (AdvisorAccess) and the screen automation service
+// (045's VelbeVoHost, which takes its requests on this window's thread), and stops them when the handle
+// goes; the program runs on without either when it can't start.
 // It hosts the dashboard (Sage.Zenvato.UI.Dashboard.NavMgr) as the native dashboard window did: one
 // NavMgr, made and initialized when the company first opens, hidden with its panels unloaded when it
 // closes, told of the host window's activation, moves and minimizing.
@@ -16,6 +21,7 @@ using System.Windows.Forms;
 using Sage.DALRONO.RALNONO.Framework.UI;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.DataTypes;
+using Sage.Zenvato.VelbeVo;
 
 namespace PAWLegacy
 {
@@ -25,6 +31,8 @@ namespace PAWLegacy
         public const int ID_CLOSE_OPEN_COMPANY = 5057;
         public const int ID_REFRESH_DASHBOARD = 5062;
         public const int WM_CLOSE = 0x0010;
+        public const int WM_USER_LAUNCH = 0x8101;
+        public const int PEGCMD_CUSTOMERCODE = 0x800A;
 
         private const string NativeHost = "libzenvato_nativehost.so";
         private const string NavMgrType = "Sage.Zenvato.UI.Dashboard.NavMgr, Sage.Zenvato.UI";
@@ -34,6 +42,9 @@ namespace PAWLegacy
 
         [DllImport(NativeHost)]
         private static extern void SetHostMainWindow(IntPtr hwnd, PostFunction function);
+
+        [DllImport(NativeHost)]
+        private static extern int TakeUnmanagedMessageParameters(uint value, out int windowType, out int modal, out int focus, IntPtr ids, uint size);
 
         private readonly PostFunction m_post;
         private bool m_closing;
@@ -57,10 +68,19 @@ namespace PAWLegacy
             HostImage.Call("SetMainWindowHandle", Handle.ToInt32());
             SetHostMainWindow(Handle, m_post);
             AdvisorAccess.Start();
+            try
+            {
+                VelbeVoHost.Start();
+            }
+            catch (Exception ex)
+            {
+                Console.Error.WriteLine("The screen automation service did not start: " + ex.Message);
+            }
         }
 
         protected override void OnHandleDestroyed(EventArgs e)
         {
+            VelbeVoHost.Stop();
             AdvisorAccess.Stop();
             SetHostMainWindow(IntPtr.Zero, null);
             base.OnHandleDestroyed(e);
@@ -97,6 +117,32 @@ namespace PAWLegacy
                 case WM_CLOSE:
                     Close();
                     break;
+                case WM_USER_LAUNCH:
+                    Launch((uint)wParam);
+                    break;
+            }
+        }
+
+        /// <summary>Opens the window of the launch block that the 32-bit value names.</summary>
+        private void Launch(uint parameters)
+        {
+            const int size = 4096;
+            IntPtr ids = Marshal.AllocHGlobal(size);
+            try
+            {
+                int windowType, modal, focus;
+                if (TakeUnmanagedMessageParameters(parameters, out windowType, out modal, out focus, ids, size) == 0 || windowType != PEGCMD_CUSTOMERCODE)
+                    return;
+                CustomerWindow window = new CustomerWindow(Marshal.PtrToStringAnsi(ids));
+                if (modal == 0)
+                    window.Show(this);
+                else
+                    using (window)
+                        window.ShowDialog(this);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(ids);
             }
         }
 

@@ -57,23 +57,6 @@ public class ScreenServiceTests : IDisposable
         }
     }
 
-    // A request to view a customer of the open company asks the running program to open its
-    // customer window on that customer (the native main window gets the launch message).
-    [Fact(Skip = "070 launches the window by ConstructUnmanagedMessageParameters and PostMessageToMainWindow of its mixed image, which the native host stand-in doesn't export (the service stops there with EntryPointNotFoundException), and the native main window stand-in opens no window for the launch message; ViewAll ends likewise: no list window is registered for dlgCustomer")]
-    public void ViewThisCustomerOpensTheCustomerWindow()
-    {
-        OpenCompany();
-        var factory = new ChannelFactory<IVelbeVo>(new BasicHttpBinding(), new EndpointAddress(VelbeVoHost.Address));
-        try
-        {
-            factory.CreateChannel().OpenScreen(Request("ViewThis", "Customer", new Guid("00000000-0000-0000-0000-000000000045")));
-        }
-        finally
-        {
-            factory.Abort();
-        }
-    }
-
     private static void OpenCompany()
     {
         Assert.True(s_database.Value);
@@ -104,7 +87,7 @@ public class ScreenServiceTests : IDisposable
         return true;
     }
 
-    private static string Script()
+    internal static string Script()
     {
         for (var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
         {

@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.ServiceModel;
+using System.Threading;
+using System.Windows.Forms;
+using Npgsql;
+using PAWLegacy;
+using Sage.Zenvato.VelbeVo;
+using Xunit;
+
+/// <summary>
+/// The screen automation service (045) in the running program, as an outside program uses it: the
+/// program (111's start) runs on a PostgreSQL test company, its main window starts the service, a
+/// client of the contract asks to view a customer, and the program's customer window opens on it.
+/// </summary>
+public class ProgramScreenTests
+{
+    private const string Server = "127.0.0.1", Database = "zv_045_program", DbUser = "master", DbPassword = "Zenvato1";
+
+    [Fact]
+    public void ViewThisCustomerOpensTheCustomerWindow()
+    {
+        MakeCompany();
+        var started = new ManualResetEventSlim();
+        EventHandler onStarted = (s, e) => started.Set();
+        WelvivioApp.Started += onStarted;
+        int exit = -1;
+        Thread program = new Thread(() => exit = (int)Assembly.Load("Welvivio").EntryPoint.Invoke(null, new object[] { new[] { Database } }));
+        program.SetApartmentState(ApartmentState.STA);
+        program.Start();
+        CustomerWindow window = null;
+        try
+        {
+            Assert.True(started.Wait(TimeSpan.FromMinutes(2)));
+            var factory = new ChannelFactory<IVelbeVo>(new BasicHttpBinding(), new EndpointAddress(VelbeVoHost.Address));
+            try
+            {
+                factory.CreateChannel().OpenScreen(new Dictionary<string, string> { { "CommandMode", "ViewThis" }, { "EntityType", "Customer" }, { "EntityGuid", "00000000-0000-0000-0000-000000000045" } });
+            }
+            finally
+            {
+                factory.Abort();
+            }
+            MainFrame frame = WelvivioApp.MainFrame;
+            for (int i = 0; i < 100 && window == null; i++)
+            {
+                Thread.Sleep(100);
+                window = (CustomerWindow)frame.Invoke((Func<CustomerWindow>)(() => Application.OpenForms.OfType<CustomerWindow>().FirstOrDefault(f => f.Visible && f.Owner == frame)));
+            }
+        }
+        finally
+        {
+            WelvivioApp.Started -= onStarted;
+            MainFrame frame = WelvivioApp.MainFrame;
+            if (frame != null)
+                frame.BeginInvoke((Action)frame.Close);
+            Assert.True(program.Join(TimeSpan.FromMinutes(1)));
+        }
+        Assert.NotNull(window);
+        Assert.Equal("ARCHER", window.CustomerID);
+        Assert.Contains("ARCHER", window.Text);
+        Assert.Equal(0, exit);
+    }
+
+    // The program's installation: the product INI (data folder, the database's server and login),
+    // the engine's database directory naming the company, the company made from 050's schema script
+    // with its accounting periods (the dashboard reads them) and one customer.
+    private static void MakeCompany()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "zv045-" + Guid.NewGuid().ToString("N")), company = Path.Combine(folder, "company");
+        Directory.CreateDirectory(company);
+        File.WriteAllText(Path.Combine(folder, "ZENVATO260.ini"), "[Lib]\nDATAPATH=" + folder + "/\n[Database]\nServer=" + Server + "\nUser=" + DbUser + "\nPassword=" + DbPassword + "\n");
+        File.WriteAllText(Path.Combine(folder, "dbnames.cfg"), Database + "\t" + company + "\t" + company + "\n");
+        Environment.SetEnvironmentVariable("ZENVATO_PROGRAM_DATA", folder);
+        Environment.SetEnvironmentVariable("PSQL_DBNAMES", Path.Combine(folder, "dbnames.cfg"));
+
+        string admin = string.Format("Host={0};Database=postgres;Username={1};Password={2}", Server, DbUser, DbPassword);
+        using (var c = new NpgsqlConnection(admin))
+        using (var cmd = new NpgsqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database, c))
+        {
+            c.Open();
+            cmd.ExecuteNonQuery();
+        }
+        NpgsqlConnection.ClearAllPools();
+        using (var c = new NpgsqlConnection(admin.Replace("Database=postgres", "Database=" + Database)))
+        {
+            c.Open();
+            foreach (string sql in new[] { File.ReadAllText(ScreenServiceTests.Script()), Sage.Zenvato.BusinessLogic.Tests.TestCompanyPeriods.Sql,
+                "INSERT INTO company (guid, companyname, dbnserver, dbn, federalein, iscashbasis) VALUES ('\\x0245030405060708090a0b0c0d0e0f10', 'Screens Garden Supply', '127.0.0.1', '" + Database + "', '58-1234567', 0)",
+                "INSERT INTO customers (customerid, customer_bill_name, guid) VALUES ('ARCHER', 'Archer Nursery', '\\x00000000000000000000000000000045')" })
+                using (var cmd = new NpgsqlCommand(sql, c))
+                    cmd.ExecuteNonQuery();
+        }
+    }
+}

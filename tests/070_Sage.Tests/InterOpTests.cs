@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Sage.Zenvato.InterOp.Managed;
 using Xunit;
@@ -9,11 +11,38 @@ namespace Sage.Zenvato.InterOp.Managed.Tests
 	/// The managed wrappers of the interop assembly. The native host (the image's own native code
 	/// and the host DLLs) is not here, so each job is followed to its native call: the call is
 	/// reached when the runtime fails to load that call's library, or, for a library whose stand-in
-	/// (stubs/NativeHost) holds only the functions that built jobs reach, that call's entry.
+	/// (stubs/NativeHost) holds only the functions that built jobs reach, that call's entry. What the
+	/// wrappers post to the main window is seen by a main window given to the host stand-in.
 	/// </summary>
 	public class InterOpTests
 	{
-		private const string Native = "Sage.Zenvato.InterOp.Native";
+		private const string Native = "Sage.Zenvato.InterOp.Native", Host = "libzenvato_nativehost.so";
+
+		private delegate int PostFunction(IntPtr hwnd, uint msg, IntPtr wParam, IntPtr lParam);
+
+		[DllImport(Host)]
+		private static extern void SetHostMainWindow(IntPtr hwnd, PostFunction function);
+
+		[DllImport(Host)]
+		private static extern int TakeUnmanagedMessageParameters(uint value, out int windowType, out int modal, out int focus, byte[] ids, uint size);
+
+		// The messages (message, wParam, lParam) that call posts to the main window.
+		private static List<long[]> Posted(Action call)
+		{
+			List<long[]> posted = new List<long[]>();
+			PostFunction window = (h, m, w, l) => { posted.Add(new[] { m, w.ToInt64(), l.ToInt64() }); return 1; };
+			SetHostMainWindow((IntPtr)1, window);
+			try
+			{
+				call();
+			}
+			finally
+			{
+				SetHostMainWindow(IntPtr.Zero, null);
+				GC.KeepAlive(window);
+			}
+			return posted;
+		}
 
 		private static void ReachesNative(string library, Action call)
 		{
@@ -27,8 +56,17 @@ namespace Sage.Zenvato.InterOp.Managed.Tests
 		[Fact]
 		public void LaunchingAHostWindowBuildsTheLaunchBlockInTheNativeImage()
 		{
-			ReachesNative(Native, () => LaunchUnmanagedWindow.LaunchCustomerWindow(new[] { "ALDRED" }, false));
-			ReachesNative(Native, () => LaunchUnmanagedWindow.LaunchMenuCommandID(0x8001));
+			// The customer window's launch posts WM_USER_LAUNCH with the block: the window type is the
+			// customer command, the IDs are the ones given, not modal.
+			List<long[]> posted = Posted(() => LaunchUnmanagedWindow.LaunchCustomerWindow(new[] { "ALDRED" }, false));
+			Assert.Single(posted);
+			Assert.Equal(0x8101, posted[0][0]);
+			int type, modal, focus;
+			byte[] ids = new byte[64];
+			Assert.Equal(1, TakeUnmanagedMessageParameters((uint)posted[0][1], out type, out modal, out focus, ids, (uint)ids.Length));
+			Assert.Equal(new object[] { 0x800A, 0, "ALDRED\0\0" }, new object[] { type, modal, System.Text.Encoding.ASCII.GetString(ids, 0, 8) });
+			// A menu command goes as WM_COMMAND.
+			Assert.Equal(new[] { new long[] { 0x0111, 0x8001, 0 } }, Posted(() => LaunchUnmanagedWindow.LaunchMenuCommandID(0x8001)));
 		}
 
 		[Fact]
@@ -102,7 +140,7 @@ namespace Sage.Zenvato.InterOp.Managed.Tests
 		[Fact]
 		public void HelpEncryptionAndCriticalProcessUseTheHost()
 		{
-			ReachesNative(Native, () => PAWHelp.ShowOurHelp(PAWHelp.HelpBook.kAccounting, 551));
+			Assert.Equal(new[] { new long[] { 0x0501, 0, 551 } }, Posted(() => PAWHelp.ShowOurHelp(PAWHelp.HelpBook.kAccounting, 551)));
 			ReachesNative(Native, () => InterOpEncyptionString.InterOpGetEPW(17, 17));
 			using (PAWCriticalProcess cp = new PAWCriticalProcess())
 			{
@@ -119,10 +157,11 @@ namespace Sage.Zenvato.InterOp.Managed.Tests
 		public void AcceleratorsTakeTheCommandFromTheLowWordOfWParam()
 		{
 			Message other = Message.Create(IntPtr.Zero, 0x0111, new IntPtr(0x00010002), IntPtr.Zero);
-			PawMenuShortcuts.ProcessPawAccelerators(ref other);
+			Assert.Empty(Posted(() => PawMenuShortcuts.ProcessPawAccelerators(ref other)));
 
+			// The accounting status command is posted on to the main window.
 			Message status = Message.Create(IntPtr.Zero, 0x0111, new IntPtr(0x00018001), IntPtr.Zero);
-			ReachesNative(Native, () => PawMenuShortcuts.ProcessPawAccelerators(ref status));
+			Assert.Equal(new[] { new long[] { 0x0111, 0x8001, 0 } }, Posted(() => PawMenuShortcuts.ProcessPawAccelerators(ref status)));
 		}
 	}
 }

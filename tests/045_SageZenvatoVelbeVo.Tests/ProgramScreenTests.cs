@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -8,20 +9,22 @@ using System.Threading;
 using System.Windows.Forms;
 using Npgsql;
 using PAWLegacy;
+using Sage.Zenvato.UI.ListView;
 using Sage.Zenvato.VelbeVo;
 using Xunit;
 
 /// <summary>
 /// The screen automation service (045) in the running program, as an outside program uses it: the
 /// program (111's start) runs on a PostgreSQL test company, its main window starts the service, a
-/// client of the contract asks to view a customer, and the program's customer window opens on it.
+/// client of the contract asks to view a customer, and the program's customer window opens on it;
+/// asked to view all customers, the program's list window opens on its thread with the customers.
 /// </summary>
 public class ProgramScreenTests
 {
     private const string Server = "127.0.0.1", Database = "zv_045_program", DbUser = "master", DbPassword = "Zenvato1";
 
     [Fact]
-    public void ViewThisCustomerOpensTheCustomerWindow()
+    public void CustomerRequestsOpenTheCustomerWindowAndTheCustomerList()
     {
         MakeCompany();
         var started = new ManualResetEventSlim();
@@ -32,24 +35,16 @@ public class ProgramScreenTests
         program.SetApartmentState(ApartmentState.STA);
         program.Start();
         CustomerWindow window = null;
+        ListViewWindow list = null;
+        bool listThread = false;
         try
         {
             Assert.True(started.Wait(TimeSpan.FromMinutes(2)));
-            var factory = new ChannelFactory<IVelbeVo>(new BasicHttpBinding(), new EndpointAddress(VelbeVoHost.Address));
-            try
-            {
-                factory.CreateChannel().OpenScreen(new Dictionary<string, string> { { "CommandMode", "ViewThis" }, { "EntityType", "Customer" }, { "EntityGuid", "00000000-0000-0000-0000-000000000045" } });
-            }
-            finally
-            {
-                factory.Abort();
-            }
-            MainFrame frame = WelvivioApp.MainFrame;
-            for (int i = 0; i < 100 && window == null; i++)
-            {
-                Thread.Sleep(100);
-                window = (CustomerWindow)frame.Invoke((Func<CustomerWindow>)(() => Application.OpenForms.OfType<CustomerWindow>().FirstOrDefault(f => f.Visible && f.Owner == frame)));
-            }
+            OpenScreen("ViewThis", "00000000-0000-0000-0000-000000000045");
+            window = Find<CustomerWindow>(w => true);
+            OpenScreen("ViewAll", Guid.Empty.ToString());
+            list = Find<ListViewWindow>(w => w.Data != null);
+            listThread = (bool)WelvivioApp.MainFrame.Invoke((Func<bool>)(() => list != null && !list.InvokeRequired));
         }
         finally
         {
@@ -63,6 +58,35 @@ public class ProgramScreenTests
         Assert.Equal("ARCHER", window.CustomerID);
         Assert.Contains("ARCHER", window.Text);
         Assert.Equal(0, exit);
+        Assert.True(listThread);
+        Assert.IsType<ListViewCustomerController>(list.Controller);
+        Assert.Equal(new[] { "ARCHER" }, list.Data.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["CustomerID"]).Trim()));
+    }
+
+    private static void OpenScreen(string commandMode, string guid)
+    {
+        var factory = new ChannelFactory<IVelbeVo>(new BasicHttpBinding(), new EndpointAddress(VelbeVoHost.Address));
+        try
+        {
+            factory.CreateChannel().OpenScreen(new Dictionary<string, string> { { "CommandMode", commandMode }, { "EntityType", "Customer" }, { "EntityGuid", guid } });
+        }
+        finally
+        {
+            factory.Abort();
+        }
+    }
+
+    // The window of the type open in the program, owned by its main window, once it is ready.
+    private static T Find<T>(Func<T, bool> ready) where T : Form
+    {
+        MainFrame frame = WelvivioApp.MainFrame;
+        T window = null;
+        for (int i = 0; i < 100 && window == null; i++)
+        {
+            Thread.Sleep(100);
+            window = (T)frame.Invoke((Func<T>)(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Owner == frame && ready(f))));
+        }
+        return window;
     }
 
     // The program's installation: the product INI (data folder, the database's server and login),
@@ -90,7 +114,8 @@ public class ProgramScreenTests
             c.Open();
             foreach (string sql in new[] { File.ReadAllText(ScreenServiceTests.Script()), Sage.Zenvato.BusinessLogic.Tests.TestCompanyPeriods.Sql,
                 "INSERT INTO company (guid, companyname, dbnserver, dbn, federalein, iscashbasis) VALUES ('\\x0245030405060708090a0b0c0d0e0f10', 'Screens Garden Supply', '127.0.0.1', '" + Database + "', '58-1234567', 0)",
-                "INSERT INTO customers (customerid, customer_bill_name, guid) VALUES ('ARCHER', 'Archer Nursery', '\\x00000000000000000000000000000045')" })
+                "INSERT INTO customers (customerrecordnumber, customerid, customer_bill_name, guid) VALUES (5, 'ARCHER', 'Archer Nursery', '\\x00000000000000000000000000000045')",
+                "INSERT INTO contacts (customerrecord, isprimarycontact, companyname) VALUES (5, 1, 'Archer Nursery')" })
                 using (var cmd = new NpgsqlCommand(sql, c))
                     cmd.ExecuteNonQuery();
         }

@@ -4,7 +4,7 @@ internal partial class Module1
 {
     internal static unsafe CRuntimeClass* pw()
     {
-          return ano();
+          return GetThisClass();
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -33,11 +33,11 @@ internal partial class Module1
         {
             int* p;
             p = p1;
-            pt(*p, o);
+            ConstructAttachmentInfo((AttachmentInfo*)*p, o);
             *p = *p + 48;
         }
         else
-            qt(m, r, o);
+            EmplaceReallocateAttachment(m, (AttachmentInfo*)r, o);
     }
     internal static unsafe void qm(std.ak* m)
     {
@@ -78,7 +78,7 @@ internal partial class Module1
         // Counts above 0x5555555 would overflow the 32-bit byte size, so pq is called before the
         // multiply.
         if (_Count > 0x5555555)
-            pq();
+            _Throw_bad_array_new_length();
         _Bytes = _Count * 48;
         // Blocks of 4096 bytes or more go through rj, which aligns them. Smaller blocks come
         // straight from new, and a zero count yields null without allocating.
@@ -116,7 +116,7 @@ internal partial class Module1
         void* p;
         // This is the same overflow guard as in ra, using the 272-byte element size.
         if (_Count > 0xf0f0f0)
-            pq();
+            _Throw_bad_array_new_length();
         _Bytes = _Count * 272;
         if (_Bytes >= 0x1000)
             p = rj(_Bytes);
@@ -139,7 +139,7 @@ internal partial class Module1
         // adding them wraps past 32 bits, the sum is no larger than _Bytes and pq is called.
         _Num = _Bytes + 35;
         if (_Num <= _Bytes)
-            pq();
+            _Throw_bad_array_new_length();
         _Ptr = (uint)@new(_Num);
         if (_Ptr!=0)
         {
@@ -211,7 +211,7 @@ internal partial class Module1
             {
                 *(int*)((byte*)_Data + 4) = 0;
                 *(int*)((byte*)_Data + 8) = 1;
-                *(int*)_Data = anu(s);
+                *(int*)_Data = (int)ConvertStringToBSTR(s);
                 pResult = _Data;
                 _Success = true;
             }
@@ -241,7 +241,7 @@ internal partial class Module1
         data = (uint)*(int*)m;
         if (data!=0)
         {
-            rv(data);
+            ReleaseBstrData((_bstr_t.Data_t*)data);
             *(int*)m = 0;
         }
     }
@@ -255,13 +255,13 @@ internal partial class Module1
         wideStr = (uint)*(int*)m;
         if (wideStr!=0)
         {
-            SysFreeString(wideStr);
+            SysFreeString((char*)wideStr);
             *(int*)m = 0;
         }
         narrowStr = (uint)*(int*)((byte*)m + 4);
         if (narrowStr!=0)
         {
-            anq(narrowStr);
+            DeleteArray((void*)narrowStr);
             *(int*)((byte*)m + 4) = 0;
         }
     }
@@ -287,7 +287,7 @@ internal partial class Module1
 
     internal static unsafe void sf(CAdvisorAccess.BookMarkedHistory* m)
     {
-        anm((ATL.ba*)((byte*)m + 121));
+        DestroyString((ATL.ba*)((byte*)m + 121));
     }
 
     internal static unsafe void sp(std.bn* m)
@@ -297,7 +297,7 @@ internal partial class Module1
         // used by sr.
         _Alloc = (uint)*(int*)((byte*)m + 4);
         if (_Alloc!=0)
-            delete(_Alloc, 136);
+            delete((void*)_Alloc, 136);
     }
 
     internal static unsafe std.bk* sr(std.bm* m, uint _Count)
@@ -307,7 +307,7 @@ internal partial class Module1
         // 0x1e1e1e1 is the largest 136-byte element count that fits in 32 bits: 0x1e1e1e1 * 136 =
         // 0xFFFFFF88.
         if (_Count > 0x1e1e1e1)
-            pq();
+            _Throw_bad_array_new_length();
         _Bytes = _Count * 136;
         if (_Bytes >= 0x1000)
             p = rj(_Bytes);
@@ -327,7 +327,7 @@ internal partial class Module1
     {
           // The window handle is read from offset 32. PostMessageA queues the message and returns
           // without waiting for it to be handled.
-          return PostMessageA(*(int*)((byte*)m + 32), message, wParam, lParam);
+          return PostMessageA((HWND__*)*(int*)((byte*)m + 32), message, wParam, lParam);
     }
 
     internal static unsafe CBroadcastTransactionsManager* st(CBroadcastTransactionsManager* m, CBroadcastTransactionsManager* A_0)
@@ -359,7 +359,7 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* tf()
     {
-          return ano();
+          return GetThisClass();
     }
 
     internal static void tk()
@@ -369,7 +369,7 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* tm()
     {
-          return ano();
+          return GetThisClass();
     }
 
     internal static unsafe void tr(CBudgetsViewBridge* m, sbyte* budgetID, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -470,13 +470,13 @@ internal partial class Module1
     {
         // This creates or opens the shared master log using the path or name passed in. The
         // Instance calls below depend on it having been called first.
-        Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.ConversionMasterLogInstance(new string(ank((ATL.bb*)A_0)));
+        Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.ConversionMasterLogInstance(new string(GetString((ATL.bb*)A_0)));
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool ua(CConversionLog* m, ATL.ba* A_0)
     {
-          return Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.WriteAdjustmentsToUserLog(new string(ank((ATL.bb*)A_0)));
+          return Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.WriteAdjustmentsToUserLog(new string(GetString((ATL.bb*)A_0)));
     }
 
     internal static unsafe void ub(CConversionLog* m)
@@ -491,12 +491,12 @@ internal partial class Module1
 
     internal static unsafe void ud(CConversionLog* m, ATL.ba* A_0)
     {
-        Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.WriteToUserLog(new string(ank((ATL.bb*)A_0)));
+        Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.WriteToUserLog(new string(GetString((ATL.bb*)A_0)));
     }
 
     internal static unsafe void ue(CConversionLog* m, ATL.ba* A_0)
     {
-        Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.WriteToUserLog(new string(ank((ATL.bb*)A_0)));
+        Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.WriteToUserLog(new string(GetString((ATL.bb*)A_0)));
     }
 
     internal static unsafe void uf(CConversionLog* m)
@@ -509,7 +509,7 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* uh(CDashboardWnd* m)
     {
-          return ui();
+          return GetDashboardMessageMap();
     }
 
     internal static void ul()
@@ -567,7 +567,7 @@ internal partial class Module1
         // This fully disposes both hosted objects before the base window handling runs.
         uw(m, true);
         ux(m);
-        anz((CWnd*)m);
+        Default((CWnd*)m);
     }
 
     internal static unsafe void us(CDashboardWnd* m, int x, int y)
@@ -594,7 +594,7 @@ internal partial class Module1
     {
         uw(m, true);
         ux(m);
-        return any((CWnd*)m);
+        return DestroyWindow((CWnd*)m);
     }
 
     internal static unsafe void uw(CDashboardWnd* m, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -839,12 +839,12 @@ internal partial class Module1
     internal static unsafe void vt(CWnd* m)
     {
         // The window handle is read from offset 32, the same offset ss uses.
-        EnableWindow(*(int*)((byte*)m + 32), 1);
+        EnableWindow((HWND__*)*(int*)((byte*)m + 32), 1);
     }
 
     internal static unsafe void vu(CWnd* m)
     {
-        EnableWindow(*(int*)((byte*)m + 32), 0);
+        EnableWindow((HWND__*)*(int*)((byte*)m + 32), 0);
     }
 
     internal static unsafe void vv(CWnd* m, CDataExchange* pDX)

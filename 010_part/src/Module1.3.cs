@@ -12,7 +12,6 @@ using Sage.DALRONO.RALNONO.Framework.UI;
 using Sage.Zenvato.InterOp.Managed;
 using Sage.Zenvato.UI.CashFlow;
 using Sage.Zenvato.UI.Maintenance.SalesTax;
-using Sage.Zenvato.UI.ListView.FilterControl;
 using Sage.Zenvato.UI.Tasks.Tickets;
 
 internal partial class Module1
@@ -256,7 +255,7 @@ internal partial class Module1
 		}
 		else
 		{
-			ShowMessageDialog(6595, 48, 16384);
+			ww(6595, 48, 16384);
 		}
 		// This also runs on the denied path, after the message has been shown.
 		Cursor.Current = Cursors.Default;
@@ -270,7 +269,7 @@ internal partial class Module1
 			LaunchMaintenanceWindow(DialogID.maintVendor, vendorID, modal, 21);
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ww(6595, 48, 16384);
 	}
 
 	internal unsafe static void wh(sbyte* costcodeID, [MarshalAs(UnmanagedType.U1)] bool modal)
@@ -280,7 +279,7 @@ internal partial class Module1
 			LaunchMaintenanceWindow(DialogID.maintCostCode, costcodeID, modal, 21);
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ww(6595, 48, 16384);
 	}
 
 	internal unsafe static void wi(sbyte* phaseID, [MarshalAs(UnmanagedType.U1)] bool modal)
@@ -290,7 +289,7 @@ internal partial class Module1
 			LaunchMaintenanceWindow(DialogID.maintPhaseCode, phaseID, modal, 21);
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ww(6595, 48, 16384);
 	}
 
 	internal unsafe static void wj(sbyte* jobID, [MarshalAs(UnmanagedType.U1)] bool modal)
@@ -300,7 +299,7 @@ internal partial class Module1
 			LaunchMaintenanceWindow(DialogID.maintJob, jobID, modal, 21);
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ww(6595, 48, 16384);
 	}
 
 	internal unsafe static void wk(sbyte* jobID, [MarshalAs(UnmanagedType.U1)] bool modal)
@@ -312,7 +311,7 @@ internal partial class Module1
 			LaunchMaintenanceWindow(DialogID.maintPO, jobID, modal, 37);
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ww(6595, 48, 16384);
 	}
 
 	internal unsafe static void wl(sbyte* customerID, [MarshalAs(UnmanagedType.U1)] bool modal)
@@ -322,7 +321,7 @@ internal partial class Module1
 			LaunchMaintenanceWindow(DialogID.maintCustomer, customerID, modal, 21);
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ww(6595, 48, 16384);
 	}
 
 	internal unsafe static void wm(sbyte* taxID, [MarshalAs(UnmanagedType.U1)] bool modal)
@@ -333,7 +332,7 @@ internal partial class Module1
 			LaunchMaintenanceWindow(DialogID.maintPayrollTaxes, taxID, modal, 9);
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ww(6595, 48, 16384);
 	}
 
 	/// <summary>
@@ -362,9 +361,9 @@ internal partial class Module1
 					int num3 = num2 * 4;
 					// decimal.Parse throws on an empty or non-numeric slot; the exception lands in
 					// the outer catch and the editor is never opened.
-					array[num2] = decimal.Parse(new string(ank((ATL.bb*)((byte*)greaterData + num3))));
-					array2[num2] = decimal.Parse(new string(ank((ATL.bb*)((byte*)minData + num3))));
-					array3[num2] = decimal.Parse(new string(ank((ATL.bb*)((byte*)percentageData + num3))));
+					array[num2] = decimal.Parse(new string(GetString((ATL.bb*)((byte*)greaterData + num3))));
+					array2[num2] = decimal.Parse(new string(GetString((ATL.bb*)((byte*)minData + num3))));
+					array3[num2] = decimal.Parse(new string(GetString((ATL.bb*)((byte*)percentageData + num3))));
 					num2++;
 				}
 				// Argument order is taxID, formula, then the over, withhold and percent arrays;
@@ -372,7 +371,7 @@ internal partial class Module1
 				object[] array4 = new object[]
 				{
 					taxID2,
-					new string(ank((ATL.bb*)formula)),
+					new string(GetString((ATL.bb*)formula)),
 					array,
 					array2,
 					array3
@@ -388,7 +387,7 @@ internal partial class Module1
 						// failure goes to HandleManagedException.
 						IntPtr intPtr = Marshal.StringToHGlobalAnsi(simpleFormulaEditorView.Formula);
 						sbyte* ptr = (sbyte*)(void*)intPtr;
-						ans(formula, ptr);
+						AssignString(formula, ptr);
 						IntPtr intPtr2 = (IntPtr)(void*)ptr;
 						Marshal.FreeHGlobal(intPtr2);
 						int i = 0;
@@ -399,17 +398,17 @@ internal partial class Module1
 							IntPtr intPtr3 = Marshal.StringToHGlobalAnsi(simpleFormulaEditorView.GrossMoreThan[i].ToString());
 							sbyte* ptr2 = (sbyte*)(void*)intPtr3;
 							int num4 = i * 4;
-							ans((ATL.ba*)((byte*)greaterData + num4), ptr2);
+							AssignString((ATL.ba*)((byte*)greaterData + num4), ptr2);
 							IntPtr intPtr4 = (IntPtr)(void*)ptr2;
 							Marshal.FreeHGlobal(intPtr4);
 							IntPtr intPtr5 = Marshal.StringToHGlobalAnsi(simpleFormulaEditorView.Withhold[i].ToString());
 							sbyte* ptr3 = (sbyte*)(void*)intPtr5;
-							ans((ATL.ba*)((byte*)minData + num4), ptr3);
+							AssignString((ATL.ba*)((byte*)minData + num4), ptr3);
 							IntPtr intPtr6 = (IntPtr)(void*)ptr3;
 							Marshal.FreeHGlobal(intPtr6);
 							IntPtr intPtr7 = Marshal.StringToHGlobalAnsi(simpleFormulaEditorView.PlusPercent[i].ToString());
 							sbyte* ptr4 = (sbyte*)(void*)intPtr7;
-							ans((ATL.ba*)((byte*)percentageData + num4), ptr4);
+							AssignString((ATL.ba*)((byte*)percentageData + num4), ptr4);
 							IntPtr intPtr8 = (IntPtr)(void*)ptr4;
 							Marshal.FreeHGlobal(intPtr8);
 							i++;
@@ -437,7 +436,7 @@ internal partial class Module1
 			Cursor.Current = Cursors.Default;
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ww(6595, 48, 16384);
 	}
 
 	internal unsafe static void wo(sbyte* taxID, [MarshalAs(UnmanagedType.U1)] bool modal)
@@ -447,7 +446,7 @@ internal partial class Module1
 			LaunchMaintenanceWindow(DialogID.maintBeginningPayrollTaxes, taxID, modal, 9);
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ww(6595, 48, 16384);
 	}
 
 	/// <summary>
@@ -474,7 +473,7 @@ internal partial class Module1
 			}
 			else
 			{
-				ShowMessageDialog(6595, 48, 16384);
+				ww(6595, 48, 16384);
 			}
 		}
 		catch (Exception value)
@@ -508,7 +507,7 @@ internal partial class Module1
 			}
 			else
 			{
-				ShowMessageDialog(6595, 48, 16384);
+				ww(6595, 48, 16384);
 			}
 		}
 		catch (Exception value)
@@ -637,7 +636,7 @@ internal partial class Module1
 		}
 		else
 		{
-			ShowMessageDialog(25390, 48, 16384);
+			ww(25390, 48, 16384);
 		}
 	}
 
@@ -738,7 +737,7 @@ internal partial class Module1
 			Cursor.Current = Cursors.Default;
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ww(6595, 48, 16384);
 	}
 
 	/// <summary>
@@ -833,6 +832,6 @@ internal partial class Module1
 			Cursor.Current = Cursors.Default;
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ww(6595, 48, 16384);
 	}
 }

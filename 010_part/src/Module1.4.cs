@@ -59,7 +59,7 @@ internal partial class Module1
         {
             owner = Sage.Zenvato.UI.ApplicationSession.MainWindow;
         }
-        Sage.Zenvato.UI.ZenvatoMessageBox.Show(owner, messageNumber, (System.Windows.Forms.MessageBoxIcon)icon, (Sage.Zenvato.UI.MessageBoxExButtons)buttons);
+        Sage.Zenvato.UI.ZenvatoMessageBox.Show(owner, messageNumber, (System.Windows.Forms.MessageBoxIcon)icon, (Sage.Framework.EFT.MessageBoxExButtons)buttons);
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool wx(sbyte* companyShortName, sbyte* companyLongName, sbyte* quickBooksCompanyFileName)
@@ -341,7 +341,7 @@ internal partial class Module1
 
         // The password buffer is reset before the dialog opens, so a cancel or an exception leaves
         // it empty rather than holding an earlier value.
-        aok((ATL.bb*)szNewPassword);
+        EmptySimpleString((ATL.bb*)szNewPassword);
 
         try
         {
@@ -364,7 +364,7 @@ internal partial class Module1
                 // its allocation until FreeHGlobal.
                 IntPtr newPasswordValue = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(dlg.NewPassword);
 
-                aod((ATL.bb*)szNewPassword, (sbyte*)newPasswordValue);
+                SetString((ATL.bb*)szNewPassword, (sbyte*)newPasswordValue);
                 System.Runtime.InteropServices.Marshal.FreeHGlobal(newPasswordValue);
             }
 
@@ -733,7 +733,7 @@ internal partial class Module1
     internal static unsafe int zu(ATL.ba* vendorID)
     {
         // The vendor ID is read from the native string object as ANSI text before being passed on.
-        string v = new string(Module1.ank((ATL.bb*)vendorID));
+        string v = new string(Module1.GetString((ATL.bb*)vendorID));
         return Sage.Zenvato.BusinessLogic.Vendor.VendorAPPaymentMethod(v);
     }
 
@@ -757,7 +757,7 @@ internal partial class Module1
         // Reinterprets the native GUID structure in place; this relies on _GUID and System.Guid
         // sharing the same 16-byte layout.
         Guid guid = *(Guid*)orchestrationId;
-        string filenameStr; filenameStr = new string(Module1.ank((ATL.bb*)filename));
+        string filenameStr; filenameStr = new string(Module1.GetString((ATL.bb*)filename));
         Sage.Zenvato.AIDocCapture.AIDocCaptureController.DownloadAndShowInvoiceDoc(guid, filenameStr);
     }
     [return: MarshalAs(UnmanagedType.U1)]

@@ -10,23 +10,13 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using Microsoft.VisualC;
 using Microsoft.VisualC.MFC;
-using Sage.Zenvato.BusinessLogic.Documents.Specialized;
-using Sage.Zenvato.BusinessLogic.Import.Base;
-using Sage.Zenvato.BusinessLogic.PEP;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.DataTypes;
-using Sage.Zenvato.DataTypes.Import;
-using Sage.Zenvato.DataTypes.Import.Base;
 using Sage.Zenvato.InterOp.Managed;
 using Sage.Zenvato.OnlineUpdate;
-using Sage.Zenvato.OnlineUpdate.Application;
-using Sage.Zenvato.OnlineUpdate.Authenticode;
-using Sage.Zenvato.OnlineUpdate.Interfaces;
-using Sage.Zenvato.OnlineUpdate.Util;
 using Sage.Zenvato.Payroll;
 using Sage.Zenvato.PlatformServices;
 using Sage.Zenvato.UI;
-using Sage.Zenvato.UI.Import;
 using Sage.Zenvato.UI.Open;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
@@ -75,7 +65,7 @@ internal partial class Module1 {
         sFileName = new string((sbyte*)fileName);
         // Both GUIDs and the name are managed copies at this point, so the native buffers need
         // only stay valid until this call.
-        AIDocCaptureUtils.OnAIDCTransPosted(guid1, sFileName, guid2);
+        AIDocCaptureUtils.SaveAIDCTransaction(guid1, sFileName, guid2);
     }
 
     internal static unsafe void aac(_GUID* orchestrationId, JournalExType* journalExType) {
@@ -382,7 +372,7 @@ internal partial class Module1 {
     /// The window argument is ignored, so every instance gets the same result from aar().
     /// </summary>
     internal static unsafe AFX_MSGMAP* aaq(CMFCNetWnd* thisCMFCNetWnd) {
-        return aar();
+        return GetMFCNetWndMessageMap();
     }
 
     internal static unsafe void aau(CMFCNetWnd* thisCMFCNetWnd, CDC* pDC) {
@@ -403,7 +393,7 @@ internal partial class Module1 {
             dRet = 1;
         }
         else {
-            anz((CWnd*)thisCMFCNetWnd);
+            Default((CWnd*)thisCMFCNetWnd);
         }
         return dRet;
     }
@@ -420,7 +410,7 @@ internal partial class Module1 {
             vs(control, null);
             // The int at offset 32 is passed to InvalidateRect as the window handle. The last
             // argument 1 erases the background, so the area the control covered is repainted.
-            InvalidateRect(*(int*)((nint)thisCMFCNetWnd + 32), 0, 1);
+            InvalidateRect((HWND__*)*(int*)((nint)thisCMFCNetWnd + 32), null, 1);
         }
     }
 
@@ -536,7 +526,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe void abk(msclr.interop.details.cs* thisCPPGCHandle) {
-        anq(*(int*)thisCPPGCHandle);
+        DeleteArray((void*)*(int*)thisCPPGCHandle);
     }
 
     internal static unsafe CPAWManagedInfo* abm(CPAWManagedInfo* thisCPAWManagedInfo, CPAWManagedInfo* A_1) {
@@ -554,12 +544,12 @@ internal partial class Module1 {
     internal static unsafe void abt(CWinFormsControlSite* thisCWinFormsControlSite, object sender, EventArgs e) {
         // Subtracting 240 turns the pointer to the embedded part back into a pointer to the
         // enclosing object. The offset must match that object's layout.
-        aor((CWinFormsControlSite*)((nint)thisCWinFormsControlSite - 240));
+        OnControlHandleCreated((CWinFormsControlSite*)((nint)thisCWinFormsControlSite - 240));
     }
 
     internal static unsafe void abu(CWinFormsControlSite* thisCWinFormsControlSite, object A_1, EventArgs A_2) {
         // This uses the same 240-byte adjustment as abt, with the result viewed as the site base.
-        aoq((COleControlSite*)((nint)thisCWinFormsControlSite - 240));
+        DetachWindow((COleControlSite*)((nint)thisCWinFormsControlSite - 240));
     }
 
     [
@@ -631,16 +621,16 @@ internal partial class Module1 {
             zenvatoLogFile = ZenvatoLogFile.Instance;
             // Both checks run before the message string is built, so a disabled category costs no
             // conversion.
-            if (zenvatoLogFile.IsErrorEnabled && zenvatoLogFile.IsCategoryEnabled(enCategory)) {
+            if (zenvatoLogFile.IsErrorEnabled && zenvatoLogFile.IsCategoryEnabled((LogFile.LogCategory)enCategory)) {
                 string sMsg;
                 sMsg = new string(szMessage);
-                zenvatoLogFile.Error(enCategory, sMsg);
+                zenvatoLogFile.Error((LogFile.LogCategory)enCategory, sMsg);
             }
         }
         catch (Exception exc) {
             // Exceptions are passed to acq rather than propagated, so logging never throws back
             // into the native caller.
-            acq(exc);
+            HandleManagedException(exc);
         }
     }
 
@@ -683,11 +673,11 @@ internal partial class Module1 {
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool adl(CPrebuilder* thisCPrebuilder) {
         *(int*)thisCPrebuilder = 0;
-        return adm(thisCPrebuilder);
+        return Prebuild(thisCPrebuilder);
     }
 
     internal static unsafe void adn(dg* thisCZenvatoForm) {
-        aom((CWnd*)thisCZenvatoForm);
+        DestroyWnd((CWnd*)thisCZenvatoForm);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -803,97 +793,97 @@ internal partial class Module1 {
     /// 47, 90 up to 4 + 42 × 43 = 1810. It returns this, in the style of an assignment operator.
     /// </summary>
     internal static unsafe CReportSpecificData* aev(CReportSpecificData* thisReportSpecificData, CReportSpecificData* param) {
-        apa((CTypedValue*)((nint)thisReportSpecificData + 4), (CTypedValue*)((nint)param + 4));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 47), (CTypedValue*)((nint)param + 47));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 90), (CTypedValue*)((nint)param + 90));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 133), (CTypedValue*)((nint)param + 133));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 176), (CTypedValue*)((nint)param + 176));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 219), (CTypedValue*)((nint)param + 219));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 262), (CTypedValue*)((nint)param + 262));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 305), (CTypedValue*)((nint)param + 305));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 348), (CTypedValue*)((nint)param + 348));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 391), (CTypedValue*)((nint)param + 391));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 434), (CTypedValue*)((nint)param + 434));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 477), (CTypedValue*)((nint)param + 477));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 520), (CTypedValue*)((nint)param + 520));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 563), (CTypedValue*)((nint)param + 563));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 606), (CTypedValue*)((nint)param + 606));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 649), (CTypedValue*)((nint)param + 649));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 692), (CTypedValue*)((nint)param + 692));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 735), (CTypedValue*)((nint)param + 735));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 778), (CTypedValue*)((nint)param + 778));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 821), (CTypedValue*)((nint)param + 821));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 864), (CTypedValue*)((nint)param + 864));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 907), (CTypedValue*)((nint)param + 907));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 950), (CTypedValue*)((nint)param + 950));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 993), (CTypedValue*)((nint)param + 993));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 1036), (CTypedValue*)((nint)param + 1036));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 1079), (CTypedValue*)((nint)param + 1079));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 1122), (CTypedValue*)((nint)param + 1122));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 1165), (CTypedValue*)((nint)param + 1165));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 1208), (CTypedValue*)((nint)param + 1208));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 1251), (CTypedValue*)((nint)param + 1251));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 1294), (CTypedValue*)((nint)param + 1294));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 1337), (CTypedValue*)((nint)param + 1337));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 1380), (CTypedValue*)((nint)param + 1380));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 1423), (CTypedValue*)((nint)param + 1423));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 1466), (CTypedValue*)((nint)param + 1466));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 1509), (CTypedValue*)((nint)param + 1509));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 1552), (CTypedValue*)((nint)param + 1552));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 1595), (CTypedValue*)((nint)param + 1595));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 1638), (CTypedValue*)((nint)param + 1638));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 1681), (CTypedValue*)((nint)param + 1681));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 1724), (CTypedValue*)((nint)param + 1724));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 1767), (CTypedValue*)((nint)param + 1767));
-        apa((CTypedValue*)((nint)thisReportSpecificData + 1810), (CTypedValue*)((nint)param + 1810));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 4), (CTypedValue*)((nint)param + 4));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 47), (CTypedValue*)((nint)param + 47));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 90), (CTypedValue*)((nint)param + 90));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 133), (CTypedValue*)((nint)param + 133));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 176), (CTypedValue*)((nint)param + 176));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 219), (CTypedValue*)((nint)param + 219));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 262), (CTypedValue*)((nint)param + 262));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 305), (CTypedValue*)((nint)param + 305));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 348), (CTypedValue*)((nint)param + 348));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 391), (CTypedValue*)((nint)param + 391));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 434), (CTypedValue*)((nint)param + 434));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 477), (CTypedValue*)((nint)param + 477));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 520), (CTypedValue*)((nint)param + 520));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 563), (CTypedValue*)((nint)param + 563));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 606), (CTypedValue*)((nint)param + 606));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 649), (CTypedValue*)((nint)param + 649));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 692), (CTypedValue*)((nint)param + 692));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 735), (CTypedValue*)((nint)param + 735));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 778), (CTypedValue*)((nint)param + 778));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 821), (CTypedValue*)((nint)param + 821));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 864), (CTypedValue*)((nint)param + 864));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 907), (CTypedValue*)((nint)param + 907));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 950), (CTypedValue*)((nint)param + 950));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 993), (CTypedValue*)((nint)param + 993));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1036), (CTypedValue*)((nint)param + 1036));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1079), (CTypedValue*)((nint)param + 1079));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1122), (CTypedValue*)((nint)param + 1122));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1165), (CTypedValue*)((nint)param + 1165));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1208), (CTypedValue*)((nint)param + 1208));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1251), (CTypedValue*)((nint)param + 1251));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1294), (CTypedValue*)((nint)param + 1294));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1337), (CTypedValue*)((nint)param + 1337));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1380), (CTypedValue*)((nint)param + 1380));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1423), (CTypedValue*)((nint)param + 1423));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1466), (CTypedValue*)((nint)param + 1466));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1509), (CTypedValue*)((nint)param + 1509));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1552), (CTypedValue*)((nint)param + 1552));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1595), (CTypedValue*)((nint)param + 1595));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1638), (CTypedValue*)((nint)param + 1638));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1681), (CTypedValue*)((nint)param + 1681));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1724), (CTypedValue*)((nint)param + 1724));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1767), (CTypedValue*)((nint)param + 1767));
+        AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1810), (CTypedValue*)((nint)param + 1810));
         return thisReportSpecificData;
     }
 
     internal static unsafe void afb(CReportSpecificData* thisReportSpecificData, DatesType* dtAsOfDate) {
         // Offset 176 is slot 4 (4 + 4 × 43) in the layout copied by aev.
-        apw((CTypedValue*)((nint)thisReportSpecificData + 176), dtAsOfDate);
+        SetTypedValue((CTypedValue*)((nint)thisReportSpecificData + 176), dtAsOfDate);
     }
 
     internal static unsafe void aff(CReportSpecificData* thisReportSpecificData, sbyte* sAccountID) {
         // Offset 563 is slot 13. agi tests the same slot.
-        apw((CTypedValue*)((nint)thisReportSpecificData + 563), sAccountID);
+        SetTypedValue((CTypedValue*)((nint)thisReportSpecificData + 563), sAccountID);
     }
 
     internal static unsafe void afn(CReportSpecificData* thisReportSpecificData, int* nFromPeriod, int* nToPeriod) {
         // The from and to periods are in the adjacent slots 11 (477) and 12 (520).
-        apw((CTypedValue*)((nint)thisReportSpecificData + 477), nFromPeriod);
-        apw((CTypedValue*)((nint)thisReportSpecificData + 520), nToPeriod);
+        SetTypedValue((CTypedValue*)((nint)thisReportSpecificData + 477), nFromPeriod);
+        SetTypedValue((CTypedValue*)((nint)thisReportSpecificData + 520), nToPeriod);
     }
 
     internal static unsafe void afo(CReportSpecificData* thisReportSpecificData, int* nAsOfPeriod) {
         // Offset 219 is slot 5.
-        apw((CTypedValue*)((nint)thisReportSpecificData + 219), nAsOfPeriod);
+        SetTypedValue((CTypedValue*)((nint)thisReportSpecificData + 219), nAsOfPeriod);
     }
 
     internal static unsafe void afp(CReportSpecificData* thisReportSpecificData, sbyte* sBudgetGuidOne) {
         // The two budget values are adjacent: slot 24 (1036) here and slot 25 (1079) in afq.
-        apw((CTypedValue*)((nint)thisReportSpecificData + 1036), sBudgetGuidOne);
+        SetTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1036), sBudgetGuidOne);
     }
 
     internal static unsafe void afq(CReportSpecificData* thisReportSpecificData, sbyte* sBudgetGuidTwo) {
-        apw((CTypedValue*)((nint)thisReportSpecificData + 1079), sBudgetGuidTwo);
+        SetTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1079), sBudgetGuidTwo);
     }
 
     internal static unsafe void afz(CReportSpecificData* thisReportSpecificData, sbyte* sCalcName) {
         // Offset 1423 is slot 33.
-        apw((CTypedValue*)((nint)thisReportSpecificData + 1423), sCalcName);
+        SetTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1423), sCalcName);
     }
 
     internal static unsafe void agd(CReportSpecificData* thisReportSpecificData, sbyte* sCode) {
         // Offset 1595 is slot 37.
-        apw((CTypedValue*)((nint)thisReportSpecificData + 1595), sCode);
+        SetTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1595), sCode);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool agi(CReportSpecificData* thisReportSpecificData) {
         int num;
         // Returns true when the account-ID slot written by aff holds any value.
-        if (apv((CTypedValue*)((nint)thisReportSpecificData + 563)) != CTypedValue.VType.Empty) {
+        if (GetValueType((CTypedValue*)((nint)thisReportSpecificData + 563)) != CTypedValue.VType.Empty) {
             num = 1;
         }
         else {

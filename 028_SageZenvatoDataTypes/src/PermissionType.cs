@@ -381,5 +381,34 @@ namespace Sage.Zenvato.DataTypes
         // register (the payroll transaction report) and the paychecks (payroll entry).
         PayrollRegister = ReportPRTransactions,
         Paychecks = Payroll,
+        // Names the bridge image's (010) permission checks use: the maintenance and entry windows it
+        // opens (employees, payroll set-up, vendors, jobs and cost codes, customers, time and expense
+        // tickets, general journal), the cash-flow window's banking rights, the payroll wizard, the
+        // backup, the weekly time tickets and the report topics.
+        atEmpProfileAccess = Employees,
+        atPayrollSetupAccess = EmployeesPayroll,
+        atVendorsEntry = Vendors,
+        atCostCodesEdit = Jobs,
+        atCustomersEntry = Customers,
+        atServiceJobTicketEntry = TimeExpense,
+        atGeneralJournalEntry = GeneralJournal,
+        atBatchRecurringCashFlowTransaction = CashAnalysis,
+        atBankAccountTransferMoneyAndDataEntryDefault = GeneralJournal,
+        atBankAccountTransfer = GeneralJournal,
+        atBankAccountMakeGeneralJournalEntry = GeneralJournal,
+        atBankAccountVoidCheck = Void,
+        atBankAccountEnterCreditCardCharge = CreditCardAccess,
+        atBankAccountEnterCreditCardRefund = CreditCardAccess,
+        atBankAccountEnterInterest = CashAnalysis,
+        atBankAccountEnterOtherCashFlowTransactions = CashAnalysis,
+        atBankAccountCashManagerAccess = CashAnalysis,
+        atBankAccountEnterDeposit = Receipts,
+        atBankAccountEnterMiscellaneousCash = Receipts,
+        atBankAccountMakeUndepositedFundsDeposit = Receipts,
+        View2010Payroll = Payroll,
+        View2010PayrollTaxes = EmployeesPayroll,
+        AccessBackup = FileBackup,
+        AccessReportsWindow = TimeExpense,
+        AccessTopicList = DashboardBusinessFindReport,
     }
 }

@@ -10,6 +10,7 @@ namespace Sage.Zenvato.Common
         {
             RecommenderSelectionMenu,
             SBABrandPartnerSearching,
+            CustSupLearnMore,
         }
 
         public TrackedURLInfo(DestinationIDs destinationID, string originatingSource, string source)

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace Sage.Zenvato.Common
 {
-    public static class TrackedURLUtilities
+    public static partial class TrackedURLUtilities
     {
         /// <summary>The redirect server's address for the page, carrying its origination and source.</summary>
         public static string CreateTrackedURL(TrackedURLInfo info)

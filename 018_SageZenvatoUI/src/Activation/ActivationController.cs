@@ -84,7 +84,7 @@ namespace Sage.Zenvato.UI.Activation
         }
     }
 
-    public static class TrialController
+    public static partial class TrialController
     {
         /// <summary>
         /// Converts the trial to the purchased product: the trial dialog takes the purchased serial

@@ -32,7 +32,7 @@ namespace Sage.Zenvato.UI.SageDrive
         }
     }
 
-    public static class RebaseController
+    public static partial class RebaseController
     {
         /// <summary>Marks the restored shared copy as the base every client rebuilds from.</summary>
         public static void ForceRebaseFromAnyClient()

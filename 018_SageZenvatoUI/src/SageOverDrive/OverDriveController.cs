@@ -9,7 +9,7 @@ using Sage.Zenvato.Common;
 
 namespace Sage.Zenvato.UI.SageOverDrive
 {
-    public class OverDriveController
+    public partial class OverDriveController
     {
         private static OverDriveController s_instance;
         private readonly OverDriveAuthModel m_auth = new OverDriveAuthModel();

@@ -41,7 +41,7 @@ namespace Sage.Zenvato.UI.Users.Forms
     }
 
     /// <summary>Gives a user a new password (an administrator resetting it).</summary>
-    public class ChangePassword : SimpleFormDialog
+    public partial class ChangePassword : SimpleFormDialog
     {
         private readonly string m_userID;
         private readonly TextBox m_password;

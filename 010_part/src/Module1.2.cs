@@ -28,7 +28,7 @@ internal partial class Module1
         p1 = (int*)((byte*)m + 4);
         r = (uint)*p1;
         // When there is room, the new 48-byte element is built in place and the end pointer moves
-        // forward by one element. When the storage is full, qt takes the path that can reallocate.
+        // forward by one element. When the storage is full, EmplaceReallocateAttachment takes the path that can reallocate.
         if (r != (uint)*(int*)((byte*)m + 8))
         {
             int* p;
@@ -75,7 +75,7 @@ internal partial class Module1
     {
         uint _Bytes;
         void* p;
-        // Counts above 0x5555555 would overflow the 32-bit byte size, so pq is called before the
+        // Counts above 0x5555555 would overflow the 32-bit byte size, so the length error is raised before the
         // multiply.
         if (_Count > 0x5555555)
             _Throw_bad_array_new_length();
@@ -136,7 +136,7 @@ internal partial class Module1
         uint _Ptr0;
         uint _Num;
         // The extra 35 bytes are 31 for alignment slack plus 4 for the stored raw pointer. If
-        // adding them wraps past 32 bits, the sum is no larger than _Bytes and pq is called.
+        // adding them wraps past 32 bits, the sum is no larger than _Bytes and the length error is raised.
         _Num = _Bytes + 35;
         if (_Num <= _Bytes)
             _Throw_bad_array_new_length();
@@ -201,7 +201,7 @@ internal partial class Module1
         _bstr_t.Data_t* _Data;
         bool _Success;
         _bstr_t.Data_t* pResult;
-        // This is a 12-byte block. Offset 0 holds the wide string from anu, offset 4 a narrow copy
+        // This is a 12-byte block. Offset 0 holds the wide string from ConvertStringToBSTR, offset 4 a narrow copy
         // that starts null, and offset 8 a reference count that starts at 1.
         _Data = (_bstr_t.Data_t*)@new(12);
         _Success = false;

@@ -369,7 +369,7 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// The window argument is ignored, so every instance gets the same result from aar().
+    /// The window argument is ignored, so every instance gets the same result from GetMFCNetWndMessageMap().
     /// </summary>
     internal static unsafe AFX_MSGMAP* aaq(CMFCNetWnd* thisCMFCNetWnd) {
         return GetMFCNetWndMessageMap();
@@ -380,7 +380,7 @@ internal partial class Module1 {
 
     /// <summary>
     /// Returns 1 when the slot at offset 128 holds a control. Otherwise it returns 0 after calling
-    /// anz on the window.
+    /// Default on the window.
     /// </summary>
     internal static unsafe int aaw(CMFCNetWnd* thisCMFCNetWnd, CDC* pDC) {
         int dRet;
@@ -628,7 +628,7 @@ internal partial class Module1 {
             }
         }
         catch (Exception exc) {
-            // Exceptions are passed to acq rather than propagated, so logging never throws back
+            // Exceptions are passed to HandleManagedException rather than propagated, so logging never throws back
             // into the native caller.
             HandleManagedException(exc);
         }

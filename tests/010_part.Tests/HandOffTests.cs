@@ -1,0 +1,192 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Microsoft.VisualC.MFC;
+using Sage.Zenvato.BusinessLogic;
+using Sage.Zenvato.DataTypes;
+using Sage.Zenvato.UI.Dashboard;
+using Sage.Zenvato.UI.ListView;
+using Sage.Zenvato.UI.Tasks.ProcessFlow;
+using Xunit;
+using static MFCNet.Tests.NativeSide;
+
+namespace MFCNet.Tests
+{
+    [Collection("Host")]
+    public class HandOffTests
+    {
+        // The native side's own string object (its characters pointer), from the host stand-in.
+        [DllImport("libzenvato_nativehost.so")] private static extern IntPtr ConstructStringFromChars(IntPtr s, string text);
+        [DllImport("libzenvato_nativehost.so")] private static extern void DestroyString(IntPtr s);
+
+        // The host's Customers command: the Customers list opens through the window manager on the
+        // open company's customers.
+        [Fact]
+        public void CustomerListViewOpensOnTheCompanysCustomers()
+        {
+            OpenCompany.Sql("DELETE FROM customers; DELETE FROM contacts; " +
+                "INSERT INTO customers (customerrecordnumber, customerid, customer_bill_name, guid) VALUES (5, 'CHAPMAN', 'Chapman Landscaping', decode(md5('CHAPMAN'), 'hex')); " +
+                "INSERT INTO contacts (customerrecord, isprimarycontact, companyname) VALUES (5, 1, 'Chapman Landscaping')");
+
+            Call("ShowCustomerListView");
+            CustomerListView list = Application.OpenForms.OfType<CustomerListView>().Single();
+            try
+            {
+                PumpUntil(() => list.Grid.DataSource != null);
+                Assert.Equal(new[] { "CHAPMAN" }, list.Controller.Data.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["CustomerID"]).Trim()));
+                Assert.Equal(1, list.Grid.Rows.Count);
+            }
+            finally
+            {
+                list.Close();
+            }
+        }
+
+        // A maintenance window asked for by a user without the right is refused with the
+        // access-denied message (6595), and no window opens.
+        [Fact]
+        public void MaintenanceWindowIsRefusedToAUserWithoutTheRight()
+        {
+            User clerk = new User();
+            clerk.Name = "Clerk10";
+            clerk.SetHashAndSalt("Garden42");
+            clerk.SetFullAccess();
+            clerk.Roles[0].SetAccessLevel(PermissionType.Vendors, AccessLevel.None);
+            clerk.Save();
+            Assert.True(CompanyContext.Instance.LoginUser("Clerk10", "Garden42"));
+            try
+            {
+                int before = Application.OpenForms.Count;
+                Func<string> said = AnswerNextMessageBox();
+                Call("wg", "BAKER", false);
+                Assert.Equal(Sage.Zenvato.Common.ResourceManager.Instance.GetString("6595") ?? string.Empty, said());
+                Assert.Equal(before, Application.OpenForms.Count);
+            }
+            finally
+            {
+                CompanyContext.Instance.LogoutCurrentUser();
+            }
+        }
+
+        // The dashboard window of the host: made, it hosts a new NavMgr (hidden until the host shows
+        // it) and forwards the host's moves to it; hidden, it keeps the NavMgr and lets go of the
+        // hosted form; destroyed, the NavMgr is disposed.
+        [Fact]
+        public void DashboardWindowHostsTheNavMgr()
+        {
+            IntPtr wnd = Object(144);      // CDashboardWnd: hosted form at 128, NavMgr at 132, start menu at 136, mode at 140 (0: NavMgr)
+            Call("vp", wnd + 128);
+            Call("vp", wnd + 132);
+            Call("vk", wnd + 136);
+
+            Assert.True((bool)Call("uq", wnd));
+            var nav = (NavMgr)Call("vl", wnd + 132);
+            Assert.Same(nav, Call("vr", wnd + 128));
+            Assert.False(nav.Visible);
+            Assert.False((bool)Call("vg", wnd));
+            int moves = 0;
+            nav.Move += (s, e) => moves++;
+            Call("us", wnd, 10, 20);
+            Assert.Equal(1, moves);
+
+            Call("up", wnd);
+            Assert.Null(Call("vr", wnd + 128));
+            Assert.Same(nav, Call("vm", wnd + 132));
+            Assert.False(nav.IsDisposed);
+
+            Call("ur", wnd);
+            Assert.True(nav.IsDisposed);
+            Assert.Null(Call("vm", wnd + 132));
+            Call("abe", wnd + 128);
+            Call("vo", wnd + 132);
+            Call("vj", wnd + 136);
+        }
+
+        // The process-flow (Track It) panel of a transaction window, hosted in the native window's
+        // control site: the host reads the panel's least size, and when the transaction is deleted
+        // its tracking status goes with it.
+        [Fact]
+        public void ProcessFlowHostDropsTheStatusOfADeletedTransaction()
+        {
+            OpenCompany.Sql("DELETE FROM statusnote; DELETE FROM statuscode; " +
+                "INSERT INTO statuscode (statusname, statustype, sequence, defaultselection, instructions) VALUES ('Awaiting approval', 26, 1, 1, 'Send for approval'), ('Shipped', 26, 2, 0, 'Bill the customer'); " +
+                "INSERT INTO statusnote (statusnotekey, postorder, statusid, notes, createdby) SELECT '\\x0a0b0c0d0e0f10111213141516171819', 7, recordnumber, 'Left the dock', 'Sam' FROM statuscode WHERE statusname = 'Shipped'");
+            using (var panel = new ProcessFlowPanel())
+            {
+                panel.InitializeController(IntPtr.Zero, IntPtr.Zero, StatusCodeType.TRACK_IT_SALESINVOICE);
+                panel.MinimumSize = new System.Drawing.Size(320, 180);
+                IntPtr host = Object(8), wrapper = Object(120), site = Object(248);
+                Marshal.WriteInt32(host, (int)wrapper.ToInt64());          // CProcessFlowHost: its form wrapper
+                Marshal.WriteInt32(wrapper + 116, (int)site.ToInt64());    // the wrapper's control site
+                Hold(site + 244, new CWinFormsEventsHelper { m_pControl = panel });
+
+                IntPtr size = Object(8);
+                Call("aem", host, size);
+                Assert.Equal(320, Marshal.ReadInt32(size));
+                Assert.Equal(180, Marshal.ReadInt32(size + 4));
+
+                Assert.Equal(1L, Convert.ToInt64(OpenCompany.Sql("SELECT COUNT(*) FROM statusnote WHERE postorder = 7")));
+                Call("aee", host, 7);
+                Assert.Equal(0L, Convert.ToInt64(OpenCompany.Sql("SELECT COUNT(*) FROM statusnote WHERE postorder = 7")));
+            }
+        }
+
+        // The QuickBooks conversion's log: opened on the user's log file, it takes the native side's
+        // lines and, per table, a summary of the dates and amounts adjusted; closed, the file is whole.
+        [Fact]
+        public void ConversionLogWritesTheUsersLog()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "zv010-conversion-" + Guid.NewGuid().ToString("N") + ".log");
+            IntPtr log = Object(4), text = Object(8);
+            ConstructStringFromChars(text, file);
+            Call("tz", log, text);
+            DestroyString(text);
+            ConstructStringFromChars(text, "Converting customers");
+            Call("ud", log, text);
+            DestroyString(text);
+            Call("ub", log);
+            Call("ub", log);
+            Call("uc", log);
+            ConstructStringFromChars(text, "Customers");
+            Assert.True((bool)Call("ua", log, text));
+            Assert.False((bool)Call("ua", log, text));
+            DestroyString(text);
+            Call("uf", log);
+
+            Assert.Equal(new[] { "Converting customers", "Customers data was reviewed.  1 dates and 2 amounts were found with possible invalid data." },
+                         File.ReadAllLines(file));
+            File.Delete(file);
+        }
+
+        // Passwords the native log-in hands over: a new salt is written back for the hash, and the
+        // same data with the kept salt hashes the same; a user's name and password are checked
+        // (0, or the error of the check that failed).
+        [Fact]
+        public void PasswordsAreSaltedHashedAndChecked()
+        {
+            IntPtr salt = Object(89);
+            IntPtr first = Pointer(Call("yn", "Garden42", salt, true));
+            string saltText = Marshal.PtrToStringAnsi(salt);
+            Assert.False(string.IsNullOrEmpty(saltText));
+            IntPtr again = Pointer(Call("yn", "Garden42", salt, false));
+            IntPtr other = Pointer(Call("yn", "Garden43", salt, false));
+            Assert.Equal(Marshal.PtrToStringAnsi(first), Marshal.PtrToStringAnsi(again));
+            Assert.NotEqual(Marshal.PtrToStringAnsi(first), Marshal.PtrToStringAnsi(other));
+            Assert.Equal(saltText, Marshal.PtrToStringAnsi(salt));
+            Marshal.FreeHGlobal(first);
+            Marshal.FreeHGlobal(again);
+            Marshal.FreeHGlobal(other);
+
+            User keeper = new User();
+            keeper.Name = "Keeper10";
+            keeper.SetHashAndSalt("Garden42");
+            keeper.SetFullAccess();
+            keeper.Save();
+            Assert.Equal(0, (int)Call("yl", "Keeper10", "Garden42"));
+            Assert.Equal((int)UserValidationException.ErrorType.Blank, (int)Call("yl", "Keeper10", ""));
+        }
+    }
+}

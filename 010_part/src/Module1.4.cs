@@ -81,7 +81,7 @@ internal partial class Module1
                 theParameters = new object[] { };
             }
 
-            using (Sage.Zenvato.Import.QuickBooks.UI.ConversionWizard localForm = Sage.Zenvato.UI.ZenvatoWindowManager.LaunchWindowModal(Sage.Zenvato.DataTypes.DialogID.QuickBooksConversionWizard, theParameters, true) as Sage.Zenvato.Import.QuickBooks.UI.ConversionWizard)
+            using (Sage.Zenvato.Import.QuickBooks.UI.ConversionWizard localForm = Sage.Zenvato.UI.ZenvatoWindowManager.LaunchWindowModal(Sage.Zenvato.DataTypes.DialogID.QuickBooksConversionWizard, theParameters) as Sage.Zenvato.Import.QuickBooks.UI.ConversionWizard)
             {
                 // Only an OK result writes the names back and returns true; a cancelled or failed
                 // conversion leaves both buffers untouched and returns false.

@@ -73,7 +73,8 @@ namespace MFCNet.Tests
 
         // The dashboard window of the host: made, it hosts a new NavMgr (hidden until the host shows
         // it) and forwards the host's moves to it; hidden, it keeps the NavMgr and lets go of the
-        // hosted form; destroyed, the NavMgr is disposed.
+        // hosted form; destroyed, the NavMgr is disposed. Made as the start menu's window, it hosts
+        // a Startmenu, disposed with the window.
         [Fact]
         public void DashboardWindowHostsTheNavMgr()
         {
@@ -100,6 +101,14 @@ namespace MFCNet.Tests
             Call("ur", wnd);
             Assert.True(nav.IsDisposed);
             Assert.Null(Call("vm", wnd + 132));
+
+            Marshal.WriteInt32(wnd + 140, 1);   // the start menu's window
+            Assert.True((bool)Call("uq", wnd));
+            var start = (Startmenu)Call("vh", wnd + 136);
+            Assert.Same(start, Call("vr", wnd + 128));
+            Call("ur", wnd);
+            Assert.True(start.IsDisposed);
+            Assert.Null(Call("vh", wnd + 136));
             Call("abe", wnd + 128);
             Call("vo", wnd + 132);
             Call("vj", wnd + 136);

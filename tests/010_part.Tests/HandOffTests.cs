@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using Microsoft.VisualC.MFC;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.DataTypes;
+using Sage.Zenvato.DataTypes.Open;
+using Sage.Zenvato.UI.Open;
 using Sage.Zenvato.UI.Dashboard;
 using Sage.Zenvato.UI.ListView;
 using Sage.Zenvato.UI.Tasks.ProcessFlow;
@@ -168,6 +170,33 @@ namespace MFCNet.Tests
             Assert.Equal(new[] { "Converting customers", "Customers data was reviewed.  1 dates and 2 amounts were found with possible invalid data." },
                          File.ReadAllLines(file));
             File.Delete(file);
+        }
+
+        // The host's Open Previous Company: the company chosen in the dialog comes back as its name
+        // (into the host's buffer) and its folder (a buffer the host then owns), and whether to open
+        // it with the local login is kept for the host to ask.
+        [Fact]
+        public void OpenRecentGivesTheChosenCompany()
+        {
+            OpenRecentDialog.RecentCompanies.Clear();
+            OpenRecentDialog.RecentCompanies.Add(new CompanyPathInfo { Name = "Bellwether Garden Supply", Path = "/data/bellwether/" });
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                OpenRecentDialog dialog = Application.OpenForms.OfType<OpenRecentDialog>().FirstOrDefault(f => f.Visible);
+                if (dialog == null)
+                    return;
+                Application.Idle -= idle;
+                dialog.Controls.OfType<CheckBox>().Single().Checked = true;
+                ((Button)dialog.AcceptButton).PerformClick();
+            };
+            Application.Idle += idle;
+
+            IntPtr name = Object(260);
+            IntPtr folder = Pointer(Call("abi", name));
+            Assert.Equal("Bellwether Garden Supply", Marshal.PtrToStringAnsi(name));
+            Assert.Equal("/data/bellwether/", Marshal.PtrToStringAnsi(folder));
+            Assert.True((bool)Call("wc"));
         }
 
         // Passwords the native log-in hands over: a new salt is written back for the hash, and the

@@ -43,7 +43,7 @@ public class ProgramScreenTests
             OpenScreen("ViewThis", "00000000-0000-0000-0000-000000000045");
             window = Find<CustomerWindow>(w => true);
             OpenScreen("ViewAll", Guid.Empty.ToString());
-            list = Find<ListViewWindow>(w => w.Data != null);
+            list = Find<ListViewWindow>(w => w.Grid.DataSource != null);
             listThread = (bool)WelvivioApp.MainFrame.Invoke((Func<bool>)(() => list != null && !list.InvokeRequired));
         }
         finally
@@ -60,7 +60,7 @@ public class ProgramScreenTests
         Assert.Equal(0, exit);
         Assert.True(listThread);
         Assert.IsType<ListViewCustomerController>(list.Controller);
-        Assert.Equal(new[] { "ARCHER" }, list.Data.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["CustomerID"]).Trim()));
+        Assert.Equal(new[] { "ARCHER" }, list.Controller.Data.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["CustomerID"]).Trim()));
     }
 
     private static void OpenScreen(string commandMode, string guid)

@@ -1,5 +1,7 @@
 // The list windows the host opens by DialogID (the bridge image's Show...ListView hand-offs): a
-// window over a list-view controller that loads the list's rows and shows them in a grid.
+// window over a list-view controller that loads the list's rows and shows them in a grid. The screen
+// automation service (045) opens the window itself for its list requests, the controller being the
+// window's argument.
 using System;
 using System.Data;
 using System.Windows.Forms;
@@ -13,6 +15,13 @@ namespace Sage.Zenvato.UI.ListView
     /// shown when the load ends (the load runs on the list-view pool; the rows are bound on the
     /// window's thread).
     /// </summary>
+    [Dialog(DialogID.dlgCustomer)]
+    [Dialog(DialogID.dlgVendor)]
+    [Dialog(DialogID.dlgSalesInvoiceListview)]
+    [Dialog(DialogID.dlgSalesOrderListView)]
+    [Dialog(DialogID.dlgReceiptsListview)]
+    [Dialog(DialogID.dlgCustomerCreditMemoListview)]
+    [Dialog(DialogID.dlgQuoteListview)]
     public class ListViewWindow : ZenvatoForm
     {
         private readonly DataGridView m_grid = new DataGridView();

@@ -57,8 +57,14 @@ namespace Sage.Zenvato.UI
         {
             if (!CompanyContext.Instance.CompanyIsOpen)
                 return;
-            int minutes;
-            int.TryParse(System.Configuration.ConfigurationManager.AppSettings["IdleLockoutMinutes"], out minutes);
+            // The idle minutes are the company's password option (0 or absent: no lockout).
+            int minutes = 0;
+            if (SystemPreference.DoesSystemPreferenceExist(PasswordOptionsKeys.USER_IDLE_LOCKOUT_TIME_KEY))
+            {
+                SystemPreference lockoutTime = new SystemPreference();
+                lockoutTime.Load(PasswordOptionsKeys.USER_IDLE_LOCKOUT_TIME_KEY);
+                minutes = lockoutTime.Number;
+            }
             if (minutes > 0 && DateTime.Now - m_lastInput >= TimeSpan.FromMinutes(minutes))
             {
                 m_lastInput = DateTime.Now;

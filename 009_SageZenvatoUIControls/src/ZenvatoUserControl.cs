@@ -10,7 +10,7 @@ namespace Sage.Zenvato.UI.Controls
     /// 
 	/// </summary>
     [DesignTimeVisible(true)]
-    public class ZenvatoUserControl : UserControl
+    public partial class ZenvatoUserControl : UserControl
     {
         /// <summary>
         /// Enter is turned into Tab with the same modifiers. Enter moves focus forward and

@@ -38,5 +38,7 @@ namespace Sage.Zenvato.DataTypes
 		FullAccess = Full,
 		ViewOnly = Read,
 		NoAccess = None,
+		// The level 093's employee window asks for before it deletes an employee from the HR service.
+		Administrator = Full,
 	}
 }

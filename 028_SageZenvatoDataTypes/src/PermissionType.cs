@@ -381,5 +381,8 @@ namespace Sage.Zenvato.DataTypes
         // register (the payroll transaction report) and the paychecks (payroll entry).
         PayrollRegister = ReportPRTransactions,
         Paychecks = Payroll,
+        // Names 093's employee window checks: payroll letters, and the defaults and company information.
+        PRLetters = ReportPRMailMerge,
+        DefaultSetupAndCompanyInfo = CompanyInformation,
     }
 }

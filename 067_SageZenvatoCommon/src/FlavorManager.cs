@@ -283,7 +283,11 @@ namespace Sage.Zenvato.Common
             ProductTypeAccountingWebConnector = welvivioProductPAWTotal + 6,
             // Product types Users and Roles checks (no licence-counted users); their values follow the highest above.
             BUILD = welvivioProductPAWTotal + 7,
-            INTEGRATED = welvivioProductPAWTotal + 8
+            INTEGRATED = welvivioProductPAWTotal + 8,
+            // Product types 093's employee window lays its tabs out for; their values follow the highest above.
+            Business = welvivioProductPAWTotal + 9,
+            PeachForPayrollDirectDeposit = welvivioProductPAWTotal + 10,
+            PeachForWindows = welvivioProductPAWTotal + 11
         };
 
         /// <summary>

@@ -58,6 +58,8 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         // link is drawn underlined.
         HL_TEXT = Text,
         NLW_URL = SolidUnderline,
+        // The name 093's employee window gives its help links: drawn as the help texts are, dashed.
+        HelpLink = DashedUnderline,
         // 093's retirement plans page: a text part its designer names by key, drawn as text.
         HT_SourceKey = Text,
 

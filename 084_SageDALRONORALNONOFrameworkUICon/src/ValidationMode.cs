@@ -27,6 +27,10 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         ValidateNextControlExit = 0x2000,
         // The mode 018's ticket window gives its date pickers: validated when left (a picked date is
         // validated then too).
-        OnLeave_OnDateSelected_CheckText = OnLeave
+        OnLeave_OnDateSelected_CheckText = OnLeave,
+        // The modes 093's employee window gives its date pickers: validated when left or closed, and
+        // when a value is set (its value follows the highest above).
+        OnFocusLost = OnFocusLostOrClosing,
+        OnSetValueRequest = 0x4000
     }
 }

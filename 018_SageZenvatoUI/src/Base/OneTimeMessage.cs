@@ -11,7 +11,7 @@ namespace Sage.Zenvato.UI
     /// checked, the answer given is kept under the message's name (the one-time-message preferences)
     /// and returned from then on without showing.
     /// </summary>
-    public static class OneTimeMessage
+    public static partial class OneTimeMessage
     {
         public static DialogResult Show(IWin32Window owner, string messageName, string message, int helpId, MessageBoxIcon icon)
         {

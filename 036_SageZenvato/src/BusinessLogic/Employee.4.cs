@@ -283,7 +283,7 @@ namespace Sage.Zenvato.BusinessLogic
     /// <summary>
     /// The direct deposit accounts held in the employee record.
     /// </summary>
-    public class EmployeeDirectDepositAccountArray : OwnedArray
+    public partial class EmployeeDirectDepositAccountArray : OwnedArray
     {
         private readonly EmployeeDirectDepositAccountData[] m_data;
 

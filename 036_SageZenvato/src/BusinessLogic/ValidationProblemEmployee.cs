@@ -45,6 +45,10 @@ namespace Sage.Zenvato.BusinessLogic
             EmployeeDepartmentConstraint,
             EmployeeUnionConstraint,
             EmployeeLaborBurdenRateSetConstraint,
+            // The refusals of 093's employee window when it deletes an employee linked to the HR service.
+            OfflineDeleteEmployeeRecord,
+            EmployeeHRLink,
+            EmployeeLinkDependent,
         }
 
         public ValidationProblemEmployee(int index, Employee employee, EmployeeValidationType type)

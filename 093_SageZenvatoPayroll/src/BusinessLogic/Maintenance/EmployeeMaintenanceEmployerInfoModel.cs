@@ -81,10 +81,10 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
                 {
                     // The field entry can be null here, unlike in the employee model, and a null
                     // entry reads as custom rather than standard.
-                    EmployeePayrollField field = m_employee.PayrollFields[m_index];
-                    if (field != null)
+                    EmployeePayrollField @field = m_employee.PayrollFields[m_index];
+                    if (@field != null)
                     {
-                        return !field.UseCustom;
+                        return !@field.UseCustom;
                     }
                 }
                 // Returning false sends getters to their custom branch, and IsEmployeeValid then

@@ -4,7 +4,6 @@ using System.Collections;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.Collections;
 using Sage.Zenvato.BusinessLogic.Maintenance;
-using Sage.Zenvato.BusinessLogic.Tools;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.Common.Filter;
 using Sage.Zenvato.DataTypes;
@@ -12,6 +11,7 @@ using Sage.Zenvato.DataTypes.PropertyEnums;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
+using PayTypes = Sage.Zenvato.BusinessLogic.PayTypes;
 
 namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
 {
@@ -184,7 +184,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
 		{
 			Employee employee = this.Entity;
 			ArrayList payInfoList = new ArrayList();
-			PayTypes payTypes = PayTypes.GetPayTypeByWageType(this.Entity.PayStatus);
+			PayTypesList payTypes = PayTypes.GetPayTypeByWageType(this.Entity.PayStatus);
 			foreach (PayTypes payType in payTypes) {
 				payInfoList.Add(new EmployeeMaintenancePayInfoModel(
 					employee, payType.RateNumber, payMethod));
@@ -364,7 +364,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
 		{
 			// Inside of Payroll the gross account is the same for all pay types.
 			Employee empExport = this.Entity;
-			ArrayList modelList = GetPayInfoDataSource(empExport.PayStatus);
+			ArrayList modelList = GetPayInfoDataSource((PayMethod)empExport.PayStatus);
 			string firstAccount, currentAccount;
 
 			// Prime the pump with the first (at least index 0) item

@@ -6,6 +6,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
     using Sage.Zenvato.DataTypes;
 
     using Sage.DALRONO.RALNONO.Framework.DataTypes;
+    using PayTypes = Sage.Zenvato.BusinessLogic.PayTypes;
 
     /// <summary>
     /// <para>

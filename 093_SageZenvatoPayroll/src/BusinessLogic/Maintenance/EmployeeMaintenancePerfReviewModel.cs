@@ -69,9 +69,9 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
         /// </summary>
         protected DataView GetGridDataSource()
         {
-            ((DataList<EmployeeReview>)m_employee.EmployeeReviewList).Refresh();
+            ((KeyedDataList)m_employee.EmployeeReviewList).Refresh();
 
-            foreach (EmployeeReview review in (DataList<EmployeeReview>)m_employee.EmployeeReviewList)
+            foreach (EmployeeReview review in (KeyedDataList)m_employee.EmployeeReviewList)
             {
                 // load the guid into a string
                 String reviewGuid = review.Guid.ToString();

@@ -5,10 +5,7 @@ using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 
-using Sage.Zenvato.Payroll.Common;
 using Sage.Zenvato.Payroll.Properties;
-using Sage.Zenvato.Payroll.BusinessLogic.Utilities;
-using Sage.Zenvato.Payroll.UI.Employee;
 using Sage.Zenvato.Payroll.UI.Maintenance.Employee;
 
 namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance

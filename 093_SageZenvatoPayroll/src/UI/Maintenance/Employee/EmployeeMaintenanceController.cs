@@ -106,7 +106,7 @@ namespace Sage.Zenvato.Payroll.UI.Maintenance.Employee {
 				report.Settings.SetFilter(ReportFilterField.FILTER_EmployeeId_FromNumber, FilterOperators.EQUAL_TO, base.EntityId);
 			DateTime workingDate = Company.WorkingDate;
 			// The range is a single day: the company working date.
-			FromToDate ftd = new FromToDate( workingDate, workingDate );
+			FromToDateData ftd = new FromToDateData( workingDate, workingDate );
 			report.Settings.SetOption(ReportOptionKind.PayPeriodoption, FilterOperators.GREATER_THAN_OR_EQUAL_TO);
 			report.Settings.SetOption(ReportOptionKind.DateRange, ftd);		
 			report.Print(ReportOutputDestination.Screen, ReportOrigination.ToScreen);
@@ -116,7 +116,7 @@ namespace Sage.Zenvato.Payroll.UI.Maintenance.Employee {
 			if (base.EntityId != string.Empty)
 				report.Settings.SetFilter(ReportFilterField.FILTER_EmployeeId_FromNumber, FilterOperators.EQUAL_TO, base.EntityId);
 			DateTime workingDate = Company.WorkingDate;
-			FromToDate ftd = new FromToDate(workingDate, workingDate);
+			FromToDateData ftd = new FromToDateData(workingDate, workingDate);
 			report.Settings.SetOption(ReportOptionKind.PayPeriodoption, FilterOperators.GREATER_THAN_OR_EQUAL_TO);
 			report.Settings.SetOption(ReportOptionKind.DateRange, ftd);
 			report.Print(ReportOutputDestination.Screen, ReportOrigination.ToScreen);
@@ -132,7 +132,7 @@ namespace Sage.Zenvato.Payroll.UI.Maintenance.Employee {
 			if (base.EntityId != string.Empty)
 				report.Settings.SetFilter(ReportFilterField.FILTER_EmployeeId_FromNumber, FilterOperators.EQUAL_TO, base.EntityId);
 			DateTime workingDate = Company.WorkingDate;
-			FromToDate ftd = new FromToDate(workingDate, workingDate);
+			FromToDateData ftd = new FromToDateData(workingDate, workingDate);
 			report.Settings.SetOption(ReportOptionKind.PayPeriodoption, FilterOperators.GREATER_THAN_OR_EQUAL_TO);
 			report.Settings.SetOption(ReportOptionKind.DateRange, ftd);
 			report.Print(ReportOutputDestination.Screen, ReportOrigination.ToScreen);
@@ -145,7 +145,7 @@ namespace Sage.Zenvato.Payroll.UI.Maintenance.Employee {
 			// month end, so a working date of 31 May gives a start of 28 or 29 February.
 			DateTime Someday = Company.WorkingDate.AddMonths(-3);
 			report.Settings.SetOption(ReportOptionKind.PayPeriodoption, FilterOperators.RANGE);
-            FromToDate ftd = new FromToDate(Someday, Company.WorkingDate);
+            FromToDateData ftd = new FromToDateData(Someday, Company.WorkingDate);
 			report.Settings.SetOption(ReportOptionKind.DateRange, ftd);
 			report.Print(ReportOutputDestination.Screen, ReportOrigination.ToScreen);
 		}
@@ -154,7 +154,7 @@ namespace Sage.Zenvato.Payroll.UI.Maintenance.Employee {
 			if (base.EntityId != string.Empty)
 				report.Settings.SetFilter(ReportFilterField.FILTER_EmployeeId_FromNumber, FilterOperators.EQUAL_TO, base.EntityId);
 			DateTime workingDate = Company.WorkingDate;
-			FromToDate ftd = new FromToDate(workingDate, workingDate);
+			FromToDateData ftd = new FromToDateData(workingDate, workingDate);
 			report.Settings.SetOption(ReportOptionKind.PayPeriodoption, FilterOperators.GREATER_THAN_OR_EQUAL_TO);
 			report.Settings.SetOption(ReportOptionKind.DateRange, ftd);
 			report.Print(ReportOutputDestination.Screen, ReportOrigination.ToScreen);
@@ -164,7 +164,7 @@ namespace Sage.Zenvato.Payroll.UI.Maintenance.Employee {
 			if (base.EntityId != string.Empty)
 				report.Settings.SetFilter(9, FilterOperators.EQUAL_TO, base.EntityId);
 			DateTime workingDate = Company.WorkingDate;
-			FromToDate ftd = new FromToDate(workingDate, workingDate);
+			FromToDateData ftd = new FromToDateData(workingDate, workingDate);
 			// Unlike the other single-day reports, this one uses less-than-or-equal for the pay
 			// period option.
 			report.Settings.SetOption(ReportOptionKind.PayPeriodoption, FilterOperators.LESS_THAN_OR_EQUAL_TO);
@@ -178,7 +178,7 @@ namespace Sage.Zenvato.Payroll.UI.Maintenance.Employee {
 			// The range is the same three-month window used by the payroll journal.
 			DateTime Someday = Company.WorkingDate.AddMonths(-3);
 			report.Settings.SetOption(ReportOptionKind.PayPeriodoption, FilterOperators.RANGE);
-			report.Settings.SetOption(ReportOptionKind.DateRange, new FromToDate(Someday, Company.WorkingDate));
+			report.Settings.SetOption(ReportOptionKind.DateRange, new FromToDateData(Someday, Company.WorkingDate));
 			report.Print(ReportOutputDestination.Screen, ReportOrigination.ToScreen);
 		}
 
@@ -188,7 +188,7 @@ namespace Sage.Zenvato.Payroll.UI.Maintenance.Employee {
 			// The range is the same three-month window used by the payroll journal.
 			DateTime Someday = Company.WorkingDate.AddMonths(-3);
 			report.Settings.SetOption(ReportOptionKind.PayPeriodoption, FilterOperators.RANGE);
-			report.Settings.SetOption(ReportOptionKind.DateRange, new FromToDate(Someday, Company.WorkingDate));
+			report.Settings.SetOption(ReportOptionKind.DateRange, new FromToDateData(Someday, Company.WorkingDate));
 			report.Print(ReportOutputDestination.Screen, ReportOrigination.ToScreen);
 		}
 
@@ -413,7 +413,7 @@ namespace Sage.Zenvato.Payroll.UI.Maintenance.Employee {
 				Account account = new Account();
 				account.Load(acctId);
 				return acctId + " " + account.Description;
-			} catch (SBD.ACS.Framework.DataTypes.RecordNotFoundException) {
+			} catch (Sage.DALRONO.RALNONO.Framework.DataTypes.RecordNotFoundException) {
 				return String.Empty;
 			}
 		}
@@ -446,7 +446,7 @@ namespace Sage.Zenvato.Payroll.UI.Maintenance.Employee {
 								OneTimeMessageBoxButtons.OK, MessageBoxDefaultButton.Button1, ResourceManager.Instance.GetString("MessageBoxDefaultCaption"),
 								HotSpotHandler);
 		}
-		private static void HotSpotHandler(object sender, SBD.ACS.Framework.UI.Controls.HotSpotMouseEventArgs e) {
+		private static void HotSpotHandler(object sender, Sage.DALRONO.RALNONO.Framework.UI.Controls.HotSpotMouseEventArgs e) {
 			// Only this hotspot opens the link. Clicks on any other hotspot are ignored.
 			if (e.HotSpotId == "HiredBefore2020Link") {
 				WebUtility.LaunchURL(Sage.Zenvato.Payroll.Properties.Resources.Sage_EmployeeMaintenance_HiredBefore2020LinkURL);
@@ -478,12 +478,12 @@ namespace Sage.Zenvato.Payroll.UI.Maintenance.Employee {
 
 			// With no connection the HR record can't be removed, so the delete is refused with a
 			// validation problem.
-			if (!SBD.ACS.Framework.Common.Win32.IsInternetConnected()) {
-				var vpc = new SBD.ACS.Framework.DataTypes.ValidationProblemList();
+			if (!Sage.DALRONO.RALNONO.Framework.Common.Win32.IsInternetConnected()) {
+				var vpc = new Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationProblemList();
 				vpc.Add(new Sage.Zenvato.BusinessLogic.ValidationProblemEmployee(-1, employee
 					, Sage.Zenvato.BusinessLogic.ValidationProblemEmployee.EmployeeValidationType.OfflineDeleteEmployeeRecord));
 
-				throw new SBD.ACS.Framework.DataTypes.ValidationException(vpc);
+				throw new Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationException(vpc);
 			}
 
 			// This cast requires the view passed to the constructor to be an
@@ -492,20 +492,20 @@ namespace Sage.Zenvato.Payroll.UI.Maintenance.Employee {
 
 			//will not delete employee link
 			if (ans == DialogResult.No) {
-				var vpc = new SBD.ACS.Framework.DataTypes.ValidationProblemList();
+				var vpc = new Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationProblemList();
 				vpc.Add(new Sage.Zenvato.BusinessLogic.ValidationProblemEmployee(-1, employee
 					, Sage.Zenvato.BusinessLogic.ValidationProblemEmployee.EmployeeValidationType.EmployeeHRLink));
 
-				throw new SBD.ACS.Framework.DataTypes.ValidationException(vpc);
+				throw new Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationException(vpc);
 			}
 
 			//Attempt to delete employee from PriteBex
 			if (!DeleteFromPriteBex(false)) {
-				var vpc = new SBD.ACS.Framework.DataTypes.ValidationProblemList();
+				var vpc = new Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationProblemList();
 				vpc.Add(new Sage.Zenvato.BusinessLogic.ValidationProblemEmployee(-1, employee
 					, Sage.Zenvato.BusinessLogic.ValidationProblemEmployee.EmployeeValidationType.EmployeeLinkDependent));
 
-				throw new SBD.ACS.Framework.DataTypes.ValidationException(vpc);
+				throw new Sage.DALRONO.RALNONO.Framework.DataTypes.ValidationException(vpc);
 			}
 		}
 

@@ -15,6 +15,7 @@ using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.BusinessLogic.PriteBex;
 using Sage.Zenvato.BusinessLogic.CloudService;
+using Sage.Zenvato.UI.Reports;
 
 namespace Sage.Zenvato.Payroll.UI.Maintenance.Employee
 {

@@ -1,5 +1,8 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Reflection;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.UI.Binding;
 using Sage.Zenvato.BusinessLogic;
@@ -20,6 +23,7 @@ namespace Sage.Zenvato.UI.Maintenance
         protected IBaseMaintenanceModel m_Model;
         private readonly BindingAgent m_bindingAgent;
         private MaintenanceBusinessObject m_boundEntity;
+        private readonly List<DisplayMapping> m_displayMappings = new List<DisplayMapping>();
 
         /// <summary>Raised when the record shown changed (loaded, saved or changed by the controller).</summary>
         public event ControllerUpdate OnControllerUpdate;
@@ -67,12 +71,54 @@ namespace Sage.Zenvato.UI.Maintenance
             return m_bindingAgent.AddControlMapping(ctrl, ctrlProperty, m_boundEntity, propertyName);
         }
 
-        /// <summary>Shows a property of another object (such as the company's defaults) in a control; nothing is written back.</summary>
+        /// <summary>
+        /// Shows a property (path, such as "CustomFields[2].Label") of another object, such as the
+        /// company's defaults, in a control; nothing is written back. The control is set now and
+        /// each time the record shown changes.
+        /// </summary>
         public ControlBinding AddOneWayControlMapping(object ctrl, string ctrlProperty, ValidatingComponent boundObject, string propertyName)
         {
-            ControlBinding binding = m_bindingAgent.AddControlMapping(ctrl, ctrlProperty, boundObject, propertyName, ValidateAndPushEvent.None);
+            ControlBinding binding = new ControlBinding(ctrl, ctrlProperty, boundObject.GetType(), propertyName, ValidateAndPushEvent.None);
             binding.IsForDisplayOnly = true;
+            DisplayMapping mapping = new DisplayMapping(ctrl, ctrlProperty, boundObject, propertyName);
+            m_displayMappings.Add(mapping);
+            mapping.Show();
             return binding;
+        }
+
+        /// <summary>A control property that shows a property path of an object (arrays and lists indexed by [n]).</summary>
+        private sealed class DisplayMapping
+        {
+            private readonly object m_control;
+            private readonly PropertyInfo m_controlProperty;
+            private readonly object m_source;
+            private readonly string[] m_path;
+
+            public DisplayMapping(object control, string controlProperty, object source, string path)
+            {
+                m_control = control;
+                m_controlProperty = control.GetType().GetProperty(controlProperty);
+                m_source = source;
+                m_path = path.Split('.');
+            }
+
+            public void Show()
+            {
+                object value = m_source;
+                foreach (string segment in m_path)
+                {
+                    if (value == null)
+                        break;
+                    int bracket = segment.IndexOf('[');
+                    string name = bracket < 0 ? segment : segment.Substring(0, bracket);
+                    value = value.GetType().GetProperty(name).GetValue(value, null);
+                    if (bracket >= 0 && value != null)
+                        value = ((IList)value)[int.Parse(segment.Substring(bracket + 1, segment.IndexOf(']') - bracket - 1), CultureInfo.InvariantCulture)];
+                }
+                if (value != null && !m_controlProperty.PropertyType.IsInstanceOfType(value))
+                    value = Convert.ChangeType(value, m_controlProperty.PropertyType, CultureInfo.InvariantCulture);
+                m_controlProperty.SetValue(m_control, value, null);
+            }
         }
 
         /// <summary>A binding to the record shown that the caller sets up (conversions) before AssignBinding.</summary>
@@ -123,6 +169,8 @@ namespace Sage.Zenvato.UI.Maintenance
                 m_boundEntity = entity;
             }
             m_bindingAgent.PullDataFromAllBoundObjects();
+            foreach (DisplayMapping mapping in m_displayMappings)
+                mapping.Show();
             if (OnControllerUpdate != null)
                 OnControllerUpdate();
         }

@@ -103,6 +103,78 @@ namespace Sage.Zenvato.BusinessLogic
             return result.Tables.Count > 0 && result.Tables[0].Rows.Count > 0 && Convert.ToInt64(result.Tables[0].Rows[0][0]) > 0;
         }
 
+        #region The employee window's views of stored fields
+
+        /// <summary>The social security number as the window's box shows and takes it.</summary>
+        public string SSNText
+        {
+            get { return SSN; }
+            set { SSN = value == null ? string.Empty : value.Trim(); }
+        }
+
+        /// <summary>The date of the employee's latest raise (its raise history's newest row); none without raises.</summary>
+        public DateTime? LastRaiseDate
+        {
+            get
+            {
+                RaiseHistory latest = LatestRaise();
+                return latest == null ? null : latest.DateLastRaise;
+            }
+            set
+            {
+                RaiseHistory latest = LatestRaise();
+                if (latest != null && latest.DateLastRaise != value)
+                    latest.DateLastRaise = value;
+            }
+        }
+
+        private RaiseHistory LatestRaise()
+        {
+            RaiseHistory latest = null;
+            foreach (RaiseHistory raise in RaiseHistoryList)
+            {
+                if (raise.DateLastRaise.HasValue && (latest == null || raise.DateLastRaise > latest.DateLastRaise))
+                    latest = raise;
+            }
+            return latest;
+        }
+
+        // The window's choice lists leave out "not specified" (stored 0): the list position is the
+        // stored value less one, and no choice (-1) stores "not specified".
+
+        public int MaritalStatusSelection
+        {
+            get { return MaritalStatus - 1; }
+            set { MaritalStatus = (short)(value + 1); }
+        }
+
+        public int GenderSelection
+        {
+            get { return (int)Gender - 1; }
+            set { Gender = (GenderType)(value + 1); }
+        }
+
+        public int EthnicOriginSelection
+        {
+            get { return EthnicOrigin - 1; }
+            set { EthnicOrigin = (short)(value + 1); }
+        }
+
+        public int I9VerificationStatusSelection
+        {
+            get { return I9VerificationStatus - 1; }
+            set { I9VerificationStatus = (short)(value + 1); }
+        }
+
+        /// <summary>The employment status: its position among the company's status names.</summary>
+        public int EmploymentStatusSelection
+        {
+            get { return EmploymentStatus; }
+            set { EmploymentStatus = (short)value; }
+        }
+
+        #endregion
+
         #region Direct deposit accounts
 
         /// <summary>The pre-note status of the account and its date ("Pending 12/01/2026").</summary>

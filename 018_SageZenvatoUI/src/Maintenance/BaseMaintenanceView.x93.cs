@@ -15,7 +15,6 @@ namespace Sage.Zenvato.UI.Maintenance
     {
         private EntitySDE m_sde;
         private readonly Panel m_header = new Panel { Dock = DockStyle.Top, Height = 36 };
-        private readonly Label m_sdeLabel = new Label { Location = new Point(8, 10), AutoSize = true };
 
         public BaseMaintenanceView()
         {
@@ -27,7 +26,6 @@ namespace Sage.Zenvato.UI.Maintenance
             buttons.Controls.Add(CloseButton);
             SaveButton.Click += (s, e) => Save();
             CloseButton.Click += (s, e) => Close();
-            m_header.Controls.Add(m_sdeLabel);
             Controls.Add(Tabs);
             Controls.Add(m_header);
             Controls.Add(buttons);
@@ -41,18 +39,11 @@ namespace Sage.Zenvato.UI.Maintenance
             protected set
             {
                 m_sde = value;
-                m_sde.Location = new Point(m_sdeLabel.Right + 8, 6);
+                m_sde.Location = new Point(8, 6);
                 m_sde.Width = 180;
                 m_header.Controls.Add(m_sde);
                 m_sde.SelectionChangeCommitted += (s, e) => LoadEntity(m_sde.Text);
             }
-        }
-
-        /// <summary>The label beside the look-up box ("Employee ID" ...).</summary>
-        protected string SDELabel
-        {
-            get { return m_sdeLabel.Text; }
-            set { m_sdeLabel.Text = value; }
         }
 
         /// <summary>The window's controller (set by the derived window).</summary>

@@ -50,15 +50,23 @@ namespace Sage.Zenvato.BusinessLogic
             base.PreSave();
         }
 
-        /// <summary>Every pay rate row of the pay method back to the defaults (the pay type's account, no rate of its own).</summary>
+        /// <summary>
+        /// The employee paid by the pay method (hourly or salary), every pay rate row back to the
+        /// defaults: a row for each pay type of the method, no rate of its own, the pay type's
+        /// account.
+        /// </summary>
         public void ResetPayInfo(bool isHourly)
         {
+            PayStatus = isHourly ? WageTypes.Hourly : WageTypes.Salary;
             for (int index = 0; index < PayInfos.Count; index++)
             {
                 PayInfos[index].UseDefault = true;
                 PayInfos[index].PayRate = decimal.Zero;
-                ResetPayInfoAccount(PayInfos[index].RateNumber, isHourly);
             }
+            InitializePayInfos();
+            int payTypes = PayTypes.GetPayTypeByWageType(PayStatus).Count;
+            for (int rateNumber = 0; rateNumber < PayInfos.Count && rateNumber < payTypes; rateNumber++)
+                ResetPayInfoAccount(rateNumber, isHourly);
         }
 
         /// <summary>The pay rate row's account back to its pay type's account.</summary>

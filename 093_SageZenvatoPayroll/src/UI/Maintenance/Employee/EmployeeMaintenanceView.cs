@@ -60,11 +60,13 @@ namespace Sage.Zenvato.Payroll.UI.Maintenance.Employee
 			Tabs.TabPages.Add(page);
 		}
 
-		/// <summary>The pay rate rows of the employee shown, for its pay method.</summary>
+		/// <summary>The pay rate rows of the employee shown, for its pay method (a new employee's start from the defaults).</summary>
 		private void BindPayInfo()
 		{
-			EmployeeMaintenanceModel.PayMethod payMethod = m_controller.CurrentEmployee.PayStatus == WageTypes.Hourly
-				? EmployeeMaintenanceModel.PayMethod.Hourly : EmployeeMaintenanceModel.PayMethod.Salary;
+			bool isHourly = m_controller.CurrentEmployee.PayStatus == WageTypes.Hourly;
+			if (m_controller.CurrentEmployee.IsAdded && m_controller.CurrentEmployee.PayInfos.Count == 0)
+				m_controller.ResetEmployeePayInfo(isHourly);
+			EmployeeMaintenanceModel.PayMethod payMethod = isHourly ? EmployeeMaintenanceModel.PayMethod.Hourly : EmployeeMaintenanceModel.PayMethod.Salary;
 			ArrayList payInfo = m_controller.GetPayInfoDataSource(payMethod);
 			m_gridPayInfo.DataSource = payInfo;
 		}

@@ -410,5 +410,8 @@ namespace Sage.Zenvato.DataTypes
         AccessBackup = FileBackup,
         AccessReportsWindow = TimeExpense,
         AccessTopicList = DashboardBusinessFindReport,
+        // Names 093's employee window checks: payroll letters, and the defaults and company information.
+        PRLetters = ReportPRMailMerge,
+        DefaultSetupAndCompanyInfo = CompanyInformation,
     }
 }

@@ -730,7 +730,7 @@ namespace Sage.Zenvato.DataTypes
 		PayrollEntriesForJobDialog = 250,
 		PayrollListDialog = 251,
 		PayrollSetupWizard = 252,
-		PayrollWizard = 253,
+		PayrollWizard = PayrollSetupWizard,
 		PriteBexUpload = 254,
 		ProposalDialog = 255,
 		ProposalListDialog = 256,
@@ -1118,11 +1118,11 @@ namespace Sage.Zenvato.DataTypes
 		Customer,
 		Unknown,
 		Blank,
-		// Members the callers in 018 use; their values follow the highest above.
-		EID = 7,
-		LID = 8,
-		TicketNo = 9,
-		VID = 10,
+		// The names 018's time tickets use for the members above (the host passes those numbers).
+		EID = Employee,
+		LID = Guid,
+		TicketNo = TicketNumber,
+		VID = Vendor,
 	}
 	/// <summary>
 	/// Interface for Getting Global Data values

@@ -37,10 +37,12 @@ namespace Core
             CompanyContext.Instance.SetCompanyDataPath(Path.GetTempPath());
         }
 
-        // The company's own record, as a new company holds it.
+        // The company's own record and its payroll defaults, as a new company holds them.
         private const string Rows =
             "INSERT INTO company (guid, companyname, dbnserver, dbn, federalein, website, iscashbasis) " +
-            "VALUES ('\\x0102030405060708090a0b0c0d0e0f10', 'Bellwether Garden Supply', '127.0.0.1', 'zvbl_core', '58-1234567', 'www.bellwether.example', 0)";
+            "VALUES ('\\x0102030405060708090a0b0c0d0e0f10', 'Bellwether Garden Supply', '127.0.0.1', 'zvbl_core', '58-1234567', 'www.bellwether.example', 0);" +
+            "INSERT INTO general_pr (acctgmodule, guid) VALUES (3, '\\x36360000000000000000000000000001');" +
+            "INSERT INTO defaultpayrollfield (module, fieldnumber, defpayrollfieldguid) SELECT 3, n, decode(lpad(to_hex(n + 1), 32, '0'), 'hex') FROM generate_series(0, 80) n";
 
         private static void Execute(NpgsqlConnection c, string sql)
         {

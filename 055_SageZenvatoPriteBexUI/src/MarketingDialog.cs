@@ -1,5 +1,5 @@
-// Stands in for the HR service's marketing page (Sage.Zenvato.PriteBex.UI.MarketingDialog, which 055 does not
-// hold; it belongs there): a plain dialog that offers to go on to the service (OK) or not (Cancel).
+// The HR service's marketing page (which the first commit does not hold): a plain dialog that offers to go
+// on to the service (OK) or not (Cancel); 093's employee window opens it.
 using System.Windows.Forms;
 using Sage.Zenvato.Common;
 

@@ -63,6 +63,16 @@ namespace Sage.Zenvato.Banking.Tests
             }
         }
 
+        public static string Text(string sql)
+        {
+            using (var c = new NpgsqlConnection(string.Format("Host={0};Database={1};Username={2};Password={3}", Server, Database, DbUser, DbPassword)))
+            {
+                c.Open();
+                using (var cmd = new NpgsqlCommand(sql, c))
+                    return Convert.ToString(cmd.ExecuteScalar());
+            }
+        }
+
         private static string Script()
         {
             for (var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)

@@ -73,8 +73,7 @@ namespace Sage.Zenvato.Banking.Tests
             return PaymentCloudManager.SyncReceiptTransactionsSince(DateTime.UtcNow.AddHours(-1), null, out refresh, out error, out last);
         }
 
-        [Fact(Skip = "the receipt is not built yet: 107's domain CashReceipt fills its main row (Transaction.OnCustomerReferenceChanged), "
-                   + "which 036's business CashReceipt does not keep (Transaction.UsesMainRow false), so MainRow is null")]
+        [Fact]
         public void APaidInvoiceIsRecordedAsACashReceipt()
         {
             using (var server = new PaymentCloudServer.Server(Port, true))
@@ -82,10 +81,17 @@ namespace Sage.Zenvato.Banking.Tests
                 server.Start();
                 Onboard();
                 Guid invoice = InvoiceSentWithPayNowLink("PAYER");
+                // The invoice is posted to receivables (as real-time posting leaves it); its customer pays into the cash account.
+                BankingCompany.Execute("UPDATE jrnlhdr SET trxisposted = 1, glacntnumber = (SELECT aracctrecordnumber FROM general_ar) WHERE journalguid = @p0;"
+                    + "UPDATE customers SET defcashacct_recnum = (SELECT cashacntrecordnumber FROM general_ar) WHERE customerid = 'PAYER'", invoice.ToByteArray());
                 Post("/pay/" + TrackPaymentSystemPreference.LoadPaymentId(invoice), new JObject());
 
                 Assert.Equal(1, Download());
-                Assert.Equal(1, BankingCompany.Count("SELECT count(*) FROM jrnlhdr WHERE journalex = 3"));
+                // 250.00 paid, less the 7.55 fee (2.9 % + 0.30): a posted receipt of 242.45 into the cash account (its main row, 0),
+                // the invoice paid in full out of receivables, the fee to the fees account.
+                Assert.Equal("242.45 0:10200:242.45 1:11000:-250.00 2:60500:7.55", BankingCompany.Text(
+                    "SELECT h.mainamount || ' ' || string_agg(r.rownumber || ':' || c.accountid || ':' || r.amount, ' ' ORDER BY r.rownumber) FROM jrnlhdr h "
+                    + "JOIN jrnlrow r USING (postorder) JOIN chart c ON c.glacntnumber = r.glacntnumber WHERE h.journalex = 3 AND h.trxisposted = 1 GROUP BY h.postorder, h.mainamount"));
             }
         }
 

@@ -27,7 +27,8 @@ namespace Sage.DALRONO.RALNONO.Framework.DataTypes
         {
             get
             {
-                return !object.Equals((object)this.m_key, (object)KeyInfo<KEY_TYPE_1>.EmptyKey.m_key);
+                // An empty string is no key either: a blank ID or code is how a record stores "none".
+                return !object.Equals((object)this.m_key, (object)KeyInfo<KEY_TYPE_1>.EmptyKey.m_key) && !"".Equals(this.m_key);
             }
         }
 

@@ -462,14 +462,10 @@ namespace Sage.Zenvato.BusinessLogic
             if (MyDHO.HasCashReceiptDetailsBeenLoaded)
             {
                 // The lines hang off the header's PostOrder, which a new header only has once
-                // it is saved; lines without a row number take their place in the list.
-                uint rowNumber = 0;
+                // it is saved; their row numbers stay (row 0 is the main row, see UsesMainRow).
                 foreach (CashReceiptDetail line in CashReceiptDetails)
                 {
-                    rowNumber++;
                     line.PostOrder = PostOrder;
-                    if (line.RowNumber == 0)
-                        line.RowNumber = rowNumber;
                 }
                 CashReceiptDetails.Save();
             }
@@ -530,8 +526,6 @@ namespace Sage.Zenvato.BusinessLogic
         public override List<KeyInfoBase> GetKeys()
         {
             List<KeyInfoBase> retVal = new List<KeyInfoBase>();
-            retVal.Add(new KeyInfo<Int32>(PostOrder));
-            retVal.Add(new KeyInfo<Guid>(JournalGUID));
             List<KeyInfoBase> keys = base.GetKeys();
             if (keys != null)
                 retVal.AddRange(keys);

@@ -2,7 +2,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 namespace Sage.Zenvato.InterOp.Managed
 {
-	public class ServicesInterop
+	public partial class ServicesInterop
 	{
 
 		#region Methods

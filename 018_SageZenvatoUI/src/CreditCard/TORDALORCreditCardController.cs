@@ -1,5 +1,7 @@
 using System.Windows.Forms;
+using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.CreditCard;
+using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.UI.Dashboard;
 
@@ -13,6 +15,28 @@ namespace Sage.Zenvato.UI.CreditCard
         {
             return new PaymentSystemPreferences().PaymentProvider == PaymentProvider.Paya
                 ? NavMgr.PanelIds.PayaPaymentCenter : NavMgr.PanelIds.FortisPaymentCenter;
+        }
+
+        /// <summary>
+        /// Whether the user may reach the payment center (the card access point opens it): the edition has
+        /// the credit card feature and the user may read credit card access. Where not, the owner is told so.
+        /// </summary>
+        public static bool HasPaymentCenterAccessWithMsg(IWin32Window owner)
+        {
+            if (!TORDALORCreditCardModel.Instance.FeatureAvailable)
+            {
+                ZenvatoMessageBox.Show(owner, 0, ResourceManager.Instance.GetString("CreditCard.FeatureNotAvailable"),
+                    MessageBoxIcon.Information, MessageBoxExButtons.OK);
+                return false;
+            }
+            IPermissions user = CompanyContext.Instance.CurrentUser;
+            if (!((!Company.HasUsers && user is User) || user.CanRead(PermissionType.CreditCardAccess)))
+            {
+                ZenvatoMessageBox.Show(owner, 0, ResourceManager.Instance.GetString("CreditCard.NoAccess"),
+                    MessageBoxIcon.Warning, MessageBoxExButtons.OK);
+                return false;
+            }
+            return true;
         }
 
         /// <summary>

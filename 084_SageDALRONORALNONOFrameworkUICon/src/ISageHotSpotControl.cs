@@ -63,6 +63,10 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 
         /// <remarks>A clickable hot spot in running text (093's reclassify dialog), underlined solid.</remarks>
         HotSpot = SolidUnderline,
+
+        // Names 018's Sage Drive welcome dialog gives its parts: a link, drawn as links are, and plain text.
+        LINK = URL,
+        TEXT = Text,
     }
 
     /// <summary>

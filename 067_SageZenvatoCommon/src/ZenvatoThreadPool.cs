@@ -42,7 +42,9 @@ namespace Sage.Zenvato.Common
             PriteBexIntegration,
             PayaPaymentCenter,
             FortisPaymentCenter,
-            RuleRunning
+            RuleRunning,
+            // The name 018's tabbed dashboard page gives its pool while no tab is shown (no pool).
+            None
         };
         // NOTE: This class is cloned for each Privolia product. Adding an enum value above without adding the corresponding return value in the switch statement below will cause the default value in IsThreadTaskCancelable to by returned. Currently, that value is true.
 

@@ -115,4 +115,27 @@ public class DashboardTests
             nav.Dispose();
         }
     }
+    // The job: the Services page of the dashboard's bar shows the services web page in its module (the
+    // program's web view), loaded when the page shows; it has nothing to print.
+    [Fact]
+    public void TheServicesPageShowsTheServicesWebPage()
+    {
+        TestCompany.Open();
+        using (var host = new Form { Width = 1100, Height = 800 })
+        {
+            ApplicationSession.SetMainWindowHandle((int)host.Handle);
+            var nav = new NavMgr { Dock = DockStyle.Fill, Visible = false };
+            host.Controls.Add(nav);
+            host.Show();
+            nav.Show();
+            Ui.Find<Button>(nav, "m_navServicesCenter").PerformClick();
+
+            Assert.IsType<ServicesCenterContentPanel>(nav.CurrentPanel);
+            HtmlModule page = ((SimpleNavContentPanel)nav.CurrentPanel).Modules.OfType<HtmlModule>().Single();
+            Assert.True(page.IsLoaded);
+            Assert.Same(page.Browser.BrowserControl, Ui.Find<Control>(page, "browser"));
+            Assert.False(nav.CanCurrentPanelPrint());
+            nav.Dispose();
+        }
+    }
 }

@@ -10,7 +10,7 @@ using Sage.Zenvato.UI.Dashboard.UserControls;
 namespace Sage.Zenvato.UI.Dashboard
 {
     // The dashboard's pages: Business Status and the centres from DashboardModuleFactory's templates,
-    // the company page from the company dashboard settings.
+    // the company page from the company dashboard settings, the Services Center page (its services web page).
     public partial class NavMgr
     {
         private DashboardSettings m_companySettings;
@@ -25,6 +25,11 @@ namespace Sage.Zenvato.UI.Dashboard
             AddModulePanel(PanelIds.Banking, "Banking", DashboardModuleFactory.IsBankModule, PermissionType.DashboardBankingNavAid);
             if (HasRight(PermissionType.DashboardCompanyNavAid))
                 AddPanel(new CompanyDashboardPanel(this));
+            var services = new ServicesCenterContentPanel(PanelIds.ServicesCenter, ZenvatoThreadPool.ThreadPoolGroupIds.ServicesCenterNavAid, "Services", Color.White, Color.Black);
+            if (services.HasAccess())
+                AddPanel(services);
+            else
+                services.Dispose();
         }
 
         private void AddModulePanel(PanelIds id, string title, Func<DashboardModuleType, bool> inTemplate, PermissionType right)

@@ -143,7 +143,6 @@ namespace Sage.Zenvato.UI.Dashboard
                 };
                 button.Click += (s, e) => SelectPanel(target.PanelId);
                 m_navBar.Controls.Add(button);
-                panel.SetLocation(m_panels.IndexOf(panel));
                 top += 36;
             }
         }
@@ -170,10 +169,15 @@ namespace Sage.Zenvato.UI.Dashboard
                 return;
             m_selectedPanelId = panel.PanelId;
             if (m_currentPanel != null && m_currentPanel != panel)
+            {
                 m_currentPanel.Visible = false;
+                m_currentPanel.OnPanelDeselected();
+            }
+            bool firstTime = !panel.Loaded;
             m_currentPanel = panel;
             panel.Visible = true;
             panel.LoadPanel();
+            panel.OnPanelSelected(firstTime);
         }
 
         /// <summary>Unloads and drops every page (the company closes); the next show builds them again.</summary>
@@ -237,7 +241,35 @@ namespace Sage.Zenvato.UI.Dashboard
 
         public void PrintCurrentPanel(bool preview)
         {
-            using (PrintDocument document = CreatePrintDocument())
+            m_currentPanel?.PrintPanel(preview, false);
+        }
+
+        /// <summary>Prints the shown page to a PDF file the user names.</summary>
+        public void PrintCurrentPanel2PDF()
+        {
+            m_currentPanel?.PrintPanel(false, true);
+        }
+
+        /// <summary>Prints a page's printable modules: to the printer (its dialog first), its preview, or a PDF file the user names.</summary>
+        internal static void PrintPanel(NavContentPanel panel, bool preview, bool toPdf)
+        {
+            if (toPdf)
+            {
+                using (var save = new SaveFileDialog { Filter = "PDF (*.pdf)|*.pdf", FileName = panel.PanelTitle + ".pdf" })
+                {
+                    if (save.ShowDialog(ApplicationSession.MainWindow) != DialogResult.OK)
+                        return;
+                    using (PrintDocument document = CreatePrintDocument(panel))
+                    {
+                        document.PrinterSettings.PrinterName = "Microsoft Print to PDF";
+                        document.PrinterSettings.PrintToFile = true;
+                        document.PrinterSettings.PrintFileName = save.FileName;
+                        document.Print();
+                    }
+                }
+                return;
+            }
+            using (PrintDocument document = CreatePrintDocument(panel))
             {
                 if (preview)
                 {
@@ -253,28 +285,11 @@ namespace Sage.Zenvato.UI.Dashboard
             }
         }
 
-        /// <summary>Prints the shown page to a PDF file the user names.</summary>
-        public void PrintCurrentPanel2PDF()
+        /// <summary>The printable modules of the page, one below the other.</summary>
+        private static PrintDocument CreatePrintDocument(NavContentPanel panel)
         {
-            using (var save = new SaveFileDialog { Filter = "PDF (*.pdf)|*.pdf", FileName = m_currentPanel?.PanelTitle + ".pdf" })
-            {
-                if (save.ShowDialog(ApplicationSession.MainWindow) != DialogResult.OK)
-                    return;
-                using (PrintDocument document = CreatePrintDocument())
-                {
-                    document.PrinterSettings.PrinterName = "Microsoft Print to PDF";
-                    document.PrinterSettings.PrintToFile = true;
-                    document.PrinterSettings.PrintFileName = save.FileName;
-                    document.Print();
-                }
-            }
-        }
-
-        /// <summary>The printable modules of the shown page, one below the other.</summary>
-        private PrintDocument CreatePrintDocument()
-        {
-            var document = new PrintDocument { DocumentName = m_currentPanel?.PanelTitle };
-            SimpleNavContentPanel page = m_currentPanel as SimpleNavContentPanel;
+            var document = new PrintDocument { DocumentName = panel.PanelTitle };
+            SimpleNavContentPanel page = panel as SimpleNavContentPanel;
             IModuleCanPrint[] modules = page == null ? new IModuleCanPrint[0] : page.Modules.OfType<IModuleCanPrint>().ToArray();
             int next = 0;
             document.PrintPage += (s, e) =>

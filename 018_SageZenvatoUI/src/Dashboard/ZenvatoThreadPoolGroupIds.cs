@@ -6,7 +6,7 @@ namespace Sage.Zenvato.UI
     public static class ZenvatoThreadPoolGroupIds
     {
         public const int cZenvatoThreadPoolGroupIdCompute = (int)ZenvatoThreadPool.ThreadPoolGroupIds.Dashboard;
-        public const int cZenvatoThreadPoolGroupIdTORDALORFortisCreditCardPaymentCenter = (int)ZenvatoThreadPool.ThreadPoolGroupIds.FortisPaymentCenter;
-        public const int cZenvatoThreadPoolGroupIdTORDALORPayaCreditCardPaymentCenter = (int)ZenvatoThreadPool.ThreadPoolGroupIds.PayaPaymentCenter;
+        public const ZenvatoThreadPool.ThreadPoolGroupIds cZenvatoThreadPoolGroupIdTORDALORFortisCreditCardPaymentCenter = ZenvatoThreadPool.ThreadPoolGroupIds.FortisPaymentCenter;
+        public const ZenvatoThreadPool.ThreadPoolGroupIds cZenvatoThreadPoolGroupIdTORDALORPayaCreditCardPaymentCenter = ZenvatoThreadPool.ThreadPoolGroupIds.PayaPaymentCenter;
     }
 }

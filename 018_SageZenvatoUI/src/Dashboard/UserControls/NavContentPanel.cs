@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Sage.Zenvato.Common;
+using Sage.Zenvato.UI.Dashboard.CustomControls;
 
 namespace Sage.Zenvato.UI.Dashboard.UserControls
 {
@@ -113,9 +114,78 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
             get { return false; }
         }
 
-        /// <summary>The place of the page in the navigation bar.</summary>
+        /// <summary>Where the user came to the page from (for the payment pages a CreditCardAccessPoint).</summary>
         public virtual void SetLocation(int location)
         {
+        }
+
+        /// <summary>The toolbar buttons the page offers (a tabbed page: those of its shown tab); none here.</summary>
+        public virtual NavToolbar.NavToolbarButtons[] GetToolbarButtons()
+        {
+            return new NavToolbar.NavToolbarButtons[0];
+        }
+
+        /// <summary>How far the page's content is moved in from the left edge.</summary>
+        public virtual int LeftSidePaddingAdjustment()
+        {
+            return 0;
+        }
+
+        /// <summary>Prints the page's printable modules (NavMgr's printing): to the printer, its preview, or a PDF file.</summary>
+        public virtual void PrintPanel(bool bPreview, bool b2PDF)
+        {
+            NavMgr.PrintPanel(this, bPreview, b2PDF);
+        }
+
+        /// <summary>The page is shown (isFirstTime: for the first time since it was loaded).</summary>
+        public virtual void OnPanelSelected(bool isFirstTime)
+        {
+        }
+
+        /// <summary>Another page is shown in its place.</summary>
+        public virtual void OnPanelDeselected()
+        {
+        }
+
+        /// <summary>
+        /// Whether the page is ready to be gone to from an access point (PreLoad): a page with nothing to
+        /// prepare is ready at once; a tabbed page is when its tabs are.
+        /// </summary>
+        public BasicActionStatus PreLoaded { get; protected set; }
+
+        public event EventHandler<PreLoadedEventArgs> PanelPreLoaded;
+
+        public virtual void PreLoad(int accessPoint, NavMgr.PanelIds targetPanel, bool handleFocus)
+        {
+            PreLoaded = BasicActionStatus.Completed;
+            OnPreLoaded(accessPoint, targetPanel, handleFocus);
+        }
+
+        protected virtual void OnPreLoaded(int accessPoint, NavMgr.PanelIds targetPanel, bool handleFocus)
+        {
+            PanelPreLoaded?.Invoke(this, new PreLoadedEventArgs(accessPoint, targetPanel, handleFocus));
+        }
+
+        public class PreLoadedEventArgs : EventArgs
+        {
+            public PreLoadedEventArgs(int accessPoint, NavMgr.PanelIds targetPanel, bool handleFocus)
+            {
+                AccessPoint = accessPoint;
+                TargetPanel = targetPanel;
+                HandleFocus = handleFocus;
+            }
+
+            public int AccessPoint { get; private set; }
+            public NavMgr.PanelIds TargetPanel { get; private set; }
+            public bool HandleFocus { get; private set; }
+        }
+
+        private NavPanelConfig m_config;
+
+        /// <summary>The page's settings: its default tab, and whether each of its tabs shows its content.</summary>
+        protected NavPanelConfig Config
+        {
+            get { return m_config ?? (m_config = new NavPanelConfig(PanelId)); }
         }
 
         protected virtual void OnPanelLoading(object sender, EventArgs e)

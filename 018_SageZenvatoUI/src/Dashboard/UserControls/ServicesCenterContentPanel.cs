@@ -4,11 +4,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using Sage.Zenvato.BusinessLogic;
-using NavMgr = Sage.Zenvato.NavMgr;
 using Sage.Zenvato.Common;
-using Sage.Zenvato.BusinessLogic.Events;
-using Sage.Zenvato.UI.Dashboard.Objects.DataDTO;
-using Sage.Zenvato.User.DataTypes;
 
 namespace Sage.Zenvato.UI.Dashboard.UserControls
 {

@@ -116,7 +116,8 @@ public class DashboardTests
         }
     }
     // The job: the Services page of the dashboard's bar shows the services web page in its module (the
-    // program's web view), loaded when the page shows; it has nothing to print.
+    // program's web view), loaded when the page shows; it has nothing to print. The payment center is left
+    // off while the card feature is refused.
     [Fact]
     public void TheServicesPageShowsTheServicesWebPage()
     {
@@ -135,6 +136,8 @@ public class DashboardTests
             Assert.True(page.IsLoaded);
             Assert.Same(page.Browser.BrowserControl, Ui.Find<Control>(page, "browser"));
             Assert.False(nav.CanCurrentPanelPrint());
+            // The Payment Center page is not on the bar: the edition has no credit card feature.
+            Assert.DoesNotContain(nav.Panels, p => p.PanelId == NavMgr.PanelIds.PaymentCenter);
             nav.Dispose();
         }
     }

@@ -18,9 +18,16 @@ namespace Sage.Zenvato.UI.CreditCard
         }
 
         /// <summary>
-        /// Whether the user may reach the payment center (the card access point opens it): the edition has
-        /// the credit card feature and the user may read credit card access. Where not, the owner is told so.
+        /// Whether the user may reach the payment center (its page, the card access point): the edition has
+        /// the credit card feature and the user may read credit card access.
         /// </summary>
+        public static bool HasPaymentCenterAccess()
+        {
+            IPermissions user = CompanyContext.Instance.CurrentUser;
+            return TORDALORCreditCardModel.Instance.FeatureAvailable && ((!Company.HasUsers && user is User) || user.CanRead(PermissionType.CreditCardAccess));
+        }
+
+        /// <summary>As HasPaymentCenterAccess; where refused, the owner is told why.</summary>
         public static bool HasPaymentCenterAccessWithMsg(IWin32Window owner)
         {
             if (!TORDALORCreditCardModel.Instance.FeatureAvailable)

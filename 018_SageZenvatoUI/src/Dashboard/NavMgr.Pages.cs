@@ -6,11 +6,12 @@ using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.UI.Dashboard.Forms;
 using Sage.Zenvato.UI.Dashboard.UserControls;
+using Sage.Zenvato.UI.Dashboard.UserControls.PaymentCenter;
 
 namespace Sage.Zenvato.UI.Dashboard
 {
     // The dashboard's pages: Business Status and the centres from DashboardModuleFactory's templates,
-    // the company page from the company dashboard settings, the Services Center page (its services web page).
+    // the company page from the company dashboard settings, the Services Center page (its services web page) and the Payment Center (the card processor's pages).
     public partial class NavMgr
     {
         private DashboardSettings m_companySettings;
@@ -25,11 +26,17 @@ namespace Sage.Zenvato.UI.Dashboard
             AddModulePanel(PanelIds.Banking, "Banking", DashboardModuleFactory.IsBankModule, PermissionType.DashboardBankingNavAid);
             if (HasRight(PermissionType.DashboardCompanyNavAid))
                 AddPanel(new CompanyDashboardPanel(this));
-            var services = new ServicesCenterContentPanel(PanelIds.ServicesCenter, ZenvatoThreadPool.ThreadPoolGroupIds.ServicesCenterNavAid, "Services", Color.White, Color.Black);
-            if (services.HasAccess())
-                AddPanel(services);
+            AddIfAllowed(new ServicesCenterContentPanel(PanelIds.ServicesCenter, ZenvatoThreadPool.ThreadPoolGroupIds.ServicesCenterNavAid, "Services", Color.White, Color.Black));
+            AddIfAllowed(new PaymentCenterTabbedContentPanel(PanelIds.PaymentCenter, "Payment Center", Color.White, Color.Black));
+        }
+
+        /// <summary>Adds the page where the user may see it (a page of its own rules: the Services and Payment Center pages).</summary>
+        private void AddIfAllowed(NavContentPanel panel)
+        {
+            if (panel.HasAccess())
+                AddPanel(panel);
             else
-                services.Dispose();
+                panel.Dispose();
         }
 
         private void AddModulePanel(PanelIds id, string title, Func<DashboardModuleType, bool> inTemplate, PermissionType right)

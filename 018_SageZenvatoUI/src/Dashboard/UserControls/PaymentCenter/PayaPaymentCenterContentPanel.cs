@@ -11,6 +11,8 @@ using Sage.Zenvato.UI.Controls;
 using Sage.Zenvato.UI.CreditCard;
 using Sage.Zenvato.UI.Dashboard.UserControls;
 using Sage.Zenvato.BusinessLogic;
+// The access point the page is gone to from (not the access point control of UI.Controls).
+using CreditCardAccessPoint = Sage.Zenvato.DataTypes.CreditCardAccessPoint;
 
 namespace Sage.Zenvato.UI.Dashboard.UserControls.PaymentCenter
 {

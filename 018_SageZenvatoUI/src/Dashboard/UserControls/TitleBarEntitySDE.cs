@@ -7,7 +7,6 @@ using Sage.Zenvato.UI.Controls;
 using Sage.Zenvato.UI.Dashboard.Common;
 using System.Data;
 using Sage.Zenvato.BusinessLogic;
-using Sage.Zenvato.UI.Dashboard.Settings;
 using Sage.Zenvato.Common;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.Zenvato.UI.ListView.FilterControl;

@@ -3,13 +3,16 @@ using System.Drawing;
 using System.Windows.Forms;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.DataTypes;
+using Sage.DALRONO.RALNONO.Framework.UI.Controls;
+using Sage.Zenvato.UI.Controls;
 
 namespace Sage.Zenvato.UI
 {
     /// <summary>
     /// A message the user may turn off: it shows with "Do not show this message again"; once that is
     /// checked, the answer given is kept under the message's name (the one-time-message preferences)
-    /// and returned from then on without showing.
+    /// and returned from then on without showing. A message with its own caption may hold links (hot
+    /// spots): a click on one goes to the caller's handler (093's employee window opens the link's page).
     /// </summary>
     public static partial class OneTimeMessage
     {
@@ -21,6 +24,14 @@ namespace Sage.Zenvato.UI
         public static DialogResult Show(IWin32Window owner, string messageName, string message, int helpId, MessageBoxIcon icon,
                                         OneTimeMessageBoxButtons buttons, MessageBoxDefaultButton defaultButton)
         {
+            return Show(owner, messageName, message, helpId, icon, buttons, defaultButton,
+                        ResourceManager.Instance.GetString("MessageBoxDefaultCaption"), null);
+        }
+
+        public static DialogResult Show(IWin32Window owner, string messageName, string message, int helpId, MessageBoxIcon icon,
+                                        OneTimeMessageBoxButtons buttons, MessageBoxDefaultButton defaultButton, string caption,
+                                        HotSpotEventHandler hotSpotHandler)
+        {
             using (var preferences = new MachineUserPreferences(PreferenceGroup.OneTimeMessage, RegistryOpenMode.Read))
             {
                 int kept = preferences.GetValue(messageName, 0);
@@ -29,7 +40,7 @@ namespace Sage.Zenvato.UI
             }
 
             bool dontShowAgain;
-            DialogResult result = ShowDialog(owner, message, icon, Buttons(buttons), defaultButton, out dontShowAgain);
+            DialogResult result = ShowDialog(owner, message, icon, Buttons(buttons), defaultButton, caption, hotSpotHandler, out dontShowAgain);
             if (dontShowAgain)
             {
                 using (var preferences = new MachineUserPreferences(PreferenceGroup.OneTimeMessage, RegistryOpenMode.Write))
@@ -63,11 +74,12 @@ namespace Sage.Zenvato.UI
         }
 
         private static DialogResult ShowDialog(IWin32Window owner, string message, MessageBoxIcon icon, DialogResult[] answers,
-                                               MessageBoxDefaultButton defaultButton, out bool dontShowAgain)
+                                               MessageBoxDefaultButton defaultButton, string caption, HotSpotEventHandler hotSpotHandler,
+                                               out bool dontShowAgain)
         {
             using (var form = new Form
             {
-                Text = ResourceManager.Instance.GetString("MessageBoxDefaultCaption"),
+                Text = caption,
                 FormBorderStyle = FormBorderStyle.FixedDialog,
                 MinimizeBox = false,
                 MaximizeBox = false,
@@ -77,7 +89,15 @@ namespace Sage.Zenvato.UI
                 Name = "OneTimeMessage",
             })
             {
-                var text = new Label { Text = message, Bounds = new Rectangle(12, 12, 396, 70), Name = "m_labelMessage" };
+                Control text;
+                if (hotSpotHandler == null)
+                    text = new Label { Text = message, Bounds = new Rectangle(12, 12, 396, 70), Name = "m_labelMessage" };
+                else
+                {
+                    var links = new ZenvatoLabel { Text = message, Bounds = new Rectangle(12, 12, 396, 70), Name = "m_labelMessage" };
+                    links.HotSpotClicked += hotSpotHandler;
+                    text = links;
+                }
                 var check = new CheckBox { Text = ResourceManager.Instance.GetString("OneTimeMessage.DoNotShowAgain"), Bounds = new Rectangle(12, 86, 396, 20), Name = "m_checkDoNotShow" };
                 form.Controls.Add(text);
                 form.Controls.Add(check);

@@ -250,14 +250,10 @@ namespace Sage.Zenvato.BusinessLogic
             if (MyDHO.HasSalesInvoiceDetailsBeenLoaded)
             {
                 // The lines hang off the header's PostOrder, which a new header only has once
-                // it is saved; lines without a row number take their place in the list.
-                uint rowNumber = 0;
+                // it is saved; their row numbers stay (row 0 is the main row, see UsesMainRow).
                 foreach (SalesInvoiceDetail line in SalesInvoiceDetails)
                 {
-                    rowNumber++;
                     line.PostOrder = PostOrder;
-                    if (line.RowNumber == 0)
-                        line.RowNumber = rowNumber;
                 }
                 SalesInvoiceDetails.Save();
             }
@@ -318,8 +314,6 @@ namespace Sage.Zenvato.BusinessLogic
         public override List<KeyInfoBase> GetKeys()
         {
             List<KeyInfoBase> retVal = new List<KeyInfoBase>();
-            retVal.Add(new KeyInfo<Int32>(PostOrder));
-            retVal.Add(new KeyInfo<Guid>(JournalGUID));
             List<KeyInfoBase> keys = base.GetKeys();
             if (keys != null)
                 retVal.AddRange(keys);
@@ -510,5 +504,10 @@ namespace Sage.Zenvato.BusinessLogic
             get { return SalesInvoiceDetails; }
         }
 
+        /// <summary>Row 0 is the invoice's main (receivables) row, as 107 and 050's queries take it.</summary>
+        public override bool UsesMainRow
+        {
+            get { return true; }
+        }
     }
 }

@@ -198,7 +198,6 @@ namespace Sage.Zenvato.BusinessLogic
         public override List<KeyInfoBase> GetKeys()
         {
             List<KeyInfoBase> retVal = new List<KeyInfoBase>();
-            retVal.Add(new KeyInfo<Guid>(GUID));
             List<KeyInfoBase> keys = base.GetKeys();
             if (keys != null)
                 retVal.AddRange(keys);

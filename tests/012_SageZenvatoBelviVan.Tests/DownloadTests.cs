@@ -73,6 +73,68 @@ public class DownloadTests
         Assert.Equal("Tidewater Landscaping", company.Scalar("SELECT customer_bill_name FROM customers WHERE accountnumber = 'TIDEWATER'"));
     }
 
+    // An invoice changed on the service comes in again over the company's one: row 0 its main
+    // (receivables) row, the lines after it. Voided there, it is voided here by a voiding invoice
+    // (made through the domain layer, 107) that takes the customer and reverses the rows.
+    [Fact]
+    public void AChangedAndThenVoidedServiceInvoiceComesInWithItsMainRowAndLines()
+    {
+        var oauth = new BelviVanOAuth { AccessToken = "access-token-of-a-signed-in-user" };
+        new SetupBelviVanController(oauth).MapAccounts();
+        string sales = (string)company.Service.All("ledger_accounts").Single(a => (int)a["nominal_code"] == 40000)["id"];
+        JObject contact = company.Service.Add("contacts", new JObject
+        {
+            ["name"] = "Mosswood Gardens", ["reference"] = "MOSSWOOD", ["contact_type_ids"] = new JArray("CUSTOMER"),
+            ["main_contact_person"] = new JObject { ["name"] = "Mo Wood", ["telephone"] = "770-555-0188" }
+        });
+        Func<string, decimal, JObject> line = (text, amount) => new JObject
+        {
+            ["description"] = text, ["quantity"] = 1.0, ["unit_price"] = amount, ["net_amount"] = amount,
+            ["ledger_account"] = new JObject { ["id"] = sales, ["$path"] = "/ledger_accounts/" + sales }
+        };
+        JObject invoice = company.Service.Add("sales_invoices", new JObject
+        {
+            ["invoice_number"] = "SI-1002", ["contact_id"] = (string)contact["id"], ["date"] = "2026-12-02", ["due_date"] = "2026-12-31",
+            ["status_id"] = "UNPAID", ["total_amount"] = 100.0, ["tax_amount"] = 0.0, ["shipping_net_amount"] = 0.0,
+            ["invoice_lines"] = new JArray(line("Mulch", 100m))
+        });
+        Download(oauth);
+
+        JObject stored = company.Service.Resources["sales_invoices"][(string)invoice["id"]];
+        stored["total_amount"] = 150.0;
+        stored["invoice_lines"] = new JArray(line("Mulch", 100m), line("Edging", 50m));
+        stored["updated_at"] = DateTime.UtcNow.AddMinutes(1).ToString("o");
+        Download(oauth);
+        Assert.Equal("150 0:11000:150 1:40000:-100 2:40000:-50", Rows("MobileSI-1002"));
+
+        stored["status"] = new JObject { ["id"] = "VOID" };
+        stored["updated_at"] = DateTime.UtcNow.AddMinutes(2).ToString("o");
+        Download(oauth);
+        Assert.Equal("-150 0:11000:-150 1:40000:100 2:40000:50", Rows("MobileSI-1002V"));
+    }
+
+    private void Download(BelviVanOAuth oauth)
+    {
+        var messages = new List<string>();
+        EventHandler<DownloadStatusEventArgs> collect = (s, e) => messages.Add(e.StatusType + ": " + e.Message + " " + e.ExceptionArg);
+        DownloadSummaryModel.PostDownloadStatusEvent += collect;
+        try
+        {
+            Assert.True(new DownloadSummaryModel().DownloadTransactions(this, oauth), string.Join("\n", messages));
+        }
+        finally
+        {
+            DownloadSummaryModel.PostDownloadStatusEvent -= collect;
+        }
+    }
+
+    /// <summary>The main amount and the rows (number:account:amount) of the invoice with the reference.</summary>
+    private string Rows(string reference)
+    {
+        return (string)company.Scalar("SELECT round(h.mainamount) || ' ' || string_agg(r.rownumber || ':' || c.accountid || ':' || round(r.amount), ' ' ORDER BY r.rownumber) " +
+            "FROM jrnlhdr h JOIN jrnlrow r ON r.postorder = h.postorder JOIN chart c ON c.glacntnumber = r.glacntnumber WHERE h.reference = '" + reference + "' GROUP BY h.mainamount");
+    }
+
     // A service customer with no phone can't be matched to a company customer: it is reported as
     // missing information and nothing is saved; the rest of the download goes on.
     [Fact]

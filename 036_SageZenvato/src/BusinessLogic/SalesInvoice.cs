@@ -29,8 +29,12 @@ namespace Sage.Zenvato.BusinessLogic
             MergeRule = TableMergeRule.Normal;
         }
 
-        /// <summary>The customer's record number, kept in the ledger key.</summary>
-        public int CustomerID { get { return LedgerKey.RecordNumber; } }
+        /// <summary>The customer's ID (as the online-ledger download (012) sets it); the ledger key keeps its record number.</summary>
+        public string CustomerID
+        {
+            get { var customer = new MiniCustomer(); if (LedgerKey.RecordNumber != 0) customer.Load(LedgerKey.RecordNumber); return customer.ID; }
+            set { var customer = new MiniCustomer(); if (!string.IsNullOrEmpty(value)) customer.Load(value); LedgerKey.RecordNumber = customer.RecordNumber; }
+        }
 
         /// <summary>The transaction's date, kept in the ledger key.</summary>
         public DateTime LedgerKeyDate { get { return LedgerKey.Date; } }

@@ -39,17 +39,18 @@ namespace Sage.Zenvato.DataAccess.Query
 
                 using (IDbCommand cmd = dbOperation.CreateCommand() )
                 {
-                    // Returns the top N customers that are neither temporary nor inactive. They
-                    // are sorted by the last invoice stamp first and the last save time second, so
-                    // among customers with equal invoice stamps the most recently saved comes
-                    // first. Only the full-name column is selected.
+                    // Returns the top N customers that are neither prospects nor inactive. They
+                    // are sorted by the last invoice date first and the last save time second, so
+                    // among customers with equal invoice dates the most recently saved comes
+                    // first. Only the GUID column is selected: the sync (012's SyncBase) reads
+                    // each row's first column as the customer's GUID.
                     cmd.CommandText = string.Format("SELECT TOP {0} {1} from {2} WHERE {3} = 0 AND {4} = 0 ORDER BY {5} DESC,{6} DESC",
                                                                             castSettings.NumberOfRecords.ToString(),
-                                                                            CustomerDLO.Instance.ColumnNameFromEnum(PropertyEnums.CustomerProperty.FullName),
+                                                                            CustomerDLO.Instance.ColumnNameFromEnum(PropertyEnums.CustomerProperty.Guid),
                                                                             CustomerDLO.Instance.TableName,
-                                                                            CustomerDLO.Instance.ColumnNameFromEnum(PropertyEnums.CustomerProperty.TemporaryFlag),
-                                                                            CustomerDLO.Instance.ColumnNameFromEnum(PropertyEnums.CustomerProperty.InactiveFlag),
-                                                                            CustomerDLO.Instance.ColumnNameFromEnum(PropertyEnums.CustomerProperty.LastInvSavedStamp),
+                                                                            CustomerDLO.Instance.ColumnNameFromEnum(PropertyEnums.CustomerProperty.IsProspect),
+                                                                            CustomerDLO.Instance.ColumnNameFromEnum(PropertyEnums.CustomerProperty.IsInactive),
+                                                                            CustomerDLO.Instance.ColumnNameFromEnum(PropertyEnums.CustomerProperty.LastInvoiceDate),
                                                                             CustomerDLO.Instance.ColumnNameFromEnum(PropertyEnums.CustomerProperty.LastSavedAt));
 
                     IDbDataAdapter adapter = dbOperation.CreateDataAdapter(cmd);

@@ -1,5 +1,6 @@
 using System.Data;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
+using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.Common;
 
@@ -18,7 +19,10 @@ namespace Sage.Zenvato.BusinessLogic.Query
 
         public override DataSet Execute()
         {
-            return Execute(null);
+            using (DbOperationContext dbOperation = DbManager.Instance.GetOperationContext(false))
+            {
+                return Execute(dbOperation);
+            }
         }
     }
 

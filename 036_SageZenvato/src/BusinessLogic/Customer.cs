@@ -138,7 +138,14 @@ namespace Sage.Zenvato.BusinessLogic
                     m_contacts = new ContactList(MyDHO.Contacts);
                     m_contacts.SetParentInfo(this, "Contacts");
                     if (!IsAdded && !MyDHO.Contacts.HasAnyDataBeenLoaded)
+                    {
                         m_contacts.LoadAll();
+                        // A contact's address is the customer's address with its AddressRecordNumber.
+                        foreach (ContactDHO contact in MyDHO.Contacts)
+                            foreach (Address address in Addresses)
+                                if (contact.AddressRecordNumber != 0 && address.RecordNumber == contact.AddressRecordNumber)
+                                    contact.ContactAddress = address.AddressDHO;
+                    }
                     PropertyInitialized("Contacts");
                 }
                 return m_contacts;
@@ -979,6 +986,10 @@ namespace Sage.Zenvato.BusinessLogic
                 // The contacts hang off the customer's record number, which a new customer only has once it is saved.
                 foreach (Contact child in Contacts)
                     child.CustomerRecord = RecordNumber;
+                // A contact points at its address by the address's record number, known once the addresses are saved.
+                foreach (ContactDHO contact in MyDHO.Contacts)
+                    if (contact.HasContactAddressBeenLoaded)
+                        contact.AddressRecordNumber = contact.ContactAddress.RecordNumber;
                 Contacts.Save();
             }
         }

@@ -20,7 +20,6 @@ namespace Sage.Zenvato.BelviVan.DataMapping
             {
                 return m_contractMapping ?? (m_contractMapping = new Dictionary<string, JsonField>
                 {
-                    { "Name", "name" },
                     { "Address1", "address_line_1" },
                     { "Address2", "address_line_2" },
                     { "City", "city" },

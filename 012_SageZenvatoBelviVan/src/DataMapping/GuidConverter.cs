@@ -5,7 +5,8 @@ namespace Sage.Zenvato.BelviVan.DataMapping
 
     /// <summary>
     /// A GUID as the service writes ids: 32 hex digits without dashes; null and empty read as
-    /// Guid.Empty.
+    /// Guid.Empty. A nested field (067's NestedObjectValueProvider) hands it the id's text as a
+    /// string, with no reader: the text comes as the existing value.
     /// </summary>
     public class GuidConverter : JsonConverter
     {
@@ -13,12 +14,13 @@ namespace Sage.Zenvato.BelviVan.DataMapping
 
         public override bool CanConvert(Type objectType)
         {
-            return objectType == typeof(Guid) || objectType == typeof(Guid?);
+            return objectType == typeof(Guid) || objectType == typeof(Guid?) || objectType == typeof(string);
         }
 
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
         {
-            string text = reader.Value == null ? null : reader.Value.ToString();
+            object raw = reader == null ? existingValue : reader.Value;
+            string text = raw == null ? null : raw.ToString();
             return String.IsNullOrEmpty(text) ? Guid.Empty : Guid.Parse(text);
         }
 

@@ -3593,3 +3593,20 @@ CREATE TABLE general_inv (
   defaultclass integer NOT NULL DEFAULT 0
 );
 INSERT INTO general_inv (acctgmodule, guid) VALUES (7, '\x77777777777777777777777777777777');
+
+-- The sales tax authorities (050's SalesTaxAuthorityDHO/DLO: table Tax_Authority): the rate(s) a
+-- sales tax code (Tax_Code's TaxAuthority1-5) charges, and the account and vendor the tax goes to.
+CREATE TABLE tax_authority (
+  id varchar DEFAULT '',
+  description varchar DEFAULT '',
+  guid bytea DEFAULT '\x00000000000000000000000000000000',
+  glacntnumber integer NOT NULL DEFAULT 0,
+  rate1 numeric NOT NULL DEFAULT 0,
+  rate2 numeric NOT NULL DEFAULT 0,
+  usesformula smallint NOT NULL DEFAULT 0,
+  ratechangeat numeric NOT NULL DEFAULT 0,
+  taxbasis integer NOT NULL DEFAULT 0,
+  vendorrecordnumber integer NOT NULL DEFAULT 0,
+  lastmodified timestamp,
+  lastupdatecounter bigint NOT NULL DEFAULT 0
+);

@@ -26,6 +26,12 @@ public class DownloadTests
         var oauth = new BelviVanOAuth { AccessToken = "access-token-of-a-signed-in-user" };
         new SetupBelviVanController(oauth).MapAccounts();
         string sales = (string)company.Service.All("ledger_accounts").Single(a => (int)a["nominal_code"] == 40000)["id"];
+        // The line is taxed at a service rate mapped to the company's tax code GA (one 4% authority).
+        JObject rate = company.Service.Add("tax_rates", new JObject { ["name"] = "GA 4%", ["percentage"] = 4.0, ["is_visible"] = true });
+        Guid code = Guid.NewGuid();
+        company.Scalar("INSERT INTO tax_code (id, guid, taxauthority1) VALUES ('GA', " + LinkedCompany.Bytes(code) + ", 'GAST'); " +
+            "INSERT INTO tax_authority (id, description, rate1, glacntnumber) SELECT 'GAST', 'Georgia State', 4, glacntnumber FROM chart WHERE accountid = '20000'");
+        Sage.Zenvato.BusinessLogic.BelviVanTaxIDMap.UpdateTaxRateMap(Guid.Parse((string)rate["id"]), code);
         JObject contact = company.Service.Add("contacts", new JObject
         {
             ["name"] = "Tidewater Landscaping",
@@ -40,8 +46,8 @@ public class DownloadTests
             ["date"] = "2026-12-01",
             ["due_date"] = "2026-12-31",
             ["status_id"] = "UNPAID",
-            ["total_amount"] = 100.0,
-            ["tax_amount"] = 0.0,
+            ["total_amount"] = 104.0,
+            ["tax_amount"] = 4.0,
             ["shipping_net_amount"] = 0.0,
             ["invoice_lines"] = new JArray(new JObject
             {
@@ -49,7 +55,9 @@ public class DownloadTests
                 ["quantity"] = 2.0,
                 ["unit_price"] = 50.0,
                 ["net_amount"] = 100.0,
-                ["ledger_account_id"] = sales
+                ["ledger_account_id"] = sales,
+                ["tax_rate_id"] = (string)rate["id"],
+                ["tax_breakdown"] = new JArray(new JObject { ["percentage"] = 4.0 })
             })
         });
 
@@ -63,11 +71,13 @@ public class DownloadTests
         finally
         {
             DownloadSummaryModel.PostDownloadStatusEvent -= collect;
+            company.Service.Resources["tax_rates"].Remove((string)rate["id"]);   // leaves the tax dialog's list as it was
         }
 
-        // The service's invoice numbers come in with the "Mobile" prefix; the invoice is posted:
-        // receivables debited, sales credited with the line.
-        Assert.Equal(100m, Convert.ToDecimal(company.Scalar("SELECT mainamount FROM jrnlhdr WHERE reference = 'MobileSI-1001' AND trxisposted = 1")));
+        // The service's invoice numbers come in with the "Mobile" prefix; the invoice is posted
+        // with the line's tax code: receivables debited, sales credited with the line.
+        Assert.Equal(104m, Convert.ToDecimal(company.Scalar("SELECT mainamount FROM jrnlhdr WHERE reference = 'MobileSI-1001' AND trxisposted = 1")));
+        Assert.Equal("GA", company.Scalar("SELECT salestaxcode FROM jrnlhdr WHERE reference = 'MobileSI-1001'"));
         Assert.Equal(-100m, Convert.ToDecimal(company.Scalar("SELECT r.amount FROM jrnlrow r JOIN jrnlhdr h ON h.postorder = r.postorder " +
             "JOIN chart c ON c.glacntnumber = r.glacntnumber WHERE h.reference = 'MobileSI-1001' AND c.accountid = '40000' AND r.rowdescription = 'Garden hose'")));
         Assert.Equal("Tidewater Landscaping", company.Scalar("SELECT customer_bill_name FROM customers WHERE accountnumber = 'TIDEWATER'"));

@@ -564,12 +564,8 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         ACHStoredAccountReference = 60,
         ACHMaskedBankAccountNumber = 61,
 
-        // Members the callers in 050, 069 use; their values follow the highest above.
+        // Members the callers in 069 use; their values follow the highest above.
         CustomerKey = 62,
-        FullName = 63,
-        InactiveFlag = 64,
-        LastInvSavedStamp = 65,
-        TemporaryFlag = 66,
         UpdateTick = 67,
     }
     

@@ -99,7 +99,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
 
         public static bool HasAccess(IPermissions permissionContext)
         {
-            return (!Company.HasUsers && permissionContext is User) || permissionContext.CanRead(PermissionType.DashboardEmployeesTasks);
+            return CanRead(permissionContext, PermissionType.DashboardEmployeesTasks);
         }
     }
 
@@ -113,7 +113,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
 
         public static bool HasAccess(IPermissions permissionContext)
         {
-            return (!Company.HasUsers && permissionContext is User) || permissionContext.CanRead(PermissionType.DashboardCustomersTasks);
+            return CanRead(permissionContext, PermissionType.DashboardCustomersTasks);
         }
     }
 
@@ -132,7 +132,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
 
         public static bool HasAccess(IPermissions permissionContext)
         {
-            return (!Company.HasUsers && permissionContext is User) || permissionContext.CanRead(PermissionType.DashboardVendorsTasks);
+            return CanRead(permissionContext, PermissionType.DashboardVendorsTasks);
         }
     }
 
@@ -146,7 +146,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
 
         public static bool HasAccess(IPermissions permissionContext)
         {
-            return (!Company.HasUsers && permissionContext is User) || permissionContext.CanRead(PermissionType.DashboardBankingTasks);
+            return CanRead(permissionContext, PermissionType.DashboardBankingTasks);
         }
     }
 
@@ -165,7 +165,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
 
         public static bool HasAccess(IPermissions permissionContext)
         {
-            return (!Company.HasUsers && permissionContext is User) || permissionContext.CanRead(PermissionType.DashboardBusinessAgedPayables);
+            return CanRead(permissionContext, PermissionType.DashboardBusinessAgedPayables);
         }
     }
 
@@ -193,7 +193,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
 
         public static bool HasAccess(IPermissions permissionContext)
         {
-            return (!Company.HasUsers && permissionContext is User) || permissionContext.CanRead(PermissionType.DashboardBusinessAgedReceivables);
+            return CanRead(permissionContext, PermissionType.DashboardBusinessAgedReceivables);
         }
     }
 
@@ -216,7 +216,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
 
         public static bool HasAccess(IPermissions permissionContext)
         {
-            return (!Company.HasUsers && permissionContext is User) || permissionContext.CanRead(PermissionType.DashboardCompanyTasks);
+            return CanRead(permissionContext, PermissionType.DashboardCompanyTasks);
         }
     }
 
@@ -235,7 +235,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
 
         public static bool HasAccess(IPermissions permissionContext)
         {
-            return (!Company.HasUsers && permissionContext is User) || permissionContext.CanRead(PermissionType.DashboardBusinessTopCustomers);
+            return CanRead(permissionContext, PermissionType.DashboardBusinessTopCustomers);
         }
     }
 
@@ -263,7 +263,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
 
         public static bool HasAccess(IPermissions permissionContext)
         {
-            return (!Company.HasUsers && permissionContext is User) || permissionContext.CanRead(PermissionType.DashboardVendorsVendors);
+            return CanRead(permissionContext, PermissionType.DashboardVendorsVendors);
         }
     }
 
@@ -306,7 +306,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
 
         public static bool HasAccess(IPermissions permissionContext)
         {
-            return (!Company.HasUsers && permissionContext is User) || permissionContext.CanRead(PermissionType.DashboardBusinessAccountBalances);
+            return CanRead(permissionContext, PermissionType.DashboardBusinessAccountBalances);
         }
     }
 
@@ -341,7 +341,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
 
         public static bool HasAccess(IPermissions permissionContext)
         {
-            return (!Company.HasUsers && permissionContext is User) || permissionContext.CanRead(PermissionType.DashboardBusinessCustomersWhoOwn);
+            return CanRead(permissionContext, PermissionType.DashboardBusinessCustomersWhoOwn);
         }
     }
 
@@ -360,7 +360,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
 
         public static bool HasAccess(IPermissions permissionContext)
         {
-            return (!Company.HasUsers && permissionContext is User) || permissionContext.CanRead(PermissionType.DashboardBusinessFindReport);
+            return CanRead(permissionContext, PermissionType.DashboardBusinessFindReport);
         }
     }
 
@@ -379,7 +379,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
 
         public static bool HasAccess(IPermissions permissionContext)
         {
-            return (!Company.HasUsers && permissionContext is User) || permissionContext.CanRead(PermissionType.DashboardBusinessRevenue);
+            return CanRead(permissionContext, PermissionType.DashboardBusinessRevenue);
         }
     }
 
@@ -398,7 +398,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
 
         public static bool HasAccess(IPermissions permissionContext)
         {
-            return (!Company.HasUsers && permissionContext is User) || permissionContext.CanRead(PermissionType.TrackingStatusSettings);
+            return CanRead(permissionContext, PermissionType.TrackingStatusSettings);
         }
     }
 

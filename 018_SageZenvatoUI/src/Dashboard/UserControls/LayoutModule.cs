@@ -124,6 +124,12 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
             TargetPoolId = ZenvatoThreadPool.ThreadPoolGroupIds.Dashboard;
         }
 
+        /// <summary>A module's access check: every user of a company without users, else the right to read the module's permission.</summary>
+        protected static bool CanRead(IPermissions permissionContext, PermissionType permission)
+        {
+            return (!Company.HasUsers && permissionContext is User) || permissionContext.CanRead(permission);
+        }
+
         public bool IsDataModule { get; set; }
 
         public bool IsLoaded { get; private set; }

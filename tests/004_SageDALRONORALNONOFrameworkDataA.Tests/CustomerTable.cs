@@ -16,7 +16,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess.Tests
     /// </summary>
     public static class CustomerTable
     {
-        public const string Server = "127.0.0.1", Database = "zv_004_dal", User = "master", Password = "Zenvato1";
+        public const string Server = "127.0.0.1", Database = "zv_004_dal", User = "master", Password = "<database-password>";
 
         static bool s_created;
 

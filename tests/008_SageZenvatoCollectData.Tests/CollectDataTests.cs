@@ -18,7 +18,7 @@ namespace Sage.Zenvato.CollectData.Tests
     // folder (%PUBLIC%\Documents) is a temporary folder.
     public sealed class CollectDataCompany : IDisposable
     {
-        public const string Server = "127.0.0.1", Database = "zv_008_collectdata", DbUser = "master", DbPassword = "Zenvato1";
+        public const string Server = "127.0.0.1", Database = "zv_008_collectdata", DbUser = "master", DbPassword = "<database-password>";
         public readonly CollectDataServer Service = new CollectDataServer(18008);
         public readonly string Public = Path.Combine(Path.GetTempPath(), "zv008-" + Guid.NewGuid().ToString("N"));
 

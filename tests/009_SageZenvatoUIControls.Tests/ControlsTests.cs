@@ -99,7 +99,7 @@ public class ControlsTests
 // A company database of its own (050's schema script) with three customers.
 public sealed class AutoFillCompany
 {
-    public const string Server = "127.0.0.1", Database = "zv_009_autofill", DbUser = "master", DbPassword = "Zenvato1";
+    public const string Server = "127.0.0.1", Database = "zv_009_autofill", DbUser = "master", DbPassword = "<database-password>";
 
     public AutoFillCompany()
     {

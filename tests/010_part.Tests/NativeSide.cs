@@ -102,7 +102,7 @@ namespace MFCNet.Tests
     // schema script, with its accounting periods, opened as the program opens one.
     public sealed class OpenCompany
     {
-        public const string Server = "127.0.0.1", DbUser = "master", DbPassword = "Zenvato1";
+        public const string Server = "127.0.0.1", DbUser = "master", DbPassword = "<database-password>";
         public static readonly string Database = "zv_010_bridge";
 
         public OpenCompany()

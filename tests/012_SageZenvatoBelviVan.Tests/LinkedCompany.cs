@@ -9,7 +9,7 @@ using Xunit;
 // the program opens one, and the online accounting stand-in it links to.
 public sealed class LinkedCompany : IDisposable
 {
-    public const string Server = "127.0.0.1", Database = "zv_012_belvivan", DbUser = "master", DbPassword = "Zenvato1";
+    public const string Server = "127.0.0.1", Database = "zv_012_belvivan", DbUser = "master", DbPassword = "<database-password>";
     public const int Port = 18612;
 
     public readonly BelviVanServer Service = new BelviVanServer(Port);

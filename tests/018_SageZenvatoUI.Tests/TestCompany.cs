@@ -7,7 +7,7 @@ using Xunit;
 // A company database of this part's own (050's schema script), opened as the program opens one.
 public sealed class TestCompany
 {
-    public const string Server = "127.0.0.1", DbUser = "master", DbPassword = "Zenvato1";
+    public const string Server = "127.0.0.1", DbUser = "master", DbPassword = "<database-password>";
 
     /// <summary>zv_018_ui and a mark of this checkout, so that runs from other checkouts at the same time keep apart.</summary>
     public static readonly string Database = "zv_018_ui_" + BitConverter.ToString(System.Security.Cryptography.MD5.Create()

@@ -10,7 +10,7 @@ using Sage.Zenvato.DataTypes;
 using Xunit;
 
 // Accounts, jobs and general journal entries through the business entities, on a company database made
-// anew on the PostgreSQL server .ci/run starts (login master/Zenvato1) from 050's schema script, joined to
+// anew on the PostgreSQL server .ci/run starts (login master/<database-password>) from 050's schema script, joined to
 // the program as it does it: PervasiveDbManager as the DbManager, its "DEFAULT" parameter set.
 public sealed class AccountJournalCompany
 {
@@ -19,7 +19,7 @@ public sealed class AccountJournalCompany
 
     public AccountJournalCompany()
     {
-        string admin = string.Format("Host={0};Database=postgres;Username=master;Password=Zenvato1", Server);
+        string admin = string.Format("Host={0};Database=postgres;Username=master;Password=<database-password>", Server);
         using (NpgsqlConnection c = new NpgsqlConnection(admin))
         {
             c.Open();
@@ -34,7 +34,7 @@ public sealed class AccountJournalCompany
                 cmd.ExecuteNonQuery();
         }
         PervasiveDbManager.SetSingletonInstance();
-        DbManager.Instance.SetDefaultDatabase(new ConnectionParameters(Server, Company, "master", "Zenvato1"));
+        DbManager.Instance.SetDefaultDatabase(new ConnectionParameters(Server, Company, "master", "<database-password>"));
     }
 
     private static string Script(string name)

@@ -14,7 +14,7 @@ namespace Core
     // the connection handed to the company context, then the company opened.
     public sealed class CoreCompany
     {
-        public const string Server = "127.0.0.1", Database = "zvbl_core", DbUser = "master", DbPassword = "Zenvato1";
+        public const string Server = "127.0.0.1", Database = "zvbl_core", DbUser = "master", DbPassword = "<database-password>";
 
         public CoreCompany()
         {

@@ -13,7 +13,7 @@ namespace CustomerSales
     // the company context as the program does it.
     public sealed class SalesCompany
     {
-        private const string Server = "127.0.0.1", Database = "zvbl_sales", User = "master", Password = "Zenvato1";
+        private const string Server = "127.0.0.1", Database = "zvbl_sales", User = "master", Password = "<database-password>";
 
         public SalesCompany()
         {

@@ -12,7 +12,7 @@ namespace Sessions
     // heartbeat is fresh: a seat another workstation holds uses up a one-user licence until it is given up.
     public class SessionTests
     {
-        private const string Server = "127.0.0.1", Database = "zvbl_global", User = "master", Password = "Zenvato1";
+        private const string Server = "127.0.0.1", Database = "zvbl_global", User = "master", Password = "<database-password>";
 
         [Fact]
         public void SeatHeldByAnotherWorkstationUsesUpTheLicenceUntilReleased()

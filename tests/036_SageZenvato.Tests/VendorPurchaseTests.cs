@@ -13,7 +13,7 @@ namespace VendorPurchases
     // tests, handed to the company context as the program does it.
     public sealed class PurchasesCompany
     {
-        private const string Server = "127.0.0.1", Database = "zvbl_purchases", User = "master", Password = "Zenvato1";
+        private const string Server = "127.0.0.1", Database = "zvbl_purchases", User = "master", Password = "<database-password>";
 
         public PurchasesCompany()
         {

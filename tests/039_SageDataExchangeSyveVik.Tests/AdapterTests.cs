@@ -14,7 +14,7 @@ using Xunit;
 public class AdapterTests : IDisposable
 {
     private const string Adapter = "-appadapter:Sage.Data.Exchange.SyveVik.AppAdapter";
-    private const string Server = "127.0.0.1", Database = "zv_039_exchange", DbUser = "master", DbPassword = "Zenvato1";
+    private const string Server = "127.0.0.1", Database = "zv_039_exchange", DbUser = "master", DbPassword = "<database-password>";
     private readonly string _home = Path.Combine(Path.GetTempPath(), "sde039-" + Guid.NewGuid().ToString("N"));
     private static readonly string Exe = Path.Combine(Path.GetDirectoryName(typeof(AdapterTests).Assembly.Location), "Sage.Data.Exchange.Client.exe");
 

@@ -21,7 +21,7 @@ using Xunit;
 /// </summary>
 public class ProgramScreenTests
 {
-    private const string Server = "127.0.0.1", Database = "zv_045_program", DbUser = "master", DbPassword = "Zenvato1";
+    private const string Server = "127.0.0.1", Database = "zv_045_program", DbUser = "master", DbPassword = "<database-password>";
 
     [Fact]
     public void CustomerRequestsOpenTheCustomerWindowAndTheCustomerList()

@@ -14,7 +14,7 @@ using BLL = Sage.Zenvato.BusinessLogic;
 /// </summary>
 public class ScreenServiceTests : IDisposable
 {
-    private const string Server = "127.0.0.1", Database = "zv_045_screens", DbUser = "master", DbPassword = "Zenvato1";
+    private const string Server = "127.0.0.1", Database = "zv_045_screens", DbUser = "master", DbPassword = "<database-password>";
 
     public ScreenServiceTests()
     {

@@ -14,7 +14,7 @@ using Xunit;
 // upload service (its stand-in on 127.0.0.1), on a company database and a global database of their own.
 public class PEPUploadTests
 {
-    private const string Server = "127.0.0.1", User = "master", Password = "Zenvato1";
+    private const string Server = "127.0.0.1", User = "master", Password = "<database-password>";
 
     [Fact]
     public void UsageAndActivationEventsAreUploadedOnce()

@@ -8,10 +8,10 @@ using Sage.Zenvato.Common;
 using Xunit;
 
 // The service as the service host runs it (OnStart, OnStop), against a global database made from 050's
-// schema script on the PostgreSQL server .ci/run starts (master/Zenvato1).
+// schema script on the PostgreSQL server .ci/run starts (master/<database-password>).
 public class PostingServiceTests
 {
-    private const string Admin = "Host=127.0.0.1;Username=master;Password=Zenvato1;Database=";
+    private const string Admin = "Host=127.0.0.1;Username=master;Password=<database-password>;Database=";
     private const string Global = "zvsp_global";
 
     private static string Script()

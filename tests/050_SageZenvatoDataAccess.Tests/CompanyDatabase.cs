@@ -6,7 +6,7 @@ using Sage.Zenvato.DataAccess;
 using Xunit;
 
 // The company and global databases the jobs run against: made anew on the PostgreSQL server .ci/run starts
-// (login master/Zenvato1, reached at PSQL_PG_HOST) from 050's schema scripts, then joined to the program as
+// (login master/<database-password>, reached at PSQL_PG_HOST) from 050's schema scripts, then joined to the program as
 // it does it: PervasiveDbManager as the DbManager, its "DEFAULT" and "GLOBAL" parameter sets.
 public sealed class CompanyDatabase
 {
@@ -14,7 +14,7 @@ public sealed class CompanyDatabase
     public const string Company = "zvdal_company";
     public const string Global = "zvdal_global";
     public const string User = "master";
-    public const string Password = "Zenvato1";
+    public const string Password = "<database-password>";
 
     public CompanyDatabase()
     {

@@ -7,7 +7,7 @@ using Xunit;
 // A company database of this part's own (050's schema script), opened as the program opens one.
 public sealed class TestCompany
 {
-    public const string Server = "127.0.0.1", Database = "zv_055_pritebex", DbUser = "master", DbPassword = "Zenvato1";
+    public const string Server = "127.0.0.1", Database = "zv_055_pritebex", DbUser = "master", DbPassword = "<database-password>";
 
     public TestCompany()
     {

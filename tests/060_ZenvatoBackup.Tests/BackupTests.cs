@@ -14,7 +14,7 @@ namespace Backup
     // directory naming the folder, and a user with the right to back up.
     public sealed class BackupCompany
     {
-        public const string Server = "127.0.0.1", Database = "zv_060_backup", DbUser = "master", DbPassword = "Zenvato1";
+        public const string Server = "127.0.0.1", Database = "zv_060_backup", DbUser = "master", DbPassword = "<database-password>";
         public readonly string Root = Path.Combine(Path.GetTempPath(), "zv_060_backup");
         public string CompanyPath { get { return Path.Combine(Root, "company") + Path.DirectorySeparatorChar; } }
 

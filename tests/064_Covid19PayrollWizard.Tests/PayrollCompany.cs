@@ -10,7 +10,7 @@ using Xunit;
 // payroll layout) under the name the engine stand-in gives the folder (DBQ = the folder and a backslash).
 public sealed class PayrollCompany
 {
-    public const string Server = "127.0.0.1", DbUser = "master", DbPassword = "Zenvato1", User = "Payroll", Password = "Relief2020";
+    public const string Server = "127.0.0.1", DbUser = "master", DbPassword = "<database-password>", User = "Payroll", Password = "Relief2020";
     public readonly string Folder = Path.Combine(Path.GetTempPath(), "zv_064_payroll");
 
     public PayrollCompany()

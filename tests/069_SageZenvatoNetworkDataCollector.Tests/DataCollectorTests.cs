@@ -8,7 +8,7 @@ using Xunit;
 
 public class DataCollectorTests
 {
-    private const string Server = "127.0.0.1", Database = "zv_069_collector", DbUser = "master", DbPassword = "Zenvato1";
+    private const string Server = "127.0.0.1", Database = "zv_069_collector", DbUser = "master", DbPassword = "<database-password>";
     private static readonly Guid CompanyGuid = new Guid("06906906-9069-0690-6906-906906906906");
 
     // Runs Main in-process; returns what it logged from its "Called with" line on.

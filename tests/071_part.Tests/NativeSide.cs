@@ -46,7 +46,7 @@ namespace PAWLegacy.Tests
     // schema script, reached through the engine stand-in).
     public sealed class HostStart
     {
-        public const string Server = "127.0.0.1", Database = "zv_071_company", Global = "zv_071_global", DbUser = "master", DbPassword = "Zenvato1";
+        public const string Server = "127.0.0.1", Database = "zv_071_company", Global = "zv_071_global", DbUser = "master", DbPassword = "<database-password>";
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "zv071-" + Guid.NewGuid().ToString("N"));
         public readonly int Session;
 

@@ -10,7 +10,7 @@ namespace ImportQuickBooks
     // record a new company holds, opened as the native program opens it.
     public sealed class ConversionCompany
     {
-        public const string Server = "127.0.0.1", Database = "zv_078_import", DbUser = "master", DbPassword = "Zenvato1";
+        public const string Server = "127.0.0.1", Database = "zv_078_import", DbUser = "master", DbPassword = "<database-password>";
 
         public ConversionCompany()
         {

@@ -14,7 +14,7 @@ namespace Tiering
     // The installation's global database, made once from 050's global.sql.
     public sealed class GlobalDatabase
     {
-        private const string Server = "127.0.0.1", Database = "zv_079_global", DbUser = "master", DbPassword = "Zenvato1";
+        private const string Server = "127.0.0.1", Database = "zv_079_global", DbUser = "master", DbPassword = "<database-password>";
 
         public GlobalDatabase()
         {

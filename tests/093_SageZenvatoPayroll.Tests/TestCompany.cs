@@ -12,7 +12,7 @@ using Xunit;
 // December 2026) and the user tax table GASUI_EE of 2026.
 public sealed class TestCompany
 {
-    public const string Server = "127.0.0.1", Database = "zv_093_payroll", DbUser = "master", DbPassword = "Zenvato1";
+    public const string Server = "127.0.0.1", Database = "zv_093_payroll", DbUser = "master", DbPassword = "<database-password>";
 
     public TestCompany()
     {

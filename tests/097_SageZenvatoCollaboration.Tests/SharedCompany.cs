@@ -17,7 +17,7 @@ namespace Collaboration
     // the dataset and its key, and the back office is set up as the API host sets it up.
     public sealed class SharedCompany : IDisposable
     {
-        public const string Server = "127.0.0.1", Database = "zv_097_collaboration", DbUser = "master", DbPassword = "Zenvato1";
+        public const string Server = "127.0.0.1", Database = "zv_097_collaboration", DbUser = "master", DbPassword = "<database-password>";
         public const int Port = 18197;
 
         public readonly CollaborationStandInServer Cloud = new CollaborationStandInServer(Port);

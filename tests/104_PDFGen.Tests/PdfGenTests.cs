@@ -10,7 +10,7 @@ using Xunit;
 /// </summary>
 public class PdfGenTests : IDisposable
 {
-    private const string Server = "127.0.0.1", Database = "zv_104_pdfgen", DbUser = "master", DbPassword = "Zenvato1";
+    private const string Server = "127.0.0.1", Database = "zv_104_pdfgen", DbUser = "master", DbPassword = "<database-password>";
     private readonly string _home = Path.Combine(Path.GetTempPath(), "pdfgen104-" + Guid.NewGuid().ToString("N"));
     private static readonly string Exe = Path.Combine(Path.GetDirectoryName(typeof(PdfGenTests).Assembly.Location), "Sage.Zenvato.Network.PDFGen.exe");
 

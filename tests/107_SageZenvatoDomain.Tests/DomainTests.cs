@@ -14,7 +14,7 @@ namespace Domain
     // program opens it; the domain contexts then open over it.
     public sealed class DomainCompany
     {
-        public const string Server = "127.0.0.1", Database = "zv_107_domain", DbUser = "master", DbPassword = "Zenvato1";
+        public const string Server = "127.0.0.1", Database = "zv_107_domain", DbUser = "master", DbPassword = "<database-password>";
 
         public DomainCompany()
         {

@@ -11,7 +11,7 @@ namespace Welvivio.Tests
     public sealed class TestCompany
     {
         public const string Database = "zv_111_company";
-        private const string Server = "127.0.0.1", DbUser = "master", DbPassword = "Zenvato1";
+        private const string Server = "127.0.0.1", DbUser = "master", DbPassword = "<database-password>";
 
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "zv111-" + Guid.NewGuid().ToString("N"));
 

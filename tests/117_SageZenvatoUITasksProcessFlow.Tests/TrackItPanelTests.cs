@@ -13,7 +13,7 @@ namespace TrackIt
     public class TrackItPanelTests
     {
         private const string Database = "zv_117_trackit";
-        private const string Admin = "Host=127.0.0.1;Database=postgres;Username=master;Password=Zenvato1";
+        private const string Admin = "Host=127.0.0.1;Database=postgres;Username=master;Password=<database-password>";
 
         private static void Execute(NpgsqlConnection c, string sql)
         {
@@ -54,7 +54,7 @@ namespace TrackIt
                 using (var cmd = new NpgsqlCommand("SELECT recordnumber FROM statuscode WHERE statusname = 'Shipped'", c))
                     shipped = (long)cmd.ExecuteScalar();
             }
-            CompanyContext.Instance.SetupConnectionStringInfo("127.0.0.1", Database, "master", "Zenvato1", "DEFAULT");
+            CompanyContext.Instance.SetupConnectionStringInfo("127.0.0.1", Database, "master", "<database-password>", "DEFAULT");
             CompanyContext.Instance.SetCompanyDataPath(Path.GetTempPath());
             if (!CompanyContext.Instance.CompanyIsOpen)
                 CompanyContext.Instance.OpenCompany();

@@ -10,7 +10,7 @@ namespace Sage.Zenvato.UI
     /// <summary>
     /// Opens the program's windows by DialogID. A window class registers itself with
     /// [Dialog(DialogID.X)] (the attribute's ID); the manager finds the class among the loaded
-    /// assemblies, creates it with the constructor that takes the given arguments (a window that
+    /// assemblies, then those of the program's folder, creates it with the constructor that takes the given arguments (a window that
     /// needs initializing initializes itself there) and shows it owned by the main window: modeless (a window of that id that is still open is
     /// brought to the front instead) or modal (the closed form is returned to the caller, who
     /// disposes it).
@@ -70,6 +70,13 @@ namespace Sage.Zenvato.UI
                 {
                     foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
                         Register(assembly);
+                    // A window of a part that nothing has loaded yet: every part lies in the program's folder.
+                    if (!s_registered.ContainsKey(id))
+                        foreach (string file in System.IO.Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
+                        {
+                            try { Register(Assembly.LoadFrom(file)); }
+                            catch (Exception) { }
+                        }
                     s_registered.TryGetValue(id, out type);
                 }
                 return type;

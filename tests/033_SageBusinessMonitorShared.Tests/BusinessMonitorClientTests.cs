@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using BusinessMonitorPairingHost;
+using Npgsql;
+using Sage.Zenvato.BusinessLogic;
 using Sage.BusinessMonitor.Shared;
 using Xunit;
 
@@ -14,19 +15,18 @@ namespace Sage.BusinessMonitor.Shared.Tests
         public void Dispose() { Server.Dispose(); }
     }
 
+    [Collection("TestCompany")]
     public class BusinessMonitorClientTests : IClassFixture<ServerFixture>
     {
         readonly BusinessMonitorServer.Server server;
-        readonly PairingHost host;
+        readonly IBusinessMonitorPairing host;
 
         public BusinessMonitorClientTests(ServerFixture fixture)
         {
             server = fixture.Server;
-            // The host's pairing export, found through the settings by MEF.
-            host = (PairingHost)BizmonPairingController.Instance.BusinessMonitorPairing;
-            host.CompanyGuid = Guid.NewGuid().ToString();
-            host.CompanyDataPath = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "bizmon-" + Guid.NewGuid().ToString("N"))).FullName;
-            host.StoredToken = host.StoredUniquenessData = string.Empty;
+            // The program's pairing export (018's controller over the open company), found through the settings by MEF.
+            TestCompany.Open();
+            host = BizmonPairingController.Instance.BusinessMonitorPairing;
         }
 
         static HttpStatusCode StatusOf(Action call)
@@ -66,8 +66,16 @@ namespace Sage.BusinessMonitor.Shared.Tests
             Assert.Equal(token.PairingToken, stored.Token);
             Assert.Equal(token.Key, stored.Key);
 
-            // Another company cannot read it: both parts come back empty.
-            host.CompanyGuid = Guid.NewGuid().ToString();
+            // Another company (another GUID on the company's record) cannot read it: both parts come back empty.
+            using (var c = new NpgsqlConnection(string.Format("Host={0};Database={1};Username={2};Password={3}", TestCompany.Server, TestCompany.Database, TestCompany.DbUser, TestCompany.DbPassword)))
+            using (var cmd = new NpgsqlCommand("UPDATE company SET guid = @guid", c))
+            {
+                c.Open();
+                cmd.Parameters.AddWithValue("guid", Guid.NewGuid().ToByteArray());
+                cmd.ExecuteNonQuery();
+            }
+            CompanyContext.Instance.CloseCompany();
+            TestCompany.Open();
             stored = TokenHelper.GetToken(host);
             Assert.Equal(string.Empty, stored.Token);
             Assert.Equal(string.Empty, stored.Key);
@@ -99,7 +107,7 @@ namespace Sage.BusinessMonitor.Shared.Tests
             host.SaveUniquenessData(new CompanyUniquenessValidator(host).getUniquenessSerialization());
             Assert.True(new CompanyUniquenessValidator(host).validateCompanyUniqueness());
 
-            host.CompanyDataPath = Path.Combine(host.CompanyDataPath, "copy");
+            CompanyContext.Instance.SetCompanyDataPath(Path.Combine(host.GetCompanyDataPath(), "copy"));
             Assert.False(new CompanyUniquenessValidator(host).validateCompanyUniqueness());
         }
 

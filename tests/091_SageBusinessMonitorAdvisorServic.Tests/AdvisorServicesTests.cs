@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
-using BusinessMonitorPairingHost;
 using MelmeNex.Core;
 using Sage.BusinessMonitor.AdvisorServices;
 using Sage.BusinessMonitor.Shared;
@@ -17,19 +16,20 @@ namespace Sage.BusinessMonitor.AdvisorServices.Tests
         public void Dispose() { Server.Dispose(); }
     }
 
+    [Collection("TestCompany")]
     public class AdvisorServicesTests : IClassFixture<ServerFixture>
     {
         readonly BusinessMonitorServer.Server server;
-        readonly PairingHost host;
+        readonly IBusinessMonitorPairing host;
         readonly List<IAdvisorService> services;
 
         public AdvisorServicesTests(ServerFixture fixture)
         {
             server = fixture.Server;
-            host = (PairingHost)BizmonPairingController.Instance.BusinessMonitorPairing;
-            host.CompanyGuid = Guid.NewGuid().ToString();
-            host.CompanyDataPath = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "bizmon-" + Guid.NewGuid().ToString("N"))).FullName;
-            host.StoredToken = host.StoredUniquenessData = string.Empty;
+            // The program's pairing export (018's controller over the open company), found through the settings by MEF.
+            TestCompany.Open();
+            host = BizmonPairingController.Instance.BusinessMonitorPairing;
+            host.DeleteToken(null);
             // The advisor plug-ins as the advisor system composes them: IAdvisorService exports.
             var catalog = new AssemblyCatalog(typeof(BizmonPairingService).Assembly);
             services = new CompositionContainer(catalog).GetExportedValues<IAdvisorService>().ToList();
@@ -59,7 +59,7 @@ namespace Sage.BusinessMonitor.AdvisorServices.Tests
             Assert.True((bool)returns["IsPaired"]);
 
             string url = server.Prefix + "data";
-            var args = new Dictionary<string, object> { { "UriEndPoint", url }, { "AsOf", "06/30/2026" }, { "CompanyGuid", host.CompanyGuid } };
+            var args = new Dictionary<string, object> { { "UriEndPoint", url }, { "AsOf", "06/30/2026" }, { "CompanyGuid", host.GetCompanyGUID() } };
             returns = new Dictionary<string, object>();
             Assert.Equal(Outcomes.CanTransfer, Step("Sage.BusinessMonitor.DateRangeService", args, returns).Result);
             var range = ((List<KeyValuePair<string, DateTime>[]>)returns["DateRanges"]).Single();
@@ -91,7 +91,7 @@ namespace Sage.BusinessMonitor.AdvisorServices.Tests
 
             // The server no longer knows the pairing: both tries fail.
             BizMonAPI.unpair(token);
-            args["CompanyGuid"] = host.CompanyGuid;
+            args["CompanyGuid"] = host.GetCompanyGUID();
             var ex = Assert.Throws<RuleExecutionException>(() => Step("Sage.BusinessMonitor.AdvisorUploadService", args, new Dictionary<string, object>()));
             Assert.Equal(RuleExecutionState.Failure, ex.RC);
         }

@@ -1,9 +1,11 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using BusinessMonitorPairingHost;
 using Sage.BusinessMonitor.Shared;
+using Sage.Zenvato.BusinessLogic;
+using Sage.Zenvato.UI.AccountantsBusinessMonitor;
 using Sage.Zenvato.UI.AccountantsBusinessMonitor.BizmonPairing;
 using Xunit;
 
@@ -15,33 +17,63 @@ namespace BizmonPairing.Tests
         public void Dispose() { Server.Dispose(); }
     }
 
+    [Collection("TestCompany")]
     public class PairingDialogTests : IClassFixture<ServerFixture>
     {
         readonly BusinessMonitorServer.Server server;
-        readonly PairingHost host;
+        readonly IBusinessMonitorPairing host;
 
         public PairingDialogTests(ServerFixture fixture)
         {
             server = fixture.Server;
-            host = (PairingHost)BizmonPairingController.Instance.BusinessMonitorPairing;
-            host.CompanyGuid = Guid.NewGuid().ToString();
-            host.CompanyDataPath = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "bizmon-" + Guid.NewGuid().ToString("N"))).FullName;
-            host.StoredToken = host.StoredUniquenessData = string.Empty;
-            host.UserIsAdmin = true;
+            // The program's pairing export (018's controller over the open company), found through the settings by MEF.
+            TestCompany.Open();
+            CompanyContext.Instance.SetCompanyDataPath(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "bizmon-" + Guid.NewGuid().ToString("N"))).FullName);
+            host = BizmonPairingController.Instance.BusinessMonitorPairing;
+            host.DeleteToken(null);
+            host.SaveUniquenessData(string.Empty);
+            LogIn("Admin", true);
         }
 
-        /// <summary>Opens the dialog as the host does and returns the page it chose on opening.</summary>
+        /// <summary>Logs the user in to the open company, adding the user the first time.</summary>
+        static void LogIn(string name, bool admin)
+        {
+            if (CompanyContext.Instance.LoginUser(name, "Garden42"))
+                return;
+            var user = new User { Name = name };
+            user.SetHashAndSalt("Garden42");
+            user.SetFullAccess();
+            user.IsAdmin = admin;
+            user.Save();
+            Assert.True(CompanyContext.Instance.LoginUser(name, "Garden42"));
+        }
+
+        /// <summary>Opens the dialog as the host does (018's menu command) and returns the page it chose on opening.</summary>
         string Open(Action<BizmonPairingView> whileOpen = null)
         {
-            using (var view = new BizmonPairingView { PairingController = host })
+            string page = null;
+            Exception failed = null;
+            EventHandler idle = null;
+            idle = (s, e) =>
             {
-                view.Show();
-                Application.DoEvents();
-                Assert.True(view.Visible);
-                Assert.NotNull(view.Icon);
-                whileOpen?.Invoke(view);
-                return (string)typeof(BizmonPairingView).GetField("pageToLoad", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
-            }
+                var view = Application.OpenForms.OfType<BizmonPairingView>().FirstOrDefault(f => f.Visible);
+                if (view == null)
+                    return;
+                Application.Idle -= idle;
+                try
+                {
+                    Assert.NotNull(view.Icon);
+                    whileOpen?.Invoke(view);
+                    page = (string)typeof(BizmonPairingView).GetField("pageToLoad", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+                }
+                catch (Exception ex) { failed = ex; }
+                view.Close();
+            };
+            Application.Idle += idle;
+            AccountantsBusinessMonitorController.Instance.LaunchServiceScreen();
+            if (failed != null)
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failed).Throw();
+            return page;
         }
 
         static void Call(BizmonPairingView view, string method, params object[] args)
@@ -54,7 +86,7 @@ namespace BizmonPairing.Tests
         {
             Assert.EndsWith("Sage-Pairing-EnterCode.html", Open());
 
-            host.UserIsAdmin = false;
+            LogIn("Clerk", false);
             Assert.EndsWith("Sage-Pairing-Error-Non-Admin.html", Open());
         }
 
@@ -69,7 +101,7 @@ namespace BizmonPairing.Tests
 
                 Call(view, "AsynchronousInviteCodeHandling", "INV-DLG");
                 Assert.True(host.IsPaired);
-                Assert.NotEmpty(host.StoredUniquenessData);
+                Assert.NotEmpty(host.GetUniquenessData());
             });
             string token = TokenHelper.GetToken(host).Token;
             Assert.NotNull(server.GetPairing(token));
@@ -87,7 +119,7 @@ namespace BizmonPairing.Tests
             Open(view => Call(view, "AsynchronousInviteCodeHandling", "INV-COPY"));
             Assert.True(host.IsPaired);
 
-            host.CompanyDataPath = Path.Combine(host.CompanyDataPath, "copy");
+            CompanyContext.Instance.SetCompanyDataPath(Path.Combine(host.GetCompanyDataPath(), "copy"));
             Assert.EndsWith("Sage-Pairing-EnterCode.html", Open());
             Assert.False(host.IsPaired);
         }

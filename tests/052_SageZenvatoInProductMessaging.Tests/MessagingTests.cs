@@ -23,9 +23,8 @@ public sealed class Installation : IDisposable
         int port = ((IPEndPoint)listener.LocalEndpoint).Port;
         listener.Stop();
         Service = new MessagingServer(port, 3,
-            "{\"Messages\":[{\"Id\":7,\"Subject\":\"Payroll tax update\",\"Text\":\"Install it\",\"URL\":\"\"," +
-            "\"StartDate\":\"2026-01-01T00:00:00\",\"EndDate\":\"2099-01-01T00:00:00\",\"Severity\":2,\"Category\":\"Tax\"}]," +
-            "\"Signature\":\"c2lnbmF0dXJl\"}");
+            "[{\"Id\":7,\"Subject\":\"Payroll tax update\",\"Text\":\"Install it\",\"URL\":\"\"," +
+            "\"StartDate\":\"2026-01-01T00:00:00\",\"EndDate\":\"2099-01-01T00:00:00\",\"Severity\":2,\"Category\":\"Tax\"}]");
 
         Directory.CreateDirectory(Folder);
         File.WriteAllText(Path.Combine(Folder, "ZENVATO260.ini"), "[Lib]\nDATAPATH=" + Folder + "\n[Install]\nProgramPath=" + Folder + "\n");
@@ -50,24 +49,37 @@ public class MessagingTests : IClassFixture<Installation>
         File.Delete(InProductMessageManager.path);
     }
 
-    // The service has a newer message list; it is fetched, but a list whose signature can't be checked
-    // against the publisher's certificate (none is in the build) is not stored.
-    [Fact]
-    public void NewerMessagesAreFetchedButAnUnverifiedListIsNotStored()
+    // Not yet checked today, and the stored list is older than the service's.
+    private static void Due()
     {
         using (var pref = new MachineUserPreferences())
         {
-            // Not yet checked today.
             pref.SetCurrentKey(RegistryRootEnum.CurrentUser, PreferenceGroup.InProductMessaging, RegistryOpenMode.Write);
             pref.SetValue(Preference.In_Product_Messaging_Last_Check_Date, DateTime.MinValue.ToString("d"));
+            pref.SetValue(Preference.In_Product_Messaging_Last_Database_Version, 0);
         }
+    }
 
+    // The service has a newer message list, signed by its publisher: one changed after signing fails the check
+    // against the publisher's certificate and is not stored; the list as signed is stored and shown.
+    [Fact]
+    public void ASignedListIsKeptAndAChangedOneRefused()
+    {
+        string signed = installation.Service.SignedMessages;
+        installation.Service.SignedMessages = signed.Replace("Install it", "Install this");
+        Due();
         InProductMessageManager.Instance.WriteMessagesToFile();
 
         Assert.Contains("/api/CurrentDatabaseVersion", installation.Service.Requests);
         Assert.Contains(installation.Service.Requests, r => r.StartsWith("/api/GetMessages?") && r.EndsWith("&cloudEntitled=false"));
         Assert.False(File.Exists(InProductMessageManager.path));
-        Assert.Empty(InProductMessageManager.Instance.ReadMessages());
+
+        installation.Service.SignedMessages = signed;
+        Due();
+        InProductMessageManager.Instance.WriteMessagesToFile();
+
+        InProductMessage message = Assert.Single(InProductMessageManager.Instance.ReadMessages());
+        Assert.Equal("Install it", message.Text);
     }
 
     // The stored list shows current messages only; a message marked read stays read, an expired one is

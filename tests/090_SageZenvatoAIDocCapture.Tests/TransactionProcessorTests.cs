@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Text;
+using Newtonsoft.Json.Linq;
 using Npgsql;
 using Privolia.AIDocCapture;
 using Privolia.AIDocCapture.Interfaces;
@@ -12,6 +14,8 @@ using Sage.Extraction.Client;
 using Sage.Extraction.Model;
 using Sage.Zenvato.AIDocCapture.TransactionProcessor;
 using Sage.Zenvato.BusinessLogic;
+using Sage.Zenvato.BusinessLogic.AIDocCapture;
+using Sage.Zenvato.BusinessLogic.CreditCard;
 using Sage.Zenvato.DataTypes;
 using Xunit;
 
@@ -91,27 +95,49 @@ namespace Sage.Zenvato.AIDocCapture.Tests
 
     // A plain-text invoice uploaded to the extraction service (stubs/ExtractionServer) comes back as fields, and 090's
     // transaction processor turns them into a purchase of the company's vendor; a vendor the company lacks is reported.
+    // The calls go the program's own way: 090's product functions (which its capture controller installs) take the
+    // service address from the program's settings (111's App.config as Welvivio.exe.config in the program folder that
+    // the product INI names: the sandbox service, 067's AIDocCapture.URL.Sandbox), the token from the payments cloud
+    // sign-in (stubs/PaymentCloudServer, on the port of the test config) and the customer from the company's settings.
     [Collection("AIDocCompany")]
     public class TransactionProcessorTests : IDisposable
     {
-        private const string BasePath = "http://127.0.0.1:18190/external/";
+        private const string BasePath = "http://127.0.0.1:18089/external/";
         private readonly ExtractionServer.Server _server = new ExtractionServer.Server(BasePath);
+        private readonly PaymentCloudServer.Server _payments = new PaymentCloudServer.Server(18191, false);
 
         public TransactionProcessorTests()
         {
             _server.Start();
-            // The extraction calls with 026's own product functions (the program's, 090's ZenvatoProductFunctions, take
-            // the token from the payments cloud sign-in, which the capture window's tests do not reach).
-            var host = new ProductFunctions();
-            ProductFunctions.SetProductFunctions(host);
-            host.PaymentCloudToken = "token-090";
-            host.AIDocCustomerUniqueID = new ClientManagementApi(new Configuration { BasePath = BasePath, AccessToken = "token-090" })
-                .CreateCompanyEndpointV2CompanyCreatePost(new CompanyCreateRequest(new CompanyEvent("Bellwether Garden Supply", Guid.NewGuid().ToString())))
-                .CustomerUniqueId as string;
-            host.TotalCredits = 5;
+            _payments.Start();
+            File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZENVATO260.ini"),
+                "[Install]\nProgramPath=" + AppDomain.CurrentDomain.BaseDirectory + "\n");
+            // The payments organisation that the payments set-up stores in the company.
+            JObject org;
+            using (var web = new WebClient())
+            {
+                web.Headers[HttpRequestHeader.ContentType] = "application/json";
+                org = JObject.Parse(web.UploadString("http://127.0.0.1:18191/auth-v1/organisations", new JObject { ["companyName"] = "Bellwether Garden Supply" }.ToString()));
+            }
+            var payments = new PaymentSystemPreferences { OrganizationId = (string)org["organisationId"], CompanyId = (string)org["companyId"] };
+            payments.WriteKey((string)org["signingKey"]);
+            payments.Save();
+
+            ProductFunctions.SetProductFunctions(new ZenvatoProductFunctions.ZenvatoProductFunctions());
+            new AIDocCaptureSystemPreferences
+            {
+                CustomerId = new ClientManagementApi(new Configuration { BasePath = BasePath, AccessToken = "token-090" })
+                    .CreateCompanyEndpointV2CompanyCreatePost(new CompanyCreateRequest(new CompanyEvent("Bellwether Garden Supply", Guid.NewGuid().ToString())))
+                    .CustomerUniqueId as string
+            }.Save();
         }
 
-        public void Dispose() => _server.Dispose();
+        public void Dispose()
+        {
+            AIDocCaptureSystemPreferences.Delete();
+            _payments.Dispose();
+            _server.Dispose();
+        }
 
         private static Vendor s_vendor;
 

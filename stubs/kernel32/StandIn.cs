@@ -1,5 +1,5 @@
-// Managed half of the kernel32 INI reader stand-in (see profile.c): it only carries the native library
-// to the programs that reference it.
+// Managed half of the kernel32 stand-in (the INI reader, profile.c; FreeConsole, console.c): it only
+// carries the native library to the programs that reference it.
 namespace Zenvato.Kernel32.StandIn
 {
     static class NativeLibrary

@@ -3,6 +3,8 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Diagnostics;
+using Sage.Zenvato.BusinessLogic;
+using Sage.Zenvato.Common;
 
 namespace ZenvatoBackup
 {
@@ -27,6 +29,12 @@ namespace ZenvatoBackup
             {
                 //needed because Backup is designed to be loaded by other Zenvato apps as winform.
                 Application.EnableVisualStyles();
+
+                // The engine login that the company is opened with, where the program keeps it: the
+                // product INI's [Database] section.
+                IniFile productIni = new IniFile(FlavorManager.GetIniFileName());
+                CompanyContext.Instance.SetupConnectionStringInfo(productIni.ReadValue("Database", "Server", "localhost"), string.Empty,
+                    productIni.ReadValue("Database", "User", ""), productIni.ReadValue("Database", "Password", ""), "DEFAULT");
 
                 // process the arguments
                 if (args != null)

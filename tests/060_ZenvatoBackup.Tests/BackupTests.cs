@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Npgsql;
@@ -100,16 +101,25 @@ namespace Backup
             m_company = company;
         }
 
-        // -Backup=<config>: the company's files are zipped into the backup folder, the log beside the
-        // configuration tells of it, and the status is OK.
+        // -Backup=<config>, the program in its own process with the engine login in the product INI: the
+        // company's files are zipped into the backup folder, the log beside the configuration tells of
+        // it, and the exit code is the status OK.
         [Fact]
         public void BackupWritesTheZipAndTheLog()
         {
             string target = Path.Combine(m_company.Root, "backups");
             Directory.CreateDirectory(target);
             string config = m_company.Config("daily", target, "Admin");
-
-            Assert.Equal(BackupStatus.STATUS_OK, new BackupController().RunBackup(config));
+            File.WriteAllText(Path.Combine(m_company.Root, "ZENVATO260.ini"),
+                "[Database]\nUser=" + BackupCompany.DbUser + "\nPassword=" + BackupCompany.DbPassword + "\n");
+            var start = new ProcessStartInfo("mono", "ZenvatoBackup.exe \"-Backup=" + config + "\"") { UseShellExecute = false };
+            start.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            start.EnvironmentVariables["ZENVATO_PROGRAM_DATA"] = m_company.Root;
+            using (Process backup = Process.Start(start))
+            {
+                Assert.True(backup.WaitForExit(120000));
+                Assert.Equal((int)BackupStatus.STATUS_OK, backup.ExitCode);
+            }
 
             string zip = Directory.GetFiles(target).Single();
             using (var archive = Ionic.Zip.ZipFile.Read(zip))

@@ -63,12 +63,14 @@ namespace Welvivio.Tests
 
         // Started on the test company: the session is up with the program's main window, the company
         // open, the dashboard loaded, the in-product advisor watching the program's windows with its
-        // rule engine, the advisor system's rule and window-tracking engines running; a posted
-        // WM_CLOSE closes the company and ends the program, and the advisor with it.
+        // rule engine, the bubble action (which 018's advice menu item asks for) registered and the
+        // advisor's usage data loaded from the open company, the advisor system's rule and
+        // window-tracking engines running; a posted WM_CLOSE closes the company and ends the program,
+        // and the advisor with it.
         [Fact]
         public void StartsOnTheTestCompanyWithTheDashboard()
         {
-            bool session = false, open = false, dashboard = false, inProduct = false;
+            bool session = false, open = false, dashboard = false, inProduct = false, bubble = false, usage = false;
             List<AdvisorComponentBase> engines = null;
             string[] running = null;
             RunProgram(frame =>
@@ -79,6 +81,8 @@ namespace Welvivio.Tests
                 dashboard = frame.Dashboard != null && frame.Dashboard.Visible;
                 var manager = Sage.Zenvato.UI.Advisor.InProductAdvisor.Instance?.Manager;
                 inProduct = manager != null && manager.GetAdvisorRegistrationProvider() != null;
+                bubble = MelmeNex.Old.ActionServiceMetaFactory.Instance.RequestService("BubbleAction") is MelmeNex.Old.UI.BubbleActionService;
+                usage = SpinWait.SpinUntil(() => Sage.Zenvato.Common.IsoStorage.LearningGuideSettings.Instance.Loaded, TimeSpan.FromSeconds(30));
                 engines = Engines().ToList();
                 running = engines.Where(e => e.CurrentState == AdvisorComponentBase.State.Running || e.CurrentState == AdvisorComponentBase.State.EngineRunning).Select(e => e.GetType().Name).ToArray();
             });
@@ -86,6 +90,8 @@ namespace Welvivio.Tests
             Assert.True(open);
             Assert.True(dashboard);
             Assert.True(inProduct);
+            Assert.True(bubble);
+            Assert.True(usage);
             Assert.Equal(new[] { "RuleEngine", "WindowTrackingEngine" }, running);
             Assert.All(engines, e => Assert.Equal(AdvisorComponentBase.State.Shutdown, e.CurrentState));
         }

@@ -14,6 +14,8 @@
  *       registered with this stand-in, so every feature (trial included) is refused;
  *   _GetFlavor@4: the flavour that an encoded serial number is for: the stand-in decodes none, so
  *       every serial number is refused with -1 (no flavour);
+ *   ?GetAllowedUserCountFromSerialNumber@@YGHPAD@Z (067's FlavorManager.GetAllowedUserCount, for 107's
+ *       API licence): the users a serial number is licensed for: none is decoded, so 0 (no user);
  *   _GetMaximumDecoratedSerialNumberLength@0 (070's SerialNumberManager): the longest serial number
  *       with its dashes, 22 characters (036 cuts an entered number to it and 070 sizes its buffers
  *       from it); it checks nothing.
@@ -61,6 +63,12 @@ int GetFlavor(const char *encodedSerialNumber)
 {
     (void)encodedSerialNumber;
     return -1;
+}
+
+int GetAllowedUserCountFromSerialNumber(char *serialNumber)
+{
+    (void)serialNumber;
+    return 0;
 }
 
 #define MAX_DECORATED_SERIAL_LENGTH 22

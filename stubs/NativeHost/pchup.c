@@ -16,11 +16,13 @@
  *       every serial number is refused with -1 (no flavour);
  *   ?GetAllowedUserCountFromSerialNumber@@YGHPAD@Z (067's FlavorManager.GetAllowedUserCount, for 107's
  *       API licence): the users a serial number is licensed for: none is decoded, so 0 (no user);
+ *   _IsTrialSubscriptionSerialNumber@4 (070's SerialNumberManager, for 071's trial lock-out): no
+ *       serial number is decoded, so none is a trial subscription's (0);
  *   _GetMaximumDecoratedSerialNumberLength@0 (070's SerialNumberManager): the longest serial number
  *       with its dashes, 22 characters (036 cuts an entered number to it and 070 sizes its buffers
  *       from it); it checks nothing.
- * Mono reaches them through the <dllentry> lines of Sage.Zenvato.Common.dll.config and (the last one)
- * Sage.Zenvato.InterOp.Managed.dll.config. */
+ * Mono reaches them through the <dllentry> lines of Sage.Zenvato.Common.dll.config and (the trial
+ * and decorated-length answers) Sage.Zenvato.InterOp.Managed.dll.config. */
 #include <stdio.h>
 #include <string.h>
 #include "host.h"
@@ -68,6 +70,12 @@ int GetFlavor(const char *encodedSerialNumber)
 int GetAllowedUserCountFromSerialNumber(char *serialNumber)
 {
     (void)serialNumber;
+    return 0;
+}
+
+int IsTrialSubscriptionSerialNumber(const char *unformatted)
+{
+    (void)unformatted;
     return 0;
 }
 

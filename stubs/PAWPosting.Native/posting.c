@@ -1,10 +1,17 @@
 /* Stands in for the native half of the posting image (PAWPosting.Native: the native posting engine of
- * 029's mixed image), which is not in the repository. Only the call that the collaboration back
+ * 029's mixed image), which is not in the repository. Only the calls that the collaboration back
  * office reaches when it applies a downloaded payload (the image's interop scope for the company's folder)
- * are here:
+ * and that 029's callers reach are here:
  *   sstrcpy(dst, src, size): the image's bounded string copy: at most size-1 characters and the ending
  *       NUL; answers dst;
- *   SetFullDir(path): the engine's company folder; it is kept (cut to MAX_PATH) and TRUE (1) answered.
+ *   SetFullDir(path): the engine's company folder; it is kept (cut to MAX_PATH) and TRUE (1) answered;
+ *   IncrementCallbackNesting(list), DecrementCallbackNesting(list) (029's DBCallback helpers: SuspendAll,
+ *       RestoreNesting, Refresh): one nesting level more or less in the list's count, its first int;
+ *   BeginTrx(file, flag), EndTrx(), AbortTrx() (029's InteropCaller: BeginDBTrx, CommitDBTrx,
+ *       RollbackDBTrx): the engine's transaction. The company's records are not in engine files on
+ *       this host (050's provider writes them), so the transaction holds no file: BeginTrx opens it
+ *       (TRUE, 1; FALSE, 0, while one is open, as the engine does not nest them), EndTrx and AbortTrx
+ *       close it (TRUE when one was open).
  * Mono finds this library by the import's name (libPAWPosting.Native.so beside the program). */
 #include <string.h>
 
@@ -28,3 +35,35 @@ unsigned char SetFullDir(const char *path)
     full_dir[MAX_PATH - 1] = '\0';
     return 1;
 }
+
+void IncrementCallbackNesting(int *list)
+{
+    ++*list;
+}
+
+void DecrementCallbackNesting(int *list)
+{
+    --*list;
+}
+
+static int in_transaction;
+
+unsigned char BeginTrx(const char *file, unsigned char flag)
+{
+    (void)file;
+    (void)flag;
+    if (in_transaction) return 0;
+    in_transaction = 1;
+    return 1;
+}
+
+static unsigned char close_transaction(void)
+{
+    int was_open = in_transaction;
+    in_transaction = 0;
+    return (unsigned char)was_open;
+}
+
+unsigned char EndTrx(void) { return close_transaction(); }
+
+unsigned char AbortTrx(void) { return close_transaction(); }

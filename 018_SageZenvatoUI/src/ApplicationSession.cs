@@ -117,6 +117,15 @@ namespace Sage.Zenvato.UI
                 throw ex;
             }
 
+            // The services that 022's CollaborationUtil works through (the shared-company back office,
+            // the collaboration web service, the cloud sign-in), set up for the session as 060's backup
+            // program sets them up at its start.
+            Sage.Zenvato.Collaboration.CollaborationBackOffice backOffice = new Sage.Zenvato.Collaboration.CollaborationBackOffice();
+            Sage.Collaboration.CollaborationService collaborationService = new Sage.Collaboration.CollaborationService();
+            backOffice.InitializeCloudService(collaborationService);
+            Sage.Collaboration.CollaborationUtil.Instance.InitializeInstances(backOffice, collaborationService,
+                Sage.Zenvato.BusinessLogic.CloudID.CloudIdAuthClient.Instance.AuthModel);
+
             //Kick off a smart posting status watcher to keep us informed
             //of transactions waiting to be posted from external applications
             SmartPostingStatusWatcher.Initialize(appType == APP_TYPE_ENUM.ZENVATO);

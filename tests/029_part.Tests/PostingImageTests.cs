@@ -8,21 +8,13 @@ using Xunit;
 namespace PAWPosting.Tests
 {
 	/// <summary>
-	/// The posting image's hand-offs. Its native half (PAWPosting.Native) is not here, so a call into
-	/// it is shown reaching the native import: the runtime fails to load that library. The managed
-	/// methods that the native side calls are reached as it reaches them: by the image's Module1.
+	/// The posting image's hand-offs, over its native half's stand-in (stubs/PAWPosting.Native) and the
+	/// host's (OLBankBillPay). The managed methods that the native side calls are reached as it
+	/// reaches them: by the image's Module1.
 	/// </summary>
 	public class PostingImageTests
 	{
-		private const string Native = "PAWPosting.Native";
-
 		private static readonly Assembly Image = typeof(InteropCaller).Assembly;
-
-		private static void ReachesNative(string library, Action call)
-		{
-			DllNotFoundException e = Assert.Throws<DllNotFoundException>(call);
-			Assert.Contains(library, e.Message);
-		}
 
 		private static object CallFromNative(string method, params object[] args)
 		{
@@ -48,10 +40,11 @@ namespace PAWPosting.Tests
 			Assert.NotNull(type.GetInterface(typeof(IInteropCaller).Name));
 			IInteropCaller caller = (IInteropCaller)Activator.CreateInstance(type, new object[] { "/tmp/Company" });
 
-			ReachesNative(Native, caller.Initialize);
-			ReachesNative(Native, caller.BeginDBTrx);
-			ReachesNative(Native, caller.CommitDBTrx);
-			ReachesNative(Native, caller.RollbackDBTrx);
+			caller.Initialize();
+			caller.BeginDBTrx();
+			caller.CommitDBTrx();
+			caller.BeginDBTrx();
+			caller.RollbackDBTrx();
 			caller.Cleanup();
 		}
 
@@ -60,7 +53,7 @@ namespace PAWPosting.Tests
 		{
 			ISDKInteropCaller caller = (ISDKInteropCaller)Activator.CreateInstance(
 				Image.GetType("PAWPosting.SDKInteropCaller"), new object[] { "/tmp/Company" });
-			ReachesNative("OLBankBillPay.DLL", () => caller.PurgeAllRecordsForGLAccount(10200));
+			caller.PurgeAllRecordsForGLAccount(10200);
 		}
 
 		/// <summary>
@@ -82,7 +75,7 @@ namespace PAWPosting.Tests
 
 		/// <summary>
 		/// SuspendAll unwinds every recorded nesting level (in the engine) and switches callbacks off;
-		/// with nothing nested it only switches them off.
+		/// with nothing nested it only switches them off. RestoreNesting puts the levels back.
 		/// </summary>
 		[Fact]
 		public void SuspendingDatabaseCallbacksUnwindsTheirNesting()
@@ -98,7 +91,10 @@ namespace PAWPosting.Tests
 				Assert.False((bool)CallFromNative("IsCallbackEnabled"));
 
 				Marshal.WriteInt32(callback, 2);
-				ReachesNative(Native, () => CallFromNative("SuspendAll", callback));
+				Assert.Equal(2u, CallFromNative("SuspendAll", callback));
+				Assert.Equal(0, Marshal.ReadInt32(callback));
+				CallFromNative("RestoreNesting", callback, 2u);
+				Assert.Equal(2, Marshal.ReadInt32(callback));
 			}
 			finally
 			{

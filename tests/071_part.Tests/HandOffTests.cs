@@ -61,6 +61,16 @@ namespace PAWLegacy.Tests
             Assert.True((bool)Call("IsSageDriveSubscriptionExpiredInterop"));
         }
 
+        // Hand-offs that reach the host's native libraries: the trial lock-out asks for the product's
+        // serial number (PAWMFC) and whether it is a trial subscription's (PchUp, which refuses), so
+        // it does not lock out; a company never shared is not in single-user mode.
+        [Fact]
+        public void TrialLockOutAndSingleUserModeAnswer()
+        {
+            Assert.False((bool)Call("CheckTrialSubscriptionLockOut"));
+            Assert.False((bool)Call("IsSageDriveSingleUserMode"));
+        }
+
         // Company tiering: the company is not opened read-only and, without tiering entitlements,
         // not over the company limit.
         [Fact]

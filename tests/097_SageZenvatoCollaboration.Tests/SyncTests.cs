@@ -40,7 +40,7 @@ namespace Collaboration
             Assert.True(other.ReleaseLock("/"));
         }
 
-        [Fact(Skip = "The upload worker pushes only for a signed-in user (CollaborationUtil.UploadPayload): 036's CloudIDAuthModel signs in on a WPF dispatcher (InvokeAsync) that Mono's WindowsBase lacks, which ends the process, and the sign-in stand-in refuses every sign-in")]
+        [Fact(Skip = "The upload worker pushes only for a signed-in user (CollaborationUtil.UploadPayload), and the sign-in stand-in refuses every sign-in")]
         public void RecordWriteIsPushedUnderTheSessionLock()
         {
             CollaborationBackOffice backOffice = m_company.BackOffice;

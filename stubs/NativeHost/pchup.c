@@ -14,11 +14,15 @@
  *       registered with this stand-in, so every feature (trial included) is refused;
  *   _GetFlavor@4: the flavour that an encoded serial number is for: the stand-in decodes none, so
  *       every serial number is refused with -1 (no flavour);
+ *   ?GetAllowedUserCountFromSerialNumber@@YGHPAD@Z (067's FlavorManager.GetAllowedUserCount, for 107's
+ *       API licence): the users a serial number is licensed for: none is decoded, so 0 (no user);
+ *   _IsTrialSubscriptionSerialNumber@4 (070's SerialNumberManager, for 071's trial lock-out): no
+ *       serial number is decoded, so none is a trial subscription's (0);
  *   _GetMaximumDecoratedSerialNumberLength@0 (070's SerialNumberManager): the longest serial number
  *       with its dashes, 22 characters (036 cuts an entered number to it and 070 sizes its buffers
  *       from it); it checks nothing.
- * Mono reaches them through the <dllentry> lines of Sage.Zenvato.Common.dll.config and (the last one)
- * Sage.Zenvato.InterOp.Managed.dll.config. */
+ * Mono reaches them through the <dllentry> lines of Sage.Zenvato.Common.dll.config and (the trial
+ * and decorated-length answers) Sage.Zenvato.InterOp.Managed.dll.config. */
 #include <stdio.h>
 #include <string.h>
 #include "host.h"
@@ -61,6 +65,18 @@ int GetFlavor(const char *encodedSerialNumber)
 {
     (void)encodedSerialNumber;
     return -1;
+}
+
+int GetAllowedUserCountFromSerialNumber(char *serialNumber)
+{
+    (void)serialNumber;
+    return 0;
+}
+
+int IsTrialSubscriptionSerialNumber(const char *unformatted)
+{
+    (void)unformatted;
+    return 0;
 }
 
 #define MAX_DECORATED_SERIAL_LENGTH 22

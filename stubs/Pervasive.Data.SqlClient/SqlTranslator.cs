@@ -4,9 +4,9 @@
 // markers, :name markers, SELECT TOP n, ODBC escapes {d '..'} {t '..'} {ts '..'} {fn ..}, @@IDENTITY, the
 // functions IFNULL/ISNULL/IF/UCASE/LCASE/NOW/CURRENT_TIMESTAMP/CURDATE/CURTIME/DATABASE/CONVERT/
 // TIMESTAMPDIFF/TIMESTAMPADD/DATEADD/DATEPART, the engine's type names in CAST/CONVERT/CREATE TABLE, COUNT
-// typed as INTEGER, + next to a string literal as concatenation, #temporary tables, per-table index names,
-// X$User, CREATE USER .. IN GROUP, table hints WITH (INDEX(..)), and CREATE DATABASE (the engine's TEMPDB;
-// PostgreSQL keeps temporary tables per session, so the statement is dropped).
+// typed as INTEGER, + next to a string (a literal, or an IF giving one) as concatenation, #temporary tables,
+// per-table index names, X$User, CREATE USER .. IN GROUP, table hints WITH (INDEX(..)), and CREATE DATABASE (the
+// engine's TEMPDB; PostgreSQL keeps temporary tables per session, so the statement is dropped).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -208,7 +208,7 @@ namespace Pervasive.Data.SqlClient
                         {
                             i = Escape(i, end, sb);
                         }
-                        else if (t.Text == "+" && (KindAt(PrevSig(i, start)) == K.Str || KindAt(NextSig(i + 1, end)) == K.Str))
+                        else if (t.Text == "+" && (KindAt(PrevSig(i, start)) == K.Str || StringOperand(NextSig(i + 1, end), end)))
                         {
                             sb.Append("||");
                         }
@@ -528,6 +528,18 @@ namespace Pervasive.Data.SqlClient
         private K KindAt(int i)
         {
             return i >= 0 && i < m_toks.Count ? m_toks[i].Kind : K.Ws;
+        }
+
+        // A string literal, or an IF(c, a, b) whose a or b begins with a string operand.
+        private bool StringOperand(int i, int end)
+        {
+            int open = NextSig(i + 1, end);
+            if (KindAt(i) == K.Str)
+                return true;
+            if (!IsWord(i, "IF") || !IsPunct(open, "("))
+                return false;
+            List<int[]> args = SplitArgs(open, Close(open, end));
+            return args.Count == 3 && (StringOperand(NextSig(args[1][0], args[1][1]), args[1][1]) || StringOperand(NextSig(args[2][0], args[2][1]), args[2][1]));
         }
 
         private bool IsWord(int i, string word)

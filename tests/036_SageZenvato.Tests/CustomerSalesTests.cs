@@ -116,13 +116,14 @@ namespace CustomerSales
             Assert.False(Customer.DoesCustomerExist("TYPED"));
         }
 
-        // The ID rule: an ID must be given, and may not hold a character the lists search with.
+        // The ID rule: an ID must be given (a customer without one is not valid), and may not hold a
+        // character the lists search with.
         [Fact]
         public void CustomerIDMustBeGivenAndPlain()
         {
             var customer = new Customer();
             var problems = new ValidationProblemList();
-            Assert.False(customer.ValidateID(problems));
+            Assert.False(customer.Validate(problems));
             Assert.IsType<ValidationProblemInvalidID>(problems.Single());
 
             customer.ID = "AB*C";

@@ -1546,11 +1546,15 @@ namespace Sage.Zenvato.BusinessLogic
         }
 
         /// <summary>
-        /// A customer that has sales transactions cannot be turned into a prospect.
+        /// A customer needs a valid ID; one that has sales transactions cannot be turned into a prospect.
         /// </summary>
         protected override bool ValidateBusinessRules(ValidationProblemList problemList)
         {
             bool retVal = base.ValidateBusinessRules(problemList);
+            if (retVal)
+            {
+                retVal = ValidateID(problemList);
+            }
             if (IsProspect && !IsAdded && HasSalesTransactions())
             {
                 problemList.Add(new ValidationProblemInvalidProspect(this));

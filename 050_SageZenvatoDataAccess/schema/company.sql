@@ -1317,6 +1317,22 @@ CREATE OR REPLACE FUNCTION companysessioninsert(a text[]) RETURNS TABLE (out1 bi
   RETURNING recordnumber
 $$;
 
+-- SetupSecurity (050's CompanyDatabaseAccess.GrandADOWriteAccess, for 018's EnableDatabaseSecurity) secures
+-- the company database: the owner (the login that calls it) takes the password a[1], which the caller then
+-- logs in with; the report user a[4], when one is named, logs in with the password a[5] and reads every
+-- table. The engine's file owner name (a[2]) and the user table's read-only user (a[3]) stand for nothing here.
+CREATE OR REPLACE FUNCTION setupsecurity(a text[]) RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+  EXECUTE format('ALTER ROLE CURRENT_USER PASSWORD %L', a[1]);
+  IF coalesce(a[4], '') <> '' THEN
+    IF NOT EXISTS (SELECT FROM pg_roles WHERE rolname = lower(a[4])) THEN
+      EXECUTE format('CREATE ROLE %I', lower(a[4]));
+    END IF;
+    EXECUTE format('ALTER ROLE %I LOGIN PASSWORD %L', lower(a[4]), a[5]);
+    EXECUTE format('GRANT SELECT ON ALL TABLES IN SCHEMA public TO %I', lower(a[4]));
+  END IF;
+END $$;
+
 -- Keys the engine's indexes make unique: a second row with one of these values is refused (status 5).
 CREATE UNIQUE INDEX customers_customerid ON customers (customerid);
 CREATE UNIQUE INDEX customers_guid ON customers (guid);

@@ -107,4 +107,35 @@ public class SessionAndWindowTests
         Assert.Equal(1, ApplicationSession.ValidateDatabaseConnection(Guid.NewGuid().ToString(),
             TestCompany.Server, TestCompany.Database, TestCompany.DbPassword, "Company"));
     }
+
+    // The job: the host secures the company database (the owner's password kept): the report user
+    // then logs in with its own password and reads the company's tables.
+    [Fact]
+    public void EnableDatabaseSecuritySetsUpTheReportUser()
+    {
+        TestCompany.Open();
+        Assert.True(ApplicationSession.EnableDatabaseSecurity(TestCompany.Server, TestCompany.Database, TestCompany.DbPassword,
+            "zv018report", "Rep0rts!", TestCompany.DbPassword));
+        string report = string.Format("Host={0};Database={1};Username=zv018report;Password=Rep0rts!", TestCompany.Server, TestCompany.Database);
+        string owner = string.Format("Host={0};Database={1};Username={2};Password={3}", TestCompany.Server, TestCompany.Database, TestCompany.DbUser, TestCompany.DbPassword);
+        try
+        {
+            using (var c = new Npgsql.NpgsqlConnection(report))
+            using (var cmd = new Npgsql.NpgsqlCommand("SELECT companyname FROM company", c))
+            {
+                c.Open();
+                Assert.Equal("Bellwether Garden Supply", cmd.ExecuteScalar());
+            }
+        }
+        finally
+        {
+            Npgsql.NpgsqlConnection.ClearAllPools();
+            using (var c = new Npgsql.NpgsqlConnection(owner))
+            using (var cmd = new Npgsql.NpgsqlCommand("REVOKE ALL ON ALL TABLES IN SCHEMA public FROM zv018report; DROP ROLE zv018report", c))
+            {
+                c.Open();
+                cmd.ExecuteNonQuery();
+            }
+        }
+    }
 }

@@ -71,8 +71,10 @@ namespace Pervasive.Data.SqlClient
             }
             else
             {
+                // The engine's text ends at a NUL (a char field's '\0' is empty text); PostgreSQL's holds none.
+                string text = Text(v);
                 p.NpgsqlDbType = NpgsqlDbType.Unknown;
-                p.Value = Text(v);
+                p.Value = text.IndexOf('\0') >= 0 ? text.Substring(0, text.IndexOf('\0')) : text;
             }
             return p;
         }

@@ -254,5 +254,38 @@ namespace Core
                 ARDefaults.Instance.MerchantInfo.Id = ARDefaults.Instance.MerchantInfo.Key = string.Empty;
             }
         }
+
+        // A card merchant's credentials saved on the company are stored encrypted under the company's
+        // merchant key (from its own key vault, set up when the company opened) and read back.
+        [Fact]
+        public void MerchantCredentialsAreStoredEncryptedAndReadBack()
+        {
+            ARDefaults.Instance.MerchantInfo.Id = "M-40417";
+            ARDefaults.Instance.MerchantInfo.Key = "k-2208";
+            ARDefaults.Instance.Save();
+            try
+            {
+                string admin = string.Format("Host={0};Database={1};Username={2};Password={3}", CoreCompany.Server, CoreCompany.Database, CoreCompany.DbUser, CoreCompany.DbPassword);
+                using (var c = new NpgsqlConnection(admin))
+                using (var cmd = new NpgsqlCommand("SELECT merchantid, merchantkmskeyid FROM general_ar", c))
+                {
+                    c.Open();
+                    using (var r = cmd.ExecuteReader())
+                    {
+                        Assert.True(r.Read());
+                        Assert.DoesNotContain("M-40417", System.Text.Encoding.UTF8.GetString((byte[])r[0]));
+                        Assert.True(r.GetInt32(1) >= 100);
+                    }
+                }
+                ARDefaults read = new ARDefaults(new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<ushort>(1));
+                Assert.Equal("M-40417", read.MerchantInfo.Id);
+                Assert.Equal("k-2208", read.MerchantInfo.Key);
+            }
+            finally
+            {
+                ARDefaults.Instance.MerchantInfo.Id = ARDefaults.Instance.MerchantInfo.Key = string.Empty;
+                ARDefaults.Instance.Save();
+            }
+        }
     }
 }

@@ -1092,6 +1092,16 @@ namespace Sage.Zenvato.BusinessLogic
             }
         }
 
+        /// <summary>The merchant's id and key are encrypted into the row before it is saved.</summary>
+        protected override void PreSave()
+        {
+            if (m_merchantInfo != null)
+            {
+                MyDHO.MerchantInfo = m_merchantInfo.Data;
+            }
+            base.PreSave();
+        }
+
         public int DefPrtStatementType
         {
             [System.Diagnostics.DebuggerStepThrough]

@@ -211,6 +211,7 @@ namespace Sage.Zenvato.BusinessLogic
         {
             base.PostOpen();
             Company.ClearInstance();
+            PTKmsServices.Initialize();
             SafeDelegate opened = m_companyOpened;
             if (opened != null)
             {

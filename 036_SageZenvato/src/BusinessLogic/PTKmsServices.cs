@@ -1,5 +1,7 @@
 using System;
 using System.Text;
+using Sage.DALRONO.RALNONO.Framework.DataAccess;
+using Sage.Framework.EFT.Syek;
 using Sage.Framework.KMS;
 using Sage.Zenvato.Common;
 
@@ -14,7 +16,6 @@ namespace Sage.Zenvato.BusinessLogic
         private const int SALT_LENGTH = 64;
 
         private static PTKmsServices s_instance;
-        private static KeyVaultConfiguration s_configuration;
         private static bool s_delaySaving;
 
         private KmsServices m_kms;
@@ -25,23 +26,28 @@ namespace Sage.Zenvato.BusinessLogic
         }
 
         /// <summary>
-        /// Sets up the services over the company's key vault; with no vault given, the one given
-        /// earlier is kept.
+        /// Sets up the services over the open company's own key vault (006's SQL vault: the company
+        /// database's KMSKey and KMSDEK tables, under the master keys of 030); they are made on first
+        /// use, once the company's database is set.
         /// </summary>
         public static void Initialize()
         {
-            Initialize(s_configuration);
+            s_instance = null;
         }
 
-        public static void Initialize(KeyVaultConfiguration configuration)
-        {
-            s_configuration = configuration;
-            s_instance = configuration != null ? new PTKmsServices(new KmsServices(configuration)) : null;
-        }
-
-        /// <summary>The services over the company's key vault (Initialize first).</summary>
+        /// <summary>
+        /// The services over the open company's key vault; a key category that has no keys yet is
+        /// given them.
+        /// </summary>
         public static PTKmsServices Instance()
         {
+            DbManager db = DbManager.Instance;
+            if (s_instance == null && db != null && db.DefaultDatabase != null)
+            {
+                s_instance = new PTKmsServices(new KmsServices(new KeyVaultSQLConfiguration(new EFTMasterKeys(new KeyDataFactory(), null),
+                    KMSCategoryHelper.GetAllCategories(), new PervasiveDbConfiguration(db.DefaultServer, db.DefaultDatabase, db.DefaultUser, db.DefaultPassword, string.Empty))));
+                s_instance.m_kms.CreateMissingDEKs();
+            }
             if (s_instance == null)
             {
                 throw new InvalidOperationException("The key management services are not initialized.");

@@ -203,10 +203,18 @@ namespace PAWLegacy
                 ((dynamic)Dashboard).RefreshData(true);
         }
 
-        /// <summary>Opens the screen of the DialogID through the window manager.</summary>
+        /// <summary>
+        /// Opens the screen of the DialogID through the window manager, with the arguments the program's
+        /// callers open it with: Users and Roles editable with nothing to resume (forceReadOnly, resumeRequired,
+        /// as 018's add-user button opens it), the manual activation wizard on the product's serial number
+        /// (as 018's ActivationController opens it); any other screen with none.
+        /// </summary>
         internal Form OpenScreen(DialogID id)
         {
-            return (Form)Type.GetType(WindowManagerType, true).GetMethod("LaunchWindow", new[] { typeof(DialogID), typeof(object[]) }).Invoke(null, new object[] { id, new object[0] });
+            object[] args = id == DialogID.UsersAndRoles ? new object[] { false, false }
+                : id == DialogID.MANUALACTIVATIONWIZARD ? new object[] { Sage.Zenvato.BusinessLogic.ApplicationLogic.SerialNumberManager.Instance.CurrentSerialNumber }
+                : new object[0];
+            return (Form)Type.GetType(WindowManagerType, true).GetMethod("LaunchWindow", new[] { typeof(DialogID), typeof(object[]) }).Invoke(null, new object[] { id, args });
         }
 
         private BaseHostedForm HostedDashboard

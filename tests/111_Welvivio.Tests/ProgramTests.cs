@@ -121,6 +121,17 @@ namespace Welvivio.Tests
             Assert.Equal(Ui("Sage.Zenvato.UI.ZenvatoWindowManager", "FindWindowType", DialogID.RecommenderSelection), screen);
         }
 
+        // A screen of a part that nothing has loaded yet (078's conversion wizard) is found by its
+        // DialogID among the assemblies of the program's folder (and let go unasked, as it asks before it closes).
+        [Fact]
+        public void OpensTheScreenOfAPartNotYetLoaded()
+        {
+            Assert.DoesNotContain(AppDomain.CurrentDomain.GetAssemblies(), a => a.GetName().Name == "Sage.Zenvato.Import.QuickBooks");
+            Form screen = null;
+            RunProgram(frame => (screen = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != frame))?.Dispose(), "QuickBooksConversionWizard");
+            Assert.Equal("Sage.Zenvato.Import.QuickBooks.UI.ConversionWizard", screen?.GetType().FullName);
+        }
+
         // The class objects that the start registers: no aggregation; a login selector for its
         // interface, IDispatch or IUnknown; any other interface E_NOINTERFACE.
         [Fact]

@@ -5,8 +5,8 @@ using System.Resources;
 namespace Sage.Zenvato.UI.ProcessFlow.Properties
 {
     /// <summary>
-    /// The panel's images, looked up by name in the part's resources (Sage.Zenvato.UI.ProcessFlow.
-    /// Properties.Resources). The image files are not in the repository: each lookup gives null.
+    /// The panel's images, looked up by name. The part's own picture table is not in the repository;
+    /// 018's (Sage.Zenvato.UI.Properties.Resources) holds the same pictures under the same names.
     /// </summary>
     internal static class Resources
     {
@@ -17,7 +17,7 @@ namespace Sage.Zenvato.UI.ProcessFlow.Properties
             get
             {
                 if (s_resourceManager == null)
-                    s_resourceManager = new ResourceManager("Sage.Zenvato.UI.ProcessFlow.Properties.Resources", typeof(Resources).Assembly);
+                    s_resourceManager = new ResourceManager("Sage.Zenvato.UI.Properties.Resources", typeof(Sage.Zenvato.UI.ZenvatoForm).Assembly);
                 return s_resourceManager;
             }
         }

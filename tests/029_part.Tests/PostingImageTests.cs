@@ -39,7 +39,7 @@ namespace PAWPosting.Tests
 
 		/// <summary>
 		/// Created as InteropWrapper's loader creates it (by name from PAWPosting.dll, with the company
-		/// data path); Mono has no strong-name check (mscoree), so the loader itself stops before that.
+		/// data path).
 		/// </summary>
 		[Fact]
 		public void InteropCallerSetsTheCompanyFolderAndRunsTransactionsInTheEngine()

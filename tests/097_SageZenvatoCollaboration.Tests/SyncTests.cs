@@ -65,7 +65,7 @@ namespace Collaboration
             Assert.Empty(Directory.GetFiles(CollaborationConstants.SageDrivePayloadFolderPath));
         }
 
-        [Fact(Skip = "A downloaded payload is applied inside the posting image's interop scope, which 067's loader opens only after a strong-name check through mscoree.dll: Mono has none, and this build signs nothing, so PAWPosting.dll also needs its .bypass beside it")]
+        [Fact]
         public void AnotherWorkstationsChangeIsPulledIntoTheCompany()
         {
             // This session closes (its lock is given back); the other workstation pushes an
@@ -85,6 +85,10 @@ namespace Collaboration
             Assert.Equal(ReturnValue.Success, m_company.BackOffice.ConsumeLatestChangesets());
             Assert.Equal("Brown Homes", SharedCompany.Scalar("SELECT customer_bill_name FROM customers WHERE customerid = 'BROWN'"));
             Assert.Equal(m_company.Cloud.PayloadsOf(m_company.DatasetId).Last().SyncState, m_company.BackOffice.GetSyncState());
+            // The session takes its lock again, as the open left it; the host's CollaborationUtil hands the
+            // pulled sync state on to the service (joining it needs the sign-in model, which Mono can't load).
+            m_company.Service.SetSyncState("/", m_company.BackOffice.GetSyncState());
+            Assert.True(m_company.BackOffice.RequestLock(CollaborationScope.Root, CollaborationLockLayer.InnerLayerLock));
         }
 
         // Opening stops before pulling anything when the company was shared from a newer version.

@@ -42,6 +42,17 @@ namespace Sage.PEP.Client.Tests
             }
         }
 
+        // The machine's environment fields come from the provider beside the client, which the client
+        // loads only once its strong name verifies with the client's own key.
+        [Fact]
+        public void Preview_ListsTheSystemEnvironmentFields()
+        {
+            var client = new PEPClient();
+            client.SetApplicationID("APP1");
+            Assert.Contains("&lt;Name&gt;ProcessorCount&lt;/Name&gt;&lt;Value&gt;" + System.Environment.ProcessorCount + "&lt;/Value&gt;",
+                client.PreviewUpload());
+        }
+
         [Fact]
         public void Upload_ServiceRepliesAndMissingSettingsAreReported()
         {

@@ -133,7 +133,7 @@ namespace Sage.Framework.EFT.Tests
                 good.RequestValues[RequestValueKeys.PrimaryAccountNumber] = "4111-1111-1111-1111";
                 good.RequestValues[RequestValueKeys.ExpirationDate] = new DateTime(2029, 2, 10);
                 Execute(good);
-                Assert.Equal(ResultCodes.Approved, good.ResponseValues["ResultCode"]);
+                Assert.Equal(ResultCodes.StoredIndicator, good.ResponseValues["ResultCode"]);
                 Assert.Equal("Stored", good.ResponseValues["Message"]);
                 Assert.Equal(new DateTime(2029, 2, 28), good.ResponseValues["ExpirationDate"]);
                 string[] record = vault.Records[(string)good.ResponseValues["AccountDataReference"]];

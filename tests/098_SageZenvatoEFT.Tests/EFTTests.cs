@@ -76,6 +76,39 @@ namespace Sage.Zenvato.EFT.Tests
             Assert.False(Sage.Zenvato.InterOp.Managed.PAWCriticalProcess.DoIsCriticalProcessRunning());
         }
 
+        // A card stored for the merchant in the vault (its stand-in at the EFT configuration's wsVault.Url)
+        // comes back with its record id, expiry and masked number, and is deleted by that id.
+        [Fact]
+        public void StoredCardComesBackWithItsRecordIdAndIsDeletedByIt()
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ExchangeKey))
+                key.SetValue("Path", typeof(clSedApi.ModuleClient).Assembly.Location);
+            var config = new System.Xml.XmlDocument();
+            config.Load(Sage.Framework.EFT.EFTClientFactory.ConfigurationLocation);
+            try
+            {
+                using (var vault = new VaultService.VaultServer(config.SelectSingleNode("//add[@key='wsVault.Url']/@value").Value))
+                {
+                    var card = new StoredAccountData();
+                    var stored = StoredAccountData.SADResultCodes.Declined;
+                    Assert.Empty(AnsweringBoxes(() => stored = card.CreateRecordForMerchant(MerchantId, MerchantKey, "4111111111111111", new DateTime(2029, 2, 10))));
+                    Assert.Equal(StoredAccountData.SADResultCodes.AccountDataSaved, stored);
+                    Assert.Equal("4111111111111111", vault.Records[card.RecordId][1]);
+                    Assert.Equal(new DateTime(2029, 2, 28), card.ExpirationDate);
+                    Assert.Equal("XXXXXXXXXXXX1111", card.MaskedPAN);
+
+                    bool deleted = false;
+                    Assert.Empty(AnsweringBoxes(() => deleted = new StoredAccountData().Delete(MerchantId, MerchantKey, card.RecordId)));
+                    Assert.True(deleted);
+                    Assert.Empty(vault.Records);
+                }
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree(ExchangeKey, false);
+            }
+        }
+
         // A manual charge for an invoice, approved where the test sets it, and a credit the module
         // declines for the full refundable amount, which the program voids at once.
         [Fact]

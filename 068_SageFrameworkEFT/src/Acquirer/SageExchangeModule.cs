@@ -67,6 +67,9 @@ namespace Sage.Framework.EFT.Acquirer
                     case TransactionCodes.StoreAccountData:
                         ExecuteStoreAccountData();
                         break;
+                    case TransactionCodes.DeleteAccountData:
+                        ExecuteDeleteAccountData();
+                        break;
                     case TransactionCodes.CreateMerchantAccount:
                         ExecuteCreateMerchantAccount();
                         break;
@@ -160,6 +163,15 @@ namespace Sage.Framework.EFT.Acquirer
             // get our key's
             VaultWebServiceRequest request = new VaultWebServiceRequest(AcquirerValues[RequestKeys.MerchantId].ToString(), AcquirerValues[RequestKeys.MerchantKey].ToString());
             request.VerifyService();
+            request.MarshalToResponseValues(ResponseValues);
+        }
+
+        private void ExecuteDeleteAccountData()
+        {
+            // The vault record named by the prior account data reference
+            VaultWebServiceRequest request = new VaultWebServiceRequest(AcquirerValues[RequestKeys.MerchantId].ToString(), AcquirerValues[RequestKeys.MerchantKey].ToString(),
+                GetOptionalRequestString(RequestKeys.PriorTransactionAccountDataReference));
+            request.Delete();
             request.MarshalToResponseValues(ResponseValues);
         }
 

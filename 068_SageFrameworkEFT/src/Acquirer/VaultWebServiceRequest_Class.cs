@@ -96,10 +96,10 @@ The results of the last VaultWebServiceRequest
                 // ignored.
                 var tmp = new DateTime(expDate.Year, expDate.Month, 1);
                 ExpirationDate = tmp.AddMonths(1).AddDays(-1);
-                // Create and Update report Approved or Declined from the SUCCESS column, while
-                // Verify and Delete set Success or Declined, so callers must check for the code
-                // that matches the operation.
-                WebRequestResultCode = Success ? ResultCodes.Approved : ResultCodes.Declined;
+                // Create and Update report StoredIndicator (as the TORDALOR vault reply does) or
+                // Declined from the SUCCESS column, while Verify and Delete set Success or Declined,
+                // so callers must check for the code that matches the operation.
+                WebRequestResultCode = Success ? ResultCodes.StoredIndicator : ResultCodes.Declined;
                 AccountDataExists = true;
             }
             return (ws != null);
@@ -120,7 +120,7 @@ The results of the last VaultWebServiceRequest
                 MaskedPAN = EFTDiagnosticTools.MaskPAN(pan);
                 var tmp = new DateTime(expDate.Year, expDate.Month, 1);
                 ExpirationDate = tmp.AddMonths(1).AddDays(-1);
-                WebRequestResultCode = Success ? ResultCodes.Approved : ResultCodes.Declined;
+                WebRequestResultCode = Success ? ResultCodes.StoredIndicator : ResultCodes.Declined;
                 AccountDataExists = true;
             }
             return (ws != null);
@@ -160,11 +160,11 @@ The results of the last VaultWebServiceRequest
         }
 
         public void MarshalToResponseValues(Dictionary<string, object> responseValues) {
-            // The Message entry depends on the result code: Approved maps to "Stored" and a
+            // The Message entry depends on the result code: StoredIndicator maps to "Stored" and a
             // communication failure to fixed text; every other code passes the service message
             // through.
             responseValues["ResultCode"] = WebRequestResultCode;
-            if (WebRequestResultCode == ResultCodes.Approved) {
+            if (WebRequestResultCode == ResultCodes.StoredIndicator) {
                 responseValues["Message"] = "Stored";
             } else if (WebRequestResultCode == ResultCodes.CommunicationError_001) {
                 responseValues["Message"] = "Communication Error";

@@ -141,6 +141,7 @@ namespace Sage.Framework.EFT.Client
                     break;
 
                 case ResultCodes.Success:
+                case ResultCodes.StoredIndicator:
                 case ResultCodes.Voided:
                     // intentionally ignore, not a failure
                     break;

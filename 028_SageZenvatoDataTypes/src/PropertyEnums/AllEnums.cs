@@ -265,9 +265,9 @@ namespace Sage.Zenvato.DataTypes.PropertyEnums
         DontUseOldDirDepCreditLimit = 83,
         ETimeIndex = ETImeIndex,
         FaxNumber = FAXNumber,
-        Id = 84,
+        Id = Guid,
         LoginLockoutDuration = 85,
-        Name = 86,
+        Name = CompanyName,
     }
 
     public enum CompanySessionProperty

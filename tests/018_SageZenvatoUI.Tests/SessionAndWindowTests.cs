@@ -7,6 +7,7 @@ using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.BusinessLogic.SmartPosting;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.UI;
+using Sage.Zenvato.UI.Open;
 using Xunit;
 
 [Collection("TestCompany")]
@@ -75,6 +76,28 @@ public class SessionAndWindowTests
         Assert.True(CompanyContext.Instance.CompanyIsOpen);
         Assert.Equal(companyFolder, CompanyContext.Instance.CompanyDataPath);
         Assert.Equal("Bellwether Garden Supply", Company.Instance.CompanyName);
+    }
+
+    // The job: the open-company folder window lists the server's companies whose folder (holding the
+    // company files) is the data folder or in it, by the names their company tables hold; the window
+    // draws the company, which Sage Drive doesn't share (no icon).
+    [Fact]
+    public void OpenCompanyFolderWindowListsTheCompanyNames()
+    {
+        foreach (string file in new[] { "COMPANY.DAT", "CHART.DAT", "VERSION.TXT", "ATTRIB.DDF" })
+            File.WriteAllText(Path.Combine(DataFolder, file), string.Empty);
+        File.WriteAllText(Path.Combine(DataFolder, "dbnames.cfg"), TestCompany.Database + "\t" + DataFolder + "\t" + DataFolder + "\n");
+        Environment.SetEnvironmentVariable("PSQL_DBNAMES", Path.Combine(DataFolder, "dbnames.cfg"));
+        string[] names = null;
+        using (var dialog = new OpenCompanyDirectoryDialog())
+            Ui.ShowModal(dialog, () =>
+            {
+                var grid = Ui.Find<DataGridView>(dialog, "gridCompanies");
+                grid.Refresh();
+                names = grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["colCompanyName"].Value).ToArray();
+                dialog.Close();
+            });
+        Assert.Equal(new[] { "Bellwether Garden Supply" }, names);
     }
 
     // The job: the session starts (business operations, smart posting notices, the session timer's

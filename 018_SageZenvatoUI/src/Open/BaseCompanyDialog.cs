@@ -18,6 +18,10 @@ namespace Sage.Zenvato.UI.Open
     {
         private const string COLUMN_INFO = "CompanyPathInfo";
 
+        /// <summary>A company that Sage Drive doesn't share shows a blank picture: the grid's image cell under Mono
+        /// can't show an empty (DBNull) value.</summary>
+        private static readonly Image NoSageDriveIcon = new Bitmap(1, 1);
+
         /// <summary>The derived window's company grid.</summary>
         protected DataGridView CompanyGrid { get; set; }
 
@@ -71,7 +75,7 @@ namespace Sage.Zenvato.UI.Open
             {
                 case CompanyPathInfo.SAGE_DRIVE_STATUS.SHARED: return Properties.Resources.icon_sagedrive_shared;
                 case CompanyPathInfo.SAGE_DRIVE_STATUS.PAUSED: return Properties.Resources.icon_sagedrive_paused;
-                default: return null;
+                default: return NoSageDriveIcon;
             }
         }
     }

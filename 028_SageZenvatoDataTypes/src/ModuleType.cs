@@ -19,8 +19,9 @@ namespace Sage.Zenvato.DataTypes
         SP,
         EC,
         TB,
-        // Members the callers in 050 use; their values follow the highest above.
-        ModuleGL = 13,
+        // Members the callers in 050 use: the general ledger's module is GL (its rows are read with
+        // "AcctgModule = 4"); the other's value follows the highest above.
+        ModuleGL = GL,
         ZenvatoAccounting = 14,
     }
 }

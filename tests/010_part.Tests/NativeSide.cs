@@ -140,7 +140,7 @@ namespace MFCNet.Tests
         private static string Periods()
         {
             var columns = new System.Text.StringBuilder("acctgmodule, guid, nummonthinyr, currentperiod, calendaryear");
-            var values = new System.Text.StringBuilder("13, '\\x5a454e5641544f50455249304453a010', 12, 26, 2026");
+            var values = new System.Text.StringBuilder("4, '\\x5a454e5641544f50455249304453a010', 12, 26, 2026");
             for (int i = 0; i < 42; i++)
             {
                 int year = 2025 + i / 14, month = i % 14 + 1;

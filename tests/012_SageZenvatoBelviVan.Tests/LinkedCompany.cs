@@ -58,7 +58,7 @@ public sealed class LinkedCompany : IDisposable
     private static string Periods()
     {
         var columns = new System.Text.StringBuilder("acctgmodule, guid, nummonthinyr, currentperiod, calendaryear");
-        var values = new System.Text.StringBuilder("13, '\\x5a454e5641544f50455249304453a012', 12, 26, 2026");
+        var values = new System.Text.StringBuilder("4, '\\x5a454e5641544f50455249304453a012', 12, 26, 2026");
         for (int slot = 0; slot < 42; slot++)
         {
             int year = 2025 + slot / 14, month = slot % 14 + 1;

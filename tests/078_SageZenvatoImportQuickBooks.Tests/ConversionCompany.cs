@@ -42,7 +42,7 @@ namespace ImportQuickBooks
         // open (14 slots a year, the last two unused), the current period December 2026.
         private static string Periods()
         {
-            string columns = "acctgmodule, guid, nummonthinyr, currentperiod, calendaryear", values = "13, '\\x5a454e5641544f50455249304453a001', 12, 26, 2026";
+            string columns = "acctgmodule, guid, nummonthinyr, currentperiod, calendaryear", values = "4, '\\x5a454e5641544f50455249304453a001', 12, 26, 2026";
             for (int slot = 0; slot < 42; slot++)
             {
                 int year = 2025 + slot / 14, month = slot % 14 + 1;

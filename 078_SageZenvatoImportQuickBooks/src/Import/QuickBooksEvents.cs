@@ -4,16 +4,20 @@ using System.IO;
 
 namespace Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks
 {
-    /// <summary>Where the reading of the source company stands.</summary>
+    /// <summary>
+    /// Where the reading of the source company stands. An entity's start and end are the data
+    /// load's start and end: the wizard takes the loading's last Complete (at 100 percent) as
+    /// CompleteLoadData.
+    /// </summary>
     public enum CachingStatus
     {
-        StartLoadData,
-        CompleteLoadData,
         Started,
         InProgress,
         Complete,
         Error,
-        Aborted
+        Aborted,
+        StartLoadData = Started,
+        CompleteLoadData = Complete
     }
 
     /// <summary>Connecting to the company: its status, and the exception of a failure.</summary>

@@ -67,7 +67,11 @@ namespace Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema
 
         public partial class TranLinesDataTable : QBDataTable<TranLinesRow>
         {
-            public TranLinesDataTable() : base("TranLines", ("Key", typeof(int)), ("Document", typeof(int)), ("Line", typeof(uint)), ("TransactionType", typeof(string)), ("Date", typeof(DateTime)), ("DocumentMain", typeof(string)), ("DocumentNumber", typeof(string)), ("Due", typeof(DateTime)), ("Entity", typeof(uint)), ("EntityType", typeof(string)), ("Account", typeof(uint)), ("AccountType", typeof(string)), ("AccountAsset", typeof(int)), ("AccountCOGS", typeof(int)), ("DebitCOGS", typeof(int)), ("Amount", typeof(decimal)), ("Item", typeof(uint)), ("ItemType", typeof(string)), ("ItemCount", typeof(decimal)), ("UnitPrice", typeof(string)), ("InvoicedCount", typeof(decimal)), ("ReceivedCount", typeof(decimal)), ("IsClosed", typeof(string)), ("Memo", typeof(string)), ("NextTransaction", typeof(int)), ("PaymentMethod", typeof(int)), ("SalesTaxKey", typeof(int))) { }
+            public TranLinesDataTable() : base("TranLines", ("Key", typeof(int)), ("Document", typeof(int)), ("Line", typeof(uint)), ("TransactionType", typeof(string)), ("Date", typeof(DateTime)), ("DocumentMain", typeof(string)), ("DocumentNumber", typeof(string)), ("Due", typeof(DateTime)), ("Entity", typeof(uint)), ("EntityType", typeof(string)), ("Account", typeof(uint)), ("AccountType", typeof(string)), ("AccountAsset", typeof(int)), ("AccountCOGS", typeof(int)), ("DebitCOGS", typeof(int)), ("Amount", typeof(decimal)), ("Item", typeof(uint)), ("ItemType", typeof(string)), ("ItemCount", typeof(decimal)), ("UnitPrice", typeof(string)), ("InvoicedCount", typeof(decimal)), ("ReceivedCount", typeof(decimal)), ("IsClosed", typeof(string)), ("Memo", typeof(string)), ("NextTransaction", typeof(int)), ("PaymentMethod", typeof(int)), ("SalesTaxKey", typeof(int)), ("NoPost", typeof(string)))
+            {
+                // A line that doesn't say otherwise posts (the balances add up the lines with NoPost<>'T').
+                Columns["NoPost"].DefaultValue = "F";
+            }
             public TranLinesRow NewTranLinesRow() => (TranLinesRow)NewRow();
             public void AddTranLinesRow(TranLinesRow row) => Rows.Add(row);
         }

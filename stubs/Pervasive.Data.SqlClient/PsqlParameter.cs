@@ -94,7 +94,11 @@ namespace Pervasive.Data.SqlClient
             if (v is float)
                 return ((float)v).ToString("R", CultureInfo.InvariantCulture);
             IConvertible c = v as IConvertible;
-            return c != null ? c.ToString(CultureInfo.InvariantCulture) : v.ToString();
+            string text = c != null ? c.ToString(CultureInfo.InvariantCulture) : v.ToString();
+            // The engine's strings end at their first NUL (a one-character field left at '\0' is
+            // empty); PostgreSQL's text holds no NUL.
+            int end = text.IndexOf('\0');
+            return end < 0 ? text : text.Substring(0, end);
         }
     }
 

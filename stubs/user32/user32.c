@@ -66,3 +66,9 @@ uint32_t RealGetWindowClass(void *hwnd, uint16_t *name, uint32_t size)
     if (name && size) name[0] = 0;
     return 0;
 }
+
+/* The system menu (078's conversion wizard grays and enables its Close item): Mono draws its own window
+ * frames, with no native system menu, so none is found (NULL) and there is no item to change (-1, as
+ * for an item that does not exist). */
+void *GetSystemMenu(void *hwnd, int32_t revert) { (void)hwnd; (void)revert; return 0; }
+int32_t EnableMenuItem(void *menu, uint32_t item, uint32_t enable) { (void)menu; (void)item; (void)enable; return -1; }

@@ -1,9 +1,10 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-// Native C++ types of the mixed-mode image that the managed code reaches only by pointer (or, for
-// _GUID, passes by value). They are opaque here, after the pattern of std/exception_ptr.cs: the
-// native side owns their layout; only the sizes that the managed code allocates or reads are given.
+// Native C++ types of the mixed-mode image that the managed code reaches only by pointer. They are
+// opaque here, after the pattern of std/exception_ptr.cs: the native side owns their layout; only the
+// sizes that the managed code allocates or reads are given. _GUID, which is passed by value, has its
+// fields, so that it travels as the platform passes such a struct.
 
 namespace ATL
 {
@@ -48,7 +49,7 @@ namespace b
 [StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal struct HWND__ { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal struct HMENU__ { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] [NativeCppClass] internal struct HINSTANCE__ { }
-[StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] public struct _GUID { }
+[StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] public struct _GUID { public uint Data1; public ushort Data2, Data3; public ulong Data4; /* Data4's eight bytes */ }
 [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct _EXCEPTION_POINTERS { }
 [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct tagVARIANT { }
 [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct _RTL_CRITICAL_SECTION { }

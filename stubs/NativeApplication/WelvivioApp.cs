@@ -78,6 +78,7 @@ namespace PAWLegacy
             DbUser = Ini("User", "");
             DbPassword = Ini("Password", "");
             HostImage.Call("Init_DBServer", Server);
+            MainWindowCalls.Register();
 
             using (MainFrame frame = new MainFrame())
             {

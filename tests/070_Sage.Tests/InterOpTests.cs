@@ -141,7 +141,7 @@ namespace Sage.Zenvato.InterOp.Managed.Tests
 		public void HelpEncryptionAndCriticalProcessUseTheHost()
 		{
 			Assert.Equal(new[] { new long[] { 0x0501, 0, 551 } }, Posted(() => PAWHelp.ShowOurHelp(PAWHelp.HelpBook.kAccounting, 551)));
-			ReachesNative(Native, () => InterOpEncyptionString.InterOpGetEPW(17, 17));
+			Assert.Equal("", InterOpEncyptionString.InterOpGetEPW(17, 17));
 			using (PAWCriticalProcess cp = new PAWCriticalProcess())
 			{
 				cp.DoEnterCriticalProcess();

@@ -1,0 +1,69 @@
+/* Stands in for the native application's functions that 078's conversion reaches through 070 when it
+ * makes the new company and posts its journals:
+ *   ?GetPAWProfileString@@YGFW4PeachIniSections@@PBD1PADF@Z (PeachLib): a value of the product INI (see
+ *       host.h), as the other INI answers of this host; the program's own section (PeachIniSections
+ *       WELVIVIO, the only one the code names) is the INI's [Lib], where its data path is kept. Copies the
+ *       value (or the default) into the buffer, cut to its size, and returns its length;
+ *   CallAddCompanyAndOpenSilently (070's native image): the main window makes the company and opens it
+ *       in place of the open one, without prompts. The native application stand-in (stubs/NativeApplication)
+ *       does that work and hands its function over with SetHostCompanyOpener; until it does (no main
+ *       window) no company is made (false). The GUID comes by value, as 070 passes it;
+ *   CallPostAllJournals (070's native image): with the flag set, the open company's unposted journals are
+ *       posted (by the native application stand-in's function, handed over with SetHostJournalPoster);
+ *       without it nothing is posted. False when no company could be posted;
+ *   CallGetStringForIds (070's native image; 067's ConfigFile asks it when the conversion ends): the
+ *       host's strings for two ids are kept in its binary, which this build doesn't have, so each one is
+ *       left empty (the string the caller made, returned as it is).
+ * Mono reaches them through the <dllentry> lines of Sage.Zenvato.InterOp.Managed.dll.config. */
+#include <stdint.h>
+#include <stdio.h>
+#include <string.h>
+#include "host.h"
+
+typedef struct { uint8_t bytes[16]; } guid_t;
+typedef int32_t (*company_opener)(const uint8_t *guid, const char *shortName, const char *longName);
+typedef int32_t (*journal_poster)(void);
+
+static volatile company_opener opener;
+static volatile journal_poster poster;
+
+short GetPAWProfileString(int section, const char *key, const char *def, char *buffer, short size)
+{
+    (void)section;
+    if (buffer == NULL || size <= 0) return 0;
+    host_ini_read("Lib", key ? key : "", def ? def : "", buffer, (unsigned)size);
+    return (short)strlen(buffer);
+}
+
+void SetHostCompanyOpener(company_opener function)
+{
+    opener = function;
+}
+
+unsigned char CallAddCompanyAndOpenSilently(void *hwnd, guid_t guid, const char *shortName, const char *longName)
+{
+    company_opener f = opener;
+    (void)hwnd;
+    return f != NULL && f(guid.bytes, shortName, longName) != 0;
+}
+
+void SetHostJournalPoster(journal_poster function)
+{
+    poster = function;
+}
+
+unsigned char CallPostAllJournals(void *hwnd, unsigned char postFlag)
+{
+    journal_poster f = poster;
+    (void)hwnd;
+    if (!postFlag) return 1;
+    return f != NULL && f() != 0;
+}
+
+typedef struct { char *chars; } CString;
+
+CString *CallGetStringForIds(CString *result, int id1, int id2)
+{
+    (void)id1; (void)id2;
+    return result;
+}

@@ -36,7 +36,7 @@ namespace Welvivio.Tests
 
         // Runs the program's Main on the test company (and the screen given) on a thread of its own;
         // once it has started, onStarted runs on its main window's thread and ends it with WM_CLOSE.
-        private static void RunProgram(Action<MainFrame> onStarted, params string[] dialog)
+        internal static void RunProgram(Action<MainFrame> onStarted, params string[] dialog)
         {
             int exit = -1;
             Exception failure = null;

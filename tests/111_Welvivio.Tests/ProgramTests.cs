@@ -127,15 +127,20 @@ namespace Welvivio.Tests
             Assert.Equal(Ui("Sage.Zenvato.UI.ZenvatoWindowManager", "FindWindowType", DialogID.RecommenderSelection), screen);
         }
 
-        // A screen of a part that nothing has loaded yet (078's conversion wizard) is found by its
-        // DialogID among the assemblies of the program's folder (and let go unasked, as it asks before it closes).
+        // The window lookup by DialogID, in a domain of its own where no part is loaded yet (another test's
+        // lookup loads the whole folder): 115's manual activation wizard is found among the program folder's assemblies.
         [Fact]
-        public void OpensTheScreenOfAPartNotYetLoaded()
+        public void FindsTheScreenOfAPartNotYetLoaded()
         {
-            Assert.DoesNotContain(AppDomain.CurrentDomain.GetAssemblies(), a => a.GetName().Name == "Sage.Zenvato.Import.QuickBooks");
-            Form screen = null;
-            RunProgram(frame => (screen = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != frame))?.Dispose(), "QuickBooksConversionWizard");
-            Assert.Equal("Sage.Zenvato.Import.QuickBooks.UI.ConversionWizard", screen?.GetType().FullName);
+            AppDomain domain = AppDomain.CreateDomain("lookup", null, AppDomain.CurrentDomain.SetupInformation);
+            domain.DoCallBack(FindActivationWizard);
+            Assert.Equal("Sage.Zenvato.Activation.ManualActivationWizard", domain.GetData("found"));
+        }
+
+        private static void FindActivationWizard()
+        {
+            bool loaded = AppDomain.CurrentDomain.GetAssemblies().Any(a => a.GetName().Name == "Sage.Zenvato.Activation");
+            AppDomain.CurrentDomain.SetData("found", loaded ? "loaded before" : ((Type)Ui("Sage.Zenvato.UI.ZenvatoWindowManager", "FindWindowType", DialogID.MANUALACTIVATIONWIZARD))?.FullName);
         }
 
         // The class objects that the start registers: no aggregation; a login selector for its

@@ -3,7 +3,7 @@
 // see company.x78.c and windows.x12.c):
 //  - CallAddCompanyAndOpenSilently (078's conversion): makes a new company and opens it in place of the
 //    open one, as the native program makes its companies on this machine's engine: the company folder
-//    <DATAPATH><short name> (DATAPATH from the product INI's [Lib]), a database of the short name (a
+//    <DATAPATH><short name> (DATAPATH from the product INI's [Lib]) with the engine's company files, a database of the short name (a
 //    number appended while that name is taken in the engine's directory or on the server) made from the
 //    program's schema script company.sql, its company record (GUID, long name, server, database) and its
 //    general ledger record (Ledger), and the name with its folder in the engine's database directory
@@ -109,6 +109,11 @@ namespace PAWLegacy
             host_ini_read("Lib", "DATAPATH", "", dataPath, (uint)dataPath.Capacity);
             string folder = Path.Combine(dataPath.ToString(), shortName);
             Directory.CreateDirectory(folder);
+            // The engine's company files (empty: the records are in the database) and the data's version,
+            // by which 050 knows the folder for a company.
+            foreach (string file in new[] { "COMPANY.DAT", "CHART.DAT", "ATTRIB.DDF" })
+                File.WriteAllText(Path.Combine(folder, file), string.Empty);
+            File.WriteAllText(Path.Combine(folder, "VERSION.TXT"), "26.201\r\n");
 
             NpgsqlConnectionStringBuilder server = Server("postgres");
             using (PervasiveDTISession engine = new PervasiveDTISession())

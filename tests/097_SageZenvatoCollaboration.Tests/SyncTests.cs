@@ -85,8 +85,8 @@ namespace Collaboration
             Assert.Equal(ReturnValue.Success, m_company.BackOffice.ConsumeLatestChangesets());
             Assert.Equal("Brown Homes", SharedCompany.Scalar("SELECT customer_bill_name FROM customers WHERE customerid = 'BROWN'"));
             Assert.Equal(m_company.Cloud.PayloadsOf(m_company.DatasetId).Last().SyncState, m_company.BackOffice.GetSyncState());
-            // The session takes its lock again, as the open left it; the host's CollaborationUtil hands the
-            // pulled sync state on to the service (joining it needs the sign-in model, which Mono can't load).
+            // The session takes its lock again, as the open left it, with the pulled sync state handed on to
+            // the service as the host's CollaborationUtil hands it on (this fixture joins no CollaborationUtil).
             m_company.Service.SetSyncState("/", m_company.BackOffice.GetSyncState());
             Assert.True(m_company.BackOffice.RequestLock(CollaborationScope.Root, CollaborationLockLayer.InnerLayerLock));
         }

@@ -2,15 +2,17 @@
 // main frame and the dashboard window; PAWLegacy, DbEngine, PAWMFC, ...), which is not in this
 // repository. It does what the native program does towards the managed parts, and no more:
 //  - it starts the session through the host image's hand-offs (071's Module1, see HostImage):
-//    AppSession_Initialize as the main application, Init_DBServer and SetupConnectionInfo with the
-//    company database, then opens the company given on the command line (the company's database name
-//    in the engine's database directory, through the engine stand-in);
+//    AppSession_Initialize as the main application, Init_DBServer, SetupConnectionInfo with the global
+//    database ("GLOBAL": the one of the INI's [Lib] DATAPATH, found as 107's API open finds it, by its
+//    name's prefix and data path in the engine's database directory) and with the company database, then
+//    opens the company given on the command line (the company's database name in the engine's database
+//    directory, through the engine stand-in);
 //  - it makes a main window whose handle goes to SetMainWindowHandle and whose queue takes the
 //    messages that the managed parts post (see MainFrame), and it hosts the dashboard (NavMgr) in it
 //    as the native dashboard window did;
 //  - with a DialogID on the command line it opens that screen through ZenvatoWindowManager;
 //  - while the loop is idle it calls OnApplicationIdle.
-// The database server and login of the company database come from the product INI file (see
+// The database server and login of the global and company databases come from the product INI file (see
 // stubs/NativeHost/host.h), section [Database], keys Server (default localhost), User and Password.
 using System;
 using System.Runtime.InteropServices;
@@ -38,10 +40,10 @@ namespace PAWLegacy
 
         internal static string Server, Database, DbUser, DbPassword;
 
-        private static string Ini(string key, string def)
+        private static string Ini(string key, string def, string section = "Database")
         {
             StringBuilder value = new StringBuilder(1024);
-            host_ini_read("Database", key, def, value, (uint)value.Capacity);
+            host_ini_read(section, key, def, value, (uint)value.Capacity);
             return value.ToString();
         }
 
@@ -78,6 +80,8 @@ namespace PAWLegacy
             DbUser = Ini("User", "");
             DbPassword = Ini("Password", "");
             HostImage.Call("Init_DBServer", Server);
+            string global = DatabaseInfoDLO.GetZenvatoGlobalDbName(Server, System.IO.Path.GetFullPath(Ini("DATAPATH", "", "Lib")));
+            HostImage.Call("SetupConnectionInfo", Server, global, DbUser, DbPassword, "GLOBAL");
             MainWindowCalls.Register();
 
             using (MainFrame frame = new MainFrame())

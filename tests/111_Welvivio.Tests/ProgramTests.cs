@@ -65,14 +65,16 @@ namespace Welvivio.Tests
         // open, the dashboard loaded, the in-product advisor watching the program's windows with its
         // rule engine, the bubble action (which 018's advice menu item asks for) registered and the
         // advisor's usage data loaded from the open company, the advisor system's rule and
-        // window-tracking engines running; a posted WM_CLOSE closes the company and ends the program,
-        // and the advisor with it.
+        // window-tracking engines running, the licence seats (in the global database that the start hands
+        // over) answered by the free ones: none of zero, the one taken, then none free; a posted WM_CLOSE
+        // closes the company and ends the program, and the advisor with it.
         [Fact]
         public void StartsOnTheTestCompanyWithTheDashboard()
         {
             bool session = false, open = false, dashboard = false, inProduct = false, bubble = false, usage = false;
             List<AdvisorComponentBase> engines = null;
             string[] running = null;
+            bool[] seats = null;
             RunProgram(frame =>
             {
                 IWin32Window main = (IWin32Window)Ui("Sage.Zenvato.UI.ApplicationSession", "MainWindow");
@@ -85,6 +87,8 @@ namespace Welvivio.Tests
                 usage = SpinWait.SpinUntil(() => Sage.Zenvato.Common.IsoStorage.LearningGuideSettings.Instance.Loaded, TimeSpan.FromSeconds(30));
                 engines = Engines().ToList();
                 running = engines.Where(e => e.CurrentState == AdvisorComponentBase.State.Running || e.CurrentState == AdvisorComponentBase.State.EngineRunning).Select(e => e.GetType().Name).ToArray();
+                seats = new[] { LicenseSessionManager.IsAnySessionAvailableEnv(1), LicenseSessionManager.AcquireSessionEnv("Admin", 0), LicenseSessionManager.AcquireSessionEnv("Admin", 1), LicenseSessionManager.IsAnySessionAvailableEnv(1) };
+                LicenseSessionManager.ReleaseSessionEnv("Admin");
             });
             Assert.True(session);
             Assert.True(open);
@@ -93,6 +97,7 @@ namespace Welvivio.Tests
             Assert.True(bubble);
             Assert.True(usage);
             Assert.Equal(new[] { "RuleEngine", "WindowTrackingEngine" }, running);
+            Assert.Equal(new[] { true, false, true, false }, seats);
             Assert.All(engines, e => Assert.Equal(AdvisorComponentBase.State.Shutdown, e.CurrentState));
         }
 

@@ -201,7 +201,7 @@ namespace MFCNet.Tests
 
         // Passwords the native log-in hands over: a new salt is written back for the hash, and the
         // same data with the kept salt hashes the same; a user's name and password are checked
-        // (0, or the error of the check that failed).
+        // (0, or the error of the check that failed: never 0 for an unknown user).
         [Fact]
         public void PasswordsAreSaltedHashedAndChecked()
         {
@@ -225,6 +225,7 @@ namespace MFCNet.Tests
             keeper.Save();
             Assert.Equal(0, (int)Call("yl", "Keeper10", "Garden42"));
             Assert.Equal((int)UserValidationException.ErrorType.Blank, (int)Call("yl", "Keeper10", ""));
+            Assert.NotEqual(0, (int)Call("yl", "Nobody10", "Garden42"));
         }
     }
 }

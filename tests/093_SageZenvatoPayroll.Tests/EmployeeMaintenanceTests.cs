@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Windows.Forms;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.Payroll.UI.Maintenance.Employee;
@@ -49,6 +51,28 @@ public class EmployeeMaintenanceTests
         }
         Assert.Equal(TestCompany.Scalar("SELECT glacntnumber FROM chart WHERE accountid = '6093'"),
             TestCompany.Scalar("SELECT p.accountrecordnumber FROM employeepayinfo p JOIN employee e ON e.emprecordnumber = p.employeerecordnumber WHERE e.employeeid = 'E093B' AND p.ratenumber = 0"));
+    }
+
+    // Save on the window opened with no employee ID (a new employee) is refused by the ID rule,
+    // told to the user, and writes no employee row.
+    [Fact]
+    public void SaveWithNoEmployeeIDIsRefused()
+    {
+        bool told = false;
+        EventHandler answer = (s, e) =>
+        {
+            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+            if (box != null) { told = true; box.Close(); }
+        };
+        using (var view = (EmployeeMaintenanceView)ZenvatoWindowManager.LaunchWindow(DialogID.maintEmployee))
+        {
+            Application.DoEvents();
+            Application.Idle += answer;
+            view.SaveButton.PerformClick();
+            Application.Idle -= answer;
+        }
+        Assert.True(told);
+        Assert.Equal(0L, TestCompany.Scalar("SELECT count(*) FROM employee WHERE trim(employeeid) = ''"));
     }
 
     private static void Employee(string id)

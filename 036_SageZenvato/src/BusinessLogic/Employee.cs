@@ -618,6 +618,19 @@ namespace Sage.Zenvato.BusinessLogic
 
 		#region Validation Routines
 		/// <summary>
+		/// An employee needs a valid ID.
+		/// </summary>
+		protected override bool ValidateBusinessRules(ValidationProblemList problemList)
+		{
+			bool valid = base.ValidateBusinessRules(problemList);
+			if (valid)
+			{
+				valid = ValidateID(problemList);
+			}
+			return valid;
+		}
+
+		/// <summary>
 		/// Validates the Employee for valid pay information fields.
 		/// </summary>
 		/// <param name="problemList">List of problem objects.</param>

@@ -9,7 +9,7 @@ namespace Sage.Zenvato.BusinessLogic
     {
         public enum ErrorType
         {
-            Blank,
+            Blank = 1,
             TooLong,
             IllegalCharacters,
             Duplicate,

@@ -10,7 +10,8 @@ namespace ZenvatoBackup
     /// One automatic backup configuration: which company to back up, where to, as which user and
     /// with which options. Kept as a .ptc file, an XML document with one element per setting:
     /// &lt;BackupConfig&gt;&lt;CompanyPath&gt;...&lt;/CompanyPath&gt;...&lt;/BackupConfig&gt;. A partial configuration
-    /// (the -StartWith argument) is the same document holding only some of the elements.
+    /// (the -StartWith argument) holds some of the elements, in that document or, as the program's backup menu
+    /// sends it, in &lt;AutomaticBackup&gt;&lt;Company&gt;...&lt;/Company&gt;&lt;/AutomaticBackup&gt;.
     /// </summary>
     public class BackupConfig
     {
@@ -78,7 +79,8 @@ namespace ZenvatoBackup
         /// <summary>Takes the settings that the partial document holds; the others stay as they are.</summary>
         public void LoadPartial(string partial)
         {
-            Load(XDocument.Parse(partial).Root);
+            XElement root = XDocument.Parse(partial).Root;
+            Load(root.Name == "AutomaticBackup" ? new XElement(ROOT, root.Elements("Company").Elements()) : root);
         }
 
         public void Save(string fileName)

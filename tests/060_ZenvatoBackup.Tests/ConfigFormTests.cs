@@ -94,29 +94,24 @@ namespace Backup
             Assert.Equal("Admin", saved.UserId);
         }
 
-        // -StartWith=<encoded partial config>: the form opens filled in from the partial configuration.
+        // -StartWith=<encoded partial config>, as the program's backup menu (018's AutomaticBackupHelper)
+        // sends it: the form opens filled in with the company path and user id.
         [Fact]
         public void StartWithFillsTheFormIn()
         {
-            string partial = string.Format("<BackupConfig><CompanyPath>{0}</CompanyPath><BackupPath>{1}</BackupPath>" +
-                "<IncludeAttachments>true</IncludeAttachments><BackupExistMode>Overwrite</BackupExistMode></BackupConfig>",
-                m_company.CompanyPath, m_company.Root);
-            string backupPath = null, companyPath = null;
-            bool attachments = false, overwrite = false;
+            string partial = "<?xml version=\"1.0\"?><AutomaticBackup><Company><CompanyPath>" + m_company.CompanyPath +
+                "</CompanyPath><UserId>Admin</UserId></Company></AutomaticBackup>";
+            string companyPath = null, userId = null;
 
             List<string> messages = WhileFormIsShown(() => new BackupController().StartWithPartial(HttpUtility.HtmlEncode(partial)), form =>
             {
                 companyPath = Find(form, "m_txtCompanyPath").Text;
-                backupPath = Find(form, "m_txtBackupPath").Text;
-                attachments = ((CheckBox)Find(form, "m_ckbIncludeAttachments")).Checked;
-                overwrite = ((RadioButton)Find(form, "m_rbOverwrite")).Checked;
+                userId = Find(form, "m_txtUserName").Text;
             });
 
             Assert.True(companyPath != null, string.Join("; ", messages));
             Assert.Equal(m_company.CompanyPath, companyPath);
-            Assert.Equal(m_company.Root + Path.DirectorySeparatorChar, backupPath);
-            Assert.True(attachments);
-            Assert.True(overwrite);
+            Assert.Equal("Admin", userId);
         }
     }
 }

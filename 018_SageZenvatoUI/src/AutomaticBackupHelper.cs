@@ -45,7 +45,7 @@ namespace Sage.Zenvato.UI
             // /StartWith=&lt;AutomaticBackup&gt;...
             string htmlEncodedXML = HttpUtility.HtmlEncode(xmlDoc.InnerXml);
 
-            string backupExePath = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + "\\ZenvatoBackup.exe";
+            string backupExePath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "ZenvatoBackup.exe");
             string arg = string.Format("/{0}={1}", "StartWith", htmlEncodedXML);
             try
             {

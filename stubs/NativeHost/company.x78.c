@@ -11,6 +11,11 @@
  *   CallPostAllJournals (070's native image): with the flag set, the open company's unposted journals are
  *       posted (by the native application stand-in's function, handed over with SetHostJournalPoster);
  *       without it nothing is posted. False when no company could be posted;
+ *   CallCompanyClose (070's native image; 078's wizard closes the converted company with it): the open
+ *       company is closed as the main window closes it, by posting it the close-company command (5030,
+ *       see window.c), which it carries out on its own thread; false when there is no main window. The
+ *       flags ask the native program for prompts and checks (unsynced paychecks, payments to transmit)
+ *       that have nothing to check here, so none is made;
  *   CallGetStringForIds (070's native image; 067's ConfigFile asks it when the conversion ends): the
  *       host's strings for two ids are kept in its binary, which this build doesn't have, so each one is
  *       left empty (the string the caller made, returned as it is).
@@ -58,6 +63,17 @@ unsigned char CallPostAllJournals(void *hwnd, unsigned char postFlag)
     (void)hwnd;
     if (!postFlag) return 1;
     return f != NULL && f() != 0;
+}
+
+int CallGetMainWindowHandle(void);
+int32_t PostMessage(intptr_t hwnd, uint32_t msg, intptr_t wparam, intptr_t lparam);
+
+unsigned char CallCompanyClose(void *hwnd, int askFirst, int checkUnsyncedPaychecks, int closeAllHiddenViews,
+                               int checkPaymentsToTransmit, int closeForRestore, int fromOpenCompanyAs)
+{
+    (void)hwnd; (void)askFirst; (void)checkUnsyncedPaychecks; (void)closeAllHiddenViews;
+    (void)checkPaymentsToTransmit; (void)closeForRestore; (void)fromOpenCompanyAs;
+    return PostMessage(CallGetMainWindowHandle(), 5030, 0, 0) != 0;
 }
 
 typedef struct { char *chars; } CString;

@@ -93,11 +93,12 @@ namespace Welvivio.Tests
 
         // The conversion wizard, opened by its DialogID, walked with its Next button: the host makes the
         // new company (its folder, engine name and database), opens it in place of the test company, and
-        // posts the converted journals.
+        // posts the converted journals; the close box on "Conversion Complete" closes it and the company.
         [Fact]
         public void ConversionMakesAndOpensTheConvertedCompany()
         {
             string source = SourceCompany(), folder = null, database = null;
+            bool closed = false;
             ProgramTests.RunProgram(frame =>
             {
                 Form wizard = Application.OpenForms.OfType<ConversionWizard>().Single();
@@ -114,9 +115,13 @@ namespace Welvivio.Tests
                 }
                 folder = CompanyContext.Instance.CompanyDataPath;
                 database = File.ReadAllLines(Path.Combine(m_company.Folder, "dbnames.cfg")).Last().Split('\t')[0];
+                wizard.Close();
+                Application.DoEvents();
+                closed = wizard.IsDisposed && !frame.IsDisposed && !CompanyContext.Instance.CompanyIsOpen;
             }, "QuickBooksConversionWizard");
             try
             {
+                Assert.True(closed);
                 Assert.Equal(Path.Combine(m_company.Folder, "acmlanll"), folder.TrimEnd('/'));
                 Assert.Equal("Acme Landscaping LLC", Scalar(database, "SELECT companyname FROM company"));
                 Assert.Equal("Pinewood Estates", Scalar(database, "SELECT customer_bill_name FROM customers WHERE customerid = 'Pinewood'"));

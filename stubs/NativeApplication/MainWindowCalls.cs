@@ -44,9 +44,6 @@ namespace PAWLegacy
         [DllImport(NativeHost)]
         private static extern void SetHostJournalPoster(JournalPoster function);
 
-        [DllImport(NativeHost, CharSet = CharSet.Ansi)]
-        private static extern void host_ini_read(string section, string key, string def, StringBuilder buffer, uint size);
-
         private static readonly CompanyOpener s_opener = AddCompanyAndOpen;
         private static readonly WindowCloser s_closer = CloseAllWindows;
         private static readonly JournalPoster s_poster = PostAllJournals;
@@ -105,9 +102,7 @@ namespace PAWLegacy
         /// <summary>Makes the company's folder, database and record; returns its database name.</summary>
         private static string MakeCompany(byte[] guid, string shortName, string longName)
         {
-            StringBuilder dataPath = new StringBuilder(1024);
-            host_ini_read("Lib", "DATAPATH", "", dataPath, (uint)dataPath.Capacity);
-            string folder = Path.Combine(dataPath.ToString(), shortName);
+            string folder = Path.Combine(WelvivioApp.Ini("DATAPATH", "", "Lib"), shortName);
             Directory.CreateDirectory(folder);
             // The engine's company files (empty: the records are in the database) and the data's version,
             // by which 050 knows the folder for a company.

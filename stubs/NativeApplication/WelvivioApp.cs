@@ -40,7 +40,7 @@ namespace PAWLegacy
 
         internal static string Server, Database, DbUser, DbPassword;
 
-        private static string Ini(string key, string def, string section = "Database")
+        internal static string Ini(string key, string def, string section = "Database")
         {
             StringBuilder value = new StringBuilder(1024);
             host_ini_read(section, key, def, value, (uint)value.Capacity);

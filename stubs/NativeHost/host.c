@@ -1,5 +1,5 @@
 /* Stands in for the part of the native application's PchUp.dll that finds the installed product's
- * INI file, and for its profile reading (shared by the other stand-in files; see host.h). */
+ * INI file, and for its profile reading and writing (shared by the other stand-in files; see host.h). */
 #define _GNU_SOURCE
 #include <ctype.h>
 #include <dlfcn.h>
@@ -66,4 +66,44 @@ void host_ini_read(const char *section, const char *key, const char *def, char *
         }
     }
     fclose(f);
+}
+
+void host_ini_write(const char *section, const char *key, const char *value)
+{
+    char line[4096], copy[4096], *text = NULL;
+    size_t length = 0;
+    int in_section = 0, done = 0, newline = 1;
+    FILE *in = fopen(host_ini_file(), "r"), *out = open_memstream(&text, &length);
+    if (out == NULL) { if (in) fclose(in); return; }
+    while (in && fgets(line, sizeof line, in))
+    {
+        char *l, *eq;
+        snprintf(copy, sizeof copy, "%s", line);
+        l = trim(copy);
+        if (*l == '[')
+        {
+            char *close = strchr(l, ']');
+            if (in_section && !done) done = fprintf(out, "%s=%s\n", key, value);
+            if (close) *close = '\0';
+            in_section = strcasecmp(trim(l + 1), section) == 0;
+        }
+        else if (in_section && !done && *l != ';' && (eq = strchr(l, '=')) != NULL && (*eq = '\0', strcasecmp(trim(l), key) == 0))
+        {
+            done = fprintf(out, "%s=%s\n", key, value);
+            continue;
+        }
+        fputs(line, out);
+        newline = line[strlen(line) - 1] == '\n';
+    }
+    if (in) fclose(in);
+    if (!done && !newline) fputc('\n', out);
+    if (!done && !in_section) fprintf(out, "[%s]\n", section);
+    if (!done) fprintf(out, "%s=%s\n", key, value);
+    fclose(out);
+    if ((in = fopen(host_ini_file(), "w")) != NULL)
+    {
+        fwrite(text, 1, length, in);
+        fclose(in);
+    }
+    free(text);
 }

@@ -3,6 +3,9 @@
  *       lock-out): the product's registration: the serial number that the product INI holds
  *       ([Install] SerialNo, as 107 reads it) and the customer ID, which only a registration with the
  *       publisher gives and which this host never has (empty);
+ *   CallSetCurrentSerialNumber(serial) (070's native image, for 036's SerialNumberManager: 071's
+ *       workstation deactivation): keeps the serial number where GetCustomerIDSerialNumberInterop
+ *       reads it (the INI's [Install] SerialNo, see host.h); it checks nothing;
  *   ?IsProxyAuthenticationRequired@@YG_NPBD@Z (086's InternetConnection, for 027's update settings):
  *       whether the given address is reached through a proxy that needs a sign-in: this machine's
  *       proxy (the http_proxy or HTTP_PROXY variable, the one Mono's system proxy uses), unless the
@@ -24,6 +27,11 @@ void GetCustomerIDSerialNumberInterop(CString *customer, CString *serial)
     host_ini_read("Install", "SerialNo", "", value, sizeof value);
     AssignCString(customer, "");
     AssignCString(serial, value);
+}
+
+void CallSetCurrentSerialNumber(CString *serial)
+{
+    host_ini_write("Install", "SerialNo", serial && serial->chars ? serial->chars : "");
 }
 
 static const char *env2(const char *lower, const char *upper)

@@ -20,7 +20,13 @@
  *       serial number is decoded, so none is a trial subscription's (0);
  *   _GetMaximumDecoratedSerialNumberLength@0 (070's SerialNumberManager): the longest serial number
  *       with its dashes, 22 characters (036 cuts an entered number to it and 070 sizes its buffers
- *       from it); it checks nothing.
+ *       from it); it checks nothing;
+ *   CallIsProductOnlineTrial (070's native image, for 036's SerialNumberManager: 010's trial start-up
+ *       screen and 071's trial conversion): no serial number is decoded, so the copy is no online
+ *       trial (false);
+ *   CallLaunchTrialDialog (070's native image, for 036's TrialManager): the native trial dialog, which
+ *       takes the purchased serial number: this stand-in shows none and takes none, so the trial and
+ *       licence checks stay in force and refuse.
  * Mono reaches them through the <dllentry> lines of Sage.Zenvato.Common.dll.config and (the trial
  * and decorated-length answers) Sage.Zenvato.InterOp.Managed.dll.config. */
 #include <stdio.h>
@@ -81,3 +87,7 @@ int IsTrialSubscriptionSerialNumber(const char *unformatted)
 
 #define MAX_DECORATED_SERIAL_LENGTH 22
 int GetMaximumDecoratedSerialNumberLength(void) { return MAX_DECORATED_SERIAL_LENGTH; }
+
+unsigned char CallIsProductOnlineTrial(void) { return 0; }
+
+void CallLaunchTrialDialog(void) { }

@@ -1,6 +1,8 @@
 using System;
+using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Sage.Zenvato.BusinessLogic.ApplicationLogic;
 using Sage.Zenvato.UI;
 using Xunit;
 using static PAWLegacy.Tests.NativeSide;
@@ -52,13 +54,28 @@ namespace PAWLegacy.Tests
         }
 
         // Activation and subscription checks refuse under the native stand-in and without licence
-        // entitlements: the product and this workstation are not activated, the cloud plan expired.
+        // entitlements: the product and this workstation are not activated, the cloud plan expired,
+        // and the trial dialog takes no purchased serial number, so the trial is not converted.
         [Fact]
         public void ActivationAndSubscriptionChecksRefuse()
         {
             Assert.False((bool)Call("CheckActivation"));
             Assert.False((bool)Call("IsLocalSystemActivated"));
             Assert.True((bool)Call("IsSageDriveSubscriptionExpiredInterop"));
+            Assert.False((bool)Call("ConvertTrial"));
+        }
+
+        // Deactivating the workstation clears the serial number it holds (the product INI's
+        // [Install] SerialNo, the rest of the file kept), so the program then reads none.
+        [Fact]
+        public void DeactivatedWorkstationHoldsNoSerialNumber()
+        {
+            string ini = Path.Combine(m_host.Folder, "ZENVATO260.ini");
+            File.AppendAllText(ini, "[Install]\nSerialNo=ABC-DEF-0123-4567-8901\n");
+            Assert.Equal("ABC-DEF-0123-4567-8901", SerialNumberManager.Instance.CurrentSerialNumber);
+            Call("DeactivateWorkstation");
+            Assert.Equal("", SerialNumberManager.Instance.CurrentSerialNumber);
+            Assert.Equal("[Lib]\nDATAPATH=" + m_host.Folder + "/\n[Install]\nSerialNo=\n", File.ReadAllText(ini));
         }
 
         // Hand-offs that reach the host's native libraries: the trial lock-out asks for the product's

@@ -44,6 +44,9 @@ namespace PAWLegacy
         private static extern void SetHostMainWindow(IntPtr hwnd, PostFunction function);
 
         [DllImport(NativeHost)]
+        private static extern void SetGlobalPasswordLevels(short level);
+
+        [DllImport(NativeHost)]
         private static extern int TakeUnmanagedMessageParameters(uint value, out int windowType, out int modal, out int focus, IntPtr ids, uint size);
 
         private readonly PostFunction m_post;
@@ -148,7 +151,9 @@ namespace PAWLegacy
 
         /// <summary>
         /// Opens the command line's company as the native program does: its connection handed to the
-        /// business layer, its folder set, the company opened, the dashboard loaded.
+        /// business layer, its folder set, its user logged in (without user security the native program
+        /// asks for no login and its user has every right; the login dialog is not stood in for, so with
+        /// it the user is the blank one, with no right), the company opened, the dashboard loaded.
         /// </summary>
         internal bool OpenCompany()
         {
@@ -160,6 +165,7 @@ namespace PAWLegacy
             }
             HostImage.Call("SetupConnectionInfo", WelvivioApp.Server, WelvivioApp.Database, WelvivioApp.DbUser, WelvivioApp.DbPassword, "DEFAULT");
             CompanyContext.Instance.SetCompanyDataPath(path);
+            SetGlobalPasswordLevels((short)(User.IsUserSecurityEnabled() ? AccessLevel.None : AccessLevel.Full));
             CompanyContext.Instance.OpenCompany();
             Text = "Welvivio - " + WelvivioApp.Database;
             ShowDashboard();

@@ -1,5 +1,5 @@
 /* Stands in for the native application's functions that 078's conversion reaches through 070 when it
- * makes the new company and posts its journals:
+ * makes the new company and posts its journals (and 010's cash-flow window when it posts first):
  *   ?GetPAWProfileString@@YGFW4PeachIniSections@@PBD1PADF@Z (PeachLib): a value of the product INI (see
  *       host.h), as the other INI answers of this host; the program's own section (PeachIniSections
  *       WELVIVIO, the only one the code names) is the INI's [Lib], where its data path is kept. Copies the
@@ -11,6 +11,9 @@
  *   CallPostAllJournals (070's native image): with the flag set, the open company's unposted journals are
  *       posted (by the native application stand-in's function, handed over with SetHostJournalPoster);
  *       without it nothing is posted. False when no company could be posted;
+ *   CallCashFlowPostFirst (070's native image; 010's cash-flow window asks it before it opens): the open
+ *       company's unposted journals are posted first, as CallPostAllJournals posts them; true (go on) when
+ *       they were;
  *   CallCompanyClose (070's native image; 078's wizard closes the converted company with it): the open
  *       company is closed as the main window closes it, by posting it the close-company command (5030,
  *       see window.c), which it carries out on its own thread; false when there is no main window. The
@@ -63,6 +66,11 @@ unsigned char CallPostAllJournals(void *hwnd, unsigned char postFlag)
     (void)hwnd;
     if (!postFlag) return 1;
     return f != NULL && f() != 0;
+}
+
+unsigned char CallCashFlowPostFirst(void *hwnd)
+{
+    return CallPostAllJournals(hwnd, 1);
 }
 
 int CallGetMainWindowHandle(void);

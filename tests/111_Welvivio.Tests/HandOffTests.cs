@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Npgsql;
@@ -160,6 +162,26 @@ namespace Welvivio.Tests
             });
             Assert.True(screen.IsDisposed);
             Assert.True(signIn);
+        }
+
+        // 010's cash-flow hand-off as the native menu calls it on the test company (no users, so no user
+        // security): the logged-in user has every right, so the window's rights checks pass and the host
+        // posts the company's unposted journal first; what the window then shows is closed.
+        [Fact]
+        public void CashFlowHandOffPostsTheUnpostedJournalFirst()
+        {
+            Scalar(TestCompany.Database, "INSERT INTO jrnlhdr (reference, trxisposted) VALUES ('CF-51', 0)");
+            ProgramTests.RunProgram(frame =>
+            {
+                var timer = new System.Windows.Forms.Timer { Interval = 100 };
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != frame).ToList().ForEach(f => f.Close());
+                timer.Start();
+                IntPtr id = Marshal.StringToHGlobalAnsi("");
+                Assembly.Load("MFCNet").GetType("Module1", true).GetMethod("ws", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { id, false });
+                Marshal.FreeHGlobal(id);
+                timer.Dispose();
+            });
+            Assert.Equal(1L, Scalar(TestCompany.Database, "SELECT COUNT(*) FROM jrnlhdr WHERE reference = 'CF-51' AND trxisposted = 1"));
         }
     }
 }

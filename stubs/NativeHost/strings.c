@@ -1,12 +1,15 @@
 /* Stands in for the native string object of 070's mixed image (an ATL CString: one pointer to its
- * characters, made in storage from the image's `new`, see interop.c) and for PeachLib.dll's
- * GetContactInfoString, only the functions that the built parts reach:
+ * characters, made in storage from the image's `new`, see interop.c), for its encrypted-string object
+ * and for PeachLib.dll's GetContactInfoString, only the functions that the built parts reach:
  *   ConstructEmptyString, ConstructStringFromChars, ConstructStringCopy: the three forms of 070's
  *       ConstructString (empty; from ANSI characters; a copy of another string), each reached
  *       through the EntryPoint its 070 overload names;
  *   GetBuffer: makes room for at least the given number of characters (keeping the text) and gives
  *       the writable characters; GetSimpleString: the characters; DestroyString: frees them (the
  *       object's storage is freed by `delete`);
+ *   ConstructEncryptedString: the encrypted-string object (070's CPAWEncryptedString, 16 bytes from
+ *       `new`) keeps a copy of the key (its password) and the encryption level as given;
+ *       DestroyEncryptedString frees the copy (the object's storage is freed by `delete`);
  *   ?GetContactInfoString@@YGXW4ContactInfoKey@@... (PeachLib.dll, 070 GeneralInterop): the host's
  *       contact numbers come from the product's entitlement document, which this host does not have,
  *       so every contact string is left empty.
@@ -67,6 +70,27 @@ char *GetBuffer(CString *s, int length)
         s->chars = grown;
     }
     return s->chars;
+}
+
+typedef struct { char *key; int level; } CPAWEncryptedString;
+
+CPAWEncryptedString *ConstructEncryptedString(CPAWEncryptedString *e, const char *key, int level)
+{
+    if (e)
+    {
+        e->key = strdup(key ? key : "");
+        e->level = level;
+    }
+    return e;
+}
+
+void DestroyEncryptedString(CPAWEncryptedString *e)
+{
+    if (e)
+    {
+        free(e->key);
+        e->key = NULL;
+    }
 }
 
 void GetContactInfoString(int key, CString *result)

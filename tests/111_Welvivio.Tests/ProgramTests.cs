@@ -123,13 +123,20 @@ namespace Welvivio.Tests
             Assert.Equal(new[] { false, true }, seen);
         }
 
-        // With a DialogID on the command line the program opens that screen through the window manager.
+        // With a DialogID on the command line the program opens that screen through the window manager and
+        // goes on: the partner picker's load builds its tracked address on the host's encrypted-string object.
         [Fact]
         public void OpensTheScreenOfTheDialogID()
         {
             Type screen = null;
-            RunProgram(frame => screen = Application.OpenForms.Cast<Form>().Where(f => f != frame).Select(f => f.GetType()).FirstOrDefault(), "RecommenderSelection");
+            bool goesOn = false;
+            RunProgram(frame =>
+            {
+                screen = Application.OpenForms.Cast<Form>().Where(f => f != frame).Select(f => f.GetType()).FirstOrDefault();
+                frame.BeginInvoke((Action)(() => goesOn = true));
+            }, "RecommenderSelection");
             Assert.Equal(Ui("Sage.Zenvato.UI.ZenvatoWindowManager", "FindWindowType", DialogID.RecommenderSelection), screen);
+            Assert.True(goesOn);
         }
 
         // The window lookup by DialogID, in a domain of its own where no part is loaded yet (another test's

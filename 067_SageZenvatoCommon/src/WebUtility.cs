@@ -8,10 +8,16 @@ namespace Sage.Zenvato.Common
     /// <summary>Opens web pages for the program's links and reads web answers.</summary>
     public static partial class WebUtility
     {
-        /// <summary>Opens the address in the user's default browser.</summary>
+        /// <summary>
+        /// Opens the address in the user's default browser: on Windows through the shell; elsewhere through the
+        /// desktop's opener (xdg-open), since Mono's shell does not hand an address on to it.
+        /// </summary>
         public static void LaunchURL(string url)
         {
-            System.Diagnostics.Process.Start(url);
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                System.Diagnostics.Process.Start("xdg-open", "\"" + url + "\"");
+            else
+                System.Diagnostics.Process.Start(url);
         }
 
         /// <summary>True for an absolute http or https address.</summary>

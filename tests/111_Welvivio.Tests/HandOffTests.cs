@@ -93,6 +93,28 @@ namespace Welvivio.Tests
             }
         }
 
+        // 010's Help (the customer-support page) as the native menu calls it: the tracked address on the redirect
+        // server, built with the host's encrypted-string object, goes to the desktop's opener (here one that notes it).
+        [Fact]
+        public void HelpOpensTheTrackedSupportPage()
+        {
+            string opener = Path.Combine(m_company.Folder, "opener"), opened = Path.Combine(opener, "opened"), path = Environment.GetEnvironmentVariable("PATH");
+            Directory.CreateDirectory(opener);
+            File.WriteAllText(Path.Combine(opener, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + opened + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(opener, "xdg-open")).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", opener + ":" + path);
+            try
+            {
+                ProgramTests.RunProgram(frame => Assembly.Load("MFCNet").GetType("Module1", true).GetMethod("zh", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+            Assert.True(SpinWait.SpinUntil(() => File.Exists(opened) && new FileInfo(opened).Length > 0, TimeSpan.FromSeconds(10)));
+            Assert.StartsWith("http://127.0.0.1/redirect?go=CustSupLearnMore&eparams=", File.ReadAllText(opened));
+        }
+
         // The conversion wizard, opened by its DialogID, walked with its Next button: the host makes the
         // new company (its folder, engine name and database), opens it in place of the test company, and
         // posts the converted journals; the close box on "Conversion Complete" closes it and the company.

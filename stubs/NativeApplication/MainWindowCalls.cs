@@ -106,7 +106,7 @@ namespace PAWLegacy
             Directory.CreateDirectory(folder);
             // The engine's company files (empty: the records are in the database) and the data's version,
             // by which 050 knows the folder for a company.
-            foreach (string file in new[] { "COMPANY.DAT", "CHART.DAT", "ATTRIB.DDF" })
+            foreach (string file in new[] { "COMPANY.DAT", "CHART.DAT", "ATTRIB.DDF", "COSESS.DAT" })
                 File.WriteAllText(Path.Combine(folder, file), string.Empty);
             File.WriteAllText(Path.Combine(folder, "VERSION.TXT"), "26.201\r\n");
 

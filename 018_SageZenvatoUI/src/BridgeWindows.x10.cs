@@ -1,7 +1,8 @@
 // Windows and controllers that the MFC/WinForms bridge image (010) opens and that no part held.
-// They hold the members the bridge reads; the windows of the maintenance, ticket, cash-flow,
-// sales-tax and Sage Drive screens they stand for are not written (no DialogID registers them, so
-// a launch by id is refused by the window manager; the bridge reports that to the user).
+// They hold the members the bridge reads; the windows of the maintenance, ticket, sales-tax and
+// Sage Drive screens they stand for are not written (no DialogID registers them, so a launch by id
+// is refused by the window manager; the bridge reports that to the user). The cash-flow window is
+// in CashFlow/CashFlowEditView.x10.cs.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -44,15 +45,6 @@ namespace Sage.Zenvato.UI.Budgeting
             return (modal ? ZenvatoWindowManager.LaunchWindowModal(DialogID.BudgetsView, args)
                           : ZenvatoWindowManager.LaunchWindow(DialogID.BudgetsView, args)) as ZenvatoForm;
         }
-    }
-}
-
-namespace Sage.Zenvato.UI.CashFlow
-{
-    /// <summary>The cash-flow transaction window: its SDE shows the transaction's ID.</summary>
-    public class CashFlowEditView : ZenvatoForm
-    {
-        public Control SDE { get; protected set; }
     }
 }
 

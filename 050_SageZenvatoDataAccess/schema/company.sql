@@ -3672,3 +3672,24 @@ CREATE TABLE kmsdek (
   keyid integer NOT NULL DEFAULT 0,
   categoryid integer NOT NULL DEFAULT 0
 );
+
+-- The cash-flow forecasts (050's CashFlowDLO; 018's cash-flow window reads and saves them) and their
+-- insert procedure.
+CREATE TABLE cashflow (
+  cashflowguid bytea DEFAULT '\x00000000000000000000000000000000',
+  lastupdatecounter bigint NOT NULL DEFAULT 0,
+  cashflowid varchar DEFAULT '',
+  cashflowdescription varchar DEFAULT '',
+  transactiontypes varchar DEFAULT '',
+  useduedate smallint NOT NULL DEFAULT 0,
+  inactiveaccount smallint NOT NULL DEFAULT 0,
+  avgdaytopayforall bigint NOT NULL DEFAULT 0,
+  adjtotalbeginbalance numeric NOT NULL DEFAULT 0,
+  notes varchar DEFAULT '',
+  timeframe integer NOT NULL DEFAULT 0
+);
+
+CREATE OR REPLACE FUNCTION cashflowinsert(a text[]) RETURNS void LANGUAGE sql AS $$
+  INSERT INTO cashflow (cashflowguid, cashflowid, cashflowdescription, transactiontypes, useduedate, inactiveaccount, avgdaytopayforall, adjtotalbeginbalance, notes, timeframe, lastupdatecounter)
+  VALUES (a[1]::bytea, a[2]::varchar, a[3]::varchar, a[4]::varchar, a[5]::smallint, a[6]::smallint, a[7]::bigint, a[8]::numeric, a[9]::varchar, a[10]::integer, a[11]::bigint)
+$$;

@@ -165,23 +165,25 @@ namespace Welvivio.Tests
         }
 
         // 010's cash-flow hand-off as the native menu calls it on the test company (no users, so no user
-        // security): the logged-in user has every right, so the window's rights checks pass and the host
-        // posts the company's unposted journal first; what the window then shows is closed.
+        // security): the logged-in user has every right, so the window's rights checks pass, the host
+        // posts the company's unposted journal first and the cash-flow window opens on the forecast's ID.
         [Fact]
         public void CashFlowHandOffPostsTheUnpostedJournalFirst()
         {
             Scalar(TestCompany.Database, "INSERT INTO jrnlhdr (reference, trxisposted) VALUES ('CF-51', 0)");
+            string opened = null;
             ProgramTests.RunProgram(frame =>
             {
                 var timer = new System.Windows.Forms.Timer { Interval = 100 };
-                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != frame).ToList().ForEach(f => f.Close());
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != frame).ToList().ForEach(f => { opened = (f as Sage.Zenvato.UI.CashFlow.CashFlowEditView)?.SDE.Text ?? opened; f.Close(); });
                 timer.Start();
-                IntPtr id = Marshal.StringToHGlobalAnsi("");
-                Assembly.Load("MFCNet").GetType("Module1", true).GetMethod("ws", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { id, false });
+                IntPtr id = Marshal.StringToHGlobalAnsi("CF-1");
+                Assembly.Load("MFCNet").GetType("Module1", true).GetMethod("ws", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { id, true });
                 Marshal.FreeHGlobal(id);
                 timer.Dispose();
             });
             Assert.Equal(1L, Scalar(TestCompany.Database, "SELECT COUNT(*) FROM jrnlhdr WHERE reference = 'CF-51' AND trxisposted = 1"));
+            Assert.Equal("CF-1", opened);
         }
     }
 }

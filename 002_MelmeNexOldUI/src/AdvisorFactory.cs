@@ -14,14 +14,15 @@ namespace MelmeNex.Old.UI
         private AdvisorFactory()
         {
             //ctor
+            this.UITypesList = new System.Collections.Generic.Dictionary<string, Type>();
             this.UITypesList.Add("BubbleMessage", typeof(BubbleMessage));
         }
 
         /// <summary>
-        /// Instance is not static, so it needs an existing factory to reach. It is also not
+        /// Instance is static and creates the factory on first use. It is not
         /// thread-safe.
         /// </summary>
-        public AdvisorFactory Instance
+        public static AdvisorFactory Instance
         {
             get
             {

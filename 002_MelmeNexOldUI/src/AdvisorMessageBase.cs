@@ -38,10 +38,10 @@ namespace MelmeNex.Old.UI
         private int m_totalTimeWindowIsShowing = 0;
 
         /// <summary>
-        /// (0.99 − 0.2) × 100 = 79, far above the 0–1 opacity range, so each fade tick jumps
-        /// straight to the max or min clamp instead of fading in small steps.
+        /// (0.99 − 0.2) / 100 is a small fraction of the opacity range, so each fade tick
+        /// changes the opacity in small steps.
         /// </summary>
-        private double amountOfOpacityChg = (maxOpacityValue - minOpacityValue) * 100;
+        private double amountOfOpacityChg = (maxOpacityValue - minOpacityValue) / 100;
 
         private enum OpacityDirection
         {

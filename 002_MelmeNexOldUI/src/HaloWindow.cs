@@ -475,6 +475,10 @@ namespace MelmeNex.Old.UI
 
                 //Show the completed gradient bitmap
                 SetBitmap(backBuffer);
+                gradient.Dispose();
+                paintRegion.Dispose();
+                grx.Dispose();
+                backBuffer.Dispose();
             }
 
             private void HandleBubbleArrowHalo(BubbleMessage bubble, Graphics grx, ref PathGradientBrush gradientBrush)
@@ -483,6 +487,7 @@ namespace MelmeNex.Old.UI
                 {
                     // The brush passed in by reference is replaced with one built on the arrow
                     // path, so the body gradient and the arrow each get their own centre.
+                    gradientBrush.Dispose();
                     gradientBrush = new PathGradientBrush(bubble.ArrowPath);
                     gradientBrush.WrapMode = WrapMode.Clamp;
 

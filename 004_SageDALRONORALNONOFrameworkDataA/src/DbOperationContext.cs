@@ -105,6 +105,10 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess
 					// An uncommitted transaction is always rolled back on close, never committed.
 					m_transaction.Rollback();
 				}
+				catch (Exception ex)
+				{
+					Log.Error(ZenvatoLogFile.LogCategory.OTHER, "Rollback failed while closing: " + ex.Message);
+				}
 				finally
 				{
 					m_transaction.Dispose();

@@ -1839,8 +1839,8 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess
             // Process the sort orders
             if ((null != dho) && (isForEnumerator) && (null != filter) && (true == filter.HasSortOrder))
             {
-                // For sort columns A, B the clause becomes ((A > @LastSort) OR (A = @S1_0 AND B >
-                // @LastSort)), with the operator flipped by GetComparisonOperator, so it keeps
+                // For sort columns A, B the clause becomes ((A > @LastSort0) OR (A = @S1_0 AND B >
+                // @LastSort1)), with the operator flipped by GetComparisonOperator, so it keeps
                 // only the rows after (or before) the dho in sort order.
                 whereText.Append(" ( ");
 
@@ -1879,10 +1879,9 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess
 
                     String comparisonOperator = GetComparisonOperator(isMovingForward, currentSortOrder.Direction);
 
-                    // Every OR term uses the same name LastSort, so AppendValueParameter is called
-                    // once per term with that name; it must cope with being asked for the same
-                    // name more than once.
-                    string parameterNameLast = DbManager.Instance.FormatParameter("LastSort");
+                    // Each OR term gets its own name from its index, e.g. LastSort0, LastSort1, so
+                    // every term's last comparison is bound to its own parameter.
+                    string parameterNameLast = DbManager.Instance.FormatParameter("LastSort" + index.ToString());
 
                     whereText.AppendFormat(" {0} {1} {2}", DbManager.Instance.FormatIdentifier(columnName2), comparisonOperator, parameterNameLast);
 

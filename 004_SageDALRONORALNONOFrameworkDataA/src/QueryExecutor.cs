@@ -29,7 +29,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess
         protected string StripControlChars(string text)
         {
             //Remove CR and LF
-            StringBuilder sb = new StringBuilder(text.Length, text.Length);
+            StringBuilder sb = new StringBuilder(text.Length, Math.Max(text.Length, 1));
             // inWhiteSpace is set when one non-control, non-space whitespace character has been
             // kept, so repeats are skipped until a visible character arrives.
             bool inWhiteSpace = false;

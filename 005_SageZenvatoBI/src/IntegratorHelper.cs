@@ -181,6 +181,7 @@ namespace Sage.Zenvato.BI
                                        EvdaviaFeatures.ImportExport |
                                        EvdaviaFeatures.Scheduler |
                                        EvdaviaFeatures.Genie |
+                                       EvdaviaFeatures.FormatReports |
                                        EvdaviaFeatures.SecurityManager;
                     }
 
@@ -445,10 +446,11 @@ namespace Sage.Zenvato.BI
                 }
 
                 objIntegrator.AddSessionVariable(String.Format("@SEGLENGTH{0}@", nSegCounter), nSegmentLength.ToString(), true);
-                // The separator is added only while the counter plus one is below the segment
-                // count, so the last segments get no separator variable; for 3 segments only
-                // @SEGSEPARATOR1@ is written.
-                if ((nSegCounter + 1) < GLPeriods.Instance.AccountSegments.Length)
+                // The separator is added only while the counter is below the segment count, so
+                // the last segment gets no separator variable. AccountSegments always holds five
+                // entries (unused ones have length 0), so @SEGSEPARATOR1@ to @SEGSEPARATOR4@ are
+                // written.
+                if (nSegCounter < GLPeriods.Instance.AccountSegments.Length)
                 {
                     objIntegrator.AddSessionVariable(String.Format("@SEGSEPARATOR{0}@", nSegCounter), sSegmentSeparator, true);
                 }

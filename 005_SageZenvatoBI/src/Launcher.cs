@@ -170,6 +170,8 @@ namespace Sage.Zenvato.BI
 					// nothing was started and the result stays -1.
 					ProcessTypes procType = (ProcessTypes)WParam;
 					
+					using(new LockState(s_LockObj))
+					{
 					if (processId != -1)
 					{
 						Process proc = Process.GetProcessById(processId);
@@ -188,6 +190,7 @@ namespace Sage.Zenvato.BI
 						}
 						
 						returnCode = 0;
+					}
 					}
 				}
 				else if (msg == WM_GETPROCESS)

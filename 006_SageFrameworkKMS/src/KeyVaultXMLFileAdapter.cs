@@ -79,6 +79,7 @@ namespace Sage.Framework.KMS
 
             // Writes a KMS root holding empty Keys and CurrentDEKs lists, followed by a backup
             // copy as with any write.
+            this.OriginalSignature = null;
             WriteFile(currentDEKList, keyList);
         }
 
@@ -176,8 +177,8 @@ namespace Sage.Framework.KMS
 
             bool updateFile = true;
 
-            // A null signature means ReadFile never ran on this instance, so the file is always
-            // written.
+            // A null signature means no file content is known on this instance, so the file is
+            // always written.
             if ((this.OriginalSignature != null))
             {
                 byte[] currentSignature = HashProvider.CreateHash(xmlString.Trim());
@@ -212,6 +213,7 @@ namespace Sage.Framework.KMS
                         tw.WriteLine(xmlString);
                         tw.Close();
                     }
+                    this.OriginalSignature = HashProvider.CreateHash(xmlString.Trim());
                     if (fileInfo == null)
                     {
                         fileInfo = new FileInfo(this.m_fileName);
@@ -609,7 +611,8 @@ namespace Sage.Framework.KMS
         }
 
         /// <summary>
-        /// Set only by ReadFile. It holds the hash of the trimmed text as last read, which
+        /// Set by ReadFile and after each write, and cleared when the vault is initialized. It
+        /// holds the hash of the trimmed text as last read or written, which
         /// WriteFile uses to skip rewrites when nothing changed.
         /// </summary>
         private byte[] OriginalSignature

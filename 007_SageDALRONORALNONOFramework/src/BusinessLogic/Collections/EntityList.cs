@@ -1035,6 +1035,10 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections
 						    {
 							    dbOperation.Commit();
 						    }
+						    else
+						    {
+							    throw new InvalidOperationException("Unable to upload captured changesets.");
+						    }
 					    }
 				    }
 				    else if (ourCleanup)

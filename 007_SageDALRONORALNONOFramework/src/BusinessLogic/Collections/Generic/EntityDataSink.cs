@@ -190,13 +190,14 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections.Generic
 						if (commitEnabled)
 						{
 							// The commit is made only after the captured changesets have uploaded.
-							// If the upload reports failure, the transaction is neither committed
-							// nor rolled back here; it is only disposed in the finally block.
+							// If the upload reports failure, the save is aborted and rolled back.
 							if (captureOp)
 								canCommit = CollaborationUtil.Instance.UploadCapturedChangesets(dbOperation);
 
 							if (canCommit)
 								dbOperation.Commit();
+							else
+								throw new InvalidOperationException("Unable to upload captured changesets.");
 						}
 					}
 					else

@@ -403,9 +403,9 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections.Generic
 		/// <returns></returns>
 		public IEnumerator<ENTITY_TYPE> GetEnumerator()
 		{
-			// Without storage this returns a null enumerator rather than an empty one, so a
-			// foreach over this source throws.
-			IEnumerator<ENTITY_TYPE> intf = null;
+			// Without storage this returns an empty enumerator, so a foreach over this source
+			// sees no items.
+			IEnumerator<ENTITY_TYPE> intf = Enumerable.Empty<ENTITY_TYPE>().GetEnumerator();
 			if (MyStorageListIntf != null)
 				intf = MyStorageListIntf.GetEnumerator();
 			return intf;

@@ -676,15 +676,14 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections.Generic
         /// <seealso href="ICollection"/>
         public virtual void RemoveAt(int index)
         {
-            // For an unresolved slot this is -1. With storage attached, every index is then
-            // decremented and RemoveAt(-1) throws after the key has already been removed.
+            // For an unresolved slot this is -1, and storage is then left untouched.
             int myStorageIndex = ValueIndexes[index];
 
             KeyList.RemoveAt(index);
             ValueIndexes.RemoveAt(index);
 
             //If the item was in the actual storage list, remove it from there too
-            if (MyStorageListIntf != null)
+            if (MyStorageListIntf != null && myStorageIndex != UNRESOLVED_OBJECT)
             {
                 //Determine if the removed value index was in the middle of the collection
                 for (int valueIndex = 0; valueIndex < ValueIndexes.Count; valueIndex++)

@@ -391,8 +391,10 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections.Generic
 
                     case ActiveListInterface.List_T_Interface:
                         // RemoveAt passes a default key, so the key is read from DataSource by
-                        // index and cast. This path reads DataSource, not LoadedValues.
-                        keyValue    = (ENTITY_KEY_TYPE)DataSource.GetDataForIndex(oldIndex);
+                        // index and cast. Without a DataSource it is read from the item in the list.
+                        keyValue    = (null != DataSource)
+                                    ? (ENTITY_KEY_TYPE)DataSource.GetDataForIndex(oldIndex)
+                                    : List_T_Interface[oldIndex].Key;
                         break;
 
                     case ActiveListInterface.Collection_T_Interface:

@@ -1076,6 +1076,10 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic
 					}
 					finally
 					{
+						if( m_lockTransaction != null )
+						{
+							m_lockTransaction.Close();
+						}
 						m_lockTransaction = null;
 						if( disposeTransactionWhenDone == true )
 						{
@@ -1271,7 +1275,7 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic
 					}
 					finally
 					{
-						// Unlike SaveInternal, the delete path closes the transaction in finally,
+						// As in SaveInternal, the delete path closes the transaction in finally,
 						// including the one taken over from a lock.
 						if( localTransaction != null )
 						{

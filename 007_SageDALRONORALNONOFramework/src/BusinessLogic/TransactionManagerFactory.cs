@@ -13,7 +13,7 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic
 
         protected TransactionManagerFactory()
         {
-            m_ThreadSpecificManagers = new Hashtable();
+            m_ThreadSpecificManagers = Hashtable.Synchronized(new Hashtable());
         }
 
         #endregion
@@ -29,8 +29,8 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic
             TransactionManager transactionManager = null;
             int threadID = System.Threading.Thread.CurrentThread.ManagedThreadId;
 
-            // The Hashtable is unsynchronized, so two threads adding their first manager at once
-            // can corrupt it.
+            // The Hashtable is synchronized, so two threads adding their first manager at once
+            // do not corrupt it.
             if (m_ThreadSpecificManagers.Contains(threadID))
             {
                 transactionManager = m_ThreadSpecificManagers[threadID] as TransactionManager;
@@ -118,11 +118,11 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic
         {
             get
             {
-                // Created lazily without a lock; a factory set earlier through SetSingleton is
-                // kept.
+                // Created lazily; threads that ask at once keep the one factory that is set first,
+                // and a factory set earlier through SetSingleton is kept.
                 if (s_Instance == null)
                 {
-                    s_Instance = new TransactionManagerFactory();
+                    Interlocked.CompareExchange(ref s_Instance, new TransactionManagerFactory(), null);
                 }
                 return s_Instance;
             }

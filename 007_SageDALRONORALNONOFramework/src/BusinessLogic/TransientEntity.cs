@@ -47,8 +47,8 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic
 
 		public override int GetHashCode()
 		{
-			// Uses reference identity, so two entities that are Equals can still hash differently.
-			return base.GetHashCode();
+			// Rests on the DHO, as Equals does, so entities that are Equals hash alike.
+			return m_dho == null ? 0 : m_dho.GetHashCode();
 		}
 
         public virtual object Clone()

@@ -570,11 +570,12 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic
 			{
 				// With no batch subscriber, each queued name is raised as a separate
 				// PropertyChanged notice, in the order it was queued.
-				foreach (string changeName in m_changesQueue)
+				List<string> changes = m_changesQueue;
+				m_changesQueue = new List<string>();
+				foreach (string changeName in changes)
 				{
 					this.NotifyPropertyChanged(changeName);
 				}
-				m_changesQueue.Clear();
 			}
 
 			// The queuing property is cleared before EndQueueMode fires, so a handler can start a
@@ -1407,7 +1408,7 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic
 			// DependentProperties, so this call is the only path that builds the dependency map
 			// for a type.
 			PropertyValidationInfo[] propertyValidations = (PropertyValidationInfo[]) ValidatingComponent.PropertyBindings[targetType];
-			if (propertyValidations == null)
+			if (!ValidatingComponent.PropertyBindings.ContainsKey(targetType))
 			{
 				propertyValidations = CollectPropertyValidationsFor(targetType);
 			}

@@ -67,14 +67,14 @@ namespace Sage.DALRONO.RALNONO.Framework.Common
 
 				string emailValue = emailAddressObj as String;
 
-				// A non-string value is reported here, but execution carries on into the address
-				// checks below.
+				// A non-string value is reported here, and the address checks below are skipped.
 				if (emailValue == null)
 				{
 					problem = new ValidationProblem(ValidationResult.Error,
 													target,
 													propertyName,
 													EMAIL_TYPE_ERROR);
+					return problem;
 				}
 
 				string[] emailAddresses = null;

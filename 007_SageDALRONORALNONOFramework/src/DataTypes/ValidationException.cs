@@ -13,6 +13,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataTypes
     public sealed class ValidationException : FrameworkException
     {
         private readonly ValidationProblemList m_problemList;
+        private readonly string m_serializedMessage;
 
         public ValidationException(ValidationProblemList problemList)
         {
@@ -20,9 +21,24 @@ namespace Sage.DALRONO.RALNONO.Framework.DataTypes
         }
 
 		/// <summary>
-		/// Only the base data is restored here, so ProblemList is null after deserialization.
+		/// Only the base data and the composed message are restored here, so ProblemList is null after deserialization.
 		/// </summary>
-		public ValidationException(SerializationInfo info, StreamingContext context) : base(info, context) { }
+		public ValidationException(SerializationInfo info, StreamingContext context) : base(info, context)
+		{
+			foreach (SerializationEntry entry in info)
+			{
+				if (entry.Name == "ValidationMessage")
+				{
+					m_serializedMessage = entry.Value as string;
+				}
+			}
+		}
+
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			info.AddValue("ValidationMessage", Message);
+		}
 
         public ValidationProblemList ProblemList
         {
@@ -34,8 +50,13 @@ namespace Sage.DALRONO.RALNONO.Framework.DataTypes
             get
             {
                 StringBuilder sb = new StringBuilder();
-                // Messages are joined with CRLF in list order. Message throws when ProblemList is
-                // null.
+                // Messages are joined with CRLF in list order. When ProblemList is null the
+                // restored message is returned.
+                if (ProblemList == null)
+                {
+                    return m_serializedMessage ?? base.Message;
+                }
+
                 foreach (ValidationProblem problem in ProblemList)
                 {
                     if (sb.Length != 0)

@@ -415,7 +415,7 @@ namespace Sage.Zenvato.CollectData
         {
             ReadDataForUpload();
 
-            if (!IsDataReadyToUpload() && !ValidateCollectDataModel())
+            if (!IsDataReadyToUpload() || !ValidateCollectDataModel())
             {
                 return;
             }

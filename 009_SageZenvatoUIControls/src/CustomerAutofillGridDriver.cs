@@ -17,11 +17,14 @@ namespace Sage.Zenvato.UI.Controls
 		public CustomerAutofillGridDriver( AutoFillQueryManager.AutoFillSourceType type )
 			: base( type )
 		{
-			// Static events hold a reference to this driver, so it stays reachable while
-			// subscribed.
-			Customer.CustomerSaved += new SavedEventHandler( Customer_CustomerSaved );
-			Customer.CustomerDeleted += new DeletedEventHandler( Customer_CustomerDeleted );
+			// Static events hold only the subscriber, which refers weakly to this driver, so
+			// the driver can be collected and finalized while subscribed.
+			m_Subscriber = new WeakSubscriber( this );
+			Customer.CustomerSaved += new SavedEventHandler( m_Subscriber.OnSaved );
+			Customer.CustomerDeleted += new DeletedEventHandler( m_Subscriber.OnDeleted );
 		}
+
+		private readonly WeakSubscriber m_Subscriber;
 		/// <summary>
 		/// Finalizer
 		/// </summary>
@@ -29,8 +32,8 @@ namespace Sage.Zenvato.UI.Controls
 		{
 			// A new delegate on the same target and method is equal to the one added, so it
 			// removes it.
-			Customer.CustomerSaved -= new SavedEventHandler( Customer_CustomerSaved );
-			Customer.CustomerDeleted -= new DeletedEventHandler( Customer_CustomerDeleted );
+			Customer.CustomerSaved -= new SavedEventHandler( m_Subscriber.OnSaved );
+			Customer.CustomerDeleted -= new DeletedEventHandler( m_Subscriber.OnDeleted );
 		}
 
 		#region Event Handlers
@@ -47,6 +50,30 @@ namespace Sage.Zenvato.UI.Controls
 				m_DataChanged.Invoke( new object[] { this, e } );
 		}
 		#endregion
+
+		private sealed class WeakSubscriber
+		{
+			private readonly System.WeakReference m_Target;
+
+			public WeakSubscriber( CustomerAutofillGridDriver target )
+			{
+				m_Target = new System.WeakReference( target );
+			}
+
+			public void OnSaved( object sender, SavedEventArgs e )
+			{
+				CustomerAutofillGridDriver target = m_Target.Target as CustomerAutofillGridDriver;
+				if ( null != target )
+					target.Customer_CustomerSaved( sender, e );
+			}
+
+			public void OnDeleted( object sender, DeletedEventArgs e )
+			{
+				CustomerAutofillGridDriver target = m_Target.Target as CustomerAutofillGridDriver;
+				if ( null != target )
+					target.Customer_CustomerDeleted( sender, e );
+			}
+		}
 
 	}
 }

@@ -64,6 +64,9 @@ namespace Sage.Zenvato.UI.Controls
         {
             if (disposing)
             {
+                m_refreshTimer.Stop();
+                m_refreshTimer.Tick -= new System.EventHandler(m_refreshTimer_Tick);
+                m_refreshTimer.Dispose();
                 if (components != null)
                 {
                     components.Dispose();

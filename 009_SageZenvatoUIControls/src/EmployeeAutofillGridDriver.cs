@@ -18,10 +18,47 @@ namespace Sage.Zenvato.UI.Controls
 			: base( type )
 		{
 			// register event handlers
-			Employee.EmployeeSaved += new SavedEventHandler( Employee_EmployeeSaved );
+			m_Forwarder = new WeakForwarder( this );
+			Employee.EmployeeSaved += new SavedEventHandler( m_Forwarder.OnSaved );
 			// The handlers forward Employee saves and deletes as DataChanged so the list can
 			// refresh.
-			Employee.EmployeeDeleted += new DeletedEventHandler( ( Employee_EmployeeDeleted ) );
+			Employee.EmployeeDeleted += new DeletedEventHandler( ( m_Forwarder.OnDeleted ) );
+		}
+
+		private readonly WeakForwarder m_Forwarder;
+
+		private sealed class WeakForwarder
+		{
+			private readonly System.WeakReference m_Target;
+
+			public WeakForwarder( EmployeeAutofillGridDriver target )
+			{
+				m_Target = new System.WeakReference( target );
+			}
+
+			public void OnSaved( object sender, SavedEventArgs e )
+			{
+				EmployeeAutofillGridDriver target = m_Target.Target as EmployeeAutofillGridDriver;
+				if ( null == target )
+					Detach();
+				else
+					target.Employee_EmployeeSaved( sender, e );
+			}
+
+			public void OnDeleted( object sender, DeletedEventArgs e )
+			{
+				EmployeeAutofillGridDriver target = m_Target.Target as EmployeeAutofillGridDriver;
+				if ( null == target )
+					Detach();
+				else
+					target.Employee_EmployeeDeleted( sender, e );
+			}
+
+			public void Detach()
+			{
+				Employee.EmployeeSaved -= new SavedEventHandler( OnSaved );
+				Employee.EmployeeDeleted -= new DeletedEventHandler( OnDeleted );
+			}
 		}
 		/// <summary>
 		/// Finalizer
@@ -30,8 +67,10 @@ namespace Sage.Zenvato.UI.Controls
 		{
 			// A new delegate with the same method and target removes the one added in the
 			// constructor.
-			Employee.EmployeeSaved -= new SavedEventHandler( Employee_EmployeeSaved );
-			Employee.EmployeeDeleted -= new DeletedEventHandler( ( Employee_EmployeeDeleted ) );
+			if ( null == m_Forwarder )
+				return;
+			Employee.EmployeeSaved -= new SavedEventHandler( m_Forwarder.OnSaved );
+			Employee.EmployeeDeleted -= new DeletedEventHandler( ( m_Forwarder.OnDeleted ) );
 		}
 
 		#region Event Handlers

@@ -452,7 +452,10 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
         {
             base.InitializePanel();
 
-            LoadSegmentData();
+            if (!m_areSegmentListsCreated)
+            {
+                LoadSegmentData();
+            }
         }
 
         /// <summary>

@@ -18,17 +18,20 @@ namespace Sage.Zenvato.UI.Controls
 			: base( type )
 		{
 			// Inventory item saves and deletes reach this driver through these static events.
-			InventoryItem.InventoryItemSaved += new SavedEventHandler( InventoryItem_InventoryItemSaved );
-			InventoryItem.InventoryItemDeleted += new DeletedEventHandler( ( InventoryItem_InventoryItemDeleted ) );
+			m_Subscription = new WeakSubscription( this );
+			InventoryItem.InventoryItemSaved += new SavedEventHandler( m_Subscription.OnSaved );
+			InventoryItem.InventoryItemDeleted += new DeletedEventHandler( m_Subscription.OnDeleted );
 		}
+
+		private readonly WeakSubscription m_Subscription;
 		/// <summary>
 		/// Finalizer
 		/// </summary>
 		~InventoryItemAutofillGridDriver()
 		{
 			// Removal matches by method and target, so a new delegate instance is enough.
-			InventoryItem.InventoryItemSaved -= new SavedEventHandler( InventoryItem_InventoryItemSaved );
-			InventoryItem.InventoryItemDeleted -= new DeletedEventHandler( ( InventoryItem_InventoryItemDeleted ) );
+			InventoryItem.InventoryItemSaved -= new SavedEventHandler( m_Subscription.OnSaved );
+			InventoryItem.InventoryItemDeleted -= new DeletedEventHandler( m_Subscription.OnDeleted );
 		}
 
 		#region Event Handlers
@@ -45,5 +48,29 @@ namespace Sage.Zenvato.UI.Controls
 				m_DataChanged.Invoke( new object[] { this, e } );
 		}
 		#endregion
+
+		private sealed class WeakSubscription
+		{
+			private readonly System.WeakReference m_Target;
+
+			public WeakSubscription( InventoryItemAutofillGridDriver target )
+			{
+				m_Target = new System.WeakReference( target );
+			}
+
+			public void OnSaved( object sender, SavedEventArgs e )
+			{
+				InventoryItemAutofillGridDriver driver = m_Target.Target as InventoryItemAutofillGridDriver;
+				if ( null != driver )
+					driver.InventoryItem_InventoryItemSaved( sender, e );
+			}
+
+			public void OnDeleted( object sender, DeletedEventArgs e )
+			{
+				InventoryItemAutofillGridDriver driver = m_Target.Target as InventoryItemAutofillGridDriver;
+				if ( null != driver )
+					driver.InventoryItem_InventoryItemDeleted( sender, e );
+			}
+		}
 	}
 }

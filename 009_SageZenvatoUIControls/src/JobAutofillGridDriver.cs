@@ -18,8 +18,36 @@ namespace Sage.Zenvato.UI.Controls
 			: base( type )
 		{
 			// Job saves and deletes become DataChanged on this driver.
-			Job.JobSaved += new SavedEventHandler( Job_JobSaved );
-			Job.JobDeleted += new DeletedEventHandler( ( Job_JobDeleted ) );
+			// A relay holding a weak reference is subscribed so the static events do not keep this driver alive.
+			m_Relay = new JobEventRelay( this );
+			Job.JobSaved += new SavedEventHandler( m_Relay.Saved );
+			Job.JobDeleted += new DeletedEventHandler( ( m_Relay.Deleted ) );
+		}
+
+		private readonly JobEventRelay m_Relay;
+
+		private sealed class JobEventRelay
+		{
+			private readonly System.WeakReference m_Target;
+
+			public JobEventRelay( JobAutofillGridDriver target )
+			{
+				m_Target = new System.WeakReference( target );
+			}
+
+			public void Saved( object sender, SavedEventArgs e )
+			{
+				JobAutofillGridDriver driver = m_Target.Target as JobAutofillGridDriver;
+				if ( null != driver )
+					driver.Job_JobSaved( sender, e );
+			}
+
+			public void Deleted( object sender, DeletedEventArgs e )
+			{
+				JobAutofillGridDriver driver = m_Target.Target as JobAutofillGridDriver;
+				if ( null != driver )
+					driver.Job_JobDeleted( sender, e );
+			}
 		}
 		/// <summary>
 		/// Finalizer
@@ -27,8 +55,8 @@ namespace Sage.Zenvato.UI.Controls
 		~JobAutofillGridDriver()
 		{
 			// Unsubscribes the handlers added in the constructor.
-			Job.JobSaved -= new SavedEventHandler( Job_JobSaved );
-			Job.JobDeleted -= new DeletedEventHandler( ( Job_JobDeleted ) );
+			Job.JobSaved -= new SavedEventHandler( m_Relay.Saved );
+			Job.JobDeleted -= new DeletedEventHandler( ( m_Relay.Deleted ) );
 		}
 
 		#region Event Handlers

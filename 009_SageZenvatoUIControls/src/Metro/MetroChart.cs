@@ -142,12 +142,12 @@ namespace Sage.Zenvato.UI.Controls.Metro
             int index = m_chart.HitTest(e.X, e.Y).PointIndex;
             // HitTest returns a negative index when the click misses every slice, such as the hole
             // or the background.
-            if (index < 0)
+            if (index < 0 || !CanDrillDown)
             {
                 return;
             }
             // The index is the row position in the bound table; the placeholder slice also reports
-            // 0, and CanDrillDown is not checked here.
+            // 0.
             OnChartClick(index);            
             return;
         }

@@ -247,9 +247,11 @@ namespace Sage.Zenvato.UI.Controls
                 // full control bounds.
                 if (m.Msg == Win32.WM_PAINT)
                 {
-                    Graphics graphics = Graphics.FromHwnd(Handle);
-                    Rectangle rect = new Rectangle(0, 0, Width, Height);
-                    ControlPaint.DrawBorder(graphics, rect, m_borderColor, m_borderStyle);
+                    using (Graphics graphics = Graphics.FromHwnd(Handle))
+                    {
+                        Rectangle rect = new Rectangle(0, 0, Width, Height);
+                        ControlPaint.DrawBorder(graphics, rect, m_borderColor, m_borderStyle);
+                    }
                 }
             }
         }

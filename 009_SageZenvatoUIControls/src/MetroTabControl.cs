@@ -131,7 +131,7 @@ namespace Sage.Zenvato.UI.Controls
       {
         // The border strip lies directly under the tab strip at y = ItemSize.Height. It is drawn
         // before the tabs so the selected tab can cover it.
-        pe.Graphics.FillRectangle(brush, new Rectangle(Bounds.X - NC_PADDING, ItemSize.Height, Width + NC_PADDING, PAGE_BORDER_THICKNESS));
+        pe.Graphics.FillRectangle(brush, new Rectangle(-NC_PADDING, ItemSize.Height, Width + NC_PADDING, PAGE_BORDER_THICKNESS));
       }
 
       // Tabs are laid out left to right. offset adds up the widths already placed, and tabCount
@@ -205,7 +205,7 @@ namespace Sage.Zenvato.UI.Controls
     {
       base.OnPaintBackground(pe);
       
-      Rectangle b = this.Bounds;
+      Rectangle b = this.ClientRectangle;
 
       // Fill in entire region of the control with white
       Rectangle r = new Rectangle(b.X - NC_PADDING, b.Y, b.Width + NC_PADDING, b.Height);
@@ -237,8 +237,8 @@ namespace Sage.Zenvato.UI.Controls
       {
         bool bFirstTabReset = true;
 
-        // Keep showing the next tab until the current tab becomes visible
-        while (e.TabPageIndex < FirstVisibleTab || e.TabPageIndex > LastVisibleTab)
+        // Keep showing the next tab until the current tab becomes visible or is the first tab shown
+        while ((e.TabPageIndex < FirstVisibleTab || e.TabPageIndex > LastVisibleTab) && (bFirstTabReset || FirstVisibleTab < e.TabPageIndex))
         {
           if (bFirstTabReset)
           {
@@ -333,7 +333,7 @@ namespace Sage.Zenvato.UI.Controls
           break;
         // Handle hittest for mouse movement over the tab strip area
         case Win32.WM_NCHITTEST:
-          if (TabAreas.Count > 0)
+          if (TabAreas.ContainsKey(FirstVisibleTab) && TabAreas.ContainsKey(TabCount - 1))
           {
             // WM_NCHITTEST carries screen coordinates, so they are converted before testing
             // against the client-space tab areas.
@@ -521,8 +521,7 @@ namespace Sage.Zenvato.UI.Controls
     /// </summary>
     protected void SetupScroll()
     {
-      // The buttons are created once. If Parent is null at that moment, they are never added to
-      // any container.
+      // The buttons are created once. They are added to the parent once one is present.
       if (LeftScroll == null && RightScroll == null)
       {
         // Make the scroll bars
@@ -545,15 +544,15 @@ namespace Sage.Zenvato.UI.Controls
         LeftScroll.Image.RotateFlip(RotateFlipType.Rotate180FlipNone);
         LeftScroll.ImageAlign = ContentAlignment.MiddleCenter;
         LeftScroll.ApplyMetroStyle();
+      }
 
-        if (this.Parent != null)
-        {
-          // Add scroll bar to this control's parent
-          this.Parent.SuspendLayout();
-          this.Parent.Controls.Add(RightScroll);
-          this.Parent.Controls.Add(LeftScroll);
-          this.Parent.ResumeLayout();
-        }
+      if (this.Parent != null && RightScroll.Parent == null)
+      {
+        // Add scroll bar to this control's parent
+        this.Parent.SuspendLayout();
+        this.Parent.Controls.Add(RightScroll);
+        this.Parent.Controls.Add(LeftScroll);
+        this.Parent.ResumeLayout();
       }
     }
 
@@ -571,9 +570,9 @@ namespace Sage.Zenvato.UI.Controls
       // via case insensitive compare.
       if (String.Compare(sbClass.ToString(), "msctls_updown32", true) == 0)
       {
-        // The high word of wParam holds the child notification code. Only the creation notice (1)
+        // The low word of wParam holds the child notification code. Only the creation notice (1)
         // wraps a new window; other notifications are swallowed by the caller without action.
-        if (Win32.HiWord(m.WParam.ToInt32()) == 1) //1 means create
+        if ((m.WParam.ToInt32() & 0xFFFF) == 1) //1 means create
         {
           // A previously wrapped up-down window is released first, so the wrapper field only ever
           // holds one live handle.

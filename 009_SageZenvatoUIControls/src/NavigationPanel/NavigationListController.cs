@@ -73,15 +73,15 @@ namespace Sage.Zenvato.UI.Controls.NavigationPanel
                 new Sage.Zenvato.DataTypes.NavigationPanel.NodeClickedDelegate(IconClickedHandler));
             View.SuspendLayout();
             // Top-level nodes go into the main linked list, and nested nodes become children of
-            // afterNode's value.
-            if (afterNode.Value.Parent == null)
+            // afterNode's node parent.
+            if (afterNode.Value.NodeParent == null)
             {
                 // The node is inserted in the main list only if its parent is null.
                 Model.Nodes.AddAfter(afterNode, newNodeView);
             }
             else
             {
-                afterNode.Value.AddChild(newNodeView);
+                afterNode.Value.NodeParent.AddChild(newNodeView);
             }
             // The panel is updated in both cases, so the new node is shown directly after
             // afterNode.

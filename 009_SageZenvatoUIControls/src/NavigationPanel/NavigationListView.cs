@@ -256,7 +256,7 @@ namespace Sage.Zenvato.UI.Controls.NavigationPanel
 
         public void SelectPreviousNode()
         {
-            NodeView node = FindPreviousNode(SelectedNode);
+            NodeView node = SelectedNode == null ? null : FindPreviousNode(SelectedNode);
 
             if (node != null)
             {
@@ -270,7 +270,7 @@ namespace Sage.Zenvato.UI.Controls.NavigationPanel
         /// </summary>
         public void SelectNextNode()
         {
-            NodeView node = FindNextNode(SelectedNode);
+            NodeView node = SelectedNode == null ? null : FindNextNode(SelectedNode);
 
             if (node != null)
             {

@@ -140,9 +140,15 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
 		protected override void OnRowsAdded(DataGridViewRowsAddedEventArgs e)
 		{
 			if (e.RowIndex > -1)
-				AdjustRowCellType(e);
+			{
+				for (int i = 0; i < e.RowCount; i++)
+				{
+					DataGridViewRowsAddedEventArgs rowArgs = new DataGridViewRowsAddedEventArgs(e.RowIndex + i, 1);
+					AdjustRowCellType(rowArgs);
+					AdjustMinimumRowHeight(rowArgs);
+				}
+			}
 
-			AdjustMinimumRowHeight(e);
 			base.OnRowsAdded(e);
 		}
 
@@ -852,13 +858,13 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
 			if (PrintDoc.ColumnIdxsForPage.Count == 0)
 			  PrintDoc.ColumnIdxsForPage.Add(GetColumnIdxBasedOnDisplayIndex(PrintDoc.CurrentPgColumnStart));
 
-			// This compares the end display index with the display index of the column at position
-			// Count-1 in Columns, not with the last column that actually fit.
+			// This compares the end display index with the display index of the last column that
+			// actually fit.
 			if (PrintDoc.CurrentPgColumnEnd > 
-			  this.Columns[PrintDoc.ColumnIdxsForPage.Count-1].DisplayIndex)
+			  this.Columns[(int) PrintDoc.ColumnIdxsForPage[PrintDoc.ColumnIdxsForPage.Count-1]].DisplayIndex)
 			{
 				PrintDoc.CurrentPgColumnEnd = 
-				  this.Columns[PrintDoc.ColumnIdxsForPage.Count-1].DisplayIndex;
+				  this.Columns[(int) PrintDoc.ColumnIdxsForPage[PrintDoc.ColumnIdxsForPage.Count-1]].DisplayIndex;
 				PrintDoc.ColumnOverflowForNextPage = true;
 			}
 		}
@@ -1631,10 +1637,10 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
 				col = NextVisibleColumn(col);
 			}
 
-			// With no visible columns, xOffset stays at or below zero, and painting stops with an
-			// exception.
+			// With no visible columns, xOffset stays at or below zero, and nothing more is
+			// painted.
 			if (xOffset <= 0)
-				throw new ApplicationException("In painting grid background. - No columns found!");
+				return;
 
 			/// Get first cell in row template.
 			DataGridViewRow cellRow = this.RowTemplate;

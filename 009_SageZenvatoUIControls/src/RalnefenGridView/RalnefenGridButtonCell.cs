@@ -67,11 +67,11 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
 
 				// Paint the pushbutton centered on the calculated rectangle.
 				ButtonRenderer.DrawButton(graphics, r, PushButtonState.Disabled);
-				// The cell's own FormattedValue is read here, not the formattedValue parameter;
+				// The formattedValue parameter is used for the caption;
 				// non-string values draw a button with no caption.
-				if (FormattedValue is string)
+				if (formattedValue is string)
 				{
-					TextRenderer.DrawText(graphics, (string)FormattedValue,
+					TextRenderer.DrawText(graphics, (string)formattedValue,
 						DataGridView.Font, r, SystemColors.GrayText);
 				}
 			}

@@ -184,11 +184,11 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
 					return true;
 
 				//Check common values
-				if (this.FalseValue != null && this.Value == FalseValue)
+				if (this.FalseValue != null && object.Equals(this.Value, FalseValue))
 					return true;
-				else if (this.TrueValue != null && this.Value == TrueValue)
+				else if (this.TrueValue != null && object.Equals(this.Value, TrueValue))
 					return false;
-				else if (this.ThreeState == true && this.IndeterminateValue != null && this.Value == IndeterminateValue)
+				else if (this.ThreeState == true && this.IndeterminateValue != null && object.Equals(this.Value, IndeterminateValue))
 					return false;
 				else
 				{

@@ -19,9 +19,9 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
         {
             base.OnTextChanged(e);
             EditingControlValueChanged = true;
-            // Throws a NullReferenceException if the text changes before the grid has attached
-            // this control, since mGrid is still null then.
-            EditingControlDataGridView.NotifyCurrentCellDirty(true);
+            // The grid is only notified once it has attached this control; mGrid is null before then.
+            if (EditingControlDataGridView != null)
+                EditingControlDataGridView.NotifyCurrentCellDirty(true);
         }
 
         protected override void OnSizeChanged(EventArgs e)

@@ -60,7 +60,7 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
     #region	constructors
     /// <summary>
     /// Every instance, including column templates and clones, subscribes to a static event. That
-    /// event keeps the cell reachable until Dispose(true) unhooks it.
+    /// event keeps the cell reachable until Dispose(true) unhooks it or the cell leaves its grid.
     /// </summary>
     public	RalnefenGridSDECell()
     {
@@ -91,6 +91,26 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
         m_accountSavedHook = false;
       }
       base.Dispose(disposing);
+    }
+
+    protected override void OnDataGridViewChanged()
+    {
+      // drop the hook when the cell leaves its grid and restore it when it joins one again
+      if ((this.DataGridView == null) && m_accountSavedHook)
+      {
+        Sage.Zenvato.BusinessLogic.Account.AccountSaved -=
+          new Sage.DALRONO.RALNONO.Framework.BusinessLogic.SavedEventHandler(
+            Account_AccountSaved);
+        m_accountSavedHook = false;
+      }
+      else if ((this.DataGridView != null) && !m_accountSavedHook)
+      {
+        Sage.Zenvato.BusinessLogic.Account.AccountSaved +=
+          new Sage.DALRONO.RALNONO.Framework.BusinessLogic.SavedEventHandler(
+            Account_AccountSaved);
+        m_accountSavedHook = true;
+      }
+      base.OnDataGridViewChanged();
     }
 
     /// <summary>

@@ -257,10 +257,9 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
         #region event handlers
         protected void ctl_LastLossFocus(object sender, EventArgs e)
         {
-            if (DataGridView == null)
-                return;
-
-            RalnefenGridTextboxControl editCtl = DataGridView.EditingControl as RalnefenGridTextboxControl;
+            RalnefenGridTextboxControl editCtl = sender as RalnefenGridTextboxControl;
+            if (editCtl == null && DataGridView != null)
+                editCtl = DataGridView.EditingControl as RalnefenGridTextboxControl;
 
             if (editCtl != null)
             {
@@ -276,6 +275,8 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
                 return;
 
             RalnefenGridTextboxControl editCtl = DataGridView.EditingControl as RalnefenGridTextboxControl;
+            if (editCtl == null)
+                return;
 
             // Notifies the user and/or marks the field invalid only according to the flags set in
             // the editor's ControlValidationMode.

@@ -24,6 +24,9 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
         /// </summary>
         protected RalnefenGridPrintController mController = null;          // Just used for eventing - Thread should end when dialog box closes.
 
+        // Signalled once the dialog's window handle exists on the pool thread.
+        private readonly ManualResetEvent mHandleCreatedEvent = new ManualResetEvent(false);
+
         /// <summary>
         /// Define event handler for when the window is created.
         /// Any handlers hooking this event should do it after the dialog is shown via a call to ShowWindow().
@@ -83,6 +86,7 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
             // The dialog runs on the pool thread, so this update handler is attached from that
             // thread.
             mController.OnUpdateOfStatusDialog += new UpdateStatusDialog(OnUpdateStatusDialog);
+            mHandleCreatedEvent.Set();
 
             // Fire event so calling thread knows it's ok to set up more event handling at this point.
             OnStatusDialogCreated();
@@ -114,6 +118,7 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
         {
             // Close is also posted to the dialog's thread, so CloseDialog returns before the
             // window has actually closed.
+            mHandleCreatedEvent.WaitOne();
             this.mPrtStatusDlg.BeginInvoke(new CloseDlgDelegate(mPrtStatusDlg.Close));
         }
         #endregion

@@ -81,14 +81,9 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
         /// <param name="e">Event info</param>
         protected void ctl_LastLossFocus(object sender, EventArgs e)
         {
-            if (base.DataGridView == null)
-            {
-                return;
-            }
-
-            // This reads the grid's current editing control, not the sender. The removal relies on
-            // that still being the control that raised the event.
-            ZenvatoComboBoxEx ctl = this.DataGridView.EditingControl as ZenvatoComboBoxEx;
+            // The sender is the control that raised the event, so the handlers come off it even
+            // after the grid ended editing or the cell left the grid.
+            ZenvatoComboBoxEx ctl = sender as ZenvatoComboBoxEx;
             if (ctl != null)
             {
                 // Removing a newly created delegate works because delegate removal compares the
@@ -113,8 +108,12 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
                 return;
             }
 
-            // Unlike the numeric cells, this code has no null check before ctl is used below.
+            // As in the numeric cells, ctl is checked for null before it is used below.
             ZenvatoComboBoxEx ctl = this.DataGridView.EditingControl as ZenvatoComboBoxEx;
+            if (ctl == null)
+            {
+                return;
+            }
 
             if (e.Cancel)
             {

@@ -17,6 +17,8 @@ namespace Sage.Zenvato.UI.Controls.ReportOptions
 	[DesignTimeVisible(true)]
 	public partial class BudgetOptionalControl : ReportUserControlBase
 	{
+		private bool mBudget2Hidden = false;
+
 		/// <summary>
 		/// Builds the budget and variance panel; budget pickers start read-only in the designer and
 		/// become editable once text is loaded.
@@ -140,6 +142,7 @@ namespace Sage.Zenvato.UI.Controls.ReportOptions
 			this.mBudget2Label.Visible = false;
 			mBudget1Combo1.Visible = false;
 			mBudget2Combo.Visible = false;
+			mBudget2Hidden = true;
 
 		}
 
@@ -149,7 +152,7 @@ namespace Sage.Zenvato.UI.Controls.ReportOptions
 		/// </summary>
 		public void HideBudget2()
 		{
-			if (mBudget2Combo.Visible == false)
+			if (mBudget2Hidden)
 			{
 				return;
 			}
@@ -158,6 +161,7 @@ namespace Sage.Zenvato.UI.Controls.ReportOptions
 			mBudget1Label.Text = ResourceManager.Instance.GetString(@"ReportOptions.BudgetOptionsControl.Budget", false);
 			mBudget2Combo.Visible = false;
 			mBudget2Label.Visible = false;
+			mBudget2Hidden = true;
 
 			Point lo_varianceLoc = mVarianceCombo.Location;
 			// Moves up by one picker height, 20 pixels, closing the gap left by budget 2.

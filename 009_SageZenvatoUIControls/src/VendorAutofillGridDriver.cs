@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using Sage.Zenvato.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
@@ -18,17 +19,23 @@ namespace Sage.Zenvato.UI.Controls
 			: base( type )
 		{
 			// Vendor saves and deletes become DataChanged on this driver.
-			Vendor.VendorSaved += new SavedEventHandler( Vendor_VendorSaved);
-			Vendor.VendorDeleted += new DeletedEventHandler( ( Vendor_VendorDeleted ) );
+			m_Listener = new WeakVendorListener( this );
+			Vendor.VendorSaved += new SavedEventHandler( m_Listener.OnSaved );
+			Vendor.VendorDeleted += new DeletedEventHandler( m_Listener.OnDeleted );
 		}
+
+		private readonly WeakVendorListener m_Listener;
 		/// <summary>
 		/// Finalizer
 		/// </summary>
 		~VendorAutofillGridDriver()
 		{
 			// Unsubscribes the handlers added in the constructor.
-			Vendor.VendorSaved -= new SavedEventHandler( Vendor_VendorSaved );
-			Vendor.VendorDeleted -= new DeletedEventHandler( ( Vendor_VendorDeleted ) );
+			if ( null != m_Listener )
+			{
+				Vendor.VendorSaved -= new SavedEventHandler( m_Listener.OnSaved );
+				Vendor.VendorDeleted -= new DeletedEventHandler( m_Listener.OnDeleted );
+			}
 		}
 
 		#region Event Handlers
@@ -43,6 +50,30 @@ namespace Sage.Zenvato.UI.Controls
 		{
 			if ( null != this.m_DataChanged )
 				m_DataChanged.Invoke( new object[] { this, e } );
+		}
+
+		private sealed class WeakVendorListener
+		{
+			private readonly WeakReference m_Target;
+
+			public WeakVendorListener( VendorAutofillGridDriver target )
+			{
+				m_Target = new WeakReference( target );
+			}
+
+			public void OnSaved( object sender, SavedEventArgs e )
+			{
+				VendorAutofillGridDriver target = m_Target.Target as VendorAutofillGridDriver;
+				if ( null != target )
+					target.Vendor_VendorSaved( sender, e );
+			}
+
+			public void OnDeleted( object sender, DeletedEventArgs e )
+			{
+				VendorAutofillGridDriver target = m_Target.Target as VendorAutofillGridDriver;
+				if ( null != target )
+					target.Vendor_VendorDeleted( sender, e );
+			}
 		}
 		#endregion
 	}

@@ -102,6 +102,7 @@ namespace Sage.Zenvato.UI.Controls
                 for(int i = 0, iMax = m_GradientPanels.Length; i < iMax; ++i)
                 {
                     GradientPanelSection section = m_GradientPanels[i];
+                    if(section == null) continue;
                     // Equal end colours need no gradient, so a solid brush is used.
                     if (section.ColorFrom == section.ColorTo)
                     {
@@ -125,7 +126,7 @@ namespace Sage.Zenvato.UI.Controls
                 // When only fixed heights are set, they can fall short of the panel. For example,
                 // 30 + 30 in a panel 90 high leaves 30 pixels, which are filled with the last
                 // section's ColorTo.
-                if(l_Remainder < this.Height)
+                if((l_Remainder < this.Height) && (m_GradientPanels[m_GradientPanels.Length-1] != null))
                 {
                     int lastSection = m_GradientPanels.Length-1;
                     Rectangle remainderRect = 

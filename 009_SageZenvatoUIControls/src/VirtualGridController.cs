@@ -222,7 +222,7 @@ namespace Sage.Zenvato.UI.Controls
                         break;
 
                     case ListChangedType.ItemDeleted:
-                        if (m_DataSource.Count > e.NewIndex)
+                        if (m_dataGrid.Rows.Count > e.NewIndex)
                         {
                             m_dataGrid.Rows.RemoveAt(e.NewIndex);
                         }

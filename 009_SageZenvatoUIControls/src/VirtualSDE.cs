@@ -801,16 +801,14 @@ namespace Sage.Zenvato.UI.Controls
                     }
                     else
                     {
-                        // found a match, select everything after
-                        Text = currentlySelected.ToString();
-
+                        // found a match, keep what was typed and select everything after
                         SelectionStart = Text.Length;
                         SelectionLength = 0;
                         m_lastTypedString = Text;
 
                         string totest = currentlySelected.ToString();
 
-                        if (Text.Length < totest.Length)
+                        if (Text.Length < totest.Length && e.KeyData != Keys.Delete && e.KeyData != Keys.Back)
                         {
                             string undoString = Text;
 

@@ -238,7 +238,7 @@ namespace Sage.Zenvato.UI.Controls
 		{
 			if (this.Visible)
 			{
-				this.OnCurrentRowChanged(EventArgs.Empty);
+				this.OnCurrentRowChanged(e);
 
                 // Only a leaf reached by backward navigation confirms the choice; nodes with
                 // children just move the current row.

@@ -948,9 +948,9 @@ namespace Sage.Zenvato.UI.Controls
          {
          Keys key = (keyData & Keys.KeyCode);
 
-         // Inside a DataGridView, Enter is caught here because the grid would otherwise use the
-         // key first.
-         if (EditingControlDataGridView != null && m_list.Visible == true)
+         // Enter is caught here because a DataGridView would otherwise use the key first, and so
+         // the row value is in the text before the selection made is raised.
+         if (m_list.Visible == true)
             {
             if (m_list.Created == true)
                {

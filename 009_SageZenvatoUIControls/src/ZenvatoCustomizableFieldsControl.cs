@@ -177,6 +177,8 @@ namespace Sage.Zenvato.UI.Controls
 
                 // The value must be at least 16 so that the second column of each pair does not go
                 // negative. For example, 202 gives 16 and 186.
+                this.m_layoutPanel.ColumnStyles[m_leftControlColumn + 1].SizeType = SizeType.Absolute;
+                this.m_layoutPanel.ColumnStyles[m_rightControlColumn + 1].SizeType = SizeType.Absolute;
                 this.m_layoutPanel.ColumnStyles[m_leftControlColumn].Width = 16;
                 this.m_layoutPanel.ColumnStyles[m_leftControlColumn + 1].Width = value - 16;
                 this.m_layoutPanel.ColumnStyles[m_rightControlColumn].Width = 16;

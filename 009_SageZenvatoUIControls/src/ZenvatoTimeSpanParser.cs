@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Sage.DALRONO.RALNONO.Framework.UI.Controls;
 
 namespace Sage.Zenvato.UI.Controls
@@ -44,12 +45,12 @@ namespace Sage.Zenvato.UI.Controls
                     if (timeArray.Length == 1)
                     {
                         // Decimal hours: the fraction becomes whole minutes, so "1.5" gives 1:30
-                        // and "1.25" gives 1:15. The fraction is read with the current culture's
+                        // and "1.25" gives 1:15. The fraction is read with the invariant culture's
                         // decimal separator.
                         timeArray = text.Split('.');
                         if (timeArray.Length == 2)
                         {
-                            timeArray[1] = String.Format("{0}", Convert.ToInt16(Convert.ToDouble("0." + timeArray[1]) * 60));
+                            timeArray[1] = String.Format("{0}", Convert.ToInt16(Convert.ToDouble("0." + timeArray[1], CultureInfo.InvariantCulture) * 60));
                         }
                         else
                         {

@@ -424,9 +424,9 @@ internal partial class Module1
 				}
 				else
 				{
-					// The non-modal path opens maintPayrollTaxes with the formula arguments
-					// instead of maintFormulaEditor, and nothing is written back to the caller.
-					ZenvatoWindowManager.LaunchWindow(DialogID.maintPayrollTaxes, array4);
+					// The non-modal path opens the formula editor with the same arguments, and
+					// nothing is written back to the caller.
+					ZenvatoWindowManager.LaunchWindow(DialogID.maintFormulaEditor, array4);
 				}
 			}
 			catch (Exception value)

@@ -393,12 +393,11 @@ internal partial class Module1
         // still yields a created, empty store.
         CSecurePasswordSingleton.Create();
 
-        // Copies characters until a zero terminator or any byte with the high bit set, since sbyte
-        // reads as negative for bytes 0x80 and above; anything from such a byte onward is not
-        // added.
+        // Copies characters until a zero terminator; bytes 0x80 and above, which read as negative
+        // sbyte values, are added like any other character.
         sbyte current = *CzPass;
 
-        if (current > 0)
+        if (current != 0)
         {
             sbyte* temp = CzPass;
             do
@@ -407,7 +406,7 @@ internal partial class Module1
                 temp++;
                 current = *temp;
             }
-            while (current > 0);
+            while (current != 0);
         }
     }
     internal static unsafe void yk(cb* szUserPassword)

@@ -35,6 +35,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Binding
         ConvertForBoundObjectHandler m_convertForBoundObjectDelegate;
         MethodInfo m_originalConvertForControl;
         MethodInfo m_originalConvertForBoundObject;
+        bool m_originalIsForDisplayOnly = false;
         UserValidationMethod m_formValidationMethod;
         bool m_isOKToPushData = false;
         bool m_pushingValueToControl = false;
@@ -593,9 +594,9 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Binding
         {
             BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
             System.Type[] convFuncParamTypes = new System.Type[] { typeof(object), typeof(System.Type) };
-            // The instance overloads search the bound property's type, not the bound object type,
-            // for a method taking (object, Type).
-            this.ConvertForControl = m_boundObjectPropertyType.GetMethod(methodName, flags, null, convFuncParamTypes, null);
+            // The instance overloads search the bound object type for a method taking
+            // (object, Type).
+            this.ConvertForControl = m_boundObjectType.GetMethod(methodName, flags, null, convFuncParamTypes, null);
             return this.ConvertForControl;
         }
         /// <summary>
@@ -622,7 +623,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Binding
         {
             BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
             System.Type[] convFuncParamTypes = new System.Type[] { typeof(object), typeof(System.Type) };
-            this.ConvertForBoundObject = m_boundObjectPropertyType.GetMethod(methodName, flags, null, convFuncParamTypes, null);
+            this.ConvertForBoundObject = m_boundObjectType.GetMethod(methodName, flags, null, convFuncParamTypes, null);
             return ConvertForBoundObject;
         }
         /// <summary>
@@ -938,6 +939,12 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Binding
                 m_originalConvertForBoundObject = existingBinding.m_originalConvertForBoundObject;
                 m_validationAttributes = existingBinding.m_validationAttributes;
                 m_validationMethods = existingBinding.m_validationMethods;
+                m_maxLength = existingBinding.m_maxLength;
+                // Only the display-only state that the property itself gives (no setter, or
+                // ReadOnlyInUI) is inherited, not one set on the existing binding by hand.
+                m_originalIsForDisplayOnly = existingBinding.m_originalIsForDisplayOnly;
+                if (m_originalIsForDisplayOnly)
+                    this.IsForDisplayOnly = true;
             }
             else
             {
@@ -1017,8 +1024,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Binding
                 if (null != pi)
                 {
                     // For an indexed final segment, pi is still the collection property. This type
-                    // is the collection type, and set_Item and the SetConvert* lookups search on
-                    // it.
+                    // is the collection type, and set_Item is searched on it.
                     m_boundObjectPropertyType = pi.PropertyType;
                     if (!lastBoundObjectPropIsCollectionItem)
                     {
@@ -1037,6 +1043,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Binding
                     if (null == m_boundObjectSetMethod)
                     {
                         //This means it is read only for display purposes, and we won't try to do anything with validation and such.
+                        m_originalIsForDisplayOnly = true;
                         this.IsForDisplayOnly = true;
                     }
                     // This retrieves the "Attributes" set and decorated
@@ -1098,6 +1105,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Binding
                         } else if (attr is ReadOnlyInUIAttribute)
                         {
                             // This is a read-only field.
+                            m_originalIsForDisplayOnly = true;
                             this.IsForDisplayOnly = true;
                         }
                     }
@@ -1132,8 +1140,14 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Binding
             // those events. Without it, the value just loaded from the object would be validated
             // and pushed straight back.
             m_pushingValueToControl = true;
-            m_controlSetMethod.Invoke(m_control, ctrlSetMethParams );
-            m_pushingValueToControl = false;
+            try
+            {
+                m_controlSetMethod.Invoke(m_control, ctrlSetMethParams );
+            }
+            finally
+            {
+                m_pushingValueToControl = false;
+            }
         }
 
         /// <summary>

@@ -123,10 +123,17 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Binding
 				{
 					m_currencyManager = (CurrencyManager)value;
 					m_currencyManager.CurrentChanged += CurrencyManagerCurrentChangedHandler;
-					// Reading Current on an empty list throws, so this setter expects a non-empty
-					// list.
-					ListenForEventsFromNewObject(
-						(ValidatingComponent)m_currencyManager.Current);
+					// Reading Current on an empty list throws, so an empty list only unhooks the
+					// old object.
+					if (m_currencyManager.Count > 0)
+					{
+						ListenForEventsFromNewObject(
+							(ValidatingComponent)m_currencyManager.Current);
+					}
+					else
+					{
+						ListenForEventsFromNewObject(null);
+					}
 				}
 				else
 				{

@@ -98,7 +98,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
                     if (PropInfo == null)
                       e.Graphics.DrawString(Items[e.Index].ToString(), Font, brsh, e.Bounds);
                     else  
-                      e.Graphics.DrawString(PropInfo.GetValue(Items[e.Index], null).ToString(), Font, brsh, e.Bounds);
+                      e.Graphics.DrawString(Convert.ToString(PropInfo.GetValue(Items[e.Index], null)), Font, brsh, e.Bounds);
                 }
                 brsh.Dispose();
             }

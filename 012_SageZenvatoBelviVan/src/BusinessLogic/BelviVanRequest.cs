@@ -111,8 +111,8 @@ namespace Sage.Zenvato.BelviVan.BusinessLogic
             // Timeout of 75 seconds, in milliseconds.
             target.Timeout = 75000;
 
-            // Method is only set here, so a request without a body uses the WebRequest default
-            // method.
+            // The method is set for every request, with or without a body.
+            target.Method = Method;
             if (SendBody)
             {
                 target.Method = Method;

@@ -127,8 +127,8 @@ public class SyncAccount : SyncBase
 				BelviVanAccount belviVanAccount = BelviVanAccount.CreateAccount(nonMatchingSage50Accounts);
 				if (belviVanAccount != null)
 				{
-					// Types other than BANK, DIRECT_EXPENSES and SALES are uploaded with an empty
-					// payload.
+					// Types other than BANK, DIRECT_EXPENSES, SALES and OTHER_INCOME are uploaded
+					// with an empty payload.
 					string jsonPayload = string.Empty;
 					if (belviVanAccount.LedgerAccountTypeId == "BANK")
 					{
@@ -144,7 +144,7 @@ public class SyncAccount : SyncBase
 							ContractResolver = DirectExpensesAccountContractResolver.Instance
 						});
 					}
-					else if (belviVanAccount.LedgerAccountTypeId == "SALES")
+					else if (belviVanAccount.LedgerAccountTypeId == "SALES" || belviVanAccount.LedgerAccountTypeId == "OTHER_INCOME")
 					{
 						jsonPayload = JsonConvert.SerializeObject(belviVanAccount, new JsonSerializerSettings
 						{

@@ -73,9 +73,9 @@ namespace Sage.Zenvato.BelviVan.Sync
         {
             get
             {
-                // The format string uses only indexes 0, 2 and 3, so the argument at index 1 never
-                // appears in the result.
-                return string.Format("{0},{2},{3}", 
+                // The format string uses every index, so all four attributes appear in the
+                // result.
+                return string.Format("{0},{1},{2},{3}", 
                     "updated_at",
                     "delivery_address",
                     "main_address",
@@ -142,7 +142,7 @@ namespace Sage.Zenvato.BelviVan.Sync
                 IEnumerable<Sage.Zenvato.BusinessLogic.Customer> noMatchCustomers = customerList.Where<Sage.Zenvato.BusinessLogic.Customer>(p =>
                     { return !GetPhoneNumbers(parsedJson).Contains(GetNumbers(p.PhoneNumber))
                         && !GetPhoneNumbers(parsedJson).Contains(GetNumbers(p.PhoneNumber2)); }
-                );
+                ).ToList();
 
                 // Removing every candidate would leave nothing, so that case is reported as not
                 // found instead.

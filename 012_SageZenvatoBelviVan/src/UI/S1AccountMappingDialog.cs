@@ -82,16 +82,27 @@ namespace Sage.Zenvato.BelviVan.UI
             Cursor cur = Cursor.Current;
             Cursor.Current = Cursors.WaitCursor;
 
-            // Download all accounts from BelviVan
-            SyncAccount syncAcount = new SyncAccount(this.OAuth);
-            // Downloading runs on the UI thread while the form loads, so the wait cursor is set
-            // before it and restored after; an exception here skips the restore and leaves the
-            // list unset.
-            this.AcctKeyList = syncAcount.DownloadAllList();
-            // The list keeps the same order as AcctKeyList, and the map handler relies on names to
-            // find the chosen entry again.
-            this.m_cbAccounts.DataSource = (from acct in this.AcctKeyList select acct.Name).ToList();
-            Cursor.Current = cur;
+            try
+            {
+                // Download all accounts from BelviVan
+                SyncAccount syncAcount = new SyncAccount(this.OAuth);
+                // Downloading runs on the UI thread while the form loads, so the wait cursor is set
+                // before it and restored after; an exception here leaves the list empty.
+                this.AcctKeyList = syncAcount.DownloadAllList();
+                // The list keeps the same order as AcctKeyList, and the map handler relies on names to
+                // find the chosen entry again.
+                this.m_cbAccounts.DataSource = (from acct in this.AcctKeyList select acct.Name).ToList();
+            }
+            catch (Exception ex)
+            {
+                ZenvatoLogFile.Instance.ErrorFormat(LogFile.LogCategory.MultiEntity, string.Format("BelviVan.S1AccountMappingUI.DownloadError: \n{0}", ex.ToString()));
+                this.AcctKeyList = new List<BelviVanKeyInfo>();
+                this.OnMapFailed();
+            }
+            finally
+            {
+                Cursor.Current = cur;
+            }
         }
 
         protected override void Dispose(bool disposing)

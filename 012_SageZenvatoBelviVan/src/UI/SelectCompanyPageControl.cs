@@ -46,6 +46,15 @@ namespace Sage.Zenvato.BelviVan.UI
 
          //hide the required fields control for this page
          this.RequiredFields.Visible = false;
+
+         m_comboCompanyList.SelectedIndexChanged += (sender, args) =>
+         {
+            int index = m_comboCompanyList.SelectedIndex;
+            if(index >= 0 && index < CompanyList.Count)
+            {
+               this.CompSelection = CompanyList[index];
+            }
+         };
       }
 
       #endregion constructors
@@ -56,9 +65,9 @@ namespace Sage.Zenvato.BelviVan.UI
       {
          base.OnLoad(e);
 
-         // First() throws InvalidOperationException when CompanyList is empty. That happens when
+         // FirstOrDefault() returns null when CompanyList is empty. That happens when
          // no companies were downloaded or when binding has not set the list before load.
-         this.CompSelection = CompanyList.First();
+         this.CompSelection = CompanyList.FirstOrDefault();
       }
 
       #endregion overrides

@@ -221,7 +221,7 @@ namespace Sage.Zenvato.BelviVan.UI
 
             // Returns the page's single child control, whether it was just created or created on
             // an earlier visit.
-            return page.Controls[0] as SetupBelviVanWizardBasePageControl;
+            return page.Controls.Count > 0 ? page.Controls[0] as SetupBelviVanWizardBasePageControl : null;
         }
 
         #endregion
@@ -303,7 +303,11 @@ namespace Sage.Zenvato.BelviVan.UI
         {
             this.wizard1.Navigate((int)pageID);
             // InitPage runs on every navigation, not only when the control is first built.
-            GetPageControl(pageID).InitPage();
+            SetupBelviVanWizardBasePageControl ctl = GetPageControl(pageID);
+            if (ctl != null)
+            {
+                ctl.InitPage();
+            }
         }
 
         /// <summary>
@@ -558,6 +562,11 @@ namespace Sage.Zenvato.BelviVan.UI
                         // Checked before the Company preference is overwritten below; after the
                         // overwrite the comparison would always match.
                         ValidateCompanyLastSyncGUID(companyPage.CompSelection.GUID.ToString());
+                        if (DialogResult == DialogResult.OK)
+                        {
+                            // The wizard was closed after a company mismatch.
+                            break;
+                        }
 
                         // Stored as soon as a company is chosen, so later runs compare against it
                         // in ValidateCompanyLastSyncGUID.

@@ -33,9 +33,9 @@ namespace Sage.Zenvato.BelviVan.UI
 		{
 			if ((keyData & Keys.KeyCode) == Keys.Return)
 			{
-				// Only a focused button is clicked on Enter; any other focused control falls
-				// through to the default handling.
-				Button defButton = ActiveControl as Button;
+				// A focused button is clicked on Enter; with any other control focused, the hosting
+				// form's default button is; without one, Enter falls through to the default handling.
+				Button defButton = (ActiveControl as Button) ?? ((ParentForm != null) ? ParentForm.AcceptButton as Button : null);
 				if (defButton != null)
 				{
 					defButton.PerformClick();

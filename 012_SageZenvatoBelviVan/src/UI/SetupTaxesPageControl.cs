@@ -119,9 +119,8 @@ namespace Sage.Zenvato.BelviVan.UI
       // Blocks the UI thread for 1.5 seconds before listeners are told, so the result stays on
       // screen first.
       Thread.Sleep(1500);
-      // Only a WebException counts as failure here; a run with any other error, or with no error,
-      // is reported as a success.
-      OnMapDataCompleted(this, !(e.Error is WebException));
+      // Any error counts as failure here; only a run with no error is reported as a success.
+      OnMapDataCompleted(this, e.Error == null);
     }
 
     #endregion
@@ -136,8 +135,8 @@ namespace Sage.Zenvato.BelviVan.UI
         Invoke(new MethodInvoker(delegate { UploadingCompletedUI(e); }));
         return;
       }
-      // Only network errors offer a retry; every other outcome shows the success icon and text.
-      if (e.Error is WebException)
+      // Any error offers a retry; only a run with no error shows the success icon and text.
+      if (e.Error != null)
       {
         m_imgProgess.Image = Images.icon_error;
         m_lblMapProgress.Text = ResourceManager.Instance.GetString("BelviVan.DownloadSummary.Status.WebExceptionError.Default");

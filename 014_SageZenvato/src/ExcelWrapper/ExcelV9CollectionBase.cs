@@ -13,7 +13,7 @@ namespace Sage.Zenvato.ExcelWrapper
     //On Excel OLE object trying to reference an object that is not in the collection
     public const int DISP_E_UNKNOWNNAME = unchecked( ( int )0x80020006 );
     //Error code checked when an element lookup by index fails
-    public const int DISP_E_BADINDEX = unchecked( (int)0x80131604 );
+    public const int DISP_E_BADINDEX = unchecked( (int)0x8002000B );
   }
 
   #region ExcelV9CollectionBase Class
@@ -178,9 +178,9 @@ namespace Sage.Zenvato.ExcelWrapper
           // InvokeMember wraps the COM failure in a TargetInvocationException, so the COMException
           // is its inner exception.
           COMException comex = e.InnerException as COMException;
-          // A COMException whose code differs from DISP_E_BADINDEX is swallowed and null is
-          // returned. DISP_E_BADINDEX and exceptions with no COM inner exception propagate.
-          if (null != comex && (int)COMErrorCodes.DISP_E_BADINDEX != comex.ErrorCode)
+          // A COMException whose code is DISP_E_BADINDEX is swallowed and null is returned.
+          // Other COM errors and exceptions with no COM inner exception propagate.
+          if (null != comex && (int)COMErrorCodes.DISP_E_BADINDEX == comex.ErrorCode)
           {
             bRethrowEx = false;
           }

@@ -138,9 +138,9 @@ namespace Sage.Zenvato.ExcelWrapper
     {
       get
       {
-        // Zoom can hold False instead of a number when page fitting is in use, and Parse throws on
-        // that. A numeric value is truncated, so 75.0 becomes 75.
-        return (int)double.Parse( m_oRCW.Zoom.ToString() );
+        // Zoom can hold False instead of a number when page fitting is in use, and that converts
+        // to 0. A numeric value is truncated, so 75.0 becomes 75.
+        return (int)Convert.ToDouble( m_oRCW.Zoom );
       }
       set
       {

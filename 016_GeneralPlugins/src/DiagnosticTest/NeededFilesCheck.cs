@@ -58,8 +58,18 @@ namespace DiagnosticTest
                         // Both searches recurse into every subfolder, so a matching file in any
                         // subfolder counts as found; on a large data folder this walk dominates
                         // the run time.
-                        FileInfo[] allFilesInDataPath = dataDir.GetFiles("*", SearchOption.AllDirectories);
-                        FileInfo[] allDataFilesInDataPath = dataDir.GetFiles("*.DAT", SearchOption.AllDirectories);
+                        FileInfo[] allFilesInDataPath;
+                        FileInfo[] allDataFilesInDataPath;
+                        try
+                        {
+                            allFilesInDataPath = dataDir.GetFiles("*", SearchOption.AllDirectories);
+                            allDataFilesInDataPath = dataDir.GetFiles("*.DAT", SearchOption.AllDirectories);
+                        }
+                        catch (Exception ex)
+                        {
+                            WriteFormatLine("Error: Data Path {0} could not be read: {1}", iniInfo.DataPath, ex.Message);
+                            continue;
+                        }
 
                         WriteLine("Critical Files:");
                         WriteLine("");

@@ -397,7 +397,11 @@ namespace GeneralPlugins
                     // Descriptor is a Win32_SecurityDescriptor whose DACL is an array of Win32_ACE
                     // objects.
                     ManagementBaseObject sd = remoteSecurityDescriptor["Descriptor"] as ManagementBaseObject;
-                    ManagementBaseObject[] dacl = sd["DACL"] as ManagementBaseObject[];
+                    ManagementBaseObject[] dacl = sd == null ? null : sd["DACL"] as ManagementBaseObject[];
+                    if (dacl == null)
+                    {
+                        continue;
+                    }
 
                     foreach (ManagementBaseObject ace in dacl)
                     {

@@ -502,6 +502,12 @@ namespace GeneralPlugins
                                             ReadFolderPermissions(iniInfo.DataPath);
                                             continue;
                                         }
+                                        catch (UnauthorizedAccessException)
+                                        {
+                                            WriteLine("Access is denied ");
+                                            ReadFolderPermissions(iniInfo.DataPath);
+                                            continue;
+                                        }
                                     }
                                     else
                                     {

@@ -59,9 +59,32 @@ namespace Sage.Zenvato.UI.Advisor
                     break;
                 default:
                     toReturn = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
+                    if (!IsAllowedType(toReturn))
+                    {
+                        throw new SerializationException(string.Format("Type not permitted in rule modification data: {0}", typeName));
+                    }
                     break;
             }
             return toReturn;
+        }
+
+        private static bool IsAllowedType(Type type)
+        {
+            if (type == null)
+                return false;
+            if (type.IsArray)
+                return IsAllowedType(type.GetElementType());
+            if (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal) ||
+                type == typeof(DateTime) || type == typeof(TimeSpan) || type == typeof(Guid))
+                return true;
+            if (type.IsGenericType)
+            {
+                Type definition = type.GetGenericTypeDefinition();
+                if (definition != typeof(List<>) && definition != typeof(Nullable<>))
+                    return false;
+                return type.GetGenericArguments().All(IsAllowedType);
+            }
+            return type.Assembly == typeof(RuleMod).Assembly;
         }
     }
 

@@ -60,7 +60,7 @@ namespace Sage.Zenvato.UI.Advisor
 
             PEPDataCollector.Instance.TrackAdvisor(type, nameString, (uint)count);
 
-            dataContainer.Result = ActionResult.PassedOnException;
+            dataContainer.Result = ActionResult.Success;
         }
 
         /// <summary>

@@ -507,6 +507,7 @@ namespace Sage.Zenvato.UI
                 catch (ConnectionRefusedException e)
                 {
                     retry = ShowConnectionRefusedError(e, server, recreateDB);
+                    if (e.Message.IndexOf("actively refused") <= 0) recreateDB = false;
                     if( !retry )
                     {
                         retVal = false;
@@ -544,6 +545,7 @@ namespace Sage.Zenvato.UI
                 catch (ConnectionRefusedException e)
                 {
                     retry = ShowConnectionRefusedError(e, server, recreateDB);
+                    if (e.Message.IndexOf("actively refused") <= 0) recreateDB = false;
                     if (!retry)
                     {
                         returnValue = 2;

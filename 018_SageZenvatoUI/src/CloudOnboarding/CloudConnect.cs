@@ -561,15 +561,15 @@ namespace Sage.Zenvato.UI.CloudOnboarding
         /// <returns>true if they do exist</returns>
         public static bool CheckForExistingCloudID(string cloudID, string userId)
         {
-            // Looks for users whose CloudUserId equals the given value, excluding the user whose
-            // Guid matches userId. If any exist, the first one's name is shown.
+            // Looks for users whose Email equals the given value, excluding the user whose
+            // login name (UserID) matches userId. If any exist, the first one's name is shown.
             UserList users = new UserList();
 
             PropertyFilterGroup filterGroup = new PropertyFilterGroup();
             filterGroup.Combination = PropertyFilterGroup.CombinationOperator.And;
 
-            filterGroup.Operands.Add(new EqualFilter(UserProperty.CloudUserId, cloudID));
-            filterGroup.Operands.Add(new NotEqualFilter(UserProperty.Guid, userId));
+            filterGroup.Operands.Add(new EqualFilter(UserProperty.Email, cloudID));
+            filterGroup.Operands.Add(new NotEqualFilter(UserProperty.UserID, userId));
             users.Load(filterGroup);
 
             if (users.Count > 0)
@@ -594,7 +594,7 @@ namespace Sage.Zenvato.UI.CloudOnboarding
         /// <returns>true if they do exist</returns>
         public static bool CheckForExistingCloudID(string CloudID)
         {
-            // Passes UserID, which the overload compares against the Guid property.
+            // Passes UserID, which the overload compares against the login name.
             return CheckForExistingCloudID(CloudID, CompanyContext.Instance.CurrentUser.UserID);
         }
 

@@ -697,7 +697,7 @@ namespace Sage.Zenvato.UI.CloudOnboarding
 					editBox.BorderStyle = BorderStyle.FixedSingle;
 
 					editBox.BackColor = Color.White;
-					editBox.ForeColor = Color.White;
+					editBox.ForeColor = Color.Black;
 					editBox.Font = datagrid.DefaultCellStyle.Font;
 
 					e.CellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;

@@ -267,6 +267,12 @@ namespace Sage.Zenvato.UI.Controls
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && !BaseUserControl.IsDesignMode)
+            {
+                BubbleActionService.Instance.AdvisorMessageSaved -= new MelmeNex.Old.UI.AdvisorMessageHandler(BubbleActionService_AdvisorMessageSaved);
+                BubbleActionService.Instance.AdvisorMessageStateClicked -= new MelmeNex.Old.UI.AdvisorMessageClickedHandler(BubbleActionService_AdvisorMessageStateClicked);
+                BusLogicAdvisor.AdvisorNotificationModel.Instance.BookmarksCleared -= new BusLogicAdvisor.BookmarksClearedEventHandler(this.BookmarksCleared);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -34,6 +34,7 @@ namespace Sage.Zenvato.UI.Controls
         {
             if( disposing )
             {
+                m_Animate = false;
                 if (components != null) 
                 {
                     components.Dispose();
@@ -98,7 +99,7 @@ namespace Sage.Zenvato.UI.Controls
                 {
                     // The loop ends when the control is hidden, Animate is cleared, or the list
                     // has no images. ImagesList must not be null.
-                    while (Visible && m_Animate && m_ImagesList.Images.Count > 0)
+                    while (!IsDisposed && Visible && m_Animate && m_ImagesList.Images.Count > 0)
                     {
                         // The index advances before the first draw, so with 3 images the order is
                         // 1, 2, 0, 1 and so on.
@@ -110,7 +111,17 @@ namespace Sage.Zenvato.UI.Controls
                         // Image changes are made on the UI thread. Invoke waits, so SwitchImage
                         // reads the index just set.
                         if (InvokeRequired)
-                            Invoke(new MethodInvoker(SwitchImage));
+                        {
+                            try
+                            {
+                                Invoke(new MethodInvoker(SwitchImage));
+                            }
+                            catch (InvalidOperationException)
+                            {
+                                // The control was disposed or lost its handle; stop the loop.
+                                break;
+                            }
+                        }
                         else
                             SwitchImage();
 

@@ -323,9 +323,9 @@ namespace Sage.Zenvato.UI.Controls
         /// </summary>
         public async void Print()
         {
-            // When WebBrowserControl or its CoreWebView2 is null, the await throws inside an async
-            // void method, so the caller cannot catch it.
-            await WebBrowserControl?.CoreWebView2.ExecuteScriptAsync("window.print();");
+            // When WebBrowserControl or its CoreWebView2 is null, nothing is printed.
+            if (WebBrowserControl?.CoreWebView2 != null)
+                await WebBrowserControl.CoreWebView2.ExecuteScriptAsync("window.print();");
         }
 
         public void SetupJScriptObject(object responseCallback)

@@ -325,13 +325,28 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
             InitializeComponent();
 
             // These are static events, and each one keeps a reference to this page until the
-            // matching unsubscription in the finalizer runs.
-            OverDriveInterface.Office365Connected += ServiceEventRefresh;
-            OverDriveInterface.CloudBackupConnected += ServiceEventRefresh;
-            SageNetworkModel.SageNetworkOnboardingEnded += ServiceEventRefresh;
-            AIDocCaptureModel.AIDCOnboardingUpdated += ServiceEventRefresh;
+            // page is unloaded or disposed.
+            SubscribeToServiceEvents(true);
 
             m_browser = new ZenvatoWebViewBrowser();
+        }
+
+        /// <summary>
+        /// Detaches the static service event handlers and, when requested, attaches them again.
+        /// </summary>
+        private void SubscribeToServiceEvents(bool subscribe)
+        {
+            OverDriveInterface.Office365Connected -= ServiceEventRefresh;
+            OverDriveInterface.CloudBackupConnected -= ServiceEventRefresh;
+            SageNetworkModel.SageNetworkOnboardingEnded -= ServiceEventRefresh;
+            AIDocCaptureModel.AIDCOnboardingUpdated -= ServiceEventRefresh;
+            if (subscribe)
+            {
+                OverDriveInterface.Office365Connected += ServiceEventRefresh;
+                OverDriveInterface.CloudBackupConnected += ServiceEventRefresh;
+                SageNetworkModel.SageNetworkOnboardingEnded += ServiceEventRefresh;
+                AIDocCaptureModel.AIDCOnboardingUpdated += ServiceEventRefresh;
+            }
         }
 
         /// <summary>
@@ -636,6 +651,8 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
             // moduleManager is created in InitializeComponent, which the constructor runs before
             // this method can be called.
             base.LoadPanelConfig();
+
+            SubscribeToServiceEvents(true);
 
             moduleManager.SuspendLayout();
             moduleManager.Controls.Clear();
@@ -971,6 +988,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
             // LoadPanelConfig.
             ConnServiceHub.WinForm.ConnectedServicesHubControl ctrl = (ConnServiceHub.WinForm.ConnectedServicesHubControl)Controls.Find("ConnectedJourney", true)[0];
             ctrl.CustomUriSchemeEvent -= CustomUriSchemeAction;
+            SubscribeToServiceEvents(false);
             Browser.BrowserControl.Visible = false;
 
             // Get rid of the webview2 control
@@ -1208,6 +1226,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
         {
             if (disposing)
             {
+                SubscribeToServiceEvents(false);
                 if (components != null)
                 {
                     components.Dispose();

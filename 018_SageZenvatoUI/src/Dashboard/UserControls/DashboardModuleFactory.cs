@@ -916,7 +916,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
                     returnedModule = writeChecksForJob;
                     break;
                 case DashboardModuleType.VendorCreditMemosForJob:
-                    returnedModule = new ListViewDashboardModuleWithTotalRow(DialogID.VendorCreditMemosForJobDialog, (int)DashboardModuleType.CreditMemosForJob, isMyDashboardSource)
+                    returnedModule = new ListViewDashboardModuleWithTotalRow(DialogID.VendorCreditMemosForJobDialog, (int)DashboardModuleType.VendorCreditMemosForJob, isMyDashboardSource)
                     {
                         Font = s_ModuleFont,
                         Name = DashboardModuleType.VendorCreditMemosForJob.GetDescription(),

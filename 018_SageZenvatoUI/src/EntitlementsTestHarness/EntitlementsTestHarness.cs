@@ -397,14 +397,16 @@ namespace Sage.Zenvato.UI.EntitlementsTestHarness
             else
             {
                 // Counts above EIN_MAX are stored as 255. For example, 300 stores "255" and 12
-                // stores "12". The text must parse as an integer for this comparison.
-                if (Convert.ToInt32(m_NumOfEINsPanelTextBox.Text) > EIN_MAX)
+                // stores "12". Text that is not a number stores "0", and negatives are raised to 0.
+                int numEINs;
+                Int32.TryParse(m_NumOfEINsPanelTextBox.Text, out numEINs);
+                if (numEINs > EIN_MAX)
                 {
                     SetTestStringValue_ToRegistry("sage.testEfileNumEINs", EIN_MAX.ToString());
                 }
                 else
                 {
-                    SetTestStringValue_ToRegistry("sage.testEfileNumEINs", m_NumOfEINsPanelTextBox.Text);
+                    SetTestStringValue_ToRegistry("sage.testEfileNumEINs", Math.Max(numEINs, 0).ToString());
                 }
             }
         }

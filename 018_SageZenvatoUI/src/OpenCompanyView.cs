@@ -51,7 +51,11 @@ namespace Sage.Zenvato.UI
             else
             {
                 // revert to previous path.
-                BuildDefaultInfo(previousPath);
+                m_currentDataPath = previousPath;
+                if (previousPath != directoryPath && BuildTree())
+                {
+                    BuildCompanyList();
+                }
             }
 
             try
@@ -320,8 +324,13 @@ namespace Sage.Zenvato.UI
 		{
             // FullPath joins the node texts with "\\", which rebuilds an absolute path from the
             // chain that BuildTree created.
+            string previousPath = m_currentDataPath;
             m_currentDataPath = e.Node.FullPath;
-			BuildTree();
+			if (!BuildTree())
+			{
+				m_currentDataPath = previousPath;
+				BuildTree();
+			}
 			BuildCompanyList();
 		}
 

@@ -131,46 +131,56 @@ namespace Sage.Zenvato.UI.SageId
             // Closes any window still open, so only one window exists at a time.
             CloseWebBrowser(options);
 
+            var formReady = new ManualResetEventSlim();
+
             thread = Invoke(() =>
             {
-                webBrowserForm = new WebBrowserContainer();
+                var form = new WebBrowserContainer();
+                webBrowserForm = form;
                 // Closing the window by hand cancels the pending task through Window_Closed.
-                webBrowserForm.Closed += Window_Closed;
-                webBrowserForm.Show();
+                form.Closed += Window_Closed;
+                form.Show();
 
-                webBrowserForm.Browser.Navigating += WebBrowser_Navigating;
-                webBrowserForm.Browser.Navigated += WebBrowser_Navigated;
+                form.Browser.Navigating += WebBrowser_Navigating;
+                form.Browser.Navigated += WebBrowser_Navigated;
+                formReady.Set();
 
                 // Sent as an extra request header on the first navigation only.
                 var additionalHeaders = $"{"X-SageIDClientLibraryVersion"}: {OAuthConstants.SageIDClientLibraryVersionHeaderValue}";
 
-                webBrowserForm.Browser.Navigate(initialURL, "_self", null, additionalHeaders);
+                form.Browser.Navigate(initialURL, "_self", null, additionalHeaders);
             });
+
+            if (thread != null)
+            {
+                formReady.Wait();
+            }
         }
 
         protected void CloseWebBrowser(OAuthOptions options)
         {
             if (webBrowserForm != null)
             {
-                Dispatcher currentDispatcher = webBrowserForm.FormDispatcher;
+                var form = webBrowserForm;
+                var formThread = thread;
+                webBrowserForm = null;
+                thread = null;
+                Dispatcher currentDispatcher = form.FormDispatcher;
 
                 Invoke(currentDispatcher, () =>
                 {
                     // Handlers are removed before Close, so the close does not re-enter
                     // CancelExisting and the navigation does not trigger further checks.
-                    webBrowserForm.Browser.Navigating -= WebBrowser_Navigating;
-                    webBrowserForm.Closed -= Window_Closed;
-                    webBrowserForm.Close();
+                    form.Browser.Navigating -= WebBrowser_Navigating;
+                    form.Closed -= Window_Closed;
+                    form.Close();
 
                     // thread is set only when Invoke made a dedicated thread, so only then does
                     // the dispatcher get shut down, which ends that thread's Dispatcher.Run loop.
-                    if (thread != null)
+                    if (formThread != null)
                     {
-                        webBrowserForm.FormDispatcher.InvokeShutdown();
-                        thread = null;
+                        form.FormDispatcher.InvokeShutdown();
                     }
-
-                    webBrowserForm = null;
                 });
             }
         }
@@ -241,7 +251,7 @@ namespace Sage.Zenvato.UI.SageId
             }
             else
             {
-                dispatcher.Invoke(action);
+                dispatcher.BeginInvoke(action);
             }
         }
 

@@ -35,17 +35,16 @@ namespace Sage.Zenvato.UI.SageOverDrive
         async void OverDriveProgressDialog_Load(object sender, EventArgs e)
         {
             await Task.Run(DoSerialize);
+            DialogResult = DialogResult.OK;
         }
 
         /// <summary>
-        /// DashboardsMemoryMapHelper.Serialize runs synchronously on the pool thread, and
-        /// Task.FromResult only wraps a value that already exists. DialogResult is then set from
-        /// this same thread.
+        /// DashboardsMemoryMapHelper.Serialize runs synchronously on the pool thread.
+        /// DialogResult is then set by the load handler back on the UI thread.
         /// </summary>
-        private async void DoSerialize()
+        private void DoSerialize()
         {
-            SerializedResult = await Task.FromResult(DashboardsMemoryMapHelper.Serialize());
-            DialogResult = DialogResult.OK;
+            SerializedResult = DashboardsMemoryMapHelper.Serialize();
         }
 
         /// <summary>

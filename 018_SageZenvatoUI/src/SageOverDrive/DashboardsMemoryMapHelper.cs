@@ -17,14 +17,14 @@ namespace Sage.Zenvato.UI.SageOverDrive
 
         public static byte[] Serialize()
         {            
-            // ASCII encoding turns any non-ASCII character in IDs or descriptions into '?', and
-            // Deserialize reads the bytes back as ASCII.
-            return Encoding.ASCII.GetBytes(JsonConvert.SerializeObject(GetDashboardInfo()));
+            // UTF-8 encoding keeps every character in IDs or descriptions, and
+            // Deserialize reads the bytes back as UTF-8.
+            return Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(GetDashboardInfo()));
         }
         
         public static DashboardObject Deserialize(byte[] dashboardInfo)
         {
-            return JsonConvert.DeserializeObject<DashboardObject>(Encoding.ASCII.GetString(dashboardInfo));
+            return JsonConvert.DeserializeObject<DashboardObject>(Encoding.UTF8.GetString(dashboardInfo));
         }
 
         /// <summary>

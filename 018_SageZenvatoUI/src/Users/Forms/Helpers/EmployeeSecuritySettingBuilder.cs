@@ -34,9 +34,9 @@ namespace Sage.Zenvato.UI.Users.Forms.Helpers
                 AddSecurity(this.advanced, "Payroll Entry", PermissionType.PayrollEntry);
                 AddSecurity(this.advanced, "Void PR Checks", PermissionType.VoidPayrollChecks);
 
-                // The reports summary uses the inventory reports group, so its help text comes
+                // The reports summary uses the payroll reports group, so its help text comes
                 // from that group's resource key.
-                AddSecuritySummary(this.standard, "Reports", PermissionTypeGroup.InventoryReports);
+                AddSecuritySummary(this.standard, "Reports", PermissionTypeGroup.EmployeeReports);
                 AddSecurity(this.standard, "Master Lists", PermissionType.PayrollMasterList);
                 AddSecurity(this.standard, "Transaction Lists", PermissionType.PayrollTransactionList);
                 AddSecurity(this.standard, "Other Reports", PermissionType.PayrollOtherReports);

@@ -570,7 +570,10 @@ namespace Sage.Zenvato.UI.Users.Forms
             }
          }
 
-         InitializeCrystalTab();
+         if (m_CompanyUser == null)
+         {
+            InitializeCrystalTab();
+         }
          System.Windows.Forms.Cursor.Current = tempCursor;
       }
 
@@ -866,7 +869,10 @@ namespace Sage.Zenvato.UI.Users.Forms
                   {
                      szAccess += role.RoleID + ", ";
                   }
-                  szAccess = szAccess.Substring(0, szAccess.Length - 2);
+                  if (!String.IsNullOrEmpty(szAccess))
+                  {
+                     szAccess = szAccess.Substring(0, szAccess.Length - 2);
+                  }
                }
                else
                {
@@ -1104,9 +1110,9 @@ namespace Sage.Zenvato.UI.Users.Forms
 
             foreach (UserListViewData data in dataSourceUserList_All)
             {
-               // A row belongs to this company when GetRealName finds no marker to strip. Rows
-               // with " *" (other companies only) and " **" (locked out) both fail this test.
-               if (data.Name == GetRealName(data.Name))
+               // A row belongs to this company when GetRealName finds no marker to strip, or when it
+               // carries the " **" (locked out) marker. Rows with " *" (other companies only) fail.
+               if (data.Name == GetRealName(data.Name) || data.Name.EndsWith(szLockUser))
                {
                   dataSourceUserList.Add(data);
                   NumberCompanyLevelUsers++;

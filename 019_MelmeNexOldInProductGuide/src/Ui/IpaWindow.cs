@@ -353,9 +353,9 @@ namespace MelmeNex.Old.InProductGuide.Ui
                         }
 
                         SetShowingAsState(LearningGuideShowingAsState.Button);
-                        if(newPath)
+                        if(newPath || !currentlyAsButton)
                         {
-                            // Width changes only when the page changes. Height is left for
+                            // Width changes when the page or the view changes. Height is left for
                             // ResizeWindow.
                             Size = new Size(WidthWhenButton, this.Size.Height);
                         }
@@ -466,8 +466,8 @@ namespace MelmeNex.Old.InProductGuide.Ui
                         {
                             // Size is set after the state becomes Message, so the toolstrip
                             // SizeChanged relayout already uses these current border heights.
-                            this.CurrentTopBorderSettings = this.TopBorderSettings;
-                            this.CurrentBottomBorderSettings = this.BottomBorderSettings;
+                            this.CurrentTopBorderSettings = new IpaMessageBorderSettings { UrlPath = this.TopBorderSettings.UrlPath, LowResUrlPath = this.TopBorderSettings.LowResUrlPath, Height = this.TopBorderSettings.Height };
+                            this.CurrentBottomBorderSettings = new IpaMessageBorderSettings { UrlPath = this.BottomBorderSettings.UrlPath, LowResUrlPath = this.BottomBorderSettings.LowResUrlPath, Height = this.BottomBorderSettings.Height };
                             
                              Size = new Size(width, this.Size.Height);
                         }

@@ -53,7 +53,7 @@ namespace Sage.Collaboration
 
             // ApplyToIDbCommand reverses this conversion for Binary parameters only; other types
             // are stored as they are.
-            if(type == DbType.Binary ){
+            if(type == DbType.Binary && value != null && value != DBNull.Value){
                 Value = Convert.ToBase64String((byte[])value);
             }
             else{

@@ -578,10 +578,11 @@ namespace MelmeNex.Core
         {
             try
             {
-                // targetWindowId is always null here. That means the bubble also counts as visible
-                // whenever a top window id exists, even if the tracker reports the target hidden.
+                // For a field bubble targetWindowId is the field id, so the tracker's visibility
+                // decides. For a top window bubble it is null, so the bubble counts as visible
+                // whenever a top window id exists.
                 bool close = true;
-                string targetWindowId = null;
+                string targetWindowId = m_isTopWindow ? null : m_windowId;
                 string topWindowId = m_topWindowId;
                 if (this.TargetTracking.IsCurrentlyVisible ||
                     (string.IsNullOrEmpty(targetWindowId) && !string.IsNullOrEmpty(topWindowId)))

@@ -79,6 +79,8 @@ namespace MelmeNex.Services
         {
             if (winEventCallbacks != null)
             {
+                winEventCallbacks.WindowDestroyEvent -= new WindowEventCallbacks.WindowDestroyHandler(WindowDestroyedEventHandler);
+                winEventCallbacks.WindowMovedEvent -= new WindowEventCallbacks.WindowMovedHandler(WindowMovedEventHandler);
                 winEventCallbacks.WindowDestroyEvent += new WindowEventCallbacks.WindowDestroyHandler(WindowDestroyedEventHandler);
                 winEventCallbacks.WindowMovedEvent += new WindowEventCallbacks.WindowMovedHandler(WindowMovedEventHandler);             
             }
@@ -185,6 +187,7 @@ namespace MelmeNex.Services
                                 if (cancelMessage)
                                 {
                                     action.Result = ActionResult.Failure;
+                                    m_MessageService.FirePostActionExecution(action);
                                 }
                             }
                          
@@ -219,6 +222,11 @@ namespace MelmeNex.Services
                             {
                                 MsgQue queue = new MsgQue(this.GetType().Name + "#" + data.WndID.ControlId + "#" + DateTime.Now.ToString());
                                 queue.MsgEventsAddedHandler += new MsgQue.MsgQue_EventsAdded(queue_MsgEventsAddedHandler);
+
+                                if (m_msgMonitorEvents != null)
+                                {
+                                    WinMsgMonitor.UnRegisterFromMsgQueue(m_msgMonitorEvents);
+                                }
 
                                 m_msgMonitorEvents = new MonitorEvents(queue);
                                 m_msgMonitorEvents.TopLevelIsNeededHandler += new MonitorEvents.TopLevelIsNeeded(ApplicationMonitor_NewWindow);

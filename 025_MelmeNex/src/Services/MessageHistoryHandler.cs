@@ -38,8 +38,8 @@ namespace MelmeNex.Services
 
         /// <summary>
         /// Returns only records whose context and user match the first two entries of the current
-        /// context. This cast assumes the composed adapter is the Sqlite implementation; any other
-        /// adapter gives null here.
+        /// context. Records are read only through the Sqlite implementation; with any other
+        /// adapter, or none composed, the list is empty.
         /// </summary>
         public List<MessageHistoryRecord> GetAdvisorMessageHistoryForCurrentUser()
         {
@@ -47,6 +47,10 @@ namespace MelmeNex.Services
             string userId = AdvisorSystem.Instance.Configuration.GetCurrentContext()[1];
             var listOfMessages = new List<MessageHistoryRecord>();
             var PersistenceAdapter1 = PersistenceAdapter as SqliteMessageHistoryPersistence;
+            if (PersistenceAdapter1 == null)
+            {
+                return listOfMessages;
+            }
             var list = PersistenceAdapter1.LoadAll(typeof(MessageHistoryRecord));
             // Where never returns null, so the null check below always passes; an empty match
             // yields an empty list.
@@ -330,6 +334,10 @@ namespace MelmeNex.Services
             string contextId = AdvisorSystem.Instance.Configuration.GetCurrentContext()[0];
             string userId = AdvisorSystem.Instance.Configuration.GetCurrentContext()[1];
             var PersistenceAdapter1 = PersistenceAdapter as SqliteMessageHistoryPersistence;
+            if (PersistenceAdapter1 == null)
+            {
+                return total;
+            }
             List<IMessageHistoryRecord> list = PersistenceAdapter1.LoadAll(typeof(MessageHistoryRecord));
             IEnumerable<IMessageHistoryRecord> user = list.Where(record => record.ContextID == contextId && record.UserId == userId && record.MessageGuid == messageId);
             if (user != null)

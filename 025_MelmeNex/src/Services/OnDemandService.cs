@@ -128,10 +128,11 @@ namespace MelmeNex.Services
                 AdvisorTraceSource.Instance.TraceDebug(this.m_persistenceAdapter.GetType().Name + " loaded");
 
                 // The persistence adapter gets the data adapter from the constructor; it is null
-                // when initialization failed, and the trace on the next line then throws.
+                // when initialization failed, and the trace below is then skipped.
                 m_persistenceAdapter.DatabaseAdapter = m_dbAdapter;
 
-                AdvisorTraceSource.Instance.TraceDebug(this.m_persistenceAdapter.DatabaseAdapter.GetType().Name + " loaded");
+                if (this.m_persistenceAdapter.DatabaseAdapter != null)
+                    AdvisorTraceSource.Instance.TraceDebug(this.m_persistenceAdapter.DatabaseAdapter.GetType().Name + " loaded");
             }
             else
             {

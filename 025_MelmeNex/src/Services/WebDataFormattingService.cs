@@ -179,10 +179,9 @@ namespace MelmeNex.Services
 				// Need to add the 'Ruledata=' for the datakeeper to read the data
 				newMessage.Append(string.Format("{0}={1}", "Ruledata", ruledata));
 				
-				// ContentLength is set from the character count, and it is set before the request
-				// stream is opened, as HttpWebRequest requires; with non-ASCII JSON the UTF-8 byte
-				// count the StreamWriter sends would be larger.
-				webRequest.ContentLength = (long) newMessage.Length;
+				// ContentLength is set from the UTF-8 byte count the StreamWriter sends, and it is
+				// set before the request stream is opened, as HttpWebRequest requires.
+				webRequest.ContentLength = (long) Encoding.UTF8.GetByteCount(newMessage.ToString());
 	            // Disposing the writer also closes the request stream, which must happen before
 	            // the response is read.
 	            using (StreamWriter requestWriter = new StreamWriter(webRequest.GetRequestStream()))

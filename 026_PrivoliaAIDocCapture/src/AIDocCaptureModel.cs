@@ -701,10 +701,11 @@ namespace Privolia.AIDocCapture
             reviewLine.ValidationMessage = new List<string>();
 
             AIDocReviewLine line = reviewLine;
-            if (line.StatusOfTrans == AIDocReviewLine.TransStatus.NEEDREVIEW)
+            if (line.StatusOfTrans == AIDocReviewLine.TransStatus.NEEDREVIEW
+                && extraction.Extraction?.Header?.DocumentType != null)
             {
-                // This reads the header without null checks, so a NEEDREVIEW status requires an
-                // extraction that has a header and a document type.
+                // Only an extraction that has a header and a document type is refined here. Other
+                // lines keep their NEEDREVIEW status.
                 if (DOC_TYPE_NON_ACC_DOC.Equals(extraction.Extraction.Header.DocumentType.Value, StringComparison.InvariantCultureIgnoreCase))
                 {
                     line.StatusOfTrans = AIDocReviewLine.TransStatus.ERROR;

@@ -109,7 +109,7 @@ namespace Privolia.AIDocCapture
         {
             // Only this maximize command is dropped; every other message, including other system
             // commands, reaches the base handler unchanged.
-            if (m.WParam.ToInt32() != 0xf032) // maximize by double-clicking the caption
+            if (m.Msg != 0x0112 || m.WParam.ToInt64() != 0xf032) // WM_SYSCOMMAND: maximize by double-clicking the caption
             {
                 base.WndProc(ref m);
             }

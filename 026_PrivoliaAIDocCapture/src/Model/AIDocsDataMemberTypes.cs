@@ -14,12 +14,14 @@ namespace Privolia.AIDocCapture.Model
         /// <summary>
         /// Payment term type
         /// </summary>
+        [JsonProperty("term_type")]
         [DataMember(Name = "term_type", EmitDefaultValue = false)]
         public string TermType { get; set; }
 
         /// <summary>
         /// Payment term value
         /// </summary>
+        [JsonProperty("term_value")]
         [DataMember(Name = "term_value", EmitDefaultValue = false)]
         public string TermValue { get; set; }
     }
@@ -59,24 +61,28 @@ namespace Privolia.AIDocCapture.Model
         /// <summary>
         /// Salesforce Organization Id
         /// </summary>
+        [JsonProperty("sf_org_id")]
         [DataMember(Name = "sf_org_id", EmitDefaultValue = false)]
         public string SFOrgId { get; set; }
 
         /// <summary>
         /// Organization Id
         /// </summary>
+        [JsonProperty("org_id")]
         [DataMember(Name = "org_id", EmitDefaultValue = false)]
         public string OrgId { get; set; }
 
         /// <summary>
         /// Organization Tenant Id
         /// </summary>
+        [JsonProperty("org_id_tenant_id")]
         [DataMember(Name = "org_id_tenant_id", EmitDefaultValue = false)]
         public string OrgTenantId { get; set; }
 
         /// <summary>
         /// Network Id
         /// </summary>
+        [JsonProperty("sage_network_id")]
         [DataMember(Name = "sage_network_id", EmitDefaultValue = false)]
         public string SageNetworkId { get; set; }
     }
@@ -186,113 +192,132 @@ namespace Privolia.AIDocCapture.Model
         /// <summary>
         /// Company name
         /// </summary>
+        [JsonProperty("name")]
         [DataMember(Name = "name", EmitDefaultValue = false)]
         public string Name { get; set; }
 
         /// <summary>
         /// Company unique Id
         /// </summary>
+        [JsonProperty("unique_id")]
         [DataMember(Name = "unique_id", EmitDefaultValue = false)]
         public string UniqueId { get; set; }
 
         /// <summary>
         /// Creation date of company.
         /// </summary>
+        [JsonProperty("created_at")]
         [DataMember(Name = "created_at", EmitDefaultValue = false)]
         public string CreatedAt { get; set; }
 
         /// <summary>
         /// Company legal name
         /// </summary>
+        [JsonProperty("legal_name")]
         [DataMember(Name = "legal_name", EmitDefaultValue = false)]
         public string LegalName { get; set; }
 
         /// <summary>
         /// Is company currently active
         /// </summary>
+        [JsonProperty("is_active")]
         [DataMember(Name = "is_active", EmitDefaultValue = false)]
         public bool IsActive { get; set; }
         
         /// <summary>
         /// Official business number for the company
         /// </summary>
+        [JsonProperty("official_ref")]
         [DataMember(Name = "official_ref", EmitDefaultValue = false)]
         public string OfficialRef { get; set; }
         /// <summary>
         /// Official tax number for the company
         /// </summary>
+        [JsonProperty("official_tax_ref")]
         [DataMember(Name = "official_tax_ref", EmitDefaultValue = false)]
         public string OfficialTaxRef { get; set; }
 
         /// <summary>
         /// Company's location by country and province
         /// </summary>
+        [JsonProperty("localization")]
         [DataMember(Name = "localization", EmitDefaultValue = false)]
         public AIDoc_Localization Localization { get; set; }
 
         /// <summary>
         /// Hold list of emails.
         /// </summary>
+        [JsonProperty("emails")]
         [DataMember(Name = "emails", EmitDefaultValue = false)]
         public List<string> Emails { get; set; }
 
         /// <summary>
         /// Hold list of different url links of company
         /// </summary>
+        [JsonProperty("urls")]
         [DataMember(Name = "urls", EmitDefaultValue = false)]
         public List<string> Urls { get; set; }
 
         /// <summary>
         /// Hold list of different address.
         /// </summary>
+        [JsonProperty("addresses")]
         [DataMember(Name = "addresses", EmitDefaultValue = false)]
         public List<AIDoc_Address> Addresses { get; set; }
 
         /// <summary>
         /// Hold list of company phone numbers.
         /// </summary>
+        [JsonProperty("phone_numbers")]
         [DataMember(Name = "phone_numbers", EmitDefaultValue = false)]
         public List<string> PhoneNum { get; set; }
 
         /// <summary>
         /// Last modified time.
         /// </summary>
+        [JsonProperty("source_modified_at")]
         [DataMember(Name = "source_modified_at", EmitDefaultValue = false)]
         public string SourceModifiedAt { get; set; }
         
         /// <summary>
         /// Source from where company is mapped from.
         /// </summary>
+        [JsonProperty("source")]
         [DataMember(Name = "source", EmitDefaultValue = false)]
         public string Source { get; set; }
 
         /// <summary>
         /// Company SKU like "internal"
         /// </summary>
+        [JsonProperty("company_sku")]
         [DataMember(Name = "company_sku", EmitDefaultValue = false)]
         public string CompanySku { get; set; }
 
         /// <summary>
         /// Hold Id for company's Parent company.
         /// </summary>
+        [JsonProperty("parent_id")]
         [DataMember(Name = "parent_id", EmitDefaultValue = false)]
         public string ParentId { get; set; }
 
         /// <summary>
         /// Hold different preferences set for company.
         /// </summary>
+        [JsonProperty("preferences")]
         [DataMember(Name = "preferences", EmitDefaultValue = false)]
         public AIDoc_Preferences Preferences { get; set; }
 
         /// <summary>
         /// Hold other identifiers for a company
         /// </summary>
+        [JsonProperty("other_identifiers")]
         [DataMember(Name = "other_identifiers", EmitDefaultValue = false)]
         public AIDoc_OtherIdentifiers OtherIds { get; set; }
 
         /// <summary>
         /// Hold true if this is a test client.
         /// </summary>
+        [JsonProperty("is_test_client")]
         [DataMember(Name = "is_test_client", EmitDefaultValue = false)]
         public bool IsTestClient { get; set; }
     }

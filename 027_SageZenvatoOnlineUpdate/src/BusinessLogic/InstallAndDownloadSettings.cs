@@ -64,7 +64,7 @@ namespace Sage.Zenvato.OnlineUpdate.BusinessLogic
         private bool m_InstallUpdates;
         public bool m_HasPlan;
         private bool m_TerminalServices;
-        private bool m_HasAdminRights;
+        private bool m_HasAdminRights = true;
         private bool m_RegisteredForTaxUpdates;
 
         public enum OnlineUpdateNotificationResultCode : int
@@ -364,7 +364,7 @@ namespace Sage.Zenvato.OnlineUpdate.BusinessLogic
         /// <returns></returns>
         private string GetMajorNumberStringFromBuildNumber(string buildNumber, bool includeTrailZero)
         {
-            string majorNumber = buildNumber.Substring(0, buildNumber.IndexOf('.'));
+            string majorNumber = buildNumber.IndexOf('.') < 0 ? buildNumber : buildNumber.Substring(0, buildNumber.IndexOf('.'));
             if (includeTrailZero)
             {
                 majorNumber += "0";

@@ -242,19 +242,19 @@ namespace Sage.Zenvato.OnlineUpdate.BusinessLogic
                     // Optional flags that are absent or empty keep their defaults.
                     if (!string.IsNullOrEmpty(retValue))
                     {
-                        programInfo.RequiresDBConversion = Convert.ToBoolean(retValue);
+                        programInfo.RequiresDBConversion = XmlConvert.ToBoolean(retValue);
                     }
 
                     retValue = GetOptionalElement(element, XMLRequiresAdminRightsString);
                     if (!string.IsNullOrEmpty(retValue))
                     {
-                        programInfo.RequiresAdminRights = Convert.ToBoolean(retValue);
+                        programInfo.RequiresAdminRights = XmlConvert.ToBoolean(retValue);
                     }
 
                     retValue = GetOptionalElement(element, XMLServerPatchString);
                     if (!string.IsNullOrEmpty(retValue))
                     {
-                        programInfo.IsServerPatch = Convert.ToBoolean(retValue);
+                        programInfo.IsServerPatch = XmlConvert.ToBoolean(retValue);
                     }
 
                     //Adds new Program Info to Collection

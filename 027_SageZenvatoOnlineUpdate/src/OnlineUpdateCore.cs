@@ -14,7 +14,14 @@ namespace Sage.Zenvato.OnlineUpdate
         public bool IsValidInstance
         {
             get {
-                return InstalledProductsCollection.Count > 0;
+                try
+                {
+                    return InstalledProductsCollection.Count > 0;
+                }
+                catch (InvalidOperationException)
+                {
+                    return false;
+                }
             }
         }
 

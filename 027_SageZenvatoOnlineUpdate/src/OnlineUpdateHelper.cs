@@ -2,6 +2,7 @@ using System;
 using System.Net.NetworkInformation;
 using System.Security.Cryptography.X509Certificates;
 using System.IO;
+using System.Runtime.InteropServices;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.OnlineUpdate.BusinessLogic;
 using Sage.Zenvato.OnlineUpdate.Properties;
@@ -43,11 +44,12 @@ namespace Sage.Zenvato.OnlineUpdate
             bool returnVal = false;
             X509Certificate cert = null;
 
-            // If we can load the cert and it names a known publisher then assume our cert and return true
+            // Return true only if the file's signature is trusted and its certificate names a known publisher
             try
             {
                 cert = X509Certificate.CreateFromSignedFile(filename);
-                if (cert.Subject.Contains("Fabrikam Labs") || cert.Subject.Contains("Northwind Traders") || cert.Subject.Contains("Contoso Ltd"))
+                if (IsSignatureTrusted(filename) &&
+                    (cert.Subject.Contains("Fabrikam Labs") || cert.Subject.Contains("Northwind Traders") || cert.Subject.Contains("Contoso Ltd")))
                 {
                     returnVal = true;
                 }
@@ -69,6 +71,61 @@ namespace Sage.Zenvato.OnlineUpdate
             }
 
             return returnVal;
+        }
+
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+        private struct WinTrustFileInfo
+        {
+            public uint cbStruct;
+            public string pcwszFilePath;
+            public IntPtr hFile;
+            public IntPtr pgKnownSubject;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        private struct WinTrustData
+        {
+            public uint cbStruct;
+            public IntPtr pPolicyCallbackData;
+            public IntPtr pSIPClientData;
+            public uint dwUIChoice;
+            public uint fdwRevocationChecks;
+            public uint dwUnionChoice;
+            public IntPtr pFile;
+            public uint dwStateAction;
+            public IntPtr hWVTStateData;
+            public IntPtr pwszURLReference;
+            public uint dwProvFlags;
+            public uint dwUIContext;
+        }
+
+        [DllImport("wintrust.dll", CharSet = CharSet.Unicode)]
+        private static extern int WinVerifyTrust(IntPtr hwnd, [MarshalAs(UnmanagedType.LPStruct)] Guid pgActionID, ref WinTrustData pWVTData);
+
+        // Verifies the file's Authenticode signature, certificate chain and validity
+        private static bool IsSignatureTrusted(string filename)
+        {
+            WinTrustFileInfo fileInfo = new WinTrustFileInfo();
+            fileInfo.cbStruct = (uint)Marshal.SizeOf(typeof(WinTrustFileInfo));
+            fileInfo.pcwszFilePath = filename;
+            IntPtr pFile = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(WinTrustFileInfo)));
+            Marshal.StructureToPtr(fileInfo, pFile, false);
+            try
+            {
+                WinTrustData data = new WinTrustData();
+                data.cbStruct = (uint)Marshal.SizeOf(typeof(WinTrustData));
+                data.dwUIChoice = 2;           // WTD_UI_NONE
+                data.fdwRevocationChecks = 0;  // WTD_REVOKE_NONE
+                data.dwUnionChoice = 1;        // WTD_CHOICE_FILE
+                data.pFile = pFile;
+                // WINTRUST_ACTION_GENERIC_VERIFY_V2
+                return WinVerifyTrust(IntPtr.Zero, new Guid("00AAC56B-CD44-11d0-8CC2-00C04FC295EE"), ref data) == 0;
+            }
+            finally
+            {
+                Marshal.DestroyStructure(pFile, typeof(WinTrustFileInfo));
+                Marshal.FreeHGlobal(pFile);
+            }
         }
 
         public static bool FileAvailableForInstall(string downloadFile)

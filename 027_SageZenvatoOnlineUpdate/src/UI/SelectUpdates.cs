@@ -105,6 +105,7 @@ namespace Sage.Zenvato.OnlineUpdate.UI
 
             // show the dialog
             DialogResult dr = su.ShowDialog();
+            su.EnableMouseClicks();
 
             if (dr == DialogResult.OK)
             {
@@ -235,7 +236,11 @@ namespace Sage.Zenvato.OnlineUpdate.UI
                     rtb.Rtf = "";
                 }
 
-                e.Graphics.DrawImage(RichTextBoxPrinting.RichTextBoxPrinter.Print(rtb, rtb.Width, rtb.Height), new Point(e.CellBounds.X, e.CellBounds.Y + 1));
+                using (Image rendered = RichTextBoxPrinting.RichTextBoxPrinter.Print(rtb, rtb.Width, rtb.Height))
+                {
+                    e.Graphics.DrawImage(rendered, new Point(e.CellBounds.X, e.CellBounds.Y + 1));
+                }
+                rtb.Dispose();
             }
         }
 

@@ -4802,7 +4802,7 @@ internal partial class Module1
 							// If the large growth runs out of memory, this falls back to room for
 							// only 4 more entries. The tail is rebased on the new block at the
 							// same offset from the head.
-							IntPtr num9 = new IntPtr(*(int*)__pexit_list_size * 4 + 8);
+							IntPtr num9 = new IntPtr(*(int*)__pexit_list_size * 4 + 16);
 							IntPtr ptr4 = new IntPtr(ptr);
 							IntPtr intPtr2 = Marshal.ReAllocHGlobal(ptr4, num9);
 							ptr2 = (delegate*<void>*)((byte*)intPtr2.ToPointer() + ((byte*)ptr2 - (byte*)ptr));

@@ -50,16 +50,19 @@ namespace BribeVio
                 }
                 // Joins names with ", " and turns the last comma into " and": "A, B, C" becomes
                 // "A, B and C", and a single name stays as it is.
-                string mappedDropZonesCommaList = mappedDropZones.Aggregate((c, i) => c + ", " + i);
-                int lastCommaIndex = mappedDropZonesCommaList.LastIndexOf(",");
-                if (lastCommaIndex != -1)
+                if (mappedDropZones.Count > 0)
                 {
-                    mappedDropZonesCommaList = mappedDropZonesCommaList.Substring(0, lastCommaIndex) + " and" + mappedDropZonesCommaList.Substring(lastCommaIndex + 1);
-                }
-                var result = MessageBox.Show(string.Format("The column selected is already mapped to {0}.  Link this column to {1} as well?", mappedDropZonesCommaList, dropZoneBox.ViewModel.DropZoneName), "Link Column", MessageBoxButton.YesNo, MessageBoxImage.Warning);
-                if (result != MessageBoxResult.Yes)
-                {
-                    return;
+                    string mappedDropZonesCommaList = mappedDropZones.Aggregate((c, i) => c + ", " + i);
+                    int lastCommaIndex = mappedDropZonesCommaList.LastIndexOf(",");
+                    if (lastCommaIndex != -1)
+                    {
+                        mappedDropZonesCommaList = mappedDropZonesCommaList.Substring(0, lastCommaIndex) + " and" + mappedDropZonesCommaList.Substring(lastCommaIndex + 1);
+                    }
+                    var result = MessageBox.Show(string.Format("The column selected is already mapped to {0}.  Link this column to {1} as well?", mappedDropZonesCommaList, dropZoneBox.ViewModel.DropZoneName), "Link Column", MessageBoxButton.YesNo, MessageBoxImage.Warning);
+                    if (result != MessageBoxResult.Yes)
+                    {
+                        return;
+                    }
                 }
             }
             bool success = MapColumn(dropZoneBox, e.DroppedColumn);

@@ -129,6 +129,7 @@ namespace BribeVio
 
             MappingSupport.AddColumnToMapping(m_dropZone, existingMapping, m_droppedColumn);
 
+            DialogResult = true;
             Close();
 
         }

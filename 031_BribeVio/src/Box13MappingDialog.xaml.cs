@@ -50,7 +50,7 @@ namespace BribeVio
 
             MappingSupport.AddColumnToMapping(m_dropZone, existingMapping, m_droppedColumn);
 
-            Close();
+            DialogResult = true;
 
         }
 

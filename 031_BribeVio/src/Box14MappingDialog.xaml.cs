@@ -47,7 +47,7 @@ namespace BribeVio
 
             MappingSupport.AddColumnToMapping(m_dropZone, existingMapping, m_droppedColumn);
 
-            Close();
+            DialogResult = true;
 
         }
 

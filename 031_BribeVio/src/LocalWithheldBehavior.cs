@@ -42,7 +42,7 @@ namespace BribeVio
             foreach (Literal literal in liteList)
             {
                 int closingBracketIndex = literal.PropertyPath.IndexOf("]");
-                string leftlocalPath = literal.PropertyPath.Substring(0, closingBracketIndex - 1);
+                string leftlocalPath = literal.PropertyPath.Substring(0, closingBracketIndex + 1);
                 var anyWages = MainWindowW2.Instance.GetDropZones().Where(dzb => dzb.ViewModel.EmployeePropertyMappings.Where(epm => epm.PropertyPath.StartsWith(leftlocalPath)).Any()).Any();
                 if (!anyWages)
                 {

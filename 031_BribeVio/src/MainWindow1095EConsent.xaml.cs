@@ -451,8 +451,10 @@ namespace BribeVio
         {
             using (StreamReader sr = new StreamReader(m_importFilePathName))
             {
-                // An empty file makes ReadLine return null, and the Split below then throws.
+                // An empty file makes ReadLine return null, and it is reported as a load failure.
                 string firstLine = sr.ReadLine();
+                if (firstLine == null)
+                    return false;
 
                 // Only the first line decides the delimiter. If tab-splitting gives more than one
                 // field the file is tab-delimited, otherwise it is read as comma-delimited.
@@ -684,8 +686,8 @@ namespace BribeVio
 
             if (m_viewMode == ViewModes.Mapping) return;
 
-            // SelectedItem is null after the DataContext is reset, and this cast then throws a
-            // NullReferenceException.
+            // SelectedItem is null after the DataContext is reset, and there is no row to show.
+            if (leftGrid.SelectedItem == null) return;
             string ssnText = ((T95EConsentGridRow)leftGrid.SelectedItem).ColumnValues["Tin"];
             navControl.SelectedSsn = ssnText;
         }
@@ -1169,6 +1171,16 @@ namespace BribeVio
                 return;
             }
 
+            // The save prompt comes before the exchange file is appended to, so cancelling it
+            // leaves the file untouched.
+            if (m_bMappingNotSaved)
+            {
+                if (!saveMappingDataPrompt())
+                    return;
+                else
+                    m_bMappingNotSaved = false;
+            }
+
             // Write .auf file.
             AufFile aufFile = new T95EConsentEmployeeToAufExporter(m_payer, m_year).ExportPayees(m_employees);
 
@@ -1200,16 +1212,6 @@ namespace BribeVio
                     // Lines end with a bare "\n" and not Environment.NewLine.
                     sw.Write("\n");
                 }
-            }
-
-            // The exchange file has already been appended to at this point. Cancelling the save
-            // prompt returns with the records written, and a second click appends them again.
-            if (m_bMappingNotSaved)
-            {
-                if (!saveMappingDataPrompt())
-                    return;
-                else
-                    m_bMappingNotSaved = false;
             }
 
             m_bMappingComplete = true;

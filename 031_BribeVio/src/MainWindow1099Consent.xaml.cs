@@ -399,6 +399,9 @@ namespace BribeVio
             {
                 // Only the first line is read; it is the header row.
                 var allLines = sr.ReadLine();
+                // An empty file has no header row, and it is reported as a load failure.
+                if (allLines == null)
+                    return false;
                 var columnNames = allLines.Split("\t".ToCharArray());
                 m_delimiter = '\t';
 
@@ -638,6 +641,8 @@ namespace BribeVio
             // In preview mode, the selected row's Rin value chooses which form page the navigation
             // control shows.
             var gridRow = ((T99EConsentGridRow)leftGrid.SelectedItem);
+            if (gridRow == null)
+                return;
             var tin = gridRow.ColumnValues["Rin"];
             navControl.SelectedTin = tin;
         }
@@ -1108,6 +1113,14 @@ namespace BribeVio
                 return;
             }
 
+            // Cancelling the save prompt keeps the window open and writes no records.
+            if (m_bMappingNotSaved)
+            {
+                if (!saveMappingDataPrompt())
+                    return;
+                m_bMappingNotSaved = false;
+            }
+
             var aufFile = new T99EConsentEmployeeToAufExporter(m_payer, m_year).ExportPayees(m_employees);
             // Opens in append mode, so the file's existing records are kept and the recipient
             // records go after them.
@@ -1132,15 +1145,6 @@ namespace BribeVio
                     }
                     tw.Write("\n");
                 }
-            }
-
-            // The records are already appended at this point. Cancelling the save prompt only
-            // keeps the window open.
-            if (m_bMappingNotSaved)
-            {
-                if (!saveMappingDataPrompt())
-                    return;
-                m_bMappingNotSaved = false;
             }
 
             // Setting this flag makes Window_Closing skip the "are you sure" prompt during

@@ -514,6 +514,11 @@ namespace BribeVio
             using (var reader = new System.IO.StreamReader(m_importFilePathName))
             {
                 string headerLine = reader.ReadLine();
+                // An empty file has no header line, and it is reported as a load failure.
+                if (headerLine == null)
+                {
+                    return false;
+                }
                 var values = headerLine.Split('\t');
                 m_delimiter = '\t';
                 // A header with no tab is taken as comma-delimited. The column names are then
@@ -773,8 +778,12 @@ namespace BribeVio
             }
 
             var clickedRin = leftGrid.SelectedItem as T99IntGridRow;
-            // In preview mode this assumes a row is selected and a Rin column value exists;
-            // clearing the selection reaches here with a null row.
+            if (clickedRin == null)
+            {
+                return;
+            }
+            // In preview mode this assumes a Rin column value exists; a cleared selection has
+            // returned above.
             var clickedRinString = clickedRin.ColumnValues[("Rin")];
 
             navControl.SelectedTin = clickedRinString;
@@ -1275,6 +1284,17 @@ namespace BribeVio
                 return;
             }
 
+            // The save prompt runs before the records are written; cancelling it keeps the window
+            // open and writes nothing.
+            if (m_bMappingNotSaved)
+            {
+                if (!saveMappingDataPrompt())
+                {
+                    return;
+                }
+                m_bMappingNotSaved = false;
+            }
+
             var exporter = new T99IntEmployeeToAufExporter(m_payer, m_year);
             AufFile aufFile = exporter.ExportPayees(m_employees);
 
@@ -1309,18 +1329,6 @@ namespace BribeVio
                     }
                     sw.Write("\n");
                 }
-            }
-
-            // The records are already written before the save prompt appears; cancelling the
-            // prompt only keeps the window open, and a second Mapping Complete appends the same
-            // records again.
-            if (m_bMappingNotSaved)
-            {
-                if (!saveMappingDataPrompt())
-                {
-                    return;
-                }
-                m_bMappingNotSaved = false;
             }
 
             m_bMappingComplete = true;

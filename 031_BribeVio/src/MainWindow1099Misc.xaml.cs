@@ -507,8 +507,10 @@ namespace BribeVio
 		{
 			using (StreamReader sr = new StreamReader(m_importFilePathName))
 			{
-				// ReadLine returns null on an empty file, and then the Split throws.
+				// ReadLine returns null on an empty file, which has no columns to load.
 				string header = sr.ReadLine();
+				if (header == null)
+					return false;
 				string[] headerFields = header.Split('\t');
 
 				// Check for proper delimiter
@@ -771,7 +773,7 @@ namespace BribeVio
 			// stops the two handlers from bouncing back and forth.
 			rightGrid.SelectedItem = leftGrid.SelectedItem;
 
-			if (m_viewMode != ViewModes.Preview)
+			if (m_viewMode != ViewModes.Preview || leftGrid.SelectedItem == null)
 				return;
 
 			// Only in Preview does the selected row drive the form navigation, keyed by its Rin
@@ -1278,6 +1280,15 @@ namespace BribeVio
 				return;
 			}
 
+			// Cancelling the save prompt keeps the window open before anything is written.
+			if (m_bMappingNotSaved)
+			{
+				if (!saveMappingDataPrompt())
+					return;
+
+				m_bMappingNotSaved = false;
+			}
+
 			AufFile aufFile = new T99MiscEmployeeToAufExporter(m_payer, m_year).ExportPayees(m_employees);
 
 			// The second argument opens the AUF file in append mode. Recipient records are added
@@ -1308,16 +1319,6 @@ namespace BribeVio
 
 					sw.Write("\n");
 				}
-			}
-
-			// The records are already appended before the save prompt. Cancelling the prompt
-			// returns with the window still open, but the file has been written.
-			if (m_bMappingNotSaved)
-			{
-				if (!saveMappingDataPrompt())
-					return;
-
-				m_bMappingNotSaved = false;
 			}
 	
 			// Marking completion first lets Window_Closing skip the "are you sure" question during

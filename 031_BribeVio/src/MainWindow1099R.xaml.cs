@@ -463,6 +463,11 @@ namespace BribeVio
             {
                 // Only the first line is read here, and it is treated as the header.
                 var line = sr.ReadLine();
+                // An empty file has no header line, and it is reported as a load failure.
+                if (line == null)
+                {
+                    return false;
+                }
                 columnNames = line.Split("\t".ToCharArray());
                 m_delimiter = '\t';
                 // A header line with no tab is treated as comma-separated. The header is then read
@@ -706,7 +711,12 @@ namespace BribeVio
             //  refresh preview here
             //  -> take TIN("Rin") value of the selected employee and have the navigation control
             //       move to the contained from.
-            var tin = (this.leftGrid.SelectedItem as T99RGridRow).ColumnValues["Rin"];
+            var selectedRow = this.leftGrid.SelectedItem as T99RGridRow;
+            if (selectedRow == null)
+            {
+                return;
+            }
+            var tin = selectedRow.ColumnValues["Rin"];
             this.navControl.SelectedTin = tin;
         }
 
@@ -1234,12 +1244,21 @@ namespace BribeVio
                 return;
             }
 
+            // Cancelling the save prompt keeps the window open before anything is written.
+            if (m_bMappingNotSaved)
+            {
+                if (!saveMappingDataPrompt())
+                {
+                    return;
+                }
+                m_bMappingNotSaved = false;
+            }
+
             var aufFileWriter = new T99REmployeeToAufExporter(m_payer, m_year);
             var aufFile = aufFileWriter.ExportPayees(m_employees);
 
             // The export file is opened for appending, so the converted payee records go after
-            // whatever the file already holds, including the PYR line read at startup. Running
-            // this twice appends the records twice.
+            // whatever the file already holds, including the PYR line read at startup.
             using (var sw = new StreamWriter(m_aufFilePathName, true))
             {
                 foreach(var rec in aufFile.Records)
@@ -1270,16 +1289,6 @@ namespace BribeVio
                 }
             }
 
-            // The records are already on disk before this prompt. Cancelling it only keeps the
-            // window open; it does not undo the append.
-            if (m_bMappingNotSaved)
-            {
-                if (!saveMappingDataPrompt())
-                {
-                    return;
-                }
-                m_bMappingNotSaved = false;
-            }
             // Setting this flag before shutdown makes Window_Closing take its second branch, so
             // the "are you sure" prompt is skipped.
             m_bMappingComplete = true;

@@ -401,6 +401,11 @@ namespace BribeVio
             using (StreamReader sr = new StreamReader(m_importFilePathName))
             {
                 string header = sr.ReadLine();
+                // An empty file has no header line, and it is reported as a load failure.
+                if (header == null)
+                {
+                    return false;
+                }
 
                 string[] columnHeaders = header.Split("\t".ToCharArray());
                 m_delimiter = '\t';
@@ -623,6 +628,11 @@ namespace BribeVio
             rightGrid.SelectedItem = leftGrid.SelectedItem;
 
             if (m_viewMode == ViewModes.Mapping)
+            {
+                return;
+            }
+
+            if (leftGrid.SelectedItem == null)
             {
                 return;
             }
@@ -1071,6 +1081,19 @@ namespace BribeVio
                 return;
             }
 
+            if (m_bMappingNotSaved == true)
+            {
+                var mappedResult = saveMappingDataPrompt();
+                if (mappedResult == false)
+                {
+                    return;
+                }
+                else
+                {
+                    m_bMappingNotSaved = false;
+                }
+            }
+
             AufFile aufFile = new TinVerifEmployeeToAufExporter(m_payer, m_year).ExportPayees(m_employees);
 
             // Write the data we have received to the AUF file given to us
@@ -1093,19 +1116,6 @@ namespace BribeVio
                         }
                         sw.Write("\n");
                     }
-                }
-            }
-
-            if (m_bMappingNotSaved == true)
-            {
-                var mappedResult = saveMappingDataPrompt();
-                if (mappedResult == false)
-                {
-                    return;
-                }
-                else
-                {
-                    m_bMappingNotSaved = false;
                 }
             }
 

@@ -517,9 +517,10 @@ namespace BribeVio
         {
             using (StreamReader sr = new StreamReader(m_importFilePathName))
             {
-                // ReadLine returns null on an empty file, and the Split on the next line then
-                // throws.
+                // ReadLine returns null on an empty file, which has no columns to load.
                 string firstLine = sr.ReadLine();
+                if (firstLine == null)
+                    return false;
                 string[] columnNames = firstLine.Split("\t".ToCharArray());
                 m_delimiter = '\t';
 
@@ -1395,11 +1396,21 @@ namespace BribeVio
                 return;     // They should link box a for mapping complete
             }
 
+            // The save prompt comes before the exchange file is written, so cancelling it leaves
+            // the file untouched.
+            if (m_bMappingNotSaved == true)
+            {
+                if (saveMappingDataPrompt() == false)
+                {
+                    return;
+                }
+                m_bMappingNotSaved = false;
+            }
+
             AufFile aufFile = new W2USEmployeeToAufExporter(m_payer, m_year).ExportPayees(m_employees);
 
             // The file is opened for appending, so employee records are added after whatever the
-            // exchange file already holds. Clicking this twice before shutdown writes the records
-            // twice.
+            // exchange file already holds.
             using (var sw = new StreamWriter(m_aufFilePathName, true))
             {
                 foreach (var aufRecord in aufFile.Records)
@@ -1427,17 +1438,6 @@ namespace BribeVio
 
                     sw.Write("\n");
                 }
-            }
-
-            // The exchange file has already been written at this point. Cancelling the save prompt
-            // only keeps the window open; the appended records stay in the file.
-            if (m_bMappingNotSaved == true)
-            {
-                if (saveMappingDataPrompt() == false)
-                {
-                    return;
-                }
-                m_bMappingNotSaved = false;
             }
 
             m_bMappingComplete = true;

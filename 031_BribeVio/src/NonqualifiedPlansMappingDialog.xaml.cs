@@ -56,6 +56,7 @@ namespace BribeVio
 
             MappingSupport.AddColumnToMapping(m_dropZone, epmc, m_droppedColumn);
 
+            DialogResult = true;
             Close();
         }
 

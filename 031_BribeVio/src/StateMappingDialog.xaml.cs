@@ -73,7 +73,7 @@ namespace BribeVio
 
             MappingSupport.AddColumnToMapping(m_dropZone, epmc, m_droppedColumn);
 
-            Close();
+            DialogResult = true;
         }
 
         private String _getPropertyPath(String stateCode, String propertyName)

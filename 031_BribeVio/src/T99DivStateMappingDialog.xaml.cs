@@ -72,7 +72,7 @@ namespace BribeVio
 
             T99DivMappingSupport.AddColumnToMapping(m_dropZone, epmc, m_droppedColumn);
 
-            Close();
+            DialogResult = true;
         }
 
         private String _getPropertyPath(String stateCode, String propertyName)

@@ -26,8 +26,8 @@ namespace BribeVio
 
         public static void RemoveColumnFromMapping(DropZoneBox dropZoneBox, EmployeePropertyColumnMappings mapping, string columnToRemove)
         {
-            // Single throws unless exactly one column in the mapping matches the name.
-            ImportColumn importColumn = mapping.ImportColumns.Where(ic => ic.ColumnName == columnToRemove).Single();
+            // Takes the first column in the mapping that matches the name; throws if none matches.
+            ImportColumn importColumn = mapping.ImportColumns.Where(ic => ic.ColumnName == columnToRemove).First();
 
             mapping.ImportColumns.Remove(importColumn);
 

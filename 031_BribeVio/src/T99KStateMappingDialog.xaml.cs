@@ -97,6 +97,7 @@ namespace BribeVio
             }
             // Runs for both a new and an existing mapping.
             T99KMappingSupport.AddColumnToMapping(m_dropZone, employeePropertyColumnMappings, m_droppedColumn);
+            DialogResult = true;
             Close();
         }
 

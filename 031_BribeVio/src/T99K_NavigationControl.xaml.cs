@@ -105,7 +105,8 @@ namespace BribeVio
             catch
             {
             }
-            _gotoPage(m_currentPageNumber);
+            if (m_currentPageNumber > 0)
+               _gotoPage(m_currentPageNumber);
          }
       }
       public string SelectedTin
@@ -155,6 +156,8 @@ namespace BribeVio
 
             // Project the list into just the page numbers and order them
             m_searchResults = pages.Select(p => p.PageNumber).OrderBy(p => p).ToList();
+            m_queryIndex = 0;
+            m_queryChanged = false;
          }
          // If the search did not return any results, inform the user and exit
          if (m_searchResults.Count == 0)

@@ -90,7 +90,7 @@ namespace BribeVio
             // Now add column to mapping
             T99MiscMappingSupport.AddColumnToMapping(m_dropZone, mapping, m_droppedColumn);
 
-            Close();
+            DialogResult = true;
         }
 
         private string _getPropertyPath(string stateCode, string propertyName)

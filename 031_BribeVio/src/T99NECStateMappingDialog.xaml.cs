@@ -83,7 +83,7 @@ namespace BribeVio
 
             T99NecMappingSupport.AddColumnToMapping(m_dropZone, item, m_droppedColumn);
 
-            this.Close();
+            this.DialogResult = true;
         }
 
         /// <summary>

@@ -119,7 +119,10 @@ namespace BribeVio
                 {
                 }
                 // Runs on bad input too, so the box is reset to the page actually shown.
-                _gotoPage(m_currentPageNumber);
+                if (m_currentPageNumber > 0)
+                {
+                    _gotoPage(m_currentPageNumber);
+                }
             }
         }
 

@@ -46,14 +46,14 @@ namespace BribeVio
          var localLiterals = MainWindow1099R.Instance.Literals.Where(l => l.PropertyPath.StartsWith("LocalItems")).ToList();
          foreach (MainWindow1099R.Literal localLit in localLiterals)
          {
-            // Keeps the text after the first "]", e.g. "/StateCode" from
+            // Keeps the text up to and including the first "]", e.g. "LocalItems[LocalCode=X]" from
             // "LocalItems[LocalCode=X]/StateCode".
             int startingIndex = localLit.PropertyPath.IndexOf("]");
-            String localPath = localLit.PropertyPath.Substring(startingIndex + 1);
+            String localPath = localLit.PropertyPath.Substring(0, startingIndex + 1);
 
-            // A literal is kept while any drop zone's mapping path ends with that suffix.
+            // A literal is kept while any drop zone's mapping path contains that locality.
             if (!MainWindow1099R.Instance.GetDropZones().Where(dzb => dzb.ViewModel.EmployeePropertyMappings.Any(
-               epm => epm.PropertyPath.EndsWith(localPath))).Any())
+               epm => epm.PropertyPath.Contains(localPath))).Any())
             {
                MainWindow1099R.Instance.Literals.Remove(localLit);
             }

@@ -74,7 +74,7 @@ namespace BribeVio
                 }
 
                 T99RMappingSupport.AddColumnToMapping(m_dropZone, mapping, m_droppedColumn);
-                Close();
+                this.DialogResult = true;
             }
         }
 

@@ -34,7 +34,7 @@ namespace BribeVio
         /// </summary>
         private bool m_queryChanged;
         /// <summary>
-        /// Index of the next match Go will show; it is never reset when the query changes.
+        /// Index of the next match Go will show; a changed query starts it again at 0.
         /// </summary>
         private int m_queryIndex;
 
@@ -137,7 +137,10 @@ namespace BribeVio
                 {
                 }
 
-                _gotoPage(m_currentPageNumber);
+                if (m_currentPageNumber > 0)
+                {
+                    _gotoPage(m_currentPageNumber);
+                }
             }
         }
 
@@ -206,6 +209,8 @@ namespace BribeVio
                 }
 
                 m_searchResults = qresults.Select((FormPage p) => { return p.PageNumber; }).OrderBy((int p) => p).ToList();
+                m_queryIndex = 0;
+                m_queryChanged = false;
             }
 
             // When the first Go has all-empty boxes the method returns before this point, so

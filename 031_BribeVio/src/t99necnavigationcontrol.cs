@@ -102,7 +102,8 @@ namespace BribeVio
 				}
 				catch { }
 
-				_gotoPage(m_currentPageNumber);
+				if (m_currentPageNumber > 0)
+					_gotoPage(m_currentPageNumber);
 			}
 		}
 

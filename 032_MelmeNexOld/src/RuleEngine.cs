@@ -50,7 +50,8 @@ namespace MelmeNex.Old
 					// the old provider would keep calling into this engine.
 					DetachRegistrationProvider();
 					m_registrationProvider = value;
-					AttachRegistrationProvider();
+					if (m_registrationProvider != null)
+						AttachRegistrationProvider();
 				}
 			}
 		}

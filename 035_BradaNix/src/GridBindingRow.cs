@@ -154,6 +154,7 @@ namespace BradaNix
 			}
 			catch
 			{
+				this.Passed = false;
 				this.ThrewException = true;
 				throw;
 			}

@@ -98,13 +98,18 @@ namespace BradaNix
             sortProperty = prop;
             sortDirection = direction;
 
-            // Sorts the backing list directly, which assumes Items is a List<T>, as the
-            // parameterless constructor gives.
-            var itemsList = (List<T>)Items;
+            // Sorts a copy of the backing list and writes the order back, so any writable IList<T>
+            // works.
+            var itemsList = new List<T>(Items);
 
-            // The sort raises no ListChanged events, so bound controls refresh only when notified
-            // elsewhere.
+            // The sort raises one Reset notification afterwards so bound controls refresh.
             itemsList.Sort((lhs, rhs) => this.DoCompareOnProperty(prop, lhs, rhs));
+            for (int i = 0; i < itemsList.Count; i++)
+            {
+                Items[i] = itemsList[i];
+            }
+
+            OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
 
         protected override void RemoveSortCore()

@@ -106,8 +106,8 @@ namespace Sage.Zenvato.BusinessLogic.CloudID
             users.Load(users.Filter);
             foreach (User user in users)
             {
-                // Case-insensitive comparison; a user with a null Email throws here.
-                if (user.Email.ToLower().Equals(email.ToLower()))
+                // Case-insensitive comparison; a user with a null Email is skipped.
+                if (user.Email != null && user.Email.ToLower().Equals(email.ToLower()))
                 {
                     return user;
                 }

@@ -77,11 +77,19 @@ namespace Sage.Zenvato.BusinessLogic.CloudID
 		public void Clear(string clientID, string scope, string audience, string storagePartition = null)
 		{
 			UserStorage.Clear(clientID, scope, audience, storagePartition);
+			if (RDAKey != null)
+			{
+				SharedStorage.DeleteValue(RDAKey);
+			}
 		}
 
 		public void ClearAll(string clientID)
 		{
 			UserStorage.ClearAll(clientID);
+			if (RDAKey != null)
+			{
+				SharedStorage.DeleteValue(RDAKey);
+			}
 		}
 
         protected static string OnRequestCurrentCompanyPath(object sender, RequestEventArgs<string> args)

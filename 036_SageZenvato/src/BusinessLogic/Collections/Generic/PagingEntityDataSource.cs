@@ -89,7 +89,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections.Generic
       {
         DLO.LoadKeys(keyList, loadModifiers, dboc);
         CapacityChangedEventArgs ccArgs = new CapacityChangedEventArgs();
-        ccArgs.CapacityNeeded = keyList.Capacity + this.Count;
+        ccArgs.CapacityNeeded = keyList.Count + this.Count;
         this.OnListCapacityChanged(ccArgs);
 
         // Only keys are loaded here. Each key is raised with DesiredIndex equal to its position in

@@ -10,7 +10,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections.Generic
   public class PropertyComparer<T> : IComparer<T>
   {
     // Holds onto the static IComparer Object once retrieved.
-    private readonly IComparer comparer;
+    private IComparer comparer;
 
     // PropertyDescriptor object to sort on
     private PropertyDescriptor propertyDescriptor;
@@ -32,7 +32,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections.Generic
       // Use reflection to dynamically retrieve the IComparer Object.
       Type comparerForType = typeof(Comparer<>).MakeGenericType(new Type[] { property.PropertyType });
       // The property type is only known at run time, so Comparer<T>.Default is fetched by
-      // reflection. It is chosen once, from the constructor's property, and used as a non-generic
+      // reflection. It is chosen from the current property, and used as a non-generic
       // IComparer on boxed values.
       comparer = (IComparer)comparerForType.InvokeMember("Default", BindingFlags.Static | BindingFlags.GetProperty | BindingFlags.Public, null, null, null);
 
@@ -52,6 +52,8 @@ namespace Sage.Zenvato.BusinessLogic.Collections.Generic
     private void SetPropertyDescriptor(PropertyDescriptor descriptor)
     {
       propertyDescriptor = descriptor;
+      Type comparerForType = typeof(Comparer<>).MakeGenericType(new Type[] { descriptor.PropertyType });
+      comparer = (IComparer)comparerForType.InvokeMember("Default", BindingFlags.Static | BindingFlags.GetProperty | BindingFlags.Public, null, null, null);
     }
 
     private void SetListSortDirection(ListSortDirection direction)

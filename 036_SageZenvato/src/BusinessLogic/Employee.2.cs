@@ -1006,9 +1006,11 @@ namespace Sage.Zenvato.BusinessLogic {
 
       // new Guid() is Guid.Empty, so the copy has no identity until one is assigned. The ID
       // becomes empty and the record number zero, matching a record that has never been saved.
-      MyDHO.Guid = new Guid();
-      MyDHO.ID = string.Empty;
-      MyDHO.RecordNumber = 0;
+      if (DHO != null) {
+        MyDHO.Guid = new Guid();
+        MyDHO.ID = string.Empty;
+        MyDHO.RecordNumber = 0;
+      }
 
       // DHO can be null here, for example while detached. In that case the loaded-flags cannot be
       // read and the child reset is skipped.

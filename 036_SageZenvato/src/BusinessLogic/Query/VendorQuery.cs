@@ -323,11 +323,14 @@ namespace Sage.Zenvato.BusinessLogic.Query
             PropertyFilterGroup filterGroup = new PropertyFilterGroup();
 
             bool addStandardFilter = true;
-            // Default target. Search types not listed below, AlphaKey for one, search by vendor
+            // Default target. Search types not listed below search by vendor
             // name.
             VendorQueryProperty searchPropId = VendorQueryProperty.VendorName;
             switch (searchType)
             {
+                case VendorSearchType.AlphaKey:
+                    searchPropId = VendorQueryProperty.AlphaKey;
+                    break;
                 case VendorSearchType.VendorName:
                     searchPropId = VendorQueryProperty.VendorName;
                     break;

@@ -39,18 +39,21 @@ namespace Sage.Zenvato.BusinessLogic.Reports
 		}
 
 		/// <summary>
-		/// When an option of this kind already exists, that same object is added again with its old
-		/// value and optValue is ignored. Each call appends, so ToXml can list one option more than
-		/// once.
+		/// When an option of this kind already exists, it is replaced in place with one holding
+		/// optValue. Otherwise the new option is appended, so ToXml lists each option once.
 		/// </summary>
 		public void SetOption(FinancialOptionKind optKind, object optValue)
 		{
 			FinancialOption opt = this.GetOption(optKind);
+			FinancialOption newOpt = new FinancialOption(optKind, optValue);
 			if (opt == null)
 			{
-				opt = new FinancialOption(optKind, optValue);
+				m_OptionsToSet.Add(newOpt);
 			}
-			m_OptionsToSet.Add(opt);
+			else
+			{
+				m_OptionsToSet[m_OptionsToSet.IndexOf(opt)] = newOpt;
+			}
 		}
 
 		/// <summary>

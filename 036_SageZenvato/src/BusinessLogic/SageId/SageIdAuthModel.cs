@@ -224,7 +224,7 @@ namespace Sage.Zenvato.BusinessLogic.SageId
                 }
                 else if (ex.InnerException is OAuthCancelledException)
                 {
-                    lastResponse = AuthErrorResponse.Cancelled;
+                    lastResponse = AuthErrorResponse.User_Cancelled;
                 }
             }
             LastAuthErrorResponse = lastResponse;

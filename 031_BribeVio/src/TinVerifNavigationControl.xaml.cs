@@ -101,7 +101,8 @@ namespace BribeVio
         {
         }
 
-        _gotoPage(m_currentPageNumber);
+        if (m_currentPageNumber > 0)
+          _gotoPage(m_currentPageNumber);
       }
     }
 
@@ -152,6 +153,8 @@ namespace BribeVio
           pages.RemoveAll(p => p.FormFields["Rin"].Value.ToLower().Contains(tin) == false);
 
         m_searchResults = (from p in pages select p.PageNumber).OrderBy(p => p).ToList();
+        m_queryIndex = 0;
+        m_queryChanged = false;
       }
 
       if (m_searchResults.Count == 0)
@@ -174,8 +177,7 @@ namespace BribeVio
 
     private void txtFirstName_TextChanged(object sender, TextChangedEventArgs e)
     {
-      // The index is not reset here, so a new query resumes at the old position, wrapping to 0
-      // only when it runs past the end.
+      // The next Go rebuilds the results and starts again at the first match.
       m_queryChanged = true;
     }
 

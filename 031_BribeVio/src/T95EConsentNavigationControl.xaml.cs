@@ -34,7 +34,7 @@ namespace BribeVio
         /// </summary>
         private bool m_queryChanged;
         /// <summary>
-        /// Index of the next match Go will show; it is never reset when the query changes.
+        /// Index of the next match Go will show; a changed query starts it again at 0.
         /// </summary>
         private int m_queryIndex;
 
@@ -136,7 +136,10 @@ namespace BribeVio
                 {
                 }
 
-                _gotoPage(m_currentPageNumber);
+                if (m_currentPageNumber > 0)
+                {
+                    _gotoPage(m_currentPageNumber);
+                }
             }
         }
 
@@ -205,6 +208,8 @@ namespace BribeVio
                 }
 
                 m_searchResults = qresults.Select((FormPage p) => { return p.PageNumber; }).OrderBy((int p) => p).ToList();
+                m_queryIndex = 0;
+                m_queryChanged = false;
             }
 
             if (m_searchResults.Count == 0)

@@ -117,6 +117,9 @@ namespace BribeVio
             {
                 // Handled keeps Enter from reaching other handlers.
                 e.Handled = true;
+                // With no pages there is no page to clamp to, and the current page stays 0.
+                if (m_form.FormPages.Count == 0)
+                    return;
                 try
                 {
                     // If the text does not parse, the previous page number is kept.

@@ -106,7 +106,10 @@ namespace BribeVio
                 catch
                 {
                 }
-                _gotoPage(m_currentPageNumber);
+                if (m_currentPageNumber > 0)
+                {
+                    _gotoPage(m_currentPageNumber);
+                }
             }
         }
 

@@ -453,8 +453,10 @@ namespace BribeVio
             using (StreamReader sr = new StreamReader(m_importFilePathName))
             {
                 // Only the header line decides the delimiter. If it has no tab, the file is
-                // treated as comma-separated. An empty file gives a null line, and Split throws.
+                // treated as comma-separated. An empty file gives a null line and no columns.
                 string firstLine = sr.ReadLine();
+                if (firstLine == null)
+                    return false;
 
                 string[] columns = firstLine.Split("\t".ToCharArray());
 
@@ -723,8 +725,10 @@ namespace BribeVio
 
             // Update nav control with the selected Rin if in preview mode
             var selectedRow = (T99DivGridRow)leftGrid.SelectedItem;
-            // In preview mode the selected row's Rin is passed to the navigation control. If the
-            // selection is cleared, selectedRow is null and this throws.
+            // In preview mode the selected row's Rin is passed to the navigation control. A
+            // cleared selection has no row to show.
+            if (selectedRow == null)
+                return;
             var rin = selectedRow.ColumnValues["Rin"];
             navControl.SelectedTin = rin;
         }
@@ -1279,6 +1283,17 @@ namespace BribeVio
                  return;
              }
 
+             // The save prompt comes before the auf file is appended to, so cancelling it leaves the
+             // file untouched.
+             if (m_bMappingNotSaved)
+             {
+                 if (saveMappingDataPrompt() == false)
+                 {
+                     return;
+                 }
+                 m_bMappingNotSaved = false;
+             }
+
              // Recipient records are appended to the auf file. CMP records are skipped, so the
              // existing payer and company lines stay untouched.
              var aufFile = new T99DivEmployeeToAufExporter(m_payer, this.m_year).ExportPayees(m_employees);
@@ -1305,18 +1320,6 @@ namespace BribeVio
                      // Records end with a bare LF.
                      sw.Write("\n");
                  }
-             }
-
-             // The auf file has already been appended before this prompt. Cancelling here keeps
-             // the window open, and pressing Mapping Complete again appends the recipients a
-             // second time.
-             if (m_bMappingNotSaved)
-             {
-                 if (saveMappingDataPrompt() == false)
-                 {
-                     return;
-                 }
-                 m_bMappingNotSaved = false;
              }
 
              // Setting the flag first makes Window_Closing skip the "end the process" confirmation

@@ -475,10 +475,12 @@ namespace BribeVio
             using (StreamReader sr = new StreamReader(this.m_importFilePathName))
             {
                 string line = sr.ReadLine();
+                // ReadLine returns null on an empty file, which has no columns to load.
+                if (line == null)
+                    return false;
                 // The delimiter is chosen from the first line. It is tab unless splitting on tab
                 // gives only one field, in which case it falls back to comma. A one-column tab
-                // file is therefore read as CSV. The first line is assumed to exist; ReadLine
-                // returns null on an empty file.
+                // file is therefore read as CSV.
                 string[] fileColumns = line.Split("\t".ToCharArray());
                 m_delimiter = '\t';
 
@@ -729,8 +731,9 @@ namespace BribeVio
 
             if (m_viewMode == ViewModes.Mapping)
                 return;
-            // This casts SelectedItem directly. A selection cleared to null in preview mode would
-            // throw here.
+            // A selection cleared to null in preview mode has no row to show.
+            if (leftGrid.SelectedItem == null)
+                return;
             var tinVal = ((T99NecGridRow)leftGrid.SelectedItem).ColumnValues["Rin"];
             navControl.SelectedTin = (tinVal);
         }
@@ -1244,11 +1247,19 @@ namespace BribeVio
                 return;
             }
 
+            // Cancelling the save prompt keeps the window open before anything is written.
+            if (m_bMappingNotSaved)
+            {
+                if (!this.saveMappingDataPrompt())
+                {
+                    return;
+                }
+                m_bMappingNotSaved = false;
+            }
+
             // use AUF Exporter
             var aufFile = new T99NecEmployeeToAufExporter(this.m_payer, m_year).ExportPayees(this.m_employees);
-            // The exchange file is opened in append mode and written before the save prompt. If
-            // the user then cancels the prompt, the records are already written and the window
-            // stays open.
+            // The exchange file is opened in append mode and written after the save prompt.
             using (var sr = new StreamWriter(m_aufFilePathName, append: true))
             {
                 foreach (var rcd in aufFile.Records)
@@ -1272,15 +1283,6 @@ namespace BribeVio
                     }
                     sr.Write("\n");
                 }
-            }
-
-            if (m_bMappingNotSaved)
-            {
-                if (!this.saveMappingDataPrompt())
-                {
-                    return;
-                }
-                m_bMappingNotSaved = false;
             }
 
             m_bMappingComplete = true;

@@ -400,13 +400,15 @@ namespace BribeVio
         /// Builds one draggable control per column of the import file's first line. Tab is tried
         /// first. If the line has no tab, it is treated as comma-separated, and the header is
         /// re-read through DelimitedDataReader so that the reader's own parsing of the first line
-        /// is used instead of a plain split. An empty file makes line null and Split throws.
+        /// is used instead of a plain split. An empty file has no header line and returns false.
         /// </summary>
         private bool _loadImportFileColumns()
         {
             using (StreamReader sr = new StreamReader(m_importFilePathName))     
             {
                 string line = sr.ReadLine();
+                if (line == null)
+                    return false;
                 string[] columns = line.Split("\t".ToCharArray());
                 m_delimiter = '\t';
 
@@ -671,8 +673,11 @@ namespace BribeVio
             }
 
             // SelectedItem is null when the selection is cleared, for example after the grid is
-            // refilled, and the cast then throws in preview mode. The "Tin" key exists only when
-            // Tin is bound.
+            // refilled, and there is no row to show. The "Tin" key exists only when Tin is bound.
+            if (this.leftGrid.SelectedItem == null)
+            {
+                return;
+            }
             var ssn = ((SsnVerifGridRow)this.leftGrid.SelectedItem).ColumnValues["Tin"];
             this.navControl.SelectedSsn = ssn;
         }
@@ -1191,12 +1196,19 @@ namespace BribeVio
                 return;
             }
 
+            // Cancelling the save prompt keeps the window open before anything is written.
+            if (m_bMappingNotSaved)
+            {
+                if (!this.saveMappingDataPrompt())
+                    return;
+                this.m_bMappingNotSaved = false;
+            }
+
             var exporter = new SsnVerifEmployeeToAufExporter(m_payer, this.m_year);
 
             var aufFile = exporter.ExportPayees(this.m_employees);
-            // Opened in append mode, so every run adds records after the existing content of the
-            // filing file, including the PYR record read at startup. Running Mapping Complete
-            // twice writes the employees twice.
+            // Opened in append mode, so the records go after the existing content of the filing
+            // file, including the PYR record read at startup.
             using (StreamWriter rewriter = new StreamWriter(m_aufFilePathName, true))
             {
                 foreach(AufRecord record in aufFile.Records)
@@ -1225,16 +1237,6 @@ namespace BribeVio
                 }
             }
 
-
-            // prompt to save mapping layout
-            if (m_bMappingNotSaved)
-            {
-                // Cancelling the save prompt returns before shutdown, but the records above are
-                // already appended, so a later Mapping Complete appends them again.
-                if (!this.saveMappingDataPrompt())
-                    return;
-                this.m_bMappingNotSaved = false;
-            }
 
             m_bMappingComplete = true;
             // Exit code 1 is used here as on the failure paths in the constructor, so the exit

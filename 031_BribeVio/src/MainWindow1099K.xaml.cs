@@ -484,6 +484,11 @@ namespace BribeVio
             using (StreamReader reader = (new StreamReader(m_importFilePathName)))
             {
                 string headerLine = reader.ReadLine();
+                // An empty file has no header line, and it is reported as a load failure.
+                if (headerLine == null)
+                {
+                    return false;
+                }
                 string[] targets = headerLine.Split("\t".ToCharArray());
                 m_delimiter = '\t';
                 // A header line with no tab is treated as comma delimited. In that case the column
@@ -1234,11 +1239,20 @@ namespace BribeVio
                 return;
             }
 
+            // Cancelling the save prompt keeps the window open before anything is written.
+            if (m_bMappingNotSaved)
+            {
+                if (!this.saveMappingDataPrompt())
+                {
+                    return;
+                }
+                m_bMappingNotSaved = false;
+            }
+
             var exporter = new T99KEmployeeToAufExporter(m_payer, m_year);
             var file = exporter.ExportPayees(this.m_employees);
             // The filing data file is opened to append, so the recipient records go after the
-            // payer information already there; running this twice appends the same recipients
-            // twice.
+            // payer information already there.
             using (StreamWriter w1 = new StreamWriter(m_aufFilePathName, true))
             {
                 foreach (var line in file.Records)
@@ -1268,17 +1282,6 @@ namespace BribeVio
                     // Each record ends with a bare line feed rather than CR LF.
                     w1.Write("\n");
                 }
-            }
-
-            // The records are already written at this point, so cancelling the save prompt only
-            // keeps the window open; it does not undo the append.
-            if (m_bMappingNotSaved)
-            {
-                if (!this.saveMappingDataPrompt())
-                {
-                    return;
-                }
-                m_bMappingNotSaved = false;
             }
             m_bMappingComplete = true;
             // Mapping completion is set before shutdown so Window_Closing takes its completed

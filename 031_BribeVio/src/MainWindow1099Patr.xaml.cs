@@ -448,6 +448,11 @@ namespace BribeVio
             {
                 // get first line to determine how many columns there are
                 string line = reader.ReadLine();
+                // an empty file has no header line to load
+                if (line == null)
+                {
+                    return false;
+                }
                 string[] colNames = line.Split("\t".ToCharArray());
                 m_delimiter = '\t';
 
@@ -1200,6 +1205,16 @@ namespace BribeVio
             }
 
 
+            // Cancelling the save prompt keeps the window open before anything is written.
+            if (m_bMappingNotSaved)
+            {
+                if (!saveMappingDataPrompt())
+                {
+                    return;
+                }
+                m_bMappingNotSaved = false;
+            }
+
             // The records are built from m_employees as last read by RefreshGrid, so the output
             // reflects the mappings as of the last refresh rather than reading the file again
             // here.
@@ -1232,17 +1247,6 @@ namespace BribeVio
                     }
                     writer.Write("\n");
                 }
-            }
-
-            // The save prompt comes after the records have been written, so cancelling it leaves
-            // the appended records in the file but keeps the window open.
-            if (m_bMappingNotSaved)
-            {
-                if (!saveMappingDataPrompt())
-                {
-                    return;
-                }
-                m_bMappingNotSaved = false;
             }
 
             // Setting m_bMappingComplete before Shutdown makes Window_Closing skip the "end the

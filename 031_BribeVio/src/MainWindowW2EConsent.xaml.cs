@@ -378,9 +378,12 @@ namespace BribeVio
         {
             using (StreamReader reader = new StreamReader(m_importFilePathName))
             {
-                // An empty file makes ReadLine return null, and the Split on the next line then
-                // throws.
+                // An empty file makes ReadLine return null, and it is reported as a load failure.
                 string headerRow = reader.ReadLine();
+                if (headerRow == null)
+                {
+                    return false;
+                }
 
                 // A header row with no tab splits into one column, so the file is read again as
                 // comma-delimited. A genuine one-column tab file takes the comma path too.
@@ -1169,6 +1172,16 @@ namespace BribeVio
                 MessageBox.Show("Cannot perform Mapping Complete until Employee Social Security Number has been mapped.", "Mapping Complete Not Available", MessageBoxButton.OK, MessageBoxImage.Information);
                 return;
             }
+            // Cancelling the save prompt keeps the window open before anything is written.
+            if (m_bMappingNotSaved == true)
+            {
+                if (saveMappingDataPrompt() == false)
+                {
+                    return;
+                }
+                m_bMappingNotSaved = false;
+            }
+
             Bratalin.NuForms.AufInterop.AufFile aufFile = new Bratalin.NuForms.AufInterop.W2EConsentEmployeeToAufExporter(m_payer, m_year).ExportPayees(m_employees);
 
             // The StreamWriter is opened in append mode, so each Mapping Complete adds the
@@ -1196,16 +1209,6 @@ namespace BribeVio
                     }
                 }
 
-            }
-            // The export is written before the save prompt, so cancelling the prompt keeps the
-            // window open with the records already appended.
-            if (m_bMappingNotSaved == true)
-            {
-                if (saveMappingDataPrompt() == false)
-                {
-                    return;
-                }
-                m_bMappingNotSaved = false;
             }
             // This flag has to be set before Shutdown so that Window_Closing skips its "are you
             // sure" prompt.

@@ -314,9 +314,10 @@ namespace MelmeNex.Services
                 AdvisorTraceSource.Instance.TraceDebug(this.m_handlerAdapter.GetType().Name + " loaded");
                 PersistenceAdapter = m_handlerAdapter;
                 // The data adapter set in the constructor is handed over here; it is null when
-                // database initialization failed, and the trace on the next line then throws.
+                // database initialization failed, and the trace below is then skipped.
                 PersistenceAdapter.DatabaseAdapter = m_dbAdapter;
-                AdvisorTraceSource.Instance.TraceDebug(this.m_handlerAdapter.DatabaseAdapter.GetType().Name + " loaded");
+                if (this.m_handlerAdapter.DatabaseAdapter != null)
+                    AdvisorTraceSource.Instance.TraceDebug(this.m_handlerAdapter.DatabaseAdapter.GetType().Name + " loaded");
             }
             else
             {

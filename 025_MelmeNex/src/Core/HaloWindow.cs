@@ -521,6 +521,10 @@ namespace MelmeNex.Core
 
                 //Show the completed gradient bitmap
                 SetBitmap(backBuffer);
+                gradient.Dispose();
+                paintRegion.Dispose();
+                grx.Dispose();
+                backBuffer.Dispose();
             }
 
             #endregion Handled Events

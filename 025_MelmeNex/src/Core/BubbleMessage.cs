@@ -1095,6 +1095,7 @@ namespace MelmeNex.Core
             {
                 // The arrow glow is a radial gradient from HaloColor at a point inside the bubble,
                 // near the arrow corner, fading to transparent along ArrowPath.
+                gradientBrush.Dispose();
                 gradientBrush = new PathGradientBrush(bubbleMessage.ArrowPath);
                 gradientBrush.WrapMode = WrapMode.Clamp;
 

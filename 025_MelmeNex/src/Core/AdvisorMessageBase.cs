@@ -44,7 +44,7 @@ namespace MelmeNex.Core
         private int windowTimeout = 5000; //5 seconds
         private int maxOpacityWaitAmt = 5000; //5 seconds
         private int m_totalTimeWindowIsShowing = 0;
-        private double amountOfOpacityChg = (maxOpacityValue - minOpacityValue) * 100;
+        private double amountOfOpacityChg = (maxOpacityValue - minOpacityValue) / 100;
 
         private enum OpacityDirection
         {

@@ -140,6 +140,10 @@ namespace MelmeNex.Old.UI
                             {
                                 action.Result = MelmeNex.Old.Interfaces.ActionResult.NotExecuted;
                             }
+                            if (flag)
+                            {
+                                BubbleActionService.Instance.FirePostActionExecution(action);
+                            }
                         }
                         // Only one bubble per control id is kept, so a second request for the same
                         // control is dropped without any event.

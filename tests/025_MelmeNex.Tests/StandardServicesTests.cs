@@ -123,5 +123,43 @@ namespace MelmeNex.Services.Tests
             Assert.Equal("Checking", answer.Rows[0]["Account"]);
             Assert.Equal(1250.5, Convert.ToDouble(answer.Rows[0]["Balance"]));
         }
+
+        [Fact]
+        public void WebDataFormattingPostsAnAccentedNameUncompressed()
+        {
+            // The endpoint on this machine answers with what was posted.
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var server = new HttpListener();
+            server.Prefixes.Add($"http://127.0.0.1:{port}/");
+            server.Start();
+            Task serving = Task.Run(() =>
+            {
+                HttpListenerContext context = server.GetContext();
+                string posted = new StreamReader(context.Request.InputStream).ReadToEnd();
+                using (var writer = new StreamWriter(context.Response.OutputStream))
+                    writer.Write(posted);
+            });
+
+            var table = new DataTable();
+            table.Columns.Add("Customer");
+            table.Rows.Add("Caf\u00e9 Mont\u00e9e");
+            var stepArgs = new Dictionary<string, object>
+            {
+                { "UriEndPoint", $"http://127.0.0.1:{port}/advisor" },
+                { "WebRequestType", "POST" },
+                { "DataSource", table }
+            };
+            var results = new Dictionary<string, object>();
+            var service = (IAdvisorChainedService)AdvisorSystem.Instance.RequestService("MelmeNex.WebDataFormattingAction");
+            ChainedSrvcResult result = service.Execute(null, stepArgs, results);
+            serving.Wait(10000);
+            server.Stop();
+
+            Assert.Equal(ChainedSrvcRC.Ok, result.RC);
+            Assert.Equal("Caf\u00e9 Mont\u00e9e", ((DataTable)results["ResponseData"]).Rows[0]["Customer"]);
+        }
     }
 }

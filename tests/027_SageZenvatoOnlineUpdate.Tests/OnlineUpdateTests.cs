@@ -106,6 +106,24 @@ public class OnlineUpdateTests
         File.Delete(download);
     }
 
+    // The update's optional flags are xs:boolean, so a service may write them as 1 or 0: the update
+    // is still read and downloaded. (It needs a plan, so the entry it leaves in the stored list is
+    // the one that the plan test's update replaces.)
+    [Fact]
+    public void UpdateFlagsWrittenAsDigitsAreRead()
+    {
+        SoftwareUpdate update = MainProgramUpdate("SR-5", "2027.5.00", "Release96.zip", true);
+        update.Description = update.Description.Replace("<FileSize>", "<ServerPatch>0</ServerPatch><RequiresAdminRights>1</RequiresAdminRights><FileSize>");
+        using (var server = new UpdateServer(Catalog((update, "Release96-setup.zip", Zip("setup.txt", "release 96"))), Prefix))
+        {
+            server.Start();
+            Assert.True(SilentDownload("TRUE"));
+        }
+        string download = Path.Combine(Root, "downloads", "Release96.zip");
+        Assert.True(File.Exists(download));
+        File.Delete(download);
+    }
+
     // An update that needs a subscription plan is listed but not downloaded without one; an installer
     // that carries no vendor signature is refused after the download and not kept.
     [Fact]

@@ -128,6 +128,31 @@ public class AIDocCaptureTests : IDisposable
         Assert.Empty(failures);
     }
 
+    // The service reports a document completed but holds no extraction for it: the window still
+    // lists it (to review) beside the other documents.
+    [Fact]
+    public void CompletedDocumentWithoutExtractionIsListed()
+    {
+        var service = new PurchaseAutomationService();
+        string invoice = service.PostExtractionRun(new AIDoc_FileMetadata { FileName = "nw-4471.pdf", FileExtension = "pdf", FileUploadTime = DateTime.UtcNow },
+            Convert.ToBase64String(Encoding.UTF8.GetBytes(Invoice))).Result;
+        string scan = service.PostExtractionRun(new AIDoc_FileMetadata { FileName = "scan.pdf", FileExtension = "pdf", FileUploadTime = DateTime.UtcNow },
+            Convert.ToBase64String(new byte[] { 0x25, 0x50, 0x44, 0x46, 0x00, 0x01 })).Result;
+        _server.Documents[scan].Status = "completed";
+
+        var failures = OnUiThread(() =>
+        {
+            var form = AIDocCaptureForm.Instance;
+            form.Show();
+            Application.DoEvents();
+            var lines = ((AIDocCaptureModel)form.Model).AIDocReviewLines.OrderBy(l => l.FileName).ToList();
+            Assert.Equal(new[] { "nw-4471.pdf", "scan.pdf" }, lines.Select(l => l.FileName));
+            Assert.Equal(AIDocReviewLine.TransStatus.NEEDREVIEW, lines[1].StatusOfTrans);
+            form.Close();
+        });
+        Assert.Empty(failures);
+    }
+
     [Fact]
     public void WithoutSignInOrCreditsNothingOpens()
     {

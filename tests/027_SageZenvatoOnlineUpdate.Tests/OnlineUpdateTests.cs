@@ -106,6 +106,18 @@ public class OnlineUpdateTests
         File.Delete(download);
     }
 
+    // The updater's command line without a build number, or with one that has no dot, is read.
+    [Fact]
+    public void CommandLineWithoutADottedBuildNumberIsRead()
+    {
+        var settings = new InstallAndDownloadSettings();
+        Assert.True(settings.ParseCommandLineParameters(new[] { "DOWNLOAD", "CUSTOMERID=C1", "SERIALNUMBER=S1", "FLAVOR=PCW" }));
+        Assert.Equal("", settings.MajorBuildNumber);
+        settings = new InstallAndDownloadSettings();
+        Assert.True(settings.ParseCommandLineParameters(new[] { "DOWNLOAD", "CUSTOMERID=C1", "SERIALNUMBER=S1", "BUILDNUM=2026", "FLAVOR=PCW" }));
+        Assert.Equal("2026", settings.MajorBuildNumber);
+    }
+
     // The update's optional flags are xs:boolean, so a service may write them as 1 or 0: the update
     // is still read and downloaded. (It needs a plan, so the entry it leaves in the stored list is
     // the one that the plan test's update replaces.)

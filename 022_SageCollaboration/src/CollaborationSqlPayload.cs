@@ -60,9 +60,8 @@ namespace Sage.Collaboration
                 param.ParameterName = collabParam.ParameterName;
 
                 // Binary values were stored as Base64 text when captured; this turns them back
-                // into a byte array, so the Value of a Binary parameter must be a string here or
-                // the cast throws.
-                if (collabParam.ParamType == DbType.Binary)
+                // into a byte array; a null Binary value stays null.
+                if (collabParam.ParamType == DbType.Binary && collabParam.Value != null && collabParam.Value != DBNull.Value)
                 {
                     param.Value = Convert.FromBase64String((string)collabParam.Value);
                 }

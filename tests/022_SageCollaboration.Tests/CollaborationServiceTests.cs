@@ -123,5 +123,23 @@ namespace Sage.Collaboration.Tests
                 new[] { apply.Parameters[0].Value, apply.Parameters[1].Value, apply.Parameters[2].Value });
             Assert.Equal(DbType.Binary, apply.Parameters[1].DbType);
         }
+
+        // A save that clears a binary column (a database null) is recorded and replays with the
+        // column still null.
+        [Fact]
+        public void SavedRowWithANullBinaryValueIsRecordedAndReplayed()
+        {
+            var save = new SqlCommand("UPDATE [Customer] SET [Logo] = @p1 WHERE [CustomerGuid] = @p2");
+            save.Parameters.Add(new SqlParameter("@p1", SqlDbType.VarBinary) { Value = DBNull.Value });
+            save.Parameters.Add(new SqlParameter("@p2", SqlDbType.NVarChar) { Value = "A1" });
+            var changeset = new Changeset<CollaborationSqlPayload>();
+            changeset.Add(new CollaborationSqlPayload(save));
+
+            var apply = new SqlCommand();
+            new Changeset<CollaborationSqlPayload>(changeset.ContentAsJsonString()).Content[0].ApplyToIDbCommand(apply);
+            Assert.True(apply.Parameters[0].Value == null || apply.Parameters[0].Value == DBNull.Value);
+            Assert.Equal(DbType.Binary, apply.Parameters[0].DbType);
+            Assert.Equal("A1", apply.Parameters[1].Value);
+        }
     }
 }

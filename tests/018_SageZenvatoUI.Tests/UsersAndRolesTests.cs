@@ -152,4 +152,43 @@ public class UsersAndRolesTests
         Assert.Equal(AccessLevel.None, role.GetAccessLevel(PermissionType.SalesInvoicing));
         Assert.Equal(AccessLevel.Full, role.GetAccessLevel(PermissionType.Vendors));
     }
+
+    // The e-mail check before a user's Sage ID address is saved (CloudConnect.CheckForExistingCloudID,
+    // given the user being edited): an address another user already has is refused with a message
+    // naming that user; the user's own address is not.
+    [Fact]
+    public void AnEmailThatAnotherUserHasIsRefusedButTheUsersOwnIsNot()
+    {
+        var check = typeof(ZenvatoWindowManager).Assembly.GetType("Sage.Zenvato.UI.CloudOnboarding.CloudConnect", true)
+            .GetMethod("CheckForExistingCloudID", new[] { typeof(string), typeof(string) });
+        string told = null;
+        EventHandler close = (s, e) =>
+        {
+            Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+            if (box != null) { told = Ui.Said(box); box.Close(); box.Owner = null; }
+        };
+        Application.Idle += close;
+        try
+        {
+            foreach (string name in new[] { "Cleo", "Dana" })
+            {
+                var user = new User();
+                user.Name = name;
+                user.SetHashAndSalt("Garden2026!");
+                user.SetFullAccess();
+                user.Email = name.ToLowerInvariant() + "@bellwether.example";
+                user.Save();
+            }
+            Assert.False((bool)check.Invoke(null, new object[] { "cleo@bellwether.example", "Cleo" }));
+            Assert.Null(told);
+            Assert.True((bool)check.Invoke(null, new object[] { "cleo@bellwether.example", "Dana" }));
+            Assert.Contains("Cleo", told);
+        }
+        finally
+        {
+            Application.Idle -= close;
+            User.DeleteUser("Cleo");
+            User.DeleteUser("Dana");
+        }
+    }
 }

@@ -58,4 +58,16 @@ public class AdvisorQueryTests
         }
         Assert.Equal(1L, Convert.ToInt64(service.Evaluate(Data("SELECT count(*) FROM company", ZenvatoSQLData.SqlExecutionType.Scalar), null)));
     }
+
+    // A rule's usage-tracking action (the advisor's PEP service, as the rule engine runs it) that
+    // runs through reports success, so that the rule's actions that depend on it run.
+    [Fact]
+    public void ATrackingActionThatRunsThroughReportsSuccess()
+    {
+        var action = new ActionDataContainer { ActionData = new PEPActionData() };
+        action.Header.Classification = "PEPAction";
+        action.Header.Id = Guid.NewGuid();
+        ZenvatoPEPService.Instance.ExecuteAction(null, action);
+        Assert.Equal(ActionResult.Success, action.Result);
+    }
 }

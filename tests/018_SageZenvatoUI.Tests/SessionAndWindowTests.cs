@@ -78,6 +78,54 @@ public class SessionAndWindowTests
         Assert.Equal("Bellwether Garden Supply", Company.Instance.CompanyName);
     }
 
+    // The job: Open Company when the data folder can't be read (here it is gone): the user is told
+    // once, and the window opens.
+    [Fact]
+    public void OpenCompanyOnAFolderThatCantBeReadTellsTheUserOnce()
+    {
+        string ini = Path.Combine(DataFolder, "ZENVATO260.ini"), gone = Path.Combine(DataFolder, "gone");
+        File.WriteAllText(ini, "[Lib]\nDATAPATH=" + gone + "\n");
+        int told = 0;
+        bool opened = false;
+        EventHandler idle = (s, e) =>
+        {
+            Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+            if (box != null)
+            {
+                if (++told > 1)
+                    Directory.CreateDirectory(gone);                 // told again: let the folder be found
+                box.Close();
+                box.Owner = null;
+                return;
+            }
+            OpenCompanyView view = Application.OpenForms.OfType<OpenCompanyView>().FirstOrDefault(f => f.Visible);
+            if (view != null && !opened)
+            {
+                opened = true;
+                Ui.Find<Button>(view, "m_btnCancel").PerformClick();
+            }
+        };
+        Application.Idle += idle;
+        try
+        {
+            using (var main = new Form())
+            {
+                ApplicationSession.SetMainWindowHandle((int)main.Handle);
+                OpenCompanyView.CompanyListDelegate list = dir => new CompanyListItem[0];
+                ZenvatoWindowManager.LaunchWindowModal(DialogID.OPEN_COMPANY, list).Dispose();
+            }
+        }
+        finally
+        {
+            Application.Idle -= idle;
+            File.WriteAllText(ini, "[Lib]\nDATAPATH=" + DataFolder + "\n");
+            if (Directory.Exists(gone))
+                Directory.Delete(gone);
+        }
+        Assert.Equal(1, told);
+        Assert.True(opened);
+    }
+
     // The job: the open-company folder window lists the server's companies whose folder (holding the
     // company files) is the data folder or in it, by the names their company tables hold; the window
     // draws the company, which Sage Drive doesn't share (no icon).

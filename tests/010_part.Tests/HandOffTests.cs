@@ -227,5 +227,21 @@ namespace MFCNet.Tests
             Assert.Equal((int)UserValidationException.ErrorType.Blank, (int)Call("yl", "Keeper10", ""));
             Assert.NotEqual(0, (int)Call("yl", "Nobody10", "Garden42"));
         }
+
+        // The password the native log-in keeps is handed back whole, also past a character above
+        // ASCII (here Latin-1 byte 0xFC, u with diaeresis).
+        [Fact]
+        public void KeptPasswordKeepsCharactersAboveAscii()
+        {
+            byte[] typed = System.Text.Encoding.GetEncoding(28591).GetBytes("Gr\u00fcn42\0");
+            IntPtr native = Object(typed.Length);
+            Marshal.Copy(typed, 0, native, typed.Length);
+            IntPtr kept = Object(64);
+            Call("yj", native);
+            Call("yk", kept);
+            byte[] back = new byte[typed.Length];
+            Marshal.Copy(kept, back, 0, back.Length);
+            Assert.Equal(typed, back);
+        }
     }
 }

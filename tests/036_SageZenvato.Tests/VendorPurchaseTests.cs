@@ -230,5 +230,21 @@ namespace VendorPurchases
             ashford.Delete();
             briar.Delete();
         }
+
+        // The search box's vendor ID choice (AlphaKey) matches the start of the vendor ID, not the name.
+        [Fact]
+        public void VendorSearchByIdMatchesTheVendorId()
+        {
+            var cedar = new Vendor { ID = "CEDAR-01", Description = "Quarry Cedar Supply" };
+            cedar.Save();
+            var quarry = new Vendor { ID = "QS-CEDAR", Description = "Cedar Lane Quarry" };
+            quarry.Save();
+
+            var rows = Sage.Zenvato.BusinessLogic.Query.VendorSearchFactory.CreateQueryManager(Sage.Zenvato.BusinessLogic.Query.VendorSearchType.AlphaKey, "cedar").Execute()
+                .Tables[0].Rows.Cast<System.Data.DataRow>().Select(r => ((string)r[0]).Trim()).ToArray();
+            Assert.Equal(new[] { "CEDAR-01" }, rows);
+            cedar.Delete();
+            quarry.Delete();
+        }
     }
 }

@@ -3230,7 +3230,7 @@ namespace Sage.Zenvato.UI.Users.Forms
          foreach (User user in currentUsers)
          {
             if (!string.IsNullOrWhiteSpace(user.Email) &&
-                startingUserList.Any(x => x.Guid == user.Guid && x.Email.ToLower() != user.Email.ToLower()))
+                startingUserList.Any(x => x.Guid == user.Guid && x.Email?.ToLower() != user.Email.ToLower()))
             {
                users.Add(user);
             }
@@ -3369,7 +3369,7 @@ namespace Sage.Zenvato.UI.Users.Forms
                   //User is not provisioned successfully
                   users.Add(user);
                }
-               else if (startingUserList.Any(x => x.Guid == user.Guid && x.Email.ToLower() != user.Email.ToLower()) && PriteBexModel.UserHasHRAccess(user))
+               else if (startingUserList.Any(x => x.Guid == user.Guid && x.Email?.ToLower() != user.Email.ToLower()) && PriteBexModel.UserHasHRAccess(user))
                {
                   users.Add(user);
                }

@@ -117,9 +117,9 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
         {
             base.OnTextChanged(e);
             EditingControlValueChanged = true;
-            // Throws a NullReferenceException if the text changes while the control is not hosted
-            // in a grid.
-            EditingControlDataGridView.NotifyCurrentCellDirty(true);
+            // The grid is only notified while it hosts this control; it is null before then.
+            if (EditingControlDataGridView != null)
+                EditingControlDataGridView.NotifyCurrentCellDirty(true);
         }
 
         protected override void OnSizeChanged(EventArgs e)

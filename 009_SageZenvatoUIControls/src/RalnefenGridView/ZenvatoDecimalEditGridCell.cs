@@ -184,13 +184,9 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
         /// <param name="e">Event info</param>
         protected void ctl_LastLossFocus(object sender, EventArgs e)
         {
-            // After the cell leaves the grid there is no editing control to detach from.
-            if (base.DataGridView == null)
-            {
-                return;
-            }
-
-            ZenvatoDecimalEdit ctl = this.DataGridView.EditingControl as ZenvatoDecimalEdit;
+            // The sender is the control that raised the event, so the handlers come off it even
+            // after the grid ended editing or the cell left the grid.
+            ZenvatoDecimalEdit ctl = sender as ZenvatoDecimalEdit;
             if (ctl != null)
             {
                 // A new delegate with the same target and method removes the one added earlier.
@@ -345,13 +341,9 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
         /// <param name="e">Event info</param>
         protected void ctl_LastLossFocus(object sender, EventArgs e)
         {
-            // A cell that has left the grid has no editor to detach from.
-            if (base.DataGridView == null)
-            {
-                return;
-            }
-
-            ZenvatoInt16Edit ctl = this.DataGridView.EditingControl as ZenvatoInt16Edit;
+            // The sender is the control that raised the event, so the handlers come off it even
+            // after the grid ended editing or the cell left the grid.
+            ZenvatoInt16Edit ctl = sender as ZenvatoInt16Edit;
             if (ctl != null)
             {
                 // Removal matches on target and method, so the new delegates remove the ones added
@@ -482,13 +474,9 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
         /// <param name="e">Event info</param>
         protected void ctl_LastLossFocus(object sender, EventArgs e)
         {
-            // A cell detached from the grid has nothing left to unhook.
-            if (base.DataGridView == null)
-            {
-                return;
-            }
-
-            ZenvatoInt32Edit ctl = this.DataGridView.EditingControl as ZenvatoInt32Edit;
+            // The sender is the control that raised the event, so the handlers come off it even
+            // after the grid ended editing or the cell left the grid.
+            ZenvatoInt32Edit ctl = sender as ZenvatoInt32Edit;
             if (ctl != null)
             {
                 // Removal matches on target and method, not on the delegate instance.
@@ -618,13 +606,9 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
         /// <param name="e">Event info</param>
         protected void ctl_LastLossFocus(object sender, EventArgs e)
         {
-            // A cell detached from the grid has nothing left to unhook.
-            if (base.DataGridView == null)
-            {
-                return;
-            }
-
-            ZenvatoInt64Edit ctl = this.DataGridView.EditingControl as ZenvatoInt64Edit;
+            // The sender is the control that raised the event, so the handlers come off it even
+            // after the grid ended editing or the cell left the grid.
+            ZenvatoInt64Edit ctl = sender as ZenvatoInt64Edit;
             if (ctl != null)
             {
                 // Removal matches on target and method, not on the delegate instance.

@@ -57,15 +57,11 @@
 					
 			/// <summary>
 			/// Removes all three handlers, including this one, so subscriptions end with the edit.
-			/// Returns early once the cell no longer belongs to a grid.
+			/// They are taken off the sender, the control that raised the event.
 			/// </summary>
 			protected void ctl_LastLossFocus(object sender, EventArgs e)
 			{
-				if (this.DataGridView == null)
-				{
-					return;
-				}
-				ZenvatoUInt64Edit ctl = (this.DataGridView.EditingControl as ZenvatoUInt64Edit);
+				ZenvatoUInt64Edit ctl = (sender as ZenvatoUInt64Edit);
 
 				if (ctl != null)
 				{

@@ -94,6 +94,22 @@ public class ControlsTests
         Assert.Equal(new[] { 2 }, selected);
         Assert.Equal(2, view.SelectedNode.Node.Value);
     }
+
+    // Next and Back on a pane where nothing is selected yet select nothing.
+    [Fact]
+    public void NavigationPaneMovesNowhereBeforeAnEntryIsSelected()
+    {
+        var def = new NavigationListDefinition();
+        def.Initialize();
+        def.Nodes.Add(new NodeDefinition { Text = "Company", Value = 1, Enabled = true, Available = true });
+        def.Nodes.Add(new NodeDefinition { Text = "Accounts", Value = 2, Enabled = true, Available = true });
+        var view = new NavigationListView();
+        view.SetListFromDefinition(def);
+
+        view.SelectNextNode();
+        view.SelectPreviousNode();
+        Assert.Null(view.SelectedNode);
+    }
 }
 
 // A company database of its own (050's schema script) with three customers.

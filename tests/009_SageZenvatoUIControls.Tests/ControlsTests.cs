@@ -110,6 +110,23 @@ public class ControlsTests
         view.SelectPreviousNode();
         Assert.Null(view.SelectedNode);
     }
+
+    // Decimal hours are read the same under a culture whose decimal separator is a comma.
+    [Fact]
+    public void TimeSpanParserReadsDecimalHoursUnderACommaCulture()
+    {
+        var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            var hours = new ZenvatoTimeSpanParser().Parse("1.25", new Sage.DALRONO.RALNONO.Framework.UI.Controls.SageTimeSpanFormatProvider());
+            Assert.Equal(new TimeSpan(1, 15, 0), hours);
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+        }
+    }
 }
 
 // A company database of its own (050's schema script) with three customers.

@@ -127,6 +127,22 @@ public class ControlsTests
             System.Threading.Thread.CurrentThread.CurrentCulture = culture;
         }
     }
+
+    // The grid's text editors take text before a grid hosts them.
+    [Fact]
+    public void GridTextEditorsTakeTextBeforeAGridHostsThem()
+    {
+        using (var box = new Sage.Zenvato.UI.Controls.RalnefenGridView.RalnefenGridTextboxControl())
+        {
+            box.Text = "A100";
+            Assert.True(box.EditingControlValueChanged);
+        }
+        using (var rich = new Sage.Zenvato.UI.Controls.RalnefenGridView.RalnefenGridRichTextboxControl())
+        {
+            rich.Text = "A100";
+            Assert.True(rich.EditingControlValueChanged);
+        }
+    }
 }
 
 // A company database of its own (050's schema script) with three customers.

@@ -143,6 +143,23 @@ public class ControlsTests
             Assert.True(rich.EditingControlValueChanged);
         }
     }
+
+    // Deleting the list's last item takes its row out of the look-up grid.
+    [Fact]
+    public void VirtualGridDropsTheRowOfTheDeletedLastItem()
+    {
+        using (var grid = new DataGridView { AllowUserToAddRows = false })
+        {
+            grid.Columns.Add("ID", "ID");
+            var list = new Sage.DALRONO.RALNONO.Framework.Common.Collections.BasicList<string> { "ABNEY", "CLINE", "DORN" };
+            var controller = new VirtualGridController(grid);
+            controller.DataSource = list;
+            Assert.Equal(3, grid.Rows.Count);
+
+            list.RemoveAt(2);
+            Assert.Equal(2, grid.Rows.Count);
+        }
+    }
 }
 
 // A company database of its own (050's schema script) with three customers.

@@ -350,4 +350,32 @@ public class AutoFillTests : IClassFixture<AutoFillCompany>
             Assert.Equal(1, added);
         }
     }
+
+    // A look-up that takes only listed IDs completes the typed start of an ID and lets the user
+    // type on: "A" shows ABNEY with "BNEY" selected, a further "B" keeps "AB" and selects "NEY".
+    [Fact]
+    public void LookupTakingOnlyListedIdsCompletesAsTheUserTypes()
+    {
+        using (var form = new Form())
+        {
+            var box = new VendorSDEControl();
+            box.ListSelectionRequired = true;
+            form.Controls.Add(box);
+            form.Show();
+            Application.DoEvents();
+
+            box.Text = "A";
+            box.SelectionStart = 1;
+            ControlsTests.Call(box, "OnKeyUp", new KeyEventArgs(Keys.A));
+            Assert.Equal("ABNEY", box.Text);
+            Assert.Equal(1, box.SelectionStart);
+            Assert.Equal(4, box.SelectionLength);
+
+            box.SelectedText = "B";
+            ControlsTests.Call(box, "OnKeyUp", new KeyEventArgs(Keys.B));
+            Assert.Equal("ABNEY", box.Text);
+            Assert.Equal(2, box.SelectionStart);
+            Assert.Equal(3, box.SelectionLength);
+        }
+    }
 }

@@ -160,6 +160,34 @@ public class ControlsTests
             Assert.Equal(2, grid.Rows.Count);
         }
     }
+
+    // Selecting a tab too wide for the tab strip scrolls the strip to start at that tab. The
+    // strip runs on a thread of its own, so that a hang fails the test.
+    [Fact]
+    public void TabStripScrollsToATabTooWideToFit()
+    {
+        object first = null;
+        var thread = new System.Threading.Thread(() =>
+        {
+            using (var form = new Form { Width = 400, Height = 300 })
+            {
+                var tabs = new MetroTabControl { Width = 300, Height = 200 };
+                for (int i = 0; i < 12; i++)
+                    tabs.TabPages.Add("T" + i);
+                tabs.TabPages.Add(new string('W', 80));
+                form.Controls.Add(tabs);
+                form.Show();
+                Application.DoEvents();
+
+                tabs.SelectedIndex = 12;
+                first = typeof(MetroTabControl).GetProperty("FirstVisibleTab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tabs);
+            }
+        });
+        thread.IsBackground = true;
+        thread.Start();
+        Assert.True(thread.Join(20000));
+        Assert.Equal(12, first);
+    }
 }
 
 // A company database of its own (050's schema script) with three customers.

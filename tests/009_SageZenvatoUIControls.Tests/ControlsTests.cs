@@ -188,6 +188,44 @@ public class ControlsTests
         Assert.True(thread.Join(20000));
         Assert.Equal(12, first);
     }
+
+    // A grid whose columns need three bands of a page's width prints three pages, each band once.
+    [Fact]
+    public void GridPrintsEachBandOfColumnsOnce()
+    {
+        using (var form = new Form())
+        using (var page = new System.Drawing.Bitmap(850, 1100))
+        using (var graphics = System.Drawing.Graphics.FromImage(page))
+        {
+            var grid = new Sage.Zenvato.UI.Controls.RalnefenGridView.RalnefenGrid();
+            form.Controls.Add(grid);
+            form.Show();
+            int inch;
+            using (var screen = grid.CreateGraphics())
+                inch = (int)screen.DpiX;
+            for (int i = 0; i < 6; i++)
+                grid.Columns.Add(new DataGridViewTextBoxColumn { Name = "C" + i, HeaderText = "C" + i, Width = inch, DefaultCellStyle = { Font = grid.Font } });
+            grid.Rows.Add("10200", "Checking", "40000", "Sales", "50000", "Cost");
+            Call(grid, "InitializePrint");
+            var doc = (Sage.Zenvato.UI.Controls.RalnefenGridView.RalnefenGridPrint)grid.GetType()
+                .GetProperty("PrintDoc", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(grid);
+            doc.StartRange = new Sage.Zenvato.UI.Controls.RalnefenGridView.RowColumn(0, 0);
+            doc.EndRange = new Sage.Zenvato.UI.Controls.RalnefenGridView.RowColumn(0, 5);
+            Call(doc, "OnBeginPrint", new System.Drawing.Printing.PrintEventArgs());
+
+            // Two columns of an inch each fit in margins two and a half inches wide.
+            var margins = new System.Drawing.Rectangle(0, 0, 250, 1000);
+            int pages = 0;
+            System.Drawing.Printing.PrintPageEventArgs e;
+            do
+            {
+                e = new System.Drawing.Printing.PrintPageEventArgs(graphics, margins, new System.Drawing.Rectangle(0, 0, 850, 1100), null);
+                Call(grid, "PrintDoc_PrintPage", doc, e);
+                pages++;
+            } while (e.HasMorePages && pages < 10);
+            Assert.Equal(3, pages);
+        }
+    }
 }
 
 // A company database of its own (050's schema script) with three customers.

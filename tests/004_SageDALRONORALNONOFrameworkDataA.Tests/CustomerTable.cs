@@ -102,6 +102,16 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess.Tests
             AddParameter(command, isReusingCmd, "@NewRevision", DbType.Int64, ((IntRevision)row.Revision).RevisionNumber + 1);
         }
 
+        protected override IDbDataParameter AppendValueParameter(IDbCommand command, string parameterName, PropertySortOrder sortOrder, EntityDHO dho)
+        {
+            var row = (CustomerDHO)dho;
+            IDbDataParameter parm = (CustomerProperty)sortOrder.Property == CustomerProperty.Name
+                ? DbManager.Instance.CreateParameter(parameterName, row.Name, DbType.String)
+                : DbManager.Instance.CreateParameter(parameterName, row.Id, DbType.Int32);
+            command.Parameters.Add(parm);
+            return parm;
+        }
+
         protected override void AddUpdateWhereParametersForDHO(int groupNumber, EntityDHO baseDHO, IDbCommand command, DbOperationContext op, bool isReusingCmd)
         {
             var row = (CustomerDHO)baseDHO;

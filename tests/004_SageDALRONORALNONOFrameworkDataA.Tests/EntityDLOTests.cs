@@ -98,5 +98,32 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess.Tests
                 Assert.Equal(new[] { "Birch" }, dlo.LoadAll((EntitySortOrder)null, op).Cast<CustomerDHO>().Select(r => r.Name));
             }
         }
+
+        [Fact]
+        public void NextAndPreviousKeysFollowEverySortColumn()
+        {
+            CustomerTable.Create();
+            var dlo = new CustomerDLO();
+            using (DbOperationContext op = dlo.GetDbOperationContext(true))
+            {
+                foreach (var r in new[] { Row(1, "Alder", 1m), Row(2, "Alder", 2m), Row(3, "Birch", 3m) })
+                {
+                    EntityDHO d = r;
+                    dlo.Save(ref d, op);
+                }
+
+                // Sorted by name, then by number: Alder 1, Alder 2, Birch 3.
+                var byNameThenId = new EntityFilter();
+                byNameThenId.SortOrders.Add(new PropertySortOrder(CustomerProperty.Name, PropertySortDirection.Ascending));
+                byNameThenId.SortOrders.Add(new PropertySortOrder(CustomerProperty.CustomerId, PropertySortDirection.Ascending));
+                bool isLast, isFirst;
+                Assert.Equal(new KeyInfo<int>(2), dlo.GetNextKey(Row(1, "Alder", 1m), out isLast, byNameThenId, op));
+                Assert.False(isLast);
+                Assert.Equal(new KeyInfo<int>(3), dlo.GetNextKey(Row(2, "Alder", 2m), out isLast, byNameThenId, op));
+                Assert.True(isLast);
+                Assert.Equal(new KeyInfo<int>(2), dlo.GetPreviousKey(Row(3, "Birch", 3m), out isFirst, byNameThenId, op));
+                Assert.False(isFirst);
+            }
+        }
     }
 }

@@ -94,5 +94,32 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Tests
                 Assert.Equal(2500m, limit.Value);
             }
         }
+
+        [Fact]
+        public void AControlThatRefusesTheEntitysValueStillPushesTheNextEntry()
+        {
+            var vendor = new Vendor { Name = "Acme", CreditLimit = 1000m };
+            var limit = new NumericUpDown { Maximum = 3000 };
+            var ok = new Button { Top = 60 };
+            using (var form = new BaseForm())
+            {
+                form.Controls.AddRange(new Control[] { limit, ok });
+                form.MyBindingAgent.AddControlMapping(limit, "Value", vendor, "CreditLimit", ValidateAndPushEvent.Validating);
+                form.Show();
+                Application.DoEvents();
+                Assert.Equal(1000m, limit.Value);
+
+                // The entity takes a value above the control's maximum, which the control refuses.
+                Assert.NotNull(Record.Exception(() => vendor.CreditLimit = 4000m));
+
+                // The user's next entry in that control still reaches the entity.
+                limit.Focus();
+                Application.DoEvents();
+                limit.Value = 200m;
+                ok.Focus();
+                Application.DoEvents();
+                Assert.Equal(200m, vendor.CreditLimit);
+            }
+        }
     }
 }

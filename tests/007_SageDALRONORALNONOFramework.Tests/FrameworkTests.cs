@@ -34,6 +34,23 @@ namespace Sage.DALRONO.RALNONO.Framework.Tests
         }
     }
 
+    /// <summary>An order line with a calculated field and no validation attributes.</summary>
+    public sealed class OrderLine : ValidatingComponent
+    {
+        decimal m_quantity;
+
+        public decimal Quantity
+        {
+            get { return m_quantity; }
+            set { PrePropertySet("Quantity", m_quantity, value); m_quantity = value; PostPropertySet("Quantity", value); }
+        }
+
+        [Sage.DALRONO.RALNONO.Framework.BusinessLogic.DataTypes.DependsOn("Quantity")]
+        public decimal Amount { get { return m_quantity * 2.5m; } }
+
+        public override object Clone() { return MemberwiseClone(); }
+    }
+
     public class FrameworkTests
     {
         static bool Exists(int id)
@@ -115,6 +132,18 @@ namespace Sage.DALRONO.RALNONO.Framework.Tests
             Assert.Throws<ValidationException>(() => customer.Balance = 10001m);
             Assert.Equal("Cedar", customer.Name);
             Assert.Equal(0m, customer.Balance);
+        }
+
+        [Fact]
+        public void ACalculatedFieldIsPostedOnceForEachChangeOfWhatItDependsOn()
+        {
+            var line = new OrderLine();
+            var amounts = new System.Collections.Generic.List<decimal>();
+            line.PropertyChanged += (s, e) => { if (e.PropertyName == "Amount") amounts.Add(line.Amount); };
+            line.Quantity = 1m;
+            line.Quantity = 2m;
+            line.Quantity = 4m;
+            Assert.Equal(new[] { 2.5m, 5m, 10m }, amounts);
         }
     }
 }

@@ -655,10 +655,9 @@ namespace Sage.Zenvato.CollectData
         protected void DoUploadProcess()
         {
             ReadDataForUpload();
-            // The thread is also started when the model validates, even if IsDataReadyToUpload
-            // says no. The manager is cleared so CreateUploadManager picks a thread type for the
-            // current token.
-            if (IsDataReadyToUpload() || ValidateCollectDataModel())
+            // The thread is started only when the data is ready and the model validates. The
+            // manager is cleared so CreateUploadManager picks a thread type for the current token.
+            if (IsDataReadyToUpload() && ValidateCollectDataModel())
             {
                 m_uploadManager = null;
                 StartUploadThread();

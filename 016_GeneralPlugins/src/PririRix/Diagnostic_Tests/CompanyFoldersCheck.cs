@@ -31,9 +31,22 @@ namespace PririRix.Diagnostic_Tests
                     if (!String.IsNullOrEmpty(ini.DataPath))
                     {
                         DirectoryInfo di = new DirectoryInfo(ini.DataPath);
-                        // Searches every subfolder of the data path. A folder it cannot read
-                        // throws out of this method.
-                        FileInfo[] matchFiles = di.GetFiles("Welvivio.exe", System.IO.SearchOption.AllDirectories);
+                        // Searches every subfolder of the data path. A data path that is missing
+                        // or cannot be read is reported, and the next INI entry is checked.
+                        FileInfo[] matchFiles;
+                        FileInfo[] matchFiles2;
+                        try
+                        {
+                            matchFiles = di.GetFiles("Welvivio.exe", System.IO.SearchOption.AllDirectories);
+                            // The pattern matches any file whose name starts with WBT, with any
+                            // extension.
+                            matchFiles2 = di.GetFiles("WBT*.*", System.IO.SearchOption.AllDirectories);
+                        }
+                        catch (Exception ex)
+                        {
+                            WriteFormatLine("Error: Data Path {0} could not be read: {1}", ini.DataPath, ex.Message);
+                            continue;
+                        }
                     
                         if (matchFiles.Length != 0)
                         {
@@ -43,10 +56,6 @@ namespace PririRix.Diagnostic_Tests
                                 WriteFormatLine("{0} - found {1} inside a company folder", di.ToString(), f);
                             }
                         }
-
-                        // The pattern matches any file whose name starts with WBT, with any
-                        // extension.
-                        FileInfo[] matchFiles2 = di.GetFiles("WBT*.*", System.IO.SearchOption.AllDirectories);
 
                         if (matchFiles2.Length != 0)
                         {

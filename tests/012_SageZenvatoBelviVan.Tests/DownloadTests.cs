@@ -6,6 +6,7 @@ using Sage.Zenvato.BelviVan.BusinessLogic;
 using Sage.Zenvato.BelviVan.DataTypes;
 using Sage.Zenvato.BelviVan.Sync;
 using Sage.Zenvato.BelviVan.UI;
+using Sage.Zenvato.Domain;
 using Xunit;
 
 // The download of transactions (the download dialog's model): the service's customers and invoices
@@ -167,5 +168,40 @@ public class DownloadTests
 
         Assert.Contains(BelviVanDownloadErrorType.CustomerMissingInfoError, errors);
         Assert.Equal(0L, Convert.ToInt64(company.Scalar("SELECT count(*) FROM customers WHERE customer_bill_name = 'Nophone Nursery'")));
+    }
+
+    // Three company customers share a service customer's name, one of them its phone: that one is the
+    // match, and it is linked to the service customer (sent up with its key); no customer is added.
+    [Fact]
+    public void AServiceCustomerIsLinkedToTheCompanyCustomerOfItsNameAndPhone()
+    {
+        var factory = new CompanyContextInternal(new GlobalContextInternal()).Factories.CustomerFactory;
+        Guid matching = Guid.Empty;
+        foreach (string id in new[] { "FERN1", "FERN2", "FERN3" })
+        {
+            var local = factory.Create();
+            local.ID = id;
+            local.Name = "Fernbrook Nursery";
+            local.PhoneNumber1 = "770-555-010" + id.Substring(4);
+            local.BillToContact.Name = "Fern Brook";
+            local.BillToContact.Address.Address1 = "1 Fern Way";
+            local.BillToContact.Address.Zip = "30071";
+            local.Save();
+            matching = local.Guid;
+        }
+        JObject contact = company.Service.Add("contacts", new JObject
+        {
+            ["name"] = "Fernbrook Nursery", ["contact_type_ids"] = new JArray("CUSTOMER"),
+            ["main_contact_person"] = new JObject { ["name"] = "Fern Brook", ["telephone"] = "(770) 555-0103" }
+        });
+
+        new SyncCustomer(new BelviVanOAuth { AccessToken = "access-token-of-a-signed-in-user" }).DownloadAndProcessNonUploaded();
+
+        // The link goes up in the background: the service customer takes the company customer's key.
+        Func<JToken> link = () => company.Service.Resources["contacts"][(string)contact["id"]]["source_guid"];
+        for (int i = 0; i < 100 && link() == null; i++)
+            System.Threading.Thread.Sleep(100);
+        Assert.Equal(matching.ToString("N"), ((string)link() ?? "").Replace("-", ""));
+        Assert.Equal(3L, Convert.ToInt64(company.Scalar("SELECT count(*) FROM customers WHERE customer_bill_name = 'Fernbrook Nursery'")));
     }
 }

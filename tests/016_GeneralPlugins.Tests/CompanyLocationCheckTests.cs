@@ -65,5 +65,34 @@ namespace GeneralPlugins.Tests
                 Directory.Delete(dataPath, true);
             }
         }
+
+        // A product INI whose data path is gone is reported by the data path checks, and the other
+        // installation's data path is still checked.
+        [Fact]
+        public void DataPathChecksReportAMissingDataPathAndCheckTheOtherInstallation()
+        {
+            string dataPath = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "zenvato-data-" + Guid.NewGuid().ToString("N"))).FullName;
+            File.WriteAllText(Path.Combine(dataPath, "WBT1.txt"), "");
+            string gone = Path.Combine(Path.GetTempPath(), "zenvato-gone-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(IniFolder);
+            File.WriteAllText(Path.Combine(IniFolder, "Zenvato2020.ini"), "[INSTALL]\r\nRELEASEYEAR=2026\r\n[LIB]\r\nDATAPATH=" + gone + "\r\n");
+            File.WriteAllText(Path.Combine(IniFolder, "Zenvato2030.ini"), "[INSTALL]\r\nRELEASEYEAR=2026\r\n[LIB]\r\nDATAPATH=" + dataPath + "\r\n");
+            try
+            {
+                var log = new List<string>();
+                Assert.True(Run(Check("Needed Files Check"), log));
+                Assert.Contains(log, line => line.StartsWith("Error: Data Path " + gone + " could not be read"));
+                Assert.Contains(log, line => line.Contains("ATTRIB.DDF: MISSING"));
+
+                Assert.True(Run(Check("Company Folders Check"), log));
+                Assert.Contains(log, line => line.StartsWith("Error: Data Path " + gone + " could not be read"));
+                Assert.Contains(log, line => line.Contains("WBT1.txt inside a company folder"));
+            }
+            finally
+            {
+                Directory.Delete(IniFolder, true);
+                Directory.Delete(dataPath, true);
+            }
+        }
     }
 }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.InterOp.Managed;
+using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.Common.Collections;
 
 
@@ -24,6 +25,39 @@ namespace Sage.Zenvato.UI.Controls
 		{
 			// Chooses which autofill query GetDataSource runs.
 			m_autoFillType = type;
+		}
+
+		/// <summary>
+		/// Subscribed to an entity's static saved and deleted events in a driver's place. It refers to
+		/// the driver weakly, so the events don't keep the driver alive and its finalizer can
+		/// unsubscribe; the handlers take the driver as an argument for the same reason.
+		/// </summary>
+		protected sealed class WeakEntityEventRelay<T> where T : AutofillGridDriver
+		{
+			private readonly WeakReference m_Target;
+			private readonly Action<T, object, SavedEventArgs> m_Saved;
+			private readonly Action<T, object, DeletedEventArgs> m_Deleted;
+
+			public WeakEntityEventRelay( T target, Action<T, object, SavedEventArgs> saved, Action<T, object, DeletedEventArgs> deleted )
+			{
+				m_Target = new WeakReference( target );
+				m_Saved = saved;
+				m_Deleted = deleted;
+			}
+
+			public void OnSaved( object sender, SavedEventArgs e )
+			{
+				T target = m_Target.Target as T;
+				if ( null != target )
+					m_Saved( target, sender, e );
+			}
+
+			public void OnDeleted( object sender, DeletedEventArgs e )
+			{
+				T target = m_Target.Target as T;
+				if ( null != target )
+					m_Deleted( target, sender, e );
+			}
 		}
 
 		/// <summary>

@@ -17,14 +17,14 @@ namespace Sage.Zenvato.UI.Controls
 		public CustomerAutofillGridDriver( AutoFillQueryManager.AutoFillSourceType type )
 			: base( type )
 		{
-			// Static events hold only the subscriber, which refers weakly to this driver, so
+			// Static events hold only the relay, which refers weakly to this driver, so
 			// the driver can be collected and finalized while subscribed.
-			m_Subscriber = new WeakSubscriber( this );
-			Customer.CustomerSaved += new SavedEventHandler( m_Subscriber.OnSaved );
-			Customer.CustomerDeleted += new DeletedEventHandler( m_Subscriber.OnDeleted );
+			m_Relay = new WeakEntityEventRelay<CustomerAutofillGridDriver>( this, ( d, s, e ) => d.Customer_CustomerSaved( s, e ), ( d, s, e ) => d.Customer_CustomerDeleted( s, e ) );
+			Customer.CustomerSaved += new SavedEventHandler( m_Relay.OnSaved );
+			Customer.CustomerDeleted += new DeletedEventHandler( m_Relay.OnDeleted );
 		}
 
-		private readonly WeakSubscriber m_Subscriber;
+		private readonly WeakEntityEventRelay<CustomerAutofillGridDriver> m_Relay;
 		/// <summary>
 		/// Finalizer
 		/// </summary>
@@ -32,8 +32,8 @@ namespace Sage.Zenvato.UI.Controls
 		{
 			// A new delegate on the same target and method is equal to the one added, so it
 			// removes it.
-			Customer.CustomerSaved -= new SavedEventHandler( m_Subscriber.OnSaved );
-			Customer.CustomerDeleted -= new DeletedEventHandler( m_Subscriber.OnDeleted );
+			Customer.CustomerSaved -= new SavedEventHandler( m_Relay.OnSaved );
+			Customer.CustomerDeleted -= new DeletedEventHandler( m_Relay.OnDeleted );
 		}
 
 		#region Event Handlers
@@ -50,30 +50,6 @@ namespace Sage.Zenvato.UI.Controls
 				m_DataChanged.Invoke( new object[] { this, e } );
 		}
 		#endregion
-
-		private sealed class WeakSubscriber
-		{
-			private readonly System.WeakReference m_Target;
-
-			public WeakSubscriber( CustomerAutofillGridDriver target )
-			{
-				m_Target = new System.WeakReference( target );
-			}
-
-			public void OnSaved( object sender, SavedEventArgs e )
-			{
-				CustomerAutofillGridDriver target = m_Target.Target as CustomerAutofillGridDriver;
-				if ( null != target )
-					target.Customer_CustomerSaved( sender, e );
-			}
-
-			public void OnDeleted( object sender, DeletedEventArgs e )
-			{
-				CustomerAutofillGridDriver target = m_Target.Target as CustomerAutofillGridDriver;
-				if ( null != target )
-					target.Customer_CustomerDeleted( sender, e );
-			}
-		}
 
 	}
 }

@@ -18,48 +18,14 @@ namespace Sage.Zenvato.UI.Controls
 			: base( type )
 		{
 			// register event handlers
-			m_Forwarder = new WeakForwarder( this );
-			Employee.EmployeeSaved += new SavedEventHandler( m_Forwarder.OnSaved );
+			m_Relay = new WeakEntityEventRelay<EmployeeAutofillGridDriver>( this, ( d, s, e ) => d.Employee_EmployeeSaved( s, e ), ( d, s, e ) => d.Employee_EmployeeDeleted( s, e ) );
+			Employee.EmployeeSaved += new SavedEventHandler( m_Relay.OnSaved );
 			// The handlers forward Employee saves and deletes as DataChanged so the list can
 			// refresh.
-			Employee.EmployeeDeleted += new DeletedEventHandler( ( m_Forwarder.OnDeleted ) );
+			Employee.EmployeeDeleted += new DeletedEventHandler( ( m_Relay.OnDeleted ) );
 		}
 
-		private readonly WeakForwarder m_Forwarder;
-
-		private sealed class WeakForwarder
-		{
-			private readonly System.WeakReference m_Target;
-
-			public WeakForwarder( EmployeeAutofillGridDriver target )
-			{
-				m_Target = new System.WeakReference( target );
-			}
-
-			public void OnSaved( object sender, SavedEventArgs e )
-			{
-				EmployeeAutofillGridDriver target = m_Target.Target as EmployeeAutofillGridDriver;
-				if ( null == target )
-					Detach();
-				else
-					target.Employee_EmployeeSaved( sender, e );
-			}
-
-			public void OnDeleted( object sender, DeletedEventArgs e )
-			{
-				EmployeeAutofillGridDriver target = m_Target.Target as EmployeeAutofillGridDriver;
-				if ( null == target )
-					Detach();
-				else
-					target.Employee_EmployeeDeleted( sender, e );
-			}
-
-			public void Detach()
-			{
-				Employee.EmployeeSaved -= new SavedEventHandler( OnSaved );
-				Employee.EmployeeDeleted -= new DeletedEventHandler( OnDeleted );
-			}
-		}
+		private readonly WeakEntityEventRelay<EmployeeAutofillGridDriver> m_Relay;
 		/// <summary>
 		/// Finalizer
 		/// </summary>
@@ -67,10 +33,10 @@ namespace Sage.Zenvato.UI.Controls
 		{
 			// A new delegate with the same method and target removes the one added in the
 			// constructor.
-			if ( null == m_Forwarder )
+			if ( null == m_Relay )
 				return;
-			Employee.EmployeeSaved -= new SavedEventHandler( m_Forwarder.OnSaved );
-			Employee.EmployeeDeleted -= new DeletedEventHandler( ( m_Forwarder.OnDeleted ) );
+			Employee.EmployeeSaved -= new SavedEventHandler( m_Relay.OnSaved );
+			Employee.EmployeeDeleted -= new DeletedEventHandler( ( m_Relay.OnDeleted ) );
 		}
 
 		#region Event Handlers

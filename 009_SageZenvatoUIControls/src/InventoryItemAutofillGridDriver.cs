@@ -18,20 +18,20 @@ namespace Sage.Zenvato.UI.Controls
 			: base( type )
 		{
 			// Inventory item saves and deletes reach this driver through these static events.
-			m_Subscription = new WeakSubscription( this );
-			InventoryItem.InventoryItemSaved += new SavedEventHandler( m_Subscription.OnSaved );
-			InventoryItem.InventoryItemDeleted += new DeletedEventHandler( m_Subscription.OnDeleted );
+			m_Relay = new WeakEntityEventRelay<InventoryItemAutofillGridDriver>( this, ( d, s, e ) => d.InventoryItem_InventoryItemSaved( s, e ), ( d, s, e ) => d.InventoryItem_InventoryItemDeleted( s, e ) );
+			InventoryItem.InventoryItemSaved += new SavedEventHandler( m_Relay.OnSaved );
+			InventoryItem.InventoryItemDeleted += new DeletedEventHandler( m_Relay.OnDeleted );
 		}
 
-		private readonly WeakSubscription m_Subscription;
+		private readonly WeakEntityEventRelay<InventoryItemAutofillGridDriver> m_Relay;
 		/// <summary>
 		/// Finalizer
 		/// </summary>
 		~InventoryItemAutofillGridDriver()
 		{
 			// Removal matches by method and target, so a new delegate instance is enough.
-			InventoryItem.InventoryItemSaved -= new SavedEventHandler( m_Subscription.OnSaved );
-			InventoryItem.InventoryItemDeleted -= new DeletedEventHandler( m_Subscription.OnDeleted );
+			InventoryItem.InventoryItemSaved -= new SavedEventHandler( m_Relay.OnSaved );
+			InventoryItem.InventoryItemDeleted -= new DeletedEventHandler( m_Relay.OnDeleted );
 		}
 
 		#region Event Handlers
@@ -48,29 +48,5 @@ namespace Sage.Zenvato.UI.Controls
 				m_DataChanged.Invoke( new object[] { this, e } );
 		}
 		#endregion
-
-		private sealed class WeakSubscription
-		{
-			private readonly System.WeakReference m_Target;
-
-			public WeakSubscription( InventoryItemAutofillGridDriver target )
-			{
-				m_Target = new System.WeakReference( target );
-			}
-
-			public void OnSaved( object sender, SavedEventArgs e )
-			{
-				InventoryItemAutofillGridDriver driver = m_Target.Target as InventoryItemAutofillGridDriver;
-				if ( null != driver )
-					driver.InventoryItem_InventoryItemSaved( sender, e );
-			}
-
-			public void OnDeleted( object sender, DeletedEventArgs e )
-			{
-				InventoryItemAutofillGridDriver driver = m_Target.Target as InventoryItemAutofillGridDriver;
-				if ( null != driver )
-					driver.InventoryItem_InventoryItemDeleted( sender, e );
-			}
-		}
 	}
 }

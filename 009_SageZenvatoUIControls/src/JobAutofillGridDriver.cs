@@ -19,44 +19,20 @@ namespace Sage.Zenvato.UI.Controls
 		{
 			// Job saves and deletes become DataChanged on this driver.
 			// A relay holding a weak reference is subscribed so the static events do not keep this driver alive.
-			m_Relay = new JobEventRelay( this );
-			Job.JobSaved += new SavedEventHandler( m_Relay.Saved );
-			Job.JobDeleted += new DeletedEventHandler( ( m_Relay.Deleted ) );
+			m_Relay = new WeakEntityEventRelay<JobAutofillGridDriver>( this, ( d, s, e ) => d.Job_JobSaved( s, e ), ( d, s, e ) => d.Job_JobDeleted( s, e ) );
+			Job.JobSaved += new SavedEventHandler( m_Relay.OnSaved );
+			Job.JobDeleted += new DeletedEventHandler( ( m_Relay.OnDeleted ) );
 		}
 
-		private readonly JobEventRelay m_Relay;
-
-		private sealed class JobEventRelay
-		{
-			private readonly System.WeakReference m_Target;
-
-			public JobEventRelay( JobAutofillGridDriver target )
-			{
-				m_Target = new System.WeakReference( target );
-			}
-
-			public void Saved( object sender, SavedEventArgs e )
-			{
-				JobAutofillGridDriver driver = m_Target.Target as JobAutofillGridDriver;
-				if ( null != driver )
-					driver.Job_JobSaved( sender, e );
-			}
-
-			public void Deleted( object sender, DeletedEventArgs e )
-			{
-				JobAutofillGridDriver driver = m_Target.Target as JobAutofillGridDriver;
-				if ( null != driver )
-					driver.Job_JobDeleted( sender, e );
-			}
-		}
+		private readonly WeakEntityEventRelay<JobAutofillGridDriver> m_Relay;
 		/// <summary>
 		/// Finalizer
 		/// </summary>
 		~JobAutofillGridDriver()
 		{
 			// Unsubscribes the handlers added in the constructor.
-			Job.JobSaved -= new SavedEventHandler( m_Relay.Saved );
-			Job.JobDeleted -= new DeletedEventHandler( ( m_Relay.Deleted ) );
+			Job.JobSaved -= new SavedEventHandler( m_Relay.OnSaved );
+			Job.JobDeleted -= new DeletedEventHandler( ( m_Relay.OnDeleted ) );
 		}
 
 		#region Event Handlers

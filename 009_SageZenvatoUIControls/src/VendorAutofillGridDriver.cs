@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Forms;
 using Sage.Zenvato.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
@@ -19,22 +18,22 @@ namespace Sage.Zenvato.UI.Controls
 			: base( type )
 		{
 			// Vendor saves and deletes become DataChanged on this driver.
-			m_Listener = new WeakVendorListener( this );
-			Vendor.VendorSaved += new SavedEventHandler( m_Listener.OnSaved );
-			Vendor.VendorDeleted += new DeletedEventHandler( m_Listener.OnDeleted );
+			m_Relay = new WeakEntityEventRelay<VendorAutofillGridDriver>( this, ( d, s, e ) => d.Vendor_VendorSaved( s, e ), ( d, s, e ) => d.Vendor_VendorDeleted( s, e ) );
+			Vendor.VendorSaved += new SavedEventHandler( m_Relay.OnSaved );
+			Vendor.VendorDeleted += new DeletedEventHandler( m_Relay.OnDeleted );
 		}
 
-		private readonly WeakVendorListener m_Listener;
+		private readonly WeakEntityEventRelay<VendorAutofillGridDriver> m_Relay;
 		/// <summary>
 		/// Finalizer
 		/// </summary>
 		~VendorAutofillGridDriver()
 		{
 			// Unsubscribes the handlers added in the constructor.
-			if ( null != m_Listener )
+			if ( null != m_Relay )
 			{
-				Vendor.VendorSaved -= new SavedEventHandler( m_Listener.OnSaved );
-				Vendor.VendorDeleted -= new DeletedEventHandler( m_Listener.OnDeleted );
+				Vendor.VendorSaved -= new SavedEventHandler( m_Relay.OnSaved );
+				Vendor.VendorDeleted -= new DeletedEventHandler( m_Relay.OnDeleted );
 			}
 		}
 
@@ -50,30 +49,6 @@ namespace Sage.Zenvato.UI.Controls
 		{
 			if ( null != this.m_DataChanged )
 				m_DataChanged.Invoke( new object[] { this, e } );
-		}
-
-		private sealed class WeakVendorListener
-		{
-			private readonly WeakReference m_Target;
-
-			public WeakVendorListener( VendorAutofillGridDriver target )
-			{
-				m_Target = new WeakReference( target );
-			}
-
-			public void OnSaved( object sender, SavedEventArgs e )
-			{
-				VendorAutofillGridDriver target = m_Target.Target as VendorAutofillGridDriver;
-				if ( null != target )
-					target.Vendor_VendorSaved( sender, e );
-			}
-
-			public void OnDeleted( object sender, DeletedEventArgs e )
-			{
-				VendorAutofillGridDriver target = m_Target.Target as VendorAutofillGridDriver;
-				if ( null != target )
-					target.Vendor_VendorDeleted( sender, e );
-			}
 		}
 		#endregion
 	}

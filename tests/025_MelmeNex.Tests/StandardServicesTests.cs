@@ -81,42 +81,13 @@ namespace MelmeNex.Services.Tests
         [Fact]
         public void WebDataFormattingPostsTheCompressedTableAndReadsTheAnswer()
         {
-            // A stand-in for a rule's endpoint on this machine: it answers with what was posted.
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            var server = new HttpListener();
-            server.Prefixes.Add($"http://127.0.0.1:{port}/");
-            server.Start();
-            string posted = null;
-            Task serving = Task.Run(() =>
-            {
-                HttpListenerContext context = server.GetContext();
-                posted = new StreamReader(context.Request.InputStream).ReadToEnd();
-                using (var writer = new StreamWriter(context.Response.OutputStream))
-                    writer.Write(posted);
-            });
-
             var table = new DataTable();
             table.Columns.Add("Account");
             table.Columns.Add("Balance", typeof(double));
             table.Rows.Add("Checking", 1250.5);
-            var stepArgs = new Dictionary<string, object>
-            {
-                { "UriEndPoint", $"http://127.0.0.1:{port}/advisor" },
-                { "WebRequestType", "POST" },
-                { "DataSource", table },
-                { "WebDataFormattingAction.Compress", "true" },
-                { "WebDataFormattingAction.Decompress", "true" }
-            };
-            var results = new Dictionary<string, object>();
-            var service = (IAdvisorChainedService)AdvisorSystem.Instance.RequestService("MelmeNex.WebDataFormattingAction");
-            ChainedSrvcResult result = service.Execute(null, stepArgs, results);
-            serving.Wait(10000);
-            server.Stop();
+            string posted;
+            var results = PostThroughEcho(table, true, out posted);
 
-            Assert.Equal(ChainedSrvcRC.Ok, result.RC);
             Assert.StartsWith("Ruledata=", posted);
             Assert.DoesNotContain("Checking", posted);   // sent compressed
             var answer = (DataTable)results["ResponseData"];
@@ -127,7 +98,19 @@ namespace MelmeNex.Services.Tests
         [Fact]
         public void WebDataFormattingPostsAnAccentedNameUncompressed()
         {
-            // The endpoint on this machine answers with what was posted.
+            var table = new DataTable();
+            table.Columns.Add("Customer");
+            table.Rows.Add("Caf\u00e9 Mont\u00e9e");
+            string posted;
+            var results = PostThroughEcho(table, false, out posted);
+
+            Assert.Equal("Caf\u00e9 Mont\u00e9e", ((DataTable)results["ResponseData"]).Rows[0]["Customer"]);
+        }
+
+        // Runs the rule step that posts the table to a stand-in for a rule's endpoint on this
+        // machine, which answers with what was posted; returns the step's results.
+        private static Dictionary<string, object> PostThroughEcho(DataTable table, bool compress, out string posted)
+        {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -135,23 +118,26 @@ namespace MelmeNex.Services.Tests
             var server = new HttpListener();
             server.Prefixes.Add($"http://127.0.0.1:{port}/");
             server.Start();
+            string received = null;
             Task serving = Task.Run(() =>
             {
                 HttpListenerContext context = server.GetContext();
-                string posted = new StreamReader(context.Request.InputStream).ReadToEnd();
+                received = new StreamReader(context.Request.InputStream).ReadToEnd();
                 using (var writer = new StreamWriter(context.Response.OutputStream))
-                    writer.Write(posted);
+                    writer.Write(received);
             });
 
-            var table = new DataTable();
-            table.Columns.Add("Customer");
-            table.Rows.Add("Caf\u00e9 Mont\u00e9e");
             var stepArgs = new Dictionary<string, object>
             {
                 { "UriEndPoint", $"http://127.0.0.1:{port}/advisor" },
                 { "WebRequestType", "POST" },
                 { "DataSource", table }
             };
+            if (compress)
+            {
+                stepArgs.Add("WebDataFormattingAction.Compress", "true");
+                stepArgs.Add("WebDataFormattingAction.Decompress", "true");
+            }
             var results = new Dictionary<string, object>();
             var service = (IAdvisorChainedService)AdvisorSystem.Instance.RequestService("MelmeNex.WebDataFormattingAction");
             ChainedSrvcResult result = service.Execute(null, stepArgs, results);
@@ -159,7 +145,8 @@ namespace MelmeNex.Services.Tests
             server.Stop();
 
             Assert.Equal(ChainedSrvcRC.Ok, result.RC);
-            Assert.Equal("Caf\u00e9 Mont\u00e9e", ((DataTable)results["ResponseData"]).Rows[0]["Customer"]);
+            posted = received;
+            return results;
         }
     }
 }

@@ -10,22 +10,27 @@ namespace Sage.Zenvato.BusinessLogic.SageNetwork
     {
         public static void RunInTransaction(Action action)
         {
-            using (TransactionManager transactionManager = TransactionManagerFactory.TransactionManager)
+            TransactionManager transactionManager = TransactionManagerFactory.TransactionManager;
+            // Disposing closes the manager, which rolls back a transaction still open on it, so a
+            // transaction opened by an outer caller is left open for that caller to close.
+            using (transactionManager.InTransaction ? null : transactionManager)
             {
                 try
                 {
                     // If a caller already opened a transaction, this call joins it instead of
                     // starting a nested one.
+                    bool startedTransaction = false;
                     if(!transactionManager.InTransaction)
                     {
                         transactionManager.BeginTransaction(false);
+                        startedTransaction = true;
                     }
 
                     action();
 
-                    // Commits whenever a transaction is open, including one that was opened by an
-                    // outer caller.
-                    if (transactionManager.InTransaction)
+                    // Commits only a transaction that this call opened; one opened by an outer
+                    // caller is left for that caller to commit.
+                    if (startedTransaction && transactionManager.InTransaction)
                     {
                         transactionManager.Commit(true);
                         transactionManager.AcceptChanges();

@@ -316,10 +316,16 @@ namespace Sage.Zenvato.BusinessLogic.Tasks.Billing
                 return SummarizedCreationResult.NoInvoicesWereGenerated;
             }
 
-            SummarizedCreationResult retRes = this.GenerateInvoicesInternal();
-
-            // The restart runs after generation no matter which result came back.
-            this.StartSmartPosting(needToRestart);
+            SummarizedCreationResult retRes;
+            try
+            {
+                retRes = this.GenerateInvoicesInternal();
+            }
+            finally
+            {
+                // The restart runs after generation no matter how it ended.
+                this.StartSmartPosting(needToRestart);
+            }
 
             return retRes;
         }
@@ -361,6 +367,7 @@ namespace Sage.Zenvato.BusinessLogic.Tasks.Billing
                 OnBillingCreationStart(rowsToPost.Count);
 
             CancelInvoiceCreation = false;
+            m_InvoiceCounter = 0;
 
             //iterate through all invoices
             //------------------------

@@ -937,9 +937,13 @@ namespace Sage.Zenvato.BusinessLogic
 				lock (s_syncRoot)
 				{
 					// The reload happens under the same lock used by Instance, so it does not race
-					// with creation. s_Instance is read again after the check and may have been
-					// nulled meanwhile by a notification.
-					s_Instance.Load();
+					// with creation. s_Instance is read once into a local, since a notification
+					// may have nulled it after the check.
+					UPSUserInfo instance = s_Instance;
+					if (instance != null)
+					{
+						instance.Load();
+					}
 				}
 
 			}

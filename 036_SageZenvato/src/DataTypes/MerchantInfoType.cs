@@ -180,7 +180,7 @@ namespace Sage.Zenvato.DataTypes
       {
         // Hash uses the plain values, matching Equals, which compares Id and Key rather than the
         // stored data.
-        value = m_id.GetHashCode() ^ m_key.GetHashCode();
+        value = (m_id ?? string.Empty).GetHashCode() ^ (m_key ?? string.Empty).GetHashCode();
       }
       return (value);
     }
@@ -240,8 +240,8 @@ namespace Sage.Zenvato.DataTypes
     {
       // Whitespace-only values count as empty here, so such values are stored as empty data rather
       // than encrypted.
-      bool hasId = !String.IsNullOrEmpty(m_id.Trim());
-      bool hasKey = !String.IsNullOrEmpty(m_key.Trim());
+      bool hasId = m_id != null && !String.IsNullOrEmpty(m_id.Trim());
+      bool hasKey = m_key != null && !String.IsNullOrEmpty(m_key.Trim());
 
       // Clear data if not needed
       if (!hasId && !hasKey)

@@ -60,7 +60,7 @@ namespace Sage.Data.Exchange.SyveVik.Queries
                         ? string.Empty
                         : taxId.ToString();
 
-                    values[v++] = "[{\"taxId\":\"" + taxKey + "\",\"amount\":" + ReflectionHelper.GetValue(props[1], entity) + "}]";
+                    values[v++] = "[{\"taxId\":\"" + taxKey + "\",\"amount\":" + System.Convert.ToString(ReflectionHelper.GetValue(props[1], entity), System.Globalization.CultureInfo.InvariantCulture) + "}]";
                 }
                 else
                 {

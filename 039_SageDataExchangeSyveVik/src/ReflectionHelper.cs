@@ -149,8 +149,14 @@ namespace Sage.Data.Exchange.SyveVik
                     throw new ArgumentException(string.Format(Resources.MissingProperty, term));
                 }
                 // Converts the value to the property's type, so a JSON number or string can fill
-                // an int, decimal or similar property.
-                infoProperty.SetValue(entity, Convert.ChangeType(value, infoProperty.PropertyType), null);
+                // an int, decimal or similar property. A JSON value (what the verbs pass) converts
+                // itself, nullable and enum types included.
+                Type targetType = Nullable.GetUnderlyingType(infoProperty.PropertyType) ?? infoProperty.PropertyType;
+                object converted = value == null ? null
+                    : value is Newtonsoft.Json.Linq.JToken ? Convert.ChangeType(value, infoProperty.PropertyType)
+                    : targetType.IsEnum ? (value is string ? Enum.Parse(targetType, (string)value) : Enum.ToObject(targetType, value))
+                    : Convert.ChangeType(value, targetType);
+                infoProperty.SetValue(entity, converted, null);
             }
             else
             {

@@ -69,9 +69,9 @@ namespace Sage.Collaboration.Common
                     using (MemoryStream stream = new MemoryStream())
                     {
                         serializer.WriteObject(stream, obj);
-                        // DataContractJsonSerializer writes UTF-8 by default, but here the bytes
-                        // are decoded with the system ANSI code page.
-                        str = System.Text.Encoding.Default.GetString(stream.ToArray());
+                        // DataContractJsonSerializer writes UTF-8 by default, so the bytes
+                        // are decoded as UTF-8.
+                        str = System.Text.Encoding.UTF8.GetString(stream.ToArray());
                         stream.Close();
                     }
                 }

@@ -375,7 +375,8 @@ namespace VelriNix
                         var propertyName = iop.PropertyName;
 
                         //IRS transmitter notification is not available to 1095 vendors
-                        doVendorValueHacks(vendorCode, propertyName, newValue);
+                        if (doVendorValueHacks(vendorCode, propertyName, newValue))
+                            break;
 
                         try
                         {

@@ -167,7 +167,8 @@ namespace VelriNix.Crypto
                 return null;
             }
 
-            return result.Value;
+            return EncryptedExtensions.Contains(result.Key)
+                ? result.Key : ExtensionMap[result.Key];
         }
     }
 }

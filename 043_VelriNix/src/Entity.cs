@@ -37,7 +37,7 @@ namespace VelriNix
                     // reads OriginalValue still sees the old value. Handlers should use NewValue
                     // from the event args.
                     FirePropertyChanged(_originalValue, value);
-                    FirePropertyChanged(IsChanged, GetIsChanged(_originalValue, value, IsCorrectable), "IsChanged");
+                    FirePropertyChanged(IsChanged, GetIsChanged(value, _currentValue, IsCorrectable), "IsChanged");
 
                     _originalValue = value;
                 }
@@ -49,7 +49,7 @@ namespace VelriNix
                 set
                 {
                     FirePropertyChanged(_currentValue, value);
-                    FirePropertyChanged(IsChanged, GetIsChanged(_currentValue, value, IsCorrectable), "IsChanged");
+                    FirePropertyChanged(IsChanged, GetIsChanged(_originalValue, value, IsCorrectable), "IsChanged");
 
                     _currentValue = value;
                 }
@@ -668,6 +668,11 @@ namespace VelriNix
         {
             // The name match here is case-sensitive, unlike GetProperty. Fields not captured at
             // construction are skipped.
+            if (entity.Properties == null)
+            {
+                return;
+            }
+
             var property = entity.Properties.Where(p => p.PropertyName == name).SingleOrDefault();
 
             if (property == null)

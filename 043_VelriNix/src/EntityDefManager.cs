@@ -101,11 +101,11 @@ namespace VelriNix
 
                         if (handlerType == typeof(EntityHandler.OnChangedHandler) || handlerType == typeof(EntityHandler.FixValueHandler))
                         {
-                            result.Add((EntityHandler) Activator.CreateInstance(handlerType, attr.ForProperty, new ClrPluggableMethod(mi)));
+                            result.Add((EntityHandler) Activator.CreateInstance(handlerType, type.Name, attr.ForProperty, new ClrPluggableMethod(mi)));
                         }
                         else
                         {
-                            result.Add((EntityHandler)Activator.CreateInstance(handlerType, new ClrPluggableMethod(mi)));
+                            result.Add((EntityHandler)Activator.CreateInstance(handlerType, type.Name, new ClrPluggableMethod(mi)));
                         }                        
                     }
                 }

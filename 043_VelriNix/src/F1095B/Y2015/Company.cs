@@ -491,6 +491,7 @@ namespace VelriNix.F1095B.Y2015
             DgeCountryCode = "";
             DgeForeignState = "";
             DgeForeignZip = "";
+            IsDesignatedGovernmentEntity = false;
             HasForeignAddresses = null;
             OcpCompanyName = "";
             OcpTradeName = "";
@@ -566,6 +567,7 @@ namespace VelriNix.F1095B.Y2015
             OcpForeignState = c.OcpForeignState;
             OcpForeignZip = c.OcpForeignZip;
             IsOtherCoverageProvider = c.IsOtherCoverageProvider;
+            IsDesignatedGovernmentEntity = c.IsDesignatedGovernmentEntity;
         }
     }
 }

@@ -35,16 +35,16 @@ namespace VelriNix.F1095B.Y2015
                 var employee = viewModel.CurrentEmployee = company.Employees[empIndex];
                 Logger.Log("Processing employee {0}...", empIndex + 1);
                 Logger.Log("Adding page 1...");
+                // Cleared so covered-individual fields from the previous employee are not carried
+                // into this one.
+                viewModel.CurrentCoveredIndividual = null;
                 // The () => true predicate with slot 0 fills the employee's own fields on page 1,
                 // before any covered individual is set.
                 FormExporter.FillPage(viewModel, context, formPageNames[0], 1,
                     () => true, 0, empIndex + 1);
-                // Cleared so covered-individual fields from the previous employee are not carried
-                // into this one.
-                viewModel.CurrentCoveredIndividual = null;
                 // Deleted entries are dropped before slots are numbered, so the remaining
                 // individuals fill consecutive slots with no gaps.
-                var coveredInds = ((IEnumerable<dynamic>)(JArray)employee.CoveredIndividuals).ToList()
+                var coveredInds = ((IEnumerable<dynamic>)(JArray)employee.CoveredIndividuals ?? Enumerable.Empty<dynamic>()).ToList()
                     .Where(ci => ci.AcdStatus != AcdStatus.Deleted)
                     .ToList();
                 if (coveredInds.Count > 0)

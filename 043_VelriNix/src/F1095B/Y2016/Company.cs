@@ -570,6 +570,7 @@ namespace VelriNix.F1095B.Y2016
             DgeCountryCode = "";
             DgeForeignState = "";
             DgeForeignZip = "";
+            IsDesignatedGovernmentEntity = false;
             // This is the only nullable flag: null means the question has not been answered yet,
             // which is kept apart from an explicit false.
             HasForeignAddresses = null;
@@ -644,6 +645,7 @@ namespace VelriNix.F1095B.Y2016
             // The nullable value is copied as is, so an unanswered (null) state stays unanswered
             // in the copy.
             HasForeignAddresses = c.HasForeignAddresses;
+            IsDesignatedGovernmentEntity = c.IsDesignatedGovernmentEntity;
             OcpCompanyName = c.OcpCompanyName;
             OcpTradeName = c.OcpTradeName;
             OcpEin = c.OcpEin;

@@ -474,6 +474,7 @@ namespace VelriNix.F1095B.Y2017
             DgeCountryCode = "";
             DgeForeignState = "";
             DgeForeignZip = "";
+            IsDesignatedGovernmentEntity = false;
             // Null, not false: after a reset the foreign-address question counts as unanswered.
             HasForeignAddresses = null;
             OcpCompanyName = "";
@@ -545,6 +546,7 @@ namespace VelriNix.F1095B.Y2017
             DgeCountryCode = c.DgeCountryCode;
             DgeForeignState = c.DgeForeignState;
             DgeForeignZip = c.DgeForeignZip;
+            IsDesignatedGovernmentEntity = c.IsDesignatedGovernmentEntity;
             // The nullable flag is copied as it stands, so null on the source stays null here.
             HasForeignAddresses = c.HasForeignAddresses;
             OcpCompanyName = c.OcpCompanyName;

@@ -21,15 +21,14 @@ namespace VelriNix.F1095B.Y2017 {
 
                 Logger.Log("Processing employee {0}...", i + 1);
                 Logger.Log("Adding page 1...");
-                FormExporter.FillPage(args, ctxt, formPageNames[0], 1, () => true, 0, i + 1);
-
-                // This is cleared after page 1 is filled, so a previous employee's individual
-                // never carries over when this employee has none.
+                // This is cleared before page 1 is filled, so a previous employee's individual
+                // never carries over into this one.
                 args.CurrentCoveredIndividual = null;
+                FormExporter.FillPage(args, ctxt, formPageNames[0], 1, () => true, 0, i + 1);
 
                 // CoveredIndividuals must be a JArray, or the cast throws. Deleted records are
                 // dropped before counting, so they take no slot on any page.
-                var coveredIndividuals = ((JArray)args.CurrentEmployee.CoveredIndividuals).ToList<dynamic>().Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();
+                var coveredIndividuals = ((JArray)args.CurrentEmployee.CoveredIndividuals ?? new JArray()).ToList<dynamic>().Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();
                 if(coveredIndividuals.Count > 0) {
                     // Page 1 holds 6 records for the Federal copy and 18 for other form types.
                     // Continuation pages hold 12 and 18 respectively.

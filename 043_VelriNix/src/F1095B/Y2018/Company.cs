@@ -280,8 +280,8 @@ namespace VelriNix.F1095B.Y2018
         }
 
         /// <summary>
-        /// This flag is separate from the Dge text fields. It is reset in neither ClearData nor
-        /// Clone, so it keeps whatever value the instance already has.
+        /// This flag is separate from the Dge text fields. ClearData sets it to false, and Clone
+        /// copies it from the source.
         /// </summary>
         public static readonly DependencyProperty IsDesignatedGovernmentEntityProperty = Entity.RegisterProperty(nameof(IsDesignatedGovernmentEntity), typeof(bool), typeof(Company));
         public bool IsDesignatedGovernmentEntity
@@ -480,6 +480,7 @@ namespace VelriNix.F1095B.Y2018
             DgeCountryCode = "";
             DgeForeignState = "";
             DgeForeignZip = "";
+            IsDesignatedGovernmentEntity = false;
             // Null, not false, so a fresh or reset record reads as "not yet answered" and is told
             // apart from an explicit no.
             HasForeignAddresses = null;
@@ -549,6 +550,7 @@ namespace VelriNix.F1095B.Y2018
             DgeCountryCode = c.DgeCountryCode;
             DgeForeignState = c.DgeForeignState;
             DgeForeignZip = c.DgeForeignZip;
+            IsDesignatedGovernmentEntity = c.IsDesignatedGovernmentEntity;
             // This nullable value is copied as is, so an unanswered (null) state on the source
             // stays unanswered here rather than becoming false.
             HasForeignAddresses = c.HasForeignAddresses;

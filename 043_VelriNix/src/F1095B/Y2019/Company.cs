@@ -537,6 +537,7 @@ namespace VelriNix.F1095B.Y2019
             DgeCountryCode = "";
             DgeForeignState = "";
             DgeForeignZip = "";
+            IsDesignatedGovernmentEntity = false;
             // Null here means "not yet answered", which is a separate state from false. Code
             // reading this value must handle all three states, and the screen can show it as
             // undecided.
@@ -607,6 +608,7 @@ namespace VelriNix.F1095B.Y2019
             DgeCountryCode = c.DgeCountryCode;
             DgeForeignState = c.DgeForeignState;
             DgeForeignZip = c.DgeForeignZip;
+            IsDesignatedGovernmentEntity = c.IsDesignatedGovernmentEntity;
             // The nullable value is copied as is, so an undecided source stays undecided rather
             // than becoming false.
             HasForeignAddresses = c.HasForeignAddresses;

@@ -521,6 +521,7 @@ namespace VelriNix.F1095B.Y2021
             DgeCountryCode = "";
             DgeForeignState = "";
             DgeForeignZip = "";
+            IsDesignatedGovernmentEntity = false;
             // Null rather than false marks the foreign-address question as not yet answered.
             // Callers reading HasForeignAddresses must handle three states.
             HasForeignAddresses = null;
@@ -599,6 +600,7 @@ namespace VelriNix.F1095B.Y2021
             DgeCountryCode = c.DgeCountryCode;
             DgeForeignState = c.DgeForeignState;
             DgeForeignZip = c.DgeForeignZip;
+            IsDesignatedGovernmentEntity = c.IsDesignatedGovernmentEntity;
             // The nullable flag is copied as is, so an unanswered (null) state on the source stays
             // null on the copy.
             HasForeignAddresses = c.HasForeignAddresses;

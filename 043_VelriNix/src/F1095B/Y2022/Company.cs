@@ -273,6 +273,7 @@ namespace VelriNix.F1095B.Y2022
             this.DgeCountryCode = "";
             this.DgeForeignState = "";
             this.DgeForeignZip = "";
+            this.IsDesignatedGovernmentEntity = false;
             // Null means the foreign-address question has not been answered yet, which a bool
             // cannot express. Clearing to null rather than false keeps "unanswered" apart from
             // "no".
@@ -342,6 +343,7 @@ namespace VelriNix.F1095B.Y2022
             this.DgeCountryCode = c.DgeCountryCode;
             this.DgeForeignState = c.DgeForeignState;
             this.DgeForeignZip = c.DgeForeignZip;
+            this.IsDesignatedGovernmentEntity = c.IsDesignatedGovernmentEntity;
             this.HasForeignAddresses = c.HasForeignAddresses;
             this.OcpCompanyName = c.OcpCompanyName;
             this.OcpTradeName = c.OcpTradeName;

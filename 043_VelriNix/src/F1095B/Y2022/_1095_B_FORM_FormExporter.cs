@@ -44,16 +44,16 @@ namespace VelriNix.F1095B.Y2022
 
 				// Page 1
 				Logger.Log("Adding page 1...");
+				model.CurrentCoveredIndividual = null;
 				FormExporter.FillPage(model, 
 					exportCtx, 
 					formPageNames[0], 1,
 					() => true, 0, empIdx + 1);
 
 				// Covered individuals
-				model.CurrentCoveredIndividual = null;
 				// Deleted covered individuals are dropped before counting, so they neither take a
 				// slot nor trigger a continuation page.
-				var cis = ((JArray) model.CurrentEmployee.CoveredIndividuals).ToList<dynamic>()
+				var cis = ((JArray) model.CurrentEmployee.CoveredIndividuals ?? new JArray()).ToList<dynamic>()
 					.Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();
 				if (cis.Count > 0)
 				{

@@ -945,6 +945,7 @@ namespace VelriNix.F1095C.Y2016
             IsAggregatedAleGroupMember = null;
             IsSelfInsuredEmployer = null;
             IsAuthoritativeTransmittal = null;
+            AreAllEmployeesIncluded = null;
             TotalNumberOfFormsFiled = "";
             HasCoeQualifyingOfferMethod = false;
             HasCoeQualifyingOfferMethodTransitionRelief = false;
@@ -1067,6 +1068,7 @@ namespace VelriNix.F1095C.Y2016
             IsAggregatedAleGroupMember = c.IsAggregatedAleGroupMember;
             IsSelfInsuredEmployer = c.IsSelfInsuredEmployer;
             IsAuthoritativeTransmittal = c.IsAuthoritativeTransmittal;
+            AreAllEmployeesIncluded = c.AreAllEmployeesIncluded;
             TotalNumberOfFormsFiled = c.TotalNumberOfFormsFiled;
             HasCoeQualifyingOfferMethod = c.HasCoeQualifyingOfferMethod;
             HasCoeQualifyingOfferMethodTransitionRelief = c.HasCoeQualifyingOfferMethodTransitionRelief;

@@ -25,7 +25,7 @@ namespace VelriNix.F1095C.Y2018 {
             {"JunSafeHarbor", ""},
             {"JulSafeHarbor", ""},
             {"AugSafeHarbor", ""},
-            {"SetSafeHarbor", ""},
+            {"SepSafeHarbor", ""},
             {"OctSafeHarbor", ""},
             {"NovSafeHarbor", ""},
             {"DecSafeHarbor", ""}
@@ -657,6 +657,7 @@ namespace VelriNix.F1095C.Y2018 {
             IsAggregatedAleGroupMember = null;
             IsSelfInsuredEmployer = null;
             IsAuthoritativeTransmittal = null;
+            AreAllEmployeesIncluded = null;
             TotalNumberOfFormsFiled = "";
             HasCoeQualifyingOfferMethod = false;
             HasCoeQualifyingOfferMethodTransitionRelief = false;
@@ -781,6 +782,7 @@ namespace VelriNix.F1095C.Y2018 {
             IsAggregatedAleGroupMember = c.IsAggregatedAleGroupMember;
             IsSelfInsuredEmployer = c.IsSelfInsuredEmployer;
             IsAuthoritativeTransmittal = c.IsAuthoritativeTransmittal;
+            AreAllEmployeesIncluded = c.AreAllEmployeesIncluded;
             TotalNumberOfFormsFiled = c.TotalNumberOfFormsFiled;
             HasCoeQualifyingOfferMethod = c.HasCoeQualifyingOfferMethod;
             HasCoeQualifyingOfferMethodTransitionRelief = c.HasCoeQualifyingOfferMethodTransitionRelief;

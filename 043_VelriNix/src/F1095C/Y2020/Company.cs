@@ -453,6 +453,9 @@ namespace VelriNix.F1095C.Y2020
             IsAggregatedAleGroupMember = null;
             IsSelfInsuredEmployer = null;
             IsAuthoritativeTransmittal = null;
+            AreAllEmployeesIncluded = null;
+            DoStateReporting = null;
+            DoStateReportingCombo = null;
             // The counts are held as text, so an empty string stands for "not entered".
             // getMonthValues turns this into IsSet false.
             TotalNumberOfFormsFiled = "";
@@ -580,6 +583,9 @@ namespace VelriNix.F1095C.Y2020
             this.IsAggregatedAleGroupMember = c.IsAggregatedAleGroupMember;
             this.IsSelfInsuredEmployer = c.IsSelfInsuredEmployer;
             this.IsAuthoritativeTransmittal = c.IsAuthoritativeTransmittal;
+            this.AreAllEmployeesIncluded = c.AreAllEmployeesIncluded;
+            this.DoStateReporting = c.DoStateReporting;
+            this.DoStateReportingCombo = c.DoStateReportingCombo;
             this.TotalNumberOfFormsFiled = c.TotalNumberOfFormsFiled;
             this.HasCoeQualifyingOfferMethod = c.HasCoeQualifyingOfferMethod;
             this.HasCoeQualifyingOfferMethodTransitionRelief = c.HasCoeQualifyingOfferMethodTransitionRelief;

@@ -424,7 +424,7 @@ namespace VelriNix.F1095C.Y2021
         }
 
         /// <summary>
-        /// Separate from DoStateReporting. Neither one is read or reset in this class.
+        /// Separate from DoStateReporting. ClearData resets both to null.
         /// </summary>
         public static readonly DependencyProperty DoStateReportingComboProperty = RegisterProperty("DoStateReportingCombo", typeof(bool?), typeof(Company));
         public bool? DoStateReportingCombo
@@ -1006,6 +1006,9 @@ namespace VelriNix.F1095C.Y2021
             IsAggregatedAleGroupMember = null;
             IsSelfInsuredEmployer = null;
             IsAuthoritativeTransmittal = null;
+            AreAllEmployeesIncluded = null;
+            DoStateReporting = null;
+            DoStateReportingCombo = null;
             TotalNumberOfFormsFiled = "";
             HasCoeQualifyingOfferMethod = false;
             HasCoeQualifyingOfferMethodTransitionRelief = false;
@@ -1132,11 +1135,14 @@ namespace VelriNix.F1095C.Y2021
             this.IsAggregatedAleGroupMember = org.IsAggregatedAleGroupMember;
             this.IsSelfInsuredEmployer = org.IsSelfInsuredEmployer;
             this.IsAuthoritativeTransmittal = org.IsAuthoritativeTransmittal;
+            this.AreAllEmployeesIncluded = org.AreAllEmployeesIncluded;
             this.TotalNumberOfFormsFiled = org.TotalNumberOfFormsFiled;
             this.HasCoeQualifyingOfferMethod = org.HasCoeQualifyingOfferMethod;
             this.HasCoeQualifyingOfferMethodTransitionRelief = org.HasCoeQualifyingOfferMethodTransitionRelief;
             this.HasCoeSection4980HTransitionRelief = org.HasCoeSection4980HTransitionRelief;
             this.HasCoe98PctOfferMethod = org.HasCoe98PctOfferMethod;
+            this.DoStateReporting = org.DoStateReporting;
+            this.DoStateReportingCombo = org.DoStateReportingCombo;
             this.AllYearMinCovOffer = org.AllYearMinCovOffer;
             this.AllYearFullTimeEmpCount = org.AllYearFullTimeEmpCount;
             this.AllYearTotalEmpCount = org.AllYearTotalEmpCount;

@@ -40,15 +40,15 @@ namespace VelriNix.F1095C.Y2021
                 // Add page 1
                 Logger.Log("Processing employee {0}...", i + 1);
                 Logger.Log("Adding page 1...");
+                viewModel.CurrentCoveredIndividual = null;
                 // Page 1 is always added, with slot 0, even for an employee with no covered
                 // individuals.
                 FormExporter.FillPage(viewModel, context, formPageNames[0], 1, () => true, 0, i + 1);
 
                 // Getting the list of the Covered Individuals that are not deleted
-                viewModel.CurrentCoveredIndividual = null;
                 // Entries marked deleted are dropped before slots are assigned, so they take no
                 // place on any page.
-                var coveredIndividuals = ((IEnumerable<dynamic>)(JArray)viewModel.CurrentEmployee.CoveredIndividuals).ToList().Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();
+                var coveredIndividuals = ((IEnumerable<dynamic>)((JArray)viewModel.CurrentEmployee.CoveredIndividuals ?? new JArray())).ToList().Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();
 
                 // Adding more pages for the remaining covered individuals
                 if (coveredIndividuals.Count > 0)

@@ -10,8 +10,8 @@ namespace VelriNix.F1095C.Y2022
         /// <summary>
         /// Per-version values for properties that the shared prototype may also define. For this
         /// year, the two transition relief flags are forced false and every safe harbor entry is
-        /// empty. The keys must match the registered property names exactly. The dictionary spells
-        /// September "SetSafeHarbor", while the registered property is SepSafeHarbor. A fresh
+        /// empty. The keys must match the registered property names exactly. The dictionary keys
+        /// September as "SepSafeHarbor", the same as the registered property. A fresh
         /// dictionary is built on each access, so callers may change it freely.
         /// </summary>
         public static Dictionary<string, object> VersionOverrideProperties
@@ -32,7 +32,7 @@ namespace VelriNix.F1095C.Y2022
                     { "JunSafeHarbor", "" },
                     { "JulSafeHarbor", "" },
                     { "AugSafeHarbor", "" },
-                    { "SetSafeHarbor", "" },
+                    { "SepSafeHarbor", "" },
                     { "OctSafeHarbor", "" },
                     { "NovSafeHarbor", "" },
                     { "DecSafeHarbor", "" }
@@ -768,9 +768,8 @@ namespace VelriNix.F1095C.Y2022
 
         /// <summary>
         /// Resets every field that this class owns to its empty state. Strings become "", tri-state
-        /// answers become null, and checkboxes become false. DoStateReporting,
-        /// DoStateReportingCombo and AreAllEmployeesIncluded are not reset here and keep their
-        /// values. Collections such as AleMembers are not touched.
+        /// answers become null, and checkboxes become false. Collections such as AleMembers are
+        /// not touched.
         /// </summary>
         public override void ClearData()
         {
@@ -815,6 +814,9 @@ namespace VelriNix.F1095C.Y2022
             IsAggregatedAleGroupMember = null;
             IsSelfInsuredEmployer = null;
             IsAuthoritativeTransmittal = null;
+            AreAllEmployeesIncluded = null;
+            DoStateReporting = null;
+            DoStateReportingCombo = null;
             TotalNumberOfFormsFiled = "";
             HasCoeQualifyingOfferMethod = false;
             HasCoeQualifyingOfferMethodTransitionRelief = false;
@@ -903,8 +905,7 @@ namespace VelriNix.F1095C.Y2022
         /// <summary>
         /// Copies EntityId and every field from another Company of this year, so the copy keeps the
         /// same identity. The cast throws InvalidCastException if original is a different Entity
-        /// type, and a null original throws on the first member access. DoStateReporting,
-        /// DoStateReportingCombo and AreAllEmployeesIncluded are not copied.
+        /// type, and a null original throws on the first member access.
         /// </summary>
         public override void Clone(Entity original)
         {
@@ -952,6 +953,9 @@ namespace VelriNix.F1095C.Y2022
             IsAggregatedAleGroupMember = typedOriginal.IsAggregatedAleGroupMember;
             IsSelfInsuredEmployer = typedOriginal.IsSelfInsuredEmployer;
             IsAuthoritativeTransmittal = typedOriginal.IsAuthoritativeTransmittal;
+            AreAllEmployeesIncluded = typedOriginal.AreAllEmployeesIncluded;
+            DoStateReporting = typedOriginal.DoStateReporting;
+            DoStateReportingCombo = typedOriginal.DoStateReportingCombo;
             TotalNumberOfFormsFiled = typedOriginal.TotalNumberOfFormsFiled;
             HasCoeQualifyingOfferMethod = typedOriginal.HasCoeQualifyingOfferMethod;
             HasCoeQualifyingOfferMethodTransitionRelief = typedOriginal.HasCoeQualifyingOfferMethodTransitionRelief;

@@ -24,13 +24,13 @@ namespace VelriNix.F1095C.Y2022
 				vm.CurrentEmployee = company.Employees[n];
 				Logger.Log("Processing employee {0}...",n + 1);
 				Logger.Log("Adding page 1...");
+				vm.CurrentCoveredIndividual = null;
 				FormExporter.FillPage(vm,ctx,formPageNames[0],1,delegate {
 					return true;
 				},0,n + 1);
-				vm.CurrentCoveredIndividual = null;
 				// Deleted covered individuals are filtered out before row positions are counted,
 				// so they never leave gaps in the rows.
-				List<dynamic> covIndList = ((IEnumerable)(JArray)vm.CurrentEmployee.CoveredIndividuals).Cast<dynamic>().ToList().Where(delegate(dynamic ci) {
+				List<dynamic> covIndList = (((IEnumerable)(JArray)vm.CurrentEmployee.CoveredIndividuals) ?? new JArray()).Cast<dynamic>().ToList().Where(delegate(dynamic ci) {
 					return ci.AcdStatus != AcdStatus.Deleted;
 				}).ToList();
 				if(covIndList.Count > 0) {

@@ -818,6 +818,7 @@ namespace VelriNix.Form1095B.Year2020
             this.DgeCountryCode = "";
             this.DgeForeignState = "";
             this.DgeForeignZip = "";
+            this.IsDesignatedGovernmentEntity = false;
 
             // Reset to null, not false. The nullable type gives this flag a third "not yet
             // answered" state, and a fresh or cleared record starts in that state.
@@ -896,6 +897,7 @@ namespace VelriNix.Form1095B.Year2020
             this.DgeCountryCode = c.DgeCountryCode;
             this.DgeForeignState = c.DgeForeignState;
             this.DgeForeignZip = c.DgeForeignZip;
+            this.IsDesignatedGovernmentEntity = c.IsDesignatedGovernmentEntity;
 
             // The nullable flag is copied as is, so an unanswered (null) state on the source stays
             // unanswered on the copy.

@@ -329,6 +329,7 @@ namespace VelriNix.Form1095C.Year2015
             IsAggregatedAleGroupMember = null;
             IsSelfInsuredEmployer = null;
             IsAuthoritativeTransmittal = null;
+            AreAllEmployeesIncluded = null;
             TotalNumberOfFormsFiled = "";
             HasCoeQualifyingOfferMethod = false;
             HasCoeQualifyingOfferMethodTransitionRelief = false;
@@ -458,6 +459,7 @@ namespace VelriNix.Form1095C.Year2015
             IsAggregatedAleGroupMember = c.IsAggregatedAleGroupMember;
             IsSelfInsuredEmployer = c.IsSelfInsuredEmployer;
             IsAuthoritativeTransmittal = c.IsAuthoritativeTransmittal;
+            AreAllEmployeesIncluded = c.AreAllEmployeesIncluded;
             TotalNumberOfFormsFiled = c.TotalNumberOfFormsFiled;
             HasCoeQualifyingOfferMethod = c.HasCoeQualifyingOfferMethod;
             HasCoeQualifyingOfferMethodTransitionRelief = c.HasCoeQualifyingOfferMethodTransitionRelief;

@@ -191,6 +191,8 @@ namespace VelriNix
               JObject jObj = (JObject)fieldValue;
               if (jObj.Properties().Any(p => p.Name == config.SourceProperty))
                 fieldValue = jObj[config.SourceProperty];
+              else
+                fieldValue = null;
             }
             else
             {

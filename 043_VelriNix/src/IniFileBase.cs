@@ -35,9 +35,9 @@ namespace VelriNix
                 }
                 else if (string.Compare(currentCategory, category, true) == 0)             // Find our category
                 {
-                    // The line is split on every '='. For "a=b=c" only "b" is returned, and the
-                    // text after a second '=' is lost.
-                    string[] parts = line.Trim().Split("=".ToCharArray());
+                    // The line is split on the first '=' only, so for "a=b=c" the value "b=c" is
+                    // returned.
+                    string[] parts = line.Trim().Split("=".ToCharArray(), 2);
                     // Section and key names match without regard to case. The first matching key
                     // in the section wins.
                     if (parts.Length >= 2 && string.Compare(parts[0].Trim(), name, true) == 0)       // Find our name

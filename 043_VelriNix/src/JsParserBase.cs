@@ -350,7 +350,11 @@ namespace VelriNix
                     {
                         // Only the first dashed line sets the columns; text before it in the
                         // comment is ignored.
-                        if (line.StartsWith("---") && !inDashColumnSection)
+                        if (line == "*/")
+                        {
+                            inBlockComment = false;
+                        }
+                        else if (line.StartsWith("---") && !inDashColumnSection)
                         {
                             inDashColumnSection = true;
                             LineMessage("JsParserWithColumnarConfigSectionBase", "Found heading dashes", i);

@@ -58,7 +58,7 @@ namespace VelriNix.Prototypes
 
         public bool DoOtherEmployeesHaveSsn(string ssn, string entityId)
         {
-            return Employees.Any(e => e.EntityId != entityId && e.Get<string>("Ssn").Replace("-", "") == ssn.Replace("-", ""));
+            return Employees.Any(e => e.EntityId != entityId && e.Get<string>("Ssn")?.Replace("-", "") == ssn.Replace("-", ""));
         }
 
         public bool AreEmpsMissingSelectedDestinationStates()
@@ -67,7 +67,7 @@ namespace VelriNix.Prototypes
             {
                 return StateAleMemberInfos.Any(s =>
                     !Employees.Any(e =>
-                        ((string)e.Get("DestinationState")).Contains((string)s.Get("StateCode")))
+                        ((string)e.Get("DestinationState"))?.Contains((string)s.Get("StateCode")) == true)
                 );
             }
 

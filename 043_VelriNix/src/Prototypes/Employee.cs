@@ -120,7 +120,7 @@ namespace VelriNix.Prototypes
         {
             return CoveredIndividuals.Where(ci =>
                 ci.EntityId != entityId &&
-                ci.Get<string>("Ssn").Replace("-", "") == ssn.Replace("-", "") &&
+                ci.Get<string>("Ssn")?.Replace("-", "") == ssn.Replace("-", "") &&
                 ci.AcdStatus != AcdStatus.Deleted &&
                 ci.AcdStatus != AcdStatus.Removed).Any();
         }

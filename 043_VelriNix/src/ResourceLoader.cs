@@ -110,9 +110,9 @@ namespace VelriNix
                 var externalFilename = getExternalFilename(resourceOrigin);
                 if (externalFilename != "")
                 {
-                    // The external path is reread as a plain file with form type and year, so the
-                    // descriptor gets the same prefix.
-                    return ReadToByteArray(new ResourceOrigin(ResourceOrigin.ResourceOriginTypes.File, externalFilename, resourceOrigin.FormType, resourceOrigin.Year));
+                    // The external path is reread as a plain file without form type or year, so the
+                    // descriptor stays unprefixed.
+                    return ReadToByteArray(new ResourceOrigin(ResourceOrigin.ResourceOriginTypes.File, externalFilename));
                 }
                 else
                 {

@@ -225,7 +225,7 @@ namespace VelriNix
       {
         foreach (var sami in entitiesToValidate)
         {
-          runEntityValidation("ValidateStateAleMemberInfoData", sami, company, null);
+          runEntityValidation("ValidateStateAleMemberInfoData", sami, company, null, sami);
         }
       }
       else
@@ -248,7 +248,7 @@ namespace VelriNix
                          !company.OriginalStateAleMemberInfoStateCodes.SequenceEqual(company.StateAleMemberInfos.Select(s => s.Get<string>("StateCode",true)));
 
       if (removalFlag)
-        company.Set("DoStateReportingCombo", !(((bool?)company.Get("DoStateReportingCombo")) ?? false));
+        company.Set("DoStateReportingCombo", ((bool?)company.Get("DoStateReportingCombo")) ?? false);
       else
         company.Set("DoStateReportingCombo", null);
 
@@ -272,7 +272,7 @@ namespace VelriNix
 
 
       employeesToValidate = (from e in company.Employees
-                             where e.Get<string>("Ssn",true).Replace("-", "") == employee.Get<string>("Ssn",true).Replace("-", "")
+                             where e.Get<string>("Ssn",true)?.Replace("-", "") == employee.Get<string>("Ssn",true)?.Replace("-", "")
                              select e).ToList();
 
       if (!employeesToValidate.Contains(employee))
@@ -314,7 +314,7 @@ namespace VelriNix
         // Unless limited to the given employee, all employees sharing its dash-insensitive SSN are
         // revalidated as well.
         employeesToValidate = (from e in company.Employees
-                               where e.Get<string>("Ssn",true).Replace("-", "") == employee.Get<string>("Ssn",true).Replace("-", "")
+                               where e.Get<string>("Ssn",true)?.Replace("-", "") == employee.Get<string>("Ssn",true)?.Replace("-", "")
                                select e).ToList();
       }
 
@@ -359,7 +359,7 @@ namespace VelriNix
       {
         // Unlike the other validators, the given individual is not appended. It is always included
         // anyway, because its SSN matches its own.
-        coveredIndividualsToValidate = employee.CoveredIndividuals.Where(ci => ci.Get<string>("Ssn",true).Replace("-", "") == coveredIndividual.Get<string>("Ssn",true).Replace("-", "")).ToList();
+        coveredIndividualsToValidate = employee.CoveredIndividuals.Where(ci => ci.Get<string>("Ssn",true)?.Replace("-", "") == coveredIndividual.Get<string>("Ssn",true)?.Replace("-", "")).ToList();
       }
 
       foreach (var ci in coveredIndividualsToValidate)

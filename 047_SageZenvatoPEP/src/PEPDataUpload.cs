@@ -65,11 +65,10 @@ namespace Sage.Zenvato.PEP
                 PEPDataUpload pepDataUpload = new PEPDataUpload( companyContext, hiddenFieldsData );
                 result = pepDataUpload.Upload( PEP_URL, collectOnly, pepUploadResult );
                 // only mark them as uploaded if we've receieved a response
-                if (pepUploadResult.Successful)
+                if (pepUploadResult.Successful && !collectOnly)
                 {
                     // Activation records are marked only after a successful response; in
-                    // collect-only mode the response is preset to success, so they are marked even
-                    // though nothing was sent.
+                    // collect-only mode nothing is sent, so nothing is marked.
                     LicenseActivation.MarkTransmitted(pepDataUpload.m_activationData);
                 }
                 // Logging after marking means a log failure cannot undo the marking, and

@@ -142,8 +142,8 @@ namespace Sage.Zenvato.DataAccess
 					break;
 					
 				case AIDocVendorSyncProperty.VendorGuid:	
-					p.Value = aiDocVendorSyncDHO.VendorGuid;		
-					p.DbType = DbType.Byte;
+					p.Value = aiDocVendorSyncDHO.VendorGuid.ToByteArray();		
+					p.DbType = DbType.Binary;
 					p.Size = 16;
 					break;
 					

@@ -182,8 +182,8 @@ namespace Sage.Zenvato.DataAccess
 
 					case AddressProperty.Guid:
 						// The Guid value is passed with a fixed size of 16.
-						param.Value = zenvatoDho.Guid;
-						param.DbType = DbType.Byte;
+						param.Value = zenvatoDho.Guid.ToByteArray();
+						param.DbType = DbType.Binary;
 						param.Size = 16;
 						break;
 

@@ -196,23 +196,23 @@ namespace Sage.Zenvato.DataAccess
                     param.DbType = DbType.Int32;
                     break;
                 case AdviceUserDataProperty.GuidKey:
-                    param.Value = userDHO.GuidKey;
-                    param.DbType = DbType.Byte;
+                    param.Value = userDHO.GuidKey.ToByteArray();
+                    param.DbType = DbType.Binary;
                     param.Size = 16;
                     break;
                 case AdviceUserDataProperty.RuleGuid:
-                    param.Value = userDHO.RuleGuid;
-                    param.DbType = DbType.Byte;
+                    param.Value = userDHO.RuleGuid.ToByteArray();
+                    param.DbType = DbType.Binary;
                     param.Size = 16;
                     break;
                 case AdviceUserDataProperty.UserGuid:
-                    param.Value = userDHO.UserGuid;
-                    param.DbType = DbType.Byte;
+                    param.Value = userDHO.UserGuid.ToByteArray();
+                    param.DbType = DbType.Binary;
                     param.Size = 16;
                     break;
                 case AdviceUserDataProperty.ExpressionGuid:
-                    param.Value = userDHO.ExpressionGuid;
-                    param.DbType = DbType.Byte;
+                    param.Value = userDHO.ExpressionGuid.ToByteArray();
+                    param.DbType = DbType.Binary;
                     param.Size = 16;
                     break;
                 case AdviceUserDataProperty.Count:

@@ -220,8 +220,8 @@ namespace Sage.Zenvato.DataAccess
                     break;
 
                 case AlarmsProperty.Guid :
-                    valueParam.Value = dho2.Guid;
-                    valueParam.DbType = DbType.Byte;
+                    valueParam.Value = dho2.Guid.ToByteArray();
+                    valueParam.DbType = DbType.Binary;
                     valueParam.Size = 16;
                     break;
 

@@ -36,10 +36,6 @@ namespace Sage.Zenvato.DataAccess
 		{
 			get
 			{
-				if (m_accountGuid == System.Guid.Empty)
-				{
-					m_accountGuid = System.Guid.NewGuid();
-				}
 				return m_accountGuid;
 			}
 			

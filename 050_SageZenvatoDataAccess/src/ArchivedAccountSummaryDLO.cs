@@ -81,7 +81,7 @@ namespace Sage.Zenvato.DataAccess
 				// The key columns are listed in the same order as the reader ordinals 0, 1 and 2
 				// in GetKeyFromReader and as the names in LookupKeyColumnNames. Keep all three in
 				// step.
-				return "AccountGUID, \"ArchivedPeriod\", \"IsBegBal\"" ;
+				return "\"AccountGUID\", \"ArchivedPeriod\", \"IsBegBal\"" ;
 			}
 		}
 		#endregion
@@ -243,8 +243,8 @@ namespace Sage.Zenvato.DataAccess
 			switch((ArchivedAccountSummaryProperty)sortOrder.Property)
 			{
 				case ArchivedAccountSummaryProperty.AccountGuid:
-					parameter.Value = currentDHO.AccountGuid ;
-					parameter.DbType = DbType.Byte ;
+					parameter.Value = currentDHO.AccountGuid.ToByteArray() ;
+					parameter.DbType = DbType.Binary ;
 					parameter.Size = 16 ; 
 					break ;
 				case ArchivedAccountSummaryProperty.ArchivedPeriod:

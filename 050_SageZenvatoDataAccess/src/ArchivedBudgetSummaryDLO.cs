@@ -90,9 +90,9 @@ namespace Sage.Zenvato.DataAccess
 		{
 			get
 			{
-				// Only the first name is unquoted while the other two are quoted; keep the three
-				// names and their order matching the key columns used elsewhere in this class.
-				return "BudgetGUID, \"AccountGUID\", \"ArchivedPeriod\"";
+				// Keep the three names and their order matching the key columns used elsewhere in
+				// this class.
+				return "\"BudgetGUID\", \"AccountGUID\", \"ArchivedPeriod\"";
 			}
 		}
 
@@ -196,14 +196,14 @@ namespace Sage.Zenvato.DataAccess
 			switch ((PropertyEnums.ArchivedBudgetSummaryProperty)(object)sortOrder.Property)
 			{
 				case PropertyEnums.ArchivedBudgetSummaryProperty.BudgetGuid:
-					newParam.Value = theDHO.BudgetGuid;
+					newParam.Value = theDHO.BudgetGuid.ToByteArray();
 					// Both GUID keys are bound with a 16-byte size, the length of a Guid.
-					newParam.DbType = DbType.Byte;
+					newParam.DbType = DbType.Binary;
 					newParam.Size = 16;
 					break;
 				case PropertyEnums.ArchivedBudgetSummaryProperty.AccountGuid:
-					newParam.Value = theDHO.AccountGuid;
-					newParam.DbType = DbType.Byte;
+					newParam.Value = theDHO.AccountGuid.ToByteArray();
+					newParam.DbType = DbType.Binary;
 					newParam.Size = 16;
 					break;
 				case PropertyEnums.ArchivedBudgetSummaryProperty.ArchivedPeriod:

@@ -91,7 +91,7 @@ namespace Sage.Zenvato.DataAccess
             if (this.m_assemblyAdjustmentDetails != null)
             {
                 AssemblyAdjustmentDetailDHODataSource ds =
-                    new AssemblyAdjustmentDetailDHODataSource(this, false);
+                    new AssemblyAdjustmentDetailDHODataSource(clone, false);
                 clone.m_assemblyAdjustmentDetails = new EntityDHOList(ds);
                 clone.m_assemblyAdjustmentDetails.CopyFrom(this.m_assemblyAdjustmentDetails);
             }

@@ -281,10 +281,10 @@ namespace Sage.Zenvato.DataAccess
                     parameter.DbType = DbType.Byte;
                     break;
                 case PropertyEnums.AssemblyAdjustmentProperty.JournalGUID:
-                    // The GUID is sent with DbType.Byte and a size of 16, the byte length of a
-                    // Guid, so the column is read as a 16-byte value.
-                    parameter.Value = propertyOwner.JournalGUID;
-                    parameter.DbType = DbType.Byte;
+                    // The GUID is sent as its bytes with DbType.Binary and a size of 16, the byte
+                    // length of a Guid, so the column is read as a 16-byte value.
+                    parameter.Value = propertyOwner.JournalGUID.ToByteArray();
+                    parameter.DbType = DbType.Binary;
                     parameter.Size = 16;
                     break;
                 case PropertyEnums.AssemblyAdjustmentProperty.JournalKey_Journal:

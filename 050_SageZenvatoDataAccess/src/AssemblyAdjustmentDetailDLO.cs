@@ -298,8 +298,8 @@ namespace Sage.Zenvato.DataAccess
           break;
 
         case PropertyEnums.AssemblyAdjustmentDetailProperty.GUID:
-          parameter.Value = actualDHO.GUID;
-          parameter.DbType = DbType.Byte;
+          parameter.Value = actualDHO.GUID.ToByteArray();
+          parameter.DbType = DbType.Binary;
           parameter.Size = 16;
           break;
 
@@ -384,8 +384,8 @@ namespace Sage.Zenvato.DataAccess
           break;
 
         case PropertyEnums.AssemblyAdjustmentDetailProperty.UnitMeasureGUID:
-          parameter.Value = actualDHO.UnitMeasureGUID;
-          parameter.DbType = DbType.Byte;
+          parameter.Value = actualDHO.UnitMeasureGUID.ToByteArray();
+          parameter.DbType = DbType.Binary;
           parameter.Size = 16;
           break;
 

@@ -244,10 +244,10 @@ namespace Sage.Zenvato.DataAccess
       // Clone the child attachments - not done for us in the clone above.
       if (m_attachments != null)
       {
-        // The new data source is bound to this bundle, not to the copy, and takes a second
+        // The new data source is bound to the copy as its owner, and takes a second
         // argument of false. The items are then copied into the copy's own list so the two bundles
         // do not share a list instance.
-        AttachmentDHODataSource attBoundDS = new AttachmentDHODataSource(this, false);
+        AttachmentDHODataSource attBoundDS = new AttachmentDHODataSource(copy, false);
         copy.m_attachments = new EntityDHOList(attBoundDS);
         copy.m_attachments.CopyFrom(this.m_attachments);
       }

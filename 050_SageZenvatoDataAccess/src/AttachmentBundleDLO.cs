@@ -129,8 +129,8 @@ namespace Sage.Zenvato.DataAccess
          switch ((AttachmentBundleProperty)sortOrder.Property)
          {
             case AttachmentBundleProperty.Guid:
-               parameter.Value = myDho.Guid;
-               parameter.DbType = DbType.Byte;
+               parameter.Value = myDho.Guid.ToByteArray();
+               parameter.DbType = DbType.Binary;
                parameter.Size = 16;
                break;
             case AttachmentBundleProperty.ZipFileName:
@@ -150,8 +150,8 @@ namespace Sage.Zenvato.DataAccess
                parameter.DbType = DbType.UInt16;
                break;
             case AttachmentBundleProperty.ItemGuid:
-               parameter.Value = myDho.ItemGuid;
-               parameter.DbType = DbType.Byte;
+               parameter.Value = myDho.ItemGuid.ToByteArray();
+               parameter.DbType = DbType.Binary;
                parameter.Size = 16;
                break;
             case AttachmentBundleProperty.ZipFileSize:

@@ -174,14 +174,14 @@ namespace Sage.Zenvato.DataAccess
 			switch ((PropertyEnums.AttachmentProperty)sortOrder.Property)
 			{
 				case PropertyEnums.AttachmentProperty.Guid:
-					parameter.Value = typedDHO.Guid;
-					parameter.DbType = DbType.Byte;
+					parameter.Value = typedDHO.Guid.ToByteArray();
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 	
 				case PropertyEnums.AttachmentProperty.BundleGuid:
-					parameter.Value = typedDHO.BundleGuid;
-					parameter.DbType = DbType.Byte;
+					parameter.Value = typedDHO.BundleGuid.ToByteArray();
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 	

@@ -81,13 +81,13 @@ namespace Sage.Zenvato.DataAccess
         }
 
         /// <summary>
-        /// Returns the default hash code of the object.
+        /// Returns a hash code based on the record number and quantity.
         /// </summary>
         /// <returns></returns>
         public override int GetHashCode()
         {
-            // Uses the object's identity hash and ignores RecordNumber and QtyNeeded.
-            return base.GetHashCode();
+            // Combines RecordNumber and QtyNeeded, consistent with Equals.
+            return m_recordNumber.GetHashCode() ^ m_qtyNeeded.GetHashCode();
         }
 
         /// <summary>

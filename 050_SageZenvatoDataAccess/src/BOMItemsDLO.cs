@@ -165,9 +165,9 @@ namespace Sage.Zenvato.DataAccess
                     break;
 
                 case BOMItemsProperty.Guid:
-                    parameter.Value = odho.Guid;
+                    parameter.Value = odho.Guid.ToByteArray();
                     // The GUID is bound as a 16-byte value (0x10 = 16).
-                    parameter.DbType = DbType.Byte;
+                    parameter.DbType = DbType.Binary;
                     parameter.Size = 0x10;
                     break;
 

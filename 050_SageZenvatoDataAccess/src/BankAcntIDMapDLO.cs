@@ -158,13 +158,13 @@ namespace Sage.Zenvato.DataAccess
 					parameter.DbType = DbType.Int32;
 					break;
 				case BankAcntIDMapProperty.BkAcctID:
-					parameter.Value = aDHO.BKAcctID;
-					parameter.DbType = DbType.Byte;
+					parameter.Value = aDHO.BKAcctID.ToByteArray();
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 				case BankAcntIDMapProperty.S50AcctID:
-					parameter.Value = aDHO.S50AcctID;
-					parameter.DbType = DbType.Byte;
+					parameter.Value = aDHO.S50AcctID.ToByteArray();
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 				default:

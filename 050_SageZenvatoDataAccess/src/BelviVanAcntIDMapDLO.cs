@@ -103,13 +103,13 @@ namespace Sage.Zenvato.DataAccess {
 						param.DbType = DbType.Int32;
 						break;
 					case BelviVanAcntIDMapProperty.BelviVanAcntID:
-						param.Value = satmio.BelviVanAcntID; 
-						param.DbType = DbType.Byte;
+						param.Value = satmio.BelviVanAcntID.ToByteArray(); 
+						param.DbType = DbType.Binary;
 						param.Size = 16;
 						break;
 					case BelviVanAcntIDMapProperty.AccountID:
-						param.Value = satmio.AccountID; 
-						param.DbType = DbType.Byte;
+						param.Value = satmio.AccountID.ToByteArray(); 
+						param.DbType = DbType.Binary;
 						param.Size = 16;
 						break;
 				default:
@@ -219,7 +219,7 @@ namespace Sage.Zenvato.DataAccess {
 			IDbDataParameter param;
 			// This parameter is an output placeholder, and the 0 sent with it is ignored.
 			// PostExecuteCommand reads it back by index 0.
-			param = AddParameter(command, isReusingCmd, ":RecordNumber", DbType.UInt32, 0);
+			param = AddParameter(command, isReusingCmd, ":RecordNumber", DbType.Int32, 0);
 			param.Direction = ParameterDirection.Output;
 			param = AddGuidParameter(command, isReusingCmd, ":BelviVanAcntID", dho.BelviVanAcntID);
 			param = AddGuidParameter(command, isReusingCmd, ":AccountID", dho.AccountID);

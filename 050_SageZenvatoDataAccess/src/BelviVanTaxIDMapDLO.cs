@@ -106,17 +106,17 @@ namespace Sage.Zenvato.DataAccess
                 
                 
                 case PropertyEnums.BelviVanTaxIDMapProperty.BelviVanTaxID:
-                    param.Value = theDHO.BelviVanTaxID;
-                    // The Guid columns are bound as Byte with a size of 16, which matches the 16
+                    param.Value = theDHO.BelviVanTaxID.ToByteArray();
+                    // The Guid columns are bound as Binary with a size of 16, which matches the 16
                     // bytes of a Guid.
-                    param.DbType = System.Data.DbType.Byte;
+                    param.DbType = System.Data.DbType.Binary;
                     param.Size = 16;
                     break;
                 
                 
                 case PropertyEnums.BelviVanTaxIDMapProperty.SalesTaxID:
-                    param.Value = theDHO.SalesTaxID;
-                    param.DbType = System.Data.DbType.Byte;
+                    param.Value = theDHO.SalesTaxID.ToByteArray();
+                    param.DbType = System.Data.DbType.Binary;
                     param.Size = 16;
                     break;
                 

@@ -216,8 +216,14 @@ namespace Sage.Zenvato.DataAccess
             int hash = 0;
             if (this.m_bits != null)
             {
-                // Hashes the array reference, not its contents.
-                hash = this.m_bits.GetHashCode();
+                // Hashes the byte contents, so sets that compare equal hash alike.
+                unchecked
+                {
+                    foreach (byte b in this.m_bits)
+                    {
+                        hash = hash * 31 + b;
+                    }
+                }
             }
             return hash;
         }

@@ -211,9 +211,9 @@ namespace Sage.Zenvato.DataAccess
          // load. If it was never loaded, the clone creates its own list lazily when first read.
          if (m_details != null)
          {
-            // The new data source is given this instance, not the clone, so the copied list
-            // reports the source as its parent.
-            BudgetDetailDHODataSource budgetDetailClone = new BudgetDetailDHODataSource(this, false);
+            // The new data source is given the clone, not this instance, so the copied list
+            // reports the clone as its parent.
+            BudgetDetailDHODataSource budgetDetailClone = new BudgetDetailDHODataSource(clone, false);
             clone.m_details = new EntityDHOList(budgetDetailClone);
             clone.m_details.CopyFrom(m_details);
          }

@@ -212,9 +212,9 @@ namespace Sage.Zenvato.DataAccess
                parameter.Size = 50;
                break;
             case BudgetProperty.Guid:
-               parameter.Value = budgetDHO.Guid;
+               parameter.Value = budgetDHO.Guid.ToByteArray();
                // The Guid is sent with a size of 16, the byte length of a Guid.
-               parameter.DbType = DbType.Byte;
+               parameter.DbType = DbType.Binary;
                parameter.Size = 16;
                break;
             case BudgetProperty.ID:

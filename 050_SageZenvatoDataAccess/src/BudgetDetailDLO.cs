@@ -130,7 +130,7 @@ namespace Sage.Zenvato.DataAccess
         {
             // Used verbatim in the SELECT built by DeleteForBudgetParents. GetKeyFromReader
             // expects BudgetGuid then AccountGuid in columns 0 and 1.
-            get { return "BudgetGuid, \"AccountGuid\""; }
+            get { return "\"BudgetGuid\", \"AccountGuid\""; }
         }
 
         public override EntityDHO CreateDHO()
@@ -211,13 +211,13 @@ namespace Sage.Zenvato.DataAccess
             switch ((BudgetDetailProperty)sortOrder.Property)
             {
                 case BudgetDetailProperty.BudgetGuid:
-                    param.Value    = budgetDetailDho.BudgetGuid;
-                    param.DbType   = DbType.Byte;
+                    param.Value    = budgetDetailDho.BudgetGuid.ToByteArray();
+                    param.DbType   = DbType.Binary;
                     param.Size     = 16;
                     break;
                 case BudgetDetailProperty.AccountGuid:
-                    param.Value    = budgetDetailDho.AccountGuid;
-                    param.DbType   = DbType.Byte;
+                    param.Value    = budgetDetailDho.AccountGuid.ToByteArray();
+                    param.DbType   = DbType.Binary;
                     param.Size     = 16;
                     break;
                 default:

@@ -158,7 +158,7 @@ namespace Sage.Zenvato.DataAccess
             // Note: If the "lazy loaded" children have been loaded we must copy their data over.
             if (m_cashDisbursementDetails != null)
             {
-                CashDisbursementDetailDHODataSource cashDisbursementDetailsDataSource = new CashDisbursementDetailDHODataSource(this, false);
+                CashDisbursementDetailDHODataSource cashDisbursementDetailsDataSource = new CashDisbursementDetailDHODataSource(clone, false);
                 clone.m_cashDisbursementDetails = new EntityDHOList(cashDisbursementDetailsDataSource);
                 // The loaded detail entries are copied into a new list so the clone does not share
                 // this instance's list.

@@ -144,15 +144,15 @@ namespace Sage.Zenvato.DataAccess
 			switch ((CashFlowAccountProperty)sortOrder.Property)
 			{
 				case CashFlowAccountProperty.CashflowAccountGuid:
-					parameter.Value = cashflowAccount.CashflowAccountGuid;
+					parameter.Value = cashflowAccount.CashflowAccountGuid.ToByteArray();
 					// The key columns are bound with a size of 16, the length in bytes of a Guid.
-					parameter.DbType = DbType.Byte;
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 				
 				case CashFlowAccountProperty.CashflowGuid:
-					parameter.Value = cashflowAccount.CashflowGuid;
-					parameter.DbType = DbType.Byte;
+					parameter.Value = cashflowAccount.CashflowGuid.ToByteArray();
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 				

@@ -274,14 +274,14 @@ namespace Sage.Zenvato.DataAccess
             // Clone collections
             if (m_cashflowTransactions != null)
             {
-                var dataSource = new ZenvatoCollections.CashFlowTransactionDHODataSource(this, false);
+                var dataSource = new ZenvatoCollections.CashFlowTransactionDHODataSource(clone, false);
                 clone.m_cashflowTransactions = new EntityDHOList(dataSource);
                 clone.m_cashflowTransactions.CopyFrom(m_cashflowTransactions);
             }
 
             if (m_cashflowAccounts != null)
             {
-                var dataSource = new ZenvatoCollections.CashFlowAccountDHODataSource(this, false);
+                var dataSource = new ZenvatoCollections.CashFlowAccountDHODataSource(clone, false);
                 clone.m_cashflowAccounts = new EntityDHOList(dataSource);
                 clone.m_cashflowAccounts.CopyFrom(m_cashflowAccounts);
             }

@@ -222,8 +222,8 @@ namespace Sage.Zenvato.DataAccess
 			{
 					
 				case CashFlowProperty.CashFlowGuid:
-					parm.Value = CashFlowDHO.CashflowGuid;
-					parm.DbType = DbType.Byte;
+					parm.Value = CashFlowDHO.CashflowGuid.ToByteArray();
+					parm.DbType = DbType.Binary;
 					parm.Size = 16;
 					break;
 

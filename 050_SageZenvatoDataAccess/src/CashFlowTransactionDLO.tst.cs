@@ -179,16 +179,16 @@ namespace Sage.Zenvato.DataAccess
             {
                 case PropertyEnums.CashFlowTransactionProperty.CashFlowTransGuid:
                 {
-                    parameter.Value = cashFlowTransactionDHO.CashFlowTransGuid;
+                    parameter.Value = cashFlowTransactionDHO.CashFlowTransGuid.ToByteArray();
                     // Both Guid columns are sent as 16-byte values.
-                    parameter.DbType = System.Data.DbType.Byte;
+                    parameter.DbType = System.Data.DbType.Binary;
 					parameter.Size = 16;
                 }
                 break;
                 case PropertyEnums.CashFlowTransactionProperty.CashFlowGuid:
                 {
-                    parameter.Value = cashFlowTransactionDHO.CashflowGuid;
-                    parameter.DbType = System.Data.DbType.Byte;
+                    parameter.Value = cashFlowTransactionDHO.CashflowGuid.ToByteArray();
+                    parameter.DbType = System.Data.DbType.Binary;
 					parameter.Size = 16;
                 }
                 break;

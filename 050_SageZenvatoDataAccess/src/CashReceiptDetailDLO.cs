@@ -333,9 +333,9 @@ namespace Sage.Zenvato.DataAccess
                     break;
                 case PropertyEnums.CashReceiptDetailProperty.GUID:
                     {
-                        parameter.Value = o.GUID;
+                        parameter.Value = o.GUID.ToByteArray();
                         // The GUID is sent with a size of 16, which is the byte length of a Guid.
-                        parameter.DbType = DbType.Byte;
+                        parameter.DbType = DbType.Binary;
                         parameter.Size = 16;
                     }
                     break;
@@ -479,8 +479,8 @@ namespace Sage.Zenvato.DataAccess
                     break;
                 case PropertyEnums.CashReceiptDetailProperty.UnitMeasureGuid:
                     {
-                        parameter.Value = o.UnitMeasureGuid;
-                        parameter.DbType = DbType.Byte;
+                        parameter.Value = o.UnitMeasureGuid.ToByteArray();
+                        parameter.DbType = DbType.Binary;
                         parameter.Size = 16;
                     }
                     break;

@@ -248,8 +248,8 @@ namespace Sage.Zenvato.DataAccess
                     newParam.Scale = 19;
                     break;
                 case ChangeOrderProperty.Guid:
-                    newParam.Value = myDHO.Guid;
-                    newParam.DbType = DbType.Byte;
+                    newParam.Value = myDHO.Guid.ToByteArray();
+                    newParam.DbType = DbType.Binary;
                     newParam.Size = 16;
                     break;
                 case ChangeOrderProperty.ID:

@@ -223,8 +223,8 @@ namespace Sage.Zenvato.DataAccess
                     param.DbType = DbType.UInt32;
                     break;
                 case PropertyEnums.ChangeOrderDetailProperty.Guid:
-                    param.Value = myObject.Guid;
-                    param.DbType = DbType.Byte;
+                    param.Value = myObject.Guid.ToByteArray();
+                    param.DbType = DbType.Binary;
                     param.Size = 16;
                     break;
                 case PropertyEnums.ChangeOrderDetailProperty.PhaseRecordNumber:

@@ -55,7 +55,7 @@ namespace Sage.Zenvato.DataAccess.Collections
             WHERE est.JobRecordNumber={0}";
         /// <summary>
         /// Proposal-only rows carry a NULL GUID and zero units, expenses and counter. Phase and
-        /// cost code joins go through est, which is always null here, so both IDs come back as ''.
+        /// cost code joins go through ppl, so both IDs come from the proposal's record numbers.
         /// </summary>
         const string PROPOSALS_WITHOUT_RELATED_JOB_ESTIMATES_SQL =
             @"
@@ -70,8 +70,8 @@ namespace Sage.Zenvato.DataAccess.Collections
                 FROM jrnlhdr hdr INNER JOIN jrnlrow jrow ON (hdr.PostOrder=jrow.PostOrder) WHERE jrow.JobRecordNumber={0} AND hdr.ProposalAccepted=1 
                 GROUP BY jrow.JobRecordNumber,jrow.PhaseRecordNumber,jrow.CostRecordNumber) ppl LEFT JOIN jobest est ON
               (ppl.JobRecordNumber=est.JobRecordNumber AND ppl.PhaseRecordNumber=est.PhaseRecordNumber AND ppl.CostRecordNumber=est.CostRecordNumber) 
-              LEFT JOIN Phase P on est.PhaseRecordNumber = P.PhaseRecordNumber
-              LEFT JOIN CostCode CC on est.CostRecordNumber = CC.CostRecordNumber
+              LEFT JOIN Phase P on ppl.PhaseRecordNumber = P.PhaseRecordNumber
+              LEFT JOIN CostCode CC on ppl.CostRecordNumber = CC.CostRecordNumber
 
             WHERE ppl.JobRecordNumber={0} AND est.JobRecordNumber IS NULL AND est.PhaseRecordNumber IS NULL AND est.CostRecordNumber IS NULL";
 

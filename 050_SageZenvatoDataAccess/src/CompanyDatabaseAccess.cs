@@ -137,8 +137,8 @@ namespace Sage.Zenvato.DataAccess
 
 				if (PervasiveDbManager.DoesDbUserExist(dbo, newUserId))
 				{
-					// Runs on a separate default context, not on dbo.
-					CompanyDatabaseAccess.RemoveDBUser(newUserId);
+					// Runs on the same context as dbo.
+					CompanyDatabaseAccess.RemoveDBUser(dbo, newUserId);
 				}
 
                 cmd.CommandText = "CrystalSetupUser";

@@ -292,8 +292,8 @@ namespace Sage.Zenvato.DataAccess
 						valueParam.DbType = DbType.UInt16;
 						break;
 										case (PropertyEnums.ContactProperty.Guid):
-						valueParam.Value = theDHO.Guid;
-						valueParam.DbType = DbType.Byte;
+						valueParam.Value = theDHO.Guid.ToByteArray();
+						valueParam.DbType = DbType.Binary;
                         valueParam.Size = 16;
 						break;
 										case (PropertyEnums.ContactProperty.IsDefaultShipTo):

@@ -38,7 +38,7 @@ namespace Sage.Zenvato.DataAccess
             CustomerCreditMemoDHO objCustomerCreditMemoDHO = (CustomerCreditMemoDHO)base.Clone();
             if (this.m_creditMemoDetails != null)
             {
-                CustomerCreditMemoDetailDHODataSource creditMemoDetailDHODataSource = new CustomerCreditMemoDetailDHODataSource(this, false);
+                CustomerCreditMemoDetailDHODataSource creditMemoDetailDHODataSource = new CustomerCreditMemoDetailDHODataSource(objCustomerCreditMemoDHO, false);
                 objCustomerCreditMemoDHO.m_creditMemoDetails = new EntityDHOList(creditMemoDetailDHODataSource);
                 objCustomerCreditMemoDHO.m_creditMemoDetails.CopyFrom(this.m_creditMemoDetails);
             }

@@ -507,10 +507,10 @@ namespace Sage.Zenvato.DataAccess
                     value.DbType = DbType.Byte;
                     break;
                 case PropertyEnums.CustomerCreditMemoProperty.JournalGUID:
-                    // The GUID value is sent as a byte type with a size of 16, because a GUID is
-                    // 16 bytes.
-                    value.Value = creditMemoDHO.JournalGUID;
-                    value.DbType = DbType.Byte;
+                    // The GUID value is sent as its 16 bytes (Binary, size 16), as AddGuidParameter
+                    // stores it.
+                    value.Value = creditMemoDHO.JournalGUID.ToByteArray();
+                    value.DbType = DbType.Binary;
                     value.Size = 16;
                     break;
                 case PropertyEnums.CustomerCreditMemoProperty.JournalKey_Journal:

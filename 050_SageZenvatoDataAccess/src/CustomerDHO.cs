@@ -634,12 +634,12 @@ namespace Sage.Zenvato.DataAccess
             CustomerDHO obj = (CustomerDHO)base.Clone();
             if (m_addresses != null)
             {
-                // The data source is built over this instance with false passed to it, and the
+                // The data source is built over the copy with false passed to it, and the
                 // list is then filled by CopyFrom. The copy's list therefore holds the current
                 // entries rather than reading them again through the source. If this step were
                 // dropped, the copy would keep the base clone's reference and share the list with
                 // this instance.
-                AddressDHODataSource ds = new AddressDHODataSource(this, false);
+                AddressDHODataSource ds = new AddressDHODataSource(obj, false);
                 obj.m_addresses = new Sage.DALRONO.RALNONO.Framework.DataAccess.Collections.EntityDHOList(ds);
                 obj.m_addresses.CopyFrom(m_addresses);
             }
@@ -652,7 +652,7 @@ namespace Sage.Zenvato.DataAccess
                 // Same pattern as the addresses above: a new list on a data source built with
                 // false, filled with CopyFrom, so the copy never shares the contacts list with
                 // this instance.
-                ContactDHODataSource ds = new ContactDHODataSource(this, false);
+                ContactDHODataSource ds = new ContactDHODataSource(obj, false);
                 obj.m_contacts = new Sage.DALRONO.RALNONO.Framework.DataAccess.Collections.EntityDHOList(ds);
                 obj.m_contacts.CopyFrom(m_contacts);
             }

@@ -222,8 +222,8 @@ namespace Sage.Zenvato.DataAccess
                 parm.DbType = System.Data.DbType.Int32;
                 break;
             case DefaultPayrollFieldProperty.Guid:
-                parm.Value = myDHO.Guid;
-                parm.DbType = System.Data.DbType.Byte;
+                parm.Value = myDHO.Guid.ToByteArray();
+                parm.DbType = System.Data.DbType.Binary;
                 parm.Size = 16;
                 break;
             case DefaultPayrollFieldProperty.Revision:

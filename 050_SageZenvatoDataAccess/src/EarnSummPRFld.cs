@@ -125,7 +125,7 @@ namespace Sage.Zenvato.DataAccess
         {
             // Column order here must match GetKeyFromReader, which reads the GUID at ordinal 0 and
             // the field number at ordinal 1.
-            get { return "EarningSummaryGUID, \"FieldNumber\""; }
+            get { return "\"EarningSummaryGUID\", \"FieldNumber\""; }
         }
 
         public override String RevisionColumnNames
@@ -231,10 +231,9 @@ namespace Sage.Zenvato.DataAccess
                     break;
 
 				case Zenvato.DataTypes.PropertyEnums.EarnSummPRFldProperty.EarningSummaryGUID:
-					param.Value = my_dho.EarningSummaryGUID;
-					// The GUID is sent with a size of 16, the byte length of a Guid, rather than
-					// as DbType.Guid.
-					param.DbType = DbType.Byte;
+					param.Value = my_dho.EarningSummaryGUID.ToByteArray();
+					// The GUID is sent as its 16 bytes (DbType.Binary), as AddGuidParameter stores it.
+					param.DbType = DbType.Binary;
 					param.Size = 16;
                     break;
 

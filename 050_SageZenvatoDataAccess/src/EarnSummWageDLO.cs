@@ -33,7 +33,7 @@ namespace Sage.Zenvato.DataAccess
     /// <summary>
     /// key is EarningSummaryGUID, RateNumber
     /// </summary >
-    public override string PrimaryKeyColumnNames { get { return "EarningSummaryGUID, \"RateNumber\""; } }
+    public override string PrimaryKeyColumnNames { get { return "\"EarningSummaryGUID\", \"RateNumber\""; } }
     /// <summary>
     /// The revision column is what the update WHERE clause checks to catch concurrent edits. It is
     /// bumped on every insert and update.
@@ -196,9 +196,9 @@ namespace Sage.Zenvato.DataAccess
           pInfoParameter.DbType = DbType.Int32;
           break;
         case EarnSummWageProperty.EarningSummaryGUID:
-          pInfoParameter.Value = objInstance.EarningSummaryGUID;
+          pInfoParameter.Value = objInstance.EarningSummaryGUID.ToByteArray();
           // The Guid is bound as a 16-byte value, the width of a Guid.
-          pInfoParameter.DbType = DbType.Byte;
+          pInfoParameter.DbType = DbType.Binary;
           pInfoParameter.Size = 16;
           break;
         case EarnSummWageProperty.RateNumber:

@@ -196,14 +196,14 @@ namespace Sage.Zenvato.DataAccess
 					// The data source is built with false and copied into, rather than sharing the
 					// original list instance, so edits to the copy do not reach the source
 					// object's list.
-					var earnSummPRFldDataSource = new Zenvato.DataAccess.Collections.EarnSummPRFldDHODataSource(this, false);
+					var earnSummPRFldDataSource = new Zenvato.DataAccess.Collections.EarnSummPRFldDHODataSource(copy, false);
 					copy.m_earnSummPRFld = new EntityDHOList(earnSummPRFldDataSource);
 					copy.m_earnSummPRFld.CopyFrom(this.m_earnSummPRFld);
 				}
 
 				if (this.m_earnSummWage != null)
 				{
-					var earnSummWageDataSource = new Zenvato.DataAccess.Collections.EarnSummWageDHODataSource(this, false);
+					var earnSummWageDataSource = new Zenvato.DataAccess.Collections.EarnSummWageDHODataSource(copy, false);
 					copy.m_earnSummWage = new EntityDHOList(earnSummWageDataSource);
 					copy.m_earnSummWage.CopyFrom(this.m_earnSummWage);
 				}

@@ -111,12 +111,23 @@ namespace Sage.Zenvato.DataAccess
 			return true;
 		}
         /// <summary>
-        /// The hash is based on the object's reference, so two instances that Equals calls equal
-        /// can hash differently and land in separate hash-table buckets.
+        /// The hash is based on the same fields that Equals compares, so two instances that Equals
+        /// calls equal hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = this.m_accountType.GetHashCode();
+                hash = (hash * 31) + (this.m_accountNumber == null ? 0 : this.m_accountNumber.GetHashCode());
+                hash = (hash * 31) + (this.m_routingNumber == null ? 0 : this.m_routingNumber.GetHashCode());
+                hash = (hash * 31) + this.m_preNoteStatus.GetHashCode();
+                hash = (hash * 31) + this.m_guid.GetHashCode();
+                hash = (hash * 31) + this.m_preNoteStatusDate.GetHashCode();
+                hash = (hash * 31) + this.m_amountPercentToDistribute.GetHashCode();
+                hash = (hash * 31) + this.m_allocationMethod.GetHashCode();
+                return hash;
+            }
         }
 
     }

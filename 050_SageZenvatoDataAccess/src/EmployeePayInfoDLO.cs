@@ -146,8 +146,8 @@ namespace Sage.Zenvato.DataAccess
 				    break;
 				case EmployeePayInfoProperty.Guid:
 				    paramValue = command.CreateParameter();
-				    paramValue.Value = myDHO.Guid;
-				    paramValue.DbType = DbType.Byte;
+				    paramValue.Value = myDHO.Guid.ToByteArray();
+				    paramValue.DbType = DbType.Binary;
 				    paramValue.Size = 16;
 				    break;
 				case EmployeePayInfoProperty.Revision:

@@ -145,8 +145,8 @@ public class EmployeePayrollFieldDLO : ZenvatoDLO {
                 break;
 
             case EmployeePayrollFieldProperty.Guid:
-                parameter.Value = localDho.Guid;
-                parameter.DbType = DbType.Byte;
+                parameter.Value = localDho.Guid.ToByteArray();
+                parameter.DbType = DbType.Binary;
                 parameter.Size = 16;
                 break;
 

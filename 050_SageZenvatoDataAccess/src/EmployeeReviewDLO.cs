@@ -181,13 +181,13 @@ namespace Sage.Zenvato.DataAccess
 			switch ((EmployeeReviewProperty)sortOrder.Property)
 			{
 			 			case EmployeeReviewProperty.EmployeeGuid:
-						valueParameter.Value = concreteDHO.EmployeeGuid;
-						valueParameter.DbType = DbType.Byte;
+						valueParameter.Value = concreteDHO.EmployeeGuid.ToByteArray();
+						valueParameter.DbType = DbType.Binary;
 						valueParameter.Size = 16;
 			            break;
 			 			case EmployeeReviewProperty.Guid:
-						valueParameter.Value = concreteDHO.Guid;
-						valueParameter.DbType = DbType.Byte;
+						valueParameter.Value = concreteDHO.Guid.ToByteArray();
+						valueParameter.DbType = DbType.Binary;
 						valueParameter.Size = 16;
 			            break;
 			 			case EmployeeReviewProperty.Notes:
@@ -204,8 +204,8 @@ namespace Sage.Zenvato.DataAccess
 						valueParameter.DbType = DbType.Date;
 			            break;
 			 			case EmployeeReviewProperty.ReviewerGuid:
-						valueParameter.Value = concreteDHO.ReviewerGuid;
-						valueParameter.DbType = DbType.Byte;
+						valueParameter.Value = concreteDHO.ReviewerGuid.ToByteArray();
+						valueParameter.DbType = DbType.Binary;
 						valueParameter.Size = 16;
 			            break;
 				default:

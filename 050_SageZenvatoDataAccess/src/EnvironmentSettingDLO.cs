@@ -253,10 +253,8 @@ namespace Sage.Zenvato.DataAccess
 					param.DbType = DbType.Int32;
 					break;
 				case EnvironmentSettingProperty.GuidKey:
-					param.Value = castDHO.GuidKey;
-					param.DbType = DbType.Byte;
-					param.Size = 16;
-					break;
+					// Bind the GUID the same way as the insert, update and where parameters do.
+					return AddGuidParameter(command, false, parameterName, castDHO.GuidKey);
 				case EnvironmentSettingProperty.Category:
 					param.Value = castDHO.Category;
 					param.DbType = DbType.String;

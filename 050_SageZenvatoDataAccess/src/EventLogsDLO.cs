@@ -319,8 +319,8 @@ namespace Sage.Zenvato.DataAccess
 				// The Guid is sent as a 16-byte value, matching the 16-byte size set here, not as
 				// a string.
 				case EventLogsProperty.Guid:
-					param.Value = typedDHO.Guid;
-					param.DbType = DbType.Byte;
+					param.Value = typedDHO.Guid.ToByteArray();
+					param.DbType = DbType.Binary;
 					param.Size = 16;
 					break;
 				case EventLogsProperty.PostOrder:

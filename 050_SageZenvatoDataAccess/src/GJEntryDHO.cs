@@ -90,9 +90,9 @@ namespace Sage.Zenvato.DataAccess {
             // Lines are copied only if loaded; an unloaded list stays null in the clone and is
             // created on first access.
             if ( m_gJEntryDetails != null ) {
-                // The data source is built over this entry, not the clone, with its second
+                // The data source is built over the clone, not this entry, with its second
                 // argument set to false.
-                GJEntryDetailDHODataSource targetSource = new GJEntryDetailDHODataSource(this, false);
+                GJEntryDetailDHODataSource targetSource = new GJEntryDetailDHODataSource(target, false);
                 target.m_gJEntryDetails = new EntityDHOList(targetSource);
                 target.m_gJEntryDetails.CopyFrom(m_gJEntryDetails);
             }

@@ -277,8 +277,8 @@ namespace Sage.Zenvato.DataAccess
                     parameter.DbType = DbType.Byte;
                     break;
                 case GJEntryProperty.JournalGUID:
-                    parameter.Value = myDHO.JournalGUID;
-                    parameter.DbType = DbType.Byte;
+                    parameter.Value = myDHO.JournalGUID.ToByteArray();
+                    parameter.DbType = DbType.Binary;
                     // JournalGUID is sent as a 16-byte value, the size of a Guid.
                     parameter.Size = 16;
                     break;

@@ -125,8 +125,8 @@ namespace Sage.Zenvato.DataAccess {
                     valueParameter.DbType = DbType.Int32;
                     break;
                 case PropertyEnums.GJEntryDetailProperty.GUID:
-                    valueParameter.Value = details.GUID;
-                    valueParameter.DbType = DbType.Byte;
+                    valueParameter.Value = details.GUID.ToByteArray();
+                    valueParameter.DbType = DbType.Binary;
                     valueParameter.Size = 16;
                     break;
                 case PropertyEnums.GJEntryDetailProperty.Journal:

@@ -1010,8 +1010,8 @@ namespace Sage.Zenvato.DataAccess
                     parameter.Size = 20;
                     break;
                 case GlobalOptionsProperty.DBNGUIdKey:
-                    parameter.Value = derived.DBNGUIdKey;
-                    parameter.DbType = DbType.Byte;
+                    parameter.Value = derived.DBNGUIdKey.ToByteArray();
+                    parameter.DbType = DbType.Binary;
                     parameter.Size = 16;
                     break;
                 case GlobalOptionsProperty.DisplayBillDue:
@@ -1095,8 +1095,8 @@ namespace Sage.Zenvato.DataAccess
                     parameter.DbType = DbType.Byte;
                     break;
                 case GlobalOptionsProperty.Guid:
-                    parameter.Value = derived.Guid;
-                    parameter.DbType = DbType.Byte;
+                    parameter.Value = derived.Guid.ToByteArray();
+                    parameter.DbType = DbType.Binary;
                     parameter.Size = 16;
                     break;
                 case GlobalOptionsProperty.ForcePrintHistoricalLedger:

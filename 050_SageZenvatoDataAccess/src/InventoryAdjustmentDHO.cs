@@ -85,7 +85,7 @@ namespace Sage.Zenvato.DataAccess
 
         /// <summary>
         /// The details are copied only if already loaded, so cloning does not trigger a load. The
-        /// new data source is built on this object, not on the clone.
+        /// new data source is built on the clone, not on this object.
         /// </summary>
         public override object Clone()
         {
@@ -93,7 +93,7 @@ namespace Sage.Zenvato.DataAccess
 
             if (m_inventoryAdjustmentDetails != null)
             {
-                InventoryAdjustmentDetailDHODataSource dataSource = new InventoryAdjustmentDetailDHODataSource(this, false);
+                InventoryAdjustmentDetailDHODataSource dataSource = new InventoryAdjustmentDetailDHODataSource(clone, false);
                 clone.m_inventoryAdjustmentDetails = new EntityDHOList(dataSource);
                 clone.m_inventoryAdjustmentDetails.CopyFrom(m_inventoryAdjustmentDetails);
             }

@@ -32,9 +32,9 @@ namespace Sage.Zenvato.DataAccess
 
         ///<summary>
         /// Get a where clause used within SELECT statements to restrict
-        /// which rows are being handled by this DLO. This is assumed to
-        /// include the 'WHERE' part of a SQL statement (with preceding
-        /// space).
+        /// which rows are being handled by this DLO. It holds the condition
+        /// alone: the callers put the 'WHERE' or 'AND' of the SQL statement
+        /// before it.
         /// </summary>
         protected override string WhereFilter
         {
@@ -316,8 +316,8 @@ namespace Sage.Zenvato.DataAccess
                     param.DbType = DbType.Byte;
                     break;
                 case InventoryAdjustmentProperty.JournalGUID:
-                    param.Value = thisDHO.JournalGUID;
-                    param.DbType = DbType.Byte;
+                    param.Value = thisDHO.JournalGUID.ToByteArray();
+                    param.DbType = DbType.Binary;
                     // Sixteen is the byte length of a Guid.
                     param.Size = 16;
                     break;

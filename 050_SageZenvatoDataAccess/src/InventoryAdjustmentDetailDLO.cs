@@ -185,9 +185,9 @@ namespace Sage.Zenvato.DataAccess
                     value.DbType = DbType.Int32;
                     break;
                 case PropertyEnums.InventoryAdjustmentDetailProperty.Guid:
-                    value.Value = idto.GUID;
+                    value.Value = idto.GUID.ToByteArray();
                     // GUID columns are sent as a 16-byte binary value, so Size must stay 16.
-                    value.DbType = DbType.Byte;
+                    value.DbType = DbType.Binary;
                     value.Size = 16;
                     break;
                 case PropertyEnums.InventoryAdjustmentDetailProperty.Journal:
@@ -269,8 +269,8 @@ namespace Sage.Zenvato.DataAccess
                     value.Scale = 19;
                     break;
                 case PropertyEnums.InventoryAdjustmentDetailProperty.UnitMeasureGuid:
-                    value.Value = idto.UnitMeasureGuid;
-                    value.DbType = DbType.Byte;
+                    value.Value = idto.UnitMeasureGuid.ToByteArray();
+                    value.DbType = DbType.Binary;
                     value.Size = 16;
                     break;
                 default:

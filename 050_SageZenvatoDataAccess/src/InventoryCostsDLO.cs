@@ -247,8 +247,8 @@ namespace Sage.Zenvato.DataAccess
                     dboParameter.DbType = DbType.UInt32;
                     break;
                 case InventoryCostsProperty.Guid:
-                    dboParameter.Value = dataObj.Guid;
-                    dboParameter.DbType = DbType.Byte;
+                    dboParameter.Value = dataObj.Guid.ToByteArray();
+                    dboParameter.DbType = DbType.Binary;
                     dboParameter.Size = 16;
                     break;
                 case InventoryCostsProperty.HasAvailableItem:

@@ -214,8 +214,8 @@ namespace Sage.Zenvato.DataAccess
 					break;
 
 				case JobDefaultsProperty.Guid:
-					parameter.Value = specificDHO.Guid;
-					parameter.DbType = System.Data.DbType.Byte;
+					parameter.Value = specificDHO.Guid.ToByteArray();
+					parameter.DbType = System.Data.DbType.Binary;
 					parameter.Size = 16;
 					break;
 

@@ -272,9 +272,9 @@ namespace Sage.Zenvato.DataAccess
 
         case JobEstProperty.Guid:
           {
-            parameter.Value = jobEstDHO.Guid;
+            parameter.Value = jobEstDHO.Guid.ToByteArray();
             // The GUID is sent as a 16-byte value.
-            parameter.DbType = DbType.Byte;
+            parameter.DbType = DbType.Binary;
             parameter.Size = 16;
             break;
           }

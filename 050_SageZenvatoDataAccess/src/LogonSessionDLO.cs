@@ -166,9 +166,9 @@ namespace Sage.Zenvato.DataAccess
 			switch((LogonSessionProperty)sortOrder.Property)
 			{
 				case LogonSessionProperty.SessionId:
-					parameter.Value = sessionDHO.SessionId;
+					parameter.Value = sessionDHO.SessionId.ToByteArray();
 					// Session ids are bound as a 16-byte value, the size of a Guid.
-					parameter.DbType = System.Data.DbType.Byte;
+					parameter.DbType = System.Data.DbType.Binary;
 					parameter.Size = 16;
 					break;
 				case LogonSessionProperty.Username:

@@ -201,7 +201,7 @@ namespace Sage.Zenvato.DataAccess
 						whereClause.Append(" AND ");
 
 					string firstOp;
-					if (theFilter.SelectionRange.IncludeEndAt)
+					if (theFilter.SelectionRange.IncludeStartAt)
 						firstOp = "<=";
 					else
 						firstOp = "<";
@@ -212,9 +212,8 @@ namespace Sage.Zenvato.DataAccess
 					else
 						secOp = "<";
 
-                    // This renders as "(start op column) AND (column op end)". Both operators
-                    // follow IncludeEndAt, so the start bound is inclusive only when the end bound
-                    // is.
+                    // This renders as "(start op column) AND (column op end)". The first operator
+                    // follows IncludeStartAt and the second follows IncludeEndAt.
                     whereClause.AppendFormat(" ( (? {1} {0}) AND ({0} {2} ?) )", propName, firstOp, secOp);
 
 					// The start parameter must be added before the end parameter to match the

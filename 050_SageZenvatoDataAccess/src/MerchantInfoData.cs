@@ -236,8 +236,8 @@ namespace Sage.Zenvato.DataAccess
 
             // Otherwise clone it
             byte[] newArray = new byte[arrayLength];
-            // src must hold at least arrayLength bytes, or Array.Copy throws ArgumentException.
-            Array.Copy(src, newArray, arrayLength);
+            // If src holds fewer than arrayLength bytes, only the available bytes are copied.
+            Array.Copy(src, newArray, Math.Min(src.Length, (int)arrayLength));
             return newArray;
         }
 

@@ -154,8 +154,8 @@ namespace Sage.Zenvato.DataAccess
 			switch ((MessageTriggersProperty)(sortOrder.Property))
 			{
 				case (MessageTriggersProperty.Guid):
-					parameter.Value = messageTriggersDHO.Guid;
-					parameter.DbType = DbType.Byte;
+					parameter.Value = messageTriggersDHO.Guid.ToByteArray();
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 

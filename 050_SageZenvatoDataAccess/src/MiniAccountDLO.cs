@@ -173,8 +173,8 @@ public class MiniAccountDLO : MaintenanceDLO
 	            parm.Size = 30;	
 	            break;
 		    case DataTypes.PropertyEnums.MiniAccountProperty.Guid:
-	            parm.Value = properDHO.Guid;
-	            parm.DbType = DbType.Byte;
+	            parm.Value = properDHO.Guid.ToByteArray();
+	            parm.DbType = DbType.Binary;
 	            parm.Size = 16;	
 	            break;
 		    case DataTypes.PropertyEnums.MiniAccountProperty.ID:

@@ -155,8 +155,8 @@ public class MiniBudgetDLO : ZenvatoDLO
 	            parm.Size = 50;	
 	            break;
 		    case DataTypes.PropertyEnums.MiniBudgetProperty.Guid:
-	            parm.Value = properDHO.Guid;
-	            parm.DbType = DbType.Byte;
+	            parm.Value = properDHO.Guid.ToByteArray();
+	            parm.DbType = DbType.Binary;
 	            parm.Size = 16;	
 	            break;
 		    case DataTypes.PropertyEnums.MiniBudgetProperty.Revision:

@@ -158,8 +158,8 @@ public class MiniCostCodeDLO : MaintenanceDLO
 	            parm.Size = 30;	
 	            break;
 		    case DataTypes.PropertyEnums.MiniCostCodeProperty.Guid:
-	            parm.Value = properDHO.Guid;
-	            parm.DbType = DbType.Byte;
+	            parm.Value = properDHO.Guid.ToByteArray();
+	            parm.DbType = DbType.Binary;
 	            parm.Size = 16;	
 	            break;
 		    case DataTypes.PropertyEnums.MiniCostCodeProperty.ID:

@@ -136,8 +136,8 @@ namespace Sage.Zenvato.DataAccess
                     parameter.Size = 39;
                     break;
                 case MiniCustomerProperty.Guid:
-                    parameter.Value = miniCustomerDHO.Guid;
-                    parameter.DbType = System.Data.DbType.Byte;
+                    parameter.Value = miniCustomerDHO.Guid.ToByteArray();
+                    parameter.DbType = System.Data.DbType.Binary;
                     parameter.Size = 16;
                     break;
                 case MiniCustomerProperty.ID:

@@ -161,8 +161,8 @@ namespace Sage.Zenvato.DataAccess
                     parameter.Size = 45;
                     break;
                 case MiniEmployeeProperty.Guid:
-                    parameter.Value = miniEmployeeDHO.Guid;
-                    parameter.DbType = System.Data.DbType.Byte;
+                    parameter.Value = miniEmployeeDHO.Guid.ToByteArray();
+                    parameter.DbType = System.Data.DbType.Binary;
                     parameter.Size = 16;
                     break;
                 case MiniEmployeeProperty.ID:

@@ -202,10 +202,10 @@ namespace Sage.Zenvato.DataAccess
             switch ((MiniInventoryItemProperty)sortOrder.Property)
             {
                 case MiniInventoryItemProperty.Guid:
-                    parameter.Value = realDHO.Guid;
-                    // The GUID is bound with DbType.Byte and Size 16, so it is sent as its 16
+                    parameter.Value = realDHO.Guid.ToByteArray();
+                    // The GUID is bound with DbType.Binary and Size 16, so it is sent as its 16
                     // bytes.
-                    parameter.DbType = DbType.Byte;
+                    parameter.DbType = DbType.Binary;
                     parameter.Size = 16;
                     break;
 

@@ -292,9 +292,9 @@ namespace Sage.Zenvato.DataAccess
 					parameter.Size = 30;
 					break;
 				case MiniJobProperty.Guid:
-					parameter.Value = (object)typedDho.Guid;
-					// The Guid goes as sixteen bytes under DbType.Byte.
-					parameter.DbType = DbType.Byte;
+					parameter.Value = typedDho.Guid.ToByteArray();
+					// The Guid goes as its sixteen bytes under DbType.Binary.
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 				case MiniJobProperty.BillingMethod:

@@ -223,9 +223,9 @@ namespace Sage.Zenvato.DataAccess
 					parameter.Size = 30;
 					break;
 				case MiniPhaseProperty.Guid:
-					// The Guid is sent with DbType.Byte and size 16, the byte length of a Guid.
-					parameter.Value = (object)typedDho.Guid;
-					parameter.DbType = DbType.Byte;
+					// The Guid is sent as its bytes with DbType.Binary and size 16, the byte length of a Guid.
+					parameter.Value = typedDho.Guid.ToByteArray();
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 				case MiniPhaseProperty.HasCostCodes:

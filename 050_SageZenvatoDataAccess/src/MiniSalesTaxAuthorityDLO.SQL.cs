@@ -194,9 +194,9 @@ namespace Sage.Zenvato.DataAccess
 			switch ((MiniSalesTaxAuthorityProperty)sortOrder.Property)
 			{
 				case MiniSalesTaxAuthorityProperty.Guid:
-					param.Value = myDHO.Guid;
+					param.Value = myDHO.Guid.ToByteArray();
 					// Guid is bound with size 16, the byte length of a Guid.
-					param.DbType = DbType.Byte;
+					param.DbType = DbType.Binary;
 					param.Size = 16;
 					break;
 				case MiniSalesTaxAuthorityProperty.ID:

@@ -170,9 +170,9 @@ namespace Sage.Zenvato.DataAccess
 					param.Size = 30;
 					break;
 				case MiniSalesTaxCodeProperty.Guid:
-					param.Value = myDHO.Guid;
+					param.Value = myDHO.Guid.ToByteArray();
 					// Guid is bound with size 16, the byte length of a Guid.
-					param.DbType = DbType.Byte;
+					param.DbType = DbType.Binary;
 					param.Size = 16;
 					break;
 				case MiniSalesTaxCodeProperty.Revision:

@@ -205,10 +205,10 @@ namespace Sage.Zenvato.DataAccess
 			switch((MiniTransactionProperty)sortOrder.Property)
 			{
 				case MiniTransactionProperty.JournalGUID:
-					param.Value = journal.JournalGUID;
-					// A GUID is sent as a 16-byte value typed as Byte with Size 16; changing the
+					param.Value = journal.JournalGUID.ToByteArray();
+					// A GUID is sent as its 16 bytes typed as Binary with Size 16; changing the
 					// type or size would mismatch the stored column.
-					param.DbType = DbType.Byte;
+					param.DbType = DbType.Binary;
 					param.Size = 16;
 					break;
 				case MiniTransactionProperty.JournalKey_Journal:

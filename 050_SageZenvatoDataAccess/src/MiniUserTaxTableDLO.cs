@@ -133,8 +133,8 @@ namespace Sage.Zenvato.DataAccess
             switch ((Sage.Zenvato.DataTypes.PropertyEnums.MiniUserTaxTableProperty)sortOrder.Property)
             {
                 case Sage.Zenvato.DataTypes.PropertyEnums.MiniUserTaxTableProperty.Guid:
-                    result.Value = derivedDHO.Guid;
-                    result.DbType = System.Data.DbType.Byte;
+                    result.Value = derivedDHO.Guid.ToByteArray();
+                    result.DbType = System.Data.DbType.Binary;
                     result.Size = 16;
                     break;
                 case Sage.Zenvato.DataTypes.PropertyEnums.MiniUserTaxTableProperty.Name:

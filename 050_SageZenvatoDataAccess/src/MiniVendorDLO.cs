@@ -45,8 +45,8 @@ namespace Sage.Zenvato.DataAccess
                     result.Size = 39;
                     break;
                 case Sage.Zenvato.DataTypes.PropertyEnums.MiniVendorProperty.Guid:
-                    result.Value = derivedDHO.Guid;
-                    result.DbType = System.Data.DbType.Byte;
+                    result.Value = derivedDHO.Guid.ToByteArray();
+                    result.DbType = System.Data.DbType.Binary;
                     result.Size = 16;
                     break;
                 case Sage.Zenvato.DataTypes.PropertyEnums.MiniVendorProperty.ID:

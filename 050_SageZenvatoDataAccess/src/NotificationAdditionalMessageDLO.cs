@@ -301,7 +301,7 @@ namespace Sage.Zenvato.DataAccess
 
             // Added before the message so it stays at index 0, where PostExecuteCommand looks for
             // the assigned number.
-            param = EntityDLO.AddParameter(command, isReusingCmd, ":RecordNumber", DbType.UInt32, 0);
+            param = EntityDLO.AddParameter(command, isReusingCmd, ":RecordNumber", DbType.Int32, 0);
             param.Direction = ParameterDirection.Output;
 
             param = EntityDLO.AddParameter(command, isReusingCmd, ":AdditionalMessage", DbType.String, dho.AdditionalMessage);

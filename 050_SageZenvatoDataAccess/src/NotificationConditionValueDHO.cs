@@ -178,11 +178,11 @@ namespace Sage.Zenvato.DataAccess
         public override bool IsPropertyLoaded(string propertyName)
         {
             int group = GetGroupNumber(propertyName);
-            // A property in a known group counts as loaded only when its whole group has been
-            // fetched; other names fall back to the base check.
-            if (group >= 0)
+            // A property in a known group counts as loaded when its whole group has been
+            // fetched; otherwise the base check decides.
+            if (group >= 0 && base.HasGroupBeenLoaded(group))
             {
-                return base.HasGroupBeenLoaded(group);
+                return true;
             }
 
             return base.IsPropertyLoaded(propertyName);

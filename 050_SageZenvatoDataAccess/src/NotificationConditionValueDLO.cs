@@ -241,10 +241,10 @@ namespace Sage.Zenvato.DataAccess
                     param.DbType = DbType.Int32;
                     break;
                 case NotificationConditionValueProperty.Guid:
-                    param.Value = nticncndvalDHO.Guid;
-                    // Guids are bound as 16-byte values with the DbType set to Byte and Size 16.
+                    param.Value = nticncndvalDHO.Guid.ToByteArray();
+                    // Guids are bound as 16-byte arrays with the DbType set to Binary and Size 16.
                     // ValueGuidKey uses the same pairing, so change both together.
-                    param.DbType = DbType.Byte;
+                    param.DbType = DbType.Binary;
                     param.Size = 16;
                     break;
                 case NotificationConditionValueProperty.RulesRecordNumber:
@@ -256,8 +256,8 @@ namespace Sage.Zenvato.DataAccess
                     param.DbType = DbType.Int32;
                     break;
                 case NotificationConditionValueProperty.ValueGuidKey:
-                    param.Value = nticncndvalDHO.ValueGuidKey;
-                    param.DbType = DbType.Byte;
+                    param.Value = nticncndvalDHO.ValueGuidKey.ToByteArray();
+                    param.DbType = DbType.Binary;
                     param.Size = 16;
                     break;
                 case NotificationConditionValueProperty.LastUpdateCounter:

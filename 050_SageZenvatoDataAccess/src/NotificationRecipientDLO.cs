@@ -116,9 +116,9 @@ namespace Sage.Zenvato.DataAccess
 					parameter.DbType = DbType.Int32;
 					break;
 				case NotificationRecipientProperty.Guid:
-					parameter.Value = zenvatoDHO.Guid;
+					parameter.Value = zenvatoDHO.Guid.ToByteArray();
 					// Guid columns are bound as 16-byte values.
-					parameter.DbType = DbType.Byte;
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 				case NotificationRecipientProperty.RulesRecordNumber:
@@ -126,13 +126,13 @@ namespace Sage.Zenvato.DataAccess
 					parameter.DbType = DbType.Int32;
 					break;
 				case NotificationRecipientProperty.UserGuidKey:
-					parameter.Value = zenvatoDHO.UserGuidKey;
-					parameter.DbType = DbType.Byte;
+					parameter.Value = zenvatoDHO.UserGuidKey.ToByteArray();
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 				case NotificationRecipientProperty.RoleGuidKey:
-					parameter.Value = zenvatoDHO.RoleGuidKey;
-					parameter.DbType = DbType.Byte;
+					parameter.Value = zenvatoDHO.RoleGuidKey.ToByteArray();
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 				case NotificationRecipientProperty.LastUpdateCounter:

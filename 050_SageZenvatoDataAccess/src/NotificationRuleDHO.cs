@@ -219,14 +219,14 @@ namespace Sage.Zenvato.DataAccess
          // source built for the copy, which is then filled with CopyFrom.
          if (m_conditionValues != null)
          {
-            Sage.Zenvato.DataAccess.Collections.NotificationConditionValueDHODataSource dataSource = new Sage.Zenvato.DataAccess.Collections.NotificationConditionValueDHODataSource(this, false);
+            Sage.Zenvato.DataAccess.Collections.NotificationConditionValueDHODataSource dataSource = new Sage.Zenvato.DataAccess.Collections.NotificationConditionValueDHODataSource(dhoClone, false);
             dhoClone.m_conditionValues = new EntityDHOList(dataSource);
             dhoClone.m_conditionValues.CopyFrom(m_conditionValues);
          }
          // Handled the same way as the condition values.
          if (m_recipients != null)
          {
-            Sage.Zenvato.DataAccess.Collections.NotificationRecipientDHODataSource dataSource = new Sage.Zenvato.DataAccess.Collections.NotificationRecipientDHODataSource(this, false);
+            Sage.Zenvato.DataAccess.Collections.NotificationRecipientDHODataSource dataSource = new Sage.Zenvato.DataAccess.Collections.NotificationRecipientDHODataSource(dhoClone, false);
             dhoClone.m_recipients = new EntityDHOList(dataSource);
             dhoClone.m_recipients.CopyFrom(m_recipients);
          }

@@ -135,8 +135,8 @@ namespace Sage.Zenvato.DataAccess
                     break;
 
                 case Sage.Zenvato.DataTypes.PropertyEnums.NotificationRuleProperty.Guid:
-                    param.Value = notificationRuleDHO.Guid;
-                    param.DbType = DbType.Byte;
+                    param.Value = notificationRuleDHO.Guid.ToByteArray();
+                    param.DbType = DbType.Binary;
                     param.Size = 16;
                     break;
 

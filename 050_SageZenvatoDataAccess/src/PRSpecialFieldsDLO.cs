@@ -253,8 +253,8 @@ namespace Sage.Zenvato.DataAccess
 				
 				case PRSpecialFieldsProperty.EmployeeGUID:
 				{
-					parameter.Value = pRSpecialFieldsDho.EmployeeGUID;
-					parameter.DbType = DbType.Byte;
+					parameter.Value = pRSpecialFieldsDho.EmployeeGUID.ToByteArray();
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 				}

@@ -346,7 +346,7 @@ namespace Sage.Zenvato.DataAccess
       // a null list and builds its own source when PayrollDetails is first read.
       if (this.m_payrollDetails != null)
       {
-        var dataSource = new Sage.Zenvato.DataAccess.Collections.PaycheckDetailDHODataSource(this, false);
+        var dataSource = new Sage.Zenvato.DataAccess.Collections.PaycheckDetailDHODataSource(obj, false);
         obj.m_payrollDetails = new EntityDHOList(dataSource);
         obj.m_payrollDetails.CopyFrom(this.m_payrollDetails);
       }

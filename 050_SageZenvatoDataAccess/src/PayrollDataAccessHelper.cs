@@ -261,10 +261,10 @@ namespace Sage.Zenvato.DataAccess
 
             if (m_fields != null)
             {
-                // The copied field list gets its own data source built from this object with false
+                // The copied field list gets its own data source built from the clone with false
                 // passed, and CopyFrom fills it from the current list, so the clone never shares
                 // m_fields with the original.
-                Sage.Zenvato.DataAccess.Collections.DefaultPayrollFieldDHODataSource ds = new Sage.Zenvato.DataAccess.Collections.DefaultPayrollFieldDHODataSource(this, false);
+                Sage.Zenvato.DataAccess.Collections.DefaultPayrollFieldDHODataSource ds = new Sage.Zenvato.DataAccess.Collections.DefaultPayrollFieldDHODataSource(clone, false);
                 clone.m_fields = new EntityDHOList(ds);
                 clone.m_fields.CopyFrom(this.m_fields);
             }
@@ -367,9 +367,18 @@ namespace Sage.Zenvato.DataAccess
         #region Override methods
         public override int GetHashCode()
         {
-            // The hash comes from the object identity, not the fields compared in Equals, so two
-            // equal keys can hash differently.
-            return base.GetHashCode();
+            // The hash is built from the same fields compared in Equals, so two equal keys hash
+            // alike.
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + m_journal.GetHashCode();
+                hash = hash * 31 + m_partner.GetHashCode();
+                hash = hash * 31 + m_period.GetHashCode();
+                hash = hash * 31 + m_shadow.GetHashCode();
+                hash = hash * 31 + m_trxNumber.GetHashCode();
+                return hash;
+            }
         }
 
         public override bool Equals(object obj)
@@ -645,9 +654,9 @@ namespace Sage.Zenvato.DataAccess
         }
         public override int GetHashCode()
         {
-            // The hash comes from the object identity, not Name and Account, so equal objects can
-            // hash differently.
-            return base.GetHashCode();
+            // The hash comes from Name and Account, the fields compared in Equals, so equal objects
+            // hash alike.
+            return (m_name == null ? 0 : m_name.GetHashCode()) ^ m_account.GetHashCode();
         }
         #endregion
         #region ICloneable Members
@@ -718,9 +727,9 @@ namespace Sage.Zenvato.DataAccess
         }
         public override int GetHashCode()
         {
-            // The hash comes from the object identity, not Label and Enabled, so equal objects can
-            // hash differently.
-            return base.GetHashCode();
+            // The hash comes from Label and Enabled, the fields compared in Equals, so equal objects
+            // hash alike.
+            return (m_label == null ? 0 : m_label.GetHashCode()) ^ (m_enabled ? 1 : 0);
         }
         #endregion
         #region ICloneable implementation

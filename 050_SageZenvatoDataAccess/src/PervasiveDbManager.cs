@@ -1147,7 +1147,11 @@ namespace Sage.Zenvato.DataAccess
                         {
                             // Trimmed before being passed to the existence check and the DROP
                             // statement.
-                            userList.Add(reader.GetString(0).Trim());
+                            string userName = reader.GetString(0).Trim();
+                            if (userName.StartsWith(idPrefix + "_", StringComparison.OrdinalIgnoreCase))
+                            {
+                                userList.Add(userName);
+                            }
                         }
                     }
                 }

@@ -205,8 +205,8 @@ namespace Sage.Zenvato.DataAccess
           break;
 
         case PhaseProperty.Guid:
-          param.Value = myDHO.Guid;
-          param.DbType = DbType.Byte;
+          param.Value = myDHO.Guid.ToByteArray();
+          param.DbType = DbType.Binary;
           param.Size = 16;
           break;
 

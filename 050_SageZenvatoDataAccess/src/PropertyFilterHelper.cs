@@ -420,8 +420,9 @@ namespace Sage.Zenvato.DataAccess
         /// <param name="columnDictionary">The member to database column map.</param>
         private static void ComposeStringPropertyFilter(PropertyFilter filter, out string clauseSegment, out List<IDbDataParameter> clauseParameter, Dictionary<System.Enum, string> columnDictionary)
         {
-            // value starts as the raw comparison value and is only rewritten for LIKE. It is bound
-            // in place of the raw value only when the value is not a list.
+            // value starts as the raw comparison value; it is upper-cased for a case-insensitive
+            // filter and rewritten for LIKE. It is bound in place of the raw value only when the
+            // value is not a list.
             var value = filter.ComparisonData.Value;
             clauseParameter = new List<IDbDataParameter>();
             clauseSegment = ColumnNameFromEnum(columnDictionary, filter.ComparisonData.Key);
@@ -429,10 +430,13 @@ namespace Sage.Zenvato.DataAccess
             //handle case insensitive comparison.
             if (!(filter as StringPropertyFilter).CaseSensitive)
             {
-                // Case-insensitive matching upper-cases the column; the bound value is upper-cased
-                // only in the LIKE branch, so other operators compare UCASE(column) against the
-                // value as given.
+                // Case-insensitive matching upper-cases the column and a single string value, so
+                // other operators compare UCASE(column) against the upper-cased value.
                 clauseSegment = string.Format("UCASE({0})", clauseSegment);
+                if (value is string)
+                {
+                    value = ((string)value).ToUpper();
+                }
             }
 
             switch (filter.Comparison)

@@ -514,8 +514,8 @@ namespace Sage.Zenvato.DataAccess
                     break;
                 case PropertyEnums.ProposalProperty.JournalGUID:
                     // JournalGUID is sent with a fixed Size of 16, the byte length of a Guid.
-                    parameter.Value = dhoLocal.JournalGUID;
-                    parameter.DbType = System.Data.DbType.Byte;
+                    parameter.Value = dhoLocal.JournalGUID.ToByteArray();
+                    parameter.DbType = System.Data.DbType.Binary;
                     parameter.Size = 16;
                     break;
                 case PropertyEnums.ProposalProperty.JournalKey_Journal:

@@ -224,8 +224,8 @@ namespace Sage.Zenvato.DataAccess
 				dataParameter.DbType = DbType.Int32;
 				break;
 			case TProperty.GUID:
-				dataParameter.Value = proposaldetailDHO.GUID;
-				dataParameter.DbType = DbType.Byte;
+				dataParameter.Value = proposaldetailDHO.GUID.ToByteArray();
+				dataParameter.DbType = DbType.Binary;
 				dataParameter.Size = 16;
 				break;
 			case TProperty.Journal:
@@ -328,9 +328,13 @@ namespace Sage.Zenvato.DataAccess
 				dataParameter.Scale = 19;
 				break;
 			case TProperty.UnitMeasureGuid:
-				dataParameter.Value = proposaldetailDHO.UnitMeasureGuid;
-				dataParameter.DbType = DbType.Byte;
+				dataParameter.Value = proposaldetailDHO.UnitMeasureGuid.ToByteArray();
+				dataParameter.DbType = DbType.Binary;
 				dataParameter.Size = 16;
+				break;
+			case TProperty.CustomerRecordNumber:
+				dataParameter.Value = (int)proposaldetailDHO.CustomerRecordNumber;
+				dataParameter.DbType = DbType.Int32;
 				break;
 			case TProperty.SalesTaxType:
 				dataParameter.Value = proposaldetailDHO.SalesTaxType;
@@ -341,7 +345,7 @@ namespace Sage.Zenvato.DataAccess
 				dataParameter.DbType = DbType.String;
 				dataParameter.Size = 8;
 				break;
-			// IncludeinGL, CustomerRecordNumber and anything unmapped fall here, so they cannot be
+			// IncludeinGL and anything unmapped fall here, so they cannot be
 			// used as sort or value properties even though they have column names.
 			default:
 				throw new InvalidCastException("Unknown property given.");

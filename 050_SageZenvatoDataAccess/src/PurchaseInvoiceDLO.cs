@@ -656,8 +656,8 @@ namespace Sage.Zenvato.DataAccess
                     break;
 
                 case PropertyEnums.PurchaseInvoiceProperty.JournalGUID:
-                    valueParameter.Value      = invDHO.JournalGUID;
-                    valueParameter.DbType     = DbType.Byte;
+                    valueParameter.Value      = invDHO.JournalGUID.ToByteArray();
+                    valueParameter.DbType     = DbType.Binary;
                     // The size of 16 is the byte length of a Guid.
                     valueParameter.Size       = 16;
                     break;

@@ -512,8 +512,8 @@ namespace Sage.Zenvato.DataAccess
                     param.DbType = DbType.Byte;
                     break;
                 case PropertyEnums.PurchaseOrderProperty.JournalGUID:
-                    param.Value = newDHO.JournalGUID;
-                    param.DbType = DbType.Byte;
+                    param.Value = newDHO.JournalGUID.ToByteArray();
+                    param.DbType = DbType.Binary;
                     param.Size = 16;
                     break;
                 case PropertyEnums.PurchaseOrderProperty.JournalKey_Journal:

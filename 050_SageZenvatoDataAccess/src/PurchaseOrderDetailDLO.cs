@@ -323,9 +323,9 @@ namespace Sage.Zenvato.DataAccess
                     parameter.DbType = DbType.Int32;
                     break;
                 case PurchaseOrderDetailProperty.GUID:
-                    parameter.Value = entity.GUID;
+                    parameter.Value = entity.GUID.ToByteArray();
                     // GUID values go out as 16-byte binary parameters.
-                    parameter.DbType = DbType.Byte;
+                    parameter.DbType = DbType.Binary;
                     parameter.Size = 16;
                     break;
                 case PurchaseOrderDetailProperty.JournalType:
@@ -428,8 +428,8 @@ namespace Sage.Zenvato.DataAccess
                     parameter.Scale = 19;
                     break;
                 case PurchaseOrderDetailProperty.UnitMeasureGuid:
-                    parameter.Value = entity.UnitMeasureGuid;
-                    parameter.DbType = DbType.Byte;
+                    parameter.Value = entity.UnitMeasureGuid.ToByteArray();
+                    parameter.DbType = DbType.Binary;
                     parameter.Size = 16;
                     break;
                 case PurchaseOrderDetailProperty.LinkToAnotherTrx:

@@ -152,8 +152,8 @@ namespace Sage.Zenvato.DataAccess
 					parm.DbType = DbType.Byte;
 					break;
 				case QuantityDiscountProperty.QtyDiscGuid:
-					parm.Value = quantitydiscountDHO.QtyDiscGuid;
-					parm.DbType = DbType.Byte;
+					parm.Value = quantitydiscountDHO.QtyDiscGuid.ToByteArray();
+					parm.DbType = DbType.Binary;
 					parm.Size = 16;
 					break;
 				case QuantityDiscountProperty.Revision:

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Text;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
@@ -218,7 +219,7 @@ namespace Sage.Zenvato.DataAccess.Query
         /// </summary>
         static string DateToSQL(DateTime givenDate)
         {
-            return givenDate.ToString("yyyy-MM-dd");
+            return givenDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
         }
 
         string Type(AgingDataQuerySettings settings)
@@ -341,8 +342,8 @@ namespace Sage.Zenvato.DataAccess.Query
         }
 
         /// <summary>
-        /// Any exception is swallowed here, so a failed run returns whatever the datasets held
-        /// before, often empty tables.
+        /// Any exception is passed on to the caller, and the command field is cleared either
+        /// way.
         /// </summary>
         void Execute(QuerySettings settings)
         {
@@ -358,6 +359,7 @@ namespace Sage.Zenvato.DataAccess.Query
             }
             catch (Exception)
             {
+                throw;
             }
             finally
             {

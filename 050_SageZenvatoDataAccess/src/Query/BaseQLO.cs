@@ -430,7 +430,7 @@ namespace Sage.Zenvato.DataAccess.Query
         {
             if (settings.UnionSpecification != null)
             {
-                sql.Append (string.Format ("UNION ({0})", BuildBasicSelectSql (settings.UnionSpecification, command)));
+                sql.Append (string.Format (" UNION ({0})", BuildBasicSelectSql (settings.UnionSpecification, command)));
             }
         }
 

@@ -314,11 +314,11 @@ namespace Sage.Zenvato.DataAccess.Query
                                                           ColumnNameFromEnum(CustomerQueryProperty.ContactFaxNumber)));
 
 
-                    // Both full-name entries produce the same "first last" text: for example,
-                    // FirstName "Ann" and LastName "Lee" give "Ann Lee". The nested CONCAT joins
+                    // The full-name entries produce "last first" and "first last" text: for example,
+                    // FirstName "Ann" and LastName "Lee" give "Lee Ann" and "Ann Lee". The nested CONCAT joins
                     // three parts where the database's CONCAT takes only two arguments.
                     m_aliasDictionary.Add(CustomerQueryProperty.PrimaryContactFullNameLastFirst,
-                                          string.Format("CONCAT({0}, CONCAT(' ', {1}))",
+                                          string.Format("CONCAT({1}, CONCAT(' ', {0}))",
                                                         BuildColumnName(CONTACT_ALIAS,
                                                                         ColumnNameFromEnum(CustomerQueryProperty.ContactFirstName)),
                                                         BuildColumnName(CONTACT_ALIAS,

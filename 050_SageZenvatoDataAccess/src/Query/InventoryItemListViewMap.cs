@@ -453,7 +453,7 @@ namespace Sage.Zenvato.DataAccess.Query
             string QtyOnPOs = "IFNULL(QTYPSO.QtyOnPOs, 0) + IFNULL(QTYPS.QtyOnPs,0)";
             string UnitsReceived = "IFNULL(TotalReceived, 0)";
             string Costs = "IFNULL(TotalCost, 0)";
-            string UnitRevenue = "IFNULL(Sales" + periods + " - TotalCost, 0)";
+            string UnitRevenue = "IFNULL(SalesAmt" + periods + " - TotalCost, 0)";
 
             AddDefaultItemFieldsToSchemaMap(periods);
 

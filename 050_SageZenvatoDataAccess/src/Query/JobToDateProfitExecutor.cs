@@ -441,7 +441,8 @@ namespace Sage.Zenvato.DataAccess.Query
             sqlBuilder.Replace("{ExcludedAccountTypes}", string.Join(",", JobToDateProfitExecutor.EXCLUDED_ACCOUNT_TYPES));
             sqlBuilder.Replace("{TransactionDate0}", DateToSQL(settings.StartDate));
             sqlBuilder.Replace("{TransactionDate1}", DateToSQL(settings.EndDate));
-            sqlBuilder.Replace("{JrnlRowJPCFilters}", GetJPCFilters(settings.Filters, JRNL_ROW_FIELD_MAP));
+            string jrnlRowJPCFilters = GetJPCFilters(settings.Filters, JRNL_ROW_FIELD_MAP);
+            sqlBuilder.Replace("{JrnlRowJPCFilters}", jrnlRowJPCFilters.Length > 0 ? jrnlRowJPCFilters : "1=1");
             sqlBuilder.Replace("{TrxIsPostedFilter}", GetTrxIsPostedFilter(settings.PostStatusFilter));
             
             // The temp table names are substituted last, after the parts that may embed them.
@@ -519,7 +520,7 @@ namespace Sage.Zenvato.DataAccess.Query
 
         private static string DateToSQL(DateTime givenDate)
         {
-            return givenDate.ToString("yyyy-MM-dd");
+            return givenDate.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         #endregion

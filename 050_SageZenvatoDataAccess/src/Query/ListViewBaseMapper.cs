@@ -76,6 +76,7 @@ namespace Sage.Zenvato.DataAccess.Query
             set
             {
                 this.m_buildSchemaComplexityMap = value;
+                this.m_isInitialized = false;
 
                 this.m_schemaMap.Clear();
                 this.m_groupByFields.Clear();
@@ -208,6 +209,11 @@ namespace Sage.Zenvato.DataAccess.Query
                 throw new Exception("GetFieldSqlComplexity cannot be used when false == m_buildSchemaComplexityMap because the hash table is built for generating SQL");
             }
 
+            if (!this.m_isInitialized)
+            {
+                this.Initialize();
+            }
+
             int sqlComplexity = 0;
             if (this.m_schemaMap.ContainsKey(fieldName))
             {
@@ -267,7 +273,7 @@ namespace Sage.Zenvato.DataAccess.Query
 		/// </summary>
 		public static string Convert2SQLDate(DateTime theDate)
 		{
-			return theDate.ToString("yyyy-MM-dd");
+			return theDate.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
 		} 
 
         /// <summary>

@@ -177,7 +177,7 @@ namespace Sage.Zenvato.DataAccess.Query
             AddSchemaMap("MIN(-HDR.AmountPaid - IF(HDR.TrxIsPosted = 1, CALC.OtherApplied, 0))", CreditMemosListViewForJobColumns.OtherReceipts, 0);
             AddSchemaMap("MIN(CALC.Credit2Invoice)", CreditMemosListViewForJobColumns.CreditApplied, 0);
             AddSchemaMap("MIN(CALC.Credit2Invoice + CALC.NetCredit)", CreditMemosListViewForJobColumns.CreditTotal, 0);
-            AddSchemaMap("MIN(CUST.Customer_Bill_Name)", CreditMemosListViewForJobColumns.CustomerName, 0);
+            AddSchemaMap("MIN(CUST.Customer_Bill_Name)", CreditMemosListViewForJobColumns.CustomerName, 2);
             AddSchemaMap("MIN(BILLTO.AddressLine1)", CreditMemosListViewForJobColumns.BillToAddr1, 3);
             AddSchemaMap("MIN(BILLTO.AddressLine2)", CreditMemosListViewForJobColumns.BillToAddr2, 3);
             AddSchemaMap("MIN(BILLTO.City)", CreditMemosListViewForJobColumns.BillToCity, 3);

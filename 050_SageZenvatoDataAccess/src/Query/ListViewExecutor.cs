@@ -79,11 +79,15 @@ namespace Sage.Zenvato.DataAccess.Query
                     }
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
                 if (m_bUserCanceled)
                 {
                     // quietly stop running query, this is a user request
+                }
+                else
+                {
+                    Trace.TraceError("{0}.AsyncExec failed: {1}", ToString(), ex);
                 }
             }
             finally

@@ -95,7 +95,7 @@ namespace Sage.Zenvato.DataAccess.Query
             get
             {
                 StringBuilder sb = new StringBuilder();
-                if(HighestSqlComplexityLevel >= (int)ListViewSqlComplexityLevels.AvailableDetails)
+                if(HighestSqlComplexityLevel >= (int)ListViewSqlComplexityLevels.Base)
                 {
                     sb.Append(FROM_BASE);
                 }

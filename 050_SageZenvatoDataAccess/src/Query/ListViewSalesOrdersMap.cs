@@ -63,7 +63,7 @@ namespace Sage.Zenvato.DataAccess.Query
 				var fields = new StringBuilder();
 				// Each level appends its joins on top of the lower levels, so a level 3 query
 				// carries every join. Columns at level -1 need no more than FROM_BASE.
-				if (HighestSqlComplexityLevel >= 0)
+				if (HighestSqlComplexityLevel >= -1)
 					fields.Append(FROM_BASE);
 
 				if (HighestSqlComplexityLevel >= 1)

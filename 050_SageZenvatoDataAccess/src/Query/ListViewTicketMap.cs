@@ -244,8 +244,8 @@ namespace Sage.Zenvato.DataAccess.Query
                                                 CONCAT(CONCAT(CAST(IF(T.End_Hour=12,0,T.End_Hour) AS CHAR(2)),':'), CONCAT(CAST(T.End_Minute AS CHAR(2)),':00')))
                                             ELSE
                                                 IF(T.End_Minute < 10, 
-                                                CONCAT(CONCAT(CAST(IF(T.End_Hour+12=24,0,T.End_Hour+12) AS CHAR(2)),':'), CONCAT('0', CONCAT(CAST(T.End_Minute AS CHAR(1)), ':00'))), 
-                                                CONCAT(CONCAT(CAST(IF(T.End_Hour+12=24,0,T.End_Hour+12) AS CHAR(2)),':'), CONCAT(CAST(T.End_Minute AS CHAR(2)),':00')))
+                                                CONCAT(CONCAT(CAST(IF(T.End_Hour+12=24,12,T.End_Hour+12) AS CHAR(2)),':'), CONCAT('0', CONCAT(CAST(T.End_Minute AS CHAR(1)), ':00'))), 
+                                                CONCAT(CONCAT(CAST(IF(T.End_Hour+12=24,12,T.End_Hour+12) AS CHAR(2)),':'), CONCAT(CAST(T.End_Minute AS CHAR(2)),':00')))
                                             END
                                        
                                         END

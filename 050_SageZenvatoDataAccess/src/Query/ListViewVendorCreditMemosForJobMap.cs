@@ -459,7 +459,7 @@ namespace Sage.Zenvato.DataAccess.Query
                 SqlComplexityLevel.Default);
 
             this.AddSchemaMap(
-                    "SUM(0 - HDR.DiscountAmount)",
+                    "0 - MIN(HDR.DiscountAmount)",
                     VendorCreditMemosForJobListViewColumns.TotalDiscountAmount,
                     SqlComplexityLevel.Default);
 
@@ -502,12 +502,12 @@ namespace Sage.Zenvato.DataAccess.Query
                 SqlComplexityLevel.Default);
 
             this.AddSchemaMap(
-                "SUM(HDR.AmountPaid + IF(HDR.TrxIsPosted=1, CALC.OtherApplied, 0))",
+                "MIN(HDR.AmountPaid + IF(HDR.TrxIsPosted=1, CALC.OtherApplied, 0))",
                 VendorCreditMemosForJobListViewColumns.TotalOtherPayments,
                 SqlComplexityLevel.Default);
 
             this.AddSchemaMap(
-                "SUM(0 - CALC.Credit2Invoice)",
+                "0 - MIN(CALC.Credit2Invoice)",
                 VendorCreditMemosForJobListViewColumns.TotalCreditApplied,
                 SqlComplexityLevel.Default);
 

@@ -105,18 +105,18 @@ namespace Sage.Zenvato.DataAccess.Query
             {
                 for(int i = 0; i < querySettings.CustomizationSettings.Count; ++i)
                 {
-                    // Error entries are skipped, but the separator test below uses the raw index,
-                    // so a skipped first entry still leads the next one with " UNION ALL ".
+                    // Error entries are skipped, and the separator test below checks whether any
+                    // SQL has been written yet, so a skipped first entry adds no " UNION ALL ".
                     if(querySettings.CustomizationSettings[i].TotalQueryType == TotalTypes.Error)
                         continue;
 
                     // Each entry becomes one SELECT, and the results are stacked into one result
                     // set, one row per entry.
-                    if(i > 0)
+                    int entryStart = sql.Length;
+                    if(entryStart > 0)
                         sql.Append(" UNION ALL ");
 
-                    // Types not listed here append nothing, so a preceding " UNION ALL " would be
-                    // left dangling.
+                    // Types not listed here append nothing, and their " UNION ALL " is taken back.
                     switch(querySettings.CustomizationSettings[i].TotalQueryType)
                     {
                         case TotalTypes.CashSales:
@@ -130,6 +130,9 @@ namespace Sage.Zenvato.DataAccess.Query
                         case TotalTypes.Estimates:
                         case TotalTypes.Quotes:
                             GenerateTicketLine(sql, querySettings.RecordNumber, querySettings.CustomizationSettings[i]);
+                            break;
+                        default:
+                            sql.Length = entryStart;
                             break;
                     }
                 }
@@ -205,9 +208,9 @@ namespace Sage.Zenvato.DataAccess.Query
                                             RelatedTrx.PostOrder = HDR.PostOrder");
                 }
 
-                // The dates use ODBC escape syntax with invariant-looking ISO formatting, and
+                // The dates use ODBC escape syntax with invariant ISO formatting, and
                 // BETWEEN includes both ends.
-                builder.AppendFormat(@"
+                builder.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, @"
                             WHERE
                                 HDR.TransactionDate BETWEEN {{d '{0:yyyy-MM-dd}'}} AND {{d '{1:yyyy-MM-dd}'}}", settings.DateRange.From, settings.DateRange.To);
 
@@ -392,7 +395,7 @@ namespace Sage.Zenvato.DataAccess.Query
                         FROM
                             Ticket AS T");
 
-                builder.AppendFormat(@"
+                builder.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, @"
                         WHERE
                             T.TicketDate BETWEEN {{d '{0:yyyy-MM-dd}'}} AND {{d '{1:yyyy-MM-dd}'}}
                 ", settings.DateRange.From, settings.DateRange.To);

@@ -624,7 +624,7 @@ namespace Sage.Zenvato.DataAccess.Query
                     break;
 
                 case UnbilledTicketQueryProperty.TicketCustomerRecNum:
-                    retStr = "JobRecordNumber";
+                    retStr = "CustomerRecordNumber";
                     break;
 
                 // All three properties use LastUpdateCounter; the table alias added in

@@ -55,9 +55,9 @@ namespace Sage.Zenvato.DataAccess.Query
             Preference preference = Preference.ShowInactiveVendors;
 
 
-            // The "IsInactive = 0" filter is added only when this preference is true.
+            // The "IsInactive = 0" filter is added only when this preference is false.
             bool showInactiveVendors = MachineUserPreferences.GetValue(group, preference, false);
-            if (showInactiveVendors)
+            if (!showInactiveVendors)
             {
                 ListViewQueryFilterSettings settings = new ListViewQueryFilterSettings();
                 settings.FieldName = "IsInactive";

@@ -83,9 +83,10 @@ namespace Sage.Zenvato.DataAccess.Query
                     // make sure we only build sql string for supported query type
                     if (customizationInfo.TotalQueryType != TotalTypes.CommissionApplicationException)
                     {
-                        // The separator goes before every entry after the first, so no UNION ALL
+                        // The separator goes before every emitted entry after the first, so no UNION ALL
                         // trails the query.
-                        if (i > 0)
+                        int entryStart = queryBuilder.Length;
+                        if (entryStart > 0)
                         {
                             queryBuilder.Append(" UNION ALL ");
                         }
@@ -103,6 +104,10 @@ namespace Sage.Zenvato.DataAccess.Query
                             case TotalTypes.Refund:
                             case TotalTypes.PrePayment:
                                 GenerateTransactionLine(queryBuilder, querySettings.RecordNumber, customizationInfo);
+                                break;
+
+                            default:
+                                queryBuilder.Length = entryStart;
                                 break;
                         }
                     }
@@ -183,7 +188,7 @@ namespace Sage.Zenvato.DataAccess.Query
 
                 // {d 'yyyy-MM-dd'} is the ODBC date escape, and the doubled braces emit literal
                 // braces through AppendFormat. BETWEEN includes both ends of the range.
-                builder.AppendFormat(@"
+                builder.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, @"
                             WHERE
                                 HDR.TransactionDate BETWEEN {{d '{0:yyyy-MM-dd}'}} AND {{d '{1:yyyy-MM-dd}'}}", settings.DateRange.From, settings.DateRange.To);
 
@@ -339,7 +344,7 @@ namespace Sage.Zenvato.DataAccess.Query
                 builder.Append(@"
                         FROM
                             Ticket AS T");
-                builder.AppendFormat(@"
+                builder.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, @"
                         WHERE
                             T.TicketDate BETWEEN {{d '{0:yyyy-MM-dd}'}} AND {{d '{1:yyyy-MM-dd}'}}
                 ", settings.DateRange.From, settings.DateRange.To);

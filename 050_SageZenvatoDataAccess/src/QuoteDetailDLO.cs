@@ -296,8 +296,8 @@ namespace Sage.Zenvato.DataAccess
 					parameter.DbType		= DbType.Int32;
 					break;
 				case PropertyEnums.QuoteDetailProperty.GUID:
-					parameter.Value		= quoteDetailDHO.GUID;
-					parameter.DbType		= DbType.Byte;
+					parameter.Value		= quoteDetailDHO.GUID.ToByteArray();
+					parameter.DbType		= DbType.Binary;
 					parameter.Size			= 16;
 					break;
 				case PropertyEnums.QuoteDetailProperty.Journal:
@@ -399,9 +399,13 @@ namespace Sage.Zenvato.DataAccess
 					parameter.Scale		= 19;
 					break;
 				case PropertyEnums.QuoteDetailProperty.UMGUID:
-					parameter.Value		= quoteDetailDHO.UnitMeasureGuID;
-					parameter.DbType		= DbType.Byte;
+					parameter.Value		= quoteDetailDHO.UnitMeasureGuID.ToByteArray();
+					parameter.DbType		= DbType.Binary;
 					parameter.Size			= 16;
+					break;
+				case PropertyEnums.QuoteDetailProperty.CustomerRecordNumber:
+					parameter.Value		= (int)quoteDetailDHO.CustomerRecordNumber;
+					parameter.DbType		= DbType.Int32;
 					break;
 				case PropertyEnums.QuoteDetailProperty.SalesTaxType:
 					parameter.Value		= quoteDetailDHO.SalesTaxType;

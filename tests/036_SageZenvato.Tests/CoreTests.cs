@@ -107,6 +107,30 @@ namespace Core
             Assert.False(StringUserPreference.DoesUserPreferenceExist("WebMail", "ADMIN", "Account"));
         }
 
+        // A save that runs inside its caller's transaction leaves it to that caller: the caller's
+        // later failure rolls back both saves, and its success commits both.
+        [Fact]
+        public void NestedSaveIsCommittedOrRolledBackWithItsCaller()
+        {
+            Action<string> save = name => SystemPreference.LoadTextPreference(name, SystemPreferenceCategoryType.None, "on").Save();
+            Assert.Throws<InvalidOperationException>(() => Sage.Zenvato.BusinessLogic.SageNetwork.TransactionHelper.RunInTransaction(() =>
+            {
+                save("OuterFailed");
+                Sage.Zenvato.BusinessLogic.SageNetwork.TransactionHelper.RunInTransaction(() => save("InnerFailed"));
+                throw new InvalidOperationException("a later step failed");
+            }));
+            Assert.False(SystemPreference.DoesSystemPreferenceExist("OuterFailed"));
+            Assert.False(SystemPreference.DoesSystemPreferenceExist("InnerFailed"));
+
+            Sage.Zenvato.BusinessLogic.SageNetwork.TransactionHelper.RunInTransaction(() =>
+            {
+                save("OuterDone");
+                Sage.Zenvato.BusinessLogic.SageNetwork.TransactionHelper.RunInTransaction(() => save("InnerDone"));
+            });
+            Assert.True(SystemPreference.DoesSystemPreferenceExist("OuterDone"));
+            Assert.True(SystemPreference.DoesSystemPreferenceExist("InnerDone"));
+        }
+
         // The company's record is read once the company is open.
         [Fact]
         public void OpenCompanyReadsItsRecord()

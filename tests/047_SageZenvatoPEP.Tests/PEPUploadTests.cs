@@ -67,6 +67,47 @@ public class PEPUploadTests
         CompanyContext.Instance.CloseCompany();
     }
 
+    // A preview (collect only) sends nothing, so the activation event it shows stays to be sent.
+    [Fact]
+    public void PreviewLeavesActivationEventsToSend()
+    {
+        string programData = Path.Combine(Path.GetTempPath(), "zv_047");
+        Directory.CreateDirectory(programData);
+        File.WriteAllText(Path.Combine(programData, "ZENVATO260.ini"), "[Lib]\nDATAPATH=" + programData + "\n");
+        Environment.SetEnvironmentVariable("ZENVATO_PROGRAM_DATA", programData);
+
+        CreateDatabase("zv_047_preview_company", "company.sql",
+            "INSERT INTO company (guid, companyname) VALUES ('\\x0102030405060708090a0b0c0d0e0f10', 'Bellwether Garden Supply')");
+        CreateDatabase("zv_047_preview_global", "global.sql", null);
+        CompanyContext.Instance.SetupConnectionStringInfo(Server, "zv_047_preview_company", User, Password, "DEFAULT");
+        CompanyContext.Instance.SetupConnectionStringInfo(Server, "zv_047_preview_global", User, Password, "GLOBAL");
+        CompanyContext.Instance.OpenCompany();
+
+        PEPUsage backup = new PEPUsage();
+        backup.UserId = "anna";
+        backup.UsageDate = new DateTime(2026, 3, 14, 9, 0, 0);
+        backup.TrackingType = 5;
+        backup.TrackingId = "Automatic Backup";
+        backup.MachineId = "WS1";
+        backup.ActivationCount = 1;
+        backup.MatchAndSave();
+        EnvironmentSetting activation = new EnvironmentSetting("WorkstationActivation", "WS1");
+        activation.TextValue = "Activated";
+        activation.DateTimeValue = new DateTime(2026, 3, 1);
+        activation.Save();
+
+        var hidden = new[] { new HiddenFieldRecord { Name = "ProductSerialNumber", Value = "1234567890" } };
+        using (var service = new PEPUploadServer(FreePort(), GenericPEPNames.PEACTHREE_APPLICATION_ID))
+        {
+            var result = new PEPDataUpload.PEPUploadResult();
+            Assert.True(PEPDataUpload.Upload(CompanyContext.Instance, hidden, service.Url, true, result), result.ErrorMessage);
+            Assert.Empty(service.Uploads);
+            Assert.Contains("Internal_LicenseActivation: Info - WS1:Activated", File.ReadAllText("PEPDataUpload.xml"));
+        }
+        Assert.Single(ActivationModel.GetWorkstationActivationRecordsForPEP());
+        CompanyContext.Instance.CloseCompany();
+    }
+
     private static int FreePort()
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);

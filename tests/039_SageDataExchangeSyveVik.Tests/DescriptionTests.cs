@@ -55,4 +55,15 @@ public class DescriptionTests
         Assert.Equal("Illegal term 'Name[x]' in expression.", Assert.Throws<ArgumentException>(() => ReflectionHelper.GetValue("Name[x]", schema)).Message);
         Assert.Equal("The method 'Nothing()' is missing.", Assert.Throws<ArgumentException>(() => ReflectionHelper.GetValue("Nothing()", schema)).Message);
     }
+
+    // An enum property takes its member's name, given plainly or as a verb's JSON value.
+    [Fact]
+    public void SetValueFillsAnEnumFromAPlainOrAJsonName()
+    {
+        var entry = new LogEntry();
+        ReflectionHelper.SetValue("Severity", entry, "Warning");
+        Assert.Equal(LogSeverity.Warning, entry.Severity);
+        ReflectionHelper.SetValue("Severity", entry, new JValue("Error"));
+        Assert.Equal(LogSeverity.Error, entry.Severity);
+    }
 }

@@ -50,16 +50,16 @@ namespace VelriNix.F1095B.Y2016 {
                 Logger.Log("Processing employee {0}...", employeeIndex + 1);
 
                 Logger.Log("Adding page 1...");
+                // Clears the individual left from the previous employee before this employee's
+                // first page is filled and the list is built.
+                viewModel.CurrentCoveredIndividual = null;
                 // The employee's first page is added once, with the always-true flag and
                 // individual slot 0, before any covered individuals are listed.
                 FormExporter.FillPage(viewModel, context, formPageNames[0], 1, () => true, 0, employeeIndex + 1);
 
-                // Clears the individual left from the previous employee before this employee's
-                // list is built.
-                viewModel.CurrentCoveredIndividual = null;
                 // CoveredIndividuals must be a JArray. Deleted entries are dropped, so they never
                 // take a slot or start a page.
-                var cis = ((IEnumerable<dynamic>)(JArray)viewModel.CurrentEmployee.CoveredIndividuals).ToList().Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();
+                var cis = ((IEnumerable<dynamic>)((JArray)viewModel.CurrentEmployee.CoveredIndividuals ?? new JArray())).ToList().Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();
 
                 if (cis.Count > 0) {
                     // The combined filing type leaves room for 6 individuals on page 1 and 12 on

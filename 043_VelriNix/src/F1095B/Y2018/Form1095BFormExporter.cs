@@ -45,12 +45,12 @@ namespace VelriNix.F1095B.Y2018
 				Logger.Log("Processing employee {0}...", i + 1);
 
 				Logger.Log("Adding page 1...");
-				FormExporter.FillPage(viewModel, context, formPageNames[0], 1, () => true, 0, i + 1);
-				// Cleared so an employee without covered individuals leaves no previous employee's
-				// person in the view model.
+				// Cleared so neither page 1 nor an employee without covered individuals sees the
+				// previous employee's person in the view model.
 				viewModel.CurrentCoveredIndividual = null;
+				FormExporter.FillPage(viewModel, context, formPageNames[0], 1, () => true, 0, i + 1);
 
-				var ccis = (from cii in ((JArray)viewModel.CurrentEmployee.CoveredIndividuals).ToList<dynamic>()
+				var ccis = (from cii in ((JArray)viewModel.CurrentEmployee.CoveredIndividuals ?? new JArray()).ToList<dynamic>()
 							where cii.AcdStatus != AcdStatus.Deleted
 							select cii).ToList();
 

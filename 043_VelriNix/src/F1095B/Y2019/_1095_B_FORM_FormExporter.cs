@@ -33,15 +33,15 @@ namespace VelriNix.F1095B.Y2019
                 Logger.Log("Processing employee {0}...", empIdx+1);
 
                 Logger.Log("Adding page 1...");
+                // Cleared so the employee fill below and an employee with no covered individuals
+                // never see the previous employee's person.
+                _1095B_1.CurrentCoveredIndividual = null;
                 // Fills the employee part of page 1 with slot 0. The lambda returns true here and
                 // false for the covered-individual fills that follow on the same page.
                 FormExporter.FillPage(_1095B_1, exportContext, formPageNames[0], 1, () => { return true; }, 0, empIdx+1);
-                // Cleared so the employee fill above and an employee with no covered individuals
-                // never see the previous employee's person.
-                _1095B_1.CurrentCoveredIndividual = null;
 
                 //CoveredIndividual cycle--------------------------------
-                List<dynamic> coveredIndividuals = ((JArray)_1095B_1.CurrentEmployee.CoveredIndividuals).ToList<dynamic>().Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();
+                List<dynamic> coveredIndividuals = ((JArray)_1095B_1.CurrentEmployee.CoveredIndividuals ?? new JArray()).ToList<dynamic>().Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();
 
                 if (coveredIndividuals.Count > 0)
                 {

@@ -40,14 +40,14 @@ namespace VelriNix.F1095B.Y2021
                 Logger.Log("Processing employee {0}...", empIdx + 1);
                 Logger.Log("Adding page 1...");
 
-                //page 1
-                FormExporter.FillPage(viewModel, exportContext, formPageNames[0], 1, () => true, 0, empIdx + 1);
-
                 //no current covered individual
                 viewModel.CurrentCoveredIndividual = null;
 
+                //page 1
+                FormExporter.FillPage(viewModel, exportContext, formPageNames[0], 1, () => true, 0, empIdx + 1);
+
                 //covered individuals
-                var coveredIndividuals = ((IEnumerable<dynamic>)(JArray)viewModel.CurrentEmployee.CoveredIndividuals).ToList().Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();
+                var coveredIndividuals = ((IEnumerable<dynamic>)((JArray)viewModel.CurrentEmployee.CoveredIndividuals ?? new JArray())).ToList().Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();
 
                 //page 2..
                 if (coveredIndividuals.Count > 0)

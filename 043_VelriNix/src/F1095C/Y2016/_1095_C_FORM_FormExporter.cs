@@ -43,13 +43,12 @@ namespace VelriNix.F1095C.Y2016
 
                 Logger.Log("Processing employee {0}...", i + 1);
                 Logger.Log("Adding page 1...");
-                FormExporter.FillPage(VM, exportContext, formPageNames[0], 1, () => true, 0, i + 1);
-
                 // Reset so page 1 is filled without a covered individual before any are assigned.
                 VM.CurrentCoveredIndividual = null;
+                FormExporter.FillPage(VM, exportContext, formPageNames[0], 1, () => true, 0, i + 1);
 
                 // >> Covered Individuals pages
-                var coveredIndividuals = ((IEnumerable<dynamic>)(JArray)VM.CurrentEmployee.CoveredIndividuals).ToList().Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();
+                var coveredIndividuals = ((IEnumerable<dynamic>)((JArray)VM.CurrentEmployee.CoveredIndividuals ?? new JArray())).ToList().Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();
                 if (coveredIndividuals.Count > 0)
                 {
                     // Page 1 holds 6 individuals for the original filing type and 18 otherwise;

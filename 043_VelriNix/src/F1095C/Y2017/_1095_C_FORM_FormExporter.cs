@@ -53,13 +53,13 @@ namespace VelriNix.F1095C.Y2017
 				// START EMPLOYEE PAGE 1
 				Logger.Log("Processing employee {0}...", i + 1);
 				Logger.Log("Adding page 1...");
+				vm.CurrentCoveredIndividual = null;
 				// Each employee always gets a new first page and fills row 0, even with no covered
 				// individuals.
 				FormExporter.FillPage(vm, exportContext, formPageNames[0], 1, () => true, 0, i + 1);
 
 				// COVERED INDIVIDUALS
-				vm.CurrentCoveredIndividual = null;
-				var cis = ((JArray)((dynamic)vm.CurrentEmployee).CoveredIndividuals).ToList<dynamic>();
+				var cis = ((JArray)((dynamic)vm.CurrentEmployee).CoveredIndividuals ?? new JArray()).ToList<dynamic>();
 				// Deleted dependents are dropped before counting, so they take no row and never
 				// force a continuation page.
 				cis = cis.Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();

@@ -44,13 +44,12 @@ namespace VelriNix.F1095C.Y2018
 				Logger.Log("Processing employee {0}...", i + 1);
 				Logger.Log("Adding page 1...");
 
-				FormExporter.FillPage(viewModel, context, formPageNames[0], 1, () => true, 0, i + 1);
-
 				// Cleared so the employee's first page is never filled with an individual left
 				// over from the previous employee.
 				viewModel.CurrentCoveredIndividual = null;
+				FormExporter.FillPage(viewModel, context, formPageNames[0], 1, () => true, 0, i + 1);
 
-				var currIndivs = ((JArray)viewModel.CurrentEmployee.CoveredIndividuals).ToList<dynamic>().Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();
+				var currIndivs = ((JArray)viewModel.CurrentEmployee.CoveredIndividuals ?? new JArray()).ToList<dynamic>().Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();
 
 				if (currIndivs.Count > 0)
 				{

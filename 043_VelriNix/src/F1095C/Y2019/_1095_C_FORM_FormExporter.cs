@@ -28,16 +28,16 @@ namespace VelriNix.F1095C.Y2019
 				// Page 1 - Employee part (common for all forms)
 				// ***************************************************
 				Logger.Log("Adding page 1...");
+				vm.CurrentCoveredIndividual = null;
 				// Row 0 with a true predicate starts the employee's first page; covered rows later
 				// fill into it with false.
 				FormExporter.FillPage(vm, context, formPageNames[0], 1, () => true, 0, i + 1);
 
 				// Subpage 1 - Covered Individuals
 				// ******************************
-				vm.CurrentCoveredIndividual = null;
 				// Deleted covered individuals are dropped before counting, so they take no row and
 				// never cause a continuation page.
-				var coveredIndividuals = ((JArray)vm.CurrentEmployee.CoveredIndividuals).ToList<object>().Where((dynamic ci) => ci.AcdStatus != AcdStatus.Deleted).ToList();
+				var coveredIndividuals = ((JArray)vm.CurrentEmployee.CoveredIndividuals ?? new JArray()).ToList<object>().Where((dynamic ci) => ci.AcdStatus != AcdStatus.Deleted).ToList();
 				if (coveredIndividuals.Count > 0)
 				{
 					// The Federal copy fits 6 rows on page 1 and 12 on each further page; other types use

@@ -32,16 +32,16 @@ namespace VelriNix.F1095C.Y2020
                 Logger.Log("Processing employee {0}...", employeeIndex + 1);
 
                 Logger.Log("Adding page 1...");
+                viewModel.CurrentCoveredIndividual = null;
                 // Always adds page 1 for every employee, even one with no covered individuals.
                 // Passing slot 0 fills only employee-level fields.
                 FillPage(viewModel, context, formPageNames[0], 1, () => { return true; }, 0, employeeIndex + 1);
                 
                 // get list of individuals covered by this employee
-                viewModel.CurrentCoveredIndividual = null;
                 // Deleted covered individuals are filtered out before paging, so they take no slot
                 // and do not count toward page breaks. The cast assumes CoveredIndividuals holds a
                 // JArray.
-                List<dynamic> coveredIndividuals = ((IEnumerable<dynamic>)(JArray)viewModel.CurrentEmployee.CoveredIndividuals).ToList().Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();
+                List<dynamic> coveredIndividuals = ((IEnumerable<dynamic>)((JArray)viewModel.CurrentEmployee.CoveredIndividuals ?? new JArray())).ToList().Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();
                 if (coveredIndividuals.Count > 0)
                 {
                     // if the covered individuals OVERflow onto the second page, then figure out chunks

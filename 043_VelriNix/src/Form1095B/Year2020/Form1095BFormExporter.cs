@@ -54,16 +54,16 @@ namespace VelriNix.Form1095B.Year2020
                 // Add page 1.
                 Logger.Log("Adding page 1...");
 
+                // Cleared so nothing from the previous employee remains set while this employee's
+                // page 1 is filled and list is built; if the list is empty it stays null.
+                viewModel.CurrentCoveredIndividual = null;
+
                 // Every employee gets page 1, even with no covered individuals; the predicate
                 // returns true to start a fresh page, and index 0 fills employee-level fields.
                 FormExporter.FillPage(viewModel, exportContext, formPageNames[0], 1, () => { return true; }, 0, i + 1);
 
-                // Cleared so nothing from the previous employee remains set while this employee's
-                // list is built; if the list is empty it stays null.
-                viewModel.CurrentCoveredIndividual = null;
-
                 // CoveredIndividuals must be a JArray; another type makes this cast throw.
-                List<dynamic> coveredIndividuals = ((JArray)viewModel.CurrentEmployee.CoveredIndividuals).ToList<dynamic>();
+                List<dynamic> coveredIndividuals = ((JArray)viewModel.CurrentEmployee.CoveredIndividuals ?? new JArray()).ToList<dynamic>();
 
                 // Deleted individuals are dropped before counting, so they take no slot and never
                 // force a continuation page.

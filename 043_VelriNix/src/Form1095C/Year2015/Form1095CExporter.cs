@@ -33,16 +33,16 @@ namespace VelriNix.Form1095C.Year2015
                 Logger.Log("Processing employee {0}...", index + 1);
                 Logger.Log("Adding page 1...");
 
+                // Cleared so the first-page fill below never sees the previous employee's covered
+                // individual.
+                viewModel.CurrentCoveredIndividual = null;
                 // The first page is filled once per employee with row 0 and no covered individual,
                 // before any rows are added.
                 FormExporter.FillPage(viewModel, exportContext, formPageNames[0], 1, () => true, 0, index + 1);
-                // Cleared so the first-page fill above never sees the previous employee's covered
-                // individual.
-                viewModel.CurrentCoveredIndividual = null;
  
                 // Rows marked deleted are dropped before counting, so they take no slot on any
                 // page.
-                List<dynamic> coveredIndividuals = ((JArray)viewModel.CurrentEmployee.CoveredIndividuals)
+                List<dynamic> coveredIndividuals = ((JArray)viewModel.CurrentEmployee.CoveredIndividuals ?? new JArray())
                     .ToList<dynamic>().Where(ci => ci.AcdStatus != AcdStatus.Deleted).ToList();
 
                 if (coveredIndividuals.Count > 0)

@@ -358,8 +358,7 @@ namespace VelriNix.F1095C.Y2019 {
 		/// <summary>
 		/// Puts every field back to its empty state: strings to "", checkbox flags to false, and
 		/// the yes/no questions (HasForeignAddresses, group membership, self-insured, authoritative
-		/// transmittal) to null. AreAllEmployeesIncluded, DoStateReporting and
-		/// DoStateReportingCombo are not reset here and keep their current value. Any new property
+		/// transmittal, all employees included, state reporting) to null. Any new property
 		/// has to be added here, in Clone, and, for monthly fields, under the naming pattern
 		/// getMonthValues expects.
 		/// </summary>
@@ -411,6 +410,9 @@ namespace VelriNix.F1095C.Y2019 {
 			IsAggregatedAleGroupMember = null;
 			IsSelfInsuredEmployer = null;
 			IsAuthoritativeTransmittal = null;
+			AreAllEmployeesIncluded = null;
+			DoStateReporting = null;
+			DoStateReportingCombo = null;
 			TotalNumberOfFormsFiled = "";
 			HasCoeQualifyingOfferMethod = false;
 			HasCoeQualifyingOfferMethodTransitionRelief = false;
@@ -500,8 +502,7 @@ namespace VelriNix.F1095C.Y2019 {
 		/// <summary>
 		/// Copies this record's values from another Company, including EntityId, so the copy has
 		/// the same identity. The argument must be a Company of this tax year, or the cast throws.
-		/// AreAllEmployeesIncluded, DoStateReporting and DoStateReportingCombo are not copied and
-		/// keep this instance's values. Member collections such as AleMembers are not touched here.
+		/// Member collections such as AleMembers are not touched here.
 		/// </summary>
 		public override void Clone(Entity original) {
 			var c = (Company)original;
@@ -551,6 +552,9 @@ namespace VelriNix.F1095C.Y2019 {
 			IsAggregatedAleGroupMember = c.IsAggregatedAleGroupMember;
 			IsSelfInsuredEmployer = c.IsSelfInsuredEmployer;
 			IsAuthoritativeTransmittal = c.IsAuthoritativeTransmittal;
+			AreAllEmployeesIncluded = c.AreAllEmployeesIncluded;
+			DoStateReporting = c.DoStateReporting;
+			DoStateReportingCombo = c.DoStateReportingCombo;
 			TotalNumberOfFormsFiled = c.TotalNumberOfFormsFiled;
 			HasCoeQualifyingOfferMethod = c.HasCoeQualifyingOfferMethod;
 			HasCoeQualifyingOfferMethodTransitionRelief = c.HasCoeQualifyingOfferMethodTransitionRelief;

@@ -102,6 +102,21 @@ namespace VelriNix.Tests
         }
 
         [Fact]
+        public void StateInfoValidationKeepsTheStateReportingAnswerWhenRunAgain()
+        {
+            ValidationManager.MonikerFormName = "1095C";
+            ValidationManager.RunAsYear = 2020;
+            var company = Company2020(AcaParser.Parse(Auf2020C, AcaParser.FilingYear.Y2020, AcaParser.FilingVersion.F1095C));
+            var illinois = new F1095C.Y2020.StateAleMemberInfo { StateCode = "IL" };
+            company.StateAleMemberInfos.Add(illinois);
+
+            ValidationManager.Instance.ValidateStateAleMemberInfoData(company, illinois);
+            Assert.Equal(false, company.Get("DoStateReportingCombo"));
+            ValidationManager.Instance.ValidateStateAleMemberInfoData(company, illinois);
+            Assert.Equal(false, company.Get("DoStateReportingCombo"));
+        }
+
+        [Fact]
         public void Generates1095CPdfFromTheTemplateWithTheFieldsFilled()
         {
             var company = Company2020(AcaParser.Parse(Auf2020C, AcaParser.FilingYear.Y2020, AcaParser.FilingVersion.F1095C));

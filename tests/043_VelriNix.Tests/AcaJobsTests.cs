@@ -117,6 +117,22 @@ namespace VelriNix.Tests
         }
 
         [Fact]
+        public void EditsAnEntityBuiltBeforeChangeTrackingWasSwitchedOn()
+        {
+            var company = new F1095C.Y2020.Company();
+            Entity.IsChangeTrackingEnabled = true;
+            try
+            {
+                company.CompanyName = "Acme Tools";
+                Assert.Equal("Acme Tools", company.CompanyName);
+            }
+            finally
+            {
+                Entity.IsChangeTrackingEnabled = false;
+            }
+        }
+
+        [Fact]
         public void Generates1095CPdfFromTheTemplateWithTheFieldsFilled()
         {
             var company = Company2020(AcaParser.Parse(Auf2020C, AcaParser.FilingYear.Y2020, AcaParser.FilingVersion.F1095C));

@@ -169,6 +169,21 @@ namespace VelriNix.Tests
         }
 
         [Fact]
+        public void GeneratesTheFormOfAnEmployeeSavedWithoutCoveredIndividuals()
+        {
+            var company = Company2020(AcaParser.Parse(Auf2020C, AcaParser.FilingYear.Y2020, AcaParser.FilingVersion.F1095C));
+            var companyJson = JObject.Parse(AcaDoc.Serialize(AcaDoc.Create(1.0m, 2020, company)))["Company"];
+            ((JObject)companyJson["Employees"].Single(e => (string)e["FirstName"] == "Bob")).Remove("CoveredIndividuals");
+            var exportOrigin = new ResourceOrigin(ResourceOrigin.ResourceOriginTypes.EmbeddedResource, "1095-C_FORM_export", "1095C", 2020);
+            var parsed = new FormExportConfigParser().ProcessJsFile(exportOrigin);
+            var handlers = FormExportConfigParser.GenerateHandlers(JsParserBase<FormExportConfig>.ReadJsFileResource(exportOrigin), parsed.FunctionInfos);
+
+            var form = F1095C.Y2020._1095_C_FORM_FormExporter.GenerateForm(parsed.Configs, FilingFormType.Federal, "", "", false, false, FilingForm.Federal1095C.FormPageNames, handlers, companyJson, null);
+
+            Assert.Equal(new[] { "1095-C_FORM", "1095-C_FORM", "1095-C_PAGE_2" }, form.FormPages.Select(p => p.FormName));
+        }
+
+        [Fact]
         public void ReadsTheCompanyOfAnEncryptedAefFile()
         {
             var cmp = new string[21];

@@ -184,6 +184,18 @@ namespace VelriNix.Tests
         }
 
         [Fact]
+        public void LeavesAFormFieldEmptyWhenTheSourceHasNoSuchValue()
+        {
+            var config = new FormExportConfig { PageIndex = 1, FieldName = "EmployeeAge", SourceObject = "CurrentEmployee", SourceProperty = "EmployeeAge" };
+            var context = FormExporter.CreateExportContext(new List<FormExportConfig> { config }, new List<FormExportHandler>(), "", "", false, false);
+            var viewModel = new F1095C.Y2020._1095_C_FORM_FormExporter.ViewModel { CurrentEmployee = JObject.Parse("{\"FirstName\":\"Ann\",\"LastName\":\"Smith\"}") };
+
+            FormExporter.FillPage(viewModel, context, "1095-C_FORM", 1, () => true);
+
+            Assert.Equal("", context.Form.FormPages.Single().FormFields.Single(f => f.Name == "EmployeeAge").Value);
+        }
+
+        [Fact]
         public void ReadsTheCompanyOfAnEncryptedAefFile()
         {
             var cmp = new string[21];

@@ -196,6 +196,24 @@ namespace VelriNix.Tests
         }
 
         [Fact]
+        public void ReadsAFormTemplateFromTheExternalFileThatTheHostNames()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllBytes(path, new byte[] { 37, 80, 68, 70 });
+            ResourceLoader.GetExternalFilenameFunc = origin => origin.ResourceDescriptor == "F1095C_Y2020_1095-C_FORM" ? path : "";
+            try
+            {
+                var template = ResourceLoader.ReadToByteArray(new ResourceOrigin(ResourceOrigin.ResourceOriginTypes.EmbeddedResource, "1095-C_FORM", "1095C", 2020));
+
+                Assert.Equal(new byte[] { 37, 80, 68, 70 }, template);
+            }
+            finally
+            {
+                ResourceLoader.GetExternalFilenameFunc = null;
+            }
+        }
+
+        [Fact]
         public void ReadsTheCompanyOfAnEncryptedAefFile()
         {
             var cmp = new string[21];

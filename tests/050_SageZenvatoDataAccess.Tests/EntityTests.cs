@@ -1,7 +1,9 @@
 using System;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
+using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.DataAccess;
+using Sage.Zenvato.DataTypes.PropertyEnums;
 using Xunit;
 
 [Collection("CompanyDatabase")]
@@ -88,5 +90,29 @@ public class EntityTests
         p.Name = "LastBackupFolder";
         p.Text = "/srv/backup";
         RoundTrip(SystemPreferenceDLO.Instance, p, x => x.Text = "/srv/backup2", x => x.Text, "/srv/backup2");
+    }
+
+    // Moving to the next row in GUID order, as a list paged by a GUID column does: the row after a bundle is
+    // found by comparing the GUID column with that bundle's GUID.
+    [Fact]
+    public void NextAttachmentBundleInGuidOrder()
+    {
+        using (DbOperationContext db = DbManager.Instance.GetOperationContext(true))
+        {
+            AttachmentBundleDHO[] bundles = new AttachmentBundleDHO[3];
+            for (int i = 0; i < bundles.Length; i++)
+            {
+                bundles[i] = (AttachmentBundleDHO)AttachmentBundleDLO.Instance.CreateDHO();
+                bundles[i].Guid = new Guid("00000000-0000-0000-0000-00000000000" + (i + 1));
+                bundles[i].ZipFileName = "bundle" + (i + 1) + ".zip";
+                EntityDHO added = bundles[i];
+                AttachmentBundleDLO.Instance.Save(ref added, db);
+            }
+            EntityFilter byGuid = new EntityFilter();
+            byGuid.SortOrders.Add(new PropertySortOrder(AttachmentBundleProperty.Guid, PropertySortDirection.Ascending));
+            bool isLast;
+            Assert.Equal(bundles[1].Key, AttachmentBundleDLO.Instance.GetNextKey(bundles[0], out isLast, byGuid, db));
+            Assert.False(isLast);
+        }
     }
 }

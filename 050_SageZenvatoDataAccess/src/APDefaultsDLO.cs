@@ -292,8 +292,8 @@ namespace Sage.Zenvato.DataAccess
 					break;
 
 				case Enums.APDefaultsProperty.Guid:
-					paramValue.Value = aPDefaultsDHO.Guid;
-					paramValue.DbType = DbType.Byte;		// need for variable length
+					paramValue.Value = aPDefaultsDHO.Guid.ToByteArray();
+					paramValue.DbType = DbType.Binary;
 					paramValue.Size = 16;			// binary guid
 					break;
 

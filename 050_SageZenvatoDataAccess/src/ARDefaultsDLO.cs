@@ -566,8 +566,8 @@ namespace Sage.Zenvato.DataAccess
 					param.Size = 20;
 					break;
 				case ARDefaultsProperty.Guid:
-					param.Value = myDHO.Guid;
-					param.DbType = DbType.Byte;
+					param.Value = myDHO.Guid.ToByteArray();
+					param.DbType = DbType.Binary;
 					param.Size = 16;
 					break;
 				case ARDefaultsProperty.LastAccountUsed:

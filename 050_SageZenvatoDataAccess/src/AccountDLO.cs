@@ -523,7 +523,7 @@ namespace Sage.Zenvato.DataAccess
                     parameter.Value = acctDHO.GLAccountNumber; parameter.DbType = DbType.Int32;
                     break;
                 case AccountProperty.Guid:
-                    parameter.Value = acctDHO.Guid; parameter.DbType = DbType.Byte; parameter.Size = 16;
+                    parameter.Value = acctDHO.Guid.ToByteArray(); parameter.DbType = DbType.Binary; parameter.Size = 16;
                     break;
                 case AccountProperty.ID:
                     parameter.Value = acctDHO.ID; parameter.DbType = DbType.String; parameter.Size = (int)LENGTH_ACCOUNT_ID;

@@ -194,23 +194,23 @@ public class AdviceMessageHistoryDLO : ZenvatoDLO
             }
             case AdviceMessageHistoryProperty.GuidKey:
             {
-                parameter.Value = t.GuidKey;
+                parameter.Value = t.GuidKey.ToByteArray();
                 // Guids are sent with a fixed 16-byte size, matching the 16 bytes of a Guid.
-                parameter.DbType = DbType.Byte;
+                parameter.DbType = DbType.Binary;
                 parameter.Size = 16;
                 break;
             }
             case AdviceMessageHistoryProperty.RuleGuid:
             {
-                parameter.Value = t.RuleGuid;
-                parameter.DbType = DbType.Byte;
+                parameter.Value = t.RuleGuid.ToByteArray();
+                parameter.DbType = DbType.Binary;
                 parameter.Size = 16;
                 break;
             }
             case AdviceMessageHistoryProperty.UserGuid:
             {
-                parameter.Value = t.UserGuid;
-                parameter.DbType = DbType.Byte;
+                parameter.Value = t.UserGuid.ToByteArray();
+                parameter.DbType = DbType.Binary;
                 parameter.Size = 16;
                 break;
             }
@@ -224,8 +224,8 @@ public class AdviceMessageHistoryDLO : ZenvatoDLO
             }
             case AdviceMessageHistoryProperty.MessageGuid:
             {
-                parameter.Value = t.MessageGuid;
-                parameter.DbType = DbType.Byte;
+                parameter.Value = t.MessageGuid.ToByteArray();
+                parameter.DbType = DbType.Binary;
                 parameter.Size = 16;
                 break;
             }

@@ -296,8 +296,8 @@ namespace Sage.Zenvato.DataAccess
 					parameter.Size = 2000;
 					break;
 				case AlertsProperty.BudgetGuid:
-					parameter.Value = entity.BudgetGuid;
-					parameter.DbType = System.Data.DbType.Byte;
+					parameter.Value = entity.BudgetGuid.ToByteArray();
+					parameter.DbType = System.Data.DbType.Binary;
 					parameter.Size = 16;
 					break;
 				case AlertsProperty.Cc:
@@ -315,8 +315,8 @@ namespace Sage.Zenvato.DataAccess
 					parameter.Size = 20;
 					break;
 				case AlertsProperty.Guid:
-					parameter.Value = entity.Guid;
-					parameter.DbType = System.Data.DbType.Byte;
+					parameter.Value = entity.Guid.ToByteArray();
+					parameter.DbType = System.Data.DbType.Binary;
 					parameter.Size = 16;
 					break;
 				case AlertsProperty.IncludeNote:

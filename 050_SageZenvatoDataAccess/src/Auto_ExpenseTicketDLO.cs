@@ -360,8 +360,8 @@ namespace Sage.Zenvato.DataAccess {
                parameter.DbType = DbType.UInt16;
                break;
             case PropertyEnums.ExpenseTicketProperty.Guid:
-               parameter.Value = ExpenseTicketDHO.Guid;
-               parameter.DbType = DbType.Byte;
+               parameter.Value = ExpenseTicketDHO.Guid.ToByteArray();
+               parameter.DbType = DbType.Binary;
                parameter.Size = 16;
                break;
             case PropertyEnums.ExpenseTicketProperty.InternalMemo:
@@ -687,18 +687,18 @@ namespace Sage.Zenvato.DataAccess {
          IDbDataParameter parameter = command.CreateParameter();
          switch ((PropertyEnums.AIDocTransactionProperty)sortOrder.Property) {
             case PropertyEnums.AIDocTransactionProperty.Guid:
-               parameter.Value = AIDocTransactionDHO.Guid;
-               parameter.DbType = DbType.Byte;
+               parameter.Value = AIDocTransactionDHO.Guid.ToByteArray();
+               parameter.DbType = DbType.Binary;
                parameter.Size = 16;
                break;
             case PropertyEnums.AIDocTransactionProperty.OrchestrationId:
-               parameter.Value = AIDocTransactionDHO.OrchestrationId;
-               parameter.DbType = DbType.Byte;
+               parameter.Value = AIDocTransactionDHO.OrchestrationId.ToByteArray();
+               parameter.DbType = DbType.Binary;
                parameter.Size = 16;
                break;
             case PropertyEnums.AIDocTransactionProperty.JournalGuid:
-               parameter.Value = AIDocTransactionDHO.JournalGuid;
-               parameter.DbType = DbType.Byte;
+               parameter.Value = AIDocTransactionDHO.JournalGuid.ToByteArray();
+               parameter.DbType = DbType.Binary;
                parameter.Size = 16;
                break;
             case PropertyEnums.AIDocTransactionProperty.Status:

@@ -37,8 +37,6 @@ namespace Sage.Zenvato.DataAccess
 		{
 			get
 			{
-				// The key is built through the getters. Reading it on a DHO whose GUIDs were never
-				// set therefore assigns new GUIDs.
 				return new KeyInfo<Guid, Guid, int>(BudgetGuid,AccountGuid,ArchivedPeriod);
 			}
 		}
@@ -53,11 +51,6 @@ namespace Sage.Zenvato.DataAccess
 		{
 			get
 			{
-				// An empty GUID is replaced with a new random one on first read, and later reads
-				// return that same value. Setting Guid.Empty makes the next read generate a fresh
-				// GUID.
-				if (m_budgetGuid == Guid.Empty)
-					m_budgetGuid = Guid.NewGuid() ;
 				return m_budgetGuid ;
 			}
 			[DebuggerStepThrough()]
@@ -70,9 +63,6 @@ namespace Sage.Zenvato.DataAccess
 		{
 			get
 			{
-				// Same rule as BudgetGuid: an unset account GUID is never returned as empty.
-				if (m_accountGuid == Guid.Empty)
-					m_accountGuid = Guid.NewGuid() ;
 				return m_accountGuid ;
 			}
 			[DebuggerStepThrough()]

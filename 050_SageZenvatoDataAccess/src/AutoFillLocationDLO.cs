@@ -33,10 +33,7 @@ namespace Sage.Zenvato.DataAccess
 
       #region public interface
       public override string TableName { get { return "AutoFillLocation"; } }
-      /// <summary>
-      /// Only LocationText is quoted in this list, while RecType is left bare.
-      /// </summary>
-      public override string PrimaryKeyColumnNames { get { return "RecType, \"LocationText\""; } }
+      public override string PrimaryKeyColumnNames { get { return "\"RecType\", \"LocationText\""; } }
 
       public override EntityDHO CreateDHO()
       {

@@ -340,8 +340,8 @@ namespace Sage.Zenvato.DataAccess
 		parameter.DbType = DbType.Date;
 		break;
 	    case PropertyEnums.GLPeriodsProperty.Guid:
-		parameter.Value = derived.Guid;
-		parameter.DbType = DbType.Byte;
+		parameter.Value = derived.Guid.ToByteArray();
+		parameter.DbType = DbType.Binary;
 		parameter.Size = 16;
 		break;
 	    case PropertyEnums.GLPeriodsProperty.JournalsPreserved:

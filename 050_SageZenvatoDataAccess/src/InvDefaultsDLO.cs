@@ -319,8 +319,8 @@ namespace Sage.Zenvato.DataAccess
                 break;
 			case InvDefaultsProperty.Guid:
                 // The GUID parameter has a fixed size of 16, matching the byte length of a Guid.
-                idataParam.Value = theValue.Guid;
-                idataParam.DbType = DbType.Byte;
+                idataParam.Value = theValue.Guid.ToByteArray();
+                idataParam.DbType = DbType.Binary;
                 idataParam.Size = 16;
                 break;
 			case InvDefaultsProperty.IncludePOWhenCalcQuantityAvail:

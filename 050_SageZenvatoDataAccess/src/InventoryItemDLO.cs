@@ -475,8 +475,8 @@ namespace Sage.Zenvato.DataAccess
                   param.DbType = DbType.UInt32;
                   break;
                case PP.InventoryItemProperty.Guid:
-                  param.Value = objDHO.Guid;
-                  param.DbType = DbType.Byte;
+                  param.Value = objDHO.Guid.ToByteArray();
+                  param.DbType = DbType.Binary;
                   param.Size = 16;
                   break;
                case PP.InventoryItemProperty.HasCommission:
@@ -570,8 +570,8 @@ namespace Sage.Zenvato.DataAccess
                   param.Size = 160;
                   break;
                case PP.InventoryItemProperty.PurchasingUMGUID:
-                  param.Value = objDHO.PurchasingUMGUID;
-                  param.DbType = DbType.Byte;
+                  param.Value = objDHO.PurchasingUMGUID.ToByteArray();
+                  param.DbType = DbType.Binary;
                   param.Size = 16;
                   break;
                case PP.InventoryItemProperty.PurchasingUPC_SCC:
@@ -586,8 +586,8 @@ namespace Sage.Zenvato.DataAccess
                   param.Scale = 19;
                   break;
                case PP.InventoryItemProperty.QtyDiscGUID:
-                  param.Value = objDHO.QtyDiscGUID;
-                  param.DbType = DbType.Byte;
+                  param.Value = objDHO.QtyDiscGUID.ToByteArray();
+                  param.DbType = DbType.Binary;
                   param.Size = 16;
                   break;
                case PP.InventoryItemProperty.ReorderPoint:
@@ -610,8 +610,8 @@ namespace Sage.Zenvato.DataAccess
                   param.Size = 160;
                   break;
                case PP.InventoryItemProperty.SalesUMGUID:
-                  param.Value = objDHO.SalesUMGuid;
-                  param.DbType = DbType.Byte;
+                  param.Value = objDHO.SalesUMGuid.ToByteArray();
+                  param.DbType = DbType.Binary;
                   param.Size = 16;
                   break;
                case PP.InventoryItemProperty.SalesUPC_SCC:

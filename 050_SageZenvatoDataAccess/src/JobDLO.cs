@@ -565,9 +565,9 @@ namespace Sage.Zenvato.DataAccess
                     parameter.Size = 30;
                     break;
                 case JobProperty.Guid:
-                    parameter.Value = job.Guid;
-                    // The GUID is sent as Byte with Size 16, matching its 16-byte storage.
-                    parameter.DbType = DbType.Byte;
+                    parameter.Value = job.Guid.ToByteArray();
+                    // The GUID is sent as its 16 bytes, matching its 16-byte storage.
+                    parameter.DbType = DbType.Binary;
                     parameter.Size = 16;
                     break;
                 case JobProperty.HasPhases:

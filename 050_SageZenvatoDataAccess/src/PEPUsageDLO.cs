@@ -136,8 +136,8 @@ namespace Sage.Zenvato.DataAccess
                     break;
             
                 case PEPUsageProperty.Guid:
-                    param.Value = concreteDHO.Guid;
-                    param.DbType = DbType.Byte;
+                    param.Value = concreteDHO.Guid.ToByteArray();
+                    param.DbType = DbType.Binary;
                     param.Size = 16;
                     break;
             
@@ -153,8 +153,8 @@ namespace Sage.Zenvato.DataAccess
                     break;
             
                 case PEPUsageProperty.PTUserGuid:
-                    param.Value = concreteDHO.PTUserGuid;
-                    param.DbType = DbType.Byte;
+                    param.Value = concreteDHO.PTUserGuid.ToByteArray();
+                    param.DbType = DbType.Binary;
                     param.Size = 16;
                     break;
             

@@ -214,9 +214,9 @@ namespace Sage.Zenvato.DataAccess
                     break;
 
                 case PropertyEnums.PRDefaultsProperty.Guid:
-                    parameter.Value = selfDHO.Guid;
+                    parameter.Value = selfDHO.Guid.ToByteArray();
                     // The GUID is sent as a 16 byte value.
-                    parameter.DbType = DbType.Byte;
+                    parameter.DbType = DbType.Binary;
                     parameter.Size = 16;
                     break;
 

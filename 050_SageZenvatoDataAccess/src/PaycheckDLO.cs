@@ -536,10 +536,10 @@ namespace Sage.Zenvato.DataAccess
                     break;
 
                 case PropertyEnums.PaycheckProperty.JournalGUID:
-                    // A GUID is sent with a byte DbType and a size of 16, the byte length of a
+                    // A GUID is sent with a Binary DbType and a size of 16, the byte length of a
                     // Guid.
-                    paramValue.Value = paycheckDHO.JournalGUID;
-                    paramValue.DbType = DbType.Byte;
+                    paramValue.Value = paycheckDHO.JournalGUID.ToByteArray();
+                    paramValue.DbType = DbType.Binary;
                     paramValue.Size = 16;
                     break;
 

@@ -285,8 +285,8 @@ namespace Sage.Zenvato.DataAccess
                     dataParameter.DbType = DbType.Int32;
                     break;
                 case PropertyEnums.PaycheckDetailProperty.GUID:
-                    dataParameter.Value = paycheckDetailDHO.GUID;
-                    dataParameter.DbType = DbType.Byte;
+                    dataParameter.Value = paycheckDetailDHO.GUID.ToByteArray();
+                    dataParameter.DbType = DbType.Binary;
                     dataParameter.Size = 16; // In Bytes
                     break;
                 case PropertyEnums.PaycheckDetailProperty.Journal:

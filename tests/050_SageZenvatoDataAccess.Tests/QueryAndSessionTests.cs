@@ -1,10 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Threading;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.Zenvato.Common;
+using Sage.Zenvato.Common.Filter;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.DataAccess.Query;
+using Sage.Zenvato.DataTypes.PropertyEnums;
 using Xunit;
 
 [Collection("CompanyDatabase")]
@@ -52,6 +55,35 @@ public class QueryAndSessionTests
             Assert.Equal(2, rows.Rows.Count);
             Assert.Equal("LV-1100", rows.Rows[0]["AccountID"]);
             Assert.Equal("Receivables", rows.Rows[1]["AccountDescription"]);
+        }
+    }
+
+    // A case-insensitive equality filter finds the row whatever the case of the value typed.
+    [Fact]
+    public void CaseInsensitiveEqualityFilter()
+    {
+        using (DbOperationContext db = DbManager.Instance.GetOperationContext(true))
+        {
+            CustomerDHO c = (CustomerDHO)CustomerDLO.Instance.CreateDHO();
+            c.ID = "KESSLER";
+            c.Description = "Kessler Roofing";
+            EntityDHO d = c;
+            CustomerDLO.Instance.Save(ref d, db);
+
+            StringPropertyFilter filter = new StringPropertyFilter();
+            filter.Comparison = PropertyFilter.ComparisonOperator.EqualTo;
+            filter.CaseSensitive = false;
+            filter.SetComparisonData(CustomerProperty.ID, "Kessler");
+            Dictionary<Enum, string> columns = new Dictionary<Enum, string> { { CustomerProperty.ID, "CustomerID" } };
+            string segment;
+            List<IDbDataParameter> parameters;
+            PropertyFilterHelper.ComposePropertyFilter(filter, out segment, out parameters, columns);
+            using (IDbCommand cmd = db.CreateCommand("SELECT COUNT(*) FROM Customers WHERE " + segment))
+            {
+                foreach (IDbDataParameter p in parameters)
+                    cmd.Parameters.Add(p);
+                Assert.Equal(1L, Convert.ToInt64(cmd.ExecuteScalar()));
+            }
         }
     }
 

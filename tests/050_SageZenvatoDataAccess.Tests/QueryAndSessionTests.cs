@@ -101,4 +101,27 @@ public class QueryAndSessionTests
         SessionManagerTimestamp.ReleaseSessionEnv("AMORGAN");
         Assert.Equal(0u, SessionManagerTimestamp.GetSessionCountEnv());
     }
+
+    // Cleaning up after abnormally ended sessions drops the stale session user and keeps an ordinary account whose
+    // name merely begins with the same letters.
+    [Fact]
+    public void SessionUserCleanupKeepsOrdinaryAccounts()
+    {
+        using (DbOperationContext db = DbManager.Instance.GetOperationContext(true))
+        {
+            PervasiveDbManager.CreateDbUser(db, "DA_00042", "stale", null);
+            PervasiveDbManager.CreateDbUser(db, "DAVIES", "keeper", null);
+            try
+            {
+                PervasiveDbManager.CleanupDirectAccessDbUsers(db);
+                Assert.False(PervasiveDbManager.DoesDbUserExist(db, "DA_00042"));
+                Assert.True(PervasiveDbManager.DoesDbUserExist(db, "DAVIES"));
+            }
+            finally
+            {
+                PervasiveDbManager.DropDbUser(db, "DA_00042");
+                PervasiveDbManager.DropDbUser(db, "DAVIES");
+            }
+        }
+    }
 }

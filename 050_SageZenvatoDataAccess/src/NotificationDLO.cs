@@ -66,9 +66,9 @@ namespace Sage.Zenvato.DataAccess
 			switch ((NotificationProperty)sortOrder.Property)
 			{
 				case NotificationProperty.RecordNumber: parameter.Value = zenvatoDHO.RecordNumber; parameter.DbType = DbType.Int32; break;
-				case NotificationProperty.Guid: parameter.Value = zenvatoDHO.Guid; parameter.DbType = DbType.Guid; break;
+				case NotificationProperty.Guid: parameter.Value = zenvatoDHO.Guid.ToByteArray(); parameter.DbType = DbType.Binary; break;
 				case NotificationProperty.Status: parameter.Value = zenvatoDHO.Status; parameter.DbType = DbType.Int32; break;
-				case NotificationProperty.UserGuidKey: parameter.Value = zenvatoDHO.UserGuidKey; parameter.DbType = DbType.Guid; break;
+				case NotificationProperty.UserGuidKey: parameter.Value = zenvatoDHO.UserGuidKey.ToByteArray(); parameter.DbType = DbType.Binary; break;
 				case NotificationProperty.AlertType: parameter.Value = zenvatoDHO.AlertType; parameter.DbType = DbType.Int32; break;
 				case NotificationProperty.InsertDateTime: parameter.Value = zenvatoDHO.InsertDateTime; parameter.DbType = DbType.DateTime; break;
 				case NotificationProperty.ModifiedBy: parameter.Value = zenvatoDHO.ModifiedBy; parameter.DbType = DbType.String; parameter.Size = (int)LENGTH_MODIFIEDBY; break;

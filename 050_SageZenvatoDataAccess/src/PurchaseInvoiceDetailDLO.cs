@@ -416,10 +416,10 @@ namespace Sage.Zenvato.DataAccess
                     break;
 
                 case PropertyEnums.PurchaseInvoiceDetailProperty.GUID:
-                    param.Value = localDHO.GUID;
-                    // GUID values are bound with DbType.Byte and Size 16, the byte length of a
+                    param.Value = localDHO.GUID.ToByteArray();
+                    // GUID values are bound with DbType.Binary and Size 16, the byte length of a
                     // Guid; UMGUID below is bound the same way.
-                    param.DbType = DbType.Byte;
+                    param.DbType = DbType.Binary;
                     param.Size = 16;
                     break;
 
@@ -544,8 +544,8 @@ namespace Sage.Zenvato.DataAccess
                     break;
 
                 case PropertyEnums.PurchaseInvoiceDetailProperty.UMGUID:
-                    param.Value = localDHO.UnitMeasureGuID;
-                    param.DbType = DbType.Byte;
+                    param.Value = localDHO.UnitMeasureGuID.ToByteArray();
+                    param.DbType = DbType.Binary;
                     param.Size = 16;
                     break;
 

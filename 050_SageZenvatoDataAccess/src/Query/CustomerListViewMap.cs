@@ -210,7 +210,7 @@ namespace Sage.Zenvato.DataAccess.Query
                 CustomerRuntimeData customerRuntimeData = RuntimeData as CustomerRuntimeData;
                 if (customerRuntimeData != null)
                 {
-                    asOfDate = customerRuntimeData.AsOfDate.ToString("yyyy-MM-dd");
+                    asOfDate = customerRuntimeData.AsOfDate.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
                 }
                 else if (RuntimeData != null)
                 {

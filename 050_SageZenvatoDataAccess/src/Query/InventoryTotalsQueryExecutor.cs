@@ -98,7 +98,8 @@ namespace Sage.Zenvato.DataAccess.Query
                     {
                         // UNION ALL goes in only between parts, so the first part has no leading
                         // union.
-                        if (builder.Length > 0)
+                        int entryStart = builder.Length;
+                        if (entryStart > 0)
                         {
                             builder.Append(" UNION ALL ");
                         }
@@ -120,6 +121,10 @@ namespace Sage.Zenvato.DataAccess.Query
                             case TotalTypes.ServicesTotal:
                             case TotalTypes.TimeTotal:
                                 this.GenerateTicketLine(builder, querySettings.RecordNumber, info);
+                                break;
+
+                            default:
+                                builder.Length = entryStart;
                                 break;
                         }
                     }
@@ -185,7 +190,7 @@ namespace Sage.Zenvato.DataAccess.Query
                                     ITEMROWS.PostOrder = HDR.PostOrder AND 
                                     ITEMROWS.RowType = 0");
 
-                builder.AppendFormat(@"
+                builder.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, @"
                             WHERE
                                 HDR.TransactionDate BETWEEN {{d '{0:yyyy-MM-dd}'}} AND {{d '{1:yyyy-MM-dd}'}}",
                     settings.DateRange.From, settings.DateRange.To);
@@ -381,7 +386,7 @@ namespace Sage.Zenvato.DataAccess.Query
                         FROM
                             Ticket AS T");
 
-                builder.AppendFormat(@"
+                builder.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, @"
                         WHERE
                             T.TicketDate BETWEEN {{d '{0:yyyy-MM-dd}'}} AND {{d '{1:yyyy-MM-dd}'}}
                 ",

@@ -215,7 +215,7 @@ namespace Sage.Zenvato.DataAccess.Query
         {
             // Only the date part is written, so BETWEEN matches the whole end day only if stored
             // dates carry no time.
-            return givenDate.ToString("yyyy-MM-dd");
+            return givenDate.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>

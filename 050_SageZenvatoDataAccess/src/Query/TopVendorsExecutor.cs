@@ -123,7 +123,7 @@ namespace Sage.Zenvato.DataAccess.Query
         #region Private Methods
         private static string DateToSQL(DateTime givenDate)
         {
-            return givenDate.ToString("yyyy-MM-dd");
+            return givenDate.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private string TempTableName(string baseTableName, int index)

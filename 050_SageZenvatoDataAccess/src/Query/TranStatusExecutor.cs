@@ -229,7 +229,7 @@ namespace Sage.Zenvato.DataAccess.Query
 
         private static string DateToSQL(DateTime givenDate)
         {
-            return givenDate.ToString("yyyy-MM-dd");
+            return givenDate.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         #endregion

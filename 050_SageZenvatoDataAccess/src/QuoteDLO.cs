@@ -559,8 +559,8 @@ namespace Sage.Zenvato.DataAccess
 					param.DbType	= DbType.Byte;
 					break;
 				case PropertyEnums.QuoteProperty.JournalGUID:
-					param.Value		= dataObj.JournalGUID;
-					param.DbType	= DbType.Byte;
+					param.Value		= dataObj.JournalGUID.ToByteArray();
+					param.DbType	= DbType.Binary;
 					param.Size		= 16;
 					break;
 				case PropertyEnums.QuoteProperty.JournalKey_Journal:

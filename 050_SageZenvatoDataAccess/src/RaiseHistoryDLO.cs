@@ -274,10 +274,10 @@ namespace Sage.Zenvato.DataAccess
                 }
                 case RaiseHistoryProperty.GUID:
                 {
-                    databaseParameter.Value = raiseHistory.Guid;
-                    // The GUID travels as a 16-byte value, the size of a Guid, under DbType.Byte.
-                    // The insert and update paths use AddGuidParameter instead.
-                    databaseParameter.DbType = DbType.Byte;
+                    databaseParameter.Value = raiseHistory.Guid.ToByteArray();
+                    // The GUID travels as a 16-byte value, the size of a Guid, under DbType.Binary,
+                    // as AddGuidParameter sends it on the insert and update paths.
+                    databaseParameter.DbType = DbType.Binary;
                     databaseParameter.Size = 16;
                     break;
                 }

@@ -140,8 +140,8 @@ namespace Sage.Zenvato.DataAccess
 				}
 				case ReceiptTagsProperty.Guid:
 				{
-					param.Value = localDHO.Guid;
-					param.DbType = System.Data.DbType.Byte;
+					param.Value = localDHO.Guid.ToByteArray();
+					param.DbType = System.Data.DbType.Binary;
 					param.Size = 16;
                     break;
 				}

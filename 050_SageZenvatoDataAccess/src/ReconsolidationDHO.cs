@@ -351,8 +351,8 @@ namespace Sage.Zenvato.DataAccess
                     valueParam.Size = 511;
                     break;
                 case PropertyEnums.ReconsolidationProperty.Guid:
-                    valueParam.Value = reconsolidationDHO.Guid;
-                    valueParam.DbType = System.Data.DbType.Byte;
+                    valueParam.Value = reconsolidationDHO.Guid.ToByteArray();
+                    valueParam.DbType = System.Data.DbType.Binary;
                     valueParam.Size = 16;
                     break;
                 case PropertyEnums.ReconsolidationProperty.HasBudgets:

@@ -142,9 +142,9 @@ namespace Sage.Zenvato.DataAccess
           param.DbType = DbType.UInt16;
           break;
         case ReportFilterProperty.Guid:
-          param.Value = data.Guid;
+          param.Value = data.Guid.ToByteArray();
           // The GUID goes out as 16 bytes, the width of a Guid.
-          param.DbType = DbType.Byte;
+          param.DbType = DbType.Binary;
           param.Size = 16;
           break;
         case ReportFilterProperty.UsesRecordNumberAlways:

@@ -141,10 +141,10 @@ namespace Sage.Zenvato.DataAccess
                     new_parameter.Size = 160;
                     break;
                 case RoleProperty.Guid:
-                    new_parameter.Value = the_dho.Guid;
+                    new_parameter.Value = the_dho.Guid.ToByteArray();
                     // The GUID parameter is sized to LENGTH_ROLE_ID (16), which is the byte length
                     // of a Guid.
-                    new_parameter.DbType = DbType.Byte;
+                    new_parameter.DbType = DbType.Binary;
                     // For the Pervasive String type.
                     new_parameter.Size = (int)Sage.Zenvato.DataAccess.RoleDLO.LENGTH_ROLE_ID;
                     break;

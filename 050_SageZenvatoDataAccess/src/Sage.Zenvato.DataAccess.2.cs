@@ -267,9 +267,9 @@ namespace Sage.Zenvato.DataAccess
                     parameter.DbType = DbType.Byte;
                     break;
                 case PropertyEnums.CashDisbursementProperty.JournalGUID:
-                    parameter.Value = cashDisbursementDHO.JournalGUID;
-                    parameter.DbType = DbType.Byte;
-                    // A Guid is sent as 16 raw bytes, which is why the Byte type is paired with a
+                    parameter.Value = cashDisbursementDHO.JournalGUID.ToByteArray();
+                    parameter.DbType = DbType.Binary;
+                    // A Guid is sent as 16 raw bytes, which is why the Binary type is paired with a
                     // size of 16 here and for CreditCardStoredAcctRef.
                     parameter.Size = 16;
                     break;

@@ -481,10 +481,10 @@ namespace Sage.Zenvato.DataAccess {
 				retVal.DbType = DbType.Byte;
 				break;
 			case SalesInvoiceProperty.JournalGUID:
-				retVal.Value = wDHO.JournalGUID;
-				// The GUID is bound as DbType.Byte with Size 16, which is the width of the 16-byte
+				retVal.Value = wDHO.JournalGUID.ToByteArray();
+				// The GUID is bound as DbType.Binary with Size 16, which is the width of the 16-byte
 				// column.
-				retVal.DbType = DbType.Byte;
+				retVal.DbType = DbType.Binary;
 				retVal.Size = 16;
 				break;
 			case SalesInvoiceProperty.JournalKey_Journal:

@@ -320,8 +320,8 @@ namespace Sage.Zenvato.DataAccess
         /// <summary>
         /// Builds one typed parameter holding the DHO's value for the property in sortOrder and
         /// appends it to the command. Unlike the column-name lookups, an unmapped property throws
-        /// here; IncludeInInvLedger and CustomerRecordNumber have columns but no case, so they
-        /// reach the default and throw.
+        /// here; IncludeInInvLedger has a column but no case, so it reaches the default and
+        /// throws.
         /// </summary>
         protected override IDbDataParameter AppendValueParameter(IDbCommand command, string parameterName, PropertySortOrder sortOrder, EntityDHO dho)
         {
@@ -350,9 +350,9 @@ namespace Sage.Zenvato.DataAccess
                     param.DbType = DbType.Int32;
                     break;
                 case PropertyEnums.SalesInvoiceDetailProperty.GUID:
-                    param.Value = specificDHO.GUID;
+                    param.Value = specificDHO.GUID.ToByteArray();
                     // The 16-byte size holds a GUID's binary form.
-                    param.DbType = DbType.Byte;
+                    param.DbType = DbType.Binary;
                     param.Size = 16;
                     break;
                 case PropertyEnums.SalesInvoiceDetailProperty.Journal:
@@ -456,8 +456,8 @@ namespace Sage.Zenvato.DataAccess
                     param.Scale = 19;
                     break;
                 case PropertyEnums.SalesInvoiceDetailProperty.UnitMeasureGuID:
-                    param.Value = specificDHO.UnitMeasureGuID;
-                    param.DbType = DbType.Byte;
+                    param.Value = specificDHO.UnitMeasureGuID.ToByteArray();
+                    param.DbType = DbType.Binary;
                     param.Size = 16;
                     break;
                 case PropertyEnums.SalesInvoiceDetailProperty.QtyReceived:
@@ -471,6 +471,10 @@ namespace Sage.Zenvato.DataAccess
                     param.DbType = DbType.Decimal;
                     param.Precision = 39;
                     param.Scale = 19;
+                    break;
+                case PropertyEnums.SalesInvoiceDetailProperty.CustomerRecordNumber:
+                    param.Value = (int)specificDHO.CustomerRecordNumber;
+                    param.DbType = DbType.Int32;
                     break;
                 case PropertyEnums.SalesInvoiceDetailProperty.SalesTaxType:
                     param.Value = specificDHO.SalesTaxType;

@@ -470,8 +470,8 @@ namespace Sage.Zenvato.DataAccess
           parameter.DbType = System.Data.DbType.Byte;
           break;
         case PropertyEnums.SalesOrderProperty.JournalGuidEnumValue:
-          parameter.Value = orderDHO.JournalGUID;
-          parameter.DbType = System.Data.DbType.Byte;
+          parameter.Value = orderDHO.JournalGUID.ToByteArray();
+          parameter.DbType = System.Data.DbType.Binary;
           parameter.Size = 16;
           break;
         case PropertyEnums.SalesOrderProperty.JournalKeyJournalEnumValue:

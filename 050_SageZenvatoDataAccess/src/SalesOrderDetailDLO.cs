@@ -292,8 +292,8 @@ namespace Sage.Zenvato.DataAccess
           parameter.DbType = DbType.Int32;
           break;
         case PropertyEnums.SalesOrderDetailProperty.GUID:
-          parameter.Value = orderDetail.GUID;
-          parameter.DbType = DbType.Byte;
+          parameter.Value = orderDetail.GUID.ToByteArray();
+          parameter.DbType = DbType.Binary;
           parameter.Size = 16;
           break;
         case PropertyEnums.SalesOrderDetailProperty.Journal:
@@ -396,9 +396,13 @@ namespace Sage.Zenvato.DataAccess
           parameter.Scale = 19;
           break;
         case PropertyEnums.SalesOrderDetailProperty.UnitMeasureGuid:
-          parameter.Value = orderDetail.UnitMeasureGuid;
-          parameter.DbType = DbType.Byte;
+          parameter.Value = orderDetail.UnitMeasureGuid.ToByteArray();
+          parameter.DbType = DbType.Binary;
           parameter.Size = 16;
+          break;
+        case PropertyEnums.SalesOrderDetailProperty.CustomerRecordNumber:
+          parameter.Value = (int)orderDetail.CustomerRecordNumber;
+          parameter.DbType = DbType.Int32;
           break;
         case PropertyEnums.SalesOrderDetailProperty.SalesTaxType:
           parameter.Value = orderDetail.SalesTaxType;

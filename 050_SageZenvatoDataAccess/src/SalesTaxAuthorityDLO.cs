@@ -187,8 +187,8 @@ namespace Sage.Zenvato.DataAccess
 					param.DbType = DbType.Int32;
 					break;
 				case PropertyEnums.SalesTaxAuthorityProperty.Guid:
-					param.Value = data.Guid;
-					param.DbType = DbType.Byte;
+					param.Value = data.Guid.ToByteArray();
+					param.DbType = DbType.Binary;
 					param.Size = 16;
 					break;
 				case PropertyEnums.SalesTaxAuthorityProperty.ID:

@@ -168,8 +168,8 @@ namespace Sage.Zenvato.DataAccess
 				param.Size = 30;
 				break;
 			case SalesTaxCodeProperty.Guid:
-				param.Value = dhoInst.Guid;
-				param.DbType = DbType.Byte;
+				param.Value = dhoInst.Guid.ToByteArray();
+				param.DbType = DbType.Binary;
 				param.Size = 16;
 				break;
 			case SalesTaxCodeProperty.ID:

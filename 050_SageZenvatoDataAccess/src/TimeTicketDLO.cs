@@ -401,10 +401,10 @@ namespace Sage.Zenvato.DataAccess
                     parameter.DbType = DbType.UInt16;
                     break;
                 case TimeTicketProperty.GUID:
-                    // The GUID is sent as a 16-byte binary value with DbType.Byte, not as
+                    // The GUID is sent as a 16-byte binary value with DbType.Binary, not as
                     // DbType.Guid.
-                    parameter.Value = timeTicketDHO.Guid;
-                    parameter.DbType = DbType.Byte;
+                    parameter.Value = timeTicketDHO.Guid.ToByteArray();
+                    parameter.DbType = DbType.Binary;
                     parameter.Size = 16;
                     break;
                 case TimeTicketProperty.InternalMemo:

@@ -603,8 +603,8 @@ namespace Sage.Zenvato.DataAccess
                     break;
 
                 case UPSShipmentProperty.GUID:
-					param.Value = dataHandler.GUID;
-					param.DbType = DbType.Byte;
+					param.Value = dataHandler.GUID.ToByteArray();
+					param.DbType = DbType.Binary;
 					param.Size = 16;
                     break;
 

@@ -495,8 +495,8 @@ namespace Sage.Zenvato.DataAccess
 					o.Size = 49;
 					break;
 				case UPSUserInfoProperty.GUID:
-					o.Value = leaf.GUID;
-					o.DbType = DbType.Byte;
+					o.Value = leaf.GUID.ToByteArray();
+					o.DbType = DbType.Binary;
 					o.Size = 16;
 					break;
 				case UPSUserInfoProperty.Revision:

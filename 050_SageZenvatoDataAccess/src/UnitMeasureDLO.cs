@@ -157,9 +157,9 @@ namespace Sage.Zenvato.DataAccess
 					parameter.Size = 30;
 					break;
 				case PropertyEnums.UnitMeasureProperty.UMGuID:
-					parameter.Value = typedDHO.UMGuID;
+					parameter.Value = typedDHO.UMGuID.ToByteArray();
 					// The Guid is sent with 16-byte size, the length of a Guid.
-					parameter.DbType = DbType.Byte;
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 				case PropertyEnums.UnitMeasureProperty.UMID:

@@ -319,8 +319,8 @@ namespace Sage.Zenvato.DataAccess
             switch ((UserProperty)sortOrder.Property)
             {
                 case UserProperty.Guid:
-                    parameter.Value = userDHO.Guid;
-                    parameter.DbType = DbType.Byte;
+                    parameter.Value = userDHO.Guid.ToByteArray();
+                    parameter.DbType = DbType.Binary;
                     parameter.Size = (int)LENGTH_USER_ID;
                     break;
                 case UserProperty.Inactive:

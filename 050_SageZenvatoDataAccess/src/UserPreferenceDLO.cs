@@ -174,8 +174,8 @@ namespace Sage.Zenvato.DataAccess
 					paramValue.Size = (int)LENGTH_CATEGORY_ID;
 					break;
 				case UserPreferenceProperty.Guid:
-					paramValue.Value = objectParam.Guid;
-					paramValue.DbType = DbType.Byte;
+					paramValue.Value = objectParam.Guid.ToByteArray();
+					paramValue.DbType = DbType.Binary;
 					paramValue.Size = 16;
 					break;
 				case UserPreferenceProperty.Size:

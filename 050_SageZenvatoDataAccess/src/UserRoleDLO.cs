@@ -113,14 +113,14 @@ namespace Sage.Zenvato.DataAccess
             {
                 case UserRoleProperty.PermissGuid:
                     {
-                        param.Value = userRoleDHO.PermissGuid;
-                        param.DbType = DbType.Byte;
+                        param.Value = userRoleDHO.PermissGuid.ToByteArray();
+                        param.DbType = DbType.Binary;
                         param.Size = 16;
                     } break;
                 case UserRoleProperty.RoleGuid:
                     {
-                        param.Value = userRoleDHO.RoleGuid;
-                        param.DbType = DbType.Byte;
+                        param.Value = userRoleDHO.RoleGuid.ToByteArray();
+                        param.DbType = DbType.Binary;
                         param.Size = 16;
                     } break;
                 default:

@@ -288,8 +288,8 @@ namespace Sage.Zenvato.DataAccess
                     }
                 case UserTaxTableProperty.Guid:
                     {
-                        parameter.Value = dhoConcrete.Guid;
-                        parameter.DbType = System.Data.DbType.Byte;
+                        parameter.Value = dhoConcrete.Guid.ToByteArray();
+                        parameter.DbType = System.Data.DbType.Binary;
                         parameter.Size = 16;
                         break;
                     }

@@ -621,8 +621,8 @@ namespace Sage.Zenvato.DataAccess
 					break;
 
 				case PropertyEnums.VendorCreditMemoProperty.JournalGUID:
-					parameter.Value = mydho.JournalGUID;
-					parameter.DbType = DbType.Byte;
+					parameter.Value = mydho.JournalGUID.ToByteArray();
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 

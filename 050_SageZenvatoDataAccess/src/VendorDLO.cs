@@ -285,8 +285,8 @@ namespace Sage.Zenvato.DataAccess
 					parameter.DbType = DbType.UInt32;
 					break;
 				case VendorProperty.Guid:
-					parameter.Value = vendorDHO.Guid;
-					parameter.DbType = DbType.Byte;
+					parameter.Value = vendorDHO.Guid.ToByteArray();
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 				case VendorProperty.ID:

@@ -143,10 +143,10 @@ namespace Sage.Zenvato.DataAccess
 					parameter.DbType = DbType.Date;
 					break;
 				case VendorInsuranceProperty.Guid:
-					parameter.Value = myDHO.Guid;
+					parameter.Value = myDHO.Guid.ToByteArray();
 					// The Guid is bound as 16 bytes; the sizes of 255, 30 and 25 are the string
 					// limits given to the provider.
-					parameter.DbType = DbType.Byte;
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 				case VendorInsuranceProperty.Notes:

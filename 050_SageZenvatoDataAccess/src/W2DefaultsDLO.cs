@@ -171,8 +171,8 @@ namespace Sage.Zenvato.DataAccess
 				}
 				case W2DefaultsProperty.Guid:
 				{
-					parameter.Value = myDHO.Guid;
-					parameter.DbType = DbType.Byte;
+					parameter.Value = myDHO.Guid.ToByteArray();
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 				}

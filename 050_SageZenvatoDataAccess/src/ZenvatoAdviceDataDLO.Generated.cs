@@ -144,14 +144,14 @@ namespace Sage.Zenvato.DataAccess
                     param.DbType = DbType.Int32;
                     break;
                 case ZenvatoAdviceDataProperty.GuidKey:
-                    param.Value = zenvatoAdviceDataDHO.GuidKey;
-                    // Guid columns are sent as 16-byte values with DbType.Byte plus Size 16.
-                    param.DbType = DbType.Byte;
+                    param.Value = zenvatoAdviceDataDHO.GuidKey.ToByteArray();
+                    // Guid columns are sent as 16-byte values with DbType.Binary plus Size 16.
+                    param.DbType = DbType.Binary;
                     param.Size = 16;
                     break;
                 case ZenvatoAdviceDataProperty.RuleGuid:
-                    param.Value = zenvatoAdviceDataDHO.RuleGuid;
-                    param.DbType = DbType.Byte;
+                    param.Value = zenvatoAdviceDataDHO.RuleGuid.ToByteArray();
+                    param.DbType = DbType.Binary;
                     param.Size = 16;
                     break;
                 case ZenvatoAdviceDataProperty.Name:

@@ -436,8 +436,8 @@ namespace Sage.Zenvato.DataAccess
                     valueParameter.DbType = DbType.UInt32;
                     break;
                 case ZenvatoTaxTableProperty.Guid:
-                    valueParameter.Value = posObject.Guid;
-                    valueParameter.DbType = DbType.Byte;
+                    valueParameter.Value = posObject.Guid.ToByteArray();
+                    valueParameter.DbType = DbType.Binary;
                     valueParameter.Size = 16;
                     break;
                 case ZenvatoTaxTableProperty.Revision:

@@ -183,10 +183,10 @@ namespace Sage.Zenvato.DataAccess
                     parameter.DbType = DbType.Int32;
                     break;
                 case AdviceRuleProperty.Guid:
-                    parameter.Value = specificDho.Guid;
-                    // The Guid is sent as a 16-byte value under DbType.Byte with Size 16, unlike
+                    parameter.Value = specificDho.Guid.ToByteArray();
+                    // The Guid is sent as a 16-byte value under DbType.Binary with Size 16, like
                     // the AddGuidParameter helper that the insert and update paths use.
-                    parameter.DbType = DbType.Byte;
+                    parameter.DbType = DbType.Binary;
                     parameter.Size = 16;
                     break;
                 case AdviceRuleProperty.StartDate:

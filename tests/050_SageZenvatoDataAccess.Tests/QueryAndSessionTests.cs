@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Threading;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.Common.Filter;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.DataAccess.Query;
+using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.DataTypes.PropertyEnums;
 using Xunit;
 
@@ -55,6 +57,39 @@ public class QueryAndSessionTests
             Assert.Equal(2, rows.Rows.Count);
             Assert.Equal("LV-1100", rows.Rows[0]["AccountID"]);
             Assert.Equal("Receivables", rows.Rows[1]["AccountDescription"]);
+        }
+    }
+
+    // The contractors' list with the "show inactive vendors" preference left off: the inactive one is not listed.
+    [Fact]
+    public void Vendor1099ListLeavesOutInactiveVendorsByDefault()
+    {
+        using (DbOperationContext db = DbManager.Instance.GetOperationContext(true))
+        {
+            foreach (string id in new[] { "C99-ACTIVE", "C99-GONE" })
+            {
+                VendorDHO v = (VendorDHO)VendorDLO.Instance.CreateDHO();
+                v.ID = id;
+                v.Description = id;
+                v.Typeof1099 = TypeOf1099.Misc; // 2, shown as Independent Contractor
+                v.IsInactive = id == "C99-GONE";
+                EntityDHO d = v;
+                VendorDLO.Instance.Save(ref d, db);
+            }
+
+            Vendor1099ListViewMap map = new Vendor1099ListViewMap();
+            ListViewQuerySettings settings = new ListViewQuerySettings();
+            settings.Filters.Add(new ListViewQueryFilterSettings("V.VendorID", " LIKE 'C99-%'"));
+            settings.RuntimeData = "2026-12-31"; // the as-of date of the balances
+            ListViewExecutor executor = new ListViewExecutor(ZenvatoThreadPool.ThreadPoolGroupIds.General, map);
+            using (ManualResetEvent done = new ManualResetEvent(false))
+            {
+                executor.DataUpdate += (sender, e) => done.Set();
+                executor.Execute(settings);
+                Assert.True(done.WaitOne(20000));
+            }
+            DataTable rows = executor.TargetDataSet.Tables["Vendor1099"];
+            Assert.Equal(new[] { "C99-ACTIVE" }, rows.Rows.Cast<DataRow>().Select(r => (string)r["VendorID"]));
         }
     }
 

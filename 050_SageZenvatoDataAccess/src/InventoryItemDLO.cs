@@ -1644,7 +1644,7 @@ namespace Sage.Zenvato.DataAccess
             decimal qtyOnSOs = 0;
             // The date is bound as a year-month-day string with no time part, so rows dated later
             // on the same day still satisfy "<=".
-            string sqlAsOfDate = asOfDate.ToString("yyyy-MM-dd");
+            string sqlAsOfDate = asOfDate.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
             using (DbOperationContext dbOperation = this.GetDbOperationContext(true))
             {
                 // Get qty on SO's:
@@ -1691,7 +1691,7 @@ namespace Sage.Zenvato.DataAccess
         public decimal LookupQuantityOnPO(int itemRecNumber, DateTime asOfDate)
         {
             decimal qtyOnPOs = 0;
-            string sqlAsOfDate = asOfDate.ToString("yyyy-MM-dd");
+            string sqlAsOfDate = asOfDate.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
             using (DbOperationContext dbOperation = this.GetDbOperationContext(true))
             {
                 // Get qty on PO's:

@@ -57,8 +57,7 @@ namespace Sage.Zenvato.DataAccess
 		{
 			get
 			{
-				// Only the first name is unquoted; the other two are quoted for the database.
-				return "CategoryID, \"UserID\", \"PreferenceKeyID\"";
+				return "\"CategoryID\", \"UserID\", \"PreferenceKeyID\"";
 			}
 		}
 

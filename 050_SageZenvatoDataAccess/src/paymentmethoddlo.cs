@@ -48,7 +48,7 @@ namespace Sage.Zenvato.DataAccess
             {
                 // Both parts of the key; GetKeyFromReader reads them back in this order, as an int
                 // and then a Guid.
-                return "RecordNumber, \"PaymentMethodKey\"";
+                return "\"RecordNumber\", \"PaymentMethodKey\"";
             }
         }
         

@@ -203,8 +203,8 @@ namespace Sage.Zenvato.DataAccess
                     parameter.DbType = DbType.Int32;
                     break;
                 case PropertyEnums.CashDisbursementDetailProperty.GUID:
-                    parameter.Value = typedDho.GUID;
-                    parameter.DbType = DbType.Byte;
+                    parameter.Value = typedDho.GUID.ToByteArray();
+                    parameter.DbType = DbType.Binary;
                     parameter.Size = 16;
                     break;
                 case PropertyEnums.CashDisbursementDetailProperty.Journal:
@@ -306,8 +306,8 @@ namespace Sage.Zenvato.DataAccess
                     parameter.Scale = 19;
                     break;
                 case PropertyEnums.CashDisbursementDetailProperty.UMGUID:
-                    parameter.Value = typedDho.UnitMeasureGuid;
-                    parameter.DbType = DbType.Byte;
+                    parameter.Value = typedDho.UnitMeasureGuid.ToByteArray();
+                    parameter.DbType = DbType.Binary;
                     parameter.Size = 16;
                     break;
                 default: throw new InvalidCastException("Unknown property given.");

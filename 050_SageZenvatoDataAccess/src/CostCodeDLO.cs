@@ -199,8 +199,8 @@ namespace Sage.Zenvato.DataAccess
                     parameter.Size = 30;
                     break;
                 case CostCodeProperty.CostGuid:
-                    parameter.Value = codeDHO.Guid;
-                    parameter.DbType = DbType.Byte;
+                    parameter.Value = codeDHO.Guid.ToByteArray();
+                    parameter.DbType = DbType.Binary;
                     parameter.Size = 16;
                     break;
                 case CostCodeProperty.ID:

@@ -816,8 +816,8 @@ namespace Sage.Zenvato.DataAccess
           param.Size = 15;
           break;
         case PropEnums.CustomerProperty.CcStoredAccountReference:
-          param.Value = customerDHO.CcStoredAccountReference;
-          param.DbType = DbType.Byte;
+          param.Value = customerDHO.CcStoredAccountReference.ToByteArray();
+          param.DbType = DbType.Binary;
           param.Size = 16;
           break;
         case PropEnums.CustomerProperty.CcMaskedNumber:
@@ -870,8 +870,8 @@ namespace Sage.Zenvato.DataAccess
           param.DbType = DbType.UInt32;
           break;
         case PropEnums.CustomerProperty.Guid:
-          param.Value = customerDHO.Guid;
-          param.DbType = DbType.Byte;
+          param.Value = customerDHO.Guid.ToByteArray();
+          param.DbType = DbType.Binary;
           param.Size = 16;
           break;
         case PropEnums.CustomerProperty.ID:
@@ -1036,8 +1036,8 @@ namespace Sage.Zenvato.DataAccess
           param.Size = 250;
           break;
        case PropEnums.CustomerProperty.ACHStoredAccountReference:
-          param.Value = customerDHO.ACHStoredAccountReference;
-          param.DbType = DbType.Byte;
+          param.Value = customerDHO.ACHStoredAccountReference.ToByteArray();
+          param.DbType = DbType.Binary;
           param.Size = 16;
           break;
        case PropEnums.CustomerProperty.ACHMaskedBankAccountNumber:

@@ -603,9 +603,9 @@ namespace Sage.Zenvato.DataAccess
 					param.DbType = DbType.Byte;
 					break;
 				case PropEnum.JournalGUID:
-					param.Value = dataHolder.JournalGUID;
+					param.Value = dataHolder.JournalGUID.ToByteArray();
 					// The GUID is bound as 16 bytes.
-					param.DbType = DbType.Byte;
+					param.DbType = DbType.Binary;
 					param.Size = 16;
 					break;
 				case PropEnum.JrnlKey_Journal:
@@ -840,8 +840,8 @@ namespace Sage.Zenvato.DataAccess
 					param.Size = 128;
 					break;
 				case PropEnum.CreditCardStoredAcctRef:
-					param.Value = dataHolder.CreditCardStoredAcctRef;
-					param.DbType = DbType.Byte;
+					param.Value = dataHolder.CreditCardStoredAcctRef.ToByteArray();
+					param.DbType = DbType.Binary;
 					param.Size = 16;
 					break;
 				case PropEnum.CreditCardAddress_Name:

@@ -534,11 +534,11 @@ namespace Sage.Zenvato.DataAccess
 					parameter.Size = 20;
 					break;
 				case CompanyProperty.DBNGUIDKey:
-					parameter.Value = myDHO.DBNGuidKey;
-					// Guid-valued properties are described here as Byte with Size 16, the byte
-					// length of a Guid. The insert and update paths bind them through
-					// AddGuidParameter instead.
-					parameter.DbType = DbType.Byte;
+					parameter.Value = myDHO.DBNGuidKey.ToByteArray();
+					// Guid-valued properties are bound here as their 16 bytes (Binary, Size 16),
+					// the way the insert and update paths bind them through
+					// AddGuidParameter.
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 				case CompanyProperty.DBNServer:
@@ -596,8 +596,8 @@ namespace Sage.Zenvato.DataAccess
 					parameter.DbType = DbType.Int16;
 					break;
 				case CompanyProperty.DirDepPreNoteGuid:
-					parameter.Value = myDHO.DirectDepositPreNoteGuid;
-					parameter.DbType = DbType.Byte;
+					parameter.Value = myDHO.DirectDepositPreNoteGuid.ToByteArray();
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 				case CompanyProperty.DirDepPreNoteStatus:
@@ -646,8 +646,8 @@ namespace Sage.Zenvato.DataAccess
 					parameter.Size = 11;
 					break;
 				case CompanyProperty.Guid:
-					parameter.Value = myDHO.Guid;
-					parameter.DbType = DbType.Byte;
+					parameter.Value = myDHO.Guid.ToByteArray();
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 				case CompanyProperty.IsCashBasis:
@@ -782,13 +782,13 @@ namespace Sage.Zenvato.DataAccess
 					parameter.Size = 255;
 					break;
 				case CompanyProperty.CloudAccountId:
-					parameter.Value = myDHO.CloudAccountId;
-					parameter.DbType = DbType.Byte;
+					parameter.Value = myDHO.CloudAccountId.ToByteArray();
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 				case CompanyProperty.CloudBusinessId:
-					parameter.Value = myDHO.CloudBusinessId;
-					parameter.DbType = DbType.Byte;
+					parameter.Value = myDHO.CloudBusinessId.ToByteArray();
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 				default:

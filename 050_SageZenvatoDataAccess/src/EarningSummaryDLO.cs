@@ -112,10 +112,10 @@ namespace Sage.Zenvato.DataAccess
 				param.DbType = System.Data.DbType.Int32;
 				break;
              case EarningSummaryProperty.EarningSummaryGUID:
-				param.Value = _dho.EarningSummaryGUID;
-				// The GUID is bound as DbType.Byte with Size 16, which is sixteen bytes, matching
-				// how the GUID column is passed here.
-				param.DbType = System.Data.DbType.Byte;
+				param.Value = _dho.EarningSummaryGUID.ToByteArray();
+				// The GUID is bound as its 16 bytes (DbType.Binary, Size 16), matching
+				// how AddGuidParameter stores the GUID column.
+				param.DbType = System.Data.DbType.Binary;
 				param.Size = 16;
 				break;
              case EarningSummaryProperty.Revision:

@@ -448,9 +448,8 @@ namespace Sage.Zenvato.DataAccess
                 case PropertyEnums.EmployeeProperty.Gender:
                     parameter.Value = employeeDHO.Gender; parameter.DbType = DbType.UInt16; break;
                 case PropertyEnums.EmployeeProperty.Guid:
-                    // GUID columns are sent as DbType.Byte with size 16, meaning a 16-byte binary
-                    // value rather than a single byte.
-                    parameter.Value = employeeDHO.Guid; parameter.DbType = DbType.Byte; parameter.Size = 16; break;
+                    // GUID columns are sent as their 16 bytes (DbType.Binary), as AddGuidParameter stores them.
+                    parameter.Value = employeeDHO.Guid.ToByteArray(); parameter.DbType = DbType.Binary; parameter.Size = 16; break;
                 case PropertyEnums.EmployeeProperty.HireDate:
                     parameter.Value = employeeDHO.HireDate; parameter.DbType = DbType.Date; break;
                 case PropertyEnums.EmployeeProperty.HourlyEmpType:
@@ -506,7 +505,7 @@ namespace Sage.Zenvato.DataAccess
                 case PropertyEnums.EmployeeProperty.PhoneWork:
                     parameter.Value = employeeDHO.PhoneWork; parameter.DbType = DbType.String; parameter.Size = 20; break;
                 case PropertyEnums.EmployeeProperty.PhotoGuid:
-                    parameter.Value = employeeDHO.PhotoGuid; parameter.DbType = DbType.Byte; parameter.Size = 16; break;
+                    parameter.Value = employeeDHO.PhotoGuid.ToByteArray(); parameter.DbType = DbType.Binary; parameter.Size = 16; break;
                 case PropertyEnums.EmployeeProperty.RecordNumber:
                     parameter.Value = employeeDHO.RecordNumber; parameter.DbType = DbType.Int32; break;
                 case PropertyEnums.EmployeeProperty.RehireDate:
@@ -534,7 +533,7 @@ namespace Sage.Zenvato.DataAccess
                 case PropertyEnums.EmployeeProperty.Suffix:
                     parameter.Value = employeeDHO.Suffix; parameter.DbType = DbType.String; parameter.Size = 4; break;
                 case PropertyEnums.EmployeeProperty.SupervisorGuid:
-                    parameter.Value = employeeDHO.SupervisorGuid; parameter.DbType = DbType.Byte; parameter.Size = 16; break;
+                    parameter.Value = employeeDHO.SupervisorGuid.ToByteArray(); parameter.DbType = DbType.Binary; parameter.Size = 16; break;
                 case PropertyEnums.EmployeeProperty.TaxLocality:
                     parameter.Value = employeeDHO.TaxLocality; parameter.DbType = DbType.String; parameter.Size = 8; break;
                 case PropertyEnums.EmployeeProperty.TaxState:
@@ -582,7 +581,7 @@ namespace Sage.Zenvato.DataAccess
                 case PropertyEnums.EmployeeProperty.BasedOnTaxDate:
                     parameter.Value = employeeDHO.BasedOnTaxDate;  parameter.DbType = DbType.Int32; break;
                 case PropertyEnums.EmployeeProperty.ERMID:
-                    parameter.Value = employeeDHO.ERMID; parameter.DbType = DbType.Byte; parameter.Size = 16; break;
+                    parameter.Value = employeeDHO.ERMID.ToByteArray(); parameter.DbType = DbType.Binary; parameter.Size = 16; break;
                 case PropertyEnums.EmployeeProperty.SyncPriteBex:
                     parameter.Value = employeeDHO.SyncPriteBex; parameter.DbType = DbType.Byte; break;
 				case PropertyEnums.EmployeeProperty.ExpansionBuffer:

@@ -102,7 +102,19 @@ namespace Sage.Zenvato.DataAccess
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Built from the same fields that Equals compares, so equal instances hash alike.
+            unchecked
+            {
+                int hash = (m_dDDistAccountNumber == null ? 0 : m_dDDistAccountNumber.GetHashCode());
+                hash = (hash * 31) + m_dDDistAllocationMethod.GetHashCode();
+                hash = (hash * 31) + m_dDDistAmount.GetHashCode();
+                hash = (hash * 31) + m_dDDistAmtPercentToDistribute.GetHashCode();
+                hash = (hash * 31) + m_dDDistGUID.GetHashCode();
+                hash = (hash * 31) + (m_dDDistRoutingNumber == null ? 0 : m_dDDistRoutingNumber.GetHashCode());
+                hash = (hash * 31) + m_dDDistTransactionCode.GetHashCode();
+                hash = (hash * 31) + m_dDDistLocked.GetHashCode();
+                return hash;
+            }
         }
 
         public override bool Equals(object obj)

@@ -78,12 +78,19 @@ namespace Sage.Zenvato.DataAccess
 		}
 
 		/// <summary>
-		/// Returns the reference-based hash, so two instances that Equals reports as equal can
-		/// still hash differently and should not be used as dictionary keys by value.
+		/// The hash is built from the same fields that Equals compares, so two instances that
+		/// Equals reports as equal hash alike.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			unchecked
+			{
+				int hash = m_electronicPayment.GetHashCode();
+				hash = (hash * 31) + m_dateSent.GetHashCode();
+				hash = (hash * 31) + (m_electronicId == null ? 0 : m_electronicId.GetHashCode());
+				hash = (hash * 31) + (m_fundingAccount == null ? 0 : m_fundingAccount.GetHashCode());
+				return hash;
+			}
 		}
 	}
 }

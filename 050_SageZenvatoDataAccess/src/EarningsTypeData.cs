@@ -165,9 +165,24 @@ namespace Sage.Zenvato.DataAccess
         /// </returns>
         public override int GetHashCode()
         {
-            // The hash is the reference hash, so two objects that are equal by Equals may hash
-            // differently and should not be relied on as matching keys in a hashed collection.
-            return base.GetHashCode();
+            // The hash is built from the weeks and the array elements that Equals compares, so
+            // two objects that are equal by Equals hash alike.
+            unchecked
+            {
+                int hash = m_weeks.GetHashCode();
+                foreach (decimal[] values in new decimal[][] { m_amounts, m_hours, m_pay })
+                {
+                    hash = (hash * 31) + (values == null ? 0 : values.Length);
+                    if (values != null)
+                    {
+                        foreach (decimal value in values)
+                        {
+                            hash = (hash * 31) + value.GetHashCode();
+                        }
+                    }
+                }
+                return hash;
+            }
         }
         #endregion // Public Methods
     }

@@ -446,8 +446,8 @@ namespace Sage.Zenvato.DataAccess
                     parameter.DbType = DbType.UInt16;
                     break;
                 case PropertyEnums.CashDisbursementProperty.CreditCardStoredAcctRef:
-                    parameter.Value = cashDisbursementDHO.CreditCardStoredAcctRef;
-                    parameter.DbType = DbType.Byte;
+                    parameter.Value = cashDisbursementDHO.CreditCardStoredAcctRef.ToByteArray();
+                    parameter.DbType = DbType.Binary;
                     parameter.Size = 16;
                     break;
                 case PropertyEnums.CashDisbursementProperty.PaymentMethodRecNum:

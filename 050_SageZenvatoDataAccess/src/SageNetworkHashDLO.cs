@@ -209,15 +209,15 @@ namespace Sage.Zenvato.DataAccess
 					parameter.Size = 64;
 					break;
 				case SageNetworkHashProperty.ReferenceKey:
-					parameter.Value = localDHO.ReferenceKey;
-					// ReferenceKey and SyncStatusKey are sent with DbType.Byte and a size of 16,
+					parameter.Value = localDHO.ReferenceKey.ToByteArray();
+					// ReferenceKey and SyncStatusKey are sent with DbType.Binary and a size of 16,
 					// which is the byte length of a Guid. They are read back with GetGuid.
-					parameter.DbType = DbType.Byte;
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 				case SageNetworkHashProperty.SyncStatusKey:
-					parameter.Value = localDHO.SyncStatusKey;
-					parameter.DbType = DbType.Byte;
+					parameter.Value = localDHO.SyncStatusKey.ToByteArray();
+					parameter.DbType = DbType.Binary;
 					parameter.Size = 16;
 					break;
 				case SageNetworkHashProperty.ReferenceDeleted:

@@ -156,8 +156,8 @@ namespace Sage.Zenvato.DataAccess {
 						param.DbType = DbType.DateTime;
 						break;
 					case SageNetworkStatusProperty.LocalKey:
-						param.Value = sndso.LocalKey; 
-						param.DbType = DbType.Byte;
+						param.Value = sndso.LocalKey.ToByteArray(); 
+						param.DbType = DbType.Binary;
 						param.Size = 16;
 						break;
 					case SageNetworkStatusProperty.LocalState:
@@ -169,8 +169,8 @@ namespace Sage.Zenvato.DataAccess {
 						param.DbType = DbType.UInt16;
 						break;
 					case SageNetworkStatusProperty.ServerKey:
-						param.Value = sndso.ServerKey; 
-						param.DbType = DbType.Byte;
+						param.Value = sndso.ServerKey.ToByteArray(); 
+						param.DbType = DbType.Binary;
 						param.Size = 16;
 						break;
 					case SageNetworkStatusProperty.ServerState:

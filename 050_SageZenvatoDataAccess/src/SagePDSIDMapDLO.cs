@@ -99,15 +99,15 @@ namespace Sage.Zenvato.DataAccess
                 case PropertyEnums.SagePDSIDMapProperty.PDSID:
                     // Reading PDSID here on a record where it is still empty generates a new Guid
                     // and binds that new value.
-                    param.Value = theDHO.PDSID;
-                    param.DbType = System.Data.DbType.Byte;
+                    param.Value = theDHO.PDSID.ToByteArray();
+                    param.DbType = System.Data.DbType.Binary;
                     param.Size = 16;
                     break;
                 
                 
                 case PropertyEnums.SagePDSIDMapProperty.S50JournalID:
-                    param.Value = theDHO.S50JournalID;
-                    param.DbType = System.Data.DbType.Byte;
+                    param.Value = theDHO.S50JournalID.ToByteArray();
+                    param.DbType = System.Data.DbType.Binary;
                     param.Size = 16;
                     break;
                 

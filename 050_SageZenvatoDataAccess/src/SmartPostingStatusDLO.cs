@@ -187,8 +187,8 @@ namespace Sage.Zenvato.DataAccess
                     param.DbType = DbType.Int32;
                     break;
                 case SmartPostingStatusProperty.CompanyID:
-                    param.Value = sdho.CompanyID;
-                    param.DbType = DbType.Byte;
+                    param.Value = sdho.CompanyID.ToByteArray();
+                    param.DbType = DbType.Binary;
                     // CompanyID is sent with a size of 16, the byte length of a Guid.
                     param.Size = 16;
                     break;

@@ -144,8 +144,8 @@ public class StatusCodeDLO : ZenvatoDLO
 			dbDataParameter.DbType = DbType.Int32;
 			break;
 		case StatusCodeProperty.StatusKey:
-			dbDataParameter.Value = statusCodeDHO.StatusKey;
-			dbDataParameter.DbType = DbType.Byte;
+			dbDataParameter.Value = statusCodeDHO.StatusKey.ToByteArray();
+			dbDataParameter.DbType = DbType.Binary;
 			dbDataParameter.Size = 16;
 			break;
 		case StatusCodeProperty.StatusName:

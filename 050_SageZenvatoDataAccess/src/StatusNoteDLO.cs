@@ -198,9 +198,9 @@ namespace Sage.Zenvato.DataAccess
                     param.DbType = DbType.Int32;
                     break;
                 case StatusNoteProperty.StatusNoteKey:
-                    param.Value = myDHO.StatusNoteKey;
+                    param.Value = myDHO.StatusNoteKey.ToByteArray();
                     // The key is bound as a 16-byte value, the size of a Guid.
-                    param.DbType = DbType.Byte;
+                    param.DbType = DbType.Binary;
                     param.Size = 16;
                     break;
                 case StatusNoteProperty.PostOrder:

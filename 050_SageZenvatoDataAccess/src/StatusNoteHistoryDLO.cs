@@ -238,9 +238,9 @@ namespace Sage.Zenvato.DataAccess
                     break;
 
                 case StatusNoteHistoryProperty.StatusHistoryKey:
-                    param.Value = dhoCust.StatusHistoryKey;
+                    param.Value = dhoCust.StatusHistoryKey.ToByteArray();
                     // The key is bound as a 16-byte value, which is the size of a Guid.
-                    param.DbType = DbType.Byte;
+                    param.DbType = DbType.Binary;
                     param.Size = 16;
                     break;
 

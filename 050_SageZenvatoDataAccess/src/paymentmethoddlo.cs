@@ -168,8 +168,8 @@ namespace Sage.Zenvato.DataAccess
                     break;
                 
                 case PropertyEnums.PaymentMethodProperty.PaymentMethodKey:
-                    result.Value = currentDHO.PaymentMethodKey;
-                    result.DbType = DbType.Byte;
+                    result.Value = currentDHO.PaymentMethodKey.ToByteArray();
+                    result.DbType = DbType.Binary;
                     result.Size = 16;
                     break;
                 

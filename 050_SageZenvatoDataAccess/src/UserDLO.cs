@@ -406,8 +406,8 @@ namespace Sage.Zenvato.DataAccess
                     break;
 
                 case UserProperty.CloudUserId:
-                    parameter.Value = userDHO.CloudUserId;
-                    parameter.DbType = DbType.Byte;
+                    parameter.Value = userDHO.CloudUserId.ToByteArray();
+                    parameter.DbType = DbType.Binary;
                     parameter.Size = (int)LENGTH_USER_ID;
                     break;
 
@@ -417,8 +417,8 @@ namespace Sage.Zenvato.DataAccess
                     break;
 
                 case UserProperty.HRBIToken:
-                    parameter.Value = userDHO.HRBIToken;
-                    parameter.DbType = DbType.Byte;
+                    parameter.Value = userDHO.HRBIToken.ToByteArray();
+                    parameter.DbType = DbType.Binary;
                     parameter.Size = (int)LENGTH_USER_ID;
                     break;
 

@@ -84,12 +84,15 @@ namespace Sage.Zenvato.DataAccess
 
 
 		/// <summary>
-		/// Uses the reference hash even though Equals compares values, so equal instances can hash
-		/// differently in a dictionary or set.
+		/// Hashes the fields that Equals compares, so equal instances hash alike in a dictionary or
+		/// set.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return	base.GetHashCode();			
+			int hash = m_classType ^ ((int)m_defaultCosting << 16);
+			for (int nGLAcct = 0; nGLAcct < 3; nGLAcct++)
+				hash = unchecked(hash * 31 + m_defaultGLAccountNumber[nGLAcct]);
+			return hash;
 		}
 
 		#endregion

@@ -61,7 +61,7 @@ namespace Sage.Zenvato.DataAccess
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (m_salesTypeName == null ? 0 : m_salesTypeName.GetHashCode()) ^ (m_taxable ? 1 : 0) ^ (m_taxableIn ? 2 : 0);
         }
 
         #region ICloneable Members

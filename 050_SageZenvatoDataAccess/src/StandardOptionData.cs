@@ -92,12 +92,13 @@ namespace Sage.Zenvato.DataAccess
 		}
 
 		/// <summary>
-		/// Uses the reference-based base hash, so two objects that Equals calls equal can hash
-		/// differently.
+		/// Hashes the fields that Equals compares, so two objects that Equals calls equal hash
+		/// alike.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode ();
+			return (m_unusedOptions == null ? 0 : m_unusedOptions.GetHashCode()) ^ (m_unused_char << 4)
+				^ (m_forceDraft ? 1 : 0) ^ (m_recordChangedWarning ? 2 : 0) ^ (m_useExtraMargin ? 4 : 0) ^ (m_useFastFileOpen ? 8 : 0);
 		}
 
 		/// <summary>

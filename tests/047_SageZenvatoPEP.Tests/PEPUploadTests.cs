@@ -19,35 +19,10 @@ public class PEPUploadTests
     [Fact]
     public void UsageAndActivationEventsAreUploadedOnce()
     {
-        // The installed product's INI (read by the native host's stand-in) names the data folder.
-        string programData = Path.Combine(Path.GetTempPath(), "zv_047");
-        Directory.CreateDirectory(programData);
-        File.WriteAllText(Path.Combine(programData, "ZENVATO260.ini"), "[Lib]\nDATAPATH=" + programData + "\n");
-        Environment.SetEnvironmentVariable("ZENVATO_PROGRAM_DATA", programData);
-
-        CreateDatabase("zv_047_company", "company.sql",
-            "INSERT INTO company (guid, companyname) VALUES ('\\x0102030405060708090a0b0c0d0e0f10', 'Bellwether Garden Supply')");
-        CreateDatabase("zv_047_global", "global.sql", null);
-        CompanyContext.Instance.SetupConnectionStringInfo(Server, "zv_047_company", User, Password, "DEFAULT");
-        CompanyContext.Instance.SetupConnectionStringInfo(Server, "zv_047_global", User, Password, "GLOBAL");
-        CompanyContext.Instance.OpenCompany();
+        OpenCompany("zv_047");
 
         // Two automatic backups on one day make one usage record that counts two.
-        for (int i = 0; i < 2; i++)
-        {
-            PEPUsage backup = new PEPUsage();
-            backup.UserId = "anna";
-            backup.UsageDate = new DateTime(2026, 3, 14, 9 + i, 0, 0);
-            backup.TrackingType = 5;
-            backup.TrackingId = "Automatic Backup";
-            backup.MachineId = "WS1";
-            backup.ActivationCount = 1;
-            backup.MatchAndSave();
-        }
-        EnvironmentSetting activation = new EnvironmentSetting("WorkstationActivation", "WS1");
-        activation.TextValue = "Activated";
-        activation.DateTimeValue = new DateTime(2026, 3, 1);
-        activation.Save();
+        SaveBackupsAndActivation(2);
 
         var hidden = new[] { new HiddenFieldRecord { Name = "ProductSerialNumber", Value = "1234567890" } };
         using (var service = new PEPUploadServer(FreePort(), GenericPEPNames.PEACTHREE_APPLICATION_ID))
@@ -71,30 +46,9 @@ public class PEPUploadTests
     [Fact]
     public void PreviewLeavesActivationEventsToSend()
     {
-        string programData = Path.Combine(Path.GetTempPath(), "zv_047");
-        Directory.CreateDirectory(programData);
-        File.WriteAllText(Path.Combine(programData, "ZENVATO260.ini"), "[Lib]\nDATAPATH=" + programData + "\n");
-        Environment.SetEnvironmentVariable("ZENVATO_PROGRAM_DATA", programData);
+        OpenCompany("zv_047_preview");
 
-        CreateDatabase("zv_047_preview_company", "company.sql",
-            "INSERT INTO company (guid, companyname) VALUES ('\\x0102030405060708090a0b0c0d0e0f10', 'Bellwether Garden Supply')");
-        CreateDatabase("zv_047_preview_global", "global.sql", null);
-        CompanyContext.Instance.SetupConnectionStringInfo(Server, "zv_047_preview_company", User, Password, "DEFAULT");
-        CompanyContext.Instance.SetupConnectionStringInfo(Server, "zv_047_preview_global", User, Password, "GLOBAL");
-        CompanyContext.Instance.OpenCompany();
-
-        PEPUsage backup = new PEPUsage();
-        backup.UserId = "anna";
-        backup.UsageDate = new DateTime(2026, 3, 14, 9, 0, 0);
-        backup.TrackingType = 5;
-        backup.TrackingId = "Automatic Backup";
-        backup.MachineId = "WS1";
-        backup.ActivationCount = 1;
-        backup.MatchAndSave();
-        EnvironmentSetting activation = new EnvironmentSetting("WorkstationActivation", "WS1");
-        activation.TextValue = "Activated";
-        activation.DateTimeValue = new DateTime(2026, 3, 1);
-        activation.Save();
+        SaveBackupsAndActivation(1);
 
         var hidden = new[] { new HiddenFieldRecord { Name = "ProductSerialNumber", Value = "1234567890" } };
         using (var service = new PEPUploadServer(FreePort(), GenericPEPNames.PEACTHREE_APPLICATION_ID))
@@ -106,6 +60,43 @@ public class PEPUploadTests
         }
         Assert.Single(ActivationModel.GetWorkstationActivationRecordsForPEP());
         CompanyContext.Instance.CloseCompany();
+    }
+
+    // The installed product's INI (read by the native host's stand-in) names the data folder; the company and
+    // global databases are made afresh under the given prefix and the company is opened on them.
+    private static void OpenCompany(string prefix)
+    {
+        string programData = Path.Combine(Path.GetTempPath(), "zv_047");
+        Directory.CreateDirectory(programData);
+        File.WriteAllText(Path.Combine(programData, "ZENVATO260.ini"), "[Lib]\nDATAPATH=" + programData + "\n");
+        Environment.SetEnvironmentVariable("ZENVATO_PROGRAM_DATA", programData);
+
+        CreateDatabase(prefix + "_company", "company.sql",
+            "INSERT INTO company (guid, companyname) VALUES ('\\x0102030405060708090a0b0c0d0e0f10', 'Bellwether Garden Supply')");
+        CreateDatabase(prefix + "_global", "global.sql", null);
+        CompanyContext.Instance.SetupConnectionStringInfo(Server, prefix + "_company", User, Password, "DEFAULT");
+        CompanyContext.Instance.SetupConnectionStringInfo(Server, prefix + "_global", User, Password, "GLOBAL");
+        CompanyContext.Instance.OpenCompany();
+    }
+
+    // Automatic backups by one user on one day, an hour apart, and the workstation's activation event.
+    private static void SaveBackupsAndActivation(int backups)
+    {
+        for (int i = 0; i < backups; i++)
+        {
+            PEPUsage backup = new PEPUsage();
+            backup.UserId = "anna";
+            backup.UsageDate = new DateTime(2026, 3, 14, 9 + i, 0, 0);
+            backup.TrackingType = 5;
+            backup.TrackingId = "Automatic Backup";
+            backup.MachineId = "WS1";
+            backup.ActivationCount = 1;
+            backup.MatchAndSave();
+        }
+        EnvironmentSetting activation = new EnvironmentSetting("WorkstationActivation", "WS1");
+        activation.TextValue = "Activated";
+        activation.DateTimeValue = new DateTime(2026, 3, 1);
+        activation.Save();
     }
 
     private static int FreePort()

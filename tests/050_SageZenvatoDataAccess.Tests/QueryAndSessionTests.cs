@@ -45,19 +45,24 @@ public class QueryAndSessionTests
             settings.PrimarySort.AscendingSort = true;
             settings.RuntimeData = 2u; // the current period, for the running-balance column
 
-            // The executor runs on the program's thread pool and reports through DataUpdate.
-            ListViewExecutor executor = new ListViewExecutor(ZenvatoThreadPool.ThreadPoolGroupIds.General, map);
-            using (ManualResetEvent done = new ManualResetEvent(false))
-            {
-                executor.DataUpdate += (sender, e) => done.Set();
-                executor.Execute(settings);
-                Assert.True(done.WaitOne(20000));
-            }
-            DataTable rows = executor.TargetDataSet.Tables["Accounts"];
+            DataTable rows = RunListView(map, settings, "Accounts");
             Assert.Equal(2, rows.Rows.Count);
             Assert.Equal("LV-1100", rows.Rows[0]["AccountID"]);
             Assert.Equal("Receivables", rows.Rows[1]["AccountDescription"]);
         }
+    }
+
+    // The executor runs on the program's thread pool and reports through DataUpdate.
+    private static DataTable RunListView(ListViewBaseMapper map, ListViewQuerySettings settings, string table)
+    {
+        ListViewExecutor executor = new ListViewExecutor(ZenvatoThreadPool.ThreadPoolGroupIds.General, map);
+        using (ManualResetEvent done = new ManualResetEvent(false))
+        {
+            executor.DataUpdate += (sender, e) => done.Set();
+            executor.Execute(settings);
+            Assert.True(done.WaitOne(20000));
+        }
+        return executor.TargetDataSet.Tables[table];
     }
 
     // The contractors' list with the "show inactive vendors" preference left off: the inactive one is not listed.
@@ -81,14 +86,7 @@ public class QueryAndSessionTests
             ListViewQuerySettings settings = new ListViewQuerySettings();
             settings.Filters.Add(new ListViewQueryFilterSettings("V.VendorID", " LIKE 'C99-%'"));
             settings.RuntimeData = "2026-12-31"; // the as-of date of the balances
-            ListViewExecutor executor = new ListViewExecutor(ZenvatoThreadPool.ThreadPoolGroupIds.General, map);
-            using (ManualResetEvent done = new ManualResetEvent(false))
-            {
-                executor.DataUpdate += (sender, e) => done.Set();
-                executor.Execute(settings);
-                Assert.True(done.WaitOne(20000));
-            }
-            DataTable rows = executor.TargetDataSet.Tables["Vendor1099"];
+            DataTable rows = RunListView(map, settings, "Vendor1099");
             Assert.Equal(new[] { "C99-ACTIVE" }, rows.Rows.Cast<DataRow>().Select(r => (string)r["VendorID"]));
         }
     }

@@ -187,10 +187,10 @@ namespace Sage.Zenvato.DataAccess
 
 			if (this.m_salesInvoiceDetails != null)
 			{
-				// The clone's list is built from a data source over this instance, then filled by
+				// The clone's list is built from a data source over the clone, then filled by
 				// copying the loaded lines; when none were loaded the clone's list stays null.
 				SalesInvoiceDetailDHODataSource ds =
-					new SalesInvoiceDetailDHODataSource(this, false);
+					new SalesInvoiceDetailDHODataSource(cloned, false);
 				cloned.m_salesInvoiceDetails = new EntityDHOList(ds);
 				cloned.m_salesInvoiceDetails.CopyFrom(this.m_salesInvoiceDetails);
 			}

@@ -166,6 +166,10 @@ namespace Sage.Zenvato.DataAccess
 
     public override Boolean IsPropertyLoaded( String propertyName )
     {
+      if ( propertyName == "SalesOrder" )
+      {
+        return HasSalesOrderBeenLoaded;
+      }
       Int32 group = GetGroupNumber( propertyName );
       if ( 0 <= group )
       {

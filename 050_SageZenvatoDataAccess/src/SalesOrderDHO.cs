@@ -148,7 +148,7 @@ namespace Sage.Zenvato.DataAccess
 			{
 				// The clone only receives a line list when this order has one loaded; otherwise
 				// its list stays null and is created on first access, like any new order.
-				SalesOrderDetailDHODataSource dataSource = new SalesOrderDetailDHODataSource(this, false);
+				SalesOrderDetailDHODataSource dataSource = new SalesOrderDetailDHODataSource(dho, false);
 				dho.m_salesOrderDetails = new EntityDHOList(dataSource);
 				// The clone gets its own list, so adding or removing lines on either order leaves
 				// the other's list unchanged.

@@ -57,7 +57,7 @@ namespace Sage.Zenvato.DataAccess
 				if (value)
 					m_bits |= mask;
 				else
-					m_bits &= (byte)(~mask);
+					m_bits &= (ushort)(~mask);
 			}
 		}
 

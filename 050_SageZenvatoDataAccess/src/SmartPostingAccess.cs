@@ -244,7 +244,7 @@ namespace Sage.Zenvato.DataAccess
                     {
 
                         uint lastScanTime = (uint)reader[5];
-                        uint timerNow = TimeUtility.DateTime2time32_t(DateTime.Now);
+                        uint timerNow = TimeUtility.DateTime2time32_t(DateTime.UtcNow);
 
                         // Unsigned subtraction: if LastScanTime is ahead of the current clock the
                         // result wraps to a large value and the row is treated as due.

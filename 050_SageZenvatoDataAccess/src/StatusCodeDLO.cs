@@ -165,6 +165,10 @@ public class StatusCodeDLO : ZenvatoDLO
 			dbDataParameter.Value = statusCodeDHO.Sequence;
 			dbDataParameter.DbType = DbType.UInt32;
 			break;
+		case StatusCodeProperty.ARGBColor:
+			dbDataParameter.Value = statusCodeDHO.ARGBColorValue;
+			dbDataParameter.DbType = DbType.Int32;
+			break;
 		case StatusCodeProperty.Instructions:
 			dbDataParameter.Value = statusCodeDHO.Instructions;
 			dbDataParameter.DbType = DbType.String;

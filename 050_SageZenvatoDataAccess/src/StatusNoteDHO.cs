@@ -278,8 +278,11 @@ public class StatusNoteDHO : ZenvatoDHO
 	/// <returns>True if the property is already loaded, false if it would require another query to retrieve it.</returns>
 	public override bool IsPropertyLoaded(string propertyName) 
 	{
-		// Mapped properties count as loaded when their group is loaded; unmapped names fall
-		// through to the base class.
+		// Mapped properties other than ChangeHistory count as loaded when their group is loaded;
+		// unmapped names fall through to the base class.
+		if (propertyName == "ChangeHistory") {
+			return HasChangeHistoryBeenLoaded;
+		}
 		int groupNumber = GetGroupNumber(propertyName);
 		if (groupNumber >= 0) {
 			// We found an effectivity-mapped property, so check the group

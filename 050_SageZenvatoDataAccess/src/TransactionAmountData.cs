@@ -50,12 +50,11 @@ namespace Sage.Zenvato.DataAccess
 		}
 
 		/// <summary>
-		/// The sum is cast to int, which drops fractions and throws OverflowException when the
-		/// total is beyond the int range.
+		/// Combines the hash codes of the debit, credit and net amounts.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return (int)(m_debit + m_credit + m_net);
+			return m_debit.GetHashCode() ^ m_credit.GetHashCode() ^ m_net.GetHashCode();
 		}
 
 		public object Clone()

@@ -147,7 +147,7 @@ namespace Sage.Zenvato.DataAccess
 
 		public override int GetHashCode()
 		{
-            // A null TrackingNumber makes this throw. Decimals that compare equal, such as 2.0 and
+            // A null TrackingNumber hashes as zero. Decimals that compare equal, such as 2.0 and
             // 2.00, hash alike, so this stays consistent with Equals. The sum wraps silently on
             // overflow unless the build uses a checked context.
             return m_caseNumber
@@ -158,7 +158,7 @@ namespace Sage.Zenvato.DataAccess
 				+ m_length.GetHashCode()
 				+ m_insuredValue.GetHashCode()
 				+ (m_hasAdditionalHandling ? 1 : 0)
-				+ m_trackingNumber.GetHashCode();
+				+ (m_trackingNumber == null ? 0 : m_trackingNumber.GetHashCode());
 		}
 	}
 }

@@ -129,7 +129,7 @@ namespace Sage.Zenvato.DataAccess
 			if (m_vendorCreditMemoDetails != null)
 			{
 				VendorCreditMemoDetailDHODataSource source =
-					new VendorCreditMemoDetailDHODataSource(this, false);
+					new VendorCreditMemoDetailDHODataSource(result, false);
 				result.m_vendorCreditMemoDetails = new EntityDHOList(source);
 
 				result.m_vendorCreditMemoDetails.CopyFrom(m_vendorCreditMemoDetails);

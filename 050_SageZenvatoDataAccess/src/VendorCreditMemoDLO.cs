@@ -938,6 +938,13 @@ namespace Sage.Zenvato.DataAccess
 					parameter.DbType = DbType.Date;
 					break;
 
+				case PropertyEnums.VendorCreditMemoProperty.AmountDue:
+					parameter.Value = mydho.MainAmount - mydho.AmountPaid;
+					parameter.DbType = DbType.Decimal;
+					parameter.Precision = 39;
+					parameter.Scale = 19;
+					break;
+
 				case PropertyEnums.VendorCreditMemoProperty.Comment:
 					parameter.Value = mydho.Comment;
 					parameter.DbType = DbType.String;

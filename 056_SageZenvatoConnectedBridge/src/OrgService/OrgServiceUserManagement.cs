@@ -98,6 +98,8 @@ namespace Sage.Zenvato.ConnectedBridge.OrgService
             }
 
             var currentRolesResult = await OrgService.Instance.GetAccountUserRoles(inviteInfo.CloudUserId);
+            if (currentRolesResult.OrgResult != OrgServiceResult.Success)
+                return OrgServiceResult.Failed;
 
             var (addedRoles, removedRoles) = ProcessRoleChanges(currentRolesResult, inviteInfo);
 
@@ -270,7 +272,18 @@ namespace Sage.Zenvato.ConnectedBridge.OrgService
                     }
                     else if (null != accountInvitationResult.Response.AcceptedAt)
                     {
-                        var unLinkResult = await OrgService.Instance.UnlinkCloudUserFromBusiness(inviteInfo.CloudUserId);
+                        var cloudUserId = inviteInfo.CloudUserId;
+                        if (Guid.Empty.Equals(cloudUserId))
+                        {
+                            var businessUsersResult = await OrgService.Instance.GetBusinessUsers(Company.Instance.CloudBusinessId);
+                            if (businessUsersResult.OrgResult == OrgServiceResult.Success)
+                            {
+                                var cloudUser = businessUsersResult.Response.Find(p => string.Equals(p.Email, inviteInfo.Email, StringComparison.OrdinalIgnoreCase));
+                                if (null != cloudUser && cloudUser.UserId.HasValue)
+                                    cloudUserId = cloudUser.UserId.Value;
+                            }
+                        }
+                        var unLinkResult = await OrgService.Instance.UnlinkCloudUserFromBusiness(cloudUserId);
                         accessRemoved = unLinkResult.OrgResult == OrgServiceResult.Success;
                     }
                     // User has not accepted invitation and it is still pending,

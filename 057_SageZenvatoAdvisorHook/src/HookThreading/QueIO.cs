@@ -61,9 +61,8 @@ namespace Sage.Zenvato.Advisor.Hook.HookThreading
         /// <param name="job"></param>
         internal void AddToWaitQue(ThreadJob job)
         {
-            // A read lock is enough here, because it only guards against the shutdown clear. Two
-            // concurrent adds share the List without exclusion.
-            if (_rwLock.TryEnterReadLock(WAIT_TIME_FOR_QUEUE))
+            // A write lock is needed because adding mutates the wait list and category map.
+            if (_rwLock.TryEnterWriteLock(WAIT_TIME_FOR_QUEUE))
             {
                 try
                 {
@@ -77,7 +76,7 @@ namespace Sage.Zenvato.Advisor.Hook.HookThreading
                 }
                 finally
                 {
-                    _rwLock.ExitReadLock();
+                    _rwLock.ExitWriteLock();
                 }
             }
             else

@@ -273,10 +273,11 @@ namespace Sage.Zenvato.Advisor.Hook.HookThreading
                             string jobSequenceCategory = thread.GetSequenceCategoryFromJob();
 
                             // CurrentJob is read again because the owning thread may clear it
-                            // between the two reads.
-                            if (thread.CurrentJob != null && !string.IsNullOrEmpty(jobSequenceCategory) && string.Compare(jobSequenceCategory, sequenceCategory) == 0 )
+                            // between the two reads; the log line uses that same read.
+                            ThreadJob currentJob = thread.CurrentJob;
+                            if (currentJob != null && !string.IsNullOrEmpty(jobSequenceCategory) && string.Compare(jobSequenceCategory, sequenceCategory) == 0 )
                             {
-                                IPALogger.Instance.WriteEvent(LogFile.RecordType.Informational, string.Format("THREAD_MGR> AbortSequencedThreads()> Aborting Sequence: {0}> Executing Method: {1}", sequenceCategory, thread.CurrentJob.Command.CurrentMethodExecName));
+                                IPALogger.Instance.WriteEvent(LogFile.RecordType.Informational, string.Format("THREAD_MGR> AbortSequencedThreads()> Aborting Sequence: {0}> Executing Method: {1}", sequenceCategory, currentJob.Command.CurrentMethodExecName));
                                 thread.Stop = true;
                                 stoppedThreads.Add(thread);
                             }
@@ -491,9 +492,10 @@ namespace Sage.Zenvato.Advisor.Hook.HookThreading
 
                     foreach (ThreadObj thread in listTimedoutThreads)
                     {
-                        // The threads are out of the collection but not yet aborted, so CurrentJob
-                        // is still the job that timed out.
-                        IPALogger.Instance.WriteEvent(LogFile.RecordType.Informational, string.Format("THREAD_MGR> CheckForThreadTimeout()> Aborting thread. ThreadId: {0}, Executing: {1}.", thread.InternalThread.ManagedThreadId, thread.CurrentJob.Command.CurrentMethodExecName));
+                        // The threads are out of the collection but not yet aborted; CurrentJob may
+                        // already have been cleared by a thread that finished its job.
+                        ThreadJob currentJob = thread.CurrentJob;
+                        IPALogger.Instance.WriteEvent(LogFile.RecordType.Informational, string.Format("THREAD_MGR> CheckForThreadTimeout()> Aborting thread. ThreadId: {0}, Executing: {1}.", thread.InternalThread.ManagedThreadId, currentJob != null ? currentJob.Command.CurrentMethodExecName : string.Empty));
                         DetachAllForThreadAbort(thread);
                         thread.InternalThread.Abort();
                     }

@@ -139,12 +139,20 @@ namespace Sage.Zenvato.Advisor.Hook
 
         private void ManagedFormClosingHandler(object sender, FormClosingEventArgs e)
         {
-            // We are no longer needed as the window as closing.
+            // Another closing handler may still cancel, so wait until the form has closed.
+            m_ManagedForm.FormClosed -= ManagedFormClosedHandler;
+            m_ManagedForm.FormClosed += ManagedFormClosedHandler;
+        }
+
+        private void ManagedFormClosedHandler(object sender, FormClosedEventArgs e)
+        {
+            // We are no longer needed as the window has closed.
             DetachToolbar();
             DetachMenus();
 
             // Detach from the form now.
             m_ManagedForm.FormClosing -= ManagedFormClosingHandler;
+            m_ManagedForm.FormClosed -= ManagedFormClosedHandler;
         }
 
         #region LearningGuide Width Modifications

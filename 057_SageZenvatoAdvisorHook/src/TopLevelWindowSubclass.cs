@@ -383,7 +383,7 @@ namespace Sage.Zenvato.Advisor.Hook
         private bool OnSysCommand( int sysCommand )
         {
             // Prevent the window moving to a position deemed inappropriate
-            switch( sysCommand )
+            switch( sysCommand & 0xFFF0 )
             {
                 case SC_SIZE:
                 case SC_MOVE:
@@ -418,7 +418,7 @@ namespace Sage.Zenvato.Advisor.Hook
         private bool OnSysCommandPost( int sysCommand )
         {
             // The window should be sized back after being maximized
-            switch( sysCommand )
+            switch( sysCommand & 0xFFF0 )
             {
                 case SC_MAXIMIZE:
                 {

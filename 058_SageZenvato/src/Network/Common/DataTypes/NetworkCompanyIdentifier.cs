@@ -37,7 +37,7 @@ namespace Sage.Zenvato.Network.Common.DataTypes
 
         public override int GetHashCode()
         {
-            return Id.GetHashCode() + UniversalIdentifier.GetHashCode();
+            return Id.GetHashCode() + StringComparer.InvariantCultureIgnoreCase.GetHashCode(Path.GetFileName(UniversalIdentifier.LocalPath.TrimEnd(Path.DirectorySeparatorChar)));
         }
 
         public override string ToString()

@@ -99,7 +99,25 @@ namespace Sage.Zenvato.Network.Common.Helpers
             }
             finally
             {
-                client?.Close();
+                if (client != null)
+                {
+                    try
+                    {
+                        if (client.State == CommunicationState.Faulted)
+                        {
+                            client.Abort();
+                        }
+                        else
+                        {
+                            client.Close();
+                        }
+                    }
+                    catch (Exception e)
+                    {
+                        Trace.TraceError(e.ToString());
+                        client.Abort();
+                    }
+                }
             }
         }
     }

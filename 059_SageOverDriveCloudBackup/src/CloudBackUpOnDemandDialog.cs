@@ -39,8 +39,8 @@ namespace Sage.OverDrive.CloudBackup
         }
 
         /// <summary>
-        /// The static controller events are subscribed here and never unsubscribed in this class,
-        /// so each load adds another handler that keeps this form referenced.
+        /// The static controller events are subscribed here and unsubscribed in Dispose, so a
+        /// disposed form is not kept referenced by them.
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
@@ -76,6 +76,7 @@ namespace Sage.OverDrive.CloudBackup
 
             BackgroundWorker bw = new BackgroundWorker();
             bw.DoWork += new DoWorkEventHandler(bw_DoSignInWork);
+            bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bw_RunWorkerCompleted);
             bw.RunWorkerAsync();
         }
 
@@ -85,7 +86,16 @@ namespace Sage.OverDrive.CloudBackup
 
             BackgroundWorker bw = new BackgroundWorker();
             bw.DoWork += new DoWorkEventHandler(bw_DoUpdateDisplayWork);
+            bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bw_RunWorkerCompleted);
             bw.RunWorkerAsync();
+        }
+
+        private void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (e.Error != null && !this.IsDisposed)
+            {
+                UpdateDisplay();
+            }
         }
        
         /// <summary>
@@ -164,8 +174,8 @@ namespace Sage.OverDrive.CloudBackup
         }
 
         /// <summary>
-        /// This runs on a worker thread and blocks until sign-in completes. The dialog is refreshed
-        /// by the AuthenticationFinished event, not by this worker.
+        /// This runs on a worker thread and blocks until sign-in completes. On success the dialog is
+        /// refreshed by the AuthenticationFinished event; on failure by the worker's completion handler.
         /// </summary>
         private void bw_DoSignInWork(object sender, DoWorkEventArgs e)
         {
@@ -173,12 +183,12 @@ namespace Sage.OverDrive.CloudBackup
         }
 
         /// <summary>
-        /// Because the handler is async void, the worker counts as complete at the first await. The
-        /// display is refreshed only through GetSignInAccountFinished.
+        /// This blocks the worker thread until the account lookup completes. On success the display
+        /// is refreshed through GetSignInAccountFinished; on failure by the worker's completion handler.
         /// </summary>
-        private async void bw_DoUpdateDisplayWork(object sender, DoWorkEventArgs e)
+        private void bw_DoUpdateDisplayWork(object sender, DoWorkEventArgs e)
         {
-            await CloudBackupConfigController.GetSignInAccount().ConfigureAwait(false);
+            CloudBackupConfigController.GetSignInAccount().GetAwaiter().GetResult();
         }
 
         private void BackupButton_Click(object sender, EventArgs e)
@@ -269,6 +279,11 @@ namespace Sage.OverDrive.CloudBackup
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                CloudBackupConfigController.AuthenticationFinished -= new EventHandler(this.AuthenticationFinished);
+                CloudBackupConfigController.GetSignInAccountFinished -= new EventHandler(this.SetUpDisplayAfterGetSignInAccount);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -732,11 +732,22 @@ namespace Sage.OverDrive.CloudBackup
 
             if (ValidateOptions())
             {
-                // The helper runs on a thread-pool thread. Its message boxes and control reads
-                // therefore happen off the UI thread, and FinishSaveChanges marshals back through
-                // Invoke.
-                await Task.Run(() => { this.SaveChangesHelper(); });
-                this.FinishSaveChanges(closeAfterSave);
+                // The helper runs on the UI thread after yielding, so its message boxes and
+                // control reads stay on the thread that owns this form.
+                bool saveCompleted = false;
+                try
+                {
+                    await Task.Yield();
+                    this.SaveChangesHelper();
+                    saveCompleted = true;
+                }
+                catch (Exception)
+                {
+                    ZenvatoMessageBox.Show(this, 0,
+                        ResourceManager.Instance.GetString("CloudBackup.FailureRetry"),
+                        ResourceManager.Instance.GetString("Sage.Zenvato.UI.GenericCaption"), MessageBoxExButtons.OK, MessageBoxIcon.Hand);
+                }
+                this.FinishSaveChanges(saveCompleted && closeAfterSave);
             }
             else
             {

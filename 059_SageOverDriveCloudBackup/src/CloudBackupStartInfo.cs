@@ -122,7 +122,7 @@ namespace Sage.OverDrive.CloudBackup
             string mmfName = ArgumentValues["MMFName"];
             if (!String.IsNullOrEmpty(mmfName))
             {
-                MMF = MemoryMappedFile.OpenExisting(mmfName, MemoryMappedFileRights.Write);
+                MMF = MemoryMappedFile.OpenExisting(mmfName, MemoryMappedFileRights.ReadWrite);
             }
 
             string DashboardMMFName = ArgumentValues["DashboardMMF"];
@@ -144,7 +144,7 @@ namespace Sage.OverDrive.CloudBackup
                 }
             }
 
-            // The worker starts before the dialog opens. ShowDialog blocks this thread until the
+            // The worker starts once the dialog is shown. ShowDialog blocks this thread until the
             // completion handler closes the dialog with OK or the user cancels.
             if (ShouldShowProgress())
             {
@@ -152,9 +152,9 @@ namespace Sage.OverDrive.CloudBackup
                 MyBackgroundWorker = new BackgroundWorker();
                 MyBackgroundWorker.RunWorkerCompleted += myBackgroundWorker_RunWorkerCompleted;
                 MyBackgroundWorker.DoWork += myBackgroundWorker_DoWork;
-                MyBackgroundWorker.RunWorkerAsync();
 
                 MyProgressBar = new OverDriveProgressBar();
+                MyProgressBar.Shown += (s, ev) => MyBackgroundWorker.RunWorkerAsync();
                 MyProgressBar.ShowDialog();
 
                 //this is the dialog result come from Login and Progress form.
@@ -163,9 +163,9 @@ namespace Sage.OverDrive.CloudBackup
                 MyProgressBar.Dispose();
                 MyProgressBar = null;
 
-                // Only a Cancel result aborts, and Main then exits without running the operation.
-                // Any other result continues.
-                return dialogResult != DialogResult.Cancel;
+                // A Cancel result or a configuration that failed to load aborts, and Main then exits
+                // without running the operation. Otherwise it continues.
+                return dialogResult != DialogResult.Cancel && ODConfig != null;
             }
             else
             {
@@ -206,7 +206,7 @@ namespace Sage.OverDrive.CloudBackup
 
             // The completed event may not arrive on the dialog's thread, so closing is marshalled
             // to the thread that owns the form.
-            MyProgressBar.Invoke(new Action(CloseProgressBar));
+            MyProgressBar?.Invoke(new Action(CloseProgressBar));
         }
 
         private void CloseProgressBar()

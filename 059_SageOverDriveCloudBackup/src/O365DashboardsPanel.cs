@@ -116,18 +116,18 @@ namespace Sage.OverDrive.CloudBackup
                 // If fewer than three exist, the later combos are left unselected.
                 selectedExpenses.AddRange(CloudBackupStartInfo.Instance.DashboardInfo.Top3Expenses);
             }
-            if (selectedExpenses.Count > 0)
+            if (selectedExpenses.Count > 0 && selectedExpenses[0] != null)
             {
                 m_ExpenseCombo1.SelectedIndex = m_ExpenseCombo1.Items.IndexOf(selectedExpenses[0].GetDescriptionId());
             }
-            if (selectedExpenses.Count > 1)
+            if (selectedExpenses.Count > 1 && selectedExpenses[1] != null)
             {
                 // Index lookup goes through m_ExpenseCombo1 for every slot. This works only
                 // because all three expense combos were filled from the same ExpenseIds array in
                 // the same order, so an index means the same account in each.
                 m_ExpenseCombo2.SelectedIndex = m_ExpenseCombo1.Items.IndexOf(selectedExpenses[1].GetDescriptionId());
             }
-            if (selectedExpenses.Count > 2)
+            if (selectedExpenses.Count > 2 && selectedExpenses[2] != null)
             {
                 m_ExpenseCombo3.SelectedIndex = m_ExpenseCombo1.Items.IndexOf(selectedExpenses[2].GetDescriptionId());
             }
@@ -147,17 +147,17 @@ namespace Sage.OverDrive.CloudBackup
                 selectedRevenues.AddRange(CloudBackupStartInfo.Instance.DashboardInfo.Top3Incomes);
             }
 
-            if (selectedRevenues.Count > 0)
+            if (selectedRevenues.Count > 0 && selectedRevenues[0] != null)
             {
                 m_IncomeCombo1.SelectedIndex = m_IncomeCombo1.Items.IndexOf(selectedRevenues[0].GetDescriptionId());
             }
-            if (selectedRevenues.Count > 1)
+            if (selectedRevenues.Count > 1 && selectedRevenues[1] != null)
             {
                 // As with expenses, the income combos share RevenueIds, so an index from
                 // m_IncomeCombo1 is valid for m_IncomeCombo2 and m_IncomeCombo3.
                 m_IncomeCombo2.SelectedIndex = m_IncomeCombo1.Items.IndexOf(selectedRevenues[1].GetDescriptionId());
             }
-            if (selectedRevenues.Count > 2)
+            if (selectedRevenues.Count > 2 && selectedRevenues[2] != null)
             {
                 m_IncomeCombo3.SelectedIndex = m_IncomeCombo1.Items.IndexOf(selectedRevenues[2].GetDescriptionId());
             }
@@ -187,8 +187,8 @@ namespace Sage.OverDrive.CloudBackup
 
         /// <summary>
         /// Rebuilds the three GUID lists from the current combo texts, in combo order. Expense and
-        /// income lists hold exactly three entries, or none when that account list is empty; the
-        /// budget list holds one or none. A repeated pick appears twice in its list.
+        /// income lists hold one entry per combo with a selection, up to three; the budget list
+        /// holds one or none. A repeated pick appears twice in its list.
         /// </summary>
         private void UpdateSelectedGuids()
         {
@@ -196,23 +196,31 @@ namespace Sage.OverDrive.CloudBackup
             SelectedExpenseGuids = new List<Guid>();
             if (ExpenseIds.Length != 0)
             {
-                SelectedExpenseGuids.Add(CloudBackupStartInfo.Instance.DashboardInfo.Expenses.FirstOrDefault(x=>x.GetDescriptionId () == ((string) m_ExpenseCombo1.SelectedItem)).Guid);
-                SelectedExpenseGuids.Add(CloudBackupStartInfo.Instance.DashboardInfo.Expenses.FirstOrDefault(x=>x.GetDescriptionId () == ((string) m_ExpenseCombo2.SelectedItem)).Guid);
-                SelectedExpenseGuids.Add(CloudBackupStartInfo.Instance.DashboardInfo.Expenses.FirstOrDefault(x=>x.GetDescriptionId () == ((string) m_ExpenseCombo3.SelectedItem)).Guid);
+                AddGuidIfFound(SelectedExpenseGuids, CloudBackupStartInfo.Instance.DashboardInfo.Expenses.FirstOrDefault(x=>x.GetDescriptionId () == ((string) m_ExpenseCombo1.SelectedItem)));
+                AddGuidIfFound(SelectedExpenseGuids, CloudBackupStartInfo.Instance.DashboardInfo.Expenses.FirstOrDefault(x=>x.GetDescriptionId () == ((string) m_ExpenseCombo2.SelectedItem)));
+                AddGuidIfFound(SelectedExpenseGuids, CloudBackupStartInfo.Instance.DashboardInfo.Expenses.FirstOrDefault(x=>x.GetDescriptionId () == ((string) m_ExpenseCombo3.SelectedItem)));
             }
           
             SelectedRevenueGuids = new List<Guid>();
             if (RevenueIds.Length != 0)
             {
-                SelectedRevenueGuids.Add(CloudBackupStartInfo.Instance.DashboardInfo.Incomes.FirstOrDefault(x => x.GetDescriptionId() == ((string)m_IncomeCombo1.SelectedItem)).Guid);
-                SelectedRevenueGuids.Add(CloudBackupStartInfo.Instance.DashboardInfo.Incomes.FirstOrDefault(x => x.GetDescriptionId() == ((string)m_IncomeCombo2.SelectedItem)).Guid);
-                SelectedRevenueGuids.Add(CloudBackupStartInfo.Instance.DashboardInfo.Incomes.FirstOrDefault(x => x.GetDescriptionId() == ((string)m_IncomeCombo3.SelectedItem)).Guid);
+                AddGuidIfFound(SelectedRevenueGuids, CloudBackupStartInfo.Instance.DashboardInfo.Incomes.FirstOrDefault(x => x.GetDescriptionId() == ((string)m_IncomeCombo1.SelectedItem)));
+                AddGuidIfFound(SelectedRevenueGuids, CloudBackupStartInfo.Instance.DashboardInfo.Incomes.FirstOrDefault(x => x.GetDescriptionId() == ((string)m_IncomeCombo2.SelectedItem)));
+                AddGuidIfFound(SelectedRevenueGuids, CloudBackupStartInfo.Instance.DashboardInfo.Incomes.FirstOrDefault(x => x.GetDescriptionId() == ((string)m_IncomeCombo3.SelectedItem)));
             }
 
             SelectedBudgetGuids = new List<Guid>();
             if (BudgetIds.Length != 0)
             {
-                SelectedBudgetGuids.Add(CloudBackupStartInfo.Instance.DashboardInfo.Budgets.FirstOrDefault(x=>x.GetDescriptionId () == ((string) m_BudgetCombo.SelectedItem)).Guid);
+                AddGuidIfFound(SelectedBudgetGuids, CloudBackupStartInfo.Instance.DashboardInfo.Budgets.FirstOrDefault(x=>x.GetDescriptionId () == ((string) m_BudgetCombo.SelectedItem)));
+            }
+        }
+
+        private static void AddGuidIfFound(List<Guid> guids, AccountInformation account)
+        {
+            if (account != null)
+            {
+                guids.Add(account.Guid);
             }
         }
 

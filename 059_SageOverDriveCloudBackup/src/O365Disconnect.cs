@@ -33,12 +33,12 @@ namespace Sage.OverDrive.CloudBackup
             try {
                 // Do not reset passwords - we don't want to delete the existing O365 account.
                 CloudBackupStartInfo.Instance.ODConfig.SaveConfiguration(this, true);
-                // This message box is shown from the worker thread, with the main window as owner.
-                ZenvatoMessageBox.Show(
+                // This message box is shown on the UI thread, with the main window as owner.
+                this.Invoke(new Action(() => ZenvatoMessageBox.Show(
                     ApplicationSession.MainWindow,
                     0L,
                     ResourceManager.Instance.GetString("OverDrive_Disconnected_Message"),
-                    MessageBoxIcon.Asterisk);
+                    MessageBoxIcon.Asterisk)));
                 CloudBackupStartInfo.Instance.SetFlag(CloudBackupStartInfo.StartFlag.O365Disconnect);
                 // The company-level setting is cleared only when no scheduled backups or data sync
                 // remain.
@@ -46,11 +46,11 @@ namespace Sage.OverDrive.CloudBackup
                     Sage.OverDrive.Engine.OverDriveConfiguration.SageDriveCompanyHasO365Enabled = false;
                 }
             } catch {
-                ZenvatoMessageBox.Show(
+                this.Invoke(new Action(() => ZenvatoMessageBox.Show(
                     ApplicationSession.MainWindow,
                     0L,
                     "Disconnect failed.  Please try again later.",
-                    MessageBoxIcon.Asterisk);
+                    MessageBoxIcon.Asterisk)));
             }
         }
 

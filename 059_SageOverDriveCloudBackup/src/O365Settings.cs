@@ -137,7 +137,15 @@ namespace Sage.OverDrive.CloudBackup
 
 		private async void GetSignedInUser()
 		{
-			await CloudBackupConfigController.GetSignInAccount();
+			try
+			{
+				await CloudBackupConfigController.GetSignInAccount();
+			}
+			catch (Exception)
+			{
+				// The lookup failed, so the display is set up from what is known and the form re-enabled.
+				SetUpDisplayAfterGetSignInAccount(this, EventArgs.Empty);
+			}
 		}
 
 		private void ShowSignedInUser()

@@ -379,6 +379,7 @@ namespace Sage.OverDrive.CloudBackup
             // Unsubscribes the static event taken in the constructor so the disposed form is not
             // called back or kept alive.
             Office365SyncDashboardSettingsPage.Office365SyncFinished -= Office365SyncFinished;
+            CloudBackupConfigController.GetSignInAccountFinished -= SetUpButtonsAfterGetSignInAccount;
             if (disposing && components != null)
             {
                 components.Dispose();
@@ -417,6 +418,7 @@ namespace Sage.OverDrive.CloudBackup
             this.wizard1.Controls.Add(this.m_O365SyncLoginPageControl);
             this.wizard1.Controls.Add(this.m_O365SyncConnectPageControl);
             this.wizard1.Controls.Add(this.m_O365SyncFinishPageControl);
+            this.wizard1.Controls.Add(this.m_O365SyncDashboardSettingsPageControl);
             this.wizard1.Pages.AddRange(new Sage.Zenvato.UI.Controls.WizardPage[] {
             this.m_O365SyncLoginPageControl,
             this.m_O365SyncConnectPageControl,

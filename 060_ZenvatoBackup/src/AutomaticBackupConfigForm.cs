@@ -1071,6 +1071,12 @@ namespace ZenvatoBackup
                         }
                         catch (UnauthorizedAccessException) // Duplicate file name if not Cloud Hosted
                         {
+                            // Without an existing task of that name the cause is missing rights,
+                            // and no other name would succeed.
+                            if (!TaskNameExists(taskNames, SCHEDULE_TITLE_PREFIX + " " + seed.ToString()))
+                            {
+                                return false;
+                            }
                             seed++;
                             continue;
                         }
@@ -1170,6 +1176,18 @@ namespace ZenvatoBackup
             }
             return taskCompleted;
             
+        }
+
+        private static bool TaskNameExists(string[] taskNames, string name)
+        {
+            foreach (string taskName in taskNames)
+            {
+                if (string.Compare(Path.GetFileNameWithoutExtension(taskName), name, true) == 0)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         private bool SaveScheduledTask()

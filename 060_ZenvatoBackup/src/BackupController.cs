@@ -171,7 +171,7 @@ namespace ZenvatoBackup
                 FileInfo fileInfo = new FileInfo(m_configFileName);
 
                 // Initialize the log filename
-                m_logFileName = Path.Combine(fileInfo.DirectoryName, fileInfo.Name.Replace(DEFAULT_CONFIG_EXTENSION, DEFAULT_LOG_EXTENSION));
+                m_logFileName = Path.Combine(fileInfo.DirectoryName, Path.ChangeExtension(fileInfo.Name, DEFAULT_LOG_EXTENSION));
 
                 StringBuilder statusDetail = new StringBuilder();
                 bool bIsAdmin = false;

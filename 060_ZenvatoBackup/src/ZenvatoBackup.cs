@@ -260,7 +260,11 @@ namespace ZenvatoBackup
                 if(System.IO.File.Exists(BackupFileName)) System.IO.File.Delete(BackupFileName);//must delete before backup
 
             CopyFormFiles();
-            CopyTransactionFiles();
+            if (!CopyTransactionFiles())
+            {
+                m_backupSuccess = false;
+                return false;
+            }
 
             // With recursion on, everything under CompanyPath goes into the zip except what
             // AddToZipExclusionList removes.

@@ -49,13 +49,13 @@ namespace Privolia.UI.Controls.GridView
 
 		#region Internal Methods
 		/// <summary>
-		/// The setter ignores its argument and always stores false, so once DrawMark is assigned
-		/// the mark can never be turned back on.
+		/// Whether cells of this column paint the check mark for true values; the setter stores
+		/// the assigned value.
 		/// </summary>
 		internal bool DrawMark
 		{
 			get { return m_drawMark; }
-			set { m_drawMark = false; }
+			set { m_drawMark = value; }
 		}
 
 		#region TrueString,FalseString

@@ -324,7 +324,7 @@ namespace Privolia.UI.Controls.GridView
             if (CellValueChanged != null)
             {
                 // Ignore the header
-                if (e.RowIndex != -1)
+                if (e.RowIndex != -1 && e.ColumnIndex == Index)
                 CellValueChanged(sender,
                     new GridEventArgs(DataGridView.Rows[e.RowIndex].DataBoundItem,
                     DataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value));
@@ -530,7 +530,7 @@ namespace Privolia.UI.Controls.GridView
             {
                 object status = GetValue(column.StatusProperty, rowIndex);
                 if (status != null)
-                    return (int)status <= column.ImageFiles.Count;
+                    return (int)status > 0 && (int)status <= column.ImageFiles.Count;
                 else
                     return false;
             }
@@ -545,6 +545,8 @@ namespace Privolia.UI.Controls.GridView
             else
             {
                 object value = DataGridView.Rows[rowIndex].DataBoundItem;
+                if (value == null)
+                    return null;
                 Type valueType = value.GetType();
                 PropertyInfo valueProperty = valueType.GetProperty(property);
                 return valueProperty.GetValue(value, null);

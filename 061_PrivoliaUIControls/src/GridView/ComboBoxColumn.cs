@@ -313,7 +313,7 @@ namespace Privolia.UI.Controls.GridView
 			//remove spaces in pasted in value first
 			int ipos = sPaste.IndexOf(spaceString);
 			// Every space and period is removed, so " 1 000.00 " becomes "100000". Display strings
-			// are only trimmed before comparing.
+			// are stripped the same way before comparing.
 			while (ipos != -1)
 			{
 				sPaste = sPaste.Remove(ipos, 1);
@@ -346,7 +346,7 @@ namespace Privolia.UI.Controls.GridView
 			foreach (ListItemBase item in Items)
 			{
 				string sDisplay = item.DisplayString.ToString();
-				sDisplay = sDisplay.Trim();
+				sDisplay = sDisplay.Trim().Replace(spaceString, "").Replace(pastedtextString, "");
 				if (String.Compare(sPaste, sDisplay, true) == 0)
 				{
 					// The first matching item wins.

@@ -77,6 +77,14 @@ namespace Privolia.UI.Controls.GridView
 
         }
 
+        public override void DetachEditingControl()
+        {
+            ComboBox comboBox = DataGridView == null ? null : DataGridView.EditingControl as ComboBox;
+            if (comboBox != null)
+                comboBox.SelectedIndexChanged -= EditingControl_SelectedIndexChanged;
+            base.DetachEditingControl();
+        }
+
         private void EditingControl_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Read-only cells or columns never write the selection back.
@@ -94,7 +102,8 @@ namespace Privolia.UI.Controls.GridView
 
                         // DataSource must be an IList indexed by grid row, and the selected item
                         // must be a ListItemBase.
-                        SetValue((DataGridView.DataSource as IList)[DataGridView.CurrentCell.RowIndex], ((ListItemBase)box.SelectedItem).ID);
+                        if (box.SelectedItem != null)
+                            SetValue((DataGridView.DataSource as IList)[DataGridView.CurrentCell.RowIndex], ((ListItemBase)box.SelectedItem).ID);
                     }
                 }
             }

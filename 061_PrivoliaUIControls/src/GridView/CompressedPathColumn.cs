@@ -10,8 +10,7 @@ namespace Privolia.UI.Controls.GridView
 		/// </summary>
 		public CompressedPathColumn() : base()
 		{			
-			// Only this constructor installs CompressedPathCell. The other constructor keeps the
-			// base template.
+			// Both constructors install CompressedPathCell.
 			CellTemplate = new CompressedPathCell();
 		}
 		/// <summary>
@@ -21,6 +20,7 @@ namespace Privolia.UI.Controls.GridView
 		/// <param name="labelTextID"></param>
 		public CompressedPathColumn( string labelTextFile, string labelTextID ) : base( labelTextFile, labelTextID )
 		{			
+			CellTemplate = new CompressedPathCell();
 		}
 	}
 }

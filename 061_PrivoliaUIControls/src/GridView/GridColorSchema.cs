@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 
@@ -33,6 +34,22 @@ namespace Privolia.UI.Controls.GridView
 			return defFontStyle;
 		}
 
+		private readonly Dictionary<KeyValuePair<Font, FontStyle>, Font> styledFonts = new Dictionary<KeyValuePair<Font, FontStyle>, Font>();
+
+		private Font GetStyledFont(Font baseFont, FontStyle fontStyle)
+		{
+			if (baseFont.Style == fontStyle)
+				return baseFont;
+			KeyValuePair<Font, FontStyle> key = new KeyValuePair<Font, FontStyle>(baseFont, fontStyle);
+			Font font;
+			if (!styledFonts.TryGetValue(key, out font))
+			{
+				font = new Font(baseFont, fontStyle);
+				styledFonts[key] = font;
+			}
+			return font;
+		}
+
 		//
 		// Ensure the colors that are set will apply to all cells
 		//
@@ -51,7 +68,7 @@ namespace Privolia.UI.Controls.GridView
 				cellStyle.ForeColor			= GetForeColor(owningColumn.DataGridView.Rows[rowIndex].DataBoundItem, column, cellStyle.ForeColor);
 				// The font style is always worked out from Regular, not from the style's existing
 				// font style, so a bold or italic base font is replaced.
-				cellStyle.Font				= new Font(cellStyle.Font, GetFontStyle(owningColumn.DataGridView.Rows[rowIndex].DataBoundItem, column, FontStyle.Regular));
+				cellStyle.Font				= GetStyledFont(cellStyle.Font, GetFontStyle(owningColumn.DataGridView.Rows[rowIndex].DataBoundItem, column, FontStyle.Regular));
 
 				// Outside full-row selection, selected cells keep the schema colours, so a
 				// selected read-only or error cell still shows its state.

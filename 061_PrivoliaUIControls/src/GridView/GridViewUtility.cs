@@ -571,7 +571,8 @@ namespace Privolia.UI.Controls.GridView
             column.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
             column.ColumnID = info.ColumnID;
             column.HeaderText = info.HeaderText;
-            column.FillWeight = info.FillWeight;
+            if (info.FillWeight > 0.0f)
+                column.FillWeight = info.FillWeight;
             column.DataPropertyName = info.DataPropertyName;
             column.DisplayMember = info.DisplayMember;
             column.ValueMember = info.ValueMember;

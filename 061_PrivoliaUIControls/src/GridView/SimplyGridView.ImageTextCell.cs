@@ -257,9 +257,9 @@ namespace Privolia.UI.Controls.GridView
                 if (owner.ImageFollowing)
                 {
                     // formattedValue must be a string here; the X position is the cell's left edge
-                    // plus the unpadded width of the text.
+                    // plus the left padding and the unpadded width of the text.
                     Size size = DataGridViewCell.MeasureTextSize(graphics, (string)formattedValue, cellStyle.Font, TextFormatFlags.Default);
-                    imagePoint.X = cellBounds.X + size.Width;
+                    imagePoint.X = cellBounds.X + cellStyle.Padding.Left + size.Width;
                 }
                 else if (owner.ImageAlignRight)
                 {

@@ -94,6 +94,9 @@ namespace Privolia.UI.Controls.GridView
         {
             MoneyColumn c = base.Clone() as MoneyColumn;
             c.m_currency = m_currency;
+            c.m_showSymbol = m_showSymbol;
+            c.m_showForeignSymbol = m_showForeignSymbol;
+            c.m_useForeignDecplace = m_useForeignDecplace;
             return c;
         }
 

@@ -68,7 +68,7 @@ namespace Privolia.UI.Controls.GridView
 
             // Text that cannot be parsed is stored as 0.
             if(this.DataGridView != null)
-                this.SetValue(this.DataGridView.Rows[e.RowIndex].DataBoundItem, m_mappingName, this.ConvertCellValidatingValue(this.DataGridView.CurrentCell.Value.ToString()));
+                this.SetValue(this.DataGridView.Rows[e.RowIndex].DataBoundItem, m_mappingName, this.ConvertCellValidatingValue(e.FormattedValue));
         }
 
         /// <summary>

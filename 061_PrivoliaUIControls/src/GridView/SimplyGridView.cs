@@ -354,6 +354,10 @@ namespace Privolia.UI.Controls.GridView
       oddBrush.Dispose();
       evenBrush.Dispose();
       gridPen.Dispose();
+      evenGraphics.Dispose();
+      oddGraphics.Dispose();
+      evenRow.Dispose();
+      oddRow.Dispose();
     }
 
     private void SetRightOnEdge() {
@@ -1003,9 +1007,11 @@ namespace Privolia.UI.Controls.GridView
     }
 
     public TextColumn GetGridColumnByID(int columnID) {
-      foreach (TextColumn col in Columns)
-        if (col.ColumnID == columnID)
+      foreach (DataGridViewColumn gridCol in Columns) {
+        TextColumn col = gridCol as TextColumn;
+        if (col != null && col.ColumnID == columnID)
           return col;
+      }
       return null;
     }
 
@@ -1052,7 +1058,7 @@ namespace Privolia.UI.Controls.GridView
         }
       }
       else
-        copyString = SelectedCells[0].Value.ToString();
+        copyString = SelectedCells[0].Value == null ? "" : SelectedCells[0].Value.ToString();
 
       // GridViews with RowHeadersVisible copy the row headers into the 
       // first column, so remove that column and skip empty lines
@@ -1063,7 +1069,7 @@ namespace Privolia.UI.Controls.GridView
         string oneRowToUse = oneRow;
         // With row headers, each line loses its first character when rows are selected, to drop
         // the copied row-header column.
-        if (RowHeadersVisible && SelectedRows.Count > 0)   // leave 1st column if and only if not selecting by column thru header
+        if (RowHeadersVisible && SelectedRows.Count > 0 && oneRow.Length > 0)   // leave 1st column if and only if not selecting by column thru header
           oneRowToUse = oneRow.Remove(0, 1);
         if (!ContainsOnlyTabsAndNewLines(oneRowToUse))
           returnStr += oneRowToUse + System.Environment.NewLine;
@@ -1347,7 +1353,7 @@ protected override void OnMouseDown(MouseEventArgs e)
         // instead of letting the grid handle Shift+Space.
         if (ModifierKeys == Keys.Shift) {
           // Must store the current keyboardstate before mangling it.
-          byte[] storeKBoardState = new byte[255];
+          byte[] storeKBoardState = new byte[256];
           GetKeyboardState(ref storeKBoardState[0]);
           byte[] mystore = (byte[])storeKBoardState.Clone();
           // Set the shift flag to 0
@@ -1767,6 +1773,7 @@ protected override void OnMouseDown(MouseEventArgs e)
       // Integer division; the remainder is dealt out one pixel per column below. Example: diff 10
       // over 3 columns gives val 3 and a remainder of 10 - 9 - 1 = 0.
       int val = diff / columns;
+      List<DataGridViewColumn> pinnedColumns = new List<DataGridViewColumn>();
 
       if (val < 0) {
         foreach (DataGridViewColumn col in Columns) {
@@ -1777,6 +1784,7 @@ protected override void OnMouseDown(MouseEventArgs e)
               diff += col.Width - col.MinimumWidth;
               columns--;
               col.Width = col.MinimumWidth;
+              pinnedColumns.Add(col);
             }
           }
           // Static (None) columns are removed from the count as well, so val is computed over the
@@ -1807,6 +1815,7 @@ protected override void OnMouseDown(MouseEventArgs e)
         if (!col.Visible) continue;
 
         if (col.AutoSizeMode == DataGridViewAutoSizeColumnMode.None) continue;
+        if (pinnedColumns.Contains(col)) continue;
 
 
         int setval = val;
@@ -1833,7 +1842,7 @@ protected override void OnMouseDown(MouseEventArgs e)
 
     private void SimplyGridView_CellPainting(object sender, DataGridViewCellPaintingEventArgs e) {
       if (e.ColumnIndex >= 0 && e.RowIndex >= 0 && e.ColumnIndex < Columns.Count && e.RowIndex < Rows.Count) {
-        if (GreyOutWhenReadOnly && (Rows[e.RowIndex].DataBoundItem as IDataGridRow).ReadOnly)
+        if (GreyOutWhenReadOnly && (Rows[e.RowIndex].DataBoundItem as IDataGridRow)?.ReadOnly == true)
         {
           if (e.Value != null)
           {
@@ -2393,6 +2402,8 @@ protected override void OnMouseDown(MouseEventArgs e)
 				{
 					// The grid threw while ending edit, so the editor is reopened and the caller
 					// is told editing is unfinished.
+					if (cancelBeginEdit)
+						CellBeginEdit -= GridViewControl_CancelCellBeginEdit;
 					BeginEdit(true);
 					return false;
 				}
@@ -2867,7 +2878,7 @@ protected override void OnMouseDown(MouseEventArgs e)
         /// </summary>
         private void SimplyGridView_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
-          if (Rows.Count > GetSourceCount())
+          if (CurrentCell.RowIndex >= GetSourceCount())
             return;
 
           if (e.Control is TextBox) {

@@ -162,9 +162,9 @@ namespace Privolia.UI.Controls.GridView
                     if ((m_secondaryGroups != null) && (m_secondaryGroups.IndexOf(Columns[colIndex]) == -1))
                         return false;
 
-                    // Equals is called on the primary cell's value, so that value must not be null
-                    // in grouped rows.
-                    if (!Rows[rowIndex].Cells[m_primaryGroup.Index].Value.Equals(Rows[rowIndex - 1].Cells[m_primaryGroup.Index].Value))
+                    // The primary cell values are compared with the static Equals, so a null value
+                    // only matches another null value.
+                    if (!object.Equals(Rows[rowIndex].Cells[m_primaryGroup.Index].Value, Rows[rowIndex - 1].Cells[m_primaryGroup.Index].Value))
                         return false;
                 }
 

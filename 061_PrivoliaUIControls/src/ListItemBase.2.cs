@@ -71,8 +71,8 @@ namespace Privolia.UI.Controls
         /// <returns></returns>
         public virtual Object Clone()
         {
-            // The result is always a ListItemBase, even when it is cloned from a subclass.
-            ListItemBase dupItem = new ListItemBase(DisplayString, ID); 
+            // The result has the same runtime type as the item it is cloned from.
+            ListItemBase dupItem = (ListItemBase)MemberwiseClone(); 
             CopyTo(dupItem);
             return dupItem;
         }
@@ -106,7 +106,7 @@ namespace Privolia.UI.Controls
         /// <returns></returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (m_display == null ? 0 : m_display.GetHashCode()) ^ m_value.GetHashCode();
         }
     }
 

@@ -743,8 +743,8 @@ namespace Privolia.UI.Controls
         }
 
         /// <summary>
-        /// Compares by value, yet GetHashCode stays reference-based, so equal instances can hash
-        /// differently in hashed collections.
+        /// Compares by value. GetHashCode is taken from the stored date, so equal instances hash
+        /// alike in hashed collections.
         /// </summary>
         public override bool Equals(object o)
         {
@@ -763,7 +763,7 @@ namespace Privolia.UI.Controls
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return m_date.GetHashCode();
         }
 
         private const int MINYEAR = 0;

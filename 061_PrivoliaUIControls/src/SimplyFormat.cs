@@ -77,8 +77,8 @@ namespace Privolia.UI.Controls
                 num = num * Math.Pow(10.0, decs);
 
             // The decimal conversion throws when the scaled value is beyond decimal's range. A
-            // fraction left after scaling keeps its '.', which breaks the separator placement.
-            decimal strNum = (decimal)num;
+            // fraction left after scaling is rounded away, so the digit string carries no '.'.
+            decimal strNum = Math.Round((decimal)num, 0, MidpointRounding.AwayFromZero);
 
             string szTemp = strNum.ToString();
 

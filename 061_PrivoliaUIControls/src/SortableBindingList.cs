@@ -128,10 +128,10 @@ namespace Privolia.UI.Controls
                     else
                     {
                         //try to compare the two string if they are reference equal
-                        if (x.Equals(y) || comparableX == null && comparableY == null)
+                        if (x.Equals(y) || xValue == null && yValue == null)
                             passResult = 0;
                         else // string compare name 
-                            passResult = xValue.ToString().CompareTo(yValue.ToString());
+                            passResult = string.Compare(xValue == null ? null : xValue.ToString(), yValue == null ? null : yValue.ToString());
                     }
                 }
 

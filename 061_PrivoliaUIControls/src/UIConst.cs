@@ -150,9 +150,9 @@ namespace Privolia.UI.Controls
                 throw new System.FormatException();
 
             string fontName = parms[0].Trim();
-            // float.Parse uses the current culture, so "8.5" can fail under a culture whose
-            // decimal separator is a comma.
-            float fontSize = float.Parse(parms[1].Trim());
+            // float.Parse uses the invariant culture, so the decimal separator is always a dot,
+            // as in "8.5".
+            float fontSize = float.Parse(parms[1].Trim(), System.Globalization.CultureInfo.InvariantCulture);
 
             System.Drawing.FontStyle sty = System.Drawing.FontStyle.Regular;
             // With four or more comma parts the style is ignored and the font stays Regular.

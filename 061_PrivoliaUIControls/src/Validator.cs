@@ -121,7 +121,7 @@ namespace Privolia.UI.Controls
             // A minus sign is allowed only at position 0 and only when the existing '-' would be
             // replaced by the selection.
             if (IsMinusSign(charInput) &&
-				(iSelBegin != 0 || textNum.IndexOf('-') > iSelBegin + iSelLength))
+				(iSelBegin != 0 || textNum.IndexOf('-') >= iSelBegin + iSelLength))
                 return true;
 
 			//  Big numbers?

@@ -35,8 +35,13 @@ namespace MelmeNex.Shared
         [DllImport(GDI32_DLL, ExactSpelling = true, SetLastError = true)]
         public static extern bool DeleteDC(IntPtr hdc);
 
-        [DllImport(GDI32_DLL, ExactSpelling = true, SetLastError = true)]
-        public static extern bool ReleaseDC(IntPtr hdc);
+        public static bool ReleaseDC(IntPtr hdc)
+        {
+            return ReleaseDCNative(IntPtr.Zero, hdc);
+        }
+
+        [DllImport("user32.dll", EntryPoint = "ReleaseDC", ExactSpelling = true, SetLastError = true)]
+        private static extern bool ReleaseDCNative(IntPtr hWnd, IntPtr hDC);
 
         /// <summary>
         /// Returns the object previously selected; keep it and select it back before deleting the

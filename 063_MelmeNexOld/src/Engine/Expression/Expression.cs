@@ -436,9 +436,9 @@ namespace MelmeNex.Old.Engine.Expression
 			}
 			else
 			{
-                // With no subscriber, nobody else will release the tree lock, so a virtual root
-                // that is evaluating as root releases it here.
-                if (IsVirtualRoot && IsEvaluatingAsRoot)
+                // With no subscriber, nobody else will release the tree lock, so a root or virtual
+                // root that is evaluating as root releases it here.
+                if ((IsRoot || IsVirtualRoot) && IsEvaluatingAsRoot)
                 {
                     Root.UnlockEvaluation();
                 }

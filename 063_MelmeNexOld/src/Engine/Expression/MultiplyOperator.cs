@@ -62,8 +62,8 @@ namespace MelmeNex.Old.Engine.Expression
         #region Data
         static MultiplyOperator()
         {
-            // This reports bool even though Evaluate returns a double.
-            ms_valueType = typeof(bool);
+            // This reports double, matching what Evaluate returns.
+            ms_valueType = typeof(double);
         }
         private static Type ms_valueType;
         #endregion

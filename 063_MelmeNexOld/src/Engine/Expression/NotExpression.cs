@@ -41,9 +41,8 @@ namespace MelmeNex.Old.Engine.Expression
                 object obj = Operand.Evaluate(args);
                 bool b = false;
 
-                // A non-boolean operand is logged and treated as false; a null operand result
-                // would throw on GetType.
-                if (obj.GetType() == Expression.ms_boolType)
+                // A non-boolean or null operand result is logged and treated as false.
+                if (obj != null && obj.GetType() == Expression.ms_boolType)
                 {
                     b = !(bool)obj;
                 }

@@ -116,9 +116,8 @@ namespace MelmeNex.Old.Engine.Expression
             get { return m_stateCriteria; }
             set 
             {
-                // The value is dereferenced before any null test, so assigning null throws here
-                // rather than clearing the criteria.
-                if (m_stateCriteria != value && value.ValueType == Expression.ms_boolType)
+                // A null value clears the criteria; any other value must be of Boolean type.
+                if (m_stateCriteria != value && (null == value || value.ValueType == Expression.ms_boolType))
                 {
                     m_stateCriteria = value;
 
@@ -147,7 +146,7 @@ namespace MelmeNex.Old.Engine.Expression
             get { return m_resetCriteria; }
             set 
             {
-                if (m_resetCriteria != value && value.ValueType == Expression.ms_boolType)
+                if (m_resetCriteria != value && (null == value || value.ValueType == Expression.ms_boolType))
                 {
                     m_resetCriteria = value;
                     if (null != m_resetCriteria)
@@ -175,7 +174,7 @@ namespace MelmeNex.Old.Engine.Expression
                 // The guard compares against m_stateCriteria, not m_comparisonCriteria, so
                 // assigning the same object as the state criteria is logged as an error and
                 // rejected.
-                if (m_stateCriteria != value && value.ValueType == Expression.ms_boolType)
+                if (m_stateCriteria != value && (null == value || value.ValueType == Expression.ms_boolType))
                 {
                     m_comparisonCriteria = value;
                     if (null != m_comparisonCriteria)
@@ -271,7 +270,10 @@ namespace MelmeNex.Old.Engine.Expression
         public void ResetSessionState()
         {
             //Because ComparisonCriteria may modify EvaluationContext, we need refresh it to the root ctx before next iteration
-            StateCriteria.EvaluationContext = this.EvaluationContext;
+            if (null != StateCriteria)
+            {
+                StateCriteria.EvaluationContext = this.EvaluationContext;
+            }
 
             m_isThresholdMet = false;
             m_isStateChanged = false;
@@ -346,7 +348,7 @@ namespace MelmeNex.Old.Engine.Expression
 
         /// <summary>
         /// Counts history entries for which ComparisonCriteria is TRUE and sets m_isThresholdMet
-        /// from that count; it throws if ComparisonCriteria is null.
+        /// from that count; if ComparisonCriteria is null, every entry counts as a match.
         /// </summary>
         protected bool EvaluateComparisonCriteria(BaseWindowEventArgs args)
         {
@@ -369,7 +371,7 @@ namespace MelmeNex.Old.Engine.Expression
 
                         // Example with IsContiguous and results TRUE, TRUE, FALSE, TRUE (newest
                         // first): found is 2, not 3.
-                        if ((bool)ComparisonCriteria.Evaluate(sargs))
+                        if (null == ComparisonCriteria || (bool)ComparisonCriteria.Evaluate(sargs))
                         {
                             found++;
                         }

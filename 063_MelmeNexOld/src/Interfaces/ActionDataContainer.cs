@@ -296,7 +296,7 @@ namespace MelmeNex.Old.Interfaces
         {
             // The type is written as an attribute so that the serializer can restore the derived
             // type through XmlInclude.
-            writer.WriteAttributeString("xsi:type", typeof(SignalActionDataContainer).Name);
+            writer.WriteAttributeString("xsi", "type", XmlSchema.InstanceNamespace, typeof(SignalActionDataContainer).Name);
             writer.WriteAttributeString(SignalXmlAttribName, this.SignalType.ToString());
 
             base.WriteXml(writer);

@@ -225,7 +225,7 @@ namespace MelmeNex.Old.Interfaces
                 {
                     // If someone has already set the endDate to +n, use its start date as the base
                     double relativeDays = Double.Parse(unfilteredContent.ToString().Substring(1));
-                    transformedValue = targetRule.StartDate.Value.AddDays(relativeDays);
+                    transformedValue = (targetRule.StartDate ?? DateTime.Now).AddDays(relativeDays);
                 }
                 else
                 {

@@ -243,8 +243,10 @@ namespace MelmeNex.Old
         QueueCollectionOfActionsToExec(ruleExecutor, args.FiredEventArgs.WindowElement, null);
         ruleExecutor.DoExecution();
       }
-      catch (Exception)
+      catch (Exception e)
       {
+        IPALogger.Instance.WriteEvent(LogFile.RecordType.Error, string.Format("Rule '{0}' failed to execute its actions: {1}", this.GUID, e.Message));
+        Criteria.UnlockEvaluation();
         return;
       }
     }
@@ -681,7 +683,7 @@ namespace MelmeNex.Old
               EvaluationContext context = (EvaluationContext)objectRead.Deserialize(reader);
 
               //Take the Session out of the rule which will list the session's proper context..
-              (ExpressionMap[key] as Session).ContextHistory.AddFirst(context);
+              (ExpressionMap[key] as Session).ContextHistory.AddLast(context);
             }
           }
         }

@@ -115,9 +115,9 @@ namespace MelmeNex.Old
 
         public void ClearQueue()
         {
-            // The loop index is left as it was, so after a clear, new entries below that index are
-            // skipped until the index falls behind the count again.
+            // The loop index is reset with the list, so entries queued after a clear run from the start.
             _executionCollect.Clear();
+            _loopIdx = 0;
         }
 
         public void DoExecution()
@@ -208,9 +208,18 @@ namespace MelmeNex.Old
                             IPALogger.Instance.WriteEvent(LogFile.RecordType.Debug, string.Format("RuleExecutorPack executing: {0}", pack.Action.Header.ToString()));
                         }
 
-                        // An exception here leaves the running flag set and the index unchanged,
-                        // so later DoExecution calls return without running.
-                        pack.Service.ExecuteAction(pack.NotifyRule, pack.Action);
+                        // An exception here moves the index past the entry and clears the running
+                        // flag before it is passed on, so later DoExecution calls still run.
+                        try
+                        {
+                            pack.Service.ExecuteAction(pack.NotifyRule, pack.Action);
+                        }
+                        catch
+                        {
+                            _loopIdx++;
+                            _doingExec = false;
+                            throw;
+                        }
                         OnEntryExecutionCompleted(pack.Action);
                     }
                     _loopIdx++;

@@ -114,7 +114,10 @@ namespace Covid19PayrollWizard.Sage50Adapter
 			{
 				// Only clean up if hash was opened
 				if (IntPtr.Zero != hHash)
+				{
 					CryptoApi.CryptDestroyHash(hHash);
+					hHash = IntPtr.Zero;
+				}
 
 				// Only clean up if provider was acquired.
 				if (IntPtr.Zero != hProv)

@@ -227,16 +227,17 @@ namespace Sage.OverDrive.Engine
 
         private void RefreshConfig()
         {
-            // Reloads at most once every 10 seconds, and only when the data path is local.
-            if (((DateTime.Now - ConfigLastCheckDate) > RefreshConfigTimeSpan) && HasLocalDataPath)
+            // Reloads at most once every 10 seconds when the data path is local, and loads once
+            // when no config task has been started yet.
+            if (CurrentTask == null || (((DateTime.Now - ConfigLastCheckDate) > RefreshConfigTimeSpan) && HasLocalDataPath))
             {
                 RunSetupTask();
             }
 
             // Blocks the calling thread until the current config load or save has finished, so
-            // readers never see a half-written configuration. Throws if CurrentTask is still null,
-            // which happens when the data path is not local and no task was ever started.
-            Task.WaitAll(CurrentTask);
+            // readers never see a half-written configuration.
+            if (CurrentTask != null)
+                Task.WaitAll(CurrentTask);
         }
 
         private async Task RunGetConfigTaskAsync()

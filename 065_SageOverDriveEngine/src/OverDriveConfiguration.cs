@@ -35,7 +35,8 @@ namespace Sage.OverDrive.Engine
 			if (CurrentConfigurationVersion < LatestConfigurationVersion)
 			{
 				UpdateConfigurationVersion();
-				ScheduledBackupsOrDataSyncExist = ConfigDataSources.DataSources.Count(x => x.UseDataSync || (x.UseBackup && x.ScheduledBackups.Count > 0)) > 0;
+				if (ConfigDataSources != null && ConfigDataSources.DataSources != null)
+					ScheduledBackupsOrDataSyncExist = ConfigDataSources.DataSources.Count(x => x.UseDataSync || (x.UseBackup && x.ScheduledBackups.Count > 0)) > 0;
 			}
 		}
 
@@ -692,6 +693,7 @@ namespace Sage.OverDrive.Engine
 						{
 							passwordIsValid = false;
 							MessageBox.Show(ResourceManager.Instance.GetString("OverDrive.Engine.WindowsCredentialsUnkownError"), "Office 365 Sync", MessageBoxButtons.OK, MessageBoxIcon.Error);
+							continue;
 						}
 
 						securePasswordPtr = Marshal.SecureStringToCoTaskMemUnicode(credDlg.Password);
@@ -787,6 +789,11 @@ namespace Sage.OverDrive.Engine
 						// account with a blank password.
 						if (e.NativeErrorCode == 1327) //Account restriction - ERROR_ACCOUNT_RESTRICTION
 						{
+							// Validation may raise it before the configuration was saved above.
+							if (!passwordIsValid && config != null)
+							{
+								config.ChangeOrCreateConfig();
+							}
 							passwordIsValid = true;
 						}
 						else
@@ -797,7 +804,9 @@ namespace Sage.OverDrive.Engine
 					}
 					finally
 					{
-						Marshal.ZeroFreeCoTaskMemUnicode(securePasswordPtr);
+						if (securePasswordPtr != IntPtr.Zero)
+							Marshal.ZeroFreeCoTaskMemUnicode(securePasswordPtr);
+						securePasswordPtr = IntPtr.Zero;
 					}
 				}
 				while (!credCanceled && !passwordIsValid);

@@ -15,6 +15,7 @@ namespace Sage.Zenvato.Common
         protected uint m_asOfDatePeriod;
         protected uint m_asOfPeriodBegin;
         private ArrayList m_accountIDs;
+        private bool m_accountIDsAssigned;
         private ArrayList m_accountTypes;
         private ActiveFlagFilterType m_ActiveFlagFilter;
         private bool m_includeZeroBalanceAccounts;
@@ -60,12 +61,14 @@ namespace Sage.Zenvato.Common
                 if (m_accountIDs == null)
                 {
                     m_accountIDs = new ArrayList();
+                    m_accountIDsAssigned = false;
                 }
                 return m_accountIDs;
             }
             set
             {
                 m_accountIDs = value;
+                m_accountIDsAssigned = true;
             }
         }
 
@@ -188,10 +191,10 @@ namespace Sage.Zenvato.Common
 
         public bool IsAccountIDIncluded(string id)
         {
-            // A null list means no filter, so every ID is included. An empty list excludes every
-            // ID. The AccountIDs getter creates an empty list, so touching it turns "include all"
-            // into "include none".
-            return (m_accountIDs == null || m_accountIDs.Contains(id));
+            // A null list means no filter, so every ID is included. An assigned empty list excludes every
+            // ID. An empty list created by the AccountIDs getter is treated like a null list, so every ID
+            // is included.
+            return (m_accountIDs == null || (m_accountIDs.Count == 0 && !m_accountIDsAssigned) || m_accountIDs.Contains(id));
         }
         #endregion
     }

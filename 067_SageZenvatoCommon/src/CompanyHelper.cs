@@ -8,6 +8,7 @@ namespace Sage.Zenvato.Common
         /// The entry point is the exported decorated name, matched exactly.
         /// </summary>
         [DllImport( "Basics.dll", EntryPoint = "?IsSampleCompany@@YG_NXZ", ExactSpelling = true )]
+        [return: MarshalAs( UnmanagedType.I1 )]
         public static extern bool IsSampleCompany();
     }
 }

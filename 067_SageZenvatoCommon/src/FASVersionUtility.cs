@@ -12,6 +12,10 @@ namespace Sage.Zenvato.Common
             string FASRegKey = FlavorManager.GetProductRegKey() + "FAS";
             using (RegistryKey rkFAS = Registry.LocalMachine.OpenSubKey(FASRegKey))
             {
+                if (null == rkFAS)
+                {
+                    return isFASUpdated;
+                }
                 string installedFasVersion = (string)rkFAS.GetValue("Version");
 
                 string CurrentFasVersionRegKey = checkForBestFASFirstStep ? "SOFTWARE\\Best Software\\FAS 50 Asset Accounting - Zenvato Edition" : "SOFTWARE\\Best Software\\FAS for Zenvato by Sage";

@@ -340,8 +340,13 @@ namespace Sage.Zenvato.Common
         [return: MarshalAs(UnmanagedType.I1)]
         public static extern bool MultiFlavorSupportsFlavorInterop(WelvivioProductTypeCode eFlavor);
         [DllImport("PchUp.dll", EntryPoint = "?SwitchFlavor@@YGXW4WelvivioProductTypeCode@@@Z", ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
-        [return: MarshalAs(UnmanagedType.I1)]
-        public static extern bool SwitchFlavorInterop(WelvivioProductTypeCode enNewCodeFlavor);
+        private static extern void SwitchFlavorNative(WelvivioProductTypeCode enNewCodeFlavor);
+        public static bool SwitchFlavorInterop(WelvivioProductTypeCode enNewCodeFlavor)
+        {
+            // The native switch returns nothing, so completion is reported as success.
+            SwitchFlavorNative(enNewCodeFlavor);
+            return true;
+        }
         [DllImport("PchUp.dll", EntryPoint = "?OrdinalToProductTypeEx@@YG?AW4WelvivioProductTypeCode@@HPAD@Z", ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
         public static extern WelvivioProductTypeCode OrdinalToProductTypeInterop(int nOrdinal, System.Text.StringBuilder sFlavor);
         [DllImport("PchUp.dll", EntryPoint = "_GetFlavor@4", ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]

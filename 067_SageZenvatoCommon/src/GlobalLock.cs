@@ -30,8 +30,8 @@ namespace Sage.Zenvato.Common
 
         /// <summary>
         /// Returns false when the file already exists, including a file left over from a crashed
-        /// holder. Nothing here removes a stale file. The exists-then-create check is not atomic,
-        /// so two processes can both pass it.
+        /// holder. Nothing here removes a stale file. The create fails if the file already exists,
+        /// so only one process can pass it.
         /// </summary>
         public bool Start()
         {
@@ -41,7 +41,7 @@ namespace Sage.Zenvato.Common
                 {
                     // The handle is disposed before HasLock is set. A failure while hiding the
                     // file leaves the file in place but HasLock false.
-                    using (File.Create(Path))
+                    using (File.Open(Path, FileMode.CreateNew))
                     {
                         // hide the file
                         FileAttributes attributes = File.GetAttributes(Path);

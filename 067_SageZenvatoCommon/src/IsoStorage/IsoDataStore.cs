@@ -80,8 +80,8 @@ namespace Sage.Zenvato.Common.IsoStorage
             {
                 try
                 {
-                    // OpenOrCreate keeps the existing content and starts writing at offset 0.
-                    stream = new IsolatedStorageFileStream(filename, FileMode.OpenOrCreate, StorageArea);
+                    // Create discards any existing content and starts writing at offset 0.
+                    stream = new IsolatedStorageFileStream(filename, FileMode.Create, StorageArea);
                 }
                 catch (System.IO.IOException)
                 {

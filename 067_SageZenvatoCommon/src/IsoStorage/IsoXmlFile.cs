@@ -58,10 +58,17 @@ namespace Sage.Zenvato.Common.IsoStorage
                         // This requires a parameterless constructor or you will explain
                         // the return of a null object.
                         XmlSerializer xmlMembers = new XmlSerializer(this.RecordType);
-                        // Returns null when the result is not an IXmlSerializableRecord. Errors
-                        // that XmlSerializer wraps in InvalidOperationException are not caught
-                        // here and reach the caller.
+                        // Returns null when the result is not an IXmlSerializableRecord. Other
+                        // errors that XmlSerializer wraps in InvalidOperationException are not
+                        // caught here and reach the caller.
                         return xmlMembers.Deserialize(reader) as IXmlSerializableRecord;
+                    }
+                    catch (InvalidOperationException ex)
+                    {
+                        // Malformed XML arrives wrapped by the serializer.
+                        if (!(ex.InnerException is XmlException))
+                            throw;
+                        return null;
                     }
                     catch (XmlException)
                     {

@@ -96,6 +96,8 @@ namespace Sage.Zenvato.Common.JsonSerialization
                     }
 
                     m_nestDotNetObjProviderLookup[nestedFieldInfo].Enqueue(Tuple.Create(nestedObjProvider, mapping.Value));
+                    if (mapping.Value.HasAlternate)
+                        m_nestDotNetObjProviderLookup[nestedFieldInfo].Enqueue(Tuple.Create(nestedObjProvider, mapping.Value));
                     // A member can be added more than once. Each added entry produces one
                     // CreateProperty call, which dequeues one mapping.
                     members.Add(nestedFieldInfo);

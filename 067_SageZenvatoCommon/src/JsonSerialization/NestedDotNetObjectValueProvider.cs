@@ -44,7 +44,7 @@ namespace Sage.Zenvato.Common.JsonSerialization
             else
             {
                 var nestedObj = UnderlyingValueProvider.GetValue(target);
-                value = NestedProvider.GetValue(nestedObj);
+                value = nestedObj == null ? null : NestedProvider.GetValue(nestedObj);
             }
             return value;
         }

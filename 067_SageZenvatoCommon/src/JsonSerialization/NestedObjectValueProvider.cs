@@ -198,7 +198,10 @@ namespace Sage.Zenvato.Common.JsonSerialization
                 else if (property.PropertyType != typeof(string))
                 {
                     //by default attempt to convert things if needed
-                    val = Convert.ChangeType(valueJToken.ToString(), property.PropertyType);
+                    var targetType = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+                    val = targetType.IsEnum
+                        ? Enum.Parse(targetType, valueJToken.ToString())
+                        : Convert.ChangeType(valueJToken.ToString(), targetType);
                 }
                 property.ValueProvider.SetValue(target, val);
             }

@@ -284,7 +284,20 @@ namespace Sage.Zenvato.Common
 			// second argument throws if the value does not exist.
 			if (m_OpenMode == RegistryOpenMode.Write)
 			{
-				this.m_CurrentKey.DeleteValue(keyName);
+				if (IsPreferenceFlavorized(keyName))
+				{
+					using (RegistryKey flavorKey = m_CurrentKey.OpenSubKey(FlavorManager.GetProductID(), true))
+					{
+						if (flavorKey != null)
+						{
+							flavorKey.DeleteValue(keyName);
+						}
+					}
+				}
+				else
+				{
+					this.m_CurrentKey.DeleteValue(keyName);
+				}
 			}
 		}
 
@@ -974,7 +987,7 @@ namespace Sage.Zenvato.Common
 				// into the version, even if letters appear again later.
 				for( int i = 0, len = iniName.Length; i < len; i++ )
 				{
-					if( iniName[i + 1] == '.' )
+					if( iniName[i] == '.' )
 					{
 						break;
 					}

@@ -15,6 +15,7 @@ namespace Sage.Zenvato.Common
         /// <summary>
         /// Attachment info for an email.
         /// </summary>
+        [Serializable]
         public class MailAttachment
         {
             /// <summary>

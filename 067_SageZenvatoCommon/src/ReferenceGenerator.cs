@@ -94,8 +94,13 @@ namespace Sage.Zenvato.Common
 					}
 					if (index2 == 0)
 					{
-						IsUpperChanged = false;
-						IsAllTextIncrement = true;
+						if (value.ToCharArray()[0] == '9')
+						{
+							IsUpperChanged = false;
+							IsAllTextIncrement = true;
+						}
+						else if (Char.IsDigit(value.ToCharArray()[0]))
+							IsUpperChanged = false;
 						break;
 					}
 				}

@@ -16,8 +16,8 @@ namespace Sage.Zenvato.Common
                 Type type               = assembly.GetType(typeName);
                 PropertyInfo propInfo   = type.GetProperty(property);
                 
-                // You need to create an instance before you can get the property.
-                object obj              = Activator.CreateInstance(type);
+                // A static property needs no instance; otherwise create one before you can get the property.
+                object obj              = propInfo.GetGetMethod(true).IsStatic ? null : Activator.CreateInstance(type);
                 value                   = propInfo.GetValue(obj, index);
             }
             catch (Exception)

@@ -288,15 +288,12 @@ namespace Sage.Zenvato.Common
         /// <returns></returns>
         public static string[] GetSubKeyNames(string path)
         {
-            string[] subKeyName = null;
-            if (CreateHKLMSubKey(path))
+            string[] subKeyName = new string[0];
+            using (RegistryKey thisKey = Registry.LocalMachine.OpenSubKey(path))
             {
-                using (RegistryKey thisKey = Registry.LocalMachine.OpenSubKey(path, true))
+                if (thisKey != null)
                 {
-                    if (thisKey != null)
-                    {
-                        subKeyName = thisKey.GetSubKeyNames();
-                    }
+                    subKeyName = thisKey.GetSubKeyNames();
                 }
             }
             return subKeyName;
@@ -310,15 +307,12 @@ namespace Sage.Zenvato.Common
         /// <returns></returns>
         public static string[] GetValueNames(string path)
         {
-            string[] registryNames = null;
-            if (CreateHKLMSubKey(path))
+            string[] registryNames = new string[0];
+            using (RegistryKey thisKey = Registry.LocalMachine.OpenSubKey(path))
             {
-                using (RegistryKey thisKey = Registry.LocalMachine.OpenSubKey(path, true))
+                if (thisKey != null)
                 {
-                    if (thisKey != null)
-                    {
-                        registryNames = thisKey.GetValueNames();
-                    }
+                    registryNames = thisKey.GetValueNames();
                 }
             }
             return registryNames;

@@ -26,8 +26,11 @@ namespace Sage.Zenvato.Common.Scheduler.TaskSchedulerInterop
         /// </summary>
         [PreserveSig()]
         int Next([In] uint RequestCount, out IntPtr Names, out uint Fetched);
+        [PreserveSig()]
         int Skip([In] uint Count);
+        [PreserveSig()]
         int Reset();
+        [PreserveSig()]
         int Clone([MarshalAs(UnmanagedType.Interface)] out IEnumWorkItems EnumWorkItems);
     }
 }

@@ -203,7 +203,7 @@ namespace Sage.Zenvato.Common
 
                 // ExitCode can be read only after the process has exited. The wait loop also ends
                 // early if the helper stops responding.
-                return mailProcess.ExitCode;
+                return mailProcess.HasExited ? mailProcess.ExitCode : eMAPIEmail_Error_General;
             }
             catch (Exception ex)
             {
@@ -215,7 +215,7 @@ namespace Sage.Zenvato.Common
                     return eMAPIEmail_Error_General;
                 }
 
-                return mailProcess.ExitCode;
+                return mailProcess.HasExited ? mailProcess.ExitCode : eMAPIEmail_Error_General;
             }
             finally
             {

@@ -211,9 +211,9 @@ namespace Sage.Zenvato.Common
                                            WHEN 11 THEN 'Serialized Assembly'
                                         END AS 'Item Class', 
                                        LastTransactionDate ";
-					// The inner join keeps only items that have at least one row in the listed
-					// journals. LastTransactionDate is the latest RowDate among those rows.
-					s_queryFrom = @"FROM LineItem INNER JOIN ( SELECT ItemRecordNumber, MAX(RowDate) AS LastTransactionDate FROM JrnlRow WHERE ItemRecordNumber <> 0 AND Journal IN (1,2,3,4,7,8,10,11,12) GROUP BY ItemRecordNumber ) AS RowActivity ON LineItem.ItemRecordNumber = RowActivity.ItemRecordNumber ";
+					// The left outer join keeps every item, with a null LastTransactionDate for items
+					// with no row in the listed journals. Otherwise LastTransactionDate is the latest RowDate among those rows.
+					s_queryFrom = @"FROM LineItem LEFT OUTER JOIN ( SELECT ItemRecordNumber, MAX(RowDate) AS LastTransactionDate FROM JrnlRow WHERE ItemRecordNumber <> 0 AND Journal IN (1,2,3,4,7,8,10,11,12) GROUP BY ItemRecordNumber ) AS RowActivity ON LineItem.ItemRecordNumber = RowActivity.ItemRecordNumber ";
 
 					// Classes 6 and 7, the activity and charge items in the CASE above, are never
 					// offered. The trailing AND is completed by part 2.

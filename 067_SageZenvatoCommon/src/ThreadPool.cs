@@ -185,6 +185,7 @@ namespace Sage.Zenvato.Common
 		protected virtual void Dispose(bool disposing)
 		{
 			if(disposing && m_bActive)
+			using(new ThreadPool.LockState(m_objSync))
 			{
 				ClearPendingRequests();
 				m_bActive = false;
@@ -538,19 +539,25 @@ namespace Sage.Zenvato.Common
 					else if(m_bActive)
 					{
 						MoveThread(false);
-                        signal.WaitOne();
+                        if (m_bActive)
+                            signal.WaitOne();
 						MoveThread(true);
 					}
 				}while(m_bActive);
+				// pass the wake-up on so every other sleeping thread of this kind also leaves
+				signal.Set();
 			}
 			catch(Exception)
 			{
 				// remove the thread from the running list ... this one got ABORTED
+				using(new ThreadPool.LockState(m_objSync))
+				{
 				m_ThreadTaskMap.Remove( Thread.CurrentThread );
 				m_WorkingThreads.Remove( Thread.CurrentThread );
 				m_SleepingOverflowThreads.Remove( Thread.CurrentThread );
                 m_SleepingThreads.Remove( Thread.CurrentThread );
                 m_ThreadSignalMap.Remove( Thread.CurrentThread );
+				}
 			}
 		}
 

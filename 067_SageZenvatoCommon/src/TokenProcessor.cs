@@ -110,7 +110,7 @@ namespace Sage.Zenvato.Common
 									{
 										token_value = token_value.ToUpper();
 									}
-									else if(bIsFrontUp && !bIsFlippedUp )
+									else if(bIsFrontUp && !bIsFlippedUp && token_value.Length > 0 )
 									{
 										token_value = string.Format("{0}{1}", char.ToUpper(token_value[0]).ToString(), 
 											token_value.Substring(1, token_value.Length-1).ToLower());

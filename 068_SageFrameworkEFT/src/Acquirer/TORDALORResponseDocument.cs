@@ -363,13 +363,13 @@ namespace Sage.Framework.EFT.Acquirer
 		{
 			get
 			{
-				// Convert.ToDecimal parses with the current culture, so a reply using a different
-				// decimal separator can parse wrongly or fall back to 0.
+				// Convert.ToDecimal parses with the invariant culture, so the reply's decimal
+				// separator is read the same whatever the machine's locale.
 				decimal result = new decimal(0);
 				string s = this.SafeGetValue("TransactionResponse/Amount", "");
 				try
 				{
-					result = Convert.ToDecimal(s);
+					result = Convert.ToDecimal(s, System.Globalization.CultureInfo.InvariantCulture);
 				}
 				catch (Exception)
 				{

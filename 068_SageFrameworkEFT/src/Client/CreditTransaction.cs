@@ -7,9 +7,9 @@ namespace Sage.Framework.EFT.Client
     public override bool ExecuteTransaction(IEFTRequestResponse rr)
     {
       bool result = true;
-      // Unboxing throws when the request lacks an acquisition mode, even when a prior reference
-      // would route around it.
-      AccountDataAcquisitionModes acquisitionMode = (AccountDataAcquisitionModes)rr.RequestValues[RequestValueKeys.AccountDataAcquisitionMode];      
+      // The acquisition mode is read only when no prior reference is present, since unboxing
+      // throws when the request lacks one.
+      AccountDataAcquisitionModes acquisitionMode;
 
       // A prior transaction reference means the credit refers to an earlier transaction, so no
       // card data is gathered.
@@ -19,6 +19,7 @@ namespace Sage.Framework.EFT.Client
       }
       else
       {
+        acquisitionMode = (AccountDataAcquisitionModes)rr.RequestValues[RequestValueKeys.AccountDataAcquisitionMode];
         // Modes not listed, such as Automatic, leave result true without doing anything.
         switch(acquisitionMode)
         {

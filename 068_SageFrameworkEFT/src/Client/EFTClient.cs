@@ -148,9 +148,9 @@ namespace Sage.Framework.EFT.Client
               break;
             }
           }
-          // SystemValues is null afterwards, so a second Execute on the same client throws when it
-          // writes to it.
-          SystemValues = null;
+          // SystemValues is emptied afterwards, so a second Execute on the same client starts from
+          // fresh system values.
+          SystemValues = new Dictionary<string, object>();
           EFTEventLog.Instance.WriteEvent(EFTLogFile.RecordType.RequestResponse, "Transaction End ================================================================");
         }
       }

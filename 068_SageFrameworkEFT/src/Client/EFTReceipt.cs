@@ -240,6 +240,7 @@ namespace Sage.Framework.EFT.Client
             String text = String.Empty;
             int skipBefore = 0;
 
+            if (lineNode.Attributes != null)
             foreach (XmlAttribute attr in lineNode.Attributes)
             {
                 if (attr.Name == "align")

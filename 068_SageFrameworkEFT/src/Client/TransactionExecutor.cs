@@ -238,6 +238,7 @@ namespace Sage.Framework.EFT.Client
             rr.ResponseValues["TransactionCode"] = TransactionCodes.Sale;
             rr.SystemValues["PriorTransactionReference"] = rr.ResponseValues["Reference"];
             rr.SystemValues["PriorTransactionID"] = rr.ResponseValues["TransactionID"];
+            string priorTransactionId = (string)rr.ResponseValues["TransactionID"];
 
             bool captured = false;
             // A HostError does not prove the capture failed, so the status query decides. Up to
@@ -254,9 +255,8 @@ namespace Sage.Framework.EFT.Client
                 }
                 else if ((ResultCodes)rr.ResponseValues["ResultCode"] == ResultCodes.HostError)
                 {
-                    // This reads TransactionID from the latest response, which may not be the
-                    // pre-auth's ID any more.
-                    IEFTRequestResponse inquiryRR = QueryTransactionStatus(rr, (string)rr.ResponseValues["TransactionID"]);
+                    // This uses the pre-auth's TransactionID saved before the first forward.
+                    IEFTRequestResponse inquiryRR = QueryTransactionStatus(rr, priorTransactionId);
                     if ((ResultCodes)inquiryRR.ResponseValues["ResultCode"] == ResultCodes.Unknown)
                     {
                         captured = false;
@@ -340,7 +340,7 @@ namespace Sage.Framework.EFT.Client
                 }
                 else if ((ResultCodes)rr.ResponseValues["ResultCode"] == ResultCodes.RequestValueError)
                 {
-                    success = true;
+                    success = false;
                     break;
                 }
                 else
@@ -353,8 +353,8 @@ namespace Sage.Framework.EFT.Client
             // pre-auth's identifiers are not kept as if valid.
             if (success)
             {
-                // Only a plain Success is relabelled Voided. A status-query merge or a
-                // RequestValueError keeps its own result code.
+                // Only a plain Success is relabelled Voided. A status-query merge keeps its
+                // own result code.
                 if ((ResultCodes)rr.ResponseValues["ResultCode"] == ResultCodes.Success)
                 {
                     rr.ResponseValues["ResultCode"] = ResultCodes.Voided;

@@ -29,7 +29,8 @@ namespace Sage.Framework.EFT.Client
                 case TransactionCodes.Authorization:
                     AccountDataAcquisitionModes acquisitionMode = (AccountDataAcquisitionModes)((Dictionary<string, object>)((IEFTClientRequestResponse)rr).RequestValues)["AccountDataAcquisitionMode"];
                     // Swipe, with or without manual backup, goes to the Manual handler, because
-                    // that handler covers card capture either way.
+                    // that handler covers card capture either way. MSRWithManualBackup is the
+                    // same value as Manual, so Manual goes there too.
                     if (acquisitionMode == AccountDataAcquisitionModes.MSR 
                         || acquisitionMode == AccountDataAcquisitionModes.MSRWithManualBackup)
                     {
@@ -43,7 +44,7 @@ namespace Sage.Framework.EFT.Client
                     {
                         return CreateTransactionHandler("EFTClient.Transaction.ManualNoPrompt");
                     }
-                    // An acquisition mode not matched above, such as Manual, falls through to
+                    // An acquisition mode not matched above falls through to
                     // return null here. Callers must handle a null handler.
                     break;
                 case TransactionCodes.PriorAuthorizationSale:

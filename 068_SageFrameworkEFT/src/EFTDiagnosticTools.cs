@@ -37,6 +37,12 @@ namespace Sage.Framework.EFT
                         EFTEventLog.Instance.WriteEvent(EFTEventLog.RecordType.RequestResponse, "{0}: {1}", kvp.Key, "XX/XX");
                     }
                 }
+                else if (kvp.Key == "CVV")
+                {
+                    // Only whether a security code is present is logged, never its value.
+                    string result = (kvp.Value != null && !string.IsNullOrEmpty(kvp.Value.ToString()) ? "Present" : "Not present");
+                    EFTEventLog.Instance.WriteEvent(EFTEventLog.RecordType.RequestResponse, "{0}: {1}", kvp.Key, result);
+                }
                 else if (kvp.Value != null)
                 {
                     EFTEventLog.Instance.WriteEvent(EFTEventLog.RecordType.RequestResponse, "{0}: {1}", kvp.Key, kvp.Value.ToString());

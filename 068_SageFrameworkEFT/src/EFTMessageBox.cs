@@ -61,7 +61,7 @@ namespace Sage.Framework.EFT
         }
 
 
-        [DllImport("user32.dll")]
+        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
         public static extern int MessageBoxIndirect(ref MSGBOXPARAMS msgboxParams);
 
         /// <summary>

@@ -113,15 +113,27 @@ namespace Sage.Zenvato.Network.DataCollector.Extensions
                 builder.AppendField(customer.State, 50);
                 builder.AppendField(customer.Zip, 10);
                 builder.AppendField(customer.Country, 0);
-                // Bill-to address fields come from the customer's primary contact. This line
-                // assumes such a contact exists.
+                // Bill-to address fields come from the customer's primary contact. Without one,
+                // the fields are left empty so the positions stay aligned.
                 var contact = customer.Contacts.FirstOrDefault<BLL.Contact>(p => p.IsPrimaryContact);
-                builder.AppendField(contact.ContactAddress.Address1, 80);
-                builder.AppendField(contact.ContactAddress.Address2, 80);
-                builder.AppendField(contact.ContactAddress.City, 100);
-                builder.AppendField(contact.ContactAddress.State, 50);
-                builder.AppendField(contact.ContactAddress.Zip, 10);
-                builder.AppendField(contact.ContactAddress.Country, 0);
+                if (contact != null)
+                {
+                    builder.AppendField(contact.ContactAddress.Address1, 80);
+                    builder.AppendField(contact.ContactAddress.Address2, 80);
+                    builder.AppendField(contact.ContactAddress.City, 100);
+                    builder.AppendField(contact.ContactAddress.State, 50);
+                    builder.AppendField(contact.ContactAddress.Zip, 10);
+                    builder.AppendField(contact.ContactAddress.Country, 0);
+                }
+                else
+                {
+                    builder.AppendField(string.Empty, 0);
+                    builder.AppendField(string.Empty, 0);
+                    builder.AppendField(string.Empty, 0);
+                    builder.AppendField(string.Empty, 0);
+                    builder.AppendField(string.Empty, 0);
+                    builder.AppendField(string.Empty, 0);
+                }
                 // Ship-to address fields come from the invoice itself.
                 builder.AppendField(invoice.ShipTo.Address1, 80);
                 builder.AppendField(invoice.ShipTo.Address2, 80);

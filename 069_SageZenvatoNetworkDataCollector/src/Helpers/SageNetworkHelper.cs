@@ -213,9 +213,13 @@ namespace Sage.Zenvato.Network.DataCollector.Helpers
                 for (int n = 0; n < results.Length; n++)  // Need to review later - for now not carrying progress percentage
                 {
                     var statusFromServer = results[n];
-                    // Enum.Parse throws on a status name this client does not know, and that stops
-                    // the whole refresh before anything is saved.
-                    var state = (SyncStatus)(Enum.Parse(typeof(SyncStatus), statusFromServer.Attributes.Status));
+                    // A status name this client does not know is logged and skipped, so the rest
+                    // of the refresh still runs and is saved.
+                    if (!Enum.TryParse(statusFromServer.Attributes.Status, out SyncStatus state))
+                    {
+                        SageNetworkLogFile.Instance.Warning($"Unknown server status [{statusFromServer.Attributes.Status}] for package {statusFromServer.Id}", "");
+                        continue;
+                    }
                     SageNetworkLogFile.Instance.Debug($"Server response for package {statusFromServer.Id}: {state}");
                     var stat = statuses.FirstOrDefault(p => p.ServerKey == new Guid(statusFromServer.Id));
                     if (stat != null)

@@ -127,10 +127,11 @@ internal partial class Module1
 	public unsafe static extern int InteropInsertRecord(fi* tableName, void* record, int size);
 
 	/// <summary>
-	/// This differs from InteropInsertRecordByKey only in returning a bool, marshalled as a 4-byte
-	/// BOOL by default, instead of an int code.
+	/// This differs from InteropInsertRecordByKey only in returning a bool, marshalled as a one-byte
+	/// bool, instead of an int code.
 	/// </summary>
 	[DllImport("DbEngine.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "?InteropInsertEx@@YG_NV?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@PAXHF@Z", ExactSpelling = true, SetLastError = true)]
+	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe static extern bool InteropInsertEx(fi* tableName, void* record, int size, short key);
 
 	/// <summary>
@@ -174,9 +175,10 @@ internal partial class Module1
 	public unsafe static extern bool IsFeatureEnabledForSerialNumberInterop(fg* serialNumber, sbyte* featureName);
 
 	/// <summary>
-	/// This takes no arguments, and the result is marshalled as a 4-byte BOOL.
+	/// This takes no arguments, and the result is marshalled as a one-byte bool.
 	/// </summary>
 	[DllImport("PchUp.dll", EntryPoint = "?IsTerminalServicesSession@@YG_NXZ", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
+	[return: MarshalAs(UnmanagedType.U1)]
 	public static extern bool IsTermainalServicesSessionInterop();
 
 	/// <summary>

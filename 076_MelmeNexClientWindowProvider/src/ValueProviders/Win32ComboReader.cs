@@ -31,6 +31,7 @@ namespace MelmeNex.ClientWindowProvider.ValueProviders
 
             // 2 = CBS_DROPDOWN, 1 = CBS_SIMPLE
             bool isNotInDropDown = Win32Internal.WindowHasThisStyle(m_hwnd, 2);
+            int textLength = 0;
             isNotInDropDown = (isNotInDropDown) ? isNotInDropDown : Win32Internal.WindowHasThisStyle(m_hwnd, 1);
             // Styles with an edit field return the edit text via WM_GETTEXT using a 250 character
             // limit; a drop-down list instead reads the item text at the selected index.
@@ -42,10 +43,13 @@ namespace MelmeNex.ClientWindowProvider.ValueProviders
             else
             {
                 lParam = Win32Internal.CB_GETLBTEXT;
+                // 0x0149 = CB_GETLBTEXTLEN
+                textLength = Win32Internal.SendMessage(m_hwnd, 0x0149, result, IntPtr.Zero).ToInt32();
             }
-            // Capacity and maximum are both 256, which keeps the text from growing past the 250
-            // character limit.
-            System.Text.StringBuilder wndText = new StringBuilder(256, 256);
+            // Capacity and maximum are both at least 256, which keeps the text from growing past the 250
+            // character limit and leaves room for the full item text of a drop-down list.
+            int bufferSize = Math.Max(256, textLength + 1);
+            System.Text.StringBuilder wndText = new StringBuilder(bufferSize, bufferSize);
 
             Win32Internal.SendMessageWithStringLParam(m_hwnd, lParam, result, wndText);
             reading.Label = wndText.ToString();

@@ -8,6 +8,7 @@ namespace MelmeNex.ClientWindowProvider.ValueProviders
     public class Win32ListboxReader : BaseControlValueReader
     {
         private IntPtr m_hwnd;
+        private const uint LB_GETTEXTLEN = 0x018A;
 
         public Win32ListboxReader(IntPtr hwnd)
         {
@@ -30,7 +31,9 @@ namespace MelmeNex.ClientWindowProvider.ValueProviders
             reading.Index = result.ToInt32();
 
             lParam = Win32Internal.LB_GETTEXT;// lParam is the windows message
-            System.Text.StringBuilder wndText = new StringBuilder(256, 256);
+            int textLen = Win32Internal.SendMessage(m_hwnd, LB_GETTEXTLEN, result, nothingItem).ToInt32();
+            int bufSize = Math.Max(textLen + 1, 256);
+            System.Text.StringBuilder wndText = new StringBuilder(bufSize, bufSize);
 
             Win32Internal.SendMessageWithStringLParam(m_hwnd, lParam, result, wndText);
             reading.Label = wndText.ToString();

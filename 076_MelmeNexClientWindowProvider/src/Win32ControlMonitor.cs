@@ -55,7 +55,10 @@ namespace MelmeNex.ClientWindowProvider
             else
             {
                 m_compositeParent.LostFocus();
-                PatternAdapter.LostOfFocusReset();
+                if (PatternAdapter != null)
+                {
+                    PatternAdapter.LostOfFocusReset();
+                }
             }
         }
         internal override void HasFocus()

@@ -111,6 +111,7 @@ namespace Sage.Zenvato.CloudServices.PaymentCloud
                 // The timer stops before cancelling, so no new run can begin while waiting.
                 ThreadTimer.Stop();
                 CancelThreadAndWait();
+                ThreadTimer.Dispose();
                 m_config = null;
                 ThreadTimer = null;
                 WorkerThread = null;
@@ -256,7 +257,7 @@ namespace Sage.Zenvato.CloudServices.PaymentCloud
             finally
             {
 			    //in case something makes this fall out early restart the timer
-			    if (ThreadTimer != null)
+			    if (ThreadTimer != null && !worker.CancellationPending)
 			    {
 				    ThreadTimer.Enabled = true;
 			    }

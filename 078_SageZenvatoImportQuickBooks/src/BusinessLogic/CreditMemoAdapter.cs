@@ -18,6 +18,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 	{
 		private Dictionary<int, CustomerCreditMemo> m_keyToCreditMemoDictionary;
 		private CustomerCreditMemoList m_customerCreditMemoList;
+		private Customer m_creditMemoCustomer;
 		/// <summary>
 		/// This is static, so all adapter instances share one counter. MapData resets it at the
 		/// start of each memo, so two memos must not be mapped at the same time.
@@ -258,6 +259,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 							if ( customer != null )
 							{
 								customerCreditMemo.LedgerKey.RecordNumber = customer.RecordNumber;
+								m_creditMemoCustomer = customer;
 
 								Address mainCustomerAddress = customer.Addresses.GetByTypeCode( CustomerAddressType.MainAddress );
 								customerCreditMemo.Description = mainCustomerAddress.Name;
@@ -638,7 +640,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 		{
 			// If the customer is not found, the receipt keeps the memo's address and gets no
 			// description.
-			Customer cusomter = GetCustomerForKey( creditMemo.LedgerKey.RecordNumber, true );
+			Customer cusomter = m_creditMemoCustomer;
 			Address mainCustomerAddress = null;
 			if ( cusomter != null )
 			{

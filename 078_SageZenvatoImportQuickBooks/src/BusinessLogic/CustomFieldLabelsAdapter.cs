@@ -209,9 +209,8 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 			InvDefaults invDefaults = InvDefaults.Instance;
 			invDefaults.SkipPropertyLevelValidation = true;
 			int indxForEmp = 1, idxForQBRow = 1;
-			// The bounds are strict here, so only ItemCustomLabel1 to 4 are read and the fifth
-			// item slot is never filled.
-			for (; indxForEmp < 5 && idxForQBRow < 5; ++indxForEmp, ++idxForQBRow)
+			// ItemCustomLabel1 to 5 are read, and label N fills item slot N.
+			for (; indxForEmp <= 5 && idxForQBRow <= 15; ++indxForEmp, ++idxForQBRow)
 			{
 				string labelFromQBRow = (string)row["ItemCustomLabel" + idxForQBRow];
 				if (labelFromQBRow != string.Empty)

@@ -144,8 +144,19 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 
                     foreach (Job j in m_jobList)
                     {
-                        TruncateStringProperties(j);
-                        j.Save();
+                        try
+                        {
+                            TruncateStringProperties(j);
+                            j.Save();
+                        }
+                        catch (Exception ex)
+                        {
+                            QuickBooksConversionLogFile.Instance.FatalFormat(
+                                LogCategory.Import,
+                                ResourceManager.Instance.GetString("Conversion.QuickBooks.CustomerJob.SingleJob.LogErrorText"),
+                                j.ID,
+                                ex.Message);
+                        }
                     }
                 }
 

@@ -74,9 +74,10 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             Dictionary<int, Account> accountLookup =
                 (Dictionary<int, Account>)ZenvatoEntityAdapter.EntityKeyMappings[Constants.HASH_ENTITY_CHART_OF_ACCT];
 
-            // The indexer throws KeyNotFoundException if the expense number was never mapped; the
-            // null check below covers only a mapped null entry.
-            Account expenseAccount = accountLookup[DefaultQBAccountNumbers.Instance.ExpenseAccountNumber];
+            // An expense number that was never mapped leaves the account null, so the null check
+            // below skips it.
+            Account expenseAccount;
+            accountLookup.TryGetValue(DefaultQBAccountNumbers.Instance.ExpenseAccountNumber, out expenseAccount);
 
             if (null != expenseAccount)
             {
@@ -91,7 +92,8 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 
             // The same lookup rule applies to the income account, which becomes the default sales
             // account.
-            Account incomeAccount = accountLookup[DefaultQBAccountNumbers.Instance.IncomeAccountNumber];
+            Account incomeAccount;
+            accountLookup.TryGetValue(DefaultQBAccountNumbers.Instance.IncomeAccountNumber, out incomeAccount);
 
             if (null != incomeAccount)
             {

@@ -146,6 +146,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             m_depositTicketIDSet.Add(m_depositTicketId, 0);
 
             m_headerTranLineWasFound = false;
+            m_gjEntry = null;
             // Lines form a linked list through NextTransaction, and a zero key ends it. A chain
             // that loops back on itself is not caught here.
             for (int tranLineIndex = drDoc.FirstTransaction; tranLineIndex != 0; )
@@ -175,7 +176,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 
             }
             //Save the gj transaction only if its account was mapped
-            if (m_gjEntry.LedgerKey.RecordNumber != 0)
+            if (m_gjEntry != null && m_gjEntry.LedgerKey.RecordNumber != 0)
             {           
                 ZenvatoEntityAdapter.TruncateStringProperties(m_gjEntry);
                 if (ValidateTransaction(m_gjEntry))
@@ -280,8 +281,11 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             // validation, if at all.
             gjEntryDetail.GLAcntNumber = MapQBAccount2GLAccount(drLine.Account); 
             gjEntryDetail.Amount = drLine.Amount;
-            gjEntryDetail.RowNumber = (uint)m_gjEntry.GJEntryDetails.Count + 1;
-            m_gjEntry.GJEntryDetails.Add(gjEntryDetail);
+            if (m_gjEntry != null)
+            {
+                gjEntryDetail.RowNumber = (uint)m_gjEntry.GJEntryDetails.Count + 1;
+                m_gjEntry.GJEntryDetails.Add(gjEntryDetail);
+            }
 
             // Skip the receipt matching if this is a simple transfer transaction
             if (!IsSimpleTransferTransaction(drLine))

@@ -242,8 +242,8 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 								}
 
 								// Runs after the main loop so that every tax authority created
-								// from a TaxItem, or from an empty TaxGroup, also gets its own
-								// one-authority tax code.
+								// from a TaxItem also gets its own one-authority tax code; an
+								// empty TaxGroup already has its code under the same Key.
 								CreateTaxCodeForTaxItemNeedGroup(inventoryItemDataSet.Tables[0]);
 
 								//After save the records, add into the EntityListHash and EntityKeyMapping
@@ -499,7 +499,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 						foreach (KeyValuePair<int, SalesTaxAuthority> pairValue in m_qbItemKeyToPAWTaxAuthorityHash)
 						{
 								DataRow[] rows = inventoryItemTable.Select("Key = " + pairValue.Key.ToString());
-								if (rows.Length >= 1)
+								if (rows.Length >= 1 && !m_qbItemKeyToPAWSalesTaxCodeHash.ContainsKey(pairValue.Key))
 								{
 										InventoryItemDataSet.InventoryItemRow currentRow = (InventoryItemDataSet.InventoryItemRow) rows[0];
 										SalesTaxCode taxCode = new SalesTaxCode();

@@ -858,7 +858,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 			switch (fieldType)
 			{
 				case TypesOfFields.EE_Flds:
-					if ( 40 <= fieldNum )		// Thats where the PR Setup starts
+					if ( ER_FLR_NUM < fieldNum )		// Thats where the employer fields start
 					{
 						QuickBooksConversionLogFile.Instance.WarnFormat(LogFile.LogCategory.FileIO,
 														ResourceManager.Instance.GetString("Conversion.QuickBooks.PayrollItem.TooManyEEFields.LogInfoText"));

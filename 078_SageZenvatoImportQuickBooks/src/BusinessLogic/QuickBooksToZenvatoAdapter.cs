@@ -1313,7 +1313,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
         private void CalculateAssemblyBalances(DateTime date)
         {
             TransactionDataSet.TranLinesRow[] transactionRows = (TransactionDataSet.TranLinesRow[])TransactionAdapter.s_transDataSet.TranLines.Select(
-               string.Format("Date<'{0}' and NoPost<>'T' and AccountType<>'' and (ItemType='InvtPart' or ItemType='InvtAssy') and TransactionType='Assembly' and Item<>0", date.ToString("M/d/yyyy")));
+               string.Format("Date<='{0}' and NoPost<>'T' and AccountType<>'' and (ItemType='InvtPart' or ItemType='InvtAssy') and TransactionType='Assembly' and Item<>0", date.ToString("M/d/yyyy")));
 
             foreach (TransactionDataSet.TranLinesRow row in transactionRows)
             {

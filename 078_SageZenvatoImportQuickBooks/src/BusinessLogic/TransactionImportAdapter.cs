@@ -437,7 +437,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 				}
 				else
 				{
-					AssignInvoiceLine(line, CurrentOrderKey, drOIM.OrderLine);
+					AssignInvoiceLine(line, drOIM.OrderKey, drOIM.OrderLine);
 
 					needsDeferral = true;
 				}
@@ -601,9 +601,9 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 			quantity = itemCount;
 			unitCost = 0;
 
-			// The unit price is parsed only when amount is non-zero. Any '%' is stripped first.
+			// The unit price is parsed whenever it is not empty. Any '%' is stripped first.
 			// Text that Convert.ToDecimal cannot parse throws to the caller.
-			if (unitPrice != string.Empty && amount != 0)
+			if (unitPrice != string.Empty)
 			{
 				unitPrice = unitPrice.Replace("%", String.Empty);
 				unitCost = Convert.ToDecimal(unitPrice);
@@ -630,7 +630,8 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 					if (quantity == 0)
 					{
 						Sage.Zenvato.BusinessLogic.InventoryItem item = GetInventoryItemForKey((int)itemKey);
-						unitCost = item.PriceLevels[0].UnitPrice;
+						if (item != null)
+							unitCost = item.PriceLevels[0].UnitPrice;
 					}
 				}
 			}

@@ -356,9 +356,12 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
           {
             Vendor vendor = GetVendorForKey( ( int )tranLinesRow.Entity );
 
-            cashDisbursement.Description = StringUtilities.Head( vendor.Description, 30 ).Trim();
-            cashDisbursementDetail.RowDescription = StringUtilities.Head( vendor.Description, 160 ).Trim();
-            cashDisbursement.MainAddress.Name = StringUtilities.Head( vendor.Description, 39 ).Trim();
+            if ( vendor != null )
+            {
+              cashDisbursement.Description = StringUtilities.Head( vendor.Description, 30 ).Trim();
+              cashDisbursementDetail.RowDescription = StringUtilities.Head( vendor.Description, 160 ).Trim();
+              cashDisbursement.MainAddress.Name = StringUtilities.Head( vendor.Description, 39 ).Trim();
+            }
           }
         }
 
@@ -694,7 +697,10 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
               ResourceManager.Instance.GetString( "Conversion.QuickBooks.VendorPayment.SingleInvoicePartialPaymentDiscount" ), vendorName,
               cashDisbursement.MainAmount, cashDisbursement.LedgerKey.Date.ToString( "MM/dd/yyyy" ), cashDisbursement.Reference );
 
-          CreateVendorCreditForDiscount( tranLine, vendor );
+          if ( vendor != null )
+          {
+            CreateVendorCreditForDiscount( tranLine, vendor );
+          }
         }
         else
         {
@@ -977,9 +983,12 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
           {
             Vendor vendor = GetVendorForKey( ( int )tranLinesRow.Entity );
 
-            cashDisbursement.Description = StringUtilities.Head( vendor.Description, 30 ).Trim();
-            cashDisbursementDetail.RowDescription = StringUtilities.Head( vendor.Description, 160 ).Trim();
-            cashDisbursement.MainAddress.Name = StringUtilities.Head( vendor.Description, 39 ).Trim();
+            if ( vendor != null )
+            {
+              cashDisbursement.Description = StringUtilities.Head( vendor.Description, 30 ).Trim();
+              cashDisbursementDetail.RowDescription = StringUtilities.Head( vendor.Description, 160 ).Trim();
+              cashDisbursement.MainAddress.Name = StringUtilities.Head( vendor.Description, 39 ).Trim();
+            }
           }
         }
 

@@ -1279,14 +1279,16 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 // The name-and-address value is processed recursively with the same caches, keyed
                 // by its runtime type. A null value from the getter reaches the recursive call,
                 // whose first step calls GetType on it.
-                NameAndAddress value = entityType.GetProperty(propertyName).GetGetMethod(true).Invoke(entity, null) as NameAndAddress;
+                NameAndAddress value = entityType.GetProperty(propertyName,
+                    BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetGetMethod(true).Invoke(entity, null) as NameAndAddress;
 
                 ZenvatoEntityAdapter.TruncateStringProperties(value);
             }
 
             foreach (string propertyName in ZenvatoEntityAdapter.s_entityListPropertiesDictionary[entityType])
             {
-                DataList list = entityType.GetProperty(propertyName).GetGetMethod(true).Invoke(entity, null) as EntityList;
+                DataList list = entityType.GetProperty(propertyName,
+                    BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetGetMethod(true).Invoke(entity, null) as EntityList;
 
                 // Every entity in an EntityList property is truncated recursively. Nested lists
                 // and addresses are therefore handled at any depth, one type's property scan at a

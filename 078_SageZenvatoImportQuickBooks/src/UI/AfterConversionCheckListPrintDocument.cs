@@ -41,8 +41,8 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
 		}
 
 		/// <summary>
-		/// Starts at 1 and is never reset, so only the first document printed after construction
-		/// gets the image, and later print runs keep counting up from the last page number.
+		/// Starts at 1 and is reset by OnBeginPrint when the dialog is confirmed, so the first page
+		/// of each print run gets the image and numbering restarts for each run.
 		/// </summary>
 		private int m_pageNum = 1;
 		private int m_xPos;
@@ -105,6 +105,8 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
 				if (printDialog.ShowDialog() == DialogResult.OK)
 				{
 					m_sectionNum = 0;
+					m_pageNum = 1;
+					m_xPos = 0;
 				}
 				else
 				{

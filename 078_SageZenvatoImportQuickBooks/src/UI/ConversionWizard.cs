@@ -2433,12 +2433,14 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
                         this.DialogResult = DialogResult.OK;
                         m_isFormCloseAllowed = true;
                         m_closeFormSilently = true;
+                        DoCleanUp();
                     }
                     else if (m_currentIndex == PageIds.AfterConversionCheckList)
                     {
                         this.DialogResult = DialogResult.OK;
                         m_isFormCloseAllowed = true;
                         m_closeFormSilently = true;
+                        DoCleanUp();
                     }
                     else
                     {
@@ -3799,7 +3801,7 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
             int firstMonth = getMonthIndex(fiscalMonth);
             // firstMonth is zero-based and currMonth runs 1 to 12. For example, an October fiscal
             // month (9) checked in June (6) gives last year.
-            if (firstMonth > currMonth)
+            if (firstMonth + 1 > currMonth)
             {
                 fiscalYear = DateTime.Now.Year - 1;
                 return firstMonth;

@@ -304,7 +304,15 @@ namespace Sage.Zenvato.Import.QuickBooks.UI
                 {
                     // Opens the file again to read its version, and the result replaces the grid
                     // value.
-                    companyVersion = GetQuickBooksVersion(m_qbCompanyFileName);
+                    try
+                    {
+                        companyVersion = GetQuickBooksVersion(m_qbCompanyFileName);
+                    }
+                    catch (Exception ex)
+                    {
+                        ZenvatoMessageBox.Show(this, 23, ex.Message, MessageBoxIcon.Error, MessageBoxExButtons.OK);
+                        return;
+                    }
                 }
                 //We need to update the last date opened just in case it was a sample company.
                 selectedRow.Cells[2].Value = m_currentlySelectedFile.LastAccessTime;

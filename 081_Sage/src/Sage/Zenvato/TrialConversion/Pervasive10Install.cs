@@ -91,7 +91,7 @@ namespace Sage.Zenvato.TrialConversion
             {
                 Console.WriteLine("Failure occurs when trying to connect to Actian Zen engine" + se.Message);
             }
-            // The result is true only when every client that was created reports Connected. Each
+            // The result is true only when both clients were created and report Connected. Each
             // client is closed after it is checked.
             if (opendbClient != null)
             {
@@ -104,6 +104,8 @@ namespace Sage.Zenvato.TrialConversion
                 bRet &= btrieveClient.Connected;
                 btrieveClient.Close();
             }
+            else
+                bRet = false;
             return bRet;
         }
 

@@ -36,8 +36,9 @@ namespace Sage.Zenvato.TrialConversion
             {
                 // Delete the key recursively
                 parentKey.DeleteSubKeyTree(subKeyName);
+                return true;
             }
-            return true;
+            return false;
         }
 
         /// <summary>

@@ -40,8 +40,10 @@ namespace Sage.InProductGuide.Utilities.Tests
         [Fact]
         public void AStringIsReadFromTheMachineRegistry()
         {
+            // A 64-bit process reads a 32-bit product's keys under the WOW6432Node branch.
+            var software = IntPtr.Size == 8 ? @"SOFTWARE\WOW6432Node\" : @"SOFTWARE\";
             var name = "ZenvatoTest" + Guid.NewGuid().ToString("N");
-            using (var key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\" + name + @"\Advisor"))
+            using (var key = Registry.LocalMachine.CreateSubKey(software + name + @"\Advisor"))
                 key.SetValue("ContentPath", "/opt/advisor/content");
             try
             {
@@ -51,7 +53,7 @@ namespace Sage.InProductGuide.Utilities.Tests
             }
             finally
             {
-                Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\" + name);
+                Registry.LocalMachine.DeleteSubKeyTree(software + name);
             }
         }
     }

@@ -42,9 +42,9 @@ namespace Sage.InProductGuide.Utilities
         private static string GetRedirectedHKLMPath()
         {
             bool isX86OS = false;
-            // Only a 32-bit process (pointer size 4) that finds SOFTWARE\WOW6432Node reads under
-            // that node. A 64-bit process always reads under SOFTWARE.
-            if (IntPtr.Size == 4)
+            // Only a 64-bit process (pointer size 8) that finds SOFTWARE\WOW6432Node reads under
+            // that node. A 32-bit process always reads under SOFTWARE.
+            if (IntPtr.Size == 8)
             {
                 RegistryKey checkWow6432Node = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\WOW6432Node",
                                        RegistryKeyPermissionCheck.ReadSubTree);

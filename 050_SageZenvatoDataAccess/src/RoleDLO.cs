@@ -825,6 +825,8 @@ namespace Sage.Zenvato.DataAccess
 
             byte [] garbage = ZenvatoHelpers.GetIt(13);
             Int16[] permissionsForSavingAccessLevels = new short[dhoToAdd.AccessLevels.Length];
+            for (int idx = 0; idx < dhoToAdd.AccessLevels.Length; ++idx)
+                permissionsForSavingAccessLevels[idx] = (short)dhoToAdd.AccessLevels[idx];
             AddEncryptedInt16ArrayParameter(command, isReusingCmd, ":PermissionID", permissionsForSavingAccessLevels, EncryptionLevel.StrongPermission, garbage);
             parameter = EntityDLO.AddParameter(command, isReusingCmd, ":Description",
                 System.Data.DbType.String, dhoToAdd.Description);
@@ -845,6 +847,8 @@ namespace Sage.Zenvato.DataAccess
             uint oldRevision = dhoToUpdate.MyRevision.RevisionNumber;
             byte [] garbage =  ZenvatoHelpers.GetIt(13);
             short [] permissionsForSavingAccessLevels = new short[dhoToUpdate.AccessLevels.Length];
+            for (int idx = 0; idx < dhoToUpdate.AccessLevels.Length; ++idx)
+                permissionsForSavingAccessLevels[idx] = (short)dhoToUpdate.AccessLevels[idx];
             
             // NOTE: must reflect certain columns from FillDHOFromReader
             // First group of Role
@@ -852,17 +856,17 @@ namespace Sage.Zenvato.DataAccess
             {
                 // CALLERS BEWARE:  Order is important here.  
                 // Here we need to reflect what the overridden method GetUpdateColumnsForGroup happens to be doing ...
-                AddEncryptedInt16ArrayParameter(command, isReusingCmd, ":PermissionID", permissionsForSavingAccessLevels, EncryptionLevel.StrongPermission, garbage);
+                parameter = EntityDLO.AddParameter(command, isReusingCmd, ":RoleID",
+                    System.Data.DbType.String, dhoToUpdate.RoleID);
                 parameter = EntityDLO.AddParameter(command, isReusingCmd, ":Description",
                     System.Data.DbType.String, dhoToUpdate.Description);
+                AddEncryptedInt16ArrayParameter(command, isReusingCmd, ":PermissionID", permissionsForSavingAccessLevels, EncryptionLevel.StrongPermission, garbage);
                 parameter = EntityDLO.AddGuidParameter(command, isReusingCmd, ":Guid", dhoToUpdate.Guid);
                 // Note: In the event of 2 different groups referencing Revision, this will 
                 // have to be changed to accomodate the group in use.  This can be determined
                 // from the groupNumber argument.
                 parameter = EntityDLO.AddParameter(command, isReusingCmd, ":Revision",
                     DbType.UInt32, dhoToUpdate.MyRevision.RevisionNumber);
-                parameter = EntityDLO.AddParameter(command, isReusingCmd, ":RoleID",
-                    System.Data.DbType.String, dhoToUpdate.RoleID);
 
             }
             // Don't know how to process these kinds of groups.

@@ -46,8 +46,8 @@ namespace Sage.Zenvato.DataAccess
 		{
 			get
 			{
-				// Only ErpKey is quoted here, while DataType is left bare.
-				return ("DataType"
+				// Both key columns are quoted here.
+				return ("\"DataType\""
 					  + ", "
 					  + "\"ErpKey\"");
 			}

@@ -230,7 +230,7 @@ namespace Sage.Zenvato.DataAccess
             
             // This is an output parameter that receives the generated RecordNumber, and it must
             // remain the first parameter.
-            param = AddParameter(command, isReusingCmd, ":RecordNumber", DbType.UInt32, 0);
+            param = AddParameter(command, isReusingCmd, ":RecordNumber", DbType.Int32, 0);
             param.Direction = ParameterDirection.Output;
             
             

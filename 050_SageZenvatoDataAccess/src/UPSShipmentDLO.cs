@@ -1143,12 +1143,10 @@ namespace Sage.Zenvato.DataAccess
             }
 			param = AddParameter(command, isReusingCmd, ":HasHandlingCharge", DbType.Int32, dataHandler.HasHandlingCharge);
 			param = AddParameter(command, isReusingCmd, ":HasAmountPerPackage", DbType.Int32, dataHandler.HasAmountPerPackage);
-			// AmountPerPackage must hold a value, because reading .Value on an empty nullable
-			// throws InvalidOperationException.
-			param = AddParameter(command, isReusingCmd, ":AmountPerPackage", DbType.Decimal, dataHandler.AmountPerPackage.Value);
-			// PercentageOfTotal must hold a value, because .Value throws InvalidOperationException
-			// when it is empty.
-			param = AddParameter(command, isReusingCmd, ":PercentageOfTotal", DbType.Decimal, dataHandler.PercentageOfTotal.Value);
+			// An empty AmountPerPackage is stored as NULL.
+			param = AddParameter(command, isReusingCmd, ":AmountPerPackage", DbType.Decimal, (object)dataHandler.AmountPerPackage ?? DBNull.Value);
+			// An empty PercentageOfTotal is stored as NULL.
+			param = AddParameter(command, isReusingCmd, ":PercentageOfTotal", DbType.Decimal, (object)dataHandler.PercentageOfTotal ?? DBNull.Value);
 			param = AddParameter(command, isReusingCmd, ":HandlingCharge", DbType.Decimal, dataHandler.HandlingCharge);
 			param.Precision = 39;
 			param.Scale = 19;
@@ -1242,12 +1240,10 @@ namespace Sage.Zenvato.DataAccess
                         }
 						param = AddParameter(command, isReusingCmd, ":HasHandlingCharge", DbType.Int32, dataHandler.HasHandlingCharge);
 						param = AddParameter(command, isReusingCmd, ":HasAmountPerPackage", DbType.Int32, dataHandler.HasAmountPerPackage);
-						// AmountPerPackage must hold a value, because .Value throws
-						// InvalidOperationException when it is empty.
-						param = AddParameter(command, isReusingCmd, ":AmountPerPackage", DbType.Decimal, dataHandler.AmountPerPackage.Value);
-						// PercentageOfTotal must hold a value, because .Value throws
-						// InvalidOperationException when it is empty.
-						param = AddParameter(command, isReusingCmd, ":PercentageOfTotal", DbType.Decimal, dataHandler.PercentageOfTotal.Value);
+						// An empty AmountPerPackage is stored as NULL.
+						param = AddParameter(command, isReusingCmd, ":AmountPerPackage", DbType.Decimal, (object)dataHandler.AmountPerPackage ?? DBNull.Value);
+						// An empty PercentageOfTotal is stored as NULL.
+						param = AddParameter(command, isReusingCmd, ":PercentageOfTotal", DbType.Decimal, (object)dataHandler.PercentageOfTotal ?? DBNull.Value);
 						param = AddParameter(command, isReusingCmd, ":HandlingCharge", DbType.Decimal, dataHandler.HandlingCharge);
 						param.Precision = 39;
 						param.Scale = 19;

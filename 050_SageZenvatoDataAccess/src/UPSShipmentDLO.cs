@@ -1174,9 +1174,8 @@ namespace Sage.Zenvato.DataAccess
 			param = AddParameter(command, isReusingCmd, ":ContactName", DbType.String, dataHandler.ContactName);
 			param = AddParameter(command, isReusingCmd, ":ContactPhone", DbType.String, dataHandler.ContactPhone);
 			param = AddParameter(command, isReusingCmd, ":HasInvoiceLineTotal", DbType.Int32, dataHandler.HasInvoiceLineTotal);
-			// InvoiceLineTotal must hold a value, because .Value throws InvalidOperationException
-			// when it is empty.
-			param = AddParameter(command, isReusingCmd, ":InvoiceLineTotal", DbType.Decimal, dataHandler.InvoiceLineTotal.Value);
+			// An empty InvoiceLineTotal is stored as NULL.
+			param = AddParameter(command, isReusingCmd, ":InvoiceLineTotal", DbType.Decimal, (object)dataHandler.InvoiceLineTotal ?? DBNull.Value);
 			param = AddParameter(command, isReusingCmd, ":NumberOfPackages", DbType.UInt32, dataHandler.NumberOfPackages);
 			// A new row starts one past the revision held in memory. For a fresh object at
 			// revision 0, the stored counter becomes 1.
@@ -1271,9 +1270,8 @@ namespace Sage.Zenvato.DataAccess
 						param = AddParameter(command, isReusingCmd, ":ContactName", DbType.String, dataHandler.ContactName);
 						param = AddParameter(command, isReusingCmd, ":ContactPhone", DbType.String, dataHandler.ContactPhone);
 						param = AddParameter(command, isReusingCmd, ":HasInvoiceLineTotal", DbType.Int32, dataHandler.HasInvoiceLineTotal);
-						// InvoiceLineTotal must hold a value, because .Value throws
-						// InvalidOperationException when it is empty.
-						param = AddParameter(command, isReusingCmd, ":InvoiceLineTotal", DbType.Decimal, dataHandler.InvoiceLineTotal.Value);
+						// An empty InvoiceLineTotal is stored as NULL.
+						param = AddParameter(command, isReusingCmd, ":InvoiceLineTotal", DbType.Decimal, (object)dataHandler.InvoiceLineTotal ?? DBNull.Value);
 						param = AddParameter(command, isReusingCmd, ":NumberOfPackages", DbType.UInt32, dataHandler.NumberOfPackages);
 						// This binds the revision as read, not incremented. The SET clause adds
 						// one in SQL, and the WHERE clause compares the same value against the

@@ -115,4 +115,24 @@ public class EntityTests
             Assert.False(isLast);
         }
     }
+
+    // A shipment whose per-package amount, percentage and invoice line total are empty, as the reader makes
+    // them from NULL columns, is stored with those columns NULL and reads back empty.
+    [Fact]
+    public void UPSShipmentWithEmptyAmountsIsSavedAndReadBack()
+    {
+        using (DbOperationContext db = DbManager.Instance.GetOperationContext(true))
+        {
+            UPSShipmentDHO s = (UPSShipmentDHO)UPSShipmentDLO.Instance.CreateDHO();
+            s.ShipmentNumber = "1Z0001";
+            EntityDHO added = s;
+            UPSShipmentDLO.Instance.Save(ref added, db);
+            UPSShipmentDHO loaded = (UPSShipmentDHO)UPSShipmentDLO.Instance.Load(new KeyInfo<int>(s.RecordNumber), db);
+            Assert.Equal("1Z0001", loaded.ShipmentNumber);
+            Assert.Null(loaded.AmountPerPackage);
+            Assert.Null(loaded.PercentageOfTotal);
+            Assert.Null(loaded.InvoiceLineTotal);
+        }
+    }
+
 }

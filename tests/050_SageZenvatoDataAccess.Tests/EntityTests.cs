@@ -135,4 +135,25 @@ public class EntityTests
         }
     }
 
+    // Moving to the next status code in colour order, as a list sorted by the colour column does.
+    [Fact]
+    public void NextStatusCodeInColourOrder()
+    {
+        using (DbOperationContext db = DbManager.Instance.GetOperationContext(true))
+        {
+            StatusCodeDHO[] codes = new StatusCodeDHO[2];
+            for (int i = 0; i < codes.Length; i++)
+            {
+                codes[i] = (StatusCodeDHO)StatusCodeDLO.Instance.CreateDHO();
+                codes[i].StatusName = "Colour " + i;
+                codes[i].ARGBColorValue = 100 + i;
+                EntityDHO added = codes[i];
+                StatusCodeDLO.Instance.Save(ref added, db);
+            }
+            EntityFilter byColour = new EntityFilter();
+            byColour.SortOrders.Add(new PropertySortOrder(StatusCodeProperty.ARGBColor, PropertySortDirection.Ascending));
+            bool isLast;
+            Assert.Equal(codes[1].Key, StatusCodeDLO.Instance.GetNextKey(codes[0], out isLast, byColour, db));
+        }
+    }
 }

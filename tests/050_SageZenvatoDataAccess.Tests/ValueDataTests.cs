@@ -15,4 +15,12 @@ public class ValueDataTests
         Assert.Equal((ushort)0x0100, set.Bits);
     }
 
+    // Amounts past the int range can be put in a hash set and found again.
+    [Fact]
+    public void LargeTransactionAmountsHash()
+    {
+        HashSet<TransactionAmountData> set = new HashSet<TransactionAmountData> { new TransactionAmountData(3000000000m, 0m, 3000000000m) };
+        Assert.Contains(new TransactionAmountData(3000000000m, 0m, 3000000000m), set);
+    }
+
 }

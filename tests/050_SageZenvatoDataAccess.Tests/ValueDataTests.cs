@@ -23,4 +23,11 @@ public class ValueDataTests
         Assert.Contains(new TransactionAmountData(3000000000m, 0m, 3000000000m), set);
     }
 
+    // A package whose tracking number is null can be put in a hash set and found again.
+    [Fact]
+    public void PackageWithoutTrackingNumberHashes()
+    {
+        HashSet<UPSPackageData> set = new HashSet<UPSPackageData> { new UPSPackageData { TrackingNumber = null } };
+        Assert.Contains(new UPSPackageData { TrackingNumber = null }, set);
+    }
 }

@@ -1,0 +1,38 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+using Privolia.UI.Controls.GridView;
+using Xunit;
+
+namespace Privolia.UI.Controls.Tests
+{
+    public class MendTests
+    {
+        static readonly CurrencyInfoNULL Dollars = new CurrencyInfoNULL { DecPlace = 2, Symbol = "$", DecSep = '.', ThouSep = ',', IsHome = false, CurrCode = "USD" };
+
+        [Fact]
+        public void NumberTypedIntoTheGridIsStoredOnItsLine()
+        {
+            var lines = new SortableBindingList<InvoiceLine> { new InvoiceLine { Vendor = "Acme", Qty = 3 } };
+            var info = new GridViewInfo { ID = 8, DataSource = lines };
+            info.ColumnList.Add(new TextGridColumnInfo { ColumnID = 1, DataPropertyName = "Vendor", HeaderText = "Vendor", Width = 100 });
+            info.ColumnList.Add(new NumberGridColumnInfo { ColumnID = 2, UnboundDataProperty = "Qty", HeaderText = "Qty", Width = 60 });
+
+            using (var form = new FormWithGridView { Model = new InvoiceModel() })
+            {
+                var grid = new SimplyGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false };
+                form.Controls.Add(grid);
+                GridViewUtility.LoadAndInitializeGridView(grid, info, form, form.Model);
+                form.Show();
+                Application.DoEvents();
+
+                grid.CurrentCell = grid.Rows[0].Cells[1];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "7";
+                grid.CurrentCell = grid.Rows[0].Cells[0];
+                Application.DoEvents();
+
+                Assert.Equal(7, lines[0].Qty);
+            }
+        }
+    }
+}

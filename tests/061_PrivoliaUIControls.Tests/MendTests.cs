@@ -34,5 +34,14 @@ namespace Privolia.UI.Controls.Tests
                 Assert.Equal(7, lines[0].Qty);
             }
         }
+
+        [Fact]
+        public void SplittingTenDollarsInThreeKeepsTheCentInTheRemainder()
+        {
+            var remainder = new Money(0, Dollars);
+            Money piece = new Money(10, Dollars).DivideWithRemainder(3, ref remainder);
+            Assert.Equal(3.33, piece.Amount);
+            Assert.Equal(0.01, remainder.Amount);
+        }
     }
 }

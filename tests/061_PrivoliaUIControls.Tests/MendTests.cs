@@ -43,5 +43,12 @@ namespace Privolia.UI.Controls.Tests
             Assert.Equal(3.33, piece.Amount);
             Assert.Equal(0.01, remainder.Amount);
         }
+
+        [Fact]
+        public void SecondMinusSignIsRefused()
+        {
+            Assert.True(Validator.IsInvalidDecimalInput('-', "-12", 2, 0, 0));
+            Assert.False(Validator.IsInvalidDecimalInput('-', "12", 2, 0, 0));
+        }
     }
 }

@@ -50,5 +50,28 @@ namespace Privolia.UI.Controls.Tests
             Assert.True(Validator.IsInvalidDecimalInput('-', "-12", 2, 0, 0));
             Assert.False(Validator.IsInvalidDecimalInput('-', "12", 2, 0, 0));
         }
+
+        public class Vendor
+        {
+            public string Name;
+            public override string ToString() { return Name; }
+        }
+
+        public class Payee
+        {
+            public Vendor Vendor { get; set; }
+        }
+
+        [Fact]
+        public void SortingByAPropertyThatIsNotComparableOrdersByItsText()
+        {
+            var list = new SortableBindingList<Payee>
+            {
+                new Payee { Vendor = new Vendor { Name = "Globex" } },
+                new Payee { Vendor = new Vendor { Name = "Acme" } },
+            };
+            ((IBindingList)list).ApplySort(TypeDescriptor.GetProperties(typeof(Payee))["Vendor"], ListSortDirection.Ascending);
+            Assert.Equal("Acme", list[0].Vendor.Name);
+        }
     }
 }

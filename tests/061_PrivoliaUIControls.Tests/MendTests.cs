@@ -36,6 +36,28 @@ namespace Privolia.UI.Controls.Tests
         }
 
         [Fact]
+        public void CopyingAnEmptyCellCopiesNothing()
+        {
+            var lines = new SortableBindingList<InvoiceLine> { new InvoiceLine { Vendor = null, Qty = 1 } };
+            var info = new GridViewInfo { ID = 10, DataSource = lines };
+            info.ColumnList.Add(new TextGridColumnInfo { ColumnID = 1, DataPropertyName = "Vendor", HeaderText = "Vendor", Width = 100 });
+
+            using (var form = new FormWithGridView { Model = new InvoiceModel() })
+            {
+                var grid = new SimplyGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false };
+                form.Controls.Add(grid);
+                GridViewUtility.LoadAndInitializeGridView(grid, info, form, form.Model);
+                form.Show();
+                Application.DoEvents();
+
+                grid.CurrentCell = grid.Rows[0].Cells[0];
+                Clipboard.SetText("before");
+                grid.HandleGridCopy();
+                Assert.Equal("", Clipboard.GetText());
+            }
+        }
+
+        [Fact]
         public void SplittingTenDollarsInThreeKeepsTheCentInTheRemainder()
         {
             var remainder = new Money(0, Dollars);

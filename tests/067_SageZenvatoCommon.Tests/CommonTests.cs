@@ -195,4 +195,13 @@ namespace Sage.Zenvato.Common.Tests
             }
         }
     }
+
+    public class ReferenceAndIniNameTests
+    {
+        [Fact]
+        public void FullLengthReferenceCarriesIntoItsFirstDigit()
+        {
+            Assert.Equal("6000", "5999".TextIncrement(4));
+        }
+    }
 }

@@ -203,5 +203,15 @@ namespace Sage.Zenvato.Common.Tests
         {
             Assert.Equal("6000", "5999".TextIncrement(4));
         }
+
+        [Fact]
+        public void UpgradeIniNameGivesTheWholeVersion()
+        {
+            string product, version;
+            Assert.True(MachineUserPreferences.ExtractProductNameAndMajorVersionFromININame("PAW9003.INI", out product, out version));
+            Assert.Equal("9003", version);
+            Assert.True(MachineUserPreferences.ExtractProductNameAndMajorVersionFromININame("PAW21", out product, out version));
+            Assert.Equal("21", version);
+        }
     }
 }

@@ -3,7 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.IO.IsolatedStorage;
+using System.Reflection;
+using System.Xml.Linq;
 using Sage.Zenvato.Common;
+using Sage.Zenvato.Common.IsoStorage;
 using Sage.Zenvato.Common.Scheduler;
 using Sage.Zenvato.Common.Tools;
 using Xunit;
@@ -212,6 +216,42 @@ namespace Sage.Zenvato.Common.Tests
             Assert.Equal("9003", version);
             Assert.True(MachineUserPreferences.ExtractProductNameAndMajorVersionFromININame("PAW21", out product, out version));
             Assert.Equal("21", version);
+        }
+    }
+
+    public class LearningGuideSettingsFileTests
+    {
+        const string FileName = "LearningGuideSettings.dat";
+
+        static LearningGuideWindowSetting Window(string id)
+        {
+            return new LearningGuideWindowSetting { WindowIdentifier = id, ShowAsButtonAtStart = true };
+        }
+
+        // The settings file lives in the store that the library opened for itself.
+        static IsolatedStorageFile AdvisorStore()
+        {
+            const BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+            object dataStore = typeof(AdvisorDataStore).GetProperty("SettingsDataStore", hidden).GetValue(null);
+            return (IsolatedStorageFile)dataStore.GetType().GetProperty("StorageArea", hidden).GetValue(dataStore);
+        }
+
+        [Fact]
+        public void SavingFewerWindowsLeavesAReadableFile()
+        {
+            var store = AdvisorStore();
+            try
+            {
+                var settings = new LearningGuideSettings();
+                settings.Add("Maintain Customers", Window("Maintain Customers"));
+                settings.Add("Maintain Vendors", Window("Maintain Vendors"));
+                settings.Save();
+                settings.Remove("Maintain Vendors");
+                settings.Save();
+                using (var stream = new IsolatedStorageFileStream(FileName, FileMode.Open, store))
+                    Assert.Single(XDocument.Load(stream).Root.Elements("LearningGuideWindowSetting"));
+            }
+            finally { store.DeleteFile(FileName); }
         }
     }
 }

@@ -253,5 +253,17 @@ namespace Sage.Zenvato.Common.Tests
             }
             finally { store.DeleteFile(FileName); }
         }
+
+        [Fact]
+        public void LoadingAnEmptyFileReadsNothing()
+        {
+            var store = AdvisorStore();
+            try
+            {
+                store.CreateFile(FileName).Close();
+                Assert.Null(new InProductAdvisorSettingsFile(typeof(LearningGuideSettings)).Read());
+            }
+            finally { store.DeleteFile(FileName); }
+        }
     }
 }

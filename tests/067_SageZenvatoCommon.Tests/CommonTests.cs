@@ -266,4 +266,21 @@ namespace Sage.Zenvato.Common.Tests
             finally { store.DeleteFile(FileName); }
         }
     }
+
+    public class RegistryUtilityTests
+    {
+        [Fact]
+        public void ListingAMissingMachineKeyGivesNoNamesAndCreatesNoKey()
+        {
+            string path = @"SOFTWARE\Zenvato\Test067_" + Guid.NewGuid().ToString("N");
+            try
+            {
+                Assert.Empty(RegistryUtility.GetSubKeyNames(path));
+                Assert.Empty(RegistryUtility.GetValueNames(path));
+                using (var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(path))
+                    Assert.Null(key);
+            }
+            finally { Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(path, false); }
+        }
+    }
 }

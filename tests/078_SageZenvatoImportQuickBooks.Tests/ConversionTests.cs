@@ -95,5 +95,31 @@ namespace ImportQuickBooks
             string log = File.ReadAllText(Path.Combine(Path.GetDirectoryName(company), "IntuitConversion.log"));
             Assert.Contains("Conversion.QuickBooks.Vendor.SingleVendor.LogErrorText", log);
         }
+
+        // A chart of accounts without an expense account; the prefix keeps each test's account numbers
+        // apart in the shared company.
+        private static string Accounts(string prefix)
+        {
+            return
+                "<ChartOfAccount><Key>1</Key><AccountNumber>" + prefix + "1000</AccountNumber><Name>Checking</Name><AccountType>Bank</AccountType><Inactive>F</Inactive></ChartOfAccount>" +
+                "<ChartOfAccount><Key>2</Key><AccountNumber>" + prefix + "1100</AccountNumber><Name>Accounts Receivable</Name><AccountType>AcctRec</AccountType><Inactive>F</Inactive></ChartOfAccount>" +
+                "<ChartOfAccount><Key>4</Key><AccountNumber>" + prefix + "2000</AccountNumber><Name>Accounts Payable</Name><AccountType>AcctPay</AccountType><Inactive>F</Inactive></ChartOfAccount>" +
+                "<ChartOfAccount><Key>5</Key><AccountNumber>" + prefix + "3900</AccountNumber><Name>Retained Earnings</Name><AccountType>Equity</AccountType><SpecialAccount>RetEarnings</SpecialAccount><Inactive>F</Inactive></ChartOfAccount>" +
+                "<ChartOfAccount><Key>3</Key><AccountNumber>" + prefix + "4000</AccountNumber><Name>Landscaping Income</Name><AccountType>Income</AccountType><Inactive>F</Inactive></ChartOfAccount>";
+        }
+
+        // A source company without an expense account: the defaults still take the income account as
+        // the default sales account instead of stopping the conversion.
+        [Fact]
+        public void DefaultsWithoutAnExpenseAccountStillSetTheSalesAccount()
+        {
+            var source = new QuickBooksAdapter(SourceCompany(("ChartOfAccount", Accounts("7"))));
+            Convert(new ChartofAccountsAdapter(), source);
+
+            DefaultsAdapter.UpdateDefaults();
+
+            Assert.Equal(System.Convert.ToInt64(ConversionCompany.Scalar("SELECT glacntnumber FROM chart WHERE accountid = '74000'")),
+                (long)Sage.Zenvato.BusinessLogic.ARDefaults.Instance.DefaultSalesAccount);
+        }
     }
 }

@@ -108,6 +108,16 @@ namespace ImportQuickBooks
                 "<ChartOfAccount><Key>3</Key><AccountNumber>" + prefix + "4000</AccountNumber><Name>Landscaping Income</Name><AccountType>Income</AccountType><Inactive>F</Inactive></ChartOfAccount>";
         }
 
+        private static string DepositLine(int key, int document, string main, int account, decimal amount, int next)
+        {
+            return "<TranLines><Key>" + key + "</Key><Document>" + document + "</Document><Line>0</Line><TransactionType>Deposit</TransactionType><Date>2026-12-10T00:00:00</Date><DocumentMain>" + main + "</DocumentMain><DocumentNumber></DocumentNumber><Due>2026-12-10T00:00:00</Due><Entity>0</Entity><EntityType></EntityType><Account>" + account + "</Account><AccountType>Bank</AccountType><AccountAsset>0</AccountAsset><AccountCOGS>0</AccountCOGS><DebitCOGS>0</DebitCOGS><Amount>" + amount + "</Amount><Item>0</Item><ItemType></ItemType><ItemCount>0</ItemCount><UnitPrice>0</UnitPrice><InvoicedCount>0</InvoicedCount><ReceivedCount>0</ReceivedCount><IsClosed>F</IsClosed><Memo></Memo><NextTransaction>" + next + "</NextTransaction><PaymentMethod>0</PaymentMethod><SalesTaxKey>0</SalesTaxKey></TranLines>";
+        }
+
+        private static string DepositDoc(int key, int first)
+        {
+            return "<TranDocs><Key>" + key + "</Key><TransactionType>Deposit</TransactionType><Date>2026-12-10T00:00:00</Date><DocumentNumber></DocumentNumber><DocumentNumber2></DocumentNumber2><Memo></Memo><DocumentMessage></DocumentMessage><CustomerMessage>0</CustomerMessage><FirstLink>0</FirstLink><FirstTransaction>" + first + "</FirstTransaction><SalesRepKey>0</SalesRepKey><ShipDate>2026-12-10T00:00:00</ShipDate><ShipmentMethod>0</ShipmentMethod><Terms>0</Terms><Address1></Address1><Address2></Address2><Address3></Address3><Address4></Address4><Address5></Address5><City></City><State></State><PostalCode></PostalCode><CompanyAddress1></CompanyAddress1><CompanyAddress2></CompanyAddress2><CompanyAddress3></CompanyAddress3><CompanyAddress4></CompanyAddress4><CompanyAddress5></CompanyAddress5><CompanyCity></CompanyCity><CompanyState></CompanyState><CompanyPostalCode></CompanyPostalCode></TranDocs>";
+        }
+
         // A source company without an expense account: the defaults still take the income account as
         // the default sales account instead of stopping the conversion.
         [Fact]
@@ -120,6 +130,26 @@ namespace ImportQuickBooks
 
             Assert.Equal(System.Convert.ToInt64(ConversionCompany.Scalar("SELECT glacntnumber FROM chart WHERE accountid = '74000'")),
                 (long)Sage.Zenvato.BusinessLogic.ARDefaults.Instance.DefaultSalesAccount);
+        }
+
+        // A deposit whose lines have no header line is left out; the deposit before it keeps only its
+        // own lines.
+        [Fact]
+        public void DepositWithoutHeaderLineLeavesThePreviousDepositAlone()
+        {
+            var source = new QuickBooksAdapter(SourceCompany(
+                ("ChartOfAccount", Accounts("8")),
+                ("Deposits", DepositDoc(300, 3000) + DepositDoc(301, 3010) +
+                    DepositLine(3000, 300, "T", 1, 100m, 3001) + DepositLine(3001, 300, "F", 3, -100m, 0) +
+                    DepositLine(3010, 301, "F", 3, -40m, 0))));
+            QuickBooksConversionParameters.Instance.TransactionCheckDate = new DateTime(2026, 1, 1);
+            QuickBooksConversionParameters.Instance.SelectedLists = new System.Collections.ArrayList();
+            Convert(new ChartofAccountsAdapter(), source);
+
+            Convert(new DepositsAdapter(), source);
+
+            Assert.Equal(1L, ConversionCompany.Scalar("SELECT COUNT(*) FROM jrnlhdr WHERE reference LIKE 'DEP%'"));
+            Assert.Equal(2L, ConversionCompany.Scalar("SELECT COUNT(*) FROM jrnlrow r JOIN jrnlhdr h ON h.postorder = r.postorder WHERE h.reference LIKE 'DEP%'"));
         }
     }
 }

@@ -279,7 +279,7 @@ namespace ZenvatoBackup
                         m_saveFileDialog.FileName = fileInfo.Name;
                         // The log file sits beside the config file: C:\Backups\daily.ptc gives
                         // C:\Backups\daily.log.
-                        m_logFileName = Path.Combine(fileInfo.DirectoryName, fileInfo.Name.Replace(".ptc", ".log"));
+                        m_logFileName = Path.Combine(fileInfo.DirectoryName, Path.ChangeExtension(fileInfo.Name, ".log"));
                         EnableTasks();
                         m_txtCommandLine.Text = BuildSampleCommandLine();
                     }
@@ -611,7 +611,7 @@ namespace ZenvatoBackup
                     m_txtCommandLine.Text = BuildSampleCommandLine();
                     FileInfo fileInfo = new FileInfo(ConfigFileName);
 
-                    m_logFileName = Path.Combine(fileInfo.DirectoryName, fileInfo.Name.Replace(".ptc", ".log"));
+                    m_logFileName = Path.Combine(fileInfo.DirectoryName, Path.ChangeExtension(fileInfo.Name, ".log"));
                     EnableTasks();
                 }
             }

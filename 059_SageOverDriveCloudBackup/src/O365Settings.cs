@@ -284,6 +284,12 @@ namespace Sage.OverDrive.CloudBackup
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+			{
+				CloudBackupConfigController.GetSignInAccountFinished -= SetUpDisplayAfterGetSignInAccount;
+				CloudBackupConfigController.AuthenticationFinished -= AuthenticationFinished;
+				O365DashboardsPanel.DuplicatesEvent -= O365DashboardsPanel_DuplicatesEvent;
+			}
 			if (disposing && (components != null))
 			{
 				// The tool tip controller is created in code, so it is disposed here alongside the

@@ -149,5 +149,19 @@ namespace Backup
             string missing = m_company.Config("missing", Path.Combine(m_company.Root, "no such folder"), "Admin");
             Assert.Equal(BackupStatus.STATUS_ERR_ZIP_UNKNOWN, new BackupController().RunBackup(missing));
         }
+
+        // A configuration file whose extension is upper case: the log goes beside it under its own
+        // name, and the configuration stays as it was saved.
+        [Fact]
+        public void LogOfAnUpperCaseConfigurationIsNotWrittenIntoTheConfiguration()
+        {
+            string upper = Path.Combine(m_company.Root, "WEEKLY.PTC");
+            File.Move(m_company.Config("weekly", Path.Combine(m_company.Root, "no such folder"), "Admin"), upper);
+            string saved = File.ReadAllText(upper);
+
+            Assert.Equal(BackupStatus.STATUS_ERR_ZIP_UNKNOWN, new BackupController().RunBackup(upper));
+            Assert.Equal(saved, File.ReadAllText(upper));
+            Assert.Contains("Backup started at", File.ReadAllText(Path.Combine(m_company.Root, "WEEKLY.log")));
+        }
     }
 }

@@ -92,6 +92,72 @@ public class CloudBackupProgramTests
         Assert.False(after.AnyScheduledTasks());
     }
 
+    // OFFICE365_ONBOARD: the settings form opens with the dashboards panel although the expense account
+    // saved for the company is no longer among the company's expense accounts.
+    [Fact]
+    public void SettingsOpenWhenASavedDashboardAccountIsGone()
+    {
+        string guid = Guid.NewGuid().ToString("N"), path = Path.Combine(Root, "Dale") + "/";
+        var config = new OverDriveConfiguration(guid, "Dale", path, "DALE", "srv");
+        config.ExpenseAccounts = new List<Guid> { Guid.NewGuid() };
+        config.SaveConfiguration(null, true);
+
+        string flagsName = "zv059flags" + guid, dashName = "zv059dash" + guid;
+        byte[] dashboards = Encoding.ASCII.GetBytes(JsonConvert.SerializeObject(new DashboardObject
+        {
+            Expenses = new List<AccountInformation> { new AccountInformation { Guid = Guid.NewGuid(), ID = "1000", Description = "Cash" } },
+            Incomes = new List<AccountInformation>(), Budgets = new List<AccountInformation>(),
+            Top3Expenses = new List<AccountInformation>(), Top3Incomes = new List<AccountInformation>(),
+        }));
+        bool shown = false;
+        Exception failure = null;
+        using (var flags = MemoryMappedFile.CreateNew(flagsName, 4))
+        using (var dash = MemoryMappedFile.CreateNew(dashName, dashboards.Length))
+        {
+            using (var view = dash.CreateViewAccessor())
+                view.WriteArray(0, dashboards, 0, dashboards.Length);
+            string[] arguments = SplitCommandLine(CloudBackupArguments.GetArguments(OverDriveInterface.ProcessOperation.OFFICE365_ONBOARD,
+                guid, "Dale", path, "srv", "DALE", flagsName, "admin", "1", "C1", "Accounting", false, dashName, dashboards.Length));
+
+            var ui = new Thread(() =>
+            {
+                Application.ThreadException += (s, e) => failure = failure ?? e.Exception;
+                var timer = new System.Windows.Forms.Timer { Interval = 500 };
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f is O365Settings || f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        // The user opens the dashboards tab, then closes the form.
+                        TabControl tabs = form.Controls.Find("m_TabControl", true).OfType<TabControl>().FirstOrDefault();
+                        TabPage dashboardsTab = tabs?.TabPages.Cast<TabPage>().FirstOrDefault(t => t.Controls.OfType<O365DashboardsPanel>().Any());
+                        if (dashboardsTab != null && tabs.SelectedTab != dashboardsTab)
+                        {
+                            tabs.SelectedTab = dashboardsTab;
+                            shown = true;
+                            continue;
+                        }
+                        form.Close();
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    typeof(CloudBackupStartInfo).Assembly.EntryPoint.Invoke(null, new object[] { arguments });
+                }
+                catch (Exception e)
+                {
+                    failure = failure ?? e;
+                }
+                timer.Stop();
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Assert.True(ui.Join(60000), "the program did not end");
+        }
+        Assert.Null(failure);
+        Assert.True(shown);
+    }
+
     /// <summary>The command line split into arguments by the shell's own rules (as the program receives it).</summary>
     static string[] SplitCommandLine(string arguments)
     {

@@ -92,8 +92,10 @@ public class CloudBackupProgramTests
         Assert.False(after.AnyScheduledTasks());
     }
 
-    // OFFICE365_ONBOARD: the settings form opens with the dashboards panel although the expense account
-    // saved for the company is no longer among the company's expense accounts.
+    // The settings form of OFFICE365_ONBOARD opens its dashboards panel although the expense account saved
+    // for the company is no longer among the company's expense accounts. The start info is parsed for an
+    // operation without the progress dialog: Mono posts that dialog's completion to the first UI thread of
+    // the process, which an earlier test here may have ended.
     [Fact]
     public void SettingsOpenWhenASavedDashboardAccountIsGone()
     {
@@ -116,7 +118,7 @@ public class CloudBackupProgramTests
         {
             using (var view = dash.CreateViewAccessor())
                 view.WriteArray(0, dashboards, 0, dashboards.Length);
-            string[] arguments = SplitCommandLine(CloudBackupArguments.GetArguments(OverDriveInterface.ProcessOperation.OFFICE365_ONBOARD,
+            string[] arguments = SplitCommandLine(CloudBackupArguments.GetArguments(OverDriveInterface.ProcessOperation.DISABLE_BACKUP_SCHEDULED_TASK,
                 guid, "Dale", path, "srv", "DALE", flagsName, "admin", "1", "C1", "Accounting", false, dashName, dashboards.Length));
 
             var ui = new Thread(() =>
@@ -142,7 +144,8 @@ public class CloudBackupProgramTests
                 timer.Start();
                 try
                 {
-                    typeof(CloudBackupStartInfo).Assembly.EntryPoint.Invoke(null, new object[] { arguments });
+                    Assert.True(CloudBackupStartInfo.Instance.Initialize(arguments));
+                    CloudBackupConfigController.ConfigureOffice365Settings();
                 }
                 catch (Exception e)
                 {

@@ -14,6 +14,23 @@ namespace MelmeNex.Old.Tests
 {
     public class RuleMendTests
     {
+        class HostWindow : IWindowIdentification
+        {
+            public string WindowIdentifier => "Invoices";
+            public string ClassName => "#32770";
+            public ITopLevelWindowIdentification TopWindowIdentification => null;
+            public IHookProvider GetIHookProvider() => null;
+        }
+
+        static Rule Signed(Rule rule, DSA key)
+        {
+            var hash = SHA1.Create().ComputeHash(Encoding.UTF8.GetBytes(RuleSignature.SerializeSignatureProperties(rule)));
+            var formatter = new DSASignatureFormatter(key);
+            formatter.SetHashAlgorithm("SHA1");
+            rule.Signature = Convert.ToBase64String(formatter.CreateSignature(hash));
+            return rule;
+        }
+
         [Fact]
         public void ARulesSignalActionsAreWrittenAndReadBack()
         {
@@ -44,19 +61,49 @@ namespace MelmeNex.Old.Tests
                     Operator = ThresholdOperator.GreaterThanOrEqual
                 };
                 session.StateCriteria = new CreateWindowExpression(invoices) { Key = Guid.NewGuid(), TemporalConstraints = new List<TemporalConstraint>() };
-                var rule = new Rule(session) { GUID = Guid.NewGuid() };
-                var hash = SHA1.Create().ComputeHash(Encoding.UTF8.GetBytes(RuleSignature.SerializeSignatureProperties(rule)));
-                var formatter = new DSASignatureFormatter(key);
-                formatter.SetHashAlgorithm("SHA1");
-                rule.Signature = Convert.ToBase64String(formatter.CreateSignature(hash));
                 var store = new RuleStore();
-                store.Rules.Add(rule);
+                store.Rules.Add(Signed(new Rule(session) { GUID = Guid.NewGuid() }, key));
                 var created = new WindowEventKey(invoices[0], typeof(CreateWindowEventArgs));
 
                 store.ApplyUpdate(created, new CreateWindowEventArgs());
                 Assert.False(session.IsThresholdMet);
                 store.ApplyUpdate(created, new CreateWindowEventArgs());
                 Assert.True(session.IsThresholdMet);
+            }
+        }
+
+        [Fact]
+        public void ARuleWhoseActionFailsIsEvaluatedAgainOnTheNextEvent()
+        {
+            using (var key = new DSACryptoServiceProvider(1024))
+            {
+                RuleSignature.SetSignatureKey(key.ExportParameters(false));
+                ActionServiceRegistry.Instance.Register("RuleModification", RuleModificationServiceFactory.Instance);
+                var invoices = new List<WindowIdentifier> { new WindowIdentifier("Invoices", string.Empty) };
+                var rule = new Rule(new CreateWindowExpression(invoices) { Key = Guid.NewGuid(), TemporalConstraints = new List<TemporalConstraint>() }) { GUID = Guid.NewGuid() };
+                // A rule modification without its data: the service refuses it while it is queued.
+                var modify = new ActionDataContainer();
+                modify.Header.Classification = "RuleModification";
+                modify.Header.Id = Guid.NewGuid();
+                rule.Actions.Add(modify);
+                foreach (var type in new[] { SignalActionTypes.ActionPassed, SignalActionTypes.ActionFailed })
+                {
+                    var signal = new SignalActionDataContainer(type);
+                    signal.Header.Classification = SignalActionService.CLASSIFICATION;
+                    signal.Header.DependentUponId = modify.Header.Id;
+                    signal.Header.DependentUponIdFailure = type == SignalActionTypes.ActionFailed;
+                    rule.Actions.Add(signal);
+                }
+                var store = new RuleStore();
+                store.Rules.Add(Signed(rule, key));
+                var created = new WindowEventKey(invoices[0], typeof(CreateWindowEventArgs));
+
+                var first = new HostWindow();
+                store.ApplyUpdate(created, new CreateWindowEventArgs { WindowElement = first });
+                Assert.Same(first, modify.Element);
+                var second = new HostWindow();
+                store.ApplyUpdate(created, new CreateWindowEventArgs { WindowElement = second });
+                Assert.Same(second, modify.Element);
             }
         }
     }

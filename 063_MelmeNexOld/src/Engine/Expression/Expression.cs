@@ -609,17 +609,22 @@ namespace MelmeNex.Old.Engine.Expression
 			{
 				Session session = root as Session;
 
-				// StateCriteria and ComparisonCriteria are traversed without a null check, unlike
-				// ResetCriteria.
-				foreach(Expression child in this.TraversePreOrder(session.StateCriteria))
-                {
-                    yield return child;
-                }
+				// StateCriteria and ComparisonCriteria are optional, like ResetCriteria.
+				if(session.StateCriteria != null)
+				{
+					foreach(Expression child in this.TraversePreOrder(session.StateCriteria))
+                    {
+                        yield return child;
+                    }
+				}
                 
-				foreach(Expression child in this.TraversePreOrder(session.ComparisonCriteria))
-                {
-                    yield return child;
-                }
+				if(session.ComparisonCriteria != null)
+				{
+					foreach(Expression child in this.TraversePreOrder(session.ComparisonCriteria))
+                    {
+                        yield return child;
+                    }
+				}
                 
 				if(session.ResetCriteria != null)
 				{

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading;
 using System.Xml.Serialization;
 using MelmeNex.Old.Engine.Expression;
 using MelmeNex.Old.Interfaces;
@@ -104,6 +105,31 @@ namespace MelmeNex.Old.Tests
                 var second = new HostWindow();
                 store.ApplyUpdate(created, new CreateWindowEventArgs { WindowElement = second });
                 Assert.Same(second, modify.Element);
+            }
+        }
+
+        [Fact]
+        public void ASessionsSavedHistoryIsLoadedInTheSameOrder()
+        {
+            using (var key = new DSACryptoServiceProvider(1024))
+            {
+                RuleSignature.SetSignatureKey(key.ExportParameters(false));
+                var invoices = new List<WindowIdentifier> { new WindowIdentifier("Invoices", string.Empty) };
+                var session = new Session { Key = Guid.NewGuid(), TemporalConstraints = new List<TemporalConstraint>(), Threshold = 5 };
+                session.StateCriteria = new CreateWindowExpression(invoices) { Key = Guid.NewGuid(), TemporalConstraints = new List<TemporalConstraint>() };
+                var store = new RuleStore();
+                store.Rules.Add(Signed(new Rule(session) { GUID = Guid.NewGuid() }, key));
+                var created = new WindowEventKey(invoices[0], typeof(CreateWindowEventArgs));
+                for (int i = 0; i < 3; i++)
+                {
+                    store.ApplyUpdate(created, new CreateWindowEventArgs());
+                    Thread.Sleep(20);
+                }
+                var history = session.ContextHistory.Select(c => c.EvalutionTime).ToArray();
+                Assert.Equal(3, history.Length);
+
+                store.LoadUsageData(store.GetUsageDataAndClear());
+                Assert.Equal(history, session.ContextHistory.Select(c => c.EvalutionTime).ToArray());
             }
         }
     }

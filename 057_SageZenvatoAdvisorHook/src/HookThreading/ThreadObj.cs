@@ -139,9 +139,10 @@ namespace Sage.Zenvato.Advisor.Hook.HookThreading
             // returns null.
             string sequenceCategory = string.Empty;
 
-            if (CurrentJob != null)
+            ThreadJob job = CurrentJob;
+            if (job != null)
             {
-                sequenceCategory = CurrentJob.SequenceCategory;
+                sequenceCategory = job.SequenceCategory;
             }
 
             return sequenceCategory;

@@ -41,8 +41,14 @@ namespace MelmeNex.Old.Common
         [DllImport(GDI32_DLL, ExactSpelling = true, SetLastError = true)]
         public static extern bool DeleteDC(IntPtr hdc);
 
-        [DllImport(GDI32_DLL, ExactSpelling = true, SetLastError = true)]
-        public static extern bool ReleaseDC(IntPtr hdc);
+        /// <summary>
+        /// ReleaseDC lives in user32, not gdi32: released through Win32.ReleaseDC for a DC
+        /// obtained without a window.
+        /// </summary>
+        public static bool ReleaseDC(IntPtr hdc)
+        {
+            return Win32.ReleaseDC(IntPtr.Zero, hdc) != 0;
+        }
 
         /// <summary>
         /// Returns the previously selected object, which should be selected back before the context

@@ -349,7 +349,7 @@ namespace MelmeNex.Core
 		public override void WriteXml(System.Xml.XmlWriter writer)
 		{
 			//write the type attribute for derived serializer
-			writer.WriteAttributeString("xsi:type", typeof(SignalActionDataContainer).Name);
+			writer.WriteAttributeString("xsi", "type", System.Xml.Schema.XmlSchema.InstanceNamespace, typeof(SignalActionDataContainer).Name);
 
 			// Attributes must be written before base.WriteXml, because the base writes child
 			// elements.

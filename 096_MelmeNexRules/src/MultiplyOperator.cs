@@ -13,8 +13,8 @@ namespace MelmeNex.Rules
 	{
         static MultiplyOperator()
         {
-            // Multiply returns a double even though its declared value type is bool.
-            ms_valueType = typeof(bool);
+            // Multiply reports double, matching what Evaluate returns.
+            ms_valueType = typeof(double);
         }
 
         /// <summary>

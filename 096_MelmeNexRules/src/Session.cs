@@ -75,10 +75,9 @@ namespace MelmeNex.Rules
             get { return m_stateCriteria; }  
             set 
             {
-                // value is dereferenced before the null check below, so assigning null throws
-                // rather than clearing the criteria. The same holds for the other two criteria
-                // setters.
-                if (m_stateCriteria != value && value.ValueType == Expression.ms_boolType)
+                // A null value clears the criteria; any other value must be of Boolean type. The
+                // same holds for the other two criteria setters.
+                if (m_stateCriteria != value && (null == value || value.ValueType == Expression.ms_boolType))
                 {
                     m_stateCriteria = value;
 
@@ -107,7 +106,7 @@ namespace MelmeNex.Rules
             get { return m_resetCriteria; } 
             set 
             { 
-                if (m_resetCriteria != value && value.ValueType == Expression.ms_boolType)
+                if (m_resetCriteria != value && (null == value || value.ValueType == Expression.ms_boolType))
                 {
                     m_resetCriteria = value;
 
@@ -135,7 +134,7 @@ namespace MelmeNex.Rules
                 // This compares against m_stateCriteria, not m_comparisonCriteria. No Evaluated
                 // handler is attached here, because comparison criteria are evaluated directly by
                 // EvaluateComparisonCriteria.
-                if (m_stateCriteria != value && value.ValueType == Expression.ms_boolType)
+                if (m_stateCriteria != value && (null == value || value.ValueType == Expression.ms_boolType))
                 {
                     m_comparisonCriteria = value;
 

@@ -241,9 +241,12 @@ namespace MelmeNex.Rules
         /// </summary>
         public void ResetSessionState()
         {
-            // Requires StateCriteria to be set, since this line dereferences it. It restores the
-            // session's own context so the state criteria start a new series.
-            StateCriteria.EvaluationContext = this.EvaluationContext;
+            // Restores the session's own context so the state criteria start a new series; the
+            // state criteria are optional.
+            if (null != StateCriteria)
+            {
+                StateCriteria.EvaluationContext = this.EvaluationContext;
+            }
 
             m_isThresholdMet   = false;
             m_isStateChanged   = false;

@@ -356,7 +356,8 @@ namespace MelmeNex.Rules
                             sessionArgs.NextContextInHistory = context;
                         }
 
-                        if ((Boolean)ComparisonCriteria.Evaluate(sessionArgs) == true)
+                        // Without comparison criteria every history entry counts as a match.
+                        if (null == ComparisonCriteria || (Boolean)ComparisonCriteria.Evaluate(sessionArgs) == true)
                         {
                             ++threshold;
                         }

@@ -947,7 +947,7 @@ namespace MelmeNex.Rules
             using (StringReader textReader = new StringReader(str2))
             {
               EvaluationContext context = (EvaluationContext)serializer.Deserialize(textReader);
-              ((Session)ExpressionMap[expressionGuid]).ContextHistory.AddFirst(context);
+              ((Session)ExpressionMap[expressionGuid]).ContextHistory.AddLast(context);
             }
           }
         }

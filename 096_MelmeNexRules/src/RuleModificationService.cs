@@ -507,9 +507,9 @@ namespace MelmeNex.Rules
                 {
                     double numberOfDays = double.Parse(unfilteredContent.ToString().Substring(1));
                     // For EndDate, "+N" counts from the rule's StartDate, not from now; a null
-                    // StartDate throws. For example, a StartDate of the 1st plus "+10" gives the
-                    // 11th.
-                    result = targetRule.StartDate.Value.AddDays(numberOfDays);
+                    // StartDate counts from now. For example, a StartDate of the 1st plus "+10"
+                    // gives the 11th.
+                    result = (targetRule.StartDate ?? DateTime.Now).AddDays(numberOfDays);
                 }
                 else
                 {

@@ -704,15 +704,21 @@ namespace MelmeNex.Rules
                 Session sessionExpr = root as Session;
 
                 // handle state criteria
-                foreach (Expression child in this.TraversePreOrder(sessionExpr.StateCriteria))
+                if (sessionExpr.StateCriteria != null)
                 {
-                    yield return child;
+                    foreach (Expression child in this.TraversePreOrder(sessionExpr.StateCriteria))
+                    {
+                        yield return child;
+                    }
                 }
 
                 // handle comparison criteria
-                foreach (Expression child in this.TraversePreOrder(sessionExpr.ComparisonCriteria))
+                if (sessionExpr.ComparisonCriteria != null)
                 {
-                    yield return child;
+                    foreach (Expression child in this.TraversePreOrder(sessionExpr.ComparisonCriteria))
+                    {
+                        yield return child;
+                    }
                 }
 
                 // handle reset criteria

@@ -41,9 +41,8 @@ namespace MelmeNex.Rules
 
                 Object operandResult = this.Operand.Evaluate(args);
                 Boolean isEvalNot = false;
-                // A null operand result throws here. A non-boolean result is treated as NOT being
-                // false.
-                if (operandResult.GetType() == Expression.ms_boolType)
+                // A null or non-boolean operand result is logged and treated as NOT being false.
+                if (operandResult != null && operandResult.GetType() == Expression.ms_boolType)
                 {
                     isEvalNot = !(Boolean)operandResult;
                 }

@@ -24,8 +24,8 @@ namespace Sage.Zenvato.Network.DataCollector.Extensions
             line.AppendField(customer.Guid);                                                        // erpKey
             line.AppendField(companyErpKey, 100);                                                   // companyErpKey
             // The primary contact's Guid links this customer to the contact row that contact
-            // extraction produces.
-            line.AppendField(customer.Contacts.GetPrimaryContact().Guid);                           // primaryContactErpKey
+            // extraction produces; a customer without a primary contact leaves it empty.
+            line.AppendField(customer.Contacts.GetPrimaryContact()?.Guid);                          // primaryContactErpKey
             // Falls back to the customer ID when there is no description, so companyName is never
             // blank because of an empty description.
             line.AppendField(string.IsNullOrEmpty(customer.Description) ? customer.ID : customer.Description, 100);     // companyName

@@ -179,7 +179,7 @@ namespace Sage.Framework.EFT.Acquirer
 			// These indexers throw if ReceiptReference or AuthorizationAmount is missing, unlike
 			// the SafeGetValue lookups used elsewhere.
 			this.AppendNewElement(this.TransactionBaseElement, "Reference1", this.SystemValues["ReceiptReference"].ToString());
-			this.AppendNewElement(this.TransactionBaseElement, "Amount", this.SystemValues["AuthorizationAmount"].ToString());
+			this.AppendNewElement(this.TransactionBaseElement, "Amount", Convert.ToString(this.SystemValues["AuthorizationAmount"], System.Globalization.CultureInfo.InvariantCulture));
 		}
 
 		protected virtual void AddCustomer()

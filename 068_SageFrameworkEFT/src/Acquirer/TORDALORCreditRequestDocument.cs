@@ -37,9 +37,9 @@ namespace Sage.Framework.EFT.Acquirer
             TransactionBaseElement = AppendNewElement(PaymentTypeElement, "TransactionBase", null);
             AppendNewElement(TransactionBaseElement, "TransactionID", TransactionId);
             AppendNewElement(TransactionBaseElement, "TransactionType", TransactionType);
-            // Indexing the dictionary directly throws if "AuthorizationAmount" is missing or null.
+            // Indexing the dictionary directly throws if "AuthorizationAmount" is missing.
             // SafeGetValue would not throw.
-            AppendNewElement(TransactionBaseElement, "Amount", SystemValues["AuthorizationAmount"].ToString());
+            AppendNewElement(TransactionBaseElement, "Amount", Convert.ToString(SystemValues["AuthorizationAmount"], System.Globalization.CultureInfo.InvariantCulture));
             // A missing "PriorTransactionReference" throws here, so the request is never built.
             AppendNewElement(TransactionBaseElement, "VANReference", SystemValues["PriorTransactionReference"].ToString());
         }

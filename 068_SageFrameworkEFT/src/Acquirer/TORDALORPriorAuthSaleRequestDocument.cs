@@ -28,7 +28,7 @@ namespace Sage.Framework.EFT.Acquirer
             TransactionBaseElement = AppendNewElement(PaymentTypeElement, "TransactionBase", null);
             AppendNewElement(TransactionBaseElement, "TransactionID", TransactionId);
             AppendNewElement(TransactionBaseElement, "TransactionType", TransactionType);
-            AppendNewElement(TransactionBaseElement, "Amount", SystemValues["AuthorizationAmount"].ToString());
+            AppendNewElement(TransactionBaseElement, "Amount", System.Convert.ToString(SystemValues["AuthorizationAmount"], System.Globalization.CultureInfo.InvariantCulture));
             AppendNewElement(TransactionBaseElement, "VANReference", SystemValues["PriorTransactionReference"].ToString());
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -114,6 +115,53 @@ namespace Sage.Framework.EFT.Tests
             Execute(voidRequest);
             Assert.Equal(ResultCodes.Approved, voidRequest.ResponseValues["ResultCode"]);
             Assert.Contains("<VANReference>" + client.ResponseValues["Reference"] + "</VANReference>", clSedApi.ModuleClient.Requests.Last());
+        }
+
+        [Fact]
+        public void UnderACommaDecimalLocaleTheAmountIsSentAndReadBackWithADot()
+        {
+            CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                clSedApi.ModuleClient.ApproveRequests = true;
+                EFTClient client = Request(TransactionCodes.Sale, AccountDataAcquisitionModes.MSRWithManualBackup);
+
+                Execute(client);
+
+                Assert.Equal(ResultCodes.Approved, client.ResponseValues["ResultCode"]);
+                Assert.Contains("<Amount>25.00</Amount>", clSedApi.ModuleClient.Requests.Single());
+                Assert.Equal(25.00m, client.ResponseValues["AuthorizationAmount"]);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                CultureInfo.DefaultThreadCurrentCulture = null;
+            }
+        }
+
+        [Fact]
+        public void TheSameClientRunsASecondRequest()
+        {
+            EFTClient client = Request(TransactionCodes.Authorization, AccountDataAcquisitionModes.MSR);
+
+            Execute(client);
+            Execute(client);
+
+            Assert.Equal(2, clSedApi.ModuleClient.Requests.Count);
+            Assert.Equal("DECLINED", client.ResponseValues["Message"]);
+        }
+
+        [Fact]
+        public void ACreditByReferenceNeedsNoAcquisitionMode()
+        {
+            EFTClient client = Request(TransactionCodes.Credit, AccountDataAcquisitionModes.MSR);
+            client.RequestValues.Remove(RequestValueKeys.AccountDataAcquisitionMode);
+            client.RequestValues[RequestValueKeys.PriorTransactionReference] = "ABC";
+
+            Execute(client);
+
+            Assert.Contains("<VANReference>ABC</VANReference>", clSedApi.ModuleClient.Requests.Single());
         }
 
         [Fact]

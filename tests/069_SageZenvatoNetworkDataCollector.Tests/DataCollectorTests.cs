@@ -1,8 +1,11 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Npgsql;
+using Sage.Zenvato.BusinessLogic;
 using Sage.Zenvato.Network.DataCollector.BusinessLogic;
+using Sage.Zenvato.Network.DataCollector.DataTypes;
 using SageNetworkConnector.StandIn;
 using Xunit;
 
@@ -60,6 +63,58 @@ public class DataCollectorTests
 
         Assert.Contains("ProductLicense.AcquireLicense", log);
         Assert.DoesNotContain("Process Canceled", log);
+    }
+
+    // 104's PDF generator asks the collector whether an invoice extracts before it makes its PDF. A customer with no
+    // contact marked as primary leaves the invoice lines' bill-to address empty; the invoice still extracts.
+    [Fact]
+    public void InvoiceOfACustomerWithoutAPrimaryContactExtracts()
+    {
+        const string database = "zv_069_invoice";
+        string admin = string.Format("Host={0};Database=postgres;Username={1};Password={2}", Server, DbUser, DbPassword);
+        using (var c = new NpgsqlConnection(admin))
+        using (var cmd = new NpgsqlCommand("DROP DATABASE IF EXISTS " + database + "; CREATE DATABASE " + database, c))
+        {
+            c.Open();
+            cmd.ExecuteNonQuery();
+        }
+        NpgsqlConnection.ClearAllPools();
+        using (var c = new NpgsqlConnection(admin.Replace("Database=postgres", "Database=" + database)))
+        using (var cmd = new NpgsqlCommand(File.ReadAllText(Script()) + Periods(), c))
+        {
+            cmd.Parameters.AddWithValue("gl", Guid.NewGuid().ToByteArray());
+            c.Open();
+            cmd.ExecuteNonQuery();
+        }
+        CompanyContext.Instance.SetupConnectionStringInfo(Server, database, DbUser, DbPassword, "DEFAULT");
+
+        var customer = new Customer { ID = "ALDRED", Description = "Aldred Builders", SalesTaxCode = "NC" };
+        customer.Save();
+        Assert.Null(customer.Contacts.GetPrimaryContact());
+        var invoice = new SalesInvoice();
+        invoice.LedgerKey.RecordNumber = customer.RecordNumber;
+        invoice.LedgerKey.Date = new DateTime(2026, 3, 2);
+        invoice.Reference = "10311";
+        invoice.MainAmount = 75m;
+        invoice.SalesInvoiceDetails.Add(new SalesInvoiceDetail { RowNumber = 1, RowDescription = "Framing", Amount = -75m, RowType = Sage.Zenvato.DataTypes.JrnlRowType.Item });
+        invoice.Save();
+
+        Assert.True(ConnectorDataSource.AreTransactionValuesInRange(NetworkDataTypes.AR_Invoice, invoice.JournalGUID));
+    }
+
+    // The company's periods (General_GL): twelve months a year in slots of 14, the closed year 2025 and the open years
+    // 2026 and 2027, the current period December 2026.
+    private static string Periods()
+    {
+        string columns = "INSERT INTO general_gl (acctgmodule, guid, nummonthinyr, currentperiod, calendaryear", values = ") VALUES (4, @gl, 12, 26, 2026";
+        for (int p = 0; p < 42; p++)
+        {
+            DateTime from = p % 14 < 12 ? new DateTime(2025 + p / 14, p % 14 + 1, 1) : new DateTime(1900, 1, 1);
+            DateTime to = p % 14 < 12 ? from.AddMonths(1).AddDays(-1) : from;
+            columns += string.Format(", periods{0}frmdate, periods{0}todate", p);
+            values += string.Format(CultureInfo.InvariantCulture, ", '{0:yyyy-MM-dd}', '{1:yyyy-MM-dd}'", from, to);
+        }
+        return columns + values + ");";
     }
 
     private static readonly Lazy<string> Company = new Lazy<string>(MakeCompany);

@@ -57,6 +57,16 @@ public class ReliefTests
         Assert.Contains("Bellwether Garden Supply", adapter.GetSummaryHTML());
     }
 
+    // A period over the year end (April 2020 to March 2021) totals the rows of both years inside it: sick
+    // 400 + 50 + 250 (not the 100 of March 2020), family 600.
+    [Fact]
+    public void APeriodOverTheYearEndTotalsTheRowsOfBothYears()
+    {
+        Sage50Adapter adapter = Walk(new DateTime(2020, 4, 1), new DateTime(2021, 3, 31), new[] { "Sick FFCRA", "Salary Sick" }, new[] { "FMLA FFCRA" });
+        Assert.Equal(700m, adapter.GetSickLeaveTotal());
+        Assert.Equal(600m, adapter.GetFMLATotal());
+    }
+
     // A period in which no payroll was paid totals nothing; with no pay field selected the summary says nobody
     // was paid that leave.
     [Fact]

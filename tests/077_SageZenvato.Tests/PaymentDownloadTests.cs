@@ -1,5 +1,8 @@
 using System;
+using System.ComponentModel;
 using System.Net;
+using System.Reflection;
+using System.Threading;
 using System.Text;
 using Newtonsoft.Json.Linq;
 using Sage.Zenvato.BusinessLogic;
@@ -107,6 +110,37 @@ namespace Sage.Zenvato.Banking.Tests
                 Assert.Equal(HttpStatusCode.PaymentRequired, ((HttpWebResponse)e.Response).StatusCode);
 
                 Assert.Equal(0, Download());
+            }
+        }
+
+        // Exclusive access starts while a download runs: the pause stops the timer and waits for the download, which
+        // ends without starting the timer again; the end of exclusive access starts it again.
+        [Fact]
+        public void ADownloadEndingDuringExclusiveAccessLeavesTheTimerStopped()
+        {
+            const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Static;
+            Type manager = typeof(PaymentDownloadManager);
+            var worker = new BackgroundWorker { WorkerSupportsCancellation = true };
+            var timer = new System.Timers.Timer(3600000);
+            // The download is still running when the pause comes.
+            worker.DoWork += (s, e) => { while (!worker.CancellationPending) Thread.Sleep(10); };
+            worker.DoWork += (DoWorkEventHandler)Delegate.CreateDelegate(typeof(DoWorkEventHandler), manager.GetMethod("DoPaymentDownload", Private));
+            manager.GetProperty("WorkerThread", Private).SetValue(null, worker);
+            manager.GetProperty("ThreadTimer", Private).SetValue(null, timer);
+            try
+            {
+                timer.Start();
+                worker.RunWorkerAsync();
+                PaymentDownloadManager.PausePaymentsDownload(null, EventArgs.Empty);
+                Assert.False(timer.Enabled);
+                PaymentDownloadManager.ResumePaymentsDownload(null, EventArgs.Empty);
+                Assert.True(timer.Enabled);
+            }
+            finally
+            {
+                manager.GetProperty("WorkerThread", Private).SetValue(null, null);
+                manager.GetProperty("ThreadTimer", Private).SetValue(null, null);
+                timer.Dispose();
             }
         }
     }

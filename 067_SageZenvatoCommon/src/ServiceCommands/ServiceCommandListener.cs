@@ -103,9 +103,16 @@ namespace Sage.Zenvato.Common.ServiceCommands
             {
                 if (response != null)
                 {
-                    response.ContentType = "text/plain";
-                    response.OutputStream.Write(new byte[] { }, 0, 0);
-                    response.OutputStream.Close();
+                    try
+                    {
+                        response.ContentType = "text/plain";
+                        response.OutputStream.Write(new byte[] { }, 0, 0);
+                        response.OutputStream.Close();
+                    }
+                    catch (Exception e)
+                    {
+                        EventLog.WriteEntry(e.ToString(), EventLogEntryType.Error);
+                    }
                 }
             }
 

@@ -119,6 +119,7 @@ namespace Sage.Zenvato.Common
                 if (IntPtr.Zero != hHash)
                 {
                     CryptoApi.CryptDestroyHash(hHash);
+                    hHash = IntPtr.Zero;
                 }
                 if (IntPtr.Zero != hProv)
                 {

@@ -1073,7 +1073,8 @@ namespace ZenvatoBackup
                         {
                             // Without an existing task of that name the cause is missing rights,
                             // and no other name would succeed.
-                            if (!TaskNameExists(taskNames, SCHEDULE_TITLE_PREFIX + " " + seed.ToString()))
+                            string name = SCHEDULE_TITLE_PREFIX + " " + seed.ToString();
+                            if (!Array.Exists(taskNames, t => string.Compare(Path.GetFileNameWithoutExtension(t), name, true) == 0))
                             {
                                 return false;
                             }
@@ -1176,18 +1177,6 @@ namespace ZenvatoBackup
             }
             return taskCompleted;
             
-        }
-
-        private static bool TaskNameExists(string[] taskNames, string name)
-        {
-            foreach (string taskName in taskNames)
-            {
-                if (string.Compare(Path.GetFileNameWithoutExtension(taskName), name, true) == 0)
-                {
-                    return true;
-                }
-            }
-            return false;
         }
 
         private bool SaveScheduledTask()

@@ -188,6 +188,7 @@ namespace Privolia.UI.Controls
             // The remainder keeps its own currency, which decides how its new amount is reduced.
             // Only its amount is replaced.
             Money piece = this / factor;
+            // The setter reduces the piece to the currency decimals.
             piece.Amount = piece.Amount;
             Money sum = new Money(0, piece.Currency);
             for (int i = 0; i < factor; i++)

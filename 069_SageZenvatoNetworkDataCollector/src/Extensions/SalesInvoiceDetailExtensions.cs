@@ -115,25 +115,13 @@ namespace Sage.Zenvato.Network.DataCollector.Extensions
                 builder.AppendField(customer.Country, 0);
                 // Bill-to address fields come from the customer's primary contact. Without one,
                 // the fields are left empty so the positions stay aligned.
-                var contact = customer.Contacts.FirstOrDefault<BLL.Contact>(p => p.IsPrimaryContact);
-                if (contact != null)
-                {
-                    builder.AppendField(contact.ContactAddress.Address1, 80);
-                    builder.AppendField(contact.ContactAddress.Address2, 80);
-                    builder.AppendField(contact.ContactAddress.City, 100);
-                    builder.AppendField(contact.ContactAddress.State, 50);
-                    builder.AppendField(contact.ContactAddress.Zip, 10);
-                    builder.AppendField(contact.ContactAddress.Country, 0);
-                }
-                else
-                {
-                    builder.AppendField(string.Empty, 0);
-                    builder.AppendField(string.Empty, 0);
-                    builder.AppendField(string.Empty, 0);
-                    builder.AppendField(string.Empty, 0);
-                    builder.AppendField(string.Empty, 0);
-                    builder.AppendField(string.Empty, 0);
-                }
+                var address = customer.Contacts.FirstOrDefault<BLL.Contact>(p => p.IsPrimaryContact)?.ContactAddress;
+                builder.AppendField(address?.Address1, 80);
+                builder.AppendField(address?.Address2, 80);
+                builder.AppendField(address?.City, 100);
+                builder.AppendField(address?.State, 50);
+                builder.AppendField(address?.Zip, 10);
+                builder.AppendField(address?.Country, 0);
                 // Ship-to address fields come from the invoice itself.
                 builder.AppendField(invoice.ShipTo.Address1, 80);
                 builder.AppendField(invoice.ShipTo.Address2, 80);

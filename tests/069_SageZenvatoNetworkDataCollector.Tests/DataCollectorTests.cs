@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using Npgsql;
@@ -80,9 +79,8 @@ public class DataCollectorTests
         }
         NpgsqlConnection.ClearAllPools();
         using (var c = new NpgsqlConnection(admin.Replace("Database=postgres", "Database=" + database)))
-        using (var cmd = new NpgsqlCommand(File.ReadAllText(Script()) + Periods(), c))
+        using (var cmd = new NpgsqlCommand(File.ReadAllText(Script()) + Sage.Zenvato.BusinessLogic.Tests.TestCompanyPeriods.Sql, c))
         {
-            cmd.Parameters.AddWithValue("gl", Guid.NewGuid().ToByteArray());
             c.Open();
             cmd.ExecuteNonQuery();
         }
@@ -100,21 +98,6 @@ public class DataCollectorTests
         invoice.Save();
 
         Assert.True(ConnectorDataSource.AreTransactionValuesInRange(NetworkDataTypes.AR_Invoice, invoice.JournalGUID));
-    }
-
-    // The company's periods (General_GL): twelve months a year in slots of 14, the closed year 2025 and the open years
-    // 2026 and 2027, the current period December 2026.
-    private static string Periods()
-    {
-        string columns = "INSERT INTO general_gl (acctgmodule, guid, nummonthinyr, currentperiod, calendaryear", values = ") VALUES (4, @gl, 12, 26, 2026";
-        for (int p = 0; p < 42; p++)
-        {
-            DateTime from = p % 14 < 12 ? new DateTime(2025 + p / 14, p % 14 + 1, 1) : new DateTime(1900, 1, 1);
-            DateTime to = p % 14 < 12 ? from.AddMonths(1).AddDays(-1) : from;
-            columns += string.Format(", periods{0}frmdate, periods{0}todate", p);
-            values += string.Format(CultureInfo.InvariantCulture, ", '{0:yyyy-MM-dd}', '{1:yyyy-MM-dd}'", from, to);
-        }
-        return columns + values + ");";
     }
 
     private static readonly Lazy<string> Company = new Lazy<string>(MakeCompany);

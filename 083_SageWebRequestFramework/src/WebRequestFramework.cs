@@ -393,6 +393,7 @@ namespace Sage.WebRequest.Framework
                         ZenvatoLogFile.Instance.Info(LogFile.LogCategory.Default, string.Format("Request timeout.Body{0}", m_body));
                         retry = true;
                     }
+                    response.Close();
                 }
                 catch (TimeoutException tex)
                 {
@@ -753,7 +754,6 @@ namespace Sage.WebRequest.Framework
                         StreamReader content = new StreamReader(responseStream);
                         string responseData = content.ReadToEnd();
                         content.Close();
-                        response.Close();
                         responseStream.Close();
 
                         result.Data = responseData;

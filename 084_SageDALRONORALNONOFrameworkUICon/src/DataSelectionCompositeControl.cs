@@ -1798,8 +1798,8 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 			// The high word of wParam holds the wheel delta and the low word holds the key and
 			// button state flags. Only the first pressed button found, in the order tested, is
 			// reported.
-			int delta	= Win32.HiWord((int)m.WParam);
-			int keys	= Win32.LoWord((int)m.WParam);
+			int delta	= Win32.HiWord(unchecked((int)m.WParam.ToInt64()));
+			int keys	= Win32.LoWord(unchecked((int)m.WParam.ToInt64()));
 
 			MouseButtons button = MouseButtons.None;
 			if ((keys & 0x1) == 0x1)

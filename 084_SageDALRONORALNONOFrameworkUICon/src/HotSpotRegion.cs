@@ -1053,6 +1053,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 							if( this.UseMnemonic )
 							{
 								text = text.Remove( ch, 1 );
+								stringEnd = text.Length;
 							}
 						}
 					}
@@ -1061,6 +1062,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 						ampersandsFound++;
 
 						text = text.Remove( ch, 1 );
+						stringEnd = text.Length;
 						next = ch + 1;
 					}
 

@@ -722,7 +722,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 		/// </summary>
 		public int FindStringExact( string s )
 		{
-			return FindMachingString( s, -1, ( DropDownStyle == ComboBoxStyle.DropDownList )? true : false );
+			return FindMachingString( s, -1, true );
 		}
 
 		/// <summary>
@@ -731,7 +731,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 		/// </summary>
 		public int FindStringExact( string s, int startIndex )
 		{
-			return FindMachingString( s, startIndex, ( DropDownStyle == ComboBoxStyle.DropDownList )? true : false );
+			return FindMachingString( s, startIndex, true );
 		}
 		#endregion
 

@@ -546,7 +546,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 				CheckNoDataSource();
 
 				// ignore passed in value if data source set
-				m_items = new ArrayList(value);
+				if (null == m_items) m_items = new ArrayList(value); else m_items.AddRange(value);
 			}
 
 			/// <summary>Method to add a range of items to the collection.</summary>

@@ -136,8 +136,8 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         // property is at the default value.
         protected bool ShouldSerializeTextAlign()
         {
-            // Serialized only when it differs from Right, which is treated as the default here.
-            return TextAlign != HorizontalAlignment.Right;
+            // Serialized only when it differs from Left, the value the constructor sets.
+            return TextAlign != HorizontalAlignment.Left;
         }
 
         #endregion
@@ -387,9 +387,9 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         {
             if (m.Msg == WM_MOUSEWHEEL)
             {
-                // WParam is cast straight to int and used as the wheel delta; only its sign is
-                // tested later in OnMouseWheel.
-                int wheelData = (int)m.WParam;
+                // The low 32 bits of WParam are taken as an int and used as the wheel delta; only
+                // its sign is tested later in OnMouseWheel.
+                int wheelData = unchecked((int)m.WParam.ToInt64());
 
                 // LParam packs the cursor position in screen coordinates: low 16 bits are x, high
                 // 16 bits are y, so 0x00C80064 gives x = 100, y = 200.

@@ -190,8 +190,8 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
             {
                 string formatSpecifier = null;
 
-                // This uses the same mapping as DisplayFormatSpecifier, but reads EditDateFormat
-                // and CustomEditFormat.
+                // This uses the same mapping as DisplayFormatSpecifier, except that Time maps to the
+                // culture's short time pattern "t", and reads EditDateFormat and CustomEditFormat.
                 switch (this.EditDateFormat)
                 {
                     case DateTimePickerFormat.Long:
@@ -203,7 +203,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
                         break;
 
                     case DateTimePickerFormat.Time:
-                        formatSpecifier = "h:mm tt";
+                        formatSpecifier = "t";
                         break;
 
                     case DateTimePickerFormat.Custom:

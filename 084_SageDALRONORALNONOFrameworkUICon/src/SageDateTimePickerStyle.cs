@@ -390,10 +390,9 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 			}
 			set
 			{
-				// The adapter wraps the caller's array without copying it, so later changes to
-				// that array show through, and AddBoldedDate then throws because the adapter has a
-				// fixed size. A null value makes Adapter throw ArgumentNullException.
-				m_BoldedDates = ArrayList.Adapter(value);
+				// The caller's array is copied into a resizable list, so later changes to that
+				// array do not show through. A null value throws ArgumentNullException.
+				m_BoldedDates = new ArrayList(value);
 			}
 		}
 
@@ -412,7 +411,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 			}
 			set
 			{
-				m_MonthlyBoldedDates = ArrayList.Adapter(value);
+				m_MonthlyBoldedDates = new ArrayList(value);
 			}
 		}
 		
@@ -429,7 +428,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 			}
 			set
 			{
-				m_AnnuallyBoldedDates = ArrayList.Adapter(value);
+				m_AnnuallyBoldedDates = new ArrayList(value);
 			}
 		}
 
@@ -499,8 +498,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 		/// </summary>
 		public void RemoveAllBoldedDates()
 		{
-			// If the list was set from an array, Clear and TrimToSize throw NotSupportedException
-			// because the adapter has a fixed size.
+			// The list is always resizable, so Clear and TrimToSize are supported.
 			m_BoldedDates.Clear();
 			// TrimToSize releases the spare capacity after the clear.
 			m_BoldedDates.TrimToSize();

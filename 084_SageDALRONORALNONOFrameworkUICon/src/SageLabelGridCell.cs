@@ -127,10 +127,10 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
         protected void ApplyCellStyles()
         {
             DataGridViewCellStyle style = null;
-            // The cell's own style is used when it has one; otherwise the inherited style from
-            // column, row or grid is used.
+            // The inherited style merges the cell's own style with the column, row and grid
+            // styles, so properties the cell leaves unset come from those.
             if (this.HasStyle)
-                style = this.Style;
+                style = this.InheritedStyle;
             else
                 style = this.InheritedStyle;
 

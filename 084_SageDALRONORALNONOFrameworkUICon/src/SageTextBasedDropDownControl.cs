@@ -125,7 +125,10 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 			set 
 			{ 
                 if (this.sageTextBox.TextAlign != value)
+                {
 				    this.sageTextBox.TextAlign = value; 
+                    OnTextAlignChanged(EventArgs.Empty);
+                }
 			}
         }
 		/// <summary>
@@ -607,7 +610,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
                 }
                 // Restore runs even when no notification is given; it still depends on the Restore
                 // bit.
-                DoValidationRestoreExternal(e);
+                DoValidationRestore(e);
             }
         }
 

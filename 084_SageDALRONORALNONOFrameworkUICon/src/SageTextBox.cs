@@ -531,7 +531,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
             switch (m.Msg)
             {
                 // When hosted, the read-only request is turned into the managed ReadOnly property
-                // and the message is not passed to the base window procedure; with no parent
+                // and the message is then passed to the base window procedure; with no parent
                 // handle it is swallowed without effect.
                 case EM_SETREADONLY:
                     if(IsWin32Hosted)
@@ -548,6 +548,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
                             {
                                 this.ReadOnly = true;
                             }
+                            base.WndProc(ref m);
                         }
                         break;
                     }

@@ -82,7 +82,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 
         protected bool ShouldSerializeTextAlign()
         {
-            return ( TextAlign != HorizontalAlignment.Right );
+            return ( TextAlign != HorizontalAlignment.Left );
         }
 
         #endregion

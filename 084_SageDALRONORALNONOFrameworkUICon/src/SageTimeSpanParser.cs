@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 {
@@ -79,7 +80,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
             {
               // A dot with no colon is read as a decimal fraction turned into seconds, e.g. "5.5"
               // becomes "5:30", which then gives 5 minutes 30 seconds.
-              days[0] = string.Format("{0}:{1}", days[0], Convert.ToInt16(Convert.ToDouble("0." + days[1]) * 60));
+              days[0] = string.Format("{0}:{1}", days[0], Convert.ToInt16(Convert.ToDouble("0." + days[1], CultureInfo.InvariantCulture) * 60));
               somePlace = 0;
             }
           }

@@ -202,7 +202,8 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
             if (m_address != null && siblingInfo != null && siblingInfo.Address != null && siblingInfo.Address.Length == m_address.Length)
             {
                 // The last index is not compared, so nodes with equal addresses count as siblings.
-                // For length-1 addresses the loop never runs and the result stays false.
+                // For length-1 addresses the loop never runs and the result stays true.
+                isSibling = m_address.Length > 0;
                 for (int i = 0; i < siblingInfo.Address.Length - 1; i++)
                 {
                     isSibling = siblingInfo.Address[i] == m_address[i];

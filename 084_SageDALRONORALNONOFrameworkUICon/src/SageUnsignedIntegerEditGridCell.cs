@@ -75,13 +75,14 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 		{
 			get
 			{
-				return InternalUnsignedIntegerStyle.DisplayFormatMode;
+				return InternalUnsignedIntegerStyle == null ? IntegerFormatMode.Numeric : InternalUnsignedIntegerStyle.DisplayFormatMode;
 			}
 			set
 			{
-				if (InternalUnsignedIntegerStyle.DisplayFormatMode != value)
+				if (DisplayFormatMode != value)
 				{
 					VerifyCustomStyle();
+					if (InternalUnsignedIntegerStyle == null) InternalStyle = CreateExtendedStyle();
 					InternalUnsignedIntegerStyle.DisplayFormatMode = value;
 					OnDisplayFormatModeChanged(new EventArgs());
 				}
@@ -97,13 +98,14 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 		{
 			get
 			{
-				return InternalUnsignedIntegerStyle.EditFormatMode;
+				return InternalUnsignedIntegerStyle == null ? IntegerFormatMode.Numeric : InternalUnsignedIntegerStyle.EditFormatMode;
 			}
 			set
 			{
-				if (InternalUnsignedIntegerStyle.EditFormatMode != value)
+				if (EditFormatMode != value)
 				{
 					VerifyCustomStyle();
+					if (InternalUnsignedIntegerStyle == null) InternalStyle = CreateExtendedStyle();
 					InternalUnsignedIntegerStyle.EditFormatMode = value;
 					OnEditFormatModeChanged(new EventArgs());
 				}

@@ -66,9 +66,8 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections
         /// <param name="comparer"></param>
         public void Sort(IComparer comparer)
         {
-            // Uses the runtime type's generic arguments; this assumes the runtime type has exactly
-            // one, namely T.
-            Type[] genArgs = this.GetType().GetGenericArguments();
+            // Uses the element type T as the generic argument.
+            Type[] genArgs = new Type[] { typeof(T) };
             // Wraps the non-generic comparer so that elements are compared as T; a comparer that
             // does not fit the items throws while sorting.
             Type converterType = typeof(ComparerConverter<>).MakeGenericType(genArgs);
@@ -105,7 +104,13 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections
         	// nothing.
         	if (0 < sortOrders.Count)
         	{
-        		((IBindingList)this).ApplySort(sortOrders[0].Key, (sortOrders[0].Value == PropertySortDirection.Descending) ? ListSortDirection.Descending : ListSortDirection.Ascending);
+        		PropertyDescriptor prop = sortOrders[0].Key;
+        		bool descending = (sortOrders[0].Value == PropertySortDirection.Descending);
+        		this.ApplySortInternal(delegate(T x, T y)
+        		{
+        			int result = Comparer.Default.Compare(prop.GetValue(x), prop.GetValue(y));
+        			return descending ? -result : result;
+        		});
         	}
         }
 

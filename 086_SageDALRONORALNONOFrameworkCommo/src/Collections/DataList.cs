@@ -1509,7 +1509,7 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections
 		{
 			// For a non-negative index the first branch gives the same result as the division.
 			// With a page size of 20, index 45 is on page 2.
-			if (index < this.PageSize)
+			if (this.PageSize == 0 || index < this.PageSize)
 				return 0;
 			else
 				return index / this.PageSize;
@@ -1699,7 +1699,8 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections
 
 		protected void WaitOnAsyncFetch()
 		{
-			if (WantsAsync && m_asyncResult != null && m_asyncResult.AsyncWaitHandle != null)
+			IAsyncResult asyncResult = m_asyncResult;
+			if (WantsAsync && asyncResult != null && asyncResult.AsyncWaitHandle != null)
 			{
 				if (Log != null)
 				{
@@ -1709,13 +1710,12 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections
 				// Could have cleared by completion...
 
 				// a multi-threaded app could get here
-				if (m_asyncResult != null
-					&& m_asyncResult.AsyncWaitHandle != null)
+				if (asyncResult != null
+					&& asyncResult.AsyncWaitHandle != null)
 				{
-					// The field is checked again just before waiting because the completion
-					// callback can null m_asyncResult on another thread between the first check
-					// and this one.
-					m_asyncResult.AsyncWaitHandle.WaitOne();
+					// A local copy of the field is used because the completion callback can null
+					// m_asyncResult on another thread at any time.
+					asyncResult.AsyncWaitHandle.WaitOne();
 				}
 			}
 		}
@@ -2032,7 +2032,7 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections
 							BindableEntityListAttribute attr = (BindableEntityListAttribute)attributes[0];
 
 							PropertyDescriptorCollection itemDescriptors = TypeDescriptor.GetProperties(attr.ItemType);
-							s_ItemDescriptorCache.Add(attr.ItemType, itemDescriptors);
+							s_ItemDescriptorCache[attr.ItemType] = itemDescriptors;
 							s_ListDescriptorCache.Add(listType, attr.ItemType);
 
 							foreach (PropertyDescriptor pd in itemDescriptors)

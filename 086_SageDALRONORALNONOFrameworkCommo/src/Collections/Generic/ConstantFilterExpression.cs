@@ -48,7 +48,7 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic
 				}
 
 				// Constant must be surrounded by quotes
-				output += "\"" + Value.ToString() + "\"";
+				output += "\"" + System.Convert.ToString(Value) + "\"";
 
 			} 
 			else if (format.Equals(FilterExpression.FormatString_ParameterizedSQL, System.StringComparison.CurrentCultureIgnoreCase) || format.Equals(FilterExpression.FormatString_SQL, System.StringComparison.CurrentCultureIgnoreCase))

@@ -214,7 +214,7 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic
 		{
 			if( collection != null )
 			{
-				this.InnerList.AddRange( collection as System.Collections.ICollection );
+				this.InnerList.AddRange( ToCollection( collection ) );
 			}
 		}
 
@@ -222,7 +222,7 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic
 		{
 			// Bypasses the CollectionBase hooks just like AddRange, so it raises no per-item
 			// events.
-			this.InnerList.InsertRange( index, collection as System.Collections.ICollection );
+			this.InnerList.InsertRange( index, ToCollection( collection ) );
 		}
 
 		public virtual System.Collections.ArrayList GetRange( int index, int count )
@@ -241,13 +241,32 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic
 		{
 			if( collection != null )
 			{
-				this.InnerList.AddRange( collection as System.Collections.ICollection );
+				this.InnerList.AddRange( ToCollection( collection ) );
 			}
 		}
 
 		public virtual void InsertRange( int index, System.Collections.IEnumerable collection )
 		{
-			this.InnerList.InsertRange( index, collection as System.Collections.ICollection );
+			this.InnerList.InsertRange( index, ToCollection( collection ) );
+		}
+
+		private static System.Collections.ICollection ToCollection( System.Collections.IEnumerable collection )
+		{
+			System.Collections.ICollection items = collection as System.Collections.ICollection;
+
+			if( items == null && collection != null )
+			{
+				System.Collections.ArrayList list = new System.Collections.ArrayList();
+
+				foreach( object item in collection )
+				{
+					list.Add( item );
+				}
+
+				items = list;
+			}
+
+			return items;
 		}
 
 		public void Sort()

@@ -153,7 +153,15 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic
 			// shifted too. With A→0 and B→1, inserting C at 1 gives B→2, C→1.
 			this.UpdateMappedIndexes( index, 1 );
 			// A duplicate key throws here, which makes the insert fail.
-			this.DataMap.Add( ( ( ITEM_TYPE ) value ).Key, index );
+			try
+			{
+				this.DataMap.Add( ( ( ITEM_TYPE ) value ).Key, index );
+			}
+			catch
+			{
+				this.UpdateMappedIndexes( index, -1 );
+				throw;
+			}
 
 			base.OnInsertComplete( index, value );
 		}
@@ -175,7 +183,15 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic
 			// The old key is removed first so that replacing an item with one of the same key does
 			// not throw. A new key already used by another item does throw.
 			this.DataMap.Remove( ( ( ITEM_TYPE ) oldValue ).Key );
-			this.DataMap.Add( ( ( ITEM_TYPE ) newValue ).Key, index );
+			try
+			{
+				this.DataMap.Add( ( ( ITEM_TYPE ) newValue ).Key, index );
+			}
+			catch
+			{
+				this.DataMap[( ( ITEM_TYPE ) oldValue ).Key] = index;
+				throw;
+			}
 
 			base.OnSetComplete( index, oldValue, newValue );
 		}
@@ -252,7 +268,7 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic
 						ITEM_TYPE item = this[i];
 
 						this.DataMap.Remove( item.Key );
-						this.UpdateMappedIndexes( i, -1 );
+						this.UpdateMappedIndexes( index, -1 );
 
 						raiseListChanged = true;
 					}

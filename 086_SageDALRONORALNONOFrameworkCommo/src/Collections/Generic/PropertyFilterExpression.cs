@@ -37,8 +37,8 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic
 			}
 			else
 			{
-				// Any other format is rejected rather than falling back to the plain path.
-				throw new ArgumentException( "Unknown format string." );
+				// Any other format renders the plain PropertyPath.
+				result = this.PropertyPath;
 			}
 
 			return result;

@@ -147,9 +147,8 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections
 		/// <param name="entry"></param>
 		public virtual bool ContainsKey(KeyValuePair entry)
 		{
-			// The KeyValuePair itself is passed as the key, so this only finds entries whose key
-			// Equals the pair object.
-			return (-1 != this.IndexOfKey(entry));
+			// The key of the given pair is searched for among the stored keys.
+			return (-1 != this.IndexOfKey(entry.Key));
 		}
 
 		/// <summary>
@@ -429,9 +428,14 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections
 
 			public void CopyTo(System.Array array, int startIndex)
 			{
-				// The as-cast yields null for any other array type, which then fails inside the
-				// copy loop.
-				CopyTo(array as KeyValuePair[], startIndex);
+				// Works for any array type that can hold KeyValuePair elements, such as object[].
+				for (var i = 0; i < m_list.Count; i++)
+				{
+					if (m_list[i].Value != null)
+					{
+						array.SetValue(m_list[i], startIndex++);
+					}
+				}
 			}
 
 			public void CopyTo(KeyValuePair[] array, int startIndex)
@@ -704,6 +708,15 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections
 			lock( this.SyncRoot )
 			{
 				return base.Contains(entry);
+			}
+		}
+
+		/// <inheritdoc/>
+		public override int IndexOfKey(object key)
+		{
+			lock( this.SyncRoot )
+			{
+				return base.IndexOfKey(key);
 			}
 		}
 

@@ -45,10 +45,10 @@ namespace UpdateModule
             {
                 //If error occured...
                 //Rollback
-                if (!r.Result.Result)
+                if (r.Exception != null || !r.Result.Result)
                 {
-                    // Reading r.Result.Result rethrows if the download task faulted, and this
-                    // failure path then never runs.
+                    // A faulted download task is checked before r.Result.Result is read, so this
+                    // failure path also runs for it.
                     this.Title = UpdateProgressStrings.UpdateFailed;
                     this.Status = UpdateProgressStrings.ErrorOccured + "...";
                     this.ProgressPercentage = 100;
@@ -88,7 +88,7 @@ namespace UpdateModule
                 {
                     //if error occurred...
                     //rollback
-                    if (!r1.Result.Result)
+                    if (r1.Exception != null || !r1.Result.Result)
                     {
                         //Display error
                         //Rollback

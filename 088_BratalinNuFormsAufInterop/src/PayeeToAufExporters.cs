@@ -436,8 +436,7 @@ namespace Bratalin.NuForms.AufInterop
         }
 
         /// <summary>
-        /// Wages use F2 with no grouping, e.g. 1234.5 becomes "1234.50"; withholding uses N2, which
-        /// adds group separators per the current culture, e.g. "1,234.50".
+        /// Wages and withholding both use F2 with no grouping, e.g. 1234.5 becomes "1234.50".
         /// </summary>
         private AufRecord _createRrsRecord(string stateCode, decimal wages, decimal withholding, string statenumber, string pimid)
         {
@@ -447,7 +446,7 @@ namespace Bratalin.NuForms.AufInterop
                            ["1"] = stateCode,
                            ["2"] = statenumber,
                            ["3"] = string.Format("{0:F2}", wages),
-                           ["4"] = string.Format("{0:N2}", withholding),
+                           ["4"] = string.Format("{0:F2}", withholding),
                            ["5"] = pimid
                        };
         }
@@ -464,7 +463,7 @@ namespace Bratalin.NuForms.AufInterop
                            ["1"] = stateCode,
                            ["2"] = localname,
                            ["3"] = string.Format("{0:F2}", wages),
-                           ["4"] = string.Format("{0:N2}", withholding),
+                           ["4"] = string.Format("{0:F2}", withholding),
                            ["5"] = pimid
                        };
         }

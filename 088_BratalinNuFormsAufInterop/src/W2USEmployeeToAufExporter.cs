@@ -307,10 +307,10 @@ namespace Bratalin.NuForms.AufInterop
             };
             aufRecord["1"] = stateCode;
             aufRecord["2"] = "01/01/" + FilingYear.ToString();
-            // Wages use F2 with no group separator, while withholding uses N2 with the current
-            // culture's separators. For 1234.5 this gives "1234.50" and, under en-US, "1,234.50".
+            // Wages and withholding both use F2 with no group separator. For 1234.5 this gives
+            // "1234.50".
             aufRecord["5"] = string.Format("{0:F2}", wages);
-            aufRecord["7"] = string.Format("{0:N2}", withholding);
+            aufRecord["7"] = string.Format("{0:F2}", withholding);
             aufRecord["3"] = pimId;
             return aufRecord;
         }
@@ -327,7 +327,7 @@ namespace Bratalin.NuForms.AufInterop
             aufRecord["1"] = stateCode;
             aufRecord["2"] = "01/01/" + FilingYear.ToString();
             aufRecord["5"] = string.Format("{0:F2}", wages);
-            aufRecord["7"] = string.Format("{0:N2}", withholding);
+            aufRecord["7"] = string.Format("{0:F2}", withholding);
             aufRecord["3"] = pimId;
             return aufRecord;
         }

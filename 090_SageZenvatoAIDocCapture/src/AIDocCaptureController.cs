@@ -562,7 +562,7 @@ namespace Sage.Zenvato.AIDocCapture
 
     private static void LaunchUI(AIDocCaptureWindowID id, bool closeAllWindows = true)
     {
-      bool releaseSUA = true;
+      bool releaseSUA = id != AIDocCaptureWindowID.SyncVendors || Instance.m_OpenedAIDCForm == null;
 
       try
       {

@@ -142,7 +142,18 @@ namespace Sage.Zenvato.AIDocCapture.TransactionProcessor
                         {
                             if (int.TryParse(rowObj[invAccountField]?.ToString(), out int invAcctRecordNumber))
                             {
-                                foundItems.Add(new InventoryItem() { RecordNumber = recordNumber, InvAcctRecordNumber = invAcctRecordNumber });
+                                // Loads the full item so its type and inactive flags are known.
+                                InventoryItemList itemList = new InventoryItemList();
+                                itemList.Load(new PropertyFilter(InventoryItemProperty.RecordNumber, PropertyFilter.ComparisonOperator.EqualTo, recordNumber));
+                                foreach (InventoryItem entity in itemList)
+                                {
+                                    foundItems.Add(entity);
+                                }
+
+                                if (itemList.Count == 0)
+                                {
+                                    foundItems.Add(new InventoryItem() { RecordNumber = recordNumber, InvAcctRecordNumber = invAcctRecordNumber });
+                                }
                             }
                         }
                     }

@@ -83,10 +83,14 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
                     this[i].Delete(false);
                     // The plan is compared by reference to the current one before it is removed.
                     // Removing the current plan clears the current index. Removing a plan ahead of
-                    // it does not shift CurrentIndex.
+                    // it shifts CurrentIndex down by one.
                     if (IsSetToACurrentPlan && ((object)this[i] == (object)this[CurrentIndex]))
                     {
                         SetToNoCurrentPlan();
+                    }
+                    else if (i < CurrentIndex)
+                    {
+                        CurrentIndex--;
                     }
                     this.RemoveAt(i);
                 }

@@ -889,15 +889,17 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
                     EmployeePayrollField.ShowPayrollFieldInW2Box = -1;
 
                     int i = 0;
-                    i = W2Box14Index;
-                    // Same left shift as in RemovePayrollFieldFromW2Box14, but it starts at the
-                    // stored W2Box14Index rather than at the slot looked up for this field, and
-                    // the last slot is not reset here.
+                    i = W2Defaults.Instance.GetW2Box14FieldUsingPayrollFieldIndex(EmployeePayrollField.Index);
+                    // Same left shift as in RemovePayrollFieldFromW2Box14, starting at the slot
+                    // looked up for this field, and the last slot is reset afterwards.
                     for (; i < W2Defaults.FirstW2Box14Index +
                                   W2Defaults.NumberOfW2Box14Fields - 1; i++)
                     {
                         W2Defaults.Instance.W2Box[i] = W2Defaults.Instance.W2Box[i + 1];
                     }
+                    W2Defaults.Instance.W2Box[W2Defaults.FirstW2Box14Index +
+                                              W2Defaults.NumberOfW2Box14Fields - 1] =
+                                                (ushort)MiniPayrollField.None.Index;
                 }
             }
 

@@ -157,7 +157,12 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
             }
             for (int idx = 0; idx < removeList.Count; idx++)
             {
+                int removedIdx = List.IndexOf(removeList[idx]);
                 List.Remove(removeList[idx]);
+                if (IsSetToACurrentPlan && removedIdx != -1 && removedIdx < CurrentIndex)
+                {
+                    CurrentIndex--;
+                }
                 removeList[idx] = null;
             }
         }
@@ -317,7 +322,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 
         /// <summary>
         /// Clears the current plan before removing it. Removing a plan that sits before the current
-        /// one does not shift CurrentIndex.
+        /// one shifts CurrentIndex down.
         /// </summary>
         public void DeletePlan(string planName)
         {
@@ -330,6 +335,10 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
                 }
                 this.List[index].Delete(false);
                 this.List.Remove(this.List[index]);
+                if (this.IsSetToACurrentPlan && index < CurrentIndex)
+                {
+                    CurrentIndex--;
+                }
             }
         }
 
@@ -373,8 +382,8 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
         /// Expects a different plan with the same name to sit at an index lower than the current
         /// plan. Example: the old plan is at 1 and the current plan at 3. The current plan is
         /// inserted at 1, the old plan moves to 2 and the current plan to 4. The copy is taken from
-        /// index 2, index 2 is removed, and then index 3 is removed. CurrentIndex is left unchanged
-        /// afterward.
+        /// index 2, index 2 is removed, and then index 3 is removed. CurrentIndex is then set to 1,
+        /// where the current plan now sits.
         /// </summary>
         public void ReplaceExistingBenefit()
         {
@@ -397,6 +406,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 
             // mark the new plan as complete
             List[oldPlanIndex].IsCompleted = true;
+            this.CurrentIndex = oldPlanIndex;
         }
 
         /// <summary>

@@ -156,7 +156,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
                    return PRDefaults.Instance.Fields[m_index].AccountRecordNumber.RecordNumberToID<MiniAccount>(string.Empty);
                     
                 }
-                else if (this.IsEmployeeValid)
+                else if (this.IsEmployeeValid && m_employee.PayrollFields[m_index] != null)
                 {
                     int accountRecordNumber = m_employee.PayrollFields[m_index].AccountRecordNumber;
                     BIDStatus status = accountRecordNumber.GetIDStatus();
@@ -235,7 +235,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
                     // unknown number gives an empty string.
                     return PRDefaults.Instance.Fields[m_index].ContraAccountRecordNumber.RecordNumberToID<MiniAccount>(string.Empty);
                 }
-                else if (this.IsEmployeeValid)
+                else if (this.IsEmployeeValid && m_employee.PayrollFields[m_index] != null)
                 {
                     // Reading this can write a newly resolved contra record number back to the
                     // employee.
@@ -315,7 +315,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
                 }
                 else 
                 {
-                    return this.IsEmployeeValid && m_employee.PayrollFields[m_index].Calculateable;
+                    return this.IsEmployeeValid && m_employee.PayrollFields[m_index] != null && m_employee.PayrollFields[m_index].Calculateable;
                 }
             }
             
@@ -341,7 +341,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
                 {
                     return PRDefaults.Instance.Fields[m_index].CalculationName;
                 }
-                else if (this.IsEmployeeValid)
+                else if (this.IsEmployeeValid && m_employee.PayrollFields[m_index] != null)
                 {
                     return m_employee.PayrollFields[m_index].CalculationName;
                 }

@@ -420,8 +420,8 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
 		/// representation of this entity's employee list</param>
 		public void RetryLoadOfNewEmployeeAccounts(ArrayList employeeList)
 		{
-			// Only fields within the employee field number range are considered, and the grid is
-			// indexed directly by field number.
+			// Only fields within the employee field number range are considered, and the grid row
+			// is found by its field index.
 			if (null == employeeList) return;
 
 			foreach (EmployeePayrollField employee in Entity.PayrollFields)
@@ -435,7 +435,14 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
 					// Give it a second chance.
 					if (-1 == employee.AccountRecordNumber)
 					{
-						((EmployeeMaintenanceEmployeeInfoModel)employeeList[employee.FieldNumber]).ResetGLAccount();
+						foreach (EmployeeMaintenanceEmployeeInfoModel infoModel in employeeList)
+						{
+							if (infoModel.PayrollFieldIdx == employee.FieldNumber)
+							{
+								infoModel.ResetGLAccount();
+								break;
+							}
+						}
 					}
 				}
 			}
@@ -450,8 +457,8 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
 		/// representation of this entity's employer list</param>
 		public void RetryLoadOfNewEmployerAccounts(ArrayList employerList)
 		{
-			// Only fields within the company field number range are considered. The grid slot is
-			// FieldNumber minus NumberOfEmployeeFields.
+			// Only fields within the company field number range are considered, and the grid row
+			// is found by its field index.
 			if (null == employerList) return;
 
 			foreach (EmployeePayrollField employer in Entity.PayrollFields)
@@ -466,15 +473,27 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
 					// Give it a second chance.
 					if (-1 == employer.AccountRecordNumber)
 					{
-						((EmployeeMaintenanceEmployerInfoModel)employerList[employer.FieldNumber - 
-							PRDefaults.NumberOfEmployeeFields]).ResetGLAccount();
+						foreach (EmployeeMaintenanceEmployerInfoModel infoModel in employerList)
+						{
+							if (infoModel.PayrollFieldIdx == employer.FieldNumber)
+							{
+								infoModel.ResetGLAccount();
+								break;
+							}
+						}
 					}
 					// The contra account is retried independently of the main account, so either
 					// one or both may be refreshed.
 					if (-1 == employer.ContraAccountRecordNumber)
 					{
-						((EmployeeMaintenanceEmployerInfoModel)employerList[employer.FieldNumber -
-							PRDefaults.NumberOfEmployeeFields]).ResetGLContraAccount();
+						foreach (EmployeeMaintenanceEmployerInfoModel infoModel in employerList)
+						{
+							if (infoModel.PayrollFieldIdx == employer.FieldNumber)
+							{
+								infoModel.ResetGLContraAccount();
+								break;
+							}
+						}
 					}
 				}
 			}

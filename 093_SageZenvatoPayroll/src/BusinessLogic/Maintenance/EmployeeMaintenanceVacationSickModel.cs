@@ -231,7 +231,6 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
                                     }
                                     finally
                                     {
-                                        PostPropertySet("UsesDefaultSickSettings", value);
                                         PostPropertySet("SickAmount", DefaultSickAmount);
                                         PostPropertySet("SickHourBasis", SickHourBasis);
                                         PostPropertySet("SickTimeAccrualMethod", DefaultSickTimeAccrualMethod);

@@ -20,8 +20,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 		public PayType(string payTypeName)
 		{
 			// Reuses the slot already holding this name (case-insensitive), else the first blank
-			// slot; if every slot is named, slot 0 is reused, so the name then overwrites whatever
-			// pay type was there.
+			// slot; if every slot is named, the index is -1 and setting Index throws.
 			int ix = this.FindNamedOrEmptyPayTypeIndex(payTypeName);
 			this.Index = ix;
 			// Assigning the name marks the pay type as modified, so a pay type built by name
@@ -207,8 +206,8 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 				return base.GetHashCode();
 			}
 			/// <summary>
-			/// Returns 0 when nothing matches and no slot is blank, because FindEmptyPayType never
-			/// returns -1; the -1 test in FindNamedOrEmptyPayType therefore never skips.
+			/// Returns -1 when nothing matches and no slot is blank, so FindNamedOrEmptyPayType
+			/// then returns null.
 			/// </summary>
 			public virtual int FindNamedOrEmptyPayTypeIndex(string payTypeName)
 			{
@@ -271,8 +270,8 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 					}
 				}
 
-				// With every slot named, slot 0 is returned rather than -1.
-				return 0;
+				// With every slot named, -1 is returned.
+				return -1;
 			}
 		#endregion
 
@@ -282,6 +281,8 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 			public virtual bool Create()
 			{
 				int ix = this.FindEmptyPayType();
+				if (ix == -1)
+					return false;
 				PayType newType = this.CreatePayType(ix);
 				return true;
 			}

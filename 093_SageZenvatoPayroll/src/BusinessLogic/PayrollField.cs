@@ -60,7 +60,8 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 			Index = foundIndex;
 			// The description is written straight into the shared PRDefaults singleton, so
 			// constructing the object already renames the field. This constructor does not call
-			// Load, so ShowPayrollFieldInW2Box stays -1 and no W2 box event is hooked.
+			// Load, so no W2 box event is hooked; the W2 box is read directly instead.
+			ShowPayrollFieldInW2Box = W2Defaults.GetW2ForPayrollFieldIndex(Index);
 			PRDefaults.Instance.Fields[Index].Description = taxName;
 			PayrollFieldCategory = payrollFieldCategory;
 			PayrollTaxType = payrollTaxType;
@@ -90,6 +91,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 			// Any existing field of the category is reused, whatever its name; fieldName then
 			// overwrites that field's description. Load is not called here either.
 			Index = foundIndex;
+			ShowPayrollFieldInW2Box = W2Defaults.GetW2ForPayrollFieldIndex(Index);
 			PRDefaults.Instance.Fields[Index].Description = fieldName;
 			PayrollFieldCategory = payrollFieldCategory;
 			PayrollTaxType = PayrollTaxType.Unassigned;
@@ -834,9 +836,10 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 			// This only clears this field's own adjust-for-gross mask. Other fields that include
 			// this one keep their bits; ClearAndRemoveFromAllCalculations removes those.
 			ClearAdjustBitMap();
-			// The W2 box link is dropped in W2Defaults itself, but ShowPayrollFieldInW2Box on this
-			// object keeps its old value, so a later SaveForLater would restore it.
+			// The W2 box link is dropped in W2Defaults itself, and ShowPayrollFieldInW2Box on this
+			// object is reset too, so a later SaveForLater does not restore it.
 			W2Defaults.ResetW2ForPayrollFieldIndex(Index);
+			ShowPayrollFieldInW2Box = -1;
 			// Run last. It may reorder the sequences, so do not rely on Sequence values read
 			// before Clear.
 			PRDefaults.Instance.CompactFieldOrder();

@@ -130,7 +130,6 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
         public virtual object Clone()
         {
             PayrollTaxList payrollTaxList = new PayrollTaxList(PayrollSetupWizardModel);
-            payrollTaxList.m_currentIndex = m_currentIndex;
 
             // For each element in list
             for (int i = 0; i < Count; i++)
@@ -141,6 +140,8 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
                     payrollTaxList.Add(payrollTax);
                 }
             }
+
+            payrollTaxList.m_currentIndex = m_currentIndex;
 
             return payrollTaxList;
         }
@@ -172,6 +173,10 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
                         SetToNoCurrentTax();
                     }
                     RemoveAt(i);
+                    if (i < CurrentIndex)
+                    {
+                        CurrentIndex--;
+                    }
                 }
             }
         }
@@ -223,7 +228,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
         public virtual void MarkPayrollTaxComplete()
         {
             // Mark this tax complete
-            if (IsSetToACurrentTax && CurrentPayrollTax.TaxContributorType == TaxContributorType.Undefined)
+            if (IsSetToACurrentTax && CurrentPayrollTax.TaxContributorType != TaxContributorType.Undefined)
             {
                 // Make sure this tax is there once.
                 TestCurrentPayrollTaxForDuplicate();

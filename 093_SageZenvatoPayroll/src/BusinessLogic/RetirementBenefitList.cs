@@ -289,10 +289,13 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
         {
             for (int planIdx = 0; planIdx < this.List.Count; ++planIdx) {
                 if (ReferenceEquals(List[planIdx], removeThis)) {
-                    // The current index is cleared before removal because Remove shifts later
-                    // entries down.
+                    // The current index is cleared or moved down before removal because Remove
+                    // shifts later entries down.
                     if(IsSetToACurrentPlan && planIdx == CurrentIndex) {
                         SetToNoCurrentPlan();
+                    }
+                    else if(IsSetToACurrentPlan && planIdx < CurrentIndex) {
+                        CurrentIndex = CurrentIndex - 1;
                     }
                     if(merging) {
                         List[planIdx].MergeDelete();
@@ -344,6 +347,9 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
                 // Only the first plan of the type is deleted.
                 if(IsSetToACurrentPlan && CurrentIndex == idx) {
                     SetToNoCurrentPlan();
+                }
+                else if(IsSetToACurrentPlan && idx < CurrentIndex) {
+                    CurrentIndex = CurrentIndex - 1;
                 }
                 List[idx].Delete(false);
                 List.Remove(List[idx]);

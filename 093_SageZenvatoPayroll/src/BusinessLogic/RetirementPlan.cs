@@ -640,6 +640,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
                     // calculates.
                     case BaseForEmployeeContributionType.EnterFormula:
                         if ( ( string.IsNullOrEmpty( EmployeeFormulaName ) )
+                             && EmployeePayrollField != null
                              && EmployeePayrollField.Calculateable )
                         {
                             fldName = "EmployeeFormulaName";
@@ -732,10 +733,11 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
                         break;
                     case BaseForCompanyContributionType.EnterFormula:
                         {
-                            // This company branch tests whether the employee field calculates; for
-                            // a company only plan that field may be null here.
+                            // This company branch tests whether the company field calculates; that
+                            // field may still be null here for a new plan.
                             if ( ( string.IsNullOrEmpty( CompanyFormulaName ) )
-                                && EmployeePayrollField.Calculateable )
+                                && CompanyPayrollField != null
+                                && CompanyPayrollField.Calculateable )
                             {
                                 fldName = "CompanyFormulaName";
                                 return ( ValidationError.NoFormulaForUserDefinedContribution );

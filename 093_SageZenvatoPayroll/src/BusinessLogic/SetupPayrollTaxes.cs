@@ -304,7 +304,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
         /// </summary>
         public string[] TaxLocalities
         {
-            get { return m_taxInfoDefaults.Localities; }
+            get { return TaxInfoDefaults.Localities; }
         }
 
         /// <summary>

@@ -424,7 +424,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
                 // Use the generic fields from the first available state to get the references
                 if (string.Compare (m_genericsFederal [i].FieldName, fieldName, true) == 0)
                 {
-                    returnVal.Add (new PayrollFieldProxy (fieldName, !m_genericsFederal [i].CompanyTax, PayrollFieldCategory.ExtendedTax, (int)PayrollTaxType.SpecialTax));
+                    returnVal.Add (new PayrollFieldProxy (m_genericsFederal [i].FieldName, !m_genericsFederal [i].CompanyTax, PayrollFieldCategory.ExtendedTax, (int)PayrollTaxType.SpecialTax));
                     break;
                 }
             }
@@ -434,7 +434,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
                 // Use the generic fields from the first available state to get the references
                 if (string.Compare (m_genericsState [i].FieldName, fieldName, true) == 0)
                 {
-                    returnVal.Add (new PayrollFieldProxy (fieldName, !m_genericsState [i].CompanyTax, PayrollFieldCategory.ExtendedTax, (int)PayrollTaxType.SpecialTax));
+                    returnVal.Add (new PayrollFieldProxy (m_genericsState [i].FieldName, !m_genericsState [i].CompanyTax, PayrollFieldCategory.ExtendedTax, (int)PayrollTaxType.SpecialTax));
                     break;
                 }
             }

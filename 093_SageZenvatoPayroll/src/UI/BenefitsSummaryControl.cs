@@ -283,9 +283,12 @@ namespace Sage.Zenvato.Payroll.UI
                 this.m_grdBenefitSummary.CellClick -= new DataGridViewCellEventHandler(m_grdBenefitSummary_CellClick);
                 this.m_grdBenefitSummary.CellFormatting -= new DataGridViewCellFormattingEventHandler(m_grdBenefitSummary_CellFormatting);
                 this.m_lblIDontSeeHelp.HotSpotClicked -= new HotSpotEventHandler(m_lblIDontSeeHelp_HotSpotClicked);
-                // Unlike the subscription in BindControlsInternal, this line does not check
+                // Like the subscription in BindControlsInternal, this checks
                 // SetupBenefitsPageControl for null.
-                WizardView.SetupBenefitsPageControl.BenefitsSelectedAlterNavBar -= new SetupBenefitsPageControl.BenefitsSelectedAlterNavBarHandler(SetupBenefitsPageControl_BenefitsSelectedAlterNavBar);
+                if (WizardView.SetupBenefitsPageControl != null)
+                {
+                    WizardView.SetupBenefitsPageControl.BenefitsSelectedAlterNavBar -= new SetupBenefitsPageControl.BenefitsSelectedAlterNavBarHandler(SetupBenefitsPageControl_BenefitsSelectedAlterNavBar);
+                }
             }
 
             base.Dispose(disposing);

@@ -344,7 +344,7 @@ namespace Sage.Zenvato.Payroll.UI
         {
             if (m_grdGLCompany.Columns[columnIndex] == m_grdExpenseAcctNumCol)
             {
-                String acctNum = m_grdGLCompany[columnIndex, rowIndex].Value.ToString();
+                String acctNum = Convert.ToString(m_grdGLCompany[columnIndex, rowIndex].Value);
                 if (!string.IsNullOrEmpty(acctNum) && Account.DoesAccountExist(acctNum))
                 {
                     Account acct = new Account();
@@ -387,7 +387,7 @@ namespace Sage.Zenvato.Payroll.UI
 
             else if (m_grdGLCompany.Columns[columnIndex] == m_grdLiabilityAcctNumCol)
             {
-                String acctNum = m_grdGLCompany[columnIndex, rowIndex].Value.ToString();
+                String acctNum = Convert.ToString(m_grdGLCompany[columnIndex, rowIndex].Value);
                 if (!string.IsNullOrEmpty(acctNum) && Account.DoesAccountExist(acctNum))
                 {
                     Account acct = new Account();

@@ -668,9 +668,9 @@ namespace Sage.Zenvato.Payroll.UI
                     goToPageID = PayrollWizardPageIDs.FlexibleSpendingAccount1;
                     break;
                 case PayrollWizardPageIDs.SetupTaxesSetupModePg1:
-                    // Back from setup-mode tax page 1 goes forward to page 2, and Back from page 2
+                    // Back from setup-mode tax page 1 goes to the GL summary, and Back from page 2
                     // goes to the GL summary.
-                    goToPageID = PayrollWizardPageIDs.SetupTaxesSetupModePg2;
+                    goToPageID = PayrollWizardPageIDs.GLAcctSummary;
                     break;
                 case PayrollWizardPageIDs.SetupTaxesSetupModePg2:
                     goToPageID = PayrollWizardPageIDs.GLAcctSummary;

@@ -844,7 +844,7 @@ namespace Sage.Zenvato.Payroll.UI
     /// <param name="e"></param>
     private void m_toTaxFieldBtn_Click(object sender, EventArgs e)
     {
-      MoveRowFromBenefitToTax(m_dataGridViewBenefits.CurrentCell.RowIndex);
+      MoveRowFromBenefitToTax(m_dataGridViewBenefits.CurrentCell == null ? -1 : m_dataGridViewBenefits.CurrentCell.RowIndex);
     }
 
     /// <summary>
@@ -854,7 +854,7 @@ namespace Sage.Zenvato.Payroll.UI
     /// <param name="e"></param>
     private void m_toBenefitBtn_Click(object sender, EventArgs e)
     {
-     MoveRowFromTaxToBenefit(m_dataGridTaxes.CurrentCell.RowIndex);
+     MoveRowFromTaxToBenefit(m_dataGridTaxes.CurrentCell == null ? -1 : m_dataGridTaxes.CurrentCell.RowIndex);
     }
 
     /// <summary>

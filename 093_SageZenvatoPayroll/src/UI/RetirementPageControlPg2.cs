@@ -374,8 +374,8 @@ namespace Sage.Zenvato.Payroll.UI
                 this.m_whatisthisAdvancedLink.Enabled = false;
 
                 //select one of the three options by hand if 
-                //thisPlan.CompanyContributionType == BaseForCompanyContributionType.PercentOfEmployee
-                if (this.radioUseContributionPercent.Checked)
+                //thisPlan.CompanyContributionType == BaseForCompanyContributionType.PercentOfEmployee or FormulaBased
+                if (this.radioUseContributionPercent.Checked || this.radioUseContributionFormula.Checked)
                 {
                     this.radioUseContributionDollarAmt.Checked = true;
                 }

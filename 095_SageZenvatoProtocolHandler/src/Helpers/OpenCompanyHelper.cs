@@ -34,7 +34,23 @@ namespace Sage.Zenvato.ProtocolHandler.Helpers
             {
                 return Process.GetProcesses()
                     .Where(p => string.Equals(ProcessName, p.ProcessName, StringComparison.InvariantCultureIgnoreCase))
-                    .ToArray().Any(p => string.Equals(m_binPath, Path.GetDirectoryName(p.MainModule.FileName), StringComparison.InvariantCultureIgnoreCase));
+                    .ToArray().Any(p => string.Equals(m_binPath, Path.GetDirectoryName(GetModuleFileName(p)), StringComparison.InvariantCultureIgnoreCase));
+            }
+        }
+
+        private static string GetModuleFileName(Process p)
+        {
+            try
+            {
+                return p.MainModule.FileName;
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                return null;
+            }
+            catch (InvalidOperationException)
+            {
+                return null;
             }
         }
         #endregion

@@ -73,7 +73,7 @@ namespace MelmeNex.Rules
                         // Both bounds are inclusive: 5 lies between 5 and 10. Only
                         // ArgumentException from mismatched types is caught; a left value that is
                         // not IComparable is not handled here.
-                        result = thisValue.CompareTo(valuePair.First) >= 0 && thisValue.CompareTo(valuePair.Second) <= 0;
+                        result = CompareValues(thisValue, valuePair.First) >= 0 && CompareValues(thisValue, valuePair.Second) <= 0;
                     }
                     catch (ArgumentException e)
                     {

@@ -62,9 +62,9 @@ namespace MelmeNex.Rules
                         // Values that are not IComparable compare as not greater.
                         if(thisValue != null)
                         {
-                            // Mixed types such as Int32 against Double throw ArgumentException,
+                            // Other mismatched types throw ArgumentException,
                             // which is logged and leaves the result false.
-                            evaluation = thisValue.CompareTo(right) > 0;
+                            evaluation = CompareValues(thisValue, right) > 0;
                         }
                     }
                     catch (ArgumentException e)

@@ -426,7 +426,7 @@ namespace MelmeNex.Data
                         }
                         catch (UnauthorizedAccessException ex)
                         {
-                            FileAttributes tempAttributes = File.GetAttributes(ruleTempFileName);
+                            FileAttributes tempAttributes = File.Exists(ruleTempFileName) ? File.GetAttributes(ruleTempFileName) : FileAttributes.Normal;
                             if ((tempAttributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
                             {
                                 AdvisorTraceSource.Instance.TraceDebug(
@@ -462,11 +462,6 @@ namespace MelmeNex.Data
         {
             try
             {
-                // Existing rules are deleted before parsing, so an XML load error or an
-                // IncompatibleVersionException leaves the rule table empty, and the later fallback
-                // then loads no rules.
-                DeleteRulesFromDB(iSQLDataAccess);
-
                 XmlDocument rawXml = new XmlDocument();
                 // A null resolver stops the XmlDocument from fetching external DTDs or entities.
                 rawXml.XmlResolver = null;
@@ -501,6 +496,7 @@ namespace MelmeNex.Data
             rootRuleXmlRaw.MoveToFirstChild();  // <RuleStore> (Not serialized)
             rootRuleXmlRaw.MoveToFirstChild();  // <Rules> 
 
+            var rules = new List<KeyValuePair<Rule, XmlNode>>();
             do
             {
                 XmlDocument ruleXmlDoc = new XmlDocument();
@@ -522,9 +518,15 @@ namespace MelmeNex.Data
 
                 Rule rule = (Rule)(ruleSerializer.Deserialize(xnr));
 
-                SaveRule(iSQLDataAccess, rule, ruleXmlDoc.FirstChild);
+                rules.Add(new KeyValuePair<Rule, XmlNode>(rule, ruleXmlDoc.FirstChild));
 
             } while (rootRuleXmlRaw.MoveToNext());
+
+            // Every rule is read before the existing rules are deleted, so an XML load error or
+            // an IncompatibleVersionException leaves the stored rules in place.
+            DeleteRulesFromDB(iSQLDataAccess);
+            foreach (KeyValuePair<Rule, XmlNode> rule in rules)
+                SaveRule(iSQLDataAccess, rule.Key, rule.Value);
         }
 
         internal static void SaveRule(ISQLDataAccess iSQLDataAccess, Rule AdvisorRule, XmlNode rawXmlNode)

@@ -55,6 +55,7 @@ namespace MelmeNex.Rules
     private ApplicationEventThreadMgr m_threadMgr;
     private OrderedConcurrencyMgr m_concurrencyMgr = ApplicationEventThreadMgr.GetSingleOrderedConcurrencyManagementObject();
     private bool m_PrePerformActionsDone = false;
+    private int m_pendingActions;
 
     #endregion
 
@@ -419,6 +420,7 @@ namespace MelmeNex.Rules
               container.ExpressionVariables = this.EvaluationContext.Variables;
 
               // Dispatch the action for processing via the service
+              System.Threading.Interlocked.Increment(ref m_pendingActions);
               ExecuteAction(service, container);
 
               // This counts only dispatched work. The dispatched work finishes later, on the
@@ -466,6 +468,7 @@ namespace MelmeNex.Rules
     {
       // figure out what SignalAction outcome we're expecting
       this.m_rule_signalActionCompletionStatus = RuleCompletionStatus.NotSet;
+      m_pendingActions = 0;
 
       foreach (ActionDataContainer container in Actions)
       {
@@ -692,9 +695,10 @@ namespace MelmeNex.Rules
       // if so, evaluate signal action results and return status if necessary.
       if (acontainer != null)
       {
-        // A completed action queues its dependents. If it had no dependents, the rule is treated
-        // as finished, even if sibling actions are still running.
-        if (OnCanExecuteNext(acontainer) == 0)
+        // A completed action queues its dependents. The rule is treated as finished only when no
+        // dispatched action is still outstanding.
+        OnCanExecuteNext(acontainer);
+        if (System.Threading.Interlocked.Decrement(ref m_pendingActions) == 0)
         {
           allActionsCompleted = true;
         }
@@ -1255,7 +1259,12 @@ namespace MelmeNex.Rules
       int elementDepth = 0;
       XmlSerializer xmlSerializer = new XmlSerializer(typeof(ActionDataContainer));
 
+      bool isEmptyElement = reader.IsEmptyElement;
       reader.ReadStartElement();
+      if (isEmptyElement)
+      {
+        return;
+      }
       // Reads ActionDataContainer elements at the outer level. A nested element raises
       // elementDepth, and an end tag at depth zero returns, which leaves the reader past the
       // list's closing tag.

@@ -391,8 +391,22 @@ namespace MelmeNex.Rules
                     {
                         m_savedRules.Add(ruleToBeModified.GUID, preservedRule);
                     }
-                    // A later mod for the same rule replaces the earlier record entirely, so only
-                    // the latest mod's properties are persisted.
+                    // A later mod for the same rule keeps the earlier record's properties it does
+                    // not change, so all properties in effect are persisted.
+                    RuleMod previousMod;
+                    if (m_ruleMods.TryGetValue(ruleMod.TargetRuleGuid, out previousMod))
+                    {
+                        RuleMod mergedMod = new RuleMod();
+                        mergedMod.TargetRuleGuid = ruleMod.TargetRuleGuid;
+                        foreach (var oldMod in previousMod.PropertyMods)
+                        {
+                            if (!actualRuleModApplied.PropertyMods.Any(p => p.PropertyName == oldMod.PropertyName))
+                                mergedMod.PropertyMods.Add(oldMod);
+                        }
+                        foreach (var newMod in actualRuleModApplied.PropertyMods)
+                            mergedMod.PropertyMods.Add(newMod);
+                        actualRuleModApplied = mergedMod;
+                    }
                     m_ruleMods[ruleMod.TargetRuleGuid] = actualRuleModApplied;
                 }
                 else

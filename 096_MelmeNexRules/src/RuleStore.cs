@@ -215,6 +215,10 @@ namespace MelmeNex.Rules
                                 {
                                     this.WindowIdDict.Add(wndID.HostWindowId, new SyncHashSet<string>());
                                 }
+                                if (this.WindowIdDict[wndID.HostWindowId] == null)
+                                {
+                                    this.WindowIdDict[wndID.HostWindowId] = new SyncHashSet<string>();
+                                }
 
                                 if (!this.WindowIdDict[wndID.HostWindowId].Contains(wndID.ControlId))
                                 {

@@ -200,10 +200,9 @@ namespace MelmeNex.Rules
                                 parameterReq = generatedReqParameters.Find(item => (string.Compare(item.Name, trimedVarName) == 0));
                                 if (parameterReq != null)
                                 {
-                                    // A generated parameter is keyed by the variable name, not by
-                                    // the service parameter Name. A rule-variable fallback is
-                                    // keyed by Name.
-                                    reqParams[trimedVarName] = parameterReq.Value;
+                                    // A generated parameter is keyed by the service parameter
+                                    // Name, as is a rule-variable fallback.
+                                    reqParams[advisorVar] = parameterReq.Value;
                                 }
                             }
 

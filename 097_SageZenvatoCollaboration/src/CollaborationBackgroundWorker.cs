@@ -181,7 +181,8 @@ namespace Sage.Zenvato.Collaboration
         public void CompleteUploads()
         {
             m_activeQueue = false;
-            if (this.WorkerThread != null)
+            Thread workerThread = this.WorkerThread;
+            if (workerThread != null)
             {
                 // Wait for Background worker to finish queue
                 this.PayloadQueue.CompleteAdding();
@@ -191,7 +192,7 @@ namespace Sage.Zenvato.Collaboration
                     waitingDialog.Show();
                     waitingDialog.Refresh();
 
-                    if (!this.WorkerThread.Join(PAYLOAD_UPLOAD_COMPLETE_TIMEOUT))
+                    if (!workerThread.Join(PAYLOAD_UPLOAD_COMPLETE_TIMEOUT))
                     {
                         CollaborationBackOffice.WriteLogError("Payload Upload Thread - Failed CompleteUploads() wait for stop");
                     }
@@ -715,7 +716,14 @@ namespace Sage.Zenvato.Collaboration
             catch (Exception ex)
             {
                 CollaborationBackOffice.WriteLogException(String.Format("Reading PayloadQueue.xml failed with exception {0}", ex.Message));
-                DeletePayloadQueueFileAndPayloadFiles();
+                try
+                {
+                    DeletePayloadQueueFileAndPayloadFiles();
+                }
+                catch (Exception)
+                {
+                    DeletePayloadQueueFile();
+                }
             }
 
             return ret;

@@ -28,21 +28,27 @@ namespace Sage.Zenvato.Collaboration
         public static Thread WorkerThread { get; private set; }
         public CancellationTokenSource CancelTokenSource { get; set; }
 
+        private static CancellationTokenSource workerCancelSource;
+
 
         public CollaborationConsumePayloadBackgroundWorker()
         {
-            WorkerThread = null;
+            if (WorkerThread != null && !WorkerThread.IsAlive)
+            {
+                WorkerThread = null;
+            }
         }
 
         ~CollaborationConsumePayloadBackgroundWorker()
         {
-            if (this.CancelTokenSource != null)
+            // The running thread's token source is kept for StopConsume on another instance.
+            if (this.CancelTokenSource != null && this.CancelTokenSource != workerCancelSource)
             {
                 this.CancelTokenSource.Dispose();
                 this.CancelTokenSource = null;
             }
 
-            if (WorkerThread != null)
+            if (WorkerThread != null && !WorkerThread.IsAlive)
             {
                 WorkerThread = null;
             }
@@ -56,6 +62,7 @@ namespace Sage.Zenvato.Collaboration
                 WorkerThread = new Thread(ConsumePayloads);
                 WorkerThread.Name = CONSUME_BACKGROUND_THREAD_NAME;
                 this.CancelTokenSource = new CancellationTokenSource();
+                workerCancelSource = this.CancelTokenSource;
                 WorkerThread.Start(this.CancelTokenSource.Token);
             }
         }
@@ -64,7 +71,7 @@ namespace Sage.Zenvato.Collaboration
         {
             if (WorkerThread != null)
             {
-                this.CancelTokenSource.Cancel();
+                workerCancelSource.Cancel();
 
                 // Never joins from the worker itself, which would wait on itself until the
                 // timeout.

@@ -235,7 +235,7 @@ namespace Sage.Zenvato.Collaboration
                 // throws on a task that has not completed.
                 m_RefreshTask.Wait(2000);
 
-                if (m_RefreshTask != null && !m_RefreshTask.IsCompleted)
+                if (m_RefreshTask != null && m_RefreshTask.IsCompleted)
                 {
                     m_RefreshTask.Dispose();
                 }
@@ -361,9 +361,9 @@ namespace Sage.Zenvato.Collaboration
                         // Just in case we didn't completely release our lock previously.
                         if (ReleaseLockDirect(scope, !isApiAccessor))
                         {
-                            // Recursion restarts with a fresh retry count. Each successful release
-                            // followed by another denial recurses again, with no limit on depth.
-                            return RecoverLostLock(scope, layer, out isUnrecoverable);
+                            // The lock is requested again on the next pass of the loop, within the
+                            // same retry count.
+                            break;
                         }
                         break;
 

@@ -99,16 +99,15 @@ namespace Sage.Zenvato.Collaboration
 
         public void InhibitRebase()
         {
-            // The assignment after Interlocked writes the value a second time outside the atomic
-            // operation.
-            InhibitRebaseCounter = Interlocked.Increment(ref InhibitRebaseCounter);
+            // The counter is only changed through Interlocked, so overlapping calls are not lost.
+            Interlocked.Increment(ref InhibitRebaseCounter);
         }
 
         public void UninhibitRebase()
         {
-            InhibitRebaseCounter = Interlocked.Decrement(ref InhibitRebaseCounter);
-            CollaborationBackOffice.AssertAndLog(InhibitRebaseCounter > -1, "Inhibit Rebase Counter is negative. There must be an imbalance between inhibit and uninhibit calls.");
-            if (InhibitRebaseCounter < 0) InhibitRebaseCounter = 0;
+            int count = Interlocked.Decrement(ref InhibitRebaseCounter);
+            CollaborationBackOffice.AssertAndLog(count > -1, "Inhibit Rebase Counter is negative. There must be an imbalance between inhibit and uninhibit calls.");
+            if (count < 0) Interlocked.CompareExchange(ref InhibitRebaseCounter, 0, count);
         }
 
         protected void OnElapsed(System.Object source, ElapsedEventArgs e)

@@ -219,7 +219,7 @@ namespace Sage.Zenvato.Collaboration
         private bool ExemptSQL(IDbCommand sql, string tableName)
         {
             //For all sql from Native SQL file: not select
-            return sql.CommandText.StartsWith("select");
+            return sql.CommandText.TrimStart().StartsWith("select", StringComparison.OrdinalIgnoreCase);
         }
         
         /// <summary>

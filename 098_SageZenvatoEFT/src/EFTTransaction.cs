@@ -116,10 +116,10 @@ namespace Sage.Zenvato.EFT
             using (MachineUserPreferences mup = new MachineUserPreferences(PreferenceGroup.Cache, RegistryOpenMode.Read))
             {
                 // The request is skipped only when AVS verification is disabled and the
-                // transaction is a credit. In that case ccInfo is not updated here, but the void
+                // transaction is a verification. In that case ccInfo is not updated here, but the void
                 // check below still runs.
                 if ((mup.GetValue(Preference.AVSVerificationDisabled, false) == false) ||
-                    ((TransactionCodes)rr.RequestValues[EFTInfo.RequestValues.TransactionCode] != TransactionCodes.Credit))
+                    ((TransactionCodes)rr.RequestValues[EFTInfo.RequestValues.TransactionCode] != TransactionCodes.AuthorizationVerification))
                 {
                     ExecuteAsCriticalProcess(rr);
                     MarshalResults(rr, ccInfo);
@@ -138,7 +138,8 @@ namespace Sage.Zenvato.EFT
             // -50.00, the 50.00 sent equals Abs(-50.00), so the void goes out. With Amount -20.00
             // it does not.
             if ((ccInfo.Approved == false) &&
-                ((ResultCodes)rr.ResponseValues[EFTInfo.ResponseValues.ResultCode] != ResultCodes.Canceled) &&
+                (!rr.ResponseValues.ContainsKey(EFTInfo.ResponseValues.ResultCode) ||
+                 (ResultCodes)rr.ResponseValues[EFTInfo.ResponseValues.ResultCode] != ResultCodes.Canceled) &&
                 ((TransactionCodes)rr.RequestValues[EFTInfo.RequestValues.TransactionCode] == TransactionCodes.Credit) &&
                 ((decimal)rr.RequestValues[EFTInfo.RequestValues.AuthorizationAmount] == Math.Abs(ccInfo.MaxCreditAmount)))
             {

@@ -44,7 +44,7 @@ namespace Sage.Zenvato.InternetProducts.HTMLDialogTools
 			this.webBrowser1.DocumentTitleChanged += new System.EventHandler(this.webBrowser1_DocumentTitleChanged);
 		
 			// The error page is looked for next to the assembly that created this form.
-			ErrorPage = "file://" + System.Reflection.Assembly.GetCallingAssembly().Location + "/clienterr.htm";
+			ErrorPage = "file://" + System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetCallingAssembly().Location) + "/clienterr.htm";
 		
 			// Any earlier form stays alive but can no longer be reached through CurrentInstance.
 			s_Instance = this;
@@ -64,7 +64,7 @@ namespace Sage.Zenvato.InternetProducts.HTMLDialogTools
 				// Cleared so the COM wrapper's null checks stop reaching a disposed form.
 				s_Instance = null;			
 			}
-			
+			base.Dispose( disposing );
 		}
 
 		static public HTMLDialogForm CurrentInstance

@@ -9,7 +9,7 @@ namespace Sage.Zenvato.InternetProducts.HTMLDialogTools
     public interface IHTMLDialog
     {
         /// <summary>
-        /// Scripts call by DispId. Numbers 4 and 5 are unused, and the existing numbers must stay
+        /// Scripts call by DispId. Numbers 4, 5 and 8 are unused, and the existing numbers must stay
         /// as they are.
         /// </summary>
         [DispId(1)]
@@ -26,9 +26,10 @@ namespace Sage.Zenvato.InternetProducts.HTMLDialogTools
         void NavigateToLocalErrorPage();
 
         /// <summary>
-        /// The getter and setter use separate DispIds, 7 and 8.
+        /// The getter and setter share DispId 7.
         /// </summary>
-        string ErrorPage { [DispId(7)] get; [DispId(8)] set; }
+        [DispId(7)]
+        string ErrorPage { get; set; }
 
         [DispId(9)]
         int MyMsgBox(string sPrompt, int nButtons, string sTitle);

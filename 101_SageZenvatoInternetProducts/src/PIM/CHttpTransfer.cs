@@ -97,7 +97,7 @@ namespace Sage.Zenvato.InternetProducts.PIM
 				m_Headers.Set(HeaderName, Value);
 			}
 			else
-				m_request.Headers.Set(HeaderName, Value);
+				SetRequestHeader(HeaderName, Value);
 		}
 
 		/// <summary>
@@ -126,9 +126,24 @@ namespace Sage.Zenvato.InternetProducts.PIM
 			{
 				// Set the header values now.
 				for(int x = 0; x < m_Headers.Keys.Count; x++)
-					m_request.Headers.Set(m_Headers.Keys[x], m_Headers.Get(m_Headers.Keys[x]));
+					SetRequestHeader(m_Headers.Keys[x], m_Headers.Get(m_Headers.Keys[x]));
 				m_Headers.Clear();
 				m_Headers = null; // hide it.
+			}
+		}
+
+		/// <summary>
+		/// Headers that cannot go through the header collection are set through their properties.
+		/// </summary>
+		private void SetRequestHeader(string name, string value)
+		{
+			switch(name.ToLowerInvariant())
+			{
+				case "content-type": m_request.ContentType = value; break;
+				case "user-agent": m_request.UserAgent = value; break;
+				case "accept": m_request.Accept = value; break;
+				case "referer": m_request.Referer = value; break;
+				default: m_request.Headers.Set(name, value); break;
 			}
 		}
 

@@ -110,7 +110,11 @@ namespace Sage.Zenvato.InternetProducts.PawWebLib
                 fSuccess = ofd.ShowDialog() == DialogResult.OK;
                 if (!fSuccess)
                 {
-                    throw new COMException(string.Empty, (int)HRESULT.E_UNEXPECTED);
+                    if (CancelError)
+                    {
+                        throw new COMException(string.Empty, (int)HRESULT.E_UNEXPECTED);
+                    }
+                    return;
                 }
                 FileName = ofd.FileName;
             }

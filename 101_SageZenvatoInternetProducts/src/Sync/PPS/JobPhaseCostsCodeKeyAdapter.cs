@@ -59,7 +59,7 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
 		}
 
 		/// <summary>
-		/// Looks up the GUID upper-cased but with braces kept, so a braced GUID is not found.
+		/// Looks up the GUID upper-cased with braces trimmed, the same form AddNode stores.
 		/// Returns false with an empty ID when it is not found or the GUID is null.
 		/// </summary>
 		public bool GetIDFromGuid(string guid, out string ID)
@@ -68,9 +68,10 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
 			ID = "";
 			try
 			{
-				if (m_colNodes.ContainsKey(guid.ToUpper()))
+				string sKey = guid.ToUpper().TrimEnd('}').TrimStart('{');
+				if (m_colNodes.ContainsKey(sKey))
 				{
-					ID = m_colNodes[guid.ToUpper()];
+					ID = m_colNodes[sKey];
 					result = true;
 				}
 			}

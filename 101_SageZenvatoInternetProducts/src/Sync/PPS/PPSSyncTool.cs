@@ -495,10 +495,9 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
                         }
                         if (eTransformID == TransformID.ePPS2PAWGeneralJournal)
                         {
-                            // The path starts with "//", so it searches the whole document rather
-                            // than only node2. With several children, every transaction is
-                            // revisited once per child.
-                            XmlNodeList list2 = node2.SelectNodes("//PAW_GLJournal_Entry/Transactions/Transaction");
+                            // The path is relative to node2, so only this child's transactions
+                            // are visited.
+                            XmlNodeList list2 = node2.SelectNodes("descendant-or-self::PAW_GLJournal_Entry/Transactions/Transaction");
                             foreach (XmlNode node3 in list2)
                             {
                                 string empty = string.Empty;
@@ -649,9 +648,7 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
                         throw new Exception("User Cancel");
                     }
                 }
-                // Resets to true at the end of a successful pass, so child failures combined into
-                // flag above are not reported by this return.
-                flag = true;
+                // Child failures combined into flag above are reported by this return.
             }
             catch (Exception exception)
             {

@@ -128,6 +128,7 @@ namespace Sage.Zenvato.InternetProducts.Sync.TransactionCenterUpdater
                 catch (Exception x)
                 {
                     LogEvent("Error Connecting to ServiceDiscovery:" + x.ToString());
+                    bRetval = false;
                 }
             }
             return (bRetval);

@@ -98,6 +98,31 @@ namespace Sage.Zenvato.InternetProducts.SyncUtils
         }
 
         /// <summary>
+        /// Detaches from the shared importer so it no longer keeps this control reachable.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                try
+                {
+                    txPAWImp m_Importer = txPAWImp.Instance;
+
+                    if (m_Importer != null)
+                    {
+                        m_Importer.ImportComplete -= new SyncUtils.ImportCompleteDelegate(m_Importer_ImportComplete);
+                        m_Importer.ProcessCollision -= new SyncUtils.ProcessCollisionDelegate(m_Importer_ProcessCollision);
+                        m_Importer.UpdateStatus -= new ImportStatusUpdateDelegate(m_Importer_UpdateStatus);
+                    }
+                }
+                catch
+                {
+                }
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
         /// Fires the ImportComplete event
         /// </summary>
         /// <param name="nProcessed"></param>

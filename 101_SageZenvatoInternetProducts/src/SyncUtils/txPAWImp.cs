@@ -54,6 +54,12 @@ namespace Sage.Zenvato.InternetProducts.SyncUtils
                     throw new Exception("error creating txapp");
                 }
 
+                m_SyncContext = System.Threading.SynchronizationContext.Current;
+                if (null == m_SyncContext)
+                {
+                    m_SyncContext = new WindowsFormsSynchronizationContext();
+                }
+
                 m_Timer = new System.Timers.Timer(1000);
                 if (null == m_Timer)
                 {
@@ -213,6 +219,7 @@ namespace Sage.Zenvato.InternetProducts.SyncUtils
         private TxSourceElement m_oCurrent;
 
         private System.Timers.Timer m_Timer;
+        private System.Threading.SynchronizationContext m_SyncContext;
 
         private void Cancel()
         {
@@ -379,8 +386,8 @@ namespace Sage.Zenvato.InternetProducts.SyncUtils
 					        m_sdoctype           = txStoreAdapter.Instance.GetDocType(m_oCurrent);
 					        m_sFullServiceName   = m_oCurrent.Annotations.Item("FullServiceName").Value;
 
-					        // If the inner silent import throws, the exception is swallowed and
-					        // pvarKey may still be null when it is cast below.
+					        // If the inner silent import throws, pvarKey is set to -1 so the
+					        // record is reported as failed below.
 					        Object pvarKey     = null;
 					        try
 					        {
@@ -395,7 +402,9 @@ namespace Sage.Zenvato.InternetProducts.SyncUtils
 												        0);
 						        }
 						        catch (Exception)
-						        {}
+						        {
+							        pvarKey = -1;
+						        }
 					        }
 					        catch (Exception)
 					        {
@@ -414,6 +423,12 @@ namespace Sage.Zenvato.InternetProducts.SyncUtils
                            }
                            OnUpdateStatus(m_nTotal, m_nCurrent, m_sFullServiceName,m_sGrouping);
                         }
+            }
+            else
+            {
+                object pvarKey = (int)-1;
+                string pResponse = "Cannot import collection element";
+                m_oPAW_OnImportPostEx(-1, ref pvarKey, ref pResponse);
             }
 
 
@@ -689,7 +704,7 @@ namespace Sage.Zenvato.InternetProducts.SyncUtils
         {
             // Disabling again keeps one timer tick from overlapping the next import.
             m_Timer.Enabled = false;
-            ImportNextElement();
+            m_SyncContext.Post(delegate { ImportNextElement(); }, null);
         }
         #endregion
     }

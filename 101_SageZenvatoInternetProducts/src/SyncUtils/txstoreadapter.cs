@@ -238,9 +238,9 @@ namespace Sage.Zenvato.InternetProducts.SyncUtils
                 // must check the returned instance for null.
                 InitInstance(false);
 
-                // When this flag is true the user sees the security message and the instance is
+                // When this flag is false the user sees the security message and the instance is
                 // released, so the property returns null.
-                if (ZenvatoApp.Instance.HasFullImportExportRights)
+                if (!ZenvatoApp.Instance.HasFullImportExportRights)
                 {
                     MessageBox.Show((IWin32Window)null,
                                                   Resources.txStoreAdapter_Security,

@@ -61,6 +61,9 @@ namespace Sage.Zenvato.InternetProducts
             else if (nStyle == (int)VbMsgBoxStyle.vbYesNoCancel)
                 oButtonOptions = MessageBoxButtons.YesNoCancel;
 
+            else if (nStyle == (int)VbMsgBoxStyle.vbAbortRetryIgnore)
+                oButtonOptions = MessageBoxButtons.AbortRetryIgnore;
+
             return oButtonOptions;
         }
 

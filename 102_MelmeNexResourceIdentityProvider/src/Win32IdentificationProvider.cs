@@ -332,9 +332,9 @@ namespace MelmeNex.ResourceIdentityProvider
 
                     // The index is capped by the depth setting itself, not by depth plus the start
                     // index. With depth 4 and a composite at index 3, only that role's own id is
-                    // used.
+                    // used; a role at or beyond the depth still gets its own id.
                     for (matchBitIndex = idNameIndex; 
-                         matchBitIndex < this.CurSettings.IdGenerationHierarchyDepth && matchBitIndex < entityRoles.Count(); 
+                         matchBitIndex < Math.Max(this.CurSettings.IdGenerationHierarchyDepth, idNameIndex + 1) && matchBitIndex < entityRoles.Count(); 
                          matchBitIndex++)
                     {
                         if (this.CurSettings.GenerateIdBottomToTop)

@@ -100,8 +100,8 @@ namespace MelmeNex.ResourceIdentityProvider
 
             string roleName = WindowRoles.DEFAULT_CONTROL;
 
-            // If no role was found, accRole is still null and this cast throws.
-            switch ((System.Windows.Forms.AccessibleRole)accRole)
+            // If no role was found, accRole is still null and the default role name is kept.
+            switch (accRole == null ? AccessibleRole.Default : (System.Windows.Forms.AccessibleRole)accRole)
             {
                 case AccessibleRole.Text:
                     roleName = WindowRoles.TEXTBOX;

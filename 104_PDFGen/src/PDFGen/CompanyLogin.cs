@@ -11,7 +11,7 @@ namespace PDFGen
 {
     /// <summary>
     /// Logs in through the shared CompanyContext on construction. Any login failure ends the whole
-    /// process with exit code 0. Dispose logs out.
+    /// process with exit code 1. Dispose logs out.
     /// </summary>
     public class CompanyLogin : IDisposable
     {
@@ -49,14 +49,14 @@ namespace PDFGen
                 StringBuilder bld = new StringBuilder();
                 bld.Append(ex.Message).Append("\n").Append(ex.StackTrace);
                 Debug.Assert(false, bld.ToString());
-                // Exit code 0 hides the failure from a calling script; the assert shows it only in
-                // debug builds.
-                System.Environment.Exit(0);
+                // A non-zero exit code reports the failure to a calling script; the assert shows it
+                // only in debug builds.
+                System.Environment.Exit(1);
             }
             if (!success)
             {
                 Console.WriteLine("Can't open company DB data {0} at path {1}.", dbName, dbPath);
-                System.Environment.Exit(0);
+                System.Environment.Exit(1);
             }
         }
 
@@ -76,12 +76,12 @@ namespace PDFGen
                 StringBuilder bld = new StringBuilder();
                 bld.Append(ex.Message).Append("\n").Append(ex.StackTrace);
                 Debug.Assert(false, bld.ToString());
-                System.Environment.Exit(0);
+                System.Environment.Exit(1);
             }
             if (!success)
             {
                 Console.WriteLine("Can't open company DB data {0} at path {1}.", s_DbName, s_DbPath);
-                System.Environment.Exit(0);
+                System.Environment.Exit(1);
             }
         }
             protected virtual void Dispose(bool disposing)

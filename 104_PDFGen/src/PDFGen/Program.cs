@@ -66,7 +66,8 @@ namespace PDFGen
                         using (new CompanyLogin(args[1], args[2]))
                         {
                             cts = new DbCancellationTokenSource();
-                            ExtractNetworkPDFs(args[3]);
+                            if (ExtractNetworkPDFs(args[3]) == -1)
+                                return -1;
                         }
 
                         return 0;
@@ -115,6 +116,8 @@ namespace PDFGen
 
                         lock (_objectAppPDF)
                         {
+                          try
+                          {
                             bool timedOut = false;
                             UnprintedPDFList lstAttaches = new UnprintedPDFList(ConnectorDataSource.s_AttachmentDefinitionList);
 
@@ -211,6 +214,13 @@ namespace PDFGen
 
                             //To close the MFC Shell Application
                             new FormLink().StopPDFShellProcess();
+                          }
+                          catch (Exception ex)
+                          {
+                            SageNetworkLogFile.Instance.Exception(ex.ToString());
+                            cts.Cancel();
+                            new FormLink().StopPDFShellProcess();
+                          }
                         }
                     }
                 });
@@ -221,7 +231,7 @@ namespace PDFGen
 
                 ShellApp.StartMFCShellApp(cts.Token);
 
-                // The return value is ignored by Main.
+                // Main treats -1 as a failed run.
                 return 1;
             }
             catch (Exception ex)

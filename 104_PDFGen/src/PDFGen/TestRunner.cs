@@ -309,14 +309,14 @@ private static void show_usage(string arg)
                                 else
                                 {
                                     Console.WriteLine("Validation failed - Cannot process the PDF for GUID {0} Started on {1}. \n", new_item_info.s_JrnlHDR_GUID, DateTime.Now);
-                                    // Leaving here skips the cancel, so the shell keeps running
+                                    // The token is cancelled before leaving, so the shell stops
                                     // after a validation failure.
+                                    _cts.Cancel();
                                     break;
                                 }
 
                                 // The event was Reset above, so this blocks until the Finished
-                                // handler sets it. It blocks forever if only the Failed event
-                                // fires.
+                                // or Failed handler sets it.
                                 manualResetEventWaitForTestFinish.WaitOne();
 
                                 _cts.Cancel();
@@ -374,15 +374,23 @@ private static void show_usage(string arg)
                 {
                     lock (_objectMyTestAppCompany)
                     {
-                        // Convert.ToInt32 throws on text that is not a number. The throw happens
-                        // inside the task, so the try/catch around Task.Run does not see it.
-                        int re_loop = Convert.ToInt32(s_matching_FilterNextInvoice);
+                        // Text that is not a number leaves at once, which cancels the token and
+                        // stops the shell once its pump is up.
+                        int re_loop;
+                        bool leave = !Int32.TryParse(s_matching_FilterNextInvoice, out re_loop);
+                        if (leave)
+                        {
+                            Console.WriteLine("Max count is not a number: {0} \n", s_matching_FilterNextInvoice);
+                        }
                         int counter = 1;
-                        bool leave = false;
                         while (true)
                         {
                             if (LegacyStartup.ShellAppMessagePumpRunning == true)
                             {
+                                if (leave)
+                                {
+                                    break;
+                                }
                                 lock (_objectTestAppPDF)
                                 {
                                     manualResetEventWaitForTestFinish.Reset();
@@ -416,10 +424,6 @@ private static void show_usage(string arg)
                                         cts.Cancel(); //Cancel the pump thread
                                         leave = true;
                                     }
-                                }
-                                if (leave)
-                                {
-                                    break;
                                 }
                                 Console.WriteLine("ManualResetEvent Reset - Block");
                                 // Waits for Finished but wakes every 1000 ms to check for
@@ -474,13 +478,14 @@ private static void show_usage(string arg)
         {
             Console.WriteLine("An Event Type of Finished {0} was fired at {1}.", e.EventType, e.TimeStamp);
             Console.WriteLine("ManualResetEvent Set - Run");
-            // Releases whichever job loop is waiting. Only Finished does this; Failed merely logs.
+            // Releases whichever job loop is waiting. Failed does this too.
             manualResetEventWaitForTestFinish.Set();
 
         }
         private static void cs_FalsedProcessingTestReached(object sender, LegacyStartupNotificationEventArgs e)
         {
             Console.WriteLine("An Event Type of Failed {0} was fired at {1}.", e.EventType, e.TimeStamp);
+            manualResetEventWaitForTestFinish.Set();
 
         }
         private static readonly object _objectTestAppPDF            = new object();

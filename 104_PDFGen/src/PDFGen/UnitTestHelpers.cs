@@ -111,9 +111,9 @@ namespace PDFGen
             if ((sServer != string.Empty) && (sDB_Name != string.Empty) && (sCompanyPath != string.Empty))
             {
 
-                // Logs in and is never disposed. This branch does not set s_CompanyPath on
-                // new_item_info, so the check after the search returns early.
+                // Logs in and is never disposed.
                 CompanyLogin myLogin = new CompanyLogin(sServer, sDB_Name, sCompanyPath);
+                new_item_info.s_CompanyPath = sCompanyPath;
 
             }
             else
@@ -125,13 +125,11 @@ namespace PDFGen
                 {
 
 
-                    // Logs in to every listed company in turn, not only the match, and exits the
-                    // process if any login fails. The last login performed stays active for the
-                    // invoice queries.
-                    CompanyLogin myLogin = new CompanyLogin(dbinfo.DbName, dbinfo.DbPath);
-
                     if (dbinfo.CompanyName == s_CompanyToSearchFor)
                     {
+                        // Logs in to each matching company in turn and exits the process if a
+                        // login fails. The last login performed stays active for the invoice queries.
+                        CompanyLogin myLogin = new CompanyLogin(dbinfo.DbName, dbinfo.DbPath);
                         new_item_info.s_Server = dbinfo.ServerName;
                         new_item_info.s_CompanyName = dbinfo.CompanyName;
                         new_item_info.s_CompanyPath = dbinfo.DbPath;
@@ -199,9 +197,8 @@ namespace PDFGen
                                                 else
                                                 {
                                                     // Stops early only when the position is beyond the
-                                                    // SQL count. If the list simply runs out,
-                                                    // first_invoice_GUID holds the last item seen and
-                                                    // that item is used.
+                                                    // SQL count. If the list simply runs out, the
+                                                    // check after the loop reports the failure.
                                                     if (matching_FilterNextInvoice > Total_Count)
                                                     {
                                                         new_item_info.s_JrnlHDR_GUID = Guid.Empty.ToString();
@@ -211,6 +208,11 @@ namespace PDFGen
                                             }
                                         }
                                     }
+                                }
+                                if (count < matching_FilterNextInvoice)
+                                {
+                                    new_item_info.s_JrnlHDR_GUID = Guid.Empty.ToString();
+                                    return new_item_info;
                                 }
                             }
                             else
@@ -271,6 +273,11 @@ namespace PDFGen
                                                 }
                                             }
                                         }
+                                    }
+                                    if (count < matching_FilterNextInvoice)
+                                    {
+                                        new_item_info.s_JrnlHDR_GUID = Guid.Empty.ToString();
+                                        return new_item_info;
                                     }
                                 }
                                 else
@@ -346,7 +353,7 @@ namespace PDFGen
                 Console.WriteLine("Using Output Filename: {0} - For GUID: {1} - Time Found:  {2}. \n", Output_PDF_FileName, first_invoice_GUID, DateTime.Now);
 
                 // Populate the information
-                new_item_info.s_Output_PDF_FileName = s_OutPath; //Describe the location for the PDF to be generated
+                new_item_info.s_Output_PDF_FileName = Output_PDF_FileName; //Describe the location for the PDF to be generated
                 new_item_info.s_JrnlHDR_GUID = first_invoice_GUID.ToString();
                 new_item_info.s_FormTemplateFileName = s_UsedTemplate; // Which form do we want to use
                 // This overwrites the 8 or 9 set during the search with the parsed value, which is

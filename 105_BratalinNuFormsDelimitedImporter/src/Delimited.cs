@@ -155,7 +155,8 @@ namespace Bratalin.NuForms.DelimitedImporter
                     m_isFirstLinePassed = true;
                 }
 
-                csvReader.ReadNextRecord();
+                if (!csvReader.ReadNextRecord())
+                    return null;
 
                 if (m_vendor == "PTW008")
                 {
@@ -272,7 +273,10 @@ namespace Bratalin.NuForms.DelimitedImporter
 
                 // A plain split ignores quoting, so a delimiter inside a value shifts every later
                 // column.
-                var splitRequest = StreamReader.ReadLine().Split(m_delimiter);
+                string line = StreamReader.ReadLine();
+                if (line == null)
+                    return null;
+                var splitRequest = line.Split(m_delimiter);
 
                 for (int i = 0; i < m_tdxFile.Columns.Count; i++)
                 {
@@ -301,7 +305,7 @@ namespace Bratalin.NuForms.DelimitedImporter
             value = value.Trim();
             value = value.Trim('"');
             int firstComma = value.IndexOf(',');
-            if (firstComma == -1)
+            if (firstComma == -1 || firstComma + 2 > value.Length)
             {
                 return "";
             }

@@ -60,9 +60,9 @@ namespace Bratalin.NuForms.DelimitedImporter
                     if (dataValue != "")
                     {
                         // strip things like $,_ and whitespace
-                        dataValue = System.Text.RegularExpressions.Regex.Replace(dataValue, @"[^0-9/./-/(/)]+?", "");
+                        dataValue = System.Text.RegularExpressions.Regex.Replace(dataValue, @"[^0-9/./\-/(/)]+?", "");
                         // Accounting style parentheses mark a negative amount.
-                        if (dataValue[0].Equals('('))
+                        if (dataValue.Length > 0 && dataValue[0].Equals('('))
                         {
                             if (dataValue[dataValue.Length - 1].Equals(')'))
                             {

@@ -45,13 +45,10 @@ namespace Bratalin.NuForms.DelimitedImporter
                     XElement additionElement = new XElement("addition");
                     propertyElement.Add(additionElement);
 
-                    // Only column operands are written, so literals or nested sums inside an
-                    // addition do not come back when the template is reloaded.
-                    foreach (var dataSource in ((DelimAdditionDataSource)importBinding.BindTo).Operands.OfType<DelimColumnDataSource>())
+                    // Every operand is written, including literals and nested sums.
+                    foreach (var dataSource in ((DelimAdditionDataSource)importBinding.BindTo).Operands)
                     {
-                        var columnElement = new XElement("column",
-                            new XAttribute("name", dataSource.ColumnName));
-                        additionElement.Add(columnElement);
+                        additionElement.Add(OperandElement(dataSource));
                     }
                 }
 				else if (importBinding.BindTo is DelimColumnDataSource)
@@ -69,6 +66,30 @@ namespace Bratalin.NuForms.DelimitedImporter
             }
             
             tdxDoc.Save(path);
+        }
+
+        private static XElement OperandElement(object dataSource)
+        {
+            if (dataSource is DelimAdditionDataSource)
+            {
+                XElement additionElement = new XElement("addition");
+                foreach (var operand in ((DelimAdditionDataSource)dataSource).Operands)
+                {
+                    additionElement.Add(OperandElement(operand));
+                }
+                return additionElement;
+            }
+            if (dataSource is DelimColumnDataSource)
+            {
+                return new XElement("column",
+                    new XAttribute("name", ((DelimColumnDataSource)dataSource).ColumnName));
+            }
+            if (dataSource is DelimLiteralDataSource)
+            {
+                return new XElement("literal",
+                    new XAttribute("value", ((DelimLiteralDataSource)dataSource).Value));
+            }
+            return null;
         }
     }
 

@@ -299,9 +299,8 @@ namespace Sage.Core.Pendo
         {
             _Settings = settings ?? new OPSettings(DEBUG(), STAGED(), MODE());
 
-            // Run starts the thread each time the check passes, and Thread.Start throws if it is
-            // called on the same thread a second time.
-            if (Account != null && Account.Id.Something() && User != null && User.Id.Something())
+            // The thread is started only once; later calls leave the already started thread as it is.
+            if (Account != null && Account.Id.Something() && User != null && User.Id.Something() && (_Worker.ThreadState & System.Threading.ThreadState.Unstarted) != 0)
             {
                 _Worker.Start();
             }

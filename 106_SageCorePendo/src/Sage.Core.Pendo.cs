@@ -128,34 +128,34 @@ namespace Sage.Core.Pendo {
 		}
 
 		/// <summary>
-		/// Polls until something is queued, blocking the Throttling task meanwhile.
+		/// Polls until something is queued or the worker is disposing, blocking the Throttling task meanwhile.
 		/// </summary>
 		private bool Dequeuing() {
 			if (RequestQueue.Count == 0) {
 				OPFactory.TraceWriteLineIf(OPFactory.TraceLevelSwitch.TraceVerbose, null, "BrowserForm", "Dequeuing", "Waiting");
 
-			    while (RequestQueue.Count == 0) {
+			    while (RequestQueue.Count == 0 && !Worker.Disposing) {
 					System.Threading.Thread.Sleep(OPFactory.TASK_SLEEP_MS);
 			    }
 				OPFactory.TraceWriteLineIf(OPFactory.TraceLevelSwitch.TraceVerbose, null, "BrowserForm", "Dequeuing", "Ready");
 			}
-			return true;
+			return RequestQueue.Count != 0;
 		}
 
 		private void DequeueNext() {
 			// Waiting is set before navigating, so the next pass waits for this page. Dequeuing
-			// always returns true, so every pass ends in a navigation.
+			// returns false only when the worker is disposing with nothing queued.
 			Waiting = Dequeuing();
 			if (Waiting) {
 				Uri uri;
 				if (RequestQueue.TryPeek(out uri)) {
 					var fragment0 = uri?.Fragment;
-					var fragment1 = webBrowser1.Url?.Fragment;
+					var fragment1 = InvokeRequired ? (string)Invoke(new Func<string>(() => webBrowser1.Url?.Fragment)) : webBrowser1.Url?.Fragment;
 					// The head has the same fragment as the loaded page, so the head stays queued
 					// and the page first moves to the same URL ending in a bare "#". On the next
 					// pass the fragments differ and the head is dequeued. For example, with "…#g1"
 					// loaded and "…#g1" at the head, the form loads "…#" and then "…#g1".
-					if (fragment0 == fragment1) {
+					if (fragment0 == fragment1 && !string.IsNullOrEmpty(fragment0)) {
 						var url = new Uri(uri.OriginalString.Replace(uri.Fragment, "#"));
 						Navigate2(url);
 						return;
@@ -170,6 +170,10 @@ namespace Sage.Core.Pendo {
 
 		[SuppressMessage("ReSharper", "InconsistentNaming")]
 		private void Navigate2(Uri url) {
+			if (InvokeRequired) {
+				Invoke(new Action<Uri>(Navigate2), url);
+				return;
+			}
 			OPFactory.TraceInformation(null, "BrowserForm", "NavigateTo", "[" + OPFactory.REQUEST_HEADER_API_KEY + ": ***] " + ((OPFactory.TraceLevelSwitch.TraceVerbose) ? url.OriginalString : url.Fragment.ToString()));
 			// The API key travels only as a request header and never in the URL.
 			webBrowser1.Navigate(url, "", null, OPFactory.REQUEST_HEADER_API_KEY + ": " + ApiKey);

@@ -90,7 +90,7 @@ namespace Sage.Zenvato.Domain
             get
             {
                 // The address is built only while the company is open and kept in the field, so a
-                // value read before close stays readable after it; CloseInternal clears it.
+                // value read before close stays readable after it; CloseInternal captures it.
                 if (m_address == null && !IsClosed)
                 {
                     m_address = Factories.NameAndAddressFactory.Create(new Sage.Zenvato.BusinessLogic.NameAndAddress(null,
@@ -356,7 +356,7 @@ namespace Sage.Zenvato.Domain
             EventTimer.Instance.EventTimerEvent -= UpdateLogonSessionHeartbeat;
             // The message is formatted before the application name is cleared further down.
             string auditMessage = string.Format(AUDIT_FORMAT_CLOSE, m_applicationName, Environment.MachineName, Environment.UserName);
-            m_address = null;
+            m_address = Address;
             // WrappedContext is null when the company never fully opened; then only the fields are
             // reset and the base close runs.
             if (WrappedContext != null)

@@ -390,9 +390,10 @@ namespace Sage.Zenvato.Domain
             {
                 // serialize the object to a stream
                 BinaryFormatter bf = new BinaryFormatter();
-                // The stream position is left at the end after serializing, so ComputeHash starts
-                // reading at the end.
+                // The stream position is left at the end after serializing, so it is rewound
+                // before ComputeHash reads it.
                 bf.Serialize(memStream, supplementalObj);
+                memStream.Position = 0;
 
                 // checksum the result
                 using (MD5 md5 = System.Security.Cryptography.MD5.Create())

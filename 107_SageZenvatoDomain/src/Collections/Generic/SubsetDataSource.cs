@@ -225,14 +225,22 @@ namespace Sage.Zenvato.Domain.Collections.Generic
         /// <exception cref="System.Exception">See base definition</exception>
         public override void Insert(int index, ENTITY_TYPE item)
         {
-            // The same index is used in both lists, which assumes their positions line up. With a
-            // filter they can differ.
+            // The wrapped position is taken from the entity that follows in this subset, since
+            // with a filter the positions of the two lists can differ.
             base.Insert(index, item);
-            if (WrappedListIntf != null)
+            if ((WrappedListIntf != null)
+            && (!WrappedListIntf.Contains(item)))
             {
-                // The wrapped list receives WrappedValidatingComponent, while Add passes the
-                // entity itself.
-                WrappedListIntf.Insert(index, item.WrappedValidatingComponent);
+                // The wrapped list receives the entity itself, as with Add.
+                int wrappedIndex = ((index + 1) < Count) ? WrappedListIntf.IndexOf(this[index + 1]) : -1;
+                if (wrappedIndex >= 0)
+                {
+                    WrappedListIntf.Insert(wrappedIndex, item);
+                }
+                else
+                {
+                    WrappedListIntf.Add(item);
+                }
             }
         }
 
@@ -244,11 +252,12 @@ namespace Sage.Zenvato.Domain.Collections.Generic
         /// <exception cref="System.Exception">See base definition</exception>
         public override void RemoveAt(int index)
         {
-            // Local removal happens first; the wrapped RemoveAt then reuses the local index.
+            // Local removal happens first; the same entity is then removed from the wrapped list.
+            ENTITY_TYPE removedItem = base[index];
             base.RemoveAt(index);
             if (WrappedListIntf != null)
             {
-                WrappedListIntf.RemoveAt(index);
+                WrappedListIntf.Remove(removedItem);
             }
         }
 
@@ -265,10 +274,15 @@ namespace Sage.Zenvato.Domain.Collections.Generic
             }
             set
             {
+                ENTITY_TYPE oldItem = base[index];
                 base[index] = value;
                 if (WrappedListIntf != null)
                 {
-                    WrappedListIntf[index] = value.WrappedValidatingComponent;
+                    int wrappedIndex = WrappedListIntf.IndexOf(oldItem);
+                    if (wrappedIndex >= 0)
+                    {
+                        WrappedListIntf[wrappedIndex] = value;
+                    }
                 }
             }
         }
@@ -298,12 +312,17 @@ namespace Sage.Zenvato.Domain.Collections.Generic
         /// <exception cref="System.InvalidOperationException">See base definition</exception>
         public override void Clear()
         {
-            // Clearing also empties the whole wrapped list, including items the filter excluded.
+            // Clearing also removes this subset's items from the wrapped list, leaving items the
+            // filter excluded.
+            System.Collections.Generic.List<ENTITY_TYPE> clearedItems = new System.Collections.Generic.List<ENTITY_TYPE>(this);
             base.Clear();
 
             if (WrappedListIntf != null)
             {
-                WrappedListIntf.Clear();
+                foreach (ENTITY_TYPE clearedItem in clearedItems)
+                {
+                    WrappedListIntf.Remove(clearedItem);
+                }
             }
         }
 

@@ -120,17 +120,17 @@ namespace Sage.Zenvato.Domain.DataTypes
             if (other == null)
                 return false;
 
-            // Compares this instance's stored flags with the other's derived time frame, so two
-            // objects with the same flags but different derived frames can differ.
+            // Compares this instance's stored flags with the other's stored flags, matching the
+            // parts used by GetHashCode.
             return (m_terms.DueDays == other.DueDays) &&
                    (m_terms.DiscountDays == other.DiscountDays) &&
                    (m_terms.DiscountPercent == other.DiscountPercent) &&
                    (m_terms.CreditLimit == other.CreditLimit) &&
                    (m_terms.ChargeInterest == other.ChargeInterest) &&
-                   (m_terms.IsCOD == (other.PaymentTimeFrame == DataTypes.PaymentTimeFrame.COD)) &&
-                   (m_terms.IsPrepay == (other.PaymentTimeFrame == DataTypes.PaymentTimeFrame.Prepaid)) &&
-                   (m_terms.DayIsActual == (other.PaymentTimeFrame == DataTypes.PaymentTimeFrame.DueOnDayOfNextMonth)) &&
-                   (m_terms.IsDueMonthEnd == (other.PaymentTimeFrame == DataTypes.PaymentTimeFrame.DueAtEndOfNextMonth)) &&
+                   (m_terms.IsCOD == other.m_terms.IsCOD) &&
+                   (m_terms.IsPrepay == other.m_terms.IsPrepay) &&
+                   (m_terms.DayIsActual == other.m_terms.DayIsActual) &&
+                   (m_terms.IsDueMonthEnd == other.m_terms.IsDueMonthEnd) &&
                    (m_isStandardTerms == other.IsStandardTerms);
         }
 

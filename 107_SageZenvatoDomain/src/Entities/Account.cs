@@ -64,11 +64,17 @@ namespace Sage.Zenvato.Domain.Entities
                     // error and the entity keeps its old ID.
                     if (Context.StartExclusiveAccess())
                     {
-                        MyEntity.ChangeID(newID, "New ID");
-                        // The revision is incremented right after the ID change and before
-                        // exclusive access is released.
-                        MyEntity.Revision.Increment();
-                        Context.EndExclusiveAccess();
+                        try
+                        {
+                            MyEntity.ChangeID(newID, "New ID");
+                            // The revision is incremented right after the ID change and before
+                            // exclusive access is released.
+                            MyEntity.Revision.Increment();
+                        }
+                        finally
+                        {
+                            Context.EndExclusiveAccess();
+                        }
                     }
                 }
             }

@@ -165,6 +165,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// </summary>
         private static Dictionary<String, String> s_propertyToWrappedPropertyList = new Dictionary<String, String>()
         {
+            { "GUID", "Key" },
         };
         /// <summary>
         /// Does the specified domain property name exist.
@@ -173,7 +174,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// <returns>Return True if the domain property exists, otherwise false</returns>
         internal static new bool DoesAccountingInvoiceDetailPropertyExist(string propertyName)
         {
-            // With the map empty, this result depends only on the InvoiceDetail check.
+            // Names not in the map fall back to the InvoiceDetail check.
             return (s_propertyToWrappedPropertyList.ContainsValue(propertyName) || InvoiceDetail.DoesInvoiceDetailPropertyExist(propertyName));
         }
         /// <summary>
@@ -184,7 +185,7 @@ namespace Sage.Zenvato.Domain.Entities
         internal override string GetPropertyFromWrappedProperty(string wrappedPropertyName)
         {
             String propertyName = String.Empty;
-            // Every lookup misses here, so the base mapping always decides the name.
+            // Names not in the map are decided by the base mapping.
             if (!s_propertyToWrappedPropertyList.TryGetValue(wrappedPropertyName, out propertyName))
             {
                 propertyName = base.GetPropertyFromWrappedProperty(wrappedPropertyName);

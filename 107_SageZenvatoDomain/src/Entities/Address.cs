@@ -418,6 +418,7 @@ namespace Sage.Zenvato.Domain.Entities
 				pawAddress.State = this.State;
 				pawAddress.Zip = this.Zip;
 				pawAddress.Country = this.Country;
+				pawAddress.SalesTaxCode = this.SalesTaxCode;
 
 				this.WrappedComponent = pawAddress;
 			}

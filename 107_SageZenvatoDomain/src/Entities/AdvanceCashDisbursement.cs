@@ -264,6 +264,7 @@ namespace Sage.Zenvato.Domain.Entities
             // they are cleared and rebuilt from the next one on next access.
             this.m_advanceCashDisbursementDetails = null;
             this.m_vendorEntityReference = null;
+            this.m_rows = null;
             base.DetachFromDataSource();
         }
 

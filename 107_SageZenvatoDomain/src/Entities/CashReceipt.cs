@@ -973,6 +973,10 @@ namespace Sage.Zenvato.Domain.Entities
             // Cached wrappers are dropped so they are rebuilt from the newly attached entity on
             // the next read.
             m_cashReceiptDetails = null;
+            m_appliesToSalesLines = null;
+            m_appliesToInvoiceLines = null;
+            m_appliesToInvoiceDiscountLines = null;
+            m_rows = null;
             m_creditCardAuthorizationInfo = null;
             m_customerReference = null;
             m_salesRepresentativeReference = null;

@@ -138,7 +138,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // Compares references with the != operator, so a different reference instance to
                 // the same account still runs the setter and raises PostPropertySet again.
-                if(m_salesAccountReference != value)
+                if(SalesAccountReference != value)
                 {
                     // A null or empty reference clears the link by writing record number 0 rather
                     // than leaving the old number in place.

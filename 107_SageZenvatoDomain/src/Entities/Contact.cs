@@ -266,10 +266,9 @@ namespace Sage.Zenvato.Domain.Entities
         {
             object retval = value;
 
-            // The value is returned untouched; the base transform is called, but its result is not
-            // used.
+            // The value is passed to the base transform, and its result is returned.
             BaseDomainEntity.GetPropertyNameFromPropertyPath(propertyPath);
-            BaseDomainEntity.TransformBaseDomainEntityPropertyValue(propertyPath, value);
+            retval = BaseDomainEntity.TransformBaseDomainEntityPropertyValue(propertyPath, value);
 
             return retval;
         }

@@ -164,10 +164,10 @@ namespace Sage.Zenvato.Domain.Entities
             CustomFieldValue value2 = value as CustomFieldValue;
             if (value2 != null)
             {
+                int count = m_customFieldList.Count;
                 Add(value2); 
-                // Returns the count after the add, not the index of the new item. The value is the
-                // same even when the add was skipped.
-                return m_customFieldList.Count;
+                // Returns the index of the new item, or -1 when the add was skipped.
+                return m_customFieldList.Count > count ? count : -1;
             }
             else
             {

@@ -1661,10 +1661,10 @@ namespace Sage.Zenvato.Domain.Entities
                             var keyInfo = value.GetKey<KeyInfo<int>>();
                             if (null != keyInfo)
                             {
-                                // The backing cash account is set before the defaults check, so
-                                // the check sees the new account. The cache is updated only after
-                                // that.
+                                // The backing cash account and the cache are set before the
+                                // defaults check, so the check sees the new account.
                                 this.MyEntity.DefaultCashAccount = keyInfo.Key;
+                                this.m_cashAccountReference = value;
                                 if (IsUsingPaymentDefaultSettings())
                                 {
                                     this.MyEntity.UsePaymentDefaultsForPMAndCA = false;
@@ -1673,8 +1673,6 @@ namespace Sage.Zenvato.Domain.Entities
                                 {
                                     this.MyEntity.UsePaymentDefaultsForPMAndCA = true;
                                 }
-
-                                this.m_cashAccountReference = value;
                             }
                             else
                             {
@@ -2496,13 +2494,19 @@ namespace Sage.Zenvato.Domain.Entities
                     // stays in m_id, so IsModified keeps reporting a change.
                     if (this.Context.StartExclusiveAccess())
                     {
-                        this.MyEntity.ChangeID(newID, "New ID");
-                        ////need to increment the sequence number so that changes on other machines will be recognized.
-                        ////PostPropertySet will handle this for ID assignment that doesn't change the record key
-                        this.MyEntity.Revision.Increment();
-                        // Exclusive access is released only after the rename and the revision
-                        // increment.
-                        this.Context.EndExclusiveAccess();
+                        try
+                        {
+                            this.MyEntity.ChangeID(newID, "New ID");
+                            ////need to increment the sequence number so that changes on other machines will be recognized.
+                            ////PostPropertySet will handle this for ID assignment that doesn't change the record key
+                            this.MyEntity.Revision.Increment();
+                        }
+                        finally
+                        {
+                            // Exclusive access is released after the rename and the revision
+                            // increment, even when the rename throws.
+                            this.Context.EndExclusiveAccess();
+                        }
                     }
                 }
             }

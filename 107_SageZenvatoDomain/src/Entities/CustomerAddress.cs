@@ -124,7 +124,7 @@ namespace Sage.Zenvato.Domain.Entities
 			}
 			set
 			{
-				if (m_customerEntityReference != value)
+				if (m_customerEntityReference != value || (value == null && MyEntity.CustomerRecordNumber != default(int)))
 				{
 					
 					// A null or empty reference clears the link by writing the integer default,

@@ -934,6 +934,8 @@ namespace Sage.Zenvato.Domain.Entities
             m_salesTaxCodeReference = null;
 
             m_withholdRetainageLines = null;
+
+            m_rows = null;
             
 			base.DetachFromDataSource();
         }

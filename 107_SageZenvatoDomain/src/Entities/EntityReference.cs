@@ -196,7 +196,7 @@ namespace Sage.Zenvato.Domain.Entities
                                 }
                             }
                             // With no ReferencesFrameworkTable attribute, baseMethodInfo stays
-                            // null and the MakeGenericMethod call below throws.
+                            // null and no key can be translated.
                             if (null != translatorType)
                             {
                                 baseMethodInfo = translatorType.GetMethod("TranslateKeyTo");
@@ -210,6 +210,8 @@ namespace Sage.Zenvato.Domain.Entities
 
                         }
 
+                        if (null == baseMethodInfo)
+                            return null;
                         mi = baseMethodInfo.MakeGenericMethod(new Type[] { keyType });
                         EntityReference.SpecializedTranslateCache.Add(tKey, mi);
                     }

@@ -187,6 +187,7 @@ namespace Sage.Zenvato.Domain.Entities
             // Dropping the cached list forces the next access to rewrap the current lines and
             // rewire the events.
             m_generalJournalEntryDetails = null;
+            m_rows = null;
             base.DetachFromDataSource();
         }
 

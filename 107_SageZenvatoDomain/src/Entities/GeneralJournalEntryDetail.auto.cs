@@ -110,7 +110,7 @@ namespace Sage.Zenvato.Domain.Entities
       set
       {
         // Setting the same reference again changes nothing and raises no change notification.
-        if ( m_job != value )
+        if ( this.JobReference != value )
         {
           // A null or empty reference clears the job by storing record number 0 in the wrapped
           // entity.

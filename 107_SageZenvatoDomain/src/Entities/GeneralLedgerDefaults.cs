@@ -132,7 +132,7 @@ namespace Sage.Zenvato.Domain.Entities
 			}
 			set
 			{
-				if (m_BeginningBalanceEquityAccountReference != value)
+				if (this.BeginningBalanceEquityAccountReference != value)
 				{
 					// A null or empty reference clears the account by storing 0; a non-empty
 					// reference without an integer key is rejected rather than silently cleared.
@@ -175,7 +175,7 @@ namespace Sage.Zenvato.Domain.Entities
 			}
 			set
 			{
-				if (m_CashAccountReference != value)
+				if (CashAccountReference != value)
 				{
 					if (value != null && !value.IsEmpty)
 					{
@@ -214,7 +214,7 @@ namespace Sage.Zenvato.Domain.Entities
 			}
 			set
 			{
-				if (m_RoundingAccountReference != value)
+				if (RoundingAccountReference != value)
 				{
 					if (value != null && !value.IsEmpty)
 					{

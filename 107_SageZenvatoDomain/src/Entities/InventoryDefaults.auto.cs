@@ -95,7 +95,7 @@ namespace Sage.Zenvato.Domain.Entities
       }
       set
       {
-        if ( m_FreightAccountReference != value )
+        if ( this.FreightAccountReference != value )
         {
           // A null or empty reference clears the freight account by storing 0.
           if ( ( null != value ) && ( !value.IsEmpty ) )

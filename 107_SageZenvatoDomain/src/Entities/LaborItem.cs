@@ -81,7 +81,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // Compares references with the != operator, so a new instance pointing at the same
                 // account still writes and notifies.
-                if (m_cogsAccountReference != value)
+                if (COGSAccountReference != value)
                 {
                     // A null or empty reference stores record number 0, which clears the link.
                     if (value != null && !value.IsEmpty)
@@ -213,7 +213,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if(m_salaryAccountReference != value)
+                if(SalaryAccountReference != value)
                 {
                     // A null or empty reference writes record number 0; a reference without an int
                     // key throws and leaves the value as it was.
@@ -261,7 +261,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if(m_salesAccountReference != value)
+                if(SalesAccountReference != value)
                 {
                     // A null or empty reference clears the sales account by writing 0; a reference
                     // without an int key throws RecordNotFoundException.
@@ -386,7 +386,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_vendorReference != value)
+                if (VendorReference != value)
                 {
                     // A null or empty reference stores vendor record 0, and a reference without an
                     // int key throws RecordNotFoundException with no change made.

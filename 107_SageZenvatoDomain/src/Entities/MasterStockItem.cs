@@ -75,7 +75,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // This compares the references themselves, so assigning the cached instance again
                 // does nothing and raises no notification.
-                if (m_buyerReference != value)
+                if (BuyerReference != value)
                 {
                     // A null or empty reference clears the link by storing 0 in the record field.
                     // The cached reference then keeps the value exactly as it was assigned, null
@@ -131,7 +131,7 @@ namespace Sage.Zenvato.Domain.Entities
                 // This follows the same pattern as BuyerReference: null or empty stores 0, a
                 // reference without an integer key throws and changes nothing, and the cache and
                 // notification are updated only after the record field is set.
-                if (m_cogsAccountReference != value)
+                if (COGSAccountReference != value)
                 {
                     if ((null != value) && !value.IsEmpty)
                     {
@@ -259,7 +259,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // This follows the same pattern as the other account links: 0 clears the link, and
                 // a missing integer key throws before any state changes.
-                if (m_inventoryAccountReference != value)
+                if (InventoryAccountReference != value)
                 {
                     if ((null != value) && !value.IsEmpty)
                     {
@@ -359,7 +359,7 @@ namespace Sage.Zenvato.Domain.Entities
                 // This follows the same reference pattern as the other links. The cache field
                 // belongs to this class, so the override must also clear it in
                 // DetachFromDataSource.
-                if (m_salesAccountReference != value)
+                if (SalesAccountReference != value)
                 {
                     if ((null != value) && !value.IsEmpty)
                     {
@@ -481,7 +481,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // The vendor link follows the same rules: 0 when null or empty, and a throw with
                 // no state change when there is no integer key.
-                if (m_vendorReference != value)
+                if (VendorReference != value)
                 {
                     if ((null != value) && !value.IsEmpty)
                     {

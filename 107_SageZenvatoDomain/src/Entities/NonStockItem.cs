@@ -611,6 +611,7 @@ namespace Sage.Zenvato.Domain.Entities
             switch (GetPropertyNameFromPropertyPath(propertyPath))
             {
                 case "Key":
+                {
                     EntityReference<NonStockItem> nonStockItemRef = value as EntityReference<NonStockItem>;
                     if (nonStockItemRef != null)
                     {
@@ -623,6 +624,7 @@ namespace Sage.Zenvato.Domain.Entities
                                                                   "Invalid filter construct: use EntityReference instances when filtering on EntityReference property '{0}'", 
                                                                   propertyPath));
                     break;
+                }
 
                 case "BuyerReference":
                 {

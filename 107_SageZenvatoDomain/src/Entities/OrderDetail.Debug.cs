@@ -85,7 +85,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // Compares by object identity, so a new but equal reference still counts as a
                 // change.
-                if (((object) m_inventoryItemReference) != ((object) value))
+                if (((object) InventoryItemReference) != ((object) value))
                 {
                     // Accepts only InventoryItem or a subclass; null is allowed and clears the
                     // item.
@@ -254,7 +254,7 @@ namespace Sage.Zenvato.Domain.Entities
             set
             {
                 // Uses the EntityReference equality operator, whatever that type defines it as.
-                if (m_unitOfMeasure != value)
+                if (UnitOfMeasure != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {

@@ -58,7 +58,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (this.m_CashAccountReference != value)
+                if (this.CashAccountReference != value)
                 {
                     // Null and empty references both clear the link by storing record number 0.
                     if (value != null && !value.IsEmpty)
@@ -101,7 +101,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (this.m_DiscountAccountReference != value)
+                if (this.DiscountAccountReference != value)
                 {
                     // Same rules as CashAccountReference: null or empty stores 0, and a reference
                     // without an int key throws before anything is written.
@@ -139,7 +139,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (this.m_PayablesAccountReference != value)
+                if (this.PayablesAccountReference != value)
                 {
                     // Same rules as CashAccountReference: null or empty stores 0, and a missing
                     // int key throws with no change made.
@@ -177,7 +177,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (this.m_PurchaseAccountReference != value)
+                if (this.PurchaseAccountReference != value)
                 {
                     // Same rules as CashAccountReference, applied to DefPurcAcctRecNum.
                     if (value != null && !value.IsEmpty)
@@ -214,7 +214,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (this.m_WriteChecksCashAccountReference != value)
+                if (this.WriteChecksCashAccountReference != value)
                 {
                     // Same rules as CashAccountReference, applied to WCCashAcctRecNum.
                     if (value != null && !value.IsEmpty)

@@ -446,6 +446,7 @@ namespace Sage.Zenvato.Domain.Entities
             // own state.
             this.m_customerReference = null;
             this.m_proposalDetails = null;
+            this.m_rows = null;
             this.m_salesRepresentativeReference = null;
             this.m_salesTaxCodeReference = null;
             base.DetachFromDataSource();

@@ -287,6 +287,14 @@ namespace Sage.Zenvato.Domain.Entities
                     }
 
                     break;
+                case "SalesTaxType":
+                    // The exposed number is one higher than the stored unsigned value.
+                    if (value != null)
+                    {
+                        newValue = Convert.ToUInt32(Convert.ToInt32(value) - 1);
+                    }
+
+                    break;
                 default:
                     newValue = OrderDetail.TransformOrderDetailPropertyValue(propertyPath, value);
                     break;

@@ -327,12 +327,13 @@ namespace Sage.Zenvato.Domain.Entities
 
         /// <summary>
         /// Clears the cached references and details so that they rebuild from the newly attached
-        /// record. The Rows and IsConverted caches are not cleared here.
+        /// record. The IsConverted cache is not cleared here.
         /// </summary>
         protected override void DetachFromDataSource()
         {
             m_customerReference = null;
             m_quoteDetails = null;
+            m_rows = null;
             m_salesRepresentativeReference = null;
             m_salesTaxCodeReference = null;
             base.DetachFromDataSource();

@@ -423,14 +423,13 @@ namespace Sage.Zenvato.Domain.Entities
                 if (priorReceipt != null)
                 {
                     // If the prior receipt doesn't have this invoice, skip the arithmetic.
-                    ReceiptInvoiceLine priorLine = priorReceipt.ApplyToInvoiceLines.FirstOrDefault(x => x.InvoiceReference == InvoiceReference);
+                    ReceiptInvoiceLine priorLine = priorReceipt.ApplyToInvoiceLines.FirstOrDefault(x => InvoiceReference.Equals(x.InvoiceReference));
                     if (priorLine != null)
                     {
                         // The invoice's amount due already includes what the saved receipt
                         // applied, so it is added back here. Otherwise, editing a saved receipt
                         // would see the invoice as already paid and lose the discount.
-                        amountDue -= priorLine.DiscountAmount;
-                        amountDue -= priorLine.Amount;
+                        amountDue += priorLine.Amount;
                     }
                 }
                 // The discount is granted only when something is still owed and this payment plus

@@ -204,9 +204,8 @@ namespace Sage.Zenvato.Domain.Entities
 					myProperty = "TaxAuthorityCode";
 					break;
 				case "SalesTaxType":
-					// Only the column name maps; filter values are not shifted to the zero-based
-					// storage, because the default branch of the value transform passes
-					// SalesTaxType through unchanged.
+					// Only the column name maps here; filter values are shifted to the zero-based
+					// storage by TransformReceiptSalesLinePropertyValue.
 					myProperty = "SalesTaxType";
 					break;
 				default:
@@ -292,6 +291,11 @@ namespace Sage.Zenvato.Domain.Entities
 						System.ArgumentException myArgExc = new System.ArgumentException(String.Format("Invalid filter construct: use EntityReference instances when filtering on EntityReference property '{0}'", propertyPath));
 						throw myArgExc;
 					}
+					break;
+				case "SalesTaxType":
+					// The domain value is one-based; the wrapped column is zero-based and unsigned.
+					if (value != null)
+						myNewValue = Convert.ToUInt32(Convert.ToInt32(value) - 1);
 					break;
 				default:
 					myNewValue = CashReceiptDetail.TransformCashReceiptDetailPropertyValue(propertyPath, value);

@@ -69,7 +69,7 @@ namespace Sage.Zenvato.Domain.Entities
       set
       {
         // Assigning the same reference again changes nothing and posts no change notification.
-        if ( m_CashAccountReference != value )
+        if ( CashAccountReference != value )
         {
           // A null or empty reference clears the account by writing record number zero; any other
           // reference must carry an integer key.
@@ -151,7 +151,7 @@ namespace Sage.Zenvato.Domain.Entities
       }
       set
       {
-        if ( m_DiscountAccountReference != value )
+        if ( DiscountAccountReference != value )
         {
           if ( null != value && !value.IsEmpty )
           {
@@ -192,7 +192,7 @@ namespace Sage.Zenvato.Domain.Entities
       }
       set
       {
-        if ( m_FinanceChargeRevenueAccountReference != value )
+        if ( FinanceChargeRevenueAccountReference != value )
         {
           if ( null != value && !value.IsEmpty )
           {
@@ -263,7 +263,7 @@ namespace Sage.Zenvato.Domain.Entities
       }
       set
       {
-        if ( m_ReceivablesAccountReference != value )
+        if ( ReceivablesAccountReference != value )
         {
           if ( null != value && !value.IsEmpty )
           {
@@ -304,7 +304,7 @@ namespace Sage.Zenvato.Domain.Entities
       }
       set
       {
-        if ( m_SalesAccountReference != value )
+        if ( SalesAccountReference != value )
         {
           if ( null != value && !value.IsEmpty )
           {
@@ -378,7 +378,7 @@ namespace Sage.Zenvato.Domain.Entities
       }
       set
       {
-        if ( m_TaxAccountReference != value )
+        if ( TaxAccountReference != value )
         {
           if ( null != value && !value.IsEmpty )
           {

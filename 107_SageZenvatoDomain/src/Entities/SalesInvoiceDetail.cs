@@ -433,6 +433,13 @@ namespace Sage.Zenvato.Domain.Entities
                             string.Format("Invalid filter construct: use EntityReference instances when filtering on EntityReference property '{0}'", propertyPath));
                     }
                     break;
+                case "SalesTaxType":
+                    // Domain values are one-based; the stored field is zero-based.
+                    if (value != null)
+                    {
+                        transformedValue = Convert.ToUInt32(Convert.ToInt32(value) - 1);
+                    }
+                    break;
                 default:
                     transformedValue = AccountingInvoiceDetail.TransformAccountingInvoiceDetailPropertyValue(propertyPath, value);
                     break;

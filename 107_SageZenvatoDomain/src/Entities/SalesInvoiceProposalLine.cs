@@ -333,8 +333,8 @@ namespace Sage.Zenvato.Domain.Entities
         {
             // Only reports whether the key loads. The loaded instance is discarded and this line
             // is not refreshed.
-            SalesInvoiceRetainageLine refreshedEntity;
-            return Context.Factories.SalesInvoiceRetainageLineFactory.TryLoad(Key, out refreshedEntity);
+            SalesInvoiceProposalLine refreshedEntity;
+            return Context.Factories.SalesInvoiceProposalLineFactory.TryLoad(Key, out refreshedEntity);
         }
 
         /// <summary>

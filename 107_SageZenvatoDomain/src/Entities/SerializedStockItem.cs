@@ -95,7 +95,7 @@ namespace Sage.Zenvato.Domain.Entities
 
 				// When the value equals the cache, nothing is written and no PostPropertySet
 				// notification is raised.
-				if ( m_buyerReference != value )
+				if ( BuyerReference != value )
 				{
 					// If there was a value passed in
 					if ( ( null != value ) && !value.IsEmpty )
@@ -157,7 +157,7 @@ namespace Sage.Zenvato.Domain.Entities
 
 				// If a lookup fails below, the throw leaves both the record and this cache
 				// untouched.
-				if ( m_cogsAccountReference != value )
+				if ( COGSAccountReference != value )
 				{
 					// If there was a value passed in
 					if ( ( null != value ) && !value.IsEmpty )
@@ -308,7 +308,7 @@ namespace Sage.Zenvato.Domain.Entities
 
 				// The setter writes the record first, then the cache, then notifies. Reordering
 				// these would let listeners see the old number.
-				if ( m_inventoryAccountReference != value )
+				if ( InventoryAccountReference != value )
 				{
 					// If there was a value passed in
 					if ( ( null != value ) && !value.IsEmpty )
@@ -453,7 +453,7 @@ namespace Sage.Zenvato.Domain.Entities
 
 				// The same clear-to-0 and throw-on-wrong-key rules as the other references apply
 				// here.
-				if ( m_salesAccountReference != value )
+				if ( SalesAccountReference != value )
 				{
 					// If there was a value passed in
 					if ( ( null != value ) && !value.IsEmpty )
@@ -598,7 +598,7 @@ namespace Sage.Zenvato.Domain.Entities
 			set
 			{
 
-				if ( m_vendorReference != value )
+				if ( VendorReference != value )
 				{
 					// If there was a value passed in
 					if ( ( null != value ) && !value.IsEmpty )

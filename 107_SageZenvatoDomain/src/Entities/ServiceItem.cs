@@ -90,7 +90,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_cogsAccountReference != value)
+                if (m_cogsAccountReference != value || value == null)
                 {
                     // A null or empty reference clears the link by storing record number 0. A
                     // non-empty reference must carry an int key.
@@ -208,7 +208,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_salaryAccountReference != value)
+                if (m_salaryAccountReference != value || value == null)
                 {
                     // Same rule as COGSAccountReference: null or empty stores 0, a missing int key
                     // throws RecordNotFoundException, and on a throw nothing is written, cached or
@@ -251,7 +251,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_salesAccountReference != value)
+                if (m_salesAccountReference != value || value == null)
                 {
                     // Same rule as COGSAccountReference: null or empty stores 0, and a reference
                     // without an int key throws before any change is made.
@@ -367,7 +367,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_vendorReference != value)
+                if (m_vendorReference != value || value == null)
                 {
                     // Same rule as the account references: null or empty stores 0, and a reference
                     // without an int key throws RecordNotFoundException.

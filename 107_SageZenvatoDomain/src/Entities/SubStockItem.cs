@@ -86,7 +86,7 @@ namespace Sage.Zenvato.Domain.Entities
 				// The comparison is against the cached reference, not the stored number, so two
 				// distinct reference objects for the same record still count as a change and raise
 				// PostPropertySet.
-				if (m_buyerReference != value)
+				if (this.BuyerReference != value)
 				{
 					// Only a non-empty reference is read for its key. A reference whose key is not
 					// an int KeyInfo cannot be mapped to a record number and is rejected with
@@ -139,7 +139,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
 			set
 			{
-				if (m_cogsAccountReference != value)
+				if (this.COGSAccountReference != value)
 				{
 					if ((value != null) && (!value.IsEmpty))
 					{
@@ -276,7 +276,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
 			set
 			{
-				if (m_inventoryAccountReference != value)
+				if (this.InventoryAccountReference != value)
 				{
 					if ((value != null) && (!value.IsEmpty))
 					{
@@ -434,7 +434,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
 			set
 			{
-				if (m_salesAccountReference != value)
+				if (this.SalesAccountReference != value)
 				{
 					if ((value != null) && (!value.IsEmpty))
 					{
@@ -559,7 +559,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
 			set
 			{
-				if (m_vendorReference != value)
+				if (this.VendorReference != value)
 				{
 					if ((value != null) && (!value.IsEmpty))
 					{

@@ -1488,7 +1488,7 @@ namespace Sage.Zenvato.Domain.Entities
                                     {
                                         if (agency.RateCalculation.ApplyToEachTaxableLine)
                                         {
-                                            taxAmount = agency.CalculateTax(-salesTaxableLine.AmountForTax);
+                                            taxAmount += agency.CalculateTax(-salesTaxableLine.AmountForTax);
                                         }
                                     }
                                 }
@@ -1499,12 +1499,9 @@ namespace Sage.Zenvato.Domain.Entities
                         {
                             if (agency.RateCalculation.ApplyToEachTaxableLine)
                             {
-                                taxAmount = agency.CalculateTax(-((ISupportsFreight)this).FreightAmount);
-                                // This adds freight tax to taxAmountSum again during the
-                                // apportioning pass, so later agencies get a different scaling
-                                // ratio than earlier ones. The first pass has already counted
-                                // freight in the rounded total.
-                                taxAmountSum += taxAmount;
+                                taxAmount += agency.CalculateTax(-((ISupportsFreight)this).FreightAmount);
+                                // The first pass has already counted freight in the rounded
+                                // total.
                             }
                             else
                                 taxableAmountForTotal -= ((ISupportsFreight)this).FreightAmount;
@@ -1537,8 +1534,8 @@ namespace Sage.Zenvato.Domain.Entities
                                 // The agency's tax is scaled by rounded-total over raw-total, then
                                 // negated and rounded. Example: 0.333 × (0.67 / 0.666) is about
                                 // 0.335, which gives -0.34 after rounding. With
-                                // ApplyToEachTaxableLine, taxAmount holds only the last taxable
-                                // line's tax, not the sum over all lines.
+                                // ApplyToEachTaxableLine, taxAmount holds the sum of the tax
+                                // over all taxable lines.
                                 salesTaxTransactionDetail.Amount =
                                     new SBDTypes.Currency(-(taxAmount) * (salesTaxAmountInCents / taxAmountSum));
                             }

@@ -97,11 +97,10 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 try
                 {
-                    // Equals is called on the current value. If that value is null, a
-                    // NullReferenceException is thrown, caught below and rethrown as a translated
-                    // domain exception. Assigning a value equal to the current one raises no
+                    // The current value is compared with the new one, either of which may be
+                    // null. Assigning a value equal to the current one raises no
                     // notification.
-                    if (!m_boTransactionAddress.Address1.Equals(value))
+                    if (!String.Equals(m_boTransactionAddress.Address1, value))
                     {
                         m_boTransactionAddress.Address1 = value;
                         // The notification is raised only after the wrapped entity holds the new
@@ -138,7 +137,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 try
                 {
-                    if (!m_boTransactionAddress.Address2.Equals(value))
+                    if (!String.Equals(m_boTransactionAddress.Address2, value))
                     {
                         m_boTransactionAddress.Address2 = value;
                         PostPropertySet("Address2", value);
@@ -170,7 +169,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 try
                 {
-                    if (!m_boTransactionAddress.City.Equals(value))
+                    if (!String.Equals(m_boTransactionAddress.City, value))
                     {
                         m_boTransactionAddress.City = value;
                         PostPropertySet("City", value);
@@ -202,7 +201,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 try
                 {
-                    if (!m_boTransactionAddress.State.Equals(value))
+                    if (!String.Equals(m_boTransactionAddress.State, value))
                     {
                         m_boTransactionAddress.State = value;
                         PostPropertySet("State", value);
@@ -234,7 +233,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 try
                 {
-                    if (!m_boTransactionAddress.Zip.Equals(value))
+                    if (!String.Equals(m_boTransactionAddress.Zip, value))
                     {
                         m_boTransactionAddress.Zip = value;
                         PostPropertySet("Zip", value);
@@ -266,7 +265,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 try
                 {
-                    if (!m_boTransactionAddress.Country.Equals(value))
+                    if (!String.Equals(m_boTransactionAddress.Country, value))
                     {
                         m_boTransactionAddress.Country = value;
                         PostPropertySet("Country", value);

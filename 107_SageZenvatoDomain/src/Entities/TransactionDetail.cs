@@ -52,7 +52,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // Reference equality decides whether anything changes; an equal but different
                 // reference instance is still written again.
-                if (m_accountReference != value)
+                if (this.AccountReference != value)
                 {
                     // A null or empty reference clears the account by storing 0.
                     if (value != null && !value.IsEmpty)

@@ -614,14 +614,19 @@ namespace Sage.Zenvato.Domain.Entities
                     // Start exclusive access
                     if (Context.StartExclusiveAccess())
                     {
-                        // change the ID
-                        MyEntity.ChangeID(newID, "New ID");
+                        try
+                        {
+                            // change the ID
+                            MyEntity.ChangeID(newID, "New ID");
 
-                        // increment the revision to refect that we have changed
-                        MyEntity.Revision.Increment();
-
-                        // all done, signal end exclusive access
-                        Context.EndExclusiveAccess();
+                            // increment the revision to refect that we have changed
+                            MyEntity.Revision.Increment();
+                        }
+                        finally
+                        {
+                            // all done, signal end exclusive access
+                            Context.EndExclusiveAccess();
+                        }
                     }
                 }
             }

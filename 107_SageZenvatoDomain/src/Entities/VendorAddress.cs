@@ -73,7 +73,7 @@ namespace Sage.Zenvato.Domain.Entities
             set
                 {
                 // Reassigning the same reference raises no PostPropertySet.
-                if (m_vendorEntityReference != value)
+                if (VendorEntityReference != value)
                     {
                     // A null or empty reference writes 0 to VendorRecordNumber. The getter then
                     // returns that null or empty value from the cache and does not rebuild a key-0

@@ -261,6 +261,7 @@ namespace Sage.Zenvato.Domain.Entities
             // them rather than use objects tied to the old data-layer entity.
             m_vendorCashReceiptDetails = null;
             m_vendorReference = null;
+            m_rows = null;
             base.DetachFromDataSource();
         }
 

@@ -244,6 +244,7 @@ namespace Sage.Zenvato.Domain.Entities
 			this.m_applyToPurchasesLines = null;
 			this.m_vendorCreditMemoDetails = null;
 			this.m_vendorReference = null;
+			this.m_rows = null;
 			
 			base.DetachFromDataSource();
 		}

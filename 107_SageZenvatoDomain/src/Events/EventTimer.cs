@@ -12,6 +12,7 @@ internal class EventTimer : IDisposable
     #region Member variables
     // Create the timer as a singleton.
     private static EventTimer s_instance;
+    private static readonly object s_instanceLock = new object();
     /// <summary>
     /// The timer and handlers are static while the instance is a lazy singleton; disposing any
     /// instance stops the single shared timer.
@@ -33,11 +34,14 @@ internal class EventTimer : IDisposable
     {
         get
         {
-            // Lazy creation with no lock, so two threads that race here could each build an
+            // Lazy creation under a lock, so two threads that race here build only one
             // instance.
-            if (s_instance == null)
+            lock (s_instanceLock)
             {
-                s_instance = new EventTimer();
+                if (s_instance == null)
+                {
+                    s_instance = new EventTimer();
+                }
             }
             return s_instance;
         }

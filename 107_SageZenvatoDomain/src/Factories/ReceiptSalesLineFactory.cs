@@ -69,7 +69,9 @@ namespace Sage.Zenvato.Domain.Factories
             {
                 Sage.Zenvato.BusinessLogic.CashReceiptDetail data = (Sage.Zenvato.BusinessLogic.CashReceiptDetail)initializingData;
                 // Given data is wrapped without defaults, so its stored values stay unchanged.
-                return new Sage.Zenvato.Domain.Entities.ReceiptSalesLine(MyCompany, data);
+                Sage.Zenvato.Domain.Entities.ReceiptSalesLine entity = new Sage.Zenvato.Domain.Entities.ReceiptSalesLine(MyCompany, data);
+                InitializeEntity(entity);
+                return entity;
             }
             return Create();
         }

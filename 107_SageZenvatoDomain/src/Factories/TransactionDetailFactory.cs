@@ -126,8 +126,8 @@ namespace Sage.Zenvato.Domain.Factories
         /// </summary>
         TransactionDetail CreateNewByName(string detailTypeName)
         {
-            // This list is narrower than the wrapping switch in Create(object): a name that is not
-            // listed here throws even when its detail type can be wrapped.
+            // This list matches the wrapping switch in Create(object): a name that is not
+            // listed here throws.
             TransactionDetail result = null;
 
             switch (detailTypeName)
@@ -177,6 +177,14 @@ namespace Sage.Zenvato.Domain.Factories
 
                 case "AdvanceCashReceiptDetail":
                     result = this.MyCompany.Factories.AdvanceCashReceiptDetailFactory.Create();
+                    break;
+
+                case "AdvanceCashDisbursementDetail":
+                    result = this.MyCompany.Factories.AdvanceCashDisbursementDetailFactory.Create();
+                    break;
+
+                case "VendorCreditMemoDetail":
+                    result = this.MyCompany.Factories.VendorCreditMemoDetailFactory.Create();
                     break;
 
                 default:

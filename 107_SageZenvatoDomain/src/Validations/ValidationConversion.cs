@@ -895,7 +895,7 @@ namespace Sage.Zenvato.Domain.Validations
                     problem = new ValueConstraintProblem(component, bllProblem);
                     break;
                 case ValidationProblemAccountingInvoice.AccountingInvoiceValidationType.InvoiceNumberRequired:
-                    problem = new DuplicateValueProblem(component, bllProblem);
+                    problem = new MissingValueProblem(component, bllProblem);
                     break;
                 case ValidationProblemAccountingInvoice.AccountingInvoiceValidationType.InvoiceVendorNotFound:
                     problem = new InvalidEntityReferenceProblem(component, bllProblem);
@@ -1144,7 +1144,7 @@ namespace Sage.Zenvato.Domain.Validations
             {
                 case ValidationProblemCashDisbursement.CashDisbursementValidationType.InvalidGLReference:
                 case ValidationProblemCashDisbursement.CashDisbursementValidationType.InvalidJobReference:
-                    problem = new DuplicateValueProblem(component, bllProblem);
+                    problem = new InvalidEntityReferenceProblem(component, bllProblem);
                     break;
                 case ValidationProblemCashDisbursement.CashDisbursementValidationType.InvalidCheckNumber:
                     problem = new ValueConstraintProblem(component, bllProblem);

@@ -80,13 +80,20 @@ namespace ErrorReport
             }
             else
             {
-                // The saved form name must match exactly one row. With no match f is null, and a
-                // duplicate name makes SingleOrDefault throw.
-                FileData f = FormsTxt.SingleOrDefault(d => d.FormName == form);
-                FormsToDisplay(f.State);
-                // This replaces the first-item default set by FormsToDisplay. It then raises
-                // SelectionChanged, which fills the description.
-                FormSelection.SelectedItem = f.DisplayName;
+                // The saved form name is matched to the first row with that name. With no match
+                // the federal list is shown instead.
+                FileData f = FormsTxt.FirstOrDefault(d => d.FormName == form);
+                if (f == null)
+                {
+                    FormsToDisplay("FE");
+                }
+                else
+                {
+                    FormsToDisplay(f.State);
+                    // This replaces the first-item default set by FormsToDisplay. It then raises
+                    // SelectionChanged, which fills the description.
+                    FormSelection.SelectedItem = f.DisplayName;
+                }
             }
             AufPath.Text = FilePath.AufFile();
         }

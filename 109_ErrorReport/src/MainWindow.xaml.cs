@@ -223,7 +223,7 @@ namespace ErrorReport
                         }
                         IWshShortcut link = shell.CreateShortcut(Path.Combine(path, formName + ".lnk")) as IWshShortcut; //Link the interface to our shortcut
                         // The INI path is quoted because the desktop path can contain spaces.
-                        link.Arguments = "/V " + FilePath.VendorCode + " /CFG \"" + Path.Combine(path, formName + ".ini") + "\" /key " +  key; //Add command line arguments
+                        link.Arguments = "/V " + vendorcode + " /CFG \"" + Path.Combine(path, formName + ".ini") + "\" /key " +  key; //Add command line arguments
                         link.TargetPath = Path.Combine(FilePath.ProgramFiles(), "aatrixforms.exe"); //Target path of your application
                         link.Save(); //Save the shortcut
 

@@ -9,6 +9,7 @@ namespace VallaBex.Commands
     {
         private string _fileName;
         private byte[] _data;
+        private byte[] _previousData;
         public CreateFileCommand(string fileName, byte[] data)
         {
             _fileName = fileName;
@@ -17,13 +18,17 @@ namespace VallaBex.Commands
 
         public void Execute()
         {
-            // Any existing file is overwritten, and Undo deletes it rather than restoring it.
+            // Any existing file's contents are kept so that Undo can restore them.
+            _previousData = File.Exists(_fileName) ? File.ReadAllBytes(_fileName) : null;
             File.WriteAllBytes(_fileName, _data);
         }
 
         public void Undo()
         {
-            File.Delete(_fileName);
+            if (_previousData != null)
+                File.WriteAllBytes(_fileName, _previousData);
+            else
+                File.Delete(_fileName);
         }
 
         public string Description

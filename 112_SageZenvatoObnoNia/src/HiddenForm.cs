@@ -50,10 +50,10 @@ namespace Sage.Zenvato.ObnoNia
 			        base.WndProc(ref m);
 
 			        //"If an application processes this message, it should return zero."
-			        if (m.LParam == IntPtr.Zero)
+			        if (m.WParam != IntPtr.Zero)
 			        {
-				        // Only a zero LParam closes the form, which ends Application.Run in Main.
-				        // Any other value leaves the process running.
+				        // Only a nonzero WParam (session really ending) closes the form, which ends Application.Run in Main.
+				        // A zero WParam (shutdown cancelled) leaves the process running.
 				        m.Result = IntPtr.Zero;
 				        Logger.LogWriteLine("WM_ENDSESSION received, shutting down");
 				        //Close the window

@@ -58,6 +58,9 @@ namespace Sage.Zenvato.ObnoNia
                     {
                         // With append false, a second run on the same day overwrites that day's
                         // log. Errors creating the file surface from LogWriteLine to its caller.
+                        string logDir = Path.GetDirectoryName(LogFileName);
+                        if(!string.IsNullOrEmpty(logDir))
+                            Directory.CreateDirectory(logDir);
                         s_logWriter = new StreamWriter(LogFileName,false);
                         s_logWriter.WriteLine();
                         s_logWriter.WriteLine(string.Format("***{0}]***************** New Session ******************** ",TimestampString));

@@ -659,8 +659,8 @@ namespace Sage.Zenvato.UI.Controls
 		#region Private Methods
 
 		/// <summary>
-		/// Maps each page index to the page Back should return to. It is built on first use as a
-		/// chain of predecessors, so with 4 pages it holds {0, 0, 1, 2}. Entry 0 stays 0 because
+		/// Maps each page index to the page Back should return to. It is built on first use with no
+		/// return set (-1), so with 4 pages it holds {0, -1, -1, -1}. Entry 0 stays 0 because
 		/// that is the int default. PageInserted clears it so it is rebuilt for the new count.
 		/// </summary>
 		protected int[] ReturnIDs
@@ -673,7 +673,7 @@ namespace Sage.Zenvato.UI.Controls
 				
 					for( int i = 1; i < Pages.Count; i++ )
 					{
-						m_ReturnIDs[ i ] = i - 1;
+						m_ReturnIDs[ i ] = -1;
 					}
 				}
 				return m_ReturnIDs;

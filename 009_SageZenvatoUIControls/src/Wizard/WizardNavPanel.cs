@@ -427,6 +427,8 @@ namespace Sage.Zenvato.UI.Controls
         protected override void OnResize(System.EventArgs e)
         {
             base.OnResize(e);
+            CalcRects();
+            Invalidate();
         }
 
         #endregion

@@ -23,7 +23,7 @@ namespace ZenroFen.Models
 			DeploymentManifest dm = new DeploymentManifest();
 			dm.ApplicationMainfestDigest = this.SignedPackageDigest.Value;
 			dm.MinimumVersion = this.MinimumVersion;
-			dm.ReleaseNotes = this.ReleaseNotes.Replace(@"\n", "\r\n");
+			dm.ReleaseNotes = this.ReleaseNotes?.Replace(@"\n", "\r\n");
 			dm.SigningCertificate = "";
 			dm.Version = this.CurrentVersion;
 			dm.UpdateAvailable = !v.Equals(cv);

@@ -101,8 +101,9 @@ namespace Sage.Zenvato.UI.AccountantsBusinessMonitor.BizmonPairing
         protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
         {
             BusinessMonitorTraceSource.Instance.TraceDebug("BizmonPairingView Closing");
-            Dispose();
             base.OnClosing(e);
+            if (!e.Cancel)
+                BeginInvoke(new MethodInvoker(Dispose));
 
         }
         #endregion

@@ -41,12 +41,13 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 		[Category("Appearance"), DefaultValue(IntegerFormatMode.Numeric)]
 		public IntegerFormatMode DisplayFormatMode
 		{
-			get { return InternalSignedIntegerStyle.DisplayFormatMode; }
+			get { return InternalSignedIntegerStyle == null ? IntegerFormatMode.Numeric : InternalSignedIntegerStyle.DisplayFormatMode; }
 			set
 			{
-				if (InternalSignedIntegerStyle.DisplayFormatMode != value)
+				if (DisplayFormatMode != value)
 				{
 					VerifyCustomStyle();
+					if (InternalSignedIntegerStyle == null) InternalStyle = CreateExtendedStyle();
 					InternalSignedIntegerStyle.DisplayFormatMode = value;
 					Invalidate();
 				}
@@ -56,12 +57,13 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls
 		[Category("Appearance"), DefaultValue(IntegerFormatMode.Numeric)]
 		public IntegerFormatMode EditFormatMode
 		{
-			get { return InternalSignedIntegerStyle.EditFormatMode; }
+			get { return InternalSignedIntegerStyle == null ? IntegerFormatMode.Numeric : InternalSignedIntegerStyle.EditFormatMode; }
 			set
 			{
-				if (InternalSignedIntegerStyle.EditFormatMode != value)
+				if (EditFormatMode != value)
 				{
 					VerifyCustomStyle();
+					if (InternalSignedIntegerStyle == null) InternalStyle = CreateExtendedStyle();
 					InternalSignedIntegerStyle.EditFormatMode = value;
 					Invalidate();
 				}

@@ -149,5 +149,23 @@ namespace Sage.WebRequest.Framework.Tests
                 Assert.Equal("payload line\n", File.ReadAllText(dst));
             }
         }
+
+        [Fact]
+        public void RepeatedUploadsToOneHostAllFinish()
+        {
+            using (var server = new LocalServer((ctx, body, n) => LocalServer.Reply(ctx, 200, "stored " + n)))
+            {
+                string src = Path.GetTempFileName();
+                File.WriteAllText(src, "payload line\n");
+                // Each upload must give its connection back; five in a row exceed the per-host limit.
+                var uploads = System.Threading.Tasks.Task.Run(() =>
+                {
+                    for (int i = 0; i < 5; i++)
+                        Assert.Equal(HttpStatusCode.OK, new WebRequestFramework().UploadFile(src, server.Url + "blob" + i).HttpStatusCode);
+                });
+                Assert.True(uploads.Wait(30000), "uploads hang");
+                Assert.Equal(5, server.Requests);
+            }
+        }
     }
 }

@@ -197,5 +197,68 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls.Tests
                 Assert.ThrowsAny<InvalidOperationException>(() => label.MarkupText = "<SageLabelMarkup><HotSpot Type=\"Blink\">x</HotSpot></SageLabelMarkup>");
             }
         }
+
+        [Fact]
+        public void TimeEditKeepsAfternoonTimesUnderA24HourClock()
+        {
+            DateTimeFormatInfo clock24 = (DateTimeFormatInfo)CultureInfo.InvariantCulture.DateTimeFormat.Clone();
+            clock24.AMDesignator = clock24.PMDesignator = "";
+            clock24.ShortTimePattern = "HH:mm";
+            var box = new SageDateEdit { EditDateFormat = DateTimePickerFormat.Time, DisplayDateFormat = DateTimePickerFormat.Time, EditDateFormatProvider = clock24 };
+            using (var form = new EditForm(box))
+            {
+                box.Value = new DateTime(2024, 3, 15, 15, 30, 0);
+                // Entering and leaving the box parses its own edit text back.
+                box.Focus(); Application.DoEvents();
+                form.Other.Focus(); Application.DoEvents();
+                Assert.Equal(15, box.Value.Hour);
+            }
+        }
+
+        [Fact]
+        public void TimeSpanFractionIsReadTheSameUnderACommaCulture()
+        {
+            CultureInfo before = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(new TimeSpan(5, 30, 0), new SageTimeSpanParser().Parse("5.5", new SageTimeSpanFormatProvider()));
+            }
+            finally { Thread.CurrentThread.CurrentCulture = before; }
+        }
+
+        [Fact]
+        public void HotSpotTextCollapsesDoubledAmpersandsBeforeATrailingOne()
+        {
+            var region = new HotSpotRegion { Width = 300 };
+            using (var form = new EditForm(region))
+            {
+                region.MarkupText = "<SageLabelMarkup><HotSpot Type=\"Text\">Fish &amp;&amp; chips &amp;</HotSpot></SageLabelMarkup>";
+                Assert.Equal("Fish & chips &", region.Text);
+            }
+        }
+
+        [Fact]
+        public void DateTimePickerCellTakesBoldedDatesAfterAnArrayIsSet()
+        {
+            var grid = new DataGridView { AllowUserToAddRows = false };
+            grid.Columns.Add(new SageDateTimePickerGridColumn { Name = "When" });
+            using (var form = new EditForm(grid))
+            {
+                grid.Rows.Add(new DateTime(2024, 3, 15));
+                var cell = (SageDateTimePickerGridCell)grid.Rows[0].Cells[0];
+                DateTime[] dates = { new DateTime(2024, 3, 1) };
+                cell.BoldedDates = dates;
+                cell.AddBoldedDate(new DateTime(2024, 3, 8));
+                cell.MonthlyBoldedDates = dates;
+                cell.AddMonthlyBoldedDate(new DateTime(2024, 3, 8));
+                cell.AnnuallyBoldedDates = dates;
+                cell.RemoveAnnuallyBoldedDate(new DateTime(2024, 3, 1));
+                Assert.Equal(new[] { new DateTime(2024, 3, 1), new DateTime(2024, 3, 8) }, cell.BoldedDates);
+                Assert.Equal(2, cell.MonthlyBoldedDates.Length);
+                Assert.Empty(cell.AnnuallyBoldedDates);
+                Assert.Equal(new DateTime(2024, 3, 1), dates[0]);
+            }
+        }
     }
 }

@@ -211,12 +211,12 @@ namespace Bratalin.NuForms.AufInterop
         // Create a RDF record (Used for Foreign Government data)
         private AufRecord _createRdfRecord(string countryOrPossession, decimal withholding)
         {
-            // Field 2 is never set. An amount of 1234.5 becomes "1,234.50" under the en-US
-            // culture, and the format follows the current culture.
+            // Field 2 is never set. An amount of 1234.5 becomes "1234.50", with no group
+            // separator.
             AufRecord record = new AufRecord
             {
                 { "1", countryOrPossession },
-                { "3"          , String.Format("{0:N2}",withholding) },
+                { "3"          , String.Format("{0:F2}",withholding) },
             };
             record.RecordType = "RDF";
             return record;

@@ -171,8 +171,8 @@ namespace Bratalin.NuForms.AufInterop
         }
 
         /// <summary>
-        /// Field 2 is left unset; the tax is written with two decimals and group separators in the
-        /// current culture, e.g. 1234.5 becomes "1,234.50" under en-US.
+        /// Field 2 is left unset; the tax is written with two decimals and no group separator,
+        /// e.g. 1234.5 becomes "1234.50".
         /// </summary>
         private AufRecord _createRifRecord(string countryOrPossession, decimal withholding)
         {
@@ -180,7 +180,7 @@ namespace Bratalin.NuForms.AufInterop
             {
                 RecordType = "RIF",
                 ["1"] = countryOrPossession,
-                ["3"] = string.Format("{0:N2}", withholding)
+                ["3"] = string.Format("{0:F2}", withholding)
             };
         }
 

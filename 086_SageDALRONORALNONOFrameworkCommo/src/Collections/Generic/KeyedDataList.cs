@@ -211,6 +211,13 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic
 
 		public override void AddRange( System.Collections.IEnumerable collection )
 		{
+			// A sequence that is not a collection is read once, so the keys are mapped from the
+			// very items that were added.
+			if( collection != null && !( collection is System.Collections.ICollection ) )
+			{
+				collection = new System.Collections.Generic.List<ITEM_TYPE>( System.Linq.Enumerable.Cast<ITEM_TYPE>( collection ) );
+			}
+
 			base.AddRange( collection );
 			this.AddKeys( collection );
 
@@ -230,6 +237,11 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic
 
 		public override void InsertRange( int index, System.Collections.IEnumerable collection )
 		{
+			if( collection != null && !( collection is System.Collections.ICollection ) )
+			{
+				collection = new System.Collections.Generic.List<ITEM_TYPE>( System.Linq.Enumerable.Cast<ITEM_TYPE>( collection ) );
+			}
+
 			int count = 0;
 
 			// The plain enumerable has no Count, so it is counted by enumerating. The collection

@@ -1,4 +1,7 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -47,6 +50,71 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Tests
             Assert.Same(newer, list[K(2, "b")]);
             Assert.ThrowsAny<ArgumentException>(() => list.Add(new Row(3, "c")));
             Assert.Throws<ArgumentException>(() => list[K(5, "e")] = newer);
+        }
+
+        [Fact]
+        public void KeysStayOnTheirItemsAfterRangeRemovalAndRejectedDuplicates()
+        {
+            var list = new KeyedDataList<KeyInfo<int, string>, Row>();
+            for (int i = 0; i < 6; i++)
+                list.Add(new Row(i, "r" + i));
+
+            list.RemoveRange(1, 3);
+            Assert.Equal(new[] { 0, 4, 5 }, list.Select(r => r.Key.Key));
+            Assert.Equal(1, list.IndexOfKey(K(4, "r4")));
+            Assert.Equal(2, list.IndexOfKey(K(5, "r5")));
+
+            Assert.ThrowsAny<ArgumentException>(() => list.Insert(1, new Row(5, "r5")));
+            Assert.Equal(3, list.Count);
+            Assert.Equal(1, list.IndexOfKey(K(4, "r4")));
+            Assert.Equal(2, list.IndexOfKey(K(5, "r5")));
+
+            Assert.ThrowsAny<ArgumentException>(() => list[0] = new Row(4, "r4"));
+            Assert.Equal(0, list.IndexOfKey(K(0, "r0")));
+            Assert.Equal(1, list.IndexOfKey(K(4, "r4")));
+        }
+
+        [Fact]
+        public void RangesThatAreOnlyEnumerableAreAddedAndInserted()
+        {
+            var list = new KeyedDataList<KeyInfo<int, string>, Row>();
+            list.AddRange(new HashSet<Row> { new Row(1, "a") });
+            list.AddRange(Enumerable.Range(2, 2).Select(i => new Row(i, "b")));
+            list.InsertRange(0, Enumerable.Range(7, 1).Select(i => new Row(i, "c")));
+
+            Assert.Equal(new[] { 7, 1, 2, 3 }, list.Select(r => r.Key.Key));
+            Assert.Equal(3, list.IndexOfKey(K(3, "b")));
+        }
+    }
+
+    public class BasicListSortTests
+    {
+        public class Item
+        {
+            public Item(string name) { Name = name; }
+            public string Name { get; }
+        }
+
+        class Items : Sage.DALRONO.RALNONO.Framework.Common.Collections.BasicList<Item> { }
+
+        [Fact]
+        public void SortsByPropertyOrderAndByWeakComparerOnANonGenericSubclass()
+        {
+            var list = new Items { new Item("b"), new Item("c"), new Item("a") };
+            PropertyDescriptor name = TypeDescriptor.GetProperties(typeof(Item))["Name"];
+
+            list.Sort(new List<KeyValuePair<PropertyDescriptor, PropertySortDirection>>
+                { new KeyValuePair<PropertyDescriptor, PropertySortDirection>(name, PropertySortDirection.Descending) });
+            Assert.Equal(new[] { "c", "b", "a" }, list.Select(i => i.Name));
+            Assert.True(list.IsSorted);
+
+            list.Sort(new NameComparer());
+            Assert.Equal(new[] { "a", "b", "c" }, list.Select(i => i.Name));
+        }
+
+        class NameComparer : IComparer
+        {
+            public int Compare(object x, object y) => string.CompareOrdinal(((Item)x).Name, ((Item)y).Name);
         }
     }
 

@@ -11,10 +11,15 @@ namespace Sage.Zenvato.ObnoNia.Tests
         // returns the log.
         static string Run(string configLines, params string[] args)
         {
+            return Run(true, configLines, args);
+        }
+
+        static string Run(bool makeLogFolder, string configLines, params string[] args)
+        {
             string dir = AppContext.BaseDirectory;
             File.WriteAllText(Path.Combine(dir, "obnonia.cfg"), configLines);
             string appData = Path.Combine(Path.GetTempPath(), "obnonia-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(appData, "Sage", "Zenvato"));
+            Directory.CreateDirectory(makeLogFolder ? Path.Combine(appData, "Sage", "Zenvato") : appData);
             var psi = new ProcessStartInfo("mono", "Sage.Zenvato.ObnoNia.exe /configfile:obnonia.cfg " + string.Join(" ", args))
                 { UseShellExecute = false, WorkingDirectory = dir, RedirectStandardOutput = true };
             psi.EnvironmentVariables["XDG_CONFIG_HOME"] = appData;
@@ -33,6 +38,14 @@ namespace Sage.Zenvato.ObnoNia.Tests
             Assert.Contains("--Pervasive.Data.SqlClient, Version=", log);
             Assert.Contains("--FarPoint.Win.Spread, Version=", log);
             Assert.Contains("Task - NoMoreTasks", log);
+            Assert.EndsWith("--Done", log.TrimEnd());
+        }
+
+        [Fact]
+        public void LoggingCreatesTheMissingLogFolder()
+        {
+            string log = Run(false, "/log\n/threshold:99\n", "/timeout:30");
+            Assert.Contains("CPU Threshold :99", log);
             Assert.EndsWith("--Done", log.TrimEnd());
         }
 

@@ -50,6 +50,28 @@ namespace Bratalin.NuForms.AufInterop.Tests
         }
 
         [Fact]
+        public void WithholdingOfAThousandOrMoreHasNoGroupSeparator()
+        {
+            List<PayeeToAufExportBinding> bindings = new PayeeToAufExportBindingsFileReader().Parse(Bindings);
+            var payee = new W2USEmployee { Tin = "123-45-6789", LastName = "Smith" };
+            payee.Box12Items.Add(new Box12Item { Code = "D", Value = 1234.5m });
+            var box12D = new TaxTypeItem { TaxTypeCode = 1012, Category = "W2", SubCategory = "Box12", W2Name = "D" };
+            TaxTypes.Instance.Add(box12D);
+            try
+            {
+                AufFile auf = new W2USEmployeeToAufExporter(new Payer(), bindings, 2024).ExportPayees(new List<W2USEmployee> { payee });
+
+                AufRecord box12 = auf.Records.Single(r => r.RecordType == "ESI" && r["1"] == "FE");
+                Assert.Equal("0.00", box12["5"]);
+                Assert.Equal("1234.50", box12["7"]);
+            }
+            finally
+            {
+                TaxTypes.Instance.Remove(box12D);
+            }
+        }
+
+        [Fact]
         public void UnknownBindingTypeStopsTheLoad()
         {
             Assert.Throws<ArgumentException>(() => new PayeeToAufExportBindingsFileReader().Parse("NUFORM PAYEE EXPORT BINDINGS\nBINDINGS\nEMP-1\tEntity\tTin\tImplicit\n"));

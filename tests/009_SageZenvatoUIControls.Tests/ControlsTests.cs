@@ -226,6 +226,26 @@ public class ControlsTests
             Assert.Equal(3, pages);
         }
     }
+
+    // Back from a page opened directly (not by Next) steps over a disabled page before it.
+    [Fact]
+    public void BackFromAPageOpenedDirectlySkipsADisabledPage()
+    {
+        using (var form = new Form())
+        {
+            var wizard = new Wizard();
+            form.Controls.Add(wizard);
+            wizard.ButtonLayout = ButtonLayout.PrevNext;
+            for (int i = 0; i < 3; i++)
+                wizard.Pages.Add(new WizardPage());
+            wizard.Pages[1].Enabled = false;
+            wizard.Index = 2;
+            wizard.OnWizardButtonClick += (s, e) => { };
+
+            Call(wizard, "Wizard_ButtonClicked", wizard.Button1, EventArgs.Empty);
+            Assert.Equal(0, wizard.Index);
+        }
+    }
 }
 
 // A company database of its own (050's schema script) with three customers.

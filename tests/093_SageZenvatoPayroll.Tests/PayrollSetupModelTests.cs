@@ -1,0 +1,25 @@
+using Sage.Zenvato.DataTypes;
+using Sage.Zenvato.Payroll.BusinessLogic;
+using Xunit;
+
+[Collection("TestCompany")]
+public class PayrollSetupModelTests
+{
+    // A new retirement plan (no payroll fields yet) whose contribution is by formula, with no formula
+    // name given, is checked before saving: for an employee plan and for a company only plan the check
+    // answers instead of failing.
+    [Fact]
+    public void ANewFormulaRetirementPlanIsCheckedBeforeSaving()
+    {
+        var plan = new RetirementPlan(new PayrollSetupWizardModel(), "401K", PayrollBenefitType.RetirementPlan401K);
+        plan.Create();
+        plan.PlanContributorType = PlanContributorType.Employee;
+        plan.BaseForEmployeeContributionType = BaseForEmployeeContributionType.EnterFormula;
+        string field = null;
+        Assert.Equal(RetirementPlan.ValidationError.Ok, plan.IsOkToSave(ref field));
+
+        plan.PlanContributorType = PlanContributorType.Company;
+        plan.BaseForCompanyContributionType = BaseForCompanyContributionType.EnterFormula;
+        Assert.Equal(RetirementPlan.ValidationError.Ok, plan.IsOkToSave(ref field));
+    }
+}

@@ -22,4 +22,17 @@ public class PayrollSetupModelTests
         plan.BaseForCompanyContributionType = BaseForCompanyContributionType.EnterFormula;
         Assert.Equal(RetirementPlan.ValidationError.Ok, plan.IsOkToSave(ref field));
     }
+
+    // The payroll tax being set up (the employee's state unemployment tax) is marked complete when
+    // the wizard completes or saves it.
+    [Fact]
+    public void ThePayrollTaxBeingSetUpIsMarkedComplete()
+    {
+        var model = new PayrollSetupWizardModel();
+        var taxes = new PayrollTaxList(model);
+        taxes.Add(new PayrollTax(model, PayrollFieldCategory.StateAssignedTax, PayrollTaxType.SecondarySUI, TaxContributorType.EmployeeOnly, "SUI_EE", "SUI_ER"));
+        taxes.CurrentPayrollTax.TaxContributorType = TaxContributorType.EmployeeOnly;
+        taxes.MarkPayrollTaxComplete();
+        Assert.True(taxes.CurrentPayrollTax.IsCompleted);
+    }
 }

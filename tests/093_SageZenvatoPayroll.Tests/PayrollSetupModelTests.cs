@@ -35,4 +35,23 @@ public class PayrollSetupModelTests
         taxes.MarkPayrollTaxComplete();
         Assert.True(taxes.CurrentPayrollTax.IsCompleted);
     }
+
+    // The insurance plan being edited stays the current one when a plan listed before it is deleted,
+    // and when incomplete plans listed before it are removed.
+    [Fact]
+    public void TheInsurancePlanBeingEditedStaysCurrentWhenAnEarlierPlanGoes()
+    {
+        var model = new PayrollSetupWizardModel();
+        var plans = new InsurancePlanList(model);
+        foreach (string name in new[] { "Dental", "Vision", "Life", "Medical" })
+            plans.List.Add(new InsurancePlan(model, name));
+        plans.List[3].IsCompleted = true;
+        plans.SetCurrentInsurancePlanTo("Medical");
+
+        plans.DeletePlan("Dental");
+        Assert.Equal("Medical", plans.CurrentInsurancePlan.Name);
+
+        plans.RemoveIncompleteInsurancePlans(false);
+        Assert.Equal("Medical", plans.CurrentInsurancePlan.Name);
+    }
 }

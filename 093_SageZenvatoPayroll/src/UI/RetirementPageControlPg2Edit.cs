@@ -537,10 +537,10 @@ namespace Sage.Zenvato.Payroll.UI
                 this.m_contribPercentOfEmpDecimalEdit.Visible = false;
                 this.radioUseContributionFormula.Visible = false;
 
-                // If the hidden percent option was the current selection, the selection moves to
-                // the dollar amount. Without this, the plan would keep a type the user can no
-                // longer see or change.
-                if (this.radioUseContributionPercent.Checked == true)
+                // If a hidden percent or formula option was the current selection, the selection
+                // moves to the dollar amount. Without this, the plan would keep a type the user can
+                // no longer see or change.
+                if (this.radioUseContributionPercent.Checked == true || this.radioUseContributionFormula.Checked == true)
                 {
                     this.radioUseContributionDollarAmt.Checked = true;
                 }

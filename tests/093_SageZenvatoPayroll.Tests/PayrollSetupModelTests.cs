@@ -54,4 +54,24 @@ public class PayrollSetupModelTests
         plans.RemoveIncompleteInsurancePlans(false);
         Assert.Equal("Medical", plans.CurrentInsurancePlan.Name);
     }
+
+    // The federal income tax field shown in the W-2's federal income tax withheld box: saving the
+    // tax found by its category keeps the field in that box.
+    [Fact]
+    public void SavingATaxKeepsItsFieldOnTheW2()
+    {
+        var w2 = Sage.Zenvato.BusinessLogic.W2Defaults.Instance;
+        w2.W2Box[(int)W2BoxIndex.W2_FIT_Withheld] = 2;
+        try
+        {
+            var tax = new EmployeePayrollTax(PayrollFieldCategory.TaxFederal, PayrollTaxType.FederalIncome, "Fed_Income");
+            Assert.Equal(2, tax.Index);
+            tax.SaveForLater(true);
+            Assert.Equal((int)W2BoxIndex.W2_FIT_Withheld, w2.GetW2ForPayrollFieldIndex(2));
+        }
+        finally
+        {
+            w2.Load();
+        }
+    }
 }

@@ -111,6 +111,23 @@ namespace MelmeNex.Old.Engine.Expression
 
             return result;
         }
+
+        /// <summary>
+        /// Numbers of different types, such as Int32 against Int64 or Double, are compared by
+        /// value instead of throwing ArgumentException.
+        /// </summary>
+        protected static int CompareValues(IComparable left, object right)
+        {
+            TypeCode lc = Type.GetTypeCode(left.GetType());
+            TypeCode rc = Type.GetTypeCode(right.GetType());
+            if (left.GetType() != right.GetType() && lc >= TypeCode.SByte && lc <= TypeCode.Decimal && rc >= TypeCode.SByte && rc <= TypeCode.Decimal)
+            {
+                if (lc == TypeCode.Single || lc == TypeCode.Double || rc == TypeCode.Single || rc == TypeCode.Double)
+                    return Convert.ToDouble(left).CompareTo(Convert.ToDouble(right));
+                return Convert.ToDecimal(left).CompareTo(Convert.ToDecimal(right));
+            }
+            return left.CompareTo(right);
+        }
         #endregion
     }
 }

@@ -91,7 +91,7 @@ namespace MelmeNex.Old.Engine.Expression
                             // Unlike the equality nodes there is no string conversion, so both
                             // sides must be comparable types; for example int 3 against int 2
                             // gives true.
-                            b = (ic.CompareTo(rightValue) > 0);
+                            b = (CompareValues(ic, rightValue) > 0);
                         }
                     }
                     catch (ArgumentException)

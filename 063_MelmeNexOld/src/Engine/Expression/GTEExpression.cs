@@ -88,7 +88,7 @@ namespace MelmeNex.Old.Engine.Expression
                         {
                             // Only the left value needs IComparable; whether the right value is
                             // accepted depends on the left type's CompareTo.
-                            b = (ic.CompareTo(rightValue) >= 0);
+                            b = (CompareValues(ic, rightValue) >= 0);
                         }
                     }
                     catch (ArgumentException)

@@ -77,7 +77,7 @@ namespace MelmeNex.Old.Engine.Expression
                     {
                         IComparable ic = leftValue as IComparable;
                         // Bounds are not reordered, so First above Second never matches.
-                        val = (ic.CompareTo(pair.First) >= 0 && ic.CompareTo(pair.Second) <= 0);
+                        val = (CompareValues(ic, pair.First) >= 0 && CompareValues(ic, pair.Second) <= 0);
                     }
                     catch (ArgumentException)
                     {

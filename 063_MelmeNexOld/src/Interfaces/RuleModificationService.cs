@@ -127,6 +127,17 @@ namespace MelmeNex.Old.Interfaces
                         m_savedRules.Add(targetRuleCopy.GUID, prevRule);
                     }
 
+                    // An earlier mod's properties that this mod does not change stay recorded.
+                    RuleMod previousMod;
+                    if (m_ruleMods.TryGetValue(ruleMod.TargetRuleGuid, out previousMod))
+                    {
+                        foreach (PropertyMod oldMod in previousMod.PropertyMods)
+                        {
+                            if (!usedMod.PropertyMods.Exists(p => p.PropertyName == oldMod.PropertyName))
+                                usedMod.PropertyMods.Add(oldMod);
+                        }
+                    }
+
                     m_ruleMods[ruleMod.TargetRuleGuid] = usedMod;
                 }
             }

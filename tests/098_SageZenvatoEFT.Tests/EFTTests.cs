@@ -143,5 +143,39 @@ namespace Sage.Zenvato.EFT.Tests
                 Registry.LocalMachine.DeleteSubKeyTree(ExchangeKey, false);
             }
         }
+
+        // With AVS verification switched off in the preferences, a refund against a charge is
+        // still sent to the module and approved.
+        [Fact]
+        public void RefundIsSentWhenAvsVerificationIsSwitchedOff()
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ExchangeKey))
+                key.SetValue("Path", typeof(clSedApi.ModuleClient).Assembly.Location);
+            using (MachineUserPreferences mup = new MachineUserPreferences(PreferenceGroup.Cache, RegistryOpenMode.Write))
+                mup.SetValue(Preference.AVSVerificationDisabled, true);
+            clSedApi.ModuleClient.Requests.Clear();
+            try
+            {
+                clSedApi.ModuleClient.ApproveRequests = true;
+                var sale = new EFTCreditCardInfo { MerchantId = MerchantId, MerchantKey = MerchantKey, Amount = 42.50m,
+                    ReceiptReference = "INV-2002", Name = "Ann B. Lee", PAN = "4111111111111111", ExpirationDate = DateTime.Today.AddYears(2) };
+                AnsweringBoxes(() => new EFTTransaction(CreditCardAccessPoint.Receipt, 0).DoManual(sale));
+                Assert.True(sale.Approved);
+
+                var credit = new EFTCreditCardInfo { MerchantId = MerchantId, MerchantKey = MerchantKey, Amount = -10.00m,
+                    MaxCreditAmount = -42.50m, VANReference = sale.VANReference, ReceiptReference = "INV-2002" };
+                AnsweringBoxes(() => new EFTTransaction(CreditCardAccessPoint.Receipt, 0).DoManual(credit));
+                Assert.True(credit.Approved);
+                Assert.Equal(2, clSedApi.ModuleClient.Requests.Count);
+                Assert.Contains("<VANReference>" + sale.VANReference + "</VANReference>", clSedApi.ModuleClient.Requests.Last());
+            }
+            finally
+            {
+                clSedApi.ModuleClient.ApproveRequests = false;
+                using (MachineUserPreferences mup = new MachineUserPreferences(PreferenceGroup.Cache, RegistryOpenMode.Write))
+                    mup.SetValue(Preference.AVSVerificationDisabled, false);
+                Registry.LocalMachine.DeleteSubKeyTree(ExchangeKey, false);
+            }
+        }
     }
 }

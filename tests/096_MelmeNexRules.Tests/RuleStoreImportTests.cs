@@ -196,5 +196,39 @@ namespace MelmeNex.Rules.Tests
             Assert.Equal(new[] { good.ToString() }, imported);
             Assert.False(File.Exists(storeFile));   // an imported store file is removed
         }
+
+        [Fact]
+        public void TwoRuleModificationsOfOneRuleBothStayAfterARestart()
+        {
+            Guid target = Guid.NewGuid();
+            var store = new XmlDocument();
+            store.LoadXml("<RuleStore><Rules /></RuleStore>");
+            store.DocumentElement.FirstChild.AppendChild(SignedRule(target, store));
+            store.Save(Path.Combine(m_dir, "AdvisorRuleStore.xml"));
+            var engine = StartEngineWith();
+
+            DateTime end = new DateTime(2031, 3, 1);
+            foreach (var change in new[] { new PropertyMod("Enabled", "false"), new PropertyMod("EndDate", end.ToString()) })
+            {
+                var mod = new RuleMod { TargetRuleGuid = target };
+                mod.PropertyMods.Add(change);
+                var action = new ActionDataContainer { ActionData = new RuleModificationAction { RuleMod = mod } };
+                action.Header.Classification = "RuleModification";
+                action.ExpressionVariables = new MelmeNex.Shared.SerializableDictionary<string, RuleVariable>();
+                ((IActionService)AdvisorSystem.Instance.RequestService("RuleModification")).ExecuteAction(null, action);
+                Assert.Equal(ActionResult.Success, action.Result);
+            }
+
+            Assert.True(engine.Stop());
+            Assert.True(engine.Start());
+            PropertyInfo storeProperty = typeof(RuleEngine).GetProperty("RuleStoreBeingProcessed", BindingFlags.NonPublic | BindingFlags.Instance);
+            var watch = Stopwatch.StartNew();
+            while ((((RuleStore)storeProperty.GetValue(engine)).Rules.Count == 0 || engine.RuleStoreCurrentState != RuleEngine.RuleStoreLoadingState.RuleStoreLoadComplete)
+                   && watch.Elapsed.TotalSeconds < 30)
+                Thread.Sleep(50);
+            Rule reloaded = ((RuleStore)storeProperty.GetValue(engine)).Rules[0];
+            Assert.Equal(end, reloaded.EndDate);
+            Assert.False(reloaded.Enabled);
+        }
     }
 }

@@ -230,5 +230,33 @@ namespace MelmeNex.Rules.Tests
             Assert.Equal(end, reloaded.EndDate);
             Assert.False(reloaded.Enabled);
         }
+
+        [Fact]
+        public void AnUnreadableRuleFileLeavesTheStoredRulesInPlace()
+        {
+            Guid good = Guid.NewGuid();
+            var store = new XmlDocument();
+            store.LoadXml("<RuleStore><Rules /></RuleStore>");
+            store.DocumentElement.FirstChild.AppendChild(SignedRule(good, store));
+            string storeFile = Path.Combine(m_dir, "AdvisorRuleStore.xml");
+            store.Save(storeFile);
+            var engine = StartEngineWith();
+            Assert.True(engine.Stop());
+
+            // The next delivery of the rule file is cut short.
+            File.WriteAllText(storeFile, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<RuleStore><Rules><Rule>");
+            Assert.True(engine.Start());
+            // The load fails on the file and leaves the engine without a loaded store.
+            var watch = Stopwatch.StartNew();
+            while (engine.RuleStoreCurrentState != RuleEngine.RuleStoreLoadingState.NotSet && watch.Elapsed.TotalSeconds < 30)
+                Thread.Sleep(50);
+            Assert.Equal(RuleEngine.RuleStoreLoadingState.NotSet, engine.RuleStoreCurrentState);
+
+            var stored = new List<string>();
+            using (var reader = (IDataReader)DefaultDataProvider.DataAdapter.Execute("SELECT Guid FROM AdvisorRules;", null, SqlExecutionType.ExecuteReader))
+                while (reader.Read())
+                    stored.Add(reader.GetString(0));
+            Assert.Equal(new[] { good.ToString() }, stored);
+        }
     }
 }

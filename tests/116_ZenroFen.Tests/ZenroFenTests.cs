@@ -46,6 +46,28 @@ public class ZenroFenTests : IDisposable
     }
 
     [Fact]
+    public void ChecksForAnUpdateWhoseReleaseHasNoNotes()
+    {
+        string app = Path.Combine(_sample, "server", "NoNotesApp");
+        Directory.CreateDirectory(app);
+        try
+        {
+            string offer = File.ReadAllText(Path.Combine(_sample, "server", "SampleApp", "deployment.json"));
+            File.WriteAllText(Path.Combine(app, "deployment.json"), System.Text.RegularExpressions.Regex.Replace(offer, "\"ReleaseNotes\":\"[^\"]*\",", ""));
+
+            var manifest = _client.GetDeploymentManifest("NoNotesApp", "1.0.0.0");
+
+            Assert.NotNull(manifest);
+            Assert.True(manifest.UpdateAvailable);
+            Assert.Null(manifest.ReleaseNotes);
+        }
+        finally
+        {
+            Directory.Delete(app, true);
+        }
+    }
+
+    [Fact]
     public void DownloadsPackageFilesAndVerifiesTheirSignedDigests()
     {
         var cert = new CertificateManager();

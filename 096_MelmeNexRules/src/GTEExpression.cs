@@ -57,7 +57,7 @@ namespace MelmeNex.Rules
                         var LHS = left as IComparable;
                         if (LHS != null)
                         {
-                            normalConstaintTrue = (LHS.CompareTo(right) >= 0);
+                            normalConstaintTrue = (CompareValues(LHS, right) >= 0);
                         }
                     }
                     catch (ArgumentException)

@@ -192,7 +192,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (this.m_customerReference != value)
+                if (this.CustomerReference != value)
                 {
                     // A null or empty reference clears the customer by writing record number 0.
                     // Any other reference must carry an int key.
@@ -296,7 +296,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (this.m_salesRepresentativeReference != value)
+                if (this.SalesRepresentativeReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {
@@ -340,7 +340,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (this.m_salesTaxCodeReference != value)
+                if (this.SalesTaxCodeReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {

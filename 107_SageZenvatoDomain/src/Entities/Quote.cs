@@ -104,7 +104,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_customerReference != value)
+                if (CustomerReference != value)
                 {
                     // A null or empty reference stores record number 0. A non-empty reference
                     // without an int key throws before anything changes.
@@ -209,7 +209,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_salesRepresentativeReference != value)
+                if (SalesRepresentativeReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {
@@ -242,7 +242,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_salesTaxCodeReference != value)
+                if (SalesTaxCodeReference != value)
                 {
                     // For the tax code, a null or empty reference stores an empty code string
                     // rather than 0.

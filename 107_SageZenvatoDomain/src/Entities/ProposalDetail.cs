@@ -104,7 +104,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (this.m_job != value)
+                if (this.JobReference != value)
                 {
                     // A null or empty reference clears the job link; only a non-empty reference
                     // must carry an integer key.
@@ -148,7 +148,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (this.m_salesTaxAgency != value)
+                if (this.SalesTaxAgencyReference != value)
                 {
                     // A null or empty reference clears the agency code to an empty string;
                     // otherwise a string key is required.

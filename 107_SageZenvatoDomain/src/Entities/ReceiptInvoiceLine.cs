@@ -89,7 +89,7 @@ namespace Sage.Zenvato.Domain.Entities
             set
             {
                 // Equal references are skipped, so no change notification is raised.
-                if (m_job != value)
+                if (JobReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {

@@ -77,7 +77,7 @@ namespace Sage.Zenvato.Domain.Entities
 			{
 				// This compares references, not keys, so an equal but distinct reference still
 				// rewrites the column and raises PostPropertySet.
-				if (m_job != value)
+				if (JobReference != value)
 				{
 					if (value != null && !value.IsEmpty)
 					{
@@ -122,7 +122,7 @@ namespace Sage.Zenvato.Domain.Entities
 			}
 			set
 			{
-				if (m_salesTaxAgency != value)
+				if (SalesTaxAgencyReference != value)
 				{
 					if (value != null && !value.IsEmpty)
 					{

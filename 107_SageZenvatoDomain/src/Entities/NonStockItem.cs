@@ -110,7 +110,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // The comparison uses the reference's equality operator, so assigning an equal
                 // reference skips the write and the notification.
-                if (m_buyerReference != value)
+                if (BuyerReference != value)
                 {
                     // A null or empty reference clears the buyer by writing record number 0 to the
                     // stored record. Any other reference must carry an integer key, or the setter
@@ -155,7 +155,7 @@ namespace Sage.Zenvato.Domain.Entities
 
             set
             {
-                if (m_cogsAccountReference != value)
+                if (COGSAccountReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {
@@ -277,7 +277,7 @@ namespace Sage.Zenvato.Domain.Entities
 
             set
             {
-                if (m_salaryAccountReference != value)
+                if (SalaryAccountReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {
@@ -316,7 +316,7 @@ namespace Sage.Zenvato.Domain.Entities
 
             set
             {
-                if (m_salesAccountReference != value)
+                if (SalesAccountReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {
@@ -437,7 +437,7 @@ namespace Sage.Zenvato.Domain.Entities
 
             set
             {
-                if (m_vendorReference != value)
+                if (VendorReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {

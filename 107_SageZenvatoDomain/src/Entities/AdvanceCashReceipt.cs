@@ -673,6 +673,7 @@ namespace Sage.Zenvato.Domain.Entities
             // Clears every lazy cache so that the next access rebuilds it from the new data
             // source; the base detach runs last.
             m_advanceCashReceiptDetails = null;
+            m_rows = null;
             m_creditCardAuthorizationInfo = null;
             m_customerReference = null;
             m_salesRepresentativeReference = null;

@@ -697,9 +697,13 @@ namespace Sage.Zenvato.Domain.Entities
         /// from it's underlying wrapped entity.</remarks>
         protected override void DetachFromDataSource()
         {
-            // The cached detail list and vendor reference are dropped so they are rebuilt from the
+            // The cached detail lists and vendor reference are dropped so they are rebuilt from the
             // wrapped entity when next read.
             m_cashDisbursementDetails = null;
+            m_appliesToExpenseLines = null;
+            m_appliesToInvoiceLines = null;
+            m_appliesToInvoiceDiscountLines = null;
+            m_rows = null;
             m_vendorReference = null;
 
             base.DetachFromDataSource();

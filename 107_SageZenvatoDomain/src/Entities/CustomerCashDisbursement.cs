@@ -191,9 +191,10 @@ namespace Sage.Zenvato.Domain.Entities
         /// </summary>
         protected override void DetachFromDataSource()
         {
-            // Both caches are cleared so that they are rebuilt against the new data source. The
+            // The caches are cleared so that they are rebuilt against the new data source. The
             // list handlers stay attached to the discarded list instance.
             m_customerCashDisbursementDetails = null;
+            m_rows = null;
             m_customerEntityReference = null;
             base.DetachFromDataSource();
         }

@@ -339,6 +339,7 @@ namespace Sage.Zenvato.Domain.Entities
 			this.m_applyToPurchasesLines = null;
 			this.m_customerReference = null;
 			this.m_purchaseInvoiceDetails = null;
+			this.m_rows = null;
 			this.m_vendorReference = null;
 			this.m_withholdRetainageLines = null;
 

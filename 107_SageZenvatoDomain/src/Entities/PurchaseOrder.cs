@@ -320,6 +320,7 @@ namespace Sage.Zenvato.Domain.Entities
             m_customerReference = null;
             m_mainAddress = null;
             m_purchaseOrderDetails = null;
+            m_rows = null;
             m_vendorReference = null;
             base.DetachFromDataSource();
         }

@@ -491,6 +491,7 @@ namespace Sage.Zenvato.Domain.Entities
 			m_applyToSalesOrderLines = null;
 			m_customerReference = null;
 			m_salesInvoiceDetails = null;
+			m_rows = null;
 			m_salesRepresentativeReference = null;
 			m_salesTaxCodeReference = null;
 			m_withholdRetainageLines = null;

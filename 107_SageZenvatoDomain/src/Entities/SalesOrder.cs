@@ -447,6 +447,7 @@ namespace Sage.Zenvato.Domain.Entities
             // wrapped entity the next time they are read.
             this.m_customerReference = null;
             this.m_salesOrderDetails = null;
+            this.m_rows = null;
             this.m_salesRepReference = null;
             this.m_salesTaxCodeReference = null;
 

@@ -388,7 +388,7 @@ namespace Sage.Zenvato.Domain.Entities
                 decimal originalAmt = pi.AmountDue;
                 CashDisbursement prevReceipt = null;
                 // When editing an existing payment, what this payment previously applied to the
-                // same invoice is removed from the amount due, so the check sees the balance as it
+                // same invoice is added back to the amount due, so the check sees the balance as it
                 // stood before this payment.
                 if (parentCD.IsAdded == false)
                 {
@@ -397,10 +397,10 @@ namespace Sage.Zenvato.Domain.Entities
                 }
                 if (prevReceipt != null)
                 {
-                    PaymentInvoiceLine pail = prevReceipt.AppliesToInvoiceLines.FirstOrDefault(x => x.InvoiceReference == this.InvoiceReference);
+                    PaymentInvoiceLine pail = prevReceipt.AppliesToInvoiceLines.FirstOrDefault(x => this.InvoiceReference.Equals(x.InvoiceReference));
                     if (pail != null)
                     {
-                        originalAmt = originalAmt - pail.DiscountAmount - pail.Amount;
+                        originalAmt = originalAmt + pail.Amount;
                     }
                 }
                 // The balance must still be positive and be settled by this payment plus the

@@ -503,6 +503,12 @@ namespace Sage.Zenvato.Domain.Entities
 
             }
 
+            else if (propertyName == "SalesTaxType")
+            {
+                // The exposed number is one higher than the stored unsigned TaxFlag.
+                if (value != null)
+                { translation = Convert.ToUInt32(Convert.ToInt32(value) - 1); }
+            }
             else
             {
                 // Every property other than Key goes to the base entity transform, including the

@@ -376,6 +376,13 @@ namespace Sage.Zenvato.Domain.Entities
                         throw new ArgumentException(string.Format("Invalid filter construct: use EntityReference instances when filtering on EntityReference property '{0}'", propertyPath));
                     }
                     break;
+                case "SalesTaxType":
+                    // The exposed number is one higher than the stored unsigned value.
+                    if (value != null)
+                    {
+                        transformedKey = Convert.ToUInt32(Convert.ToInt32(value) - 1);
+                    }
+                    break;
                 default:
                     transformedKey = InvoiceDetail.TransformInvoiceDetailPropertyValue(propertyPath, value);
                     break;

@@ -350,6 +350,15 @@ namespace Sage.Zenvato.Domain.Entities
                         }
                         break;
                     }
+                case "SalesTaxType":
+                    {
+                        // The exposed number is one higher than the stored unsigned value.
+                        if (value != null)
+                        {
+                            newValue = System.Convert.ToUInt32(System.Convert.ToInt32(value) - 1);
+                        }
+                        break;
+                    }
                 default:
                     {
                         newValue = TransformOrderDetailPropertyValue(propertyPath, value);

@@ -150,7 +150,7 @@ public class ActivityItem : InventoryItem
             {
                 // Compares references, not keys, so assigning a new reference with the same key
                 // still writes and raises a change notice.
-                if (m_salesAccountReference != value)
+                if (SalesAccountReference != value)
                 {
                     // A null or empty reference clears the link by storing record number 0, the
                     // same value the getter turns back into a reference.

@@ -491,7 +491,7 @@ namespace Sage.Zenvato.Domain.Entities
             set
             {
                 // The comparison is by reference unless EntityReference overloads !=.
-                if (m_customerReference != value)
+                if (CustomerReference != value)
                 {
                     // A null or empty reference clears the customer by writing record number 0.
                     if (value != null && !value.IsEmpty)

@@ -96,7 +96,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // Comparing references rather than record numbers means assigning the same
                 // reference object twice does nothing and raises no notification.
-                if (m_buyerReference != value)
+                if (BuyerReference != value)
                 {
                     // A null or empty reference clears the link by storing record number 0.
                     if (value != null && !value.IsEmpty)
@@ -151,7 +151,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_cogsAccountReference != value)
+                if (COGSAccountReference != value)
                 {
                     // Null or empty clears the account by writing record number 0.
                     if (value != null && !value.IsEmpty)
@@ -293,7 +293,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_inventoryAccountReference != value)
+                if (InventoryAccountReference != value)
                 {
                     // Null or empty clears the account by writing record number 0.
                     if (value != null && !value.IsEmpty)
@@ -430,7 +430,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_salesAccountReference != value)
+                if (SalesAccountReference != value)
                 {
                     // Null or empty clears the account by writing record number 0.
                     if (value != null && !value.IsEmpty)
@@ -565,7 +565,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_vendorReference != value)
+                if (VendorReference != value)
                 {
                     // Null or empty clears the vendor by writing record number 0.
                     if (value != null && !value.IsEmpty)

@@ -622,7 +622,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_vendorReference != value)
+                if (VendorReference != value)
                 {
                     // A null or empty reference stores record number 0; a reference whose key is
                     // not an integer key raises RecordNotFoundException.

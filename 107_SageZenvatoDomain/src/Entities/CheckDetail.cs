@@ -34,7 +34,7 @@ namespace Sage.Zenvato.Domain.Entities
       }
       set
       {
-        if (m_inventoryItemReference != value)
+        if (InventoryItemReference != value)
         {
           // InventoryItem and its subclasses are accepted. Any other type throws before anything
           // changes.
@@ -155,7 +155,7 @@ namespace Sage.Zenvato.Domain.Entities
       }
       set
       {
-        if (m_unitOfMeasure != value)
+        if (UnitOfMeasure != value)
         {
           // default(EntityReference<UnitOfMeasure>) is null. Null or empty stores Guid.Empty,
           // which counts as having no unit.

@@ -685,7 +685,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // The comparison is by reference, so assigning an equal but distinct instance
                 // still writes and raises the change notice.
-                if (m_customerEntityReference != value)
+                if (CustomerEntityReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {

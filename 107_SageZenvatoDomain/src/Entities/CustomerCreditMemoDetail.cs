@@ -248,7 +248,7 @@ namespace Sage.Zenvato.Domain.Entities
 			{
 				// This compares references, not keys, so a new reference to the same invoice still
 				// writes the key and raises a notification.
-				if (m_salesInvoiceReference != value)
+				if (SalesInvoiceReference != value)
 				{
 					if (value != null && !value.IsEmpty)
 					{
@@ -297,7 +297,7 @@ namespace Sage.Zenvato.Domain.Entities
 				// This uses the same pattern as SalesInvoiceReference: it compares references,
 				// accepts only a string key, stores string.Empty for null or empty, and caches the
 				// value as given.
-				if (m_salesTaxAgency != value)
+				if (SalesTaxAgencyReference != value)
 				{
 					if (value != null && !value.IsEmpty)
 					{

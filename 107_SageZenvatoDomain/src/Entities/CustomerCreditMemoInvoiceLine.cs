@@ -133,7 +133,7 @@ namespace Sage.Zenvato.Domain.Entities
 				// The job setter works like the base class reference setters: it compares
 				// references, accepts only an int key, stores 0 for null or empty, and caches the
 				// value as given.
-				if (m_job != value)
+				if (JobReference != value)
 				{
 					if (value != null && !value.IsEmpty)
 					{

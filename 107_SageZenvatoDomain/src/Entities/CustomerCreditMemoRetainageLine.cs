@@ -97,7 +97,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // Reassigning the same reference instance is a no-op and raises no property-set
                 // notification.
-                if (m_job != value)
+                if (JobReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {

@@ -138,7 +138,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // Assigning the same reference instance does nothing and raises no property-set
                 // notification.
-                if (m_job != value)
+                if (JobReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {

@@ -70,7 +70,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // This compares object references, so an equal but distinct reference still passes
                 // the check and raises a property change.
-                if (this.m_AppliedLaborBurdenAccountReference != value)
+                if (this.AppliedLaborBurdenAccountReference != value)
                 {
                     // A null or empty reference clears the account, which is stored as key 0. A
                     // non-empty reference whose key is not an Int32 KeyInfo is rejected before
@@ -120,7 +120,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (this.m_LaborBurdenAccountReference != value)
+                if (this.LaborBurdenAccountReference != value)
                 {
                     // Same rules as AppliedLaborBurdenAccountReference: null or empty stores 0,
                     // and a non-Int32 key throws before anything is written.
@@ -165,7 +165,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (this.m_PayablesRetainageAccountReference != value)
+                if (this.PayablesRetainageAccountReference != value)
                 {
                     // Same rules as AppliedLaborBurdenAccountReference: null or empty stores 0,
                     // and a non-Int32 key throws before anything is written.
@@ -210,7 +210,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (this.m_ReceivablesRetainageAccountReference != value)
+                if (this.ReceivablesRetainageAccountReference != value)
                 {
                     // Same rules as AppliedLaborBurdenAccountReference: null or empty stores 0,
                     // and a non-Int32 key throws before anything is written.

@@ -64,7 +64,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (this.m_job != value)
+                if (this.JobReference != value)
                 {
                     // Null and empty references both unlink the job by storing record number 0.
                     if (value != null && !value.IsEmpty)

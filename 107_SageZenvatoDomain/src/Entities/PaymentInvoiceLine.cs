@@ -85,7 +85,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_job != value)
+                if (JobReference != value)
                 {
                     // A null or empty reference clears the job by storing record number 0; a
                     // non-empty reference must carry an integer key or the set fails.
@@ -603,7 +603,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_invoiceReference != value)
+                if (InvoiceReference != value)
                 {
                     // Only PurchaseInvoice or VendorCreditMemo references, or null, are accepted.
                     // Null or empty stores link 0.

@@ -98,7 +98,7 @@ namespace Sage.Zenvato.Domain.Entities
 
 			set
 			{
-				if ( this.m_customerReference != value )
+				if ( this.CustomerReference != value )
 				{
 					// A null or empty reference clears the drop-ship link by storing record number
 					// 0.
@@ -240,7 +240,7 @@ namespace Sage.Zenvato.Domain.Entities
 
 			set
 			{
-				if ( this.m_vendorReference != value )
+				if ( this.VendorReference != value )
 				{
 					// A null or empty reference stores vendor record number 0; a key that is not
 					// an int key throws before anything changes.

@@ -96,7 +96,7 @@ namespace Sage.Zenvato.Domain.Entities
                 {
                 // Assigning the same reference does nothing, so PostPropertySet is raised only on
                 // a real change.
-                if (m_purchaseOrderReference != value)
+                if (PurchaseOrderReference != value)
                 {
                 // A null or empty reference unlinks the order by writing 0, the same value the
                 // getter reads as no link.

@@ -86,7 +86,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_job != value)
+                if (JobReference != value)
                 {
                     // A null or empty reference stores record number 0; a non-empty one must carry
                     // an integer key or RecordNotFoundException is thrown.

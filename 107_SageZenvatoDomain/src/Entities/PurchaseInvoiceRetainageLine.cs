@@ -69,7 +69,7 @@ namespace Sage.Zenvato.Domain.Entities
 			{
 				// Assigning the same reference instance again does nothing and raises no property
 				// notification.
-				if (m_job != value)
+				if (JobReference != value)
 				{
 					// Set the Job entity attribute
 					if (value != null && !value.IsEmpty)

@@ -113,7 +113,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_customerReference != value)
+                if (CustomerReference != value)
                 {
                     // Null and empty references both clear the stored number to 0, so a customer
                     // can be detached either way.
@@ -255,7 +255,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_vendorReference != value)
+                if (VendorReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {

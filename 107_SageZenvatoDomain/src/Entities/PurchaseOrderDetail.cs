@@ -93,7 +93,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_job != value)
+                if (JobReference != value)
                 {
                     // Null and empty references both clear the stored job number to 0.
                     if (value != null && !value.IsEmpty)

@@ -162,7 +162,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // This is a reference comparison against the cached value, so an equal reference
                 // that is a different instance still writes through and notifies.
-                if (m_job != value)
+                if (JobReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {
@@ -210,7 +210,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_salesTaxAgency != value)
+                if (SalesTaxAgencyReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {

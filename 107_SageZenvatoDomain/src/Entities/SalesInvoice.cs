@@ -186,7 +186,7 @@ namespace Sage.Zenvato.Domain.Entities
 			}
 			set
 			{
-				if (this.m_customerReference != value)
+				if (this.CustomerReference != value)
 				{
 					// A null or empty reference clears the stored key to 0; a key that is not an
 					// int raises RecordNotFoundException.
@@ -297,7 +297,7 @@ namespace Sage.Zenvato.Domain.Entities
 			}
 			set
 			{
-				if (this.m_salesRepresentativeReference != value)
+				if (this.SalesRepresentativeReference != value)
 				{
 					if (value != null && !value.IsEmpty)
 					{
@@ -348,7 +348,7 @@ namespace Sage.Zenvato.Domain.Entities
 			}
 			set
 			{
-				if (this.m_salesTaxCodeReference != value)
+				if (this.SalesTaxCodeReference != value)
 				{
 					if (value != null && !value.IsEmpty)
 					{

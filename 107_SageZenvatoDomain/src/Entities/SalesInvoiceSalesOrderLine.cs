@@ -100,7 +100,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // Assigning the same reference instance is a no-op, so no property-set
                 // notification is raised.
-                if (m_job != value)
+                if (JobReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {

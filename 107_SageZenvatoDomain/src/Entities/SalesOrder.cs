@@ -143,7 +143,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // The comparison uses reference inequality. Assigning the same instance does
                 // nothing and raises no property change, so no account update happens.
-                if (this.m_customerReference != value)
+                if (this.CustomerReference != value)
                 {
                     // A null or empty reference clears the customer by storing record number 0.
                     if ((value != null) && (!value.IsEmpty))
@@ -249,7 +249,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (this.m_salesRepReference != value)
+                if (this.SalesRepresentativeReference != value)
                 {
                     // A null or empty reference clears the sales rep by storing record number 0.
                     if ((value != null) && (!value.IsEmpty))
@@ -296,7 +296,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (this.m_salesTaxCodeReference != value)
+                if (this.SalesTaxCodeReference != value)
                 {
                     // A null or empty reference clears the tax code to an empty string rather than
                     // null.

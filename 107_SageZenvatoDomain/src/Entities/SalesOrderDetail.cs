@@ -140,7 +140,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_job != value)
+                if (JobReference != value)
                 {
                     // A null or empty reference clears the job by storing record number 0.
                     if ((null != value) && (!value.IsEmpty))
@@ -191,7 +191,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_salesTaxAgency != value)
+                if (SalesTaxAgencyReference != value)
                 {
                     if ((null != value) && (!value.IsEmpty))
                     {

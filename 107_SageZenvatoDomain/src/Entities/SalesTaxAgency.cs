@@ -93,7 +93,7 @@ namespace Sage.Zenvato.Domain.Entities
             set
             {
                 // Assigning the same reference instance does nothing and raises no notification.
-                if (m_accountReference != value)
+                if (AccountReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {
@@ -192,7 +192,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_payeeVendorReference != value)
+                if (PayeeVendorReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {

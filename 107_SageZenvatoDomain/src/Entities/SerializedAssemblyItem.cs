@@ -112,7 +112,7 @@ namespace Sage.Zenvato.Domain.Entities
 			{
 				// Compares references, not keys, so assigning a new but equal reference still
 				// writes the record number and raises the property-set event.
-				if (m_buyerReference != value)
+				if (BuyerReference != value)
 				{
 					// Update the underlying entity.
 					if (value != null && !value.IsEmpty)
@@ -157,7 +157,7 @@ namespace Sage.Zenvato.Domain.Entities
 			{
 				// Same rules as BuyerReference: null or empty stores zero, a non-integer key
 				// throws, and the cache is replaced only after the record is written.
-				if (m_cogsAccountReference != value)
+				if (COGSAccountReference != value)
 				{
 					// Update the underlying entity.
 					if (value != null && !value.IsEmpty)
@@ -297,7 +297,7 @@ namespace Sage.Zenvato.Domain.Entities
 			set
 			{
 				// Same rules as BuyerReference, applied to the inventory account record number.
-				if (m_inventoryAccountReference != value)
+				if (InventoryAccountReference != value)
 				{
 					// Update the underlying entity.
 					if (value != null && !value.IsEmpty)
@@ -428,7 +428,7 @@ namespace Sage.Zenvato.Domain.Entities
 			set
 			{
 				// Same rules as BuyerReference, applied to the sales account record number.
-				if (m_salesAccountReference != value)
+				if (SalesAccountReference != value)
 				{
 					// Update the underlying entity.
 					if (value != null && !value.IsEmpty)
@@ -561,7 +561,7 @@ namespace Sage.Zenvato.Domain.Entities
 			set
 			{
 				// Same rules as BuyerReference, applied to the vendor record number.
-				if (m_vendorReference != value)
+				if (VendorReference != value)
 				{
 					// Update the underlying entity.
 					if (value != null && !value.IsEmpty)

@@ -101,7 +101,7 @@ namespace Sage.Zenvato.Domain.Entities
                 // This compares against the cached reference, not against the record number.
                 // Setting a new reference with the same key still writes the record and raises the
                 // property notification.
-                if (m_buyerReference != value)
+                if (BuyerReference != value)
                 {
                     // A null or empty reference clears the link by writing 0. The cache then holds
                     // that value, so after setting null the next get rebuilds a reference from
@@ -161,7 +161,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_cogsAccountReference != value)
+                if (COGSAccountReference != value)
                 {
                     if (null != value && false == value.IsEmpty)
                     {
@@ -309,7 +309,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_inventoryAccountReference != value)
+                if (InventoryAccountReference != value)
                 {
                     if (null != value && false == value.IsEmpty)
                     {
@@ -463,7 +463,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_salesAccountReference != value)
+                if (SalesAccountReference != value)
                 {
                     if (null != value && false == value.IsEmpty)
                     {
@@ -605,7 +605,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_vendorReference != value)
+                if (VendorReference != value)
                 {
                     if (null != value && false == value.IsEmpty)
                     {

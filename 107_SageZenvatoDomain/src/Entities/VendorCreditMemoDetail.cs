@@ -150,7 +150,7 @@ namespace Sage.Zenvato.Domain.Entities
 
 			set
 			{
-				if (this.m_purchaseInvoiceReference != value)
+				if (this.PurchaseInvoiceReference != value)
 				{
 					// A null or empty reference removes the link by storing 0, the same value that
 					// ApplyToPurchasesLines treats as unlinked.

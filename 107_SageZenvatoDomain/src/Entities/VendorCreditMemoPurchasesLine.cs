@@ -68,7 +68,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_job != value)
+                if (JobReference != value)
                 {
                     // A null or empty reference clears the link by storing zero as the job record
                     // number.

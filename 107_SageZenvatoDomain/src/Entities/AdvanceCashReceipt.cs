@@ -593,7 +593,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if(this.m_salesRepresentativeReference != value)
+                if(this.SalesRepresentativeReference != value)
                 {
                     // A null or empty value stores employee number 0.
                     if(value != null && !value.IsEmpty)

@@ -53,7 +53,7 @@ namespace Sage.Zenvato.Domain.Entities
             set {
                 // Reference equality, not key equality: assigning a different instance with the
                 // same key still rewrites the field and raises the change notice.
-                if(!object.ReferenceEquals(m_inventoryItemReference, value))
+                if(!object.ReferenceEquals(InventoryItemReference, value))
                 {
                     // Okay, we have a new refernced entity, but is it the 
                     // right type?
@@ -196,7 +196,7 @@ namespace Sage.Zenvato.Domain.Entities
 			{
 				// Unlike InventoryItemReference there is no type check here, because the generic
 				// parameter already fixes the referenced type.
-				if(!object.ReferenceEquals(m_unitOfMeasure, value))
+				if(!object.ReferenceEquals(UnitOfMeasureReference, value))
 				{
 					// Now that's settled, it's okay, so proceed with the assignmet
 					// be careful that it may be null which is okay, for optional

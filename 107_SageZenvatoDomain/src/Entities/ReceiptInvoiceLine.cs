@@ -720,7 +720,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (!ReferenceEquals(m_invoiceReference, value))
+                if (!ReferenceEquals(InvoiceReference, value))
                 {
                     // Only sales invoice and credit memo references are accepted, even though the
                     // getter can return an AdvanceCashReceipt reference.

@@ -52,7 +52,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_accountReference != value)
+                if (AccountReference != value)
                 {
                     // A null or empty reference stores account number 0. A reference without an
                     // integer key throws and leaves the stored number unchanged.

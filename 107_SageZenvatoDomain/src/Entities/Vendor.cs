@@ -737,7 +737,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_cashAccountReference != value)
+                if (CashAccountReference != value)
                 {
                     // A null or empty reference clears the account to 0. A reference without an
                     // integer key throws RecordNotFoundException.
@@ -962,7 +962,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_expenseAccountReference != value)
+                if (ExpenseAccountReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {
@@ -1345,7 +1345,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_purchaseRepresentativeReference != value)
+                if (PurchaseRepresentativeReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {

@@ -161,7 +161,7 @@ namespace Sage.Zenvato.Domain.Entities
 
 			set
 			{
-				if (this.m_vendorReference != value)
+				if (this.VendorReference != value)
 				{
 					// A null or empty reference clears the vendor by storing record number 0.
 					if (value != null && (value.IsEmpty == false))

@@ -187,7 +187,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // This compares references, so assigning the same instance does nothing and raises
                 // no property notification.
-                if (this.m_vendorEntityReference != value)
+                if (this.VendorReference != value)
                 {
                     // A null or empty reference clears the vendor by writing record number zero to
                     // the ledger key.

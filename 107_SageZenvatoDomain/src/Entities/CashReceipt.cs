@@ -780,7 +780,7 @@ namespace Sage.Zenvato.Domain.Entities
             set
             {
                 // The change is raised only when a different reference instance is assigned.
-                if (m_customerReference != value)
+                if (CustomerReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {
@@ -882,7 +882,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_salesRepresentativeReference != value)
+                if (SalesRepresentativeReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {
@@ -914,7 +914,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_salesTaxCodeReference != value)
+                if (SalesTaxCodeReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {

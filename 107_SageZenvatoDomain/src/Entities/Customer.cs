@@ -884,7 +884,7 @@ namespace Sage.Zenvato.Domain.Entities
             // not translated.
             set
             {
-                if (this.m_salesRep != value)
+                if (this.SalesRepresentativeReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {
@@ -1054,7 +1054,7 @@ namespace Sage.Zenvato.Domain.Entities
             // directly does not refresh a reference that is already cached.
             set
             {
-                if (this.m_usualSalesAccountReference != value)
+                if (this.UsualSalesAccountReference != value)
                 {
                     if (value != null && !value.IsEmpty)
                     {
@@ -1654,7 +1654,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 try
                 {
-                    if (this.m_cashAccountReference != value)
+                    if (this.CashAccountReference != value)
                     {
                         if (value != null && !value.IsEmpty)
                         {

@@ -634,7 +634,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_customerReference != value)
+                if (CustomerReference != value)
                 {
                     // A null or empty reference clears the stored record number to 0. A reference
                     // without an int key is rejected with RecordNotFoundException before anything
@@ -761,7 +761,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_salesRepresentativeReference != value)
+                if (SalesRepresentativeReference != value)
                 {
                     // The same rules as CustomerReference apply. Null or empty clears the record
                     // to 0, and a reference without an int key throws.
@@ -810,7 +810,7 @@ namespace Sage.Zenvato.Domain.Entities
             }
             set
             {
-                if (m_salesTaxCodeReference != value)
+                if (SalesTaxCodeReference != value)
                 {
                     // Null or empty clears the stored tax code to an empty string. A reference
                     // without a string key throws.

@@ -150,7 +150,7 @@ namespace Sage.Zenvato.Domain.Entities
 			{
                 // Compares references, not keys, so a new reference to the same transaction is
                 // still written and posted.
-                if (m_relatedTransaction != value)
+                if (RelatedTransactionReference != value)
                 {
                     // A null or empty reference clears the link to 0 rather than throwing.
                     if (value != null && (!value.IsEmpty))
@@ -229,7 +229,7 @@ namespace Sage.Zenvato.Domain.Entities
 			{
 				// Compares references, not keys; a fresh reference to the same agency is written
 				// again.
-				if (m_salesTaxAgency != value)
+				if (SalesTaxAgencyReference != value)
 				{
 					if (value != null && (!value.IsEmpty))
 					{

@@ -87,7 +87,7 @@ namespace Sage.Zenvato.Domain.Entities
             {
                 // This is a reference comparison. Assigning the instance already cached does
                 // nothing and raises no notification.
-                if (m_job != value)
+                if (JobReference != value)
                 {
                     // A null or empty reference clears the job, stored on the wrapped entity as
                     // record number 0.

@@ -197,7 +197,7 @@ namespace Sage.Zenvato.UI.Controls
 			{
                // Wheel messages reach the host, not the tree, so they are forwarded to the tree's
                // handle; base processing still runs afterwards.
-               m.Result = (IntPtr)Win32.SendMessage(m_TreeControl.Handle, m.Msg, (int)m.WParam, (int)m.LParam);
+               m.Result = (IntPtr)Win32.SendMessage(m_TreeControl.Handle, m.Msg, unchecked((int)m.WParam.ToInt64()), (int)m.LParam);
 			}
 			base.WndProc(ref m);
 		}

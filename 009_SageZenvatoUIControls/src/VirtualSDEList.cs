@@ -849,7 +849,7 @@ namespace Sage.Zenvato.UI.Controls
                 // Mouse wheel messages are sent on to the grid, so the wheel scrolls the rows even
                 // when this host has the message. The grid's result is stored in m.Result, and the
                 // base handler still runs afterwards.
-                m.Result = new IntPtr(Win32.SendMessage(dataGridView1.Handle, m.Msg, m.WParam.ToInt32(), m.LParam.ToInt32()));
+                m.Result = new IntPtr(Win32.SendMessage(dataGridView1.Handle, m.Msg, unchecked((int)m.WParam.ToInt64()), m.LParam.ToInt32()));
             }
             base.WndProc(ref m);
         }

@@ -2,7 +2,7 @@
 // the desktop program registers), only the types and members that 101 uses. ApplicationClass is a plain
 // stand-in for the running program without its company engine: OpenCompany opens a company folder (its
 // path and name are kept) and import type names get ids, but every import is refused (the response says
-// why, the key is -1) and exports, windows and data queries fail; the user has no access rights; user
+// why, the key is -1) and exports, windows and data queries fail; the user has full access rights; user
 // preferences and one-time-message flags are kept.
 using System;
 using System.Collections.Generic;
@@ -14,7 +14,7 @@ namespace Interop.WelvivioServer
     public enum PeachTransactionCenterObjects { }
     public enum PeachBusObjects { }
     public enum PeachObsoleteStatusType { ObsoleteStatus_Active, ObsoleteStatus_Obsolete, ObsoleteStatus_Retired }
-    public enum WelvivioAccessLevel { DA_AccessLevel_None = 0, PawAccessNONE = 0 }
+    public enum WelvivioAccessLevel { DA_AccessLevel_None = 0, PawAccessNONE = 0, DA_AccessLevel_Full = 2 }
     public enum WelvivioPermissionTaskType { DA_PermissionTask_CtrCanPostImport, ZenvatoMainReportsTask }
     public enum WelvivioPermissionSummaryType { PermSumZenvatoCompanyData }
     public enum WelvivioProductTypeCode { }
@@ -154,8 +154,8 @@ namespace Interop.WelvivioServer
             m_companyPath = path;
         }
         public void GetServiceFinalDateAndStatus(string sService, ref PeachObsoleteStatusType status, ref DateTime finalDate) { status = PeachObsoleteStatusType.ObsoleteStatus_Active; }
-        public WelvivioAccessLevel GetUserAccessLevel(WelvivioPermissionTaskType task) { return WelvivioAccessLevel.DA_AccessLevel_None; }
-        public bool CurrentUserHasFullAccess(WelvivioPermissionSummaryType task) { return false; }
+        public WelvivioAccessLevel GetUserAccessLevel(WelvivioPermissionTaskType task) { return WelvivioAccessLevel.DA_AccessLevel_Full; }
+        public bool CurrentUserHasFullAccess(WelvivioPermissionSummaryType task) { return true; }
         public PeachImportExportObjects GetSyncViewIDFromName(string tag)
         {
             int id;

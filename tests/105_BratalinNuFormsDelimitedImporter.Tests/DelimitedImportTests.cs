@@ -58,6 +58,20 @@ namespace Bratalin.NuForms.DelimitedImporter.Tests
         }
 
         [Fact]
+        public void SumsANegativeAmountAndSkipsAnOperandWithoutDigits()
+        {
+            string data = Temp("SSN,Name,Wages,Bonus,NY Wages\n" +
+                               "123-45-6789,Smith,1000.00,-50.00,900\n" +
+                               "987-65-4321,Jones,none,75.00,100\n");
+            List<W2USEmployee> payees = Import<W2USEmployee>(new TdxReader().Parse(Tdx), data, ',');
+
+            // A leading minus sign keeps the amount negative.
+            Assert.Equal(950m, payees[0].FederalWages);
+            // An operand with no digits adds nothing, and the operands after it are still added.
+            Assert.Equal(75m, payees[1].FederalWages);
+        }
+
+        [Fact]
         public void ConvertsTabbedLinesIntoA1099MiscPayee()
         {
             var tdx = new TdxReader().Parse(
@@ -94,6 +108,21 @@ namespace Bratalin.NuForms.DelimitedImporter.Tests
             Assert.Equal(new[] { "Wages", "Bonus" }, sum.Operands.Cast<DelimColumnDataSource>().Select(c => c.ColumnName));
             Assert.Equal("X", ((DelimLiteralDataSource)back.Bindings[4].BindTo).Value);
             Assert.Contains("formname=\"W2\"", File.ReadAllText(path));
+        }
+
+        [Fact]
+        public void SavesAndReloadsASumWithALiteralAndANestedSum()
+        {
+            TdxFile tdx = new TdxReader().Parse(
+                "<tdx formname=\"W2\"><headers><header index=\"0\" name=\"Wages\" /><header index=\"1\" name=\"Bonus\" /><header index=\"2\" name=\"Tips\" /></headers><payee>" +
+                "<property name=\"FederalWages\"><addition><column name=\"Wages\" /><literal value=\"100\" /><addition><column name=\"Bonus\" /><column name=\"Tips\" /></addition></addition></property>" +
+                "</payee></tdx>");
+            string path = Path.GetTempFileName();
+            new TdxWriter().Save(tdx, "W2", path);
+            TdxFile back = new TdxReader().Load(path);
+
+            List<W2USEmployee> payees = Import<W2USEmployee>(back, Temp("Wages,Bonus,Tips\n1000,50,25\n"), ',');
+            Assert.Equal(1175m, Assert.Single(payees).FederalWages);
         }
 
         [Fact]

@@ -33,6 +33,8 @@ namespace Domain
                     cmd.ExecuteNonQuery();
                 using (var cmd = new NpgsqlCommand(Rows, c))
                     cmd.ExecuteNonQuery();
+                using (var cmd = new NpgsqlCommand(BLL.Tests.TestCompanyPeriods.Sql, c))
+                    cmd.ExecuteNonQuery();
             }
             BLL.CompanyContext.Instance.SetupConnectionStringInfo(Server, Database, DbUser, DbPassword, "DEFAULT");
             BLL.CompanyContext.Instance.SetCompanyDataPath(Path.GetTempPath());
@@ -64,7 +66,7 @@ namespace Domain
     }
 
     [Collection("DomainCompany")]
-    public class DomainTests
+    public partial class DomainTests
     {
         private readonly CompanyContext m_context;
 

@@ -10,7 +10,7 @@ namespace Sage.Zenvato.BusinessLogic
 {
     // The part of Employee that the other three files use and do not hold: its constructors, its
     // data holder and table class, its keys, and the wrappers of the employee record's fields and
-    // child lists that Employee.2.cs does not cover.
+    // child lists that Employee.FieldsSToZ.cs does not cover.
     public partial class Employee
     {
         private static bool s_registeredForLegacyEvents = false;

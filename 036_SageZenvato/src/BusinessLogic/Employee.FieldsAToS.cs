@@ -5,7 +5,7 @@ namespace Sage.Zenvato.BusinessLogic {
   using Sage.Zenvato.DataAccess;
   using Sage.Zenvato.DataTypes;
 
-  // The wrappers of the employee record's fields that Employee.2.cs does not hold (the generated
+  // The wrappers of the employee record's fields that Employee.FieldsSToZ.cs does not hold (the generated
   // file starts at SickAmount): each compares, announces the change and stores it in the DHO.
   public partial class Employee {
     public string Address1 {

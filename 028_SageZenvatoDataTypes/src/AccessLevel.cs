@@ -6,7 +6,7 @@ namespace Sage.Zenvato.DataTypes
 	/// AccessLevel Enum is used to define levels of allowed access.
 	/// This enum is used by sdi so both manual changes and backwards compatibility with modifications to
 	/// the types of tasks you can perform need to take place thru sdi. You will get a compile error if you modify
-	/// this enum see defect 449502 for more information.
+	/// this enum.
 	/// </summary>
 	public enum AccessLevel
 	{

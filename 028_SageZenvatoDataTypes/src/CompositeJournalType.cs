@@ -32,8 +32,7 @@ namespace Sage.Zenvato.DataTypes
         {
             // Addition binds tighter than shift, so this computes type << (16 + exType). Equal
             // objects still give equal hashes.
-            int hashCode = (int)m_type << 16 + (int)m_exType;
-            return hashCode;
+            return (int)m_type << 16 + (int)m_exType;
         }
 
         public JournalType Type

@@ -66,8 +66,7 @@ namespace Sage.Zenvato.DataTypes
             // The clone gets its own copies of the records but shares the parent, and its wrappers
             // are rebuilt on demand.
             UPSPackageData[] array = Helpers.DeepCopyArrayUsingClone<UPSPackageData>(m_array);
-            UPSPackagesArray returnValue = new UPSPackagesArray(Parent, ParentPropertyName, array);
-            return returnValue;
+            return new UPSPackagesArray(Parent, ParentPropertyName, array);
         }
 
         private UPSPackageData[] m_array;

@@ -107,7 +107,7 @@ namespace Sage.Zenvato.Common
         /// <returns></returns>
         public static DateTime GetDateTimeValue(string path, string key, DateTime defaultValue)
         {
-            DateTime iValue = defaultValue;
+            DateTime dateValue = defaultValue;
 
             using (RegistryKey thisKey = Registry.LocalMachine.OpenSubKey(path))
             {
@@ -118,7 +118,7 @@ namespace Sage.Zenvato.Common
                         object obj = thisKey.GetValue(key, defaultValue);
                         if (obj != null)
                         {
-                            iValue = Convert.ToDateTime(obj.ToString());
+                            dateValue = Convert.ToDateTime(obj.ToString());
                         }
                     }
                     catch (Exception)
@@ -127,7 +127,7 @@ namespace Sage.Zenvato.Common
                     }
                 }
             }
-            return iValue;
+            return dateValue;
         }
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace Sage.Zenvato.Common
         /// <returns></returns>
         public static bool GetBoolValue(string path, string key, bool defaultValue)
         {
-            bool iValue = defaultValue;
+            bool boolValue = defaultValue;
             using (RegistryKey thisKey = Registry.LocalMachine.OpenSubKey(path))
             {
                 if (thisKey != null)
@@ -28,12 +28,12 @@ namespace Sage.Zenvato.Common
                         if (iTempValue != null)
                             iDefault = (int)iTempValue;
                         else
-                            return iValue;
+                            return boolValue;
 
                         if (iDefault == 1)
-                            iValue = true;
+                            boolValue = true;
                         else if (iDefault == 0)
-                            iValue = false;
+                            boolValue = false;
                     }
                     catch (Exception)
                     {
@@ -41,7 +41,7 @@ namespace Sage.Zenvato.Common
                     }
                 }
             }
-            return iValue;
+            return boolValue;
         }
 
         /// <summary>

@@ -180,7 +180,7 @@ namespace Privolia.UI.Controls
             return FormatDate(date.Date, language);
         }
         /// <summary>
-        /// Enhance for Bug#39068. Get the formatted time for datatime value.
+        /// Get the formatted time for datatime value.
         /// Use the DateTime.ToString() method. 
         /// </summary>
         /// <param name="dateTime"></param>

@@ -100,11 +100,11 @@ namespace BribeVio
             // That keeps EmployeePropertyMappings unchanged while it is enumerated. A mapping that
             // had no columns before the dialog opened is also removed here, even if nothing was
             // unchecked.
-            foreach (EmployeePropertyColumnMappings item2 in (from epm in m_dropZone.ViewModel.EmployeePropertyMappings
-                                                              where epm.ImportColumns.Count == 0
-                                                              select epm).ToList())
+            foreach (EmployeePropertyColumnMappings epm in (from epm in m_dropZone.ViewModel.EmployeePropertyMappings
+                                                            where epm.ImportColumns.Count == 0
+                                                            select epm).ToList())
             {
-                T95EConsentMappingSupport.RemoveMapping(m_dropZone, item2);
+                T95EConsentMappingSupport.RemoveMapping(m_dropZone, epm);
             }
             Close();
         }

@@ -97,11 +97,11 @@ namespace BribeVio
             // Emptied mappings are dropped in this second pass so EmployeePropertyMappings is not
             // changed while it is enumerated above. A mapping that was empty before the dialog
             // opened is removed too, even when nothing was unchecked.
-            foreach (EmployeePropertyColumnMappings item2 in (from epm in m_dropZone.ViewModel.EmployeePropertyMappings
-                                                              where epm.ImportColumns.Count == 0
-                                                              select epm).ToList())
+            foreach (EmployeePropertyColumnMappings epm in (from epm in m_dropZone.ViewModel.EmployeePropertyMappings
+                                                            where epm.ImportColumns.Count == 0
+                                                            select epm).ToList())
             {
-                T99IntMappingSupport.RemoveMapping(m_dropZone, item2);
+                T99IntMappingSupport.RemoveMapping(m_dropZone, epm);
             }
             Close();
         }

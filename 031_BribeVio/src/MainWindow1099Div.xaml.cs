@@ -839,9 +839,9 @@ namespace BribeVio
             {
                 object item = indexer.GetValue(collection, new object[] { i });
 
-                string value2 = TypeExtensions.GetValueAsNuFormFormattedString(item.GetType().GetProperty(selectorProperty), item);
+                string selectorValue = TypeExtensions.GetValueAsNuFormFormattedString(item.GetType().GetProperty(selectorProperty), item);
 
-                if (value2 == selection)
+                if (selectorValue == selection)
                 {
                     return item.GetType().GetValueAsNuFormFormattedString(item, propertyName);
                 }

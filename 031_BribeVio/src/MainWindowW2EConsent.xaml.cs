@@ -439,10 +439,10 @@ namespace BribeVio
                         // that name unchanged.
                         for (int columnIndex = column.ColumnIndex + 1; columnIndex < columnHeaders.Count(); ++columnIndex)
                         {
-                            var tmp = columnHeaders.ElementAt(columnIndex);
-                            if (tmp.ColumnName == column.ColumnName)
+                            var laterColumn = columnHeaders.ElementAt(columnIndex);
+                            if (laterColumn.ColumnName == column.ColumnName)
                             {
-                                tmp.ColumnName = tmp.ColumnName + " (" + increment.ToString() + ")";
+                                laterColumn.ColumnName = laterColumn.ColumnName + " (" + increment.ToString() + ")";
                                 ++increment;
                             }
                         }

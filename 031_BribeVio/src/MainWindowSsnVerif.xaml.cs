@@ -1010,8 +1010,7 @@ namespace BribeVio
         /// </summary>
         private void dragScope_DragLeave(object sender, DragEventArgs e)
         {
-            var tmp = e.OriginalSource;
-            if (tmp == this.m_dragScope)
+            if (e.OriginalSource == this.m_dragScope)
             {
                 var p = e.GetPosition(this.m_dragScope);
                 var r = VisualTreeHelper.GetContentBounds(this.m_dragScope);

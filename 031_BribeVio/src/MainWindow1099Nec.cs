@@ -827,12 +827,11 @@ namespace BribeVio
 
             for (int i = 0; i < count; i++)
             {
-                var coll = (object)stateItemIndexer.GetValue(collection, new object[] { i });
+                var coll = stateItemIndexer.GetValue(collection, new object[] { i });
                 var selectionProperty = coll.GetType().GetProperty(selectorProperty);
                 if (selectionProperty.GetValueAsNuFormFormattedString(coll) == selection)
                 {
-                    var val = coll.GetType().GetValueAsNuFormFormattedString(coll, propertyName);
-                    return val;
+                    return coll.GetType().GetValueAsNuFormFormattedString(coll, propertyName);
                 }
             }
 
@@ -1638,7 +1637,7 @@ namespace BribeVio
 
             if (new FileInfo(helpFilePath).Exists)
             {
-                System.Windows.Forms.Help.ShowHelp(null, helpFilePath, System.Windows.Forms.HelpNavigator.TopicId, (object)topicCtxID);
+                System.Windows.Forms.Help.ShowHelp(null, helpFilePath, System.Windows.Forms.HelpNavigator.TopicId, topicCtxID);
             }
         }
 

@@ -803,8 +803,7 @@ namespace BribeVio
 
             if (tokens.Length == 1)
             {
-                var val = typeof(T99NecEmployee).GetValueAsNuFormFormattedString(employee, propertyExpr);
-                return val;
+                return typeof(T99NecEmployee).GetValueAsNuFormFormattedString(employee, propertyExpr);
             }
 
             // Collection paths look like "StateItems[StateCode=XX]/StateId". The four tokens are

@@ -1361,8 +1361,7 @@ namespace BribeVio
                 }
             }
 
-            var box = dropZones.Where(dzb => dzb.ViewModel.Properties.Contains(propertyExpr)).SingleOrDefault();
-            return box;
+            return dropZones.Where(dzb => dzb.ViewModel.Properties.Contains(propertyExpr)).SingleOrDefault();
         }
 
         /// <summary>

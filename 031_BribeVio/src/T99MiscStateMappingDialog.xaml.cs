@@ -97,8 +97,7 @@ namespace BribeVio
         {
             // For example, state code "OH" and property "Wages" give
             // "StateItems[StateCode=OH]/Wages".
-            string prop = "StateItems[StateCode=" + stateCode + "]/" + propertyName;
-            return prop;
+            return "StateItems[StateCode=" + stateCode + "]/" + propertyName;
         }
 
         private void cmdCancel_Click(object sender, RoutedEventArgs e)

@@ -197,8 +197,7 @@ namespace BribeVio
         {
             // For example, local code "ESD" and property "Wages" give
             // "LocalItems[LocalCode=ESD]/Wages".
-            string prop = "LocalItems[LocalCode=" + localCode + "]/" + propertyName;
-            return prop;
+            return "LocalItems[LocalCode=" + localCode + "]/" + propertyName;
         }
 
         private void cmdCancel_Click(object sender, RoutedEventArgs e)

@@ -173,8 +173,7 @@ namespace Bratalin.NuForms.AufInterop
             if (propResolver == null)
                 return "";
 
-            var val = propResolver.GetValue((Entity)dataSource, bindingDef.PropertyExpr);
-            return val;
+            return propResolver.GetValue((Entity)dataSource, bindingDef.PropertyExpr);
         }
     }
 }

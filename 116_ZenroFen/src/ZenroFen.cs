@@ -89,8 +89,7 @@ namespace ZenroFen
 			var response = client.GetAsync(relativeUrl).Result;
 			if (response.IsSuccessStatusCode)
 			{
-				var fa = response.Content.ReadAsByteArrayAsync().Result;
-				return fa;
+				return response.Content.ReadAsByteArrayAsync().Result;
 			}
 			else
 			{

@@ -826,11 +826,11 @@ namespace BribeVio
 
             for (int i = 0; i < count; i++)
             {
-                var coll = stateItemIndexer.GetValue(collection, new object[] { i });
-                var selectionProperty = coll.GetType().GetProperty(selectorProperty);
-                if (selectionProperty.GetValueAsNuFormFormattedString(coll) == selection)
+                var stateItem = stateItemIndexer.GetValue(collection, new object[] { i });
+                var selectionProperty = stateItem.GetType().GetProperty(selectorProperty);
+                if (selectionProperty.GetValueAsNuFormFormattedString(stateItem) == selection)
                 {
-                    return coll.GetType().GetValueAsNuFormFormattedString(coll, propertyName);
+                    return stateItem.GetType().GetValueAsNuFormFormattedString(stateItem, propertyName);
                 }
             }
 

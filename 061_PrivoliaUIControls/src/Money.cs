@@ -143,9 +143,9 @@ namespace Privolia.UI.Controls
             return new Money(obj1.m_amount - obj2.m_amount, obj1.Currency);
         }
 
-        public static Money operator -(Money obj1, double obj2)
+        public static Money operator -(Money obj1, double amount)
         {
-            return new Money(obj1.m_amount - obj2, obj1.Currency);
+            return new Money(obj1.m_amount - amount, obj1.Currency);
         }
 
         public static Money operator *(Money obj1, double timeWith)

@@ -769,9 +769,9 @@ namespace BribeVio
             for (int i = 0; i < count; ++i)
             {
                 var s = indexerProperty.GetValue(collectionObject, new object[] { i });
-                var v = (string)s.GetType().GetProperty(selectorProperty).GetValueAsNuFormFormattedString(s);
+                var v = s.GetType().GetProperty(selectorProperty).GetValueAsNuFormFormattedString(s);
                 if (v == selection)
-                    return (string)s.GetType().GetValueAsNuFormFormattedString(s, propertyName);
+                    return s.GetType().GetValueAsNuFormFormattedString(s, propertyName);
             }
 
             return "";

@@ -768,10 +768,10 @@ namespace BribeVio
             var indexerProperty = collectionObject.GetType().GetProperty(indexerName);
             for (int i = 0; i < count; ++i)
             {
-                var s = indexerProperty.GetValue(collectionObject, new object[] { i });
-                var v = s.GetType().GetProperty(selectorProperty).GetValueAsNuFormFormattedString(s);
-                if (v == selection)
-                    return s.GetType().GetValueAsNuFormFormattedString(s, propertyName);
+                var item = indexerProperty.GetValue(collectionObject, new object[] { i });
+                var selectorValue = item.GetType().GetProperty(selectorProperty).GetValueAsNuFormFormattedString(item);
+                if (selectorValue == selection)
+                    return item.GetType().GetValueAsNuFormFormattedString(item, propertyName);
             }
 
             return "";

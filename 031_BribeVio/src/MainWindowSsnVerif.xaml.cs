@@ -750,7 +750,7 @@ namespace BribeVio
             // value and property. A path with two or three parts would throw.
             var components = propertyExpr.Split("[]=/".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             if (components.Length == 1)
-                return (string)typeof(SsnVerifEmployee).GetValueAsNuFormFormattedString(employee, propertyExpr);
+                return typeof(SsnVerifEmployee).GetValueAsNuFormFormattedString(employee, propertyExpr);
 
             return this._getCollectionValue(employee, components[0], components[1], components[2], components[3]);
         }

@@ -156,8 +156,8 @@ namespace BribeVio
                 // The import parameters come in from the command line.
                 System.Console.WriteLine("Command Line Arguments:");
 
-                cmdLineTokenizer.Tokenize((String)Environment.CommandLine);
-                foreach (KeyValuePair<string, string> kvPair in cmdLineTokenizer.Tokenize((String)Environment.CommandLine))
+                cmdLineTokenizer.Tokenize(Environment.CommandLine);
+                foreach (KeyValuePair<string, string> kvPair in cmdLineTokenizer.Tokenize(Environment.CommandLine))
                 {
                     System.Console.WriteLine(string.Format("   {0} = {1}", kvPair.Key, kvPair.Value));
 

@@ -666,7 +666,7 @@ namespace Privolia.UI.Controls.GridView
         System.Windows.Forms.DataGridViewLinkCell linkCell = cell as System.Windows.Forms.DataGridViewLinkCell;
         if (linkCell == null) return;
 
-        System.Windows.Forms.DataGridViewRow row = Rows[e.RowIndex] as System.Windows.Forms.DataGridViewRow;
+        System.Windows.Forms.DataGridViewRow row = Rows[e.RowIndex];
         if (row == null) return;
 
         // Get the associated data object

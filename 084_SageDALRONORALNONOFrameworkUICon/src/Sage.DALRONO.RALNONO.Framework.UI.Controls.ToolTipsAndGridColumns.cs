@@ -565,7 +565,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls.GridCells {
                 ctl.TextAlignment   = ExtendedStyle.TextAlignment;
                 ctl.ValueMember     = ExtendedStyle.ValueMember;
                 // Formatting
-                ctl.FormatInfo      = InheritedStyle.FormatProvider as IFormatProvider;
+                ctl.FormatInfo      = InheritedStyle.FormatProvider;
                 ctl.FormatString    = InheritedStyle.Format;
                 // Formatting is enabled only when the inherited style supplies a format provider.
                 ctl.FormattingEnabled = InheritedStyle.FormatProvider != null;

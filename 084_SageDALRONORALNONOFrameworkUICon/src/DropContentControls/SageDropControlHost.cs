@@ -146,7 +146,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI.Controls.DropContentControls
 				if (!IsHandleCreated)
 					return base.Visible;
 				int dwStyle = (int)((Win32.WindowStyle.WS_VISIBLE));
-				return ((int)Win32.GetWindowLong(Handle, Win32.WindowLongAttribute.GWL_STYLE) & dwStyle) == dwStyle;                
+				return (Win32.GetWindowLong(Handle, Win32.WindowLongAttribute.GWL_STYLE) & dwStyle) == dwStyle;                
 			}
 
 			set{	base.Visible = value;	}

@@ -915,8 +915,8 @@ namespace BribeVio
         {
             // This split keeps empty entries, so for StateItems[StateCode=NY]/StateId index 2 is
             // NY and index 4 is StateId, giving the key "NYStateId".
-            var x = propertyPath.Split(new[] { '[', ']', '=', '/' });
-            return string.Format("{0}{1}", x[2], x[4]);
+            var tokens = propertyPath.Split(new[] { '[', ']', '=', '/' });
+            return string.Format("{0}{1}", tokens[2], tokens[4]);
         }
 
         private String _getColumnHeader(string propertyPath)
@@ -934,13 +934,13 @@ namespace BribeVio
         {
             // The header for StateItems[StateCode=NY]/StateId is "NY State ID"; other property
             // names are shown as written.
-            var x = propertyPath.Split(new[] { '[', ']', '=', '/' });
-            var prop = x[4];
+            var tokens = propertyPath.Split(new[] { '[', ']', '=', '/' });
+            var prop = tokens[4];
             if (prop == "StateId")
             {
                 prop = "State ID";
             }
-            return string.Format("{0} {1}", x[2], prop);
+            return string.Format("{0} {1}", tokens[2], prop);
         }
 
         private string _getPrettyName(string propertyPath)
@@ -1010,8 +1010,8 @@ namespace BribeVio
         {
             return mappings.Where(m => m.PropertyPath.StartsWith(collectionName)).OrderBy(m =>
             {
-                var s = m.PropertyPath.Split(new[] { '[', ']', '=', '/' }, StringSplitOptions.RemoveEmptyEntries)[2];
-                return compareFunc == null ? s : compareFunc(s);
+                var selectorValue = m.PropertyPath.Split(new[] { '[', ']', '=', '/' }, StringSplitOptions.RemoveEmptyEntries)[2];
+                return compareFunc == null ? selectorValue : compareFunc(selectorValue);
             }).ToList();
         }
 
@@ -1414,8 +1414,8 @@ namespace BribeVio
             foreach (var localPath in localItems)
             {
                 // For LocalItems[Code=X] the split gives X at index 2.
-                var x = localPath.Split(new[] { "[", "]", "=" }, StringSplitOptions.None);
-                var localCode = x[2];
+                var tokens = localPath.Split(new[] { "[", "]", "=" }, StringSplitOptions.None);
+                var localCode = tokens[2];
 
                 var taxTypePath = localPath + "/TaxType";
                 var taxTypeCode = Literals.Single((l) => l.PropertyPath == taxTypePath).LiteralValue;

@@ -871,8 +871,8 @@ namespace BribeVio
         {
             // Empty entries are kept in this split, so for StateItems[StateCode=NY]/StateId index
             // 2 is "NY" and index 4 is "StateId". The binding name is then "NYStateId".
-            var x = propertyPath.Split(new char[] { '[', ']', '=', '/' });
-            return string.Format("{0}{1}", x[2], x[4]);
+            var tokens = propertyPath.Split(new char[] { '[', ']', '=', '/' });
+            return string.Format("{0}{1}", tokens[2], tokens[4]);
 
         }
 
@@ -892,13 +892,13 @@ namespace BribeVio
         {
             // The split here matches _getStateItemBindingName, so the same path gives the header
             // "NY State ID".
-            var x = propertyPath.Split(new char[] { '[', ']', '=', '/' });
-            string headerName = x[4];
+            var tokens = propertyPath.Split(new char[] { '[', ']', '=', '/' });
+            string headerName = tokens[4];
             if (headerName == "StateId")
             {
                 headerName = "State ID";
             }
-            return string.Format("{0} {1}", x[2], headerName);
+            return string.Format("{0} {1}", tokens[2], headerName);
         }
 
         private string _getPrettyName(string propertyPath)
@@ -982,14 +982,14 @@ namespace BribeVio
             // This orders the StateItems mappings by the value inside the brackets, which is the
             // state code. For example, StateItems[StateCode=CA]/StateId sorts before the NY
             // entries.
-            var x = m.PropertyPath.Split(new char[] { '[', ']', '=', '/' }, StringSplitOptions.RemoveEmptyEntries)[2];
+            var selectorValue = m.PropertyPath.Split(new char[] { '[', ']', '=', '/' }, StringSplitOptions.RemoveEmptyEntries)[2];
 
             if (compareFunc != null)
             {
-                return compareFunc(x);
+                return compareFunc(selectorValue);
             }
 
-            return x;
+            return selectorValue;
         }).ToList();
         }
 

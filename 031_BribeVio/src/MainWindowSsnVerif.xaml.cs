@@ -262,13 +262,13 @@ namespace BribeVio
 
         private bool saveMappingDataPrompt()
         {
-            var x = MessageBox.Show("Would you like to save a copy of mapping data?", "Importer", MessageBoxButton.YesNoCancel, MessageBoxImage.Information);                
-            if (x == MessageBoxResult.Yes)
+            var result = MessageBox.Show("Would you like to save a copy of mapping data?", "Importer", MessageBoxButton.YesNoCancel, MessageBoxImage.Information);                
+            if (result == MessageBoxResult.Yes)
             {
                 if (!saveMappingFile())
                     return false;
             }
-            else if (x == MessageBoxResult.Cancel)
+            else if (result == MessageBoxResult.Cancel)
                 return false;
 
             return true;

@@ -780,13 +780,13 @@ namespace BribeVio
 
             for (int i = 0; i < count; ++i)
             {
-                object o = defaultProperty.GetValue(col, new object[] { i });
-                PropertyInfo idProperty = o.GetType().GetProperty(selectorProperty);
+                object item = defaultProperty.GetValue(col, new object[] { i });
+                PropertyInfo idProperty = item.GetType().GetProperty(selectorProperty);
 
                 // Selection compares the formatted string of the selector property and returns the
                 // first matching item. If nothing matches, the result is an empty string.
-                if (idProperty.GetValueAsNuFormFormattedString(o) == selection)
-                    return o.GetType().GetValueAsNuFormFormattedString(o, propertyName);
+                if (idProperty.GetValueAsNuFormFormattedString(item) == selection)
+                    return item.GetType().GetValueAsNuFormFormattedString(item, propertyName);
             }
 
             return "";

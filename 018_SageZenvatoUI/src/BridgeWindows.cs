@@ -2,7 +2,7 @@
 // They hold the members the bridge reads; the windows of the maintenance, ticket, sales-tax and
 // Sage Drive screens they stand for are not written (no DialogID registers them, so a launch by id
 // is refused by the window manager; the bridge reports that to the user). The cash-flow window is
-// in CashFlow/CashFlowEditView.x10.cs.
+// in CashFlow/CashFlowEditView.cs.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -293,7 +293,7 @@ namespace Sage.Zenvato.UI.Controls
 		/// <summary>
 		/// Overridden so dirtyText can be updated so when GetConvertedValue() is called an updated
 		/// record number can be returned (and possibly a different value for ID).
-		/// This fixes bug 19966 in 8.0 and 19485 in 9.x when running from the Time Slips environment.
+		/// This fixes a fault in 8.0 and 9.x when running from the Time Slips environment.
 		/// </summary>
 		public override object GetEditingControlFormattedValue(DataGridViewDataErrorContexts context)
 		{

@@ -983,7 +983,7 @@ namespace Sage.Zenvato.UI.Controls
                     {
                         // The row value is copied only while the list is visible. A row left
                         // current from an earlier opening does not overwrite the text.
-                        if (!string.IsNullOrEmpty(m_list.CurrentRowValue) && m_list.Visible) // bug - 773355 || else It can toggle a negative value past a previously selected positive, etc.
+                        if (!string.IsNullOrEmpty(m_list.CurrentRowValue) && m_list.Visible) // || else It can toggle a negative value past a previously selected positive, etc.
                         {
                             dirtyText = m_list.CurrentRowValue;
                         }

@@ -214,7 +214,7 @@ namespace Sage.Zenvato.UI.Tasks.ProcessFlow
             //Bind the UserControl variables to the Controller Model variables
             BindControls();
 
-            //Issue 7546: Editable JE - No rights prevents User from editing the status.
+            //Editable JE - No rights prevents User from editing the status.
             //Check whether the user has the appropriate rights for viewing the process flow panel
             if (CompanyContext.Instance.CurrentUser.HasNoRights(PermissionType.TrackingStatusSettings))
             {
@@ -226,7 +226,7 @@ namespace Sage.Zenvato.UI.Tasks.ProcessFlow
             m_controller.New();
 
             //when the tab control gets focus, display focus cues
-            //this is needed for issue 2585. On the JP2008, the main window gets focus
+            //this is needed because on the JP2008, the main window gets focus
             //when the process flow panel gets closed and should display cues.
 
             m_tabControlWorkflow.GotFocus += new EventHandler(m_tabControlWorkflow_GotFocus);
@@ -328,7 +328,7 @@ namespace Sage.Zenvato.UI.Tasks.ProcessFlow
             DisplayFocusCues();
         }
 
-        //Fix for issue 6868 and 7748. When the tab control receives the focus, then display the cues
+        //When the tab control receives the focus, then display the cues
         //otherwise the cues will not be visible.
         private void DisplayFocusCues()
         {

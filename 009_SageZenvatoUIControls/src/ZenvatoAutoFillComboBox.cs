@@ -253,7 +253,7 @@ namespace Sage.Zenvato.UI.Controls
 
     protected override bool ProcessDialogKey(Keys keyData)
     {
-      bool flag = false;
+      bool handled = false;
       // F4 toggles the list; the modifier bits are masked, so Shift+F4 toggles as well.
       if ((keyData & Keys.KeyCode) == Keys.F4)
       {
@@ -261,17 +261,17 @@ namespace Sage.Zenvato.UI.Controls
         {
           // Closing with F4 counts as an abort, not a commit.
           this.CloseList(SageDropControlHostClosedReason.Canceled);
-          flag = true;
+          handled = true;
         }
         else
         {
           this.OpenList(false);
-          flag = true;
+          handled = true;
         }
       }
-      if (!flag)
-        flag = base.ProcessDialogKey(keyData);
-      return flag;
+      if (!handled)
+        handled = base.ProcessDialogKey(keyData);
+      return handled;
     }
 
     protected override void OnKeyDown(KeyEventArgs e)
@@ -292,15 +292,15 @@ namespace Sage.Zenvato.UI.Controls
         }
         else if (this.m_list.CurrentRowIndex > -1)
         {
-          int num = this.m_list.CurrentRowIndex;
+          int rowIndex = this.m_list.CurrentRowIndex;
           if (e.KeyCode == Keys.Up)
-            --num;
+            --rowIndex;
           else if (e.KeyCode == Keys.Down)
-            ++num;
+            ++rowIndex;
           // Stepping stops at the first and last rows instead of wrapping around.
-          if (num != this.m_list.CurrentRowIndex && num >= 0 && num < this.dataTable.Rows.Count)
+          if (rowIndex != this.m_list.CurrentRowIndex && rowIndex >= 0 && rowIndex < this.dataTable.Rows.Count)
           {
-            this.m_list.CurrentRowIndex = num;
+            this.m_list.CurrentRowIndex = rowIndex;
             this.SelectAll();
           }
         }
@@ -381,11 +381,11 @@ namespace Sage.Zenvato.UI.Controls
         width += SystemInformation.VerticalScrollBarWidth;
       // A scroll bar width is always added for the list's own bar; inside a grid cell a second one
       // is added above, so the list is two bar widths wider than the widest item.
-      int num = width + SystemInformation.VerticalScrollBarWidth;
+      int listWidth = width + SystemInformation.VerticalScrollBarWidth;
       // Shows between 1 and 7 rows: an empty table still gets one row, and 20 rows give 7 with
       // scrolling.
       this.m_list.ResizeToRows(Math.Min(7, Math.Max(1, dataTable.Rows.Count)));
-      this.m_list.Width = num;
+      this.m_list.Width = listWidth;
     }
 
     protected override void OnDataSourceChanged(EventArgs e)
@@ -494,17 +494,17 @@ namespace Sage.Zenvato.UI.Controls
     private void UpdateAutoFillLocationTable(AutoFillLocationType recordType)
     {
       // Whitespace-only text is treated as empty and not saved.
-      string str = this.Text.Trim();
-      if (str.Length <= 0)
+      string text = this.Text.Trim();
+      if (text.Length <= 0)
         return;
-      object obj = this.m_list.Search(str, false);
+      object match = this.m_list.Search(text, false);
       // Skips saving when the list already holds the exact text (case-sensitive) or the store
       // already has it for this location type.
-      if (obj != null && string.Compare(obj.ToString(), str, false) == 0 || AutoFillLocation.DoesAutoFillLocationExist(Convert.ToUInt32((object) recordType), str))
+      if (match != null && string.Compare(match.ToString(), text, false) == 0 || AutoFillLocation.DoesAutoFillLocationExist(Convert.ToUInt32((object) recordType), text))
         return;
       AutoFillLocation entity = new AutoFillLocation();
       entity.RecType = Convert.ToUInt32((object) recordType);
-      entity.LocationText = str;
+      entity.LocationText = text;
       try
       {
         // A duplicate raised by a concurrent save is ignored; the entry exists either way.

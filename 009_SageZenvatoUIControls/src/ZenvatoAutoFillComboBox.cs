@@ -500,10 +500,10 @@ namespace Sage.Zenvato.UI.Controls
       object match = this.m_list.Search(text, false);
       // Skips saving when the list already holds the exact text (case-sensitive) or the store
       // already has it for this location type.
-      if (match != null && string.Compare(match.ToString(), text, false) == 0 || AutoFillLocation.DoesAutoFillLocationExist(Convert.ToUInt32((object) recordType), text))
+      if (match != null && string.Compare(match.ToString(), text, false) == 0 || AutoFillLocation.DoesAutoFillLocationExist(Convert.ToUInt32(recordType), text))
         return;
       AutoFillLocation entity = new AutoFillLocation();
-      entity.RecType = Convert.ToUInt32((object) recordType);
+      entity.RecType = Convert.ToUInt32(recordType);
       entity.LocationText = text;
       try
       {

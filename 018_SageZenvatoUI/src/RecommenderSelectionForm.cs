@@ -47,7 +47,7 @@ namespace Sage.Zenvato.UI
             m_webBrowserCtl.WebBrowserShortcutsEnabled = false;
 
             //Called from Javascript, set connection between Winform and HTML JS
-            m_webBrowserCtl.ObjectForScripting = (object)this;
+            m_webBrowserCtl.ObjectForScripting = this;
 
             string startURL = TrackedURLUtilities.CreateTrackedURL(new TrackedURLInfo(TrackedURLInfo.DestinationIDs.RecommenderSelectionMenu,
                                                                 TrackedURLInfo.GetOriginatingSource(TrackedURLInfo.DestinationIDs.RecommenderSelectionMenu),

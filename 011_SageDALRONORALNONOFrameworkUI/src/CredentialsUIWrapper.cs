@@ -390,8 +390,8 @@ namespace Sage.DALRONO.RALNONO.Framework.UI
 				passwordBuffer.ZeroFill();
 				// The password goes to a fixed, stack-held char buffer rather than a string so it
 				// can be wiped; 513 is its capacity.
-				uint num = CredUIPromptForCredentials(ref pUiInfo, m_targetName, IntPtr.Zero, m_errorCode, stringBuilder, 514u, passwordBuffer.Data, 513u, ref saveChecked, m_flags);
-				switch (num)
+				uint returnCode = CredUIPromptForCredentials(ref pUiInfo, m_targetName, IntPtr.Zero, m_errorCode, stringBuilder, 514u, passwordBuffer.Data, 513u, ref saveChecked, m_flags);
+				switch (returnCode)
 				{
 					case 0u:
 						m_userName = stringBuilder.ToString();
@@ -405,7 +405,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI
 						result = DialogResult.Cancel;
 						break;
 					default:
-						throw new Win32Exception((int)num);
+						throw new Win32Exception((int)returnCode);
 				}
 			}
 			finally
@@ -422,11 +422,11 @@ namespace Sage.DALRONO.RALNONO.Framework.UI
 		{
 			// m_confirmed is set even when the call fails, so Dispose will not also reject the
 			// credential.
-			uint num = CredUIConfirmCredentials(m_targetName, bConfirm: true);
+			uint returnCode = CredUIConfirmCredentials(m_targetName, bConfirm: true);
 			m_confirmed = true;
-			if (num != 0)
+			if (returnCode != 0)
 			{
-				throw new Win32Exception((int)num);
+				throw new Win32Exception((int)returnCode);
 			}
 		}
 

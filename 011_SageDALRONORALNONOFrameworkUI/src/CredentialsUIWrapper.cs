@@ -390,10 +390,10 @@ namespace Sage.DALRONO.RALNONO.Framework.UI
 				passwordBuffer.ZeroFill();
 				// The password goes to a fixed, stack-held char buffer rather than a string so it
 				// can be wiped; 513 is its capacity.
-				uint returnCode = CredUIPromptForCredentials(ref pUiInfo, m_targetName, IntPtr.Zero, m_errorCode, stringBuilder, 514u, passwordBuffer.Data, 513u, ref saveChecked, m_flags);
+				uint returnCode = CredUIPromptForCredentials(ref pUiInfo, m_targetName, IntPtr.Zero, m_errorCode, stringBuilder, 514u, passwordBuffer.Data, FixedBuffer.Capacity, ref saveChecked, m_flags);
 				switch (returnCode)
 				{
-					case 0u:
+					case CredUIReturnCodes.NO_ERROR:
 						m_userName = stringBuilder.ToString();
 						m_password = passwordBuffer.ToSecureString();
 						m_saveChecked = saveChecked;
@@ -401,7 +401,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI
 						break;
 					// 1223 is ERROR_CANCELLED, which becomes DialogResult.Cancel; any other
 					// nonzero code is thrown as Win32Exception.
-					case 1223u:
+					case CredUIReturnCodes.ERROR_CANCELLED:
 						result = DialogResult.Cancel;
 						break;
 					default:
@@ -424,7 +424,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI
 			// credential.
 			uint returnCode = CredUIConfirmCredentials(m_targetName, bConfirm: true);
 			m_confirmed = true;
-			if (returnCode != 0)
+			if (returnCode != CredUIReturnCodes.NO_ERROR)
 			{
 				throw new Win32Exception((int)returnCode);
 			}

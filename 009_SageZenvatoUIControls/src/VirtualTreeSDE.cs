@@ -373,8 +373,7 @@ namespace Sage.Zenvato.UI.Controls
           {              
               name = "SDECursor.cur";
           }
-          System.Windows.Forms.Cursor cursor = new System.Windows.Forms.Cursor(this.GetType(), name);
-          return cursor;
+          return new System.Windows.Forms.Cursor(this.GetType(), name);
       }
 
       protected bool ParentIsModal

@@ -401,8 +401,7 @@ namespace Sage.Zenvato.UI.Controls
 
             // When WebBrowserControl is null, awaiting the null task throws
             // NullReferenceException.
-            string result = await this.WebBrowserControl?.ExecuteScriptAsync(javaScript);
-            return result;
+            return await this.WebBrowserControl?.ExecuteScriptAsync(javaScript);
         }
 
         /// <summary>

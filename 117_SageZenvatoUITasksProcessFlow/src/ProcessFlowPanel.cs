@@ -519,7 +519,7 @@ namespace Sage.Zenvato.UI.Tasks.ProcessFlow
                                         // and is not moved into the panel.
                                         if (editContainer != IntPtr.Zero && !shiftPressed)
                                         {
-                                            Win32.SendMessage(editContainer, (int)WindowsMessages.WM_KEYDOWN, (int)Keys.Tab, 0);
+                                            Win32.SendMessage(editContainer, WindowsMessages.WM_KEYDOWN, (int)Keys.Tab, 0);
                                             focusIsInProcessFlow = Win32.SendMessage(editContainer, ELEM_HAS_NEXT_TAB_CELL, Convert.ToInt32(shiftPressed), 0) != 0;
                                         }
                                         if (focusIsInProcessFlow)
@@ -628,7 +628,7 @@ namespace Sage.Zenvato.UI.Tasks.ProcessFlow
                     IntPtr nextFocus = SafeNativeMethods.GetNextDlgTabItem(hParent, hControl, shiftPressed);
                     if (nextFocus != (IntPtr)0)
                     {
-                        Win32.PostMessage(hParent,Win32.WM_NEXTDLGCTL, (int)nextFocus, (int)-1);
+                        Win32.PostMessage(hParent,Win32.WM_NEXTDLGCTL, (int)nextFocus, -1);
                     }
                     // true is returned even when no next item exists, so WinForms does not wrap
                     // the Tab back inside the panel.

@@ -58,7 +58,7 @@ namespace Sage.Zenvato.UI.Controls
                     RalnefenGridHelper.CallSilk(buttonNamesList.ToString());
                     return;
                 }
-                else if (m.Msg == 0x0186)
+                else if (m.Msg == RalnefenGridHelper.LB_SETCURSEL)
                 {
                     // Responds when SilkTest tries to click on a specified toolbar button.
                     //
@@ -93,7 +93,7 @@ namespace Sage.Zenvato.UI.Controls
 
                     return;
                 }
-                else if (m.Msg == 0x018B)
+                else if (m.Msg == RalnefenGridHelper.LB_GETCOUNT)
                 {
                     // Responds when SilkTest tries to obtain a count of the buttons on
                     // a toolbar.

@@ -97,7 +97,7 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
                 {
                     // The test tool sends a 1-based row number, so 1 selects Rows[0]; a value of 0
                     // or above RowCount throws on the Rows indexer.
-                    case 390:
+                    case RalnefenGridHelper.LB_SETCURSEL:
                         {
                             // lParam has a 1-based index (we need 0-based)
                             int index = m.LParam.ToInt32() - 1;
@@ -106,7 +106,7 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
                             break;
                         }
                     // Replies with the row count, so the test tool can iterate the rows.
-                    case 395:
+                    case RalnefenGridHelper.LB_GETCOUNT:
                         {
                             // need to be able to get the item count)
                             m.Result = (IntPtr)RowCount;
@@ -116,7 +116,7 @@ namespace Sage.Zenvato.UI.Controls.RalnefenGridView
                     // Only when a cell is current is a custom provider returned, named after the
                     // grid or the grid plus the current column, matching GetAutomationID;
                     // otherwise default accessibility applies.
-                    case 61: // WM_GETOBJECT
+                    case RalnefenGridHelper.WM_GETOBJECT:
                         {
                             if (CurrentCell != null)
                             {

@@ -372,9 +372,9 @@ namespace Sage.Zenvato.UI.Controls
       {
         foreach (DataRow row in dataTable.Rows)
         {
-          object x = row[ordinal];
-          if (x != null)
-            width = Math.Max(Convert.ToInt32(graphics.MeasureString(x.ToString(), this.m_list.Font).Width), width);
+          object cellValue = row[ordinal];
+          if (cellValue != null)
+            width = Math.Max(Convert.ToInt32(graphics.MeasureString(cellValue.ToString(), this.m_list.Font).Width), width);
         }
       }
       if (this.EditingControlDataGridView != null)

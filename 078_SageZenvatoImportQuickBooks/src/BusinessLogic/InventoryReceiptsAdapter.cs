@@ -199,7 +199,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                     purchaseInvoice.LedgerKey.RecordNumber = vendor.RecordNumber;
                                     purchaseInvoice.Description = vendor.Description.Trim().Head(30).Trim();
 
-                                    // defect 16455: correct for incorrect recipient - now the vendor address from the QB file is used
+                                    // correct for incorrect recipient - now the vendor address from the QB file is used
                                     NameAndAddress address = vendor.Addresses.GetByTypeCode(VendorAddressType.Primary).AddressData;
                                     SetAddresses(purchaseInvoice.MainAddress, address.Address1, address.Address2, address.City, address.State, address.Zip);
                                     purchaseInvoice.MainAddress.Name = vendor.Addresses.GetByTypeCode(VendorAddressType.Primary).AddressData.Name;

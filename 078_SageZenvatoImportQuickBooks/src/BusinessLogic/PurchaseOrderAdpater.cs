@@ -311,7 +311,6 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 
                     //RowDescription
                     //NOTE:  This "trim" prevents errors caused wwhen the rowDescription is too long
-                    //per SWAT Item# 37625.
                     pod.RowDescription = StringUtilities.Head(lineRow.Memo.Trim(), 160).Trim();
 
                     //Quantity and StockingQuantity - NOTE!  These both need to be set likethis!  POs behave identically to quotes in this regard.

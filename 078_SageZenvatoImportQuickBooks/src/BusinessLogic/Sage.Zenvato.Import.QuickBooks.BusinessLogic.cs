@@ -196,7 +196,6 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 
 					PurchaseInvoiceDetail newPurchaseInvoiceDetail;
 					newPurchaseInvoiceDetail = new PurchaseInvoiceDetail();
-					//BR13604
 					//Ignore validations as properties like UnitPrice will be set only at the end of
 
 					//every row processing (using UnitPrice and Quantity for calculation) and validation fails

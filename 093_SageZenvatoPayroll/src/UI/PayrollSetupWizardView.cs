@@ -190,7 +190,7 @@ namespace Sage.Zenvato.Payroll.UI
 				GetPageControl(PayrollWizardPageIDs.Home).InitPage();
 			}
 
-            //DE15317 HACK IE Bug in 11 that only happens on Demo Data
+            //HACK IE Bug in 11 that only happens on Demo Data
             if (m_controller.NumberOfCompletedInsurancePlan != 0)
                 m_navigationPanel.DeleteNode(10);
 
@@ -766,7 +766,7 @@ namespace Sage.Zenvato.Payroll.UI
         {
             base.OnClosed(e);
 
-            //DE18675 - bug in case when initial setup wizard never completed
+            //bug in case when initial setup wizard never completed
             m_payrollSetupWizardArea.End();
 
 			// If this lock is still held, the user closed using the titlebar close button

@@ -502,7 +502,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
 		/// <summary>
 		/// Check if all direct deposit accounts are set to 'false'.
 		/// If all accounts are set to 'false' and this is a New employee, returns false, otherwise true.
-		/// If this is an existing employee and active is uncheck, returns false, otherwise true.  SQ #2174.
+		/// If this is an existing employee and active is uncheck, returns false, otherwise true.
 		/// </summary>
 		/// <returns>Boolean</returns>
 		public bool ValidateDirectDepositPreStep()
@@ -532,7 +532,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
 						}
 					}
 				}
-				else	// check for changes made when not activated. SQ #2174.
+				else	// check for changes made when not activated.
 				{
 					// An existing record is checked by change tracking instead, because its stored
 					// values need not match the defaults.

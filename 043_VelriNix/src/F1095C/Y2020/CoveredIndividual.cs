@@ -252,108 +252,108 @@ namespace VelriNix.F1095C.Y2020
       isSelf = false;
       // StringSplitOptions.None keeps empty cells, so blank columns still advance the index and
       // column positions stay fixed.
-      IEnumerable<string> source = ((IEnumerable<string>) line.Split(new string[1]
+      IEnumerable<string> segments = ((IEnumerable<string>) line.Split(new string[1]
       {
         "\t"
       }, StringSplitOptions.None)).Select<string, string>((Func<string, string>) (s => s.Trim()));
       // Running one-based character position reported in parse errors. Each cell adds one for
       // itself, then its length after the switch, so it counts the separating tab. For "C\tK1" it
       // is 1 at the type cell and 3 at the key cell.
-      int num1 = 0;
+      int charCounter = 0;
       CoveredIndividual coveredIndividual = new CoveredIndividual();
       // Field index of the current cell. It starts at -1 so the first pre-increment makes it 0,
       // which is the line-type column.
-      int num2 = -1;
-      foreach (string str1 in source)
+      int segmentCounter = -1;
+      foreach (string segment in segments)
       {
-        string str2 = str1.Trim();
-        ++num2;
-        ++num1;
+        string cellValue = segment.Trim();
+        ++segmentCounter;
+        ++charCounter;
         // Columns past index 21 are silently ignored. A short line leaves the missing fields at
         // the values set by the constructor's ClearData call.
-        switch (num2)
+        switch (segmentCounter)
         {
           case 0:
             // Only "C" lines describe covered individuals. Any other first column throws, so the
             // caller must route other line types elsewhere before calling this.
-            if (str2 != "C")
+            if (cellValue != "C")
               throw new AcaParserUnknownLineTypeException(lineNumber);
             break;
           case 1:
             // The key is taken from the untrimmed loop value, unlike the other columns. The split
             // already trimmed each cell, so a key of only spaces becomes empty and is rejected.
-            key = str1;
+            key = segment;
             // An empty key aborts the whole line and reports the key cell's position. A line with
             // only the type column never reaches this check, so key stays "".
             if (string.IsNullOrEmpty(key))
-              throw new AcaParserEmptyKeyException(lineNumber, num1);
+              throw new AcaParserEmptyKeyException(lineNumber, charCounter);
             break;
           case 2:
             // Only the exact, case-sensitive text "SELF" marks the person as the employee. It is
             // returned through isSelf and is never copied into IsEmployee here.
-            isSelf = str2 == "SELF";
+            isSelf = cellValue == "SELF";
             break;
           case 3:
-            coveredIndividual.Ssn = str2;
+            coveredIndividual.Ssn = cellValue;
             break;
           case 4:
-            coveredIndividual.Dob = str2;
+            coveredIndividual.Dob = cellValue;
             break;
           case 5:
-            coveredIndividual.FirstName = str2;
+            coveredIndividual.FirstName = cellValue;
             break;
           case 6:
-            coveredIndividual.MiddleName = str2;
+            coveredIndividual.MiddleName = cellValue;
             break;
           case 7:
-            coveredIndividual.LastName = str2;
+            coveredIndividual.LastName = cellValue;
             break;
           case 8:
-            coveredIndividual.Suffix = str2;
+            coveredIndividual.Suffix = cellValue;
             break;
           case 9:
             // Columns 9 to 21 are the all-year flag followed by January through December, in
             // calendar order. Reordering these cases shifts every month.
-            coveredIndividual.AllYearCoverage = (bool) ValueCoercion.Coerce((object) str2, typeof (bool));
+            coveredIndividual.AllYearCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
             break;
           case 10:
-            coveredIndividual.JanCoverage = (bool) ValueCoercion.Coerce((object) str2, typeof (bool));
+            coveredIndividual.JanCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
             break;
           case 11:
-            coveredIndividual.FebCoverage = (bool) ValueCoercion.Coerce((object) str2, typeof (bool));
+            coveredIndividual.FebCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
             break;
           case 12:
-            coveredIndividual.MarCoverage = (bool) ValueCoercion.Coerce((object) str2, typeof (bool));
+            coveredIndividual.MarCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
             break;
           case 13:
-            coveredIndividual.AprCoverage = (bool) ValueCoercion.Coerce((object) str2, typeof (bool));
+            coveredIndividual.AprCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
             break;
           case 14:
-            coveredIndividual.MayCoverage = (bool) ValueCoercion.Coerce((object) str2, typeof (bool));
+            coveredIndividual.MayCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
             break;
           case 15:
-            coveredIndividual.JunCoverage = (bool) ValueCoercion.Coerce((object) str2, typeof (bool));
+            coveredIndividual.JunCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
             break;
           case 16:
-            coveredIndividual.JulCoverage = (bool) ValueCoercion.Coerce((object) str2, typeof (bool));
+            coveredIndividual.JulCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
             break;
           case 17:
-            coveredIndividual.AugCoverage = (bool) ValueCoercion.Coerce((object) str2, typeof (bool));
+            coveredIndividual.AugCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
             break;
           case 18:
-            coveredIndividual.SepCoverage = (bool) ValueCoercion.Coerce((object) str2, typeof (bool));
+            coveredIndividual.SepCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
             break;
           case 19:
-            coveredIndividual.OctCoverage = (bool) ValueCoercion.Coerce((object) str2, typeof (bool));
+            coveredIndividual.OctCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
             break;
           case 20:
-            coveredIndividual.NovCoverage = (bool) ValueCoercion.Coerce((object) str2, typeof (bool));
+            coveredIndividual.NovCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
             break;
           case 21:
-            coveredIndividual.DecCoverage = (bool) ValueCoercion.Coerce((object) str2, typeof (bool));
+            coveredIndividual.DecCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
             break;
         }
-        num1 += str1.Length;
+        charCounter += segment.Length;
       }
       return coveredIndividual;
     }

@@ -163,7 +163,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 
         public static decimal DecodeSUIPercentage(string formulaString)
         {
-            decimal num2 = 0.0M;
+            decimal rate = 0.0M;
             // This matches text like "PERCENT = ( 2.7 );", case-insensitive, with optional
             // parentheses and spaces, and uses the first match, giving 2.7. If nothing matches,
             // the rate group is empty and decimal.Parse fails, which also ends in
@@ -174,8 +174,8 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
             {
                 try
                 {
-                    num2 = decimal.Parse(match.Groups["rate"].Value);
-                    return num2;
+                    rate = decimal.Parse(match.Groups["rate"].Value);
+                    return rate;
                 }
                 catch
                 {
@@ -187,15 +187,15 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 
         public static decimal DecodeSecondarySUIPercentage(string formulaString)
         {
-            decimal num2 = 0.0M;
+            decimal rate = 0.0M;
             Regex regex = new Regex("PERCENT *= *\\(? *(?<rate>[0-9.]+) *\\)? *;", RegexOptions.IgnoreCase | RegexOptions.Multiline);
             Match match = regex.Match(formulaString);
             if (match.Groups.Count > 1)
             {
                 try
                 {
-                    num2 = decimal.Parse(match.Groups["rate"].Value);
-                    return num2;
+                    rate = decimal.Parse(match.Groups["rate"].Value);
+                    return rate;
                 }
                 catch
                 {
@@ -207,7 +207,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 
         public static decimal DecodeOregonSecondarySUIPercentage(string formulaString)
         {
-            decimal num2 = 0.0M;
+            decimal rate = 0.0M;
             // This matches text like "R=(0.09);" and gives 0.09. The rules are otherwise the same
             // as the PERCENT pattern.
             Regex regex = new Regex("R *= *\\(? *(?<rate>[0-9.]+) *\\)? *;", RegexOptions.IgnoreCase | RegexOptions.Multiline);
@@ -216,8 +216,8 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
             {
                 try
                 {
-                    num2 = decimal.Parse(match.Groups["rate"].Value);
-                    return num2;
+                    rate = decimal.Parse(match.Groups["rate"].Value);
+                    return rate;
                 }
                 catch
                 {
@@ -229,15 +229,15 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 
         public static decimal DecodeLITPercentage(string formulaString)
         {
-            decimal num2 = 0.0M;
+            decimal rate = 0.0M;
             Regex regex = new Regex("PERCENT *= *\\(? *(?<rate>[0-9.]+) *\\)? *;", RegexOptions.IgnoreCase | RegexOptions.Multiline);
             Match match = regex.Match(formulaString);
             if (match.Groups.Count > 1)
             {
                 try
                 {
-                    num2 = decimal.Parse(match.Groups["rate"].Value);
-                    return num2;
+                    rate = decimal.Parse(match.Groups["rate"].Value);
+                    return rate;
                 }
                 catch
                 {
@@ -255,74 +255,74 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
         public UserTaxTable CreateTaxFormula(string stateAbbreviation, bool isCompanyField, decimal? userRate, decimal limit, GovernmentType govrmtType, string locality, bool showOnReport)
         {
             uint yearOfCurrentPeriod = GLPeriods.Instance.YearOfCurrentPeriod;
-            string str = null;
-            string str2 = null;
-            string str3 = null;
-            string[] strArray = null;
-            bool flag = false;
-            decimal num3 = 0.0M;
+            string formulaID = null;
+            string baseFormulaName = null;
+            string formulaTemplate = null;
+            string[] formulaArguments = null;
+            bool takesLimit = false;
+            decimal rate = 0.0M;
             if (userRate.HasValue)
             {
-                num3 = userRate.Value;
+                rate = userRate.Value;
             }
             switch (base.PayrollTaxType)
             {
                 case Sage.Zenvato.DataTypes.PayrollTaxType.SUI:
-                    str = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Company_StateUnempIns_FormulaID;
-                    str2 = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Company_StateUnempIns_FormulaName;
-                    str3 = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Company_StateUnempIns_Formula;
-                    // The flag marks templates that take the wage limit as {0} and the rate as
+                    formulaID = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Company_StateUnempIns_FormulaID;
+                    baseFormulaName = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Company_StateUnempIns_FormulaName;
+                    formulaTemplate = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Company_StateUnempIns_Formula;
+                    // takesLimit marks templates that take the wage limit as {0} and the rate as
                     // {1}. The others take only the rate as {0}.
-                    flag = true;
+                    takesLimit = true;
                     break;
 
                 case Sage.Zenvato.DataTypes.PayrollTaxType.SecondarySUI:
                     if (!isCompanyField)
                     {
-                        str = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Employee_SecondaryStateUnempIns_FormulaID;
-                        str2 = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Employee_SecondaryStateUnempIns_FormulaName;
-                        str3 = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Employee_OregonSecondaryStateUnempIns_Formula;
+                        formulaID = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Employee_SecondaryStateUnempIns_FormulaID;
+                        baseFormulaName = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Employee_SecondaryStateUnempIns_FormulaName;
+                        formulaTemplate = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Employee_OregonSecondaryStateUnempIns_Formula;
                     }
                     else if (PayrollSetupWizardUtils.IsOregonState(stateAbbreviation))
                     {
-                        str = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Company_SecondaryStateUnempIns_FormulaID;
-                        str2 = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Company_SecondaryStateUnempIns_FormulaName;
-                        str3 = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Company_OregonSecondaryStateUnempIns_Formula;
+                        formulaID = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Company_SecondaryStateUnempIns_FormulaID;
+                        baseFormulaName = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Company_SecondaryStateUnempIns_FormulaName;
+                        formulaTemplate = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Company_OregonSecondaryStateUnempIns_Formula;
                     }
                     else
                     {
-                        str = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Company_SecondaryStateUnempIns_FormulaID;
-                        str2 = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Company_SecondaryStateUnempIns_FormulaName;
-                        str3 = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Company_SecondaryStateUnempIns_Formula;
-                        flag = true;
+                        formulaID = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Company_SecondaryStateUnempIns_FormulaID;
+                        baseFormulaName = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Company_SecondaryStateUnempIns_FormulaName;
+                        formulaTemplate = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Company_SecondaryStateUnempIns_Formula;
+                        takesLimit = true;
                     }
                     break;
 
                 case Sage.Zenvato.DataTypes.PayrollTaxType.LIT:
-                    str = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Employee_LocalIncome_FormulaID;
-                    str2 = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Employee_LocalIncome_FormulaName;
-                    str3 = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Employee_LocalIncome_Formula;
+                    formulaID = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Employee_LocalIncome_FormulaID;
+                    baseFormulaName = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Employee_LocalIncome_FormulaName;
+                    formulaTemplate = Properties.Resources.PayrollSetup_SetupPayrollTaxes_Employee_LocalIncome_Formula;
                     break;
             }
             // A formula name already set on the field takes precedence over the resource default.
             // The state prefix is still applied below.
             if (base.FormulaName.Trim() != string.Empty)
             {
-                str2 = base.FormulaName.Trim();
+                baseFormulaName = base.FormulaName.Trim();
             }
-            if (flag)
+            if (takesLimit)
             {
                 // Example: limit 7000 and rate 2.7 give "7000.00" and "2.70000" for the template
                 // placeholders.
-                strArray = new string[] { limit.ToString("#0.00"), num3.ToString("#0.00000") };
+                formulaArguments = new string[] { limit.ToString("#0.00"), rate.ToString("#0.00000") };
             }
             else
             {
-                strArray = new string[] { num3.ToString("#0.00000") };
+                formulaArguments = new string[] { rate.ToString("#0.00000") };
             }
-            string newFormulaID = PayrollSetupWizardUtils.PrefixStringWithState(stateAbbreviation, str);
-            string formulaName = PayrollSetupWizardUtils.PrefixStringWithState(stateAbbreviation, str2);
-            string formula = string.Format(str3, strArray);
+            string newFormulaID = PayrollSetupWizardUtils.PrefixStringWithState(stateAbbreviation, formulaID);
+            string formulaName = PayrollSetupWizardUtils.PrefixStringWithState(stateAbbreviation, baseFormulaName);
+            string formula = string.Format(formulaTemplate, formulaArguments);
             // Lookup is by state-prefixed name and the current period's year. When a table is
             // found, its type, classification and residence are left unchanged.
             var taxTable = Sage.Zenvato.BusinessLogic.UserTaxTable.GetUserTaxTableByName(formulaName, yearOfCurrentPeriod);
@@ -333,8 +333,8 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
                 // A new table copies its settings from last year's table of the same name when
                 // there is one, so choices carry forward. Otherwise it gets employer payroll
                 // defaults built from the arguments.
-                UserTaxTable table2 = Sage.Zenvato.BusinessLogic.UserTaxTable.GetUserTaxTableByName(formulaName, yearOfCurrentPeriod - 1);
-                if (table2 == null)
+                UserTaxTable lastYearTable = Sage.Zenvato.BusinessLogic.UserTaxTable.GetUserTaxTableByName(formulaName, yearOfCurrentPeriod - 1);
+                if (lastYearTable == null)
                 {
                     taxTable.TaxType = TaxType.Payroll;
                     taxTable.Classification = FormulaClassification.Employer;
@@ -346,19 +346,19 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
                 }
                 else
                 {
-                    taxTable.TaxType = table2.TaxType;
-                    taxTable.Classification = table2.Classification;
-                    taxTable.GovernmentType = table2.GovernmentType;
-                    taxTable.Residence.State = table2.Residence.State;
-                    taxTable.Residence.Locality = table2.Residence.Locality;
-                    taxTable.FilingStatus = table2.FilingStatus;
-                    taxTable.TaxReport = table2.TaxReport;
+                    taxTable.TaxType = lastYearTable.TaxType;
+                    taxTable.Classification = lastYearTable.Classification;
+                    taxTable.GovernmentType = lastYearTable.GovernmentType;
+                    taxTable.Residence.State = lastYearTable.Residence.State;
+                    taxTable.Residence.Locality = lastYearTable.Residence.Locality;
+                    taxTable.FilingStatus = lastYearTable.FilingStatus;
+                    taxTable.TaxReport = lastYearTable.TaxReport;
                 }
             }
             // The stored name combines the formula name with the year, so each year has its own
             // table.
-            string str5 = Sage.Zenvato.BusinessLogic.UserTaxTable.CreateFullFormulaName(formulaName, yearOfCurrentPeriod);
-            taxTable.Name = str5;
+            string fullFormulaName = Sage.Zenvato.BusinessLogic.UserTaxTable.CreateFullFormulaName(formulaName, yearOfCurrentPeriod);
+            taxTable.Name = fullFormulaName;
             taxTable.Formula = formula;
             return taxTable;
         }

@@ -124,7 +124,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
         /// </summary>
         public decimal? DecodeValue(string formulaString, string stateAbbreviation)
         {
-            decimal? nullable = null;
+            decimal? rate = null;
             if (formulaString != null)
             {
                 try
@@ -132,7 +132,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
                     switch (base.PayrollTaxType)
                     {
                         case Sage.Zenvato.DataTypes.PayrollTaxType.SUI:
-                            nullable = new decimal?(DecodeSUIPercentage(formulaString));
+                            rate = new decimal?(DecodeSUIPercentage(formulaString));
                             break;
 
                         case Sage.Zenvato.DataTypes.PayrollTaxType.SecondarySUI:
@@ -140,25 +140,25 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
                             // instead of PERCENT, so it needs its own pattern.
                             if (PayrollSetupWizardUtils.IsOregonState(stateAbbreviation))
                             {
-                                nullable = new decimal?(DecodeOregonSecondarySUIPercentage(formulaString));
+                                rate = new decimal?(DecodeOregonSecondarySUIPercentage(formulaString));
                             }
                             else
                             {
-                                nullable = new decimal?(DecodeSecondarySUIPercentage(formulaString));
+                                rate = new decimal?(DecodeSecondarySUIPercentage(formulaString));
                             }
                             break;
 
                         case Sage.Zenvato.DataTypes.PayrollTaxType.LIT:
-                            nullable = new decimal?(DecodeLITPercentage(formulaString));
+                            rate = new decimal?(DecodeLITPercentage(formulaString));
                             break;
                     }
                 }
                 catch (FormulaRateParseException)
                 {
-                    nullable = null;
+                    rate = null;
                 }
             }
-            return nullable;
+            return rate;
         }
 
         public static decimal DecodeSUIPercentage(string formulaString)

@@ -210,25 +210,25 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                             // log when the generated ID differs from the source name.
                             s_CustomerKeyToOldCustomerIDHash.Add(customerJobRow.Key, customerJobRow.Name.Trim());
 
-                            string str8 = (StringUtilities.Head(RemoveInvalidCharacter(customerJobRow.Name.Trim()), 20)).Trim();
-                            if (str8.Equals(string.Empty))
+                            string baseID = (StringUtilities.Head(RemoveInvalidCharacter(customerJobRow.Name.Trim()), 20)).Trim();
+                            if (baseID.Equals(string.Empty))
                             {
-                                str8 = "QBConverted";
+                                baseID = "QBConverted";
                             }
-                            string tempstr8 = str8;
+                            string candidateID = baseID;
                             // The "QBConverted" check forces a numbered suffix even on the
                             // fallback ID, so a customer with an empty or all-invalid name never
                             // keeps the bare fallback and two such customers get distinct IDs.
-                            while (s_customerIDSortedList.ContainsKey(tempstr8) || tempstr8.Equals("QBConverted"))
+                            while (s_customerIDSortedList.ContainsKey(candidateID) || candidateID.Equals("QBConverted"))
                             {
                                 // The suffix is built from the original trimmed head, not the
                                 // previous attempt, so suffixes never stack; the shared counter
                                 // keeps rising across customers and jobs, so numbers are unique in
                                 // a run but not consecutive per name.
-                                tempstr8 = StringUtilities.AddSuffix(str8, "-", s_IdCount, 20);
+                                candidateID = StringUtilities.AddSuffix(baseID, "-", s_IdCount, 20);
                                 s_IdCount++;
                             }
-                            s_customerIDSortedList.Add((str8 = tempstr8), customerJobRow);
+                            s_customerIDSortedList.Add((baseID = candidateID), customerJobRow);
                         }
                     }
 
@@ -241,17 +241,17 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                         {
                             s_JobKeyToOldJobIDHash.Add(customerJobRow.Key, customerJobRow.Name.Trim());
 
-                            string str8 = (StringUtilities.Head(RemoveInvalidCharacter(customerJobRow.Name.Trim()), 20)).Trim();
-                            string tempstr8 = str8;
+                            string baseID = (StringUtilities.Head(RemoveInvalidCharacter(customerJobRow.Name.Trim()), 20)).Trim();
+                            string candidateID = baseID;
 
-                            while (s_jobIDSortedList.ContainsKey(tempstr8))
+                            while (s_jobIDSortedList.ContainsKey(candidateID))
                             {
-                                tempstr8 = StringUtilities.AddSuffix(str8, "-", s_IdCount, 20);
+                                candidateID = StringUtilities.AddSuffix(baseID, "-", s_IdCount, 20);
                                 s_IdCount++;
                             }
                             // Note: We are overwriting the Job ID on our local copy here.
-                            customerJobRow.Name = tempstr8;
-                            s_jobIDSortedList.Add(tempstr8, customerJobRow);
+                            customerJobRow.Name = candidateID;
+                            s_jobIDSortedList.Add(candidateID, customerJobRow);
                             // m_jobKeyHash is an instance field filled only on the first call,
                             // when the static lists are empty; a later adapter instance sees an
                             // empty m_jobKeyHash.
@@ -295,17 +295,17 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 
                                     if (!hasSubJobs)
                                     {
-                                        string str8 = (StringUtilities.Head(RemoveInvalidCharacter(jobRow.Name.Trim()), 20)).Trim();
-                                        string tempstr8 = str8;
+                                        string baseID = (StringUtilities.Head(RemoveInvalidCharacter(jobRow.Name.Trim()), 20)).Trim();
+                                        string candidateID = baseID;
 
-                                        while (s_jobIDSortedList.ContainsKey(tempstr8))
+                                        while (s_jobIDSortedList.ContainsKey(candidateID))
                                         {
-                                            tempstr8 = StringUtilities.AddSuffix(str8, "-", s_IdCount, 20);
+                                            candidateID = StringUtilities.AddSuffix(baseID, "-", s_IdCount, 20);
                                             s_IdCount++;
                                         }
                                         // Note: We are overwriting the Job ID on our local copy here.
-                                        jobRow.Name = tempstr8;
-                                        s_jobIDSortedList.Add(tempstr8, jobRow);
+                                        jobRow.Name = candidateID;
+                                        s_jobIDSortedList.Add(candidateID, jobRow);
                                         m_jobKeyHash.Add(jobRow.Key, jobRow.Key);
                                     }
                                 }

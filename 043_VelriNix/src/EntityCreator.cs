@@ -14,8 +14,7 @@ namespace VelriNix
     public static Entity CreateEntity(string entityName) {
       var type = TypeSupport.FindSpecializedType(entityName, MonikerFormName, RunAsYear);
       var createMethod = type.GetMethod("Create", BindingFlags.Static | BindingFlags.Public);
-      var entity = (Entity) createMethod.Invoke(null, null);
-      return entity;
+      return (Entity) createMethod.Invoke(null, null);
     }
   }
 }

@@ -109,8 +109,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
         {
             DepositsDataSet.TranDocsRow drDoc = (DepositsDataSet.TranDocsRow)m_tranDocsTable.Rows[i];
 
-            DocRowInfo drInfo = new DocRowInfo(drDoc.Date, drDoc.DocumentNumber, drDoc.Key);
-            return drInfo;
+            return new DocRowInfo(drDoc.Date, drDoc.DocumentNumber, drDoc.Key);
         }
 
         protected override void MapDoc(int i, params DataTable[] associatedData)

@@ -98,8 +98,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
         protected override DocRowInfo GetDocRowInfo(int i)
         {
             EstimateDataSet.TranDocsRow drDoc = (EstimateDataSet.TranDocsRow)m_estimateTranDocsTable.Rows[i];
-            DocRowInfo docRowInfo = new DocRowInfo(drDoc.Date, drDoc.DocumentNumber, drDoc.Key);
-            return docRowInfo;
+            return new DocRowInfo(drDoc.Date, drDoc.DocumentNumber, drDoc.Key);
         }
 
         /// <summary>

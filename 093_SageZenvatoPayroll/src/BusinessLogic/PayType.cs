@@ -289,8 +289,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 
 			public virtual bool Load()
 			{
-				bool retVal = true;
-				return retVal;
+				return true;
 			}
 
 

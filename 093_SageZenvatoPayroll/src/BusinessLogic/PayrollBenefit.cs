@@ -127,8 +127,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
         /// </summary>
         public override object Clone()
         {
-            PayrollBenefit obj = new PayrollBenefit(m_name, m_payrollBenefitType, m_planContributorType);
-            return obj;
+            return new PayrollBenefit(m_name, m_payrollBenefitType, m_planContributorType);
         }
         #endregion
 

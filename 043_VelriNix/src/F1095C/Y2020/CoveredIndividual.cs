@@ -36,121 +36,121 @@ namespace VelriNix.F1095C.Y2020
     public string Ssn
     {
       get => (string) this.GetValue(CoveredIndividual.SsnProperty);
-      set => this.SetValue(CoveredIndividual.SsnProperty, (object) value);
+      set => this.SetValue(CoveredIndividual.SsnProperty, value);
     }
 
     public string Dob
     {
       get => (string) this.GetValue(CoveredIndividual.DobProperty);
-      set => this.SetValue(CoveredIndividual.DobProperty, (object) value);
+      set => this.SetValue(CoveredIndividual.DobProperty, value);
     }
 
     public string FirstName
     {
       get => (string) this.GetValue(CoveredIndividual.FirstNameProperty);
-      set => this.SetValue(CoveredIndividual.FirstNameProperty, (object) value);
+      set => this.SetValue(CoveredIndividual.FirstNameProperty, value);
     }
 
     public string MiddleName
     {
       get => (string) this.GetValue(CoveredIndividual.MiddleNameProperty);
-      set => this.SetValue(CoveredIndividual.MiddleNameProperty, (object) value);
+      set => this.SetValue(CoveredIndividual.MiddleNameProperty, value);
     }
 
     public string LastName
     {
       get => (string) this.GetValue(CoveredIndividual.LastNameProperty);
-      set => this.SetValue(CoveredIndividual.LastNameProperty, (object) value);
+      set => this.SetValue(CoveredIndividual.LastNameProperty, value);
     }
 
     public string Suffix
     {
       get => (string) this.GetValue(CoveredIndividual.SuffixProperty);
-      set => this.SetValue(CoveredIndividual.SuffixProperty, (object) value);
+      set => this.SetValue(CoveredIndividual.SuffixProperty, value);
     }
 
     public bool IsEmployee
     {
       get => (bool) this.GetValue(CoveredIndividual.IsEmployeeProperty);
-      set => this.SetValue(CoveredIndividual.IsEmployeeProperty, (object) value);
+      set => this.SetValue(CoveredIndividual.IsEmployeeProperty, value);
     }
 
     public bool AllYearCoverage
     {
       get => (bool) this.GetValue(CoveredIndividual.AllYearCoverageProperty);
-      set => this.SetValue(CoveredIndividual.AllYearCoverageProperty, (object) value);
+      set => this.SetValue(CoveredIndividual.AllYearCoverageProperty, value);
     }
 
     public bool JanCoverage
     {
       get => (bool) this.GetValue(CoveredIndividual.JanCoverageProperty);
-      set => this.SetValue(CoveredIndividual.JanCoverageProperty, (object) value);
+      set => this.SetValue(CoveredIndividual.JanCoverageProperty, value);
     }
 
     public bool FebCoverage
     {
       get => (bool) this.GetValue(CoveredIndividual.FebCoverageProperty);
-      set => this.SetValue(CoveredIndividual.FebCoverageProperty, (object) value);
+      set => this.SetValue(CoveredIndividual.FebCoverageProperty, value);
     }
 
     public bool MarCoverage
     {
       get => (bool) this.GetValue(CoveredIndividual.MarCoverageProperty);
-      set => this.SetValue(CoveredIndividual.MarCoverageProperty, (object) value);
+      set => this.SetValue(CoveredIndividual.MarCoverageProperty, value);
     }
 
     public bool AprCoverage
     {
       get => (bool) this.GetValue(CoveredIndividual.AprCoverageProperty);
-      set => this.SetValue(CoveredIndividual.AprCoverageProperty, (object) value);
+      set => this.SetValue(CoveredIndividual.AprCoverageProperty, value);
     }
 
     public bool MayCoverage
     {
       get => (bool) this.GetValue(CoveredIndividual.MayCoverageProperty);
-      set => this.SetValue(CoveredIndividual.MayCoverageProperty, (object) value);
+      set => this.SetValue(CoveredIndividual.MayCoverageProperty, value);
     }
 
     public bool JunCoverage
     {
       get => (bool) this.GetValue(CoveredIndividual.JunCoverageProperty);
-      set => this.SetValue(CoveredIndividual.JunCoverageProperty, (object) value);
+      set => this.SetValue(CoveredIndividual.JunCoverageProperty, value);
     }
 
     public bool JulCoverage
     {
       get => (bool) this.GetValue(CoveredIndividual.JulCoverageProperty);
-      set => this.SetValue(CoveredIndividual.JulCoverageProperty, (object) value);
+      set => this.SetValue(CoveredIndividual.JulCoverageProperty, value);
     }
 
     public bool AugCoverage
     {
       get => (bool) this.GetValue(CoveredIndividual.AugCoverageProperty);
-      set => this.SetValue(CoveredIndividual.AugCoverageProperty, (object) value);
+      set => this.SetValue(CoveredIndividual.AugCoverageProperty, value);
     }
 
     public bool SepCoverage
     {
       get => (bool) this.GetValue(CoveredIndividual.SepCoverageProperty);
-      set => this.SetValue(CoveredIndividual.SepCoverageProperty, (object) value);
+      set => this.SetValue(CoveredIndividual.SepCoverageProperty, value);
     }
 
     public bool OctCoverage
     {
       get => (bool) this.GetValue(CoveredIndividual.OctCoverageProperty);
-      set => this.SetValue(CoveredIndividual.OctCoverageProperty, (object) value);
+      set => this.SetValue(CoveredIndividual.OctCoverageProperty, value);
     }
 
     public bool NovCoverage
     {
       get => (bool) this.GetValue(CoveredIndividual.NovCoverageProperty);
-      set => this.SetValue(CoveredIndividual.NovCoverageProperty, (object) value);
+      set => this.SetValue(CoveredIndividual.NovCoverageProperty, value);
     }
 
     public bool DecCoverage
     {
       get => (bool) this.GetValue(CoveredIndividual.DecCoverageProperty);
-      set => this.SetValue(CoveredIndividual.DecCoverageProperty, (object) value);
+      set => this.SetValue(CoveredIndividual.DecCoverageProperty, value);
     }
 
     /// <summary>
@@ -252,10 +252,10 @@ namespace VelriNix.F1095C.Y2020
       isSelf = false;
       // StringSplitOptions.None keeps empty cells, so blank columns still advance the index and
       // column positions stay fixed.
-      IEnumerable<string> segments = ((IEnumerable<string>) line.Split(new string[1]
+      IEnumerable<string> segments = line.Split(new string[1]
       {
         "\t"
-      }, StringSplitOptions.None)).Select<string, string>((Func<string, string>) (s => s.Trim()));
+      }, StringSplitOptions.None).Select<string, string>(s => s.Trim());
       // Running one-based character position reported in parse errors. Each cell adds one for
       // itself, then its length after the switch, so it counts the separating tab. For "C\tK1" it
       // is 1 at the type cell and 3 at the key cell.
@@ -314,43 +314,43 @@ namespace VelriNix.F1095C.Y2020
           case 9:
             // Columns 9 to 21 are the all-year flag followed by January through December, in
             // calendar order. Reordering these cases shifts every month.
-            coveredIndividual.AllYearCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
+            coveredIndividual.AllYearCoverage = (bool) ValueCoercion.Coerce(cellValue, typeof (bool));
             break;
           case 10:
-            coveredIndividual.JanCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
+            coveredIndividual.JanCoverage = (bool) ValueCoercion.Coerce(cellValue, typeof (bool));
             break;
           case 11:
-            coveredIndividual.FebCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
+            coveredIndividual.FebCoverage = (bool) ValueCoercion.Coerce(cellValue, typeof (bool));
             break;
           case 12:
-            coveredIndividual.MarCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
+            coveredIndividual.MarCoverage = (bool) ValueCoercion.Coerce(cellValue, typeof (bool));
             break;
           case 13:
-            coveredIndividual.AprCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
+            coveredIndividual.AprCoverage = (bool) ValueCoercion.Coerce(cellValue, typeof (bool));
             break;
           case 14:
-            coveredIndividual.MayCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
+            coveredIndividual.MayCoverage = (bool) ValueCoercion.Coerce(cellValue, typeof (bool));
             break;
           case 15:
-            coveredIndividual.JunCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
+            coveredIndividual.JunCoverage = (bool) ValueCoercion.Coerce(cellValue, typeof (bool));
             break;
           case 16:
-            coveredIndividual.JulCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
+            coveredIndividual.JulCoverage = (bool) ValueCoercion.Coerce(cellValue, typeof (bool));
             break;
           case 17:
-            coveredIndividual.AugCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
+            coveredIndividual.AugCoverage = (bool) ValueCoercion.Coerce(cellValue, typeof (bool));
             break;
           case 18:
-            coveredIndividual.SepCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
+            coveredIndividual.SepCoverage = (bool) ValueCoercion.Coerce(cellValue, typeof (bool));
             break;
           case 19:
-            coveredIndividual.OctCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
+            coveredIndividual.OctCoverage = (bool) ValueCoercion.Coerce(cellValue, typeof (bool));
             break;
           case 20:
-            coveredIndividual.NovCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
+            coveredIndividual.NovCoverage = (bool) ValueCoercion.Coerce(cellValue, typeof (bool));
             break;
           case 21:
-            coveredIndividual.DecCoverage = (bool) ValueCoercion.Coerce((object) cellValue, typeof (bool));
+            coveredIndividual.DecCoverage = (bool) ValueCoercion.Coerce(cellValue, typeof (bool));
             break;
         }
         charCounter += segment.Length;

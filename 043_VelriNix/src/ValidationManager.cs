@@ -449,9 +449,9 @@ namespace VelriNix
         string validatorMethodName = validateMethod + ".Run" + (validatingSpecificProperty ? "Specific" : "");
         Logger.LogWithClassName("JsPluggableMethod", "Preparing to run JS function {0}({1})...", validatorMethodName, CommatizeObjectArray.Run(args));
         string[] splitParts = validatorMethodName.Split(".".ToCharArray());
-        var first = m_engine.Script[splitParts[0]];
+        var scriptFunction = m_engine.Script[splitParts[0]];
         for (int i = 1; i < splitParts.Length; i++)
-          first = first[splitParts[i]];
+          scriptFunction = scriptFunction[splitParts[i]];
 
         Logger.LogWithClassName("JsPluggableMethod", "Calling engine method {0}...", validatorMethodName);
         // Dynamic invocation needs a fixed arity, so script calls are limited to 0–8 arguments.
@@ -461,35 +461,35 @@ namespace VelriNix
           case 0:
             // The result is converted to string by the dynamic return. The script functions must
             // return a string in the error format parsed in postProcessValidationErrors.
-            return first();
+            return scriptFunction();
           case 1:
-            return first(args[0]);
+            return scriptFunction(args[0]);
           case 2:
-            return first(args[0], args[1]);
+            return scriptFunction(args[0], args[1]);
           case 3:
-            return first(args[0], args[1], args[2]);
+            return scriptFunction(args[0], args[1], args[2]);
           case 4:
-            return first(args[0], args[1], args[2], args[3]);
+            return scriptFunction(args[0], args[1], args[2], args[3]);
           case 5:
-            return first(args[0], args[1], args[2], args[3], args[4]);
+            return scriptFunction(args[0], args[1], args[2], args[3], args[4]);
           case 6:
-            return first(args[0], args[1], args[2], args[3], args[4], args[5]);
+            return scriptFunction(args[0], args[1], args[2], args[3], args[4], args[5]);
           case 7:
-            return first(args[0], args[1], args[2], args[3], args[4], args[5], args[6]);
+            return scriptFunction(args[0], args[1], args[2], args[3], args[4], args[5], args[6]);
           case 8:
-            return first(args[0], args[1], args[2], args[3], args[4], args[5], args[6], args[7]);
+            return scriptFunction(args[0], args[1], args[2], args[3], args[4], args[5], args[6], args[7]);
           default:
             throw new NotSupportedException(string.Format("Calling a script function with {0} arguments is not supported.", args.Length));
         }
       }
-      catch (Microsoft.ClearScript.ScriptEngineException ex1)
+      catch (Microsoft.ClearScript.ScriptEngineException scriptException)
       {
-        Logger.LogWithClassName("JsPluggableMethod", ex1.ErrorDetails);
+        Logger.LogWithClassName("JsPluggableMethod", scriptException.ErrorDetails);
         throw;
       }
-      catch (Exception ex2)
+      catch (Exception ex)
       {
-        Logger.LogWithClassName("JsPluggableMethod", ex2.ToString());
+        Logger.LogWithClassName("JsPluggableMethod", ex.ToString());
         throw;
       }
     }

@@ -27,9 +27,7 @@ namespace VelriNix
             // The ignoring resolver is used only when writing; reading goes through
             // AcaDocSerializer instead.
             JsonSerializerSettings settings = new JsonSerializerSettings() { ContractResolver = new IgnorableSerializerContractResolver() };
-            string acaDocJson = JsonConvert.SerializeObject(acaDoc, settings);
-
-            return acaDocJson;
+            return JsonConvert.SerializeObject(acaDoc, settings);
         }
 
         public static AcaDoc Deserialize(string acaDocJson)

@@ -82,9 +82,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
         protected override DocRowInfo GetDocRowInfo(int i)
         {
             OtherPaymentsDataSet.TranDocsRow drDoc = (OtherPaymentsDataSet.TranDocsRow)this.m_paymentTranDocsTable.Rows[i];
-            DocRowInfo retVal = new DocRowInfo(drDoc.Date, drDoc.DocumentNumber, drDoc.Key);
-
-            return retVal;
+            return new DocRowInfo(drDoc.Date, drDoc.DocumentNumber, drDoc.Key);
         }
 
         protected override void MapDoc(int i, params System.Data.DataTable[] associatedData)

@@ -228,9 +228,7 @@ namespace Sage.Zenvato.Payroll.UI
 
         public PayrollSetupWizardBasePageControl GetFixedPageControl(int pagedID)
         {
-            PayrollSetupWizardBasePageControl pageCtrl = WizardView.GetPageControl((PayrollWizardPageIDs)pagedID);
-            
-            return pageCtrl;
+            return WizardView.GetPageControl((PayrollWizardPageIDs)pagedID);
         }
 
         /// <summary>

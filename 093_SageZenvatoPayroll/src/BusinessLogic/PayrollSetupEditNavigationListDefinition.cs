@@ -10,85 +10,85 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
   {
     public override void InitializeNodes()
     {
-      NodeDefinition nodeDefinition1 = new NodeDefinition();
-      nodeDefinition1.Text = "Home";
-      nodeDefinition1.Value = PSW_NavigationListEnum.Home;
-      NodeDefinition nodeDefinition2 = new NodeDefinition();
-      nodeDefinition2.Text = "Setup Complete";
-      nodeDefinition2.Value = PSW_NavigationListEnum.SetupComplete;
-      NodeDefinition nodeDefinition3 = new NodeDefinition();
-      nodeDefinition3.Text = "Field Order";
-      nodeDefinition3.Value = PSW_NavigationListEnum.FieldOrder;
-      NodeDefinition nodeDefinition4 = new NodeDefinition();
-      nodeDefinition4.Text = "Benefits";
-      nodeDefinition4.Value = PSW_NavigationListEnum.Benefits;
-      NodeDefinition nodeDefinition5 = new NodeDefinition();
-      nodeDefinition5.Text = "Vacation";
-      nodeDefinition5.Value = PSW_NavigationListEnum.Vacation;
-      NodeDefinition nodeDefinition6 = new NodeDefinition();
-      nodeDefinition6.Text = "Sick Time";
-      nodeDefinition6.Value = PSW_NavigationListEnum.SickTime;
-      NodeDefinition nodeDefinition7 = new NodeDefinition();
-      nodeDefinition7.Text = "Company Information";
-      nodeDefinition7.Value = PSW_NavigationListEnum.CompanyInformation;
-      NodeDefinition nodeDefinition8 = new NodeDefinition();
-      nodeDefinition8.Text = "Taxes";
-      nodeDefinition8.Value = PSW_NavigationListEnum.Taxes;
-      NodeDefinition nodeDefinition9 = new NodeDefinition();
-      nodeDefinition9.Text = "Payroll Options";
-      nodeDefinition9.Value = PSW_NavigationListEnum.PayrollOptions;
-      NodeDefinition nodeDefinition11 = new NodeDefinition();
-      nodeDefinition11.Text = "Pay Types";
-      nodeDefinition11.Value = PSW_NavigationListEnum.PayTypes;
-      NodeDefinition nodeDefinition12 = new NodeDefinition();
-      nodeDefinition12.Text = "Insurance Plans";
-      nodeDefinition12.Value = PSW_NavigationListEnum.InsurancePlans;
-      NodeDefinition nodeDefinition13 = new NodeDefinition();
-      nodeDefinition13.Text = "Retirement Plans";
-      nodeDefinition13.Value = PSW_NavigationListEnum.RetirementPlans;
-      NodeDefinition nodeDefinition14 = new NodeDefinition();
-      nodeDefinition14.Text = "GL Accounts - Employee";
-      nodeDefinition14.Value = PSW_NavigationListEnum.GLAccountsEmployee;
-      NodeDefinition nodeDefinition15 = new NodeDefinition();
-      nodeDefinition15.Text = "Flexible Spending Accounts";
-      nodeDefinition15.Value = PSW_NavigationListEnum.FlexibleSpendingAccounts;
-      NodeDefinition nodeDefinition16 = new NodeDefinition();
-      nodeDefinition16.Text = "GL Accounts - Company";
-      nodeDefinition16.Value = PSW_NavigationListEnum.GLAccountsCompany;
-      NodeDefinition nodeDefinition17 = new NodeDefinition();
-      nodeDefinition17.Text = "Summary of Benefits";
-      nodeDefinition17.Value = PSW_NavigationListEnum.SummaryOfBenefits;
+      NodeDefinition homeNode = new NodeDefinition();
+      homeNode.Text = "Home";
+      homeNode.Value = PSW_NavigationListEnum.Home;
+      NodeDefinition setupCompleteNode = new NodeDefinition();
+      setupCompleteNode.Text = "Setup Complete";
+      setupCompleteNode.Value = PSW_NavigationListEnum.SetupComplete;
+      NodeDefinition fieldOrderNode = new NodeDefinition();
+      fieldOrderNode.Text = "Field Order";
+      fieldOrderNode.Value = PSW_NavigationListEnum.FieldOrder;
+      NodeDefinition benefitsNode = new NodeDefinition();
+      benefitsNode.Text = "Benefits";
+      benefitsNode.Value = PSW_NavigationListEnum.Benefits;
+      NodeDefinition vacationNode = new NodeDefinition();
+      vacationNode.Text = "Vacation";
+      vacationNode.Value = PSW_NavigationListEnum.Vacation;
+      NodeDefinition sickTimeNode = new NodeDefinition();
+      sickTimeNode.Text = "Sick Time";
+      sickTimeNode.Value = PSW_NavigationListEnum.SickTime;
+      NodeDefinition companyInformationNode = new NodeDefinition();
+      companyInformationNode.Text = "Company Information";
+      companyInformationNode.Value = PSW_NavigationListEnum.CompanyInformation;
+      NodeDefinition taxesNode = new NodeDefinition();
+      taxesNode.Text = "Taxes";
+      taxesNode.Value = PSW_NavigationListEnum.Taxes;
+      NodeDefinition payrollOptionsNode = new NodeDefinition();
+      payrollOptionsNode.Text = "Payroll Options";
+      payrollOptionsNode.Value = PSW_NavigationListEnum.PayrollOptions;
+      NodeDefinition payTypesNode = new NodeDefinition();
+      payTypesNode.Text = "Pay Types";
+      payTypesNode.Value = PSW_NavigationListEnum.PayTypes;
+      NodeDefinition insurancePlansNode = new NodeDefinition();
+      insurancePlansNode.Text = "Insurance Plans";
+      insurancePlansNode.Value = PSW_NavigationListEnum.InsurancePlans;
+      NodeDefinition retirementPlansNode = new NodeDefinition();
+      retirementPlansNode.Text = "Retirement Plans";
+      retirementPlansNode.Value = PSW_NavigationListEnum.RetirementPlans;
+      NodeDefinition glAccountsEmployeeNode = new NodeDefinition();
+      glAccountsEmployeeNode.Text = "GL Accounts - Employee";
+      glAccountsEmployeeNode.Value = PSW_NavigationListEnum.GLAccountsEmployee;
+      NodeDefinition flexibleSpendingAccountsNode = new NodeDefinition();
+      flexibleSpendingAccountsNode.Text = "Flexible Spending Accounts";
+      flexibleSpendingAccountsNode.Value = PSW_NavigationListEnum.FlexibleSpendingAccounts;
+      NodeDefinition glAccountsCompanyNode = new NodeDefinition();
+      glAccountsCompanyNode.Text = "GL Accounts - Company";
+      glAccountsCompanyNode.Value = PSW_NavigationListEnum.GLAccountsCompany;
+      NodeDefinition summaryOfBenefitsNode = new NodeDefinition();
+      summaryOfBenefitsNode.Text = "Summary of Benefits";
+      summaryOfBenefitsNode.Value = PSW_NavigationListEnum.SummaryOfBenefits;
       // Each node pairs display text with a PSW_NavigationListEnum value; the enum value, not the
       // text, identifies the page, so changing Text alone only changes the label.
-      NodeDefinition nodeDefinition19 = new NodeDefinition();
-      nodeDefinition19.Text = "Assign Tax Fields";
-      nodeDefinition19.Value = PSW_NavigationListEnum.AssignTaxFields;
+      NodeDefinition assignTaxFieldsNode = new NodeDefinition();
+      assignTaxFieldsNode.Text = "Assign Tax Fields";
+      assignTaxFieldsNode.Value = PSW_NavigationListEnum.AssignTaxFields;
       // Top-level order of the Add calls is the order shown in the menu: Home, Payroll Options,
       // Company Information, Benefits, Taxes, Field Order, Setup Complete. Reordering these lines
       // reorders the menu.
-      this.Nodes.Add(nodeDefinition1);
-      this.Nodes.Add(nodeDefinition9);
+      this.Nodes.Add(homeNode);
+      this.Nodes.Add(payrollOptionsNode);
       // Pay Types is attached as the only child of Company Information, so the parent must get its
       // child before or after being added; either works since the same instance is referenced.
-      nodeDefinition7.Children.Add(nodeDefinition11);
-      this.Nodes.Add(nodeDefinition7);
-      nodeDefinition4.Children.Add(nodeDefinition5);
-      nodeDefinition4.Children.Add(nodeDefinition6);
-      nodeDefinition4.Children.Add(nodeDefinition12);
-      nodeDefinition4.Children.Add(nodeDefinition13);
+      companyInformationNode.Children.Add(payTypesNode);
+      this.Nodes.Add(companyInformationNode);
+      benefitsNode.Children.Add(vacationNode);
+      benefitsNode.Children.Add(sickTimeNode);
+      benefitsNode.Children.Add(insurancePlansNode);
+      benefitsNode.Children.Add(retirementPlansNode);
       // Flexible Spending Accounts is placed before GL Accounts - Employee here, so child order
-      // differs from the numbering of the definitions above.
-      nodeDefinition4.Children.Add(nodeDefinition15);
-      nodeDefinition4.Children.Add(nodeDefinition14);
-      nodeDefinition4.Children.Add(nodeDefinition16);
-      nodeDefinition4.Children.Add(nodeDefinition17);
-      this.Nodes.Add(nodeDefinition4);
+      // differs from the order of the definitions above.
+      benefitsNode.Children.Add(flexibleSpendingAccountsNode);
+      benefitsNode.Children.Add(glAccountsEmployeeNode);
+      benefitsNode.Children.Add(glAccountsCompanyNode);
+      benefitsNode.Children.Add(summaryOfBenefitsNode);
+      this.Nodes.Add(benefitsNode);
       // Assign Tax Fields is the only child of Taxes.
-      nodeDefinition8.Children.Add(nodeDefinition19);
-      this.Nodes.Add(nodeDefinition8);
+      taxesNode.Children.Add(assignTaxFieldsNode);
+      this.Nodes.Add(taxesNode);
       // Field Order and Setup Complete are added last and stay top-level leaves.
-      this.Nodes.Add(nodeDefinition3);
-      this.Nodes.Add(nodeDefinition2);
+      this.Nodes.Add(fieldOrderNode);
+      this.Nodes.Add(setupCompleteNode);
     }
   }
 }

@@ -395,16 +395,16 @@ namespace VelriNix
                 var oldValue = propertyInfo.GetValue(this);
 
                 bool isCorrectable = true;
-                var propertyInfo1 = type.GetProperty("IgnoredProperties", BindingFlags.Public | BindingFlags.Static);
-                var propertyInfo2 = type.GetProperty("AllowSetForIgnoredProperties", BindingFlags.Public | BindingFlags.Static);
+                var ignoredPropertiesInfo = type.GetProperty("IgnoredProperties", BindingFlags.Public | BindingFlags.Static);
+                var allowSetForIgnoredPropertiesInfo = type.GetProperty("AllowSetForIgnoredProperties", BindingFlags.Public | BindingFlags.Static);
 
-                if (propertyInfo1 != null && propertyInfo2 != null)
+                if (ignoredPropertiesInfo != null && allowSetForIgnoredPropertiesInfo != null)
                 {
-                    isCorrectable = !((List<string>)propertyInfo1.GetValue(null)).Contains(valueName) || ((List<string>)propertyInfo2.GetValue(null)).Contains(valueName);
+                    isCorrectable = !((List<string>)ignoredPropertiesInfo.GetValue(null)).Contains(valueName) || ((List<string>)allowSetForIgnoredPropertiesInfo.GetValue(null)).Contains(valueName);
                 }
-                else if (propertyInfo1 != null)
+                else if (ignoredPropertiesInfo != null)
                 {
-                    isCorrectable = !((List<string>)propertyInfo1.GetValue(null)).Contains(valueName);
+                    isCorrectable = !((List<string>)ignoredPropertiesInfo.GetValue(null)).Contains(valueName);
                 }
 
                 if (!EntityProperty.GetIsChanged(oldValue, value, isCorrectable))
@@ -417,11 +417,11 @@ namespace VelriNix
             // declared type exactly. A boxed value never has a Nullable type, so overrides for
             // int? properties are skipped. The change check above compares against the incoming
             // value, not the override.
-            var propertyInfo3 = type.GetProperty("VersionOverrideProperties", BindingFlags.Public | BindingFlags.Static);
+            var versionOverridePropertiesInfo = type.GetProperty("VersionOverrideProperties", BindingFlags.Public | BindingFlags.Static);
 
-            if(propertyInfo3 != null)
+            if(versionOverridePropertiesInfo != null)
             {   
-                var dict = (Dictionary<string, object>)propertyInfo3.GetValue(null);
+                var dict = (Dictionary<string, object>)versionOverridePropertiesInfo.GetValue(null);
 
                 if (dict != null && dict.ContainsKey(valueName))
                 {

@@ -754,23 +754,23 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                         // as extra tables in the same order. The adapter must declare at least
                         // one.
                         DataSet rds = this.m_argsDictionary[dependents[0].ToString()].DataSet;
-                        Array o2 = null;
+                        Array extraTables = null;
                         if (dependents.Count > 1)
                         {
                             // One dependent isn't a problem.  At least one should
                             // always be present.  If there is more than one, we need
                             // to determine the type of object array to contain the
                             // additional dependents.
-                            o2 = Array.CreateInstance(
+                            extraTables = Array.CreateInstance(
                                     typeof(DataTable), dependents.Count - 1);
                             for (int i = 0; i < dependents.Count - 1; i++)
                             {
-                                o2.SetValue(
+                                extraTables.SetValue(
                                         this.m_argsDictionary[dependents[i + 1].ToString()]
                                         .DataSet.Tables[0], i);
                             }
                         }
-                        m_ptEntityAdapter.ImportRecords(rds, (DataTable[])o2);
+                        m_ptEntityAdapter.ImportRecords(rds, (DataTable[])extraTables);
                     }
                     // Now can map the customers and jobs
                     if (QuickBooksConversionParameters.Instance.SelectedLists.Contains("Customers"))
@@ -782,23 +782,23 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                         this.m_ptEntityAdapter_ImportProgress;
 
                         DataSet rds = this.m_argsDictionary[dependents[0].ToString()].DataSet;
-                        Array o2 = null;
+                        Array extraTables = null;
                         if (dependents.Count > 1)
                         {
                             // One dependent isn't a problem.  At least one should
                             // always be present.  If there is more than one, we need
                             // to determine the type of object array to contain the
                             // additional dependents.
-                            o2 = Array.CreateInstance(
+                            extraTables = Array.CreateInstance(
                                     typeof(DataTable), dependents.Count - 1);
                             for (int i = 0; i < dependents.Count - 1; i++)
                             {
-                                o2.SetValue(
+                                extraTables.SetValue(
                                         this.m_argsDictionary[dependents[i + 1].ToString()]
                                         .DataSet.Tables[0], i);
                             }
                         }
-                        m_ptEntityAdapter.ImportRecords(rds, (DataTable[])o2);
+                        m_ptEntityAdapter.ImportRecords(rds, (DataTable[])extraTables);
                     }
                 }
                 else
@@ -856,14 +856,14 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 
                         List<QuickBooksEntities> dependents = this.m_ptEntityAdapter.Dependencies;
                         DataSet rds = this.m_argsDictionary[dependents[0].ToString()].DataSet;
-                        Array o2 = null;
+                        Array extraTables = null;
                         if (dependents.Count > 1)
                         {
                             // One dependent isn't a problem.  At least one should
                             // always be present.  If there is more than one, we need
                             // to determine the type of object array to contain the
                             // additional dependents.
-                            o2 = Array.CreateInstance(
+                            extraTables = Array.CreateInstance(
                                     typeof(DataTable), dependents.Count - 1);
                             for (int i = 0; i < dependents.Count - 1; i++)
                             {
@@ -873,20 +873,20 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                 if (this.m_argsDictionary[dependents[i
                                         + 1].ToString()].DataSet != null)
                                 {
-                                    o2.SetValue(
+                                    extraTables.SetValue(
                                         this.m_argsDictionary[dependents[i + 1].ToString()]
                                         .DataSet.Tables[0], i);
                                 }
                                 else
                                 {
-                                    o2.SetValue(null, i);
+                                    extraTables.SetValue(null, i);
                                 }
                             }
                         }
                         m_ptEntityAdapter.ImportProgress +=
                                 m_ptEntityAdapter_ImportProgress;
                         m_ptEntityAdapter.ImportRecords(rds,
-                                (DataTable[])o2);
+                                (DataTable[])extraTables);
                     }
                 }
             } // foreach (ListMappingsAvailable
@@ -1487,19 +1487,19 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 List<QuickBooksEntities> dependents = this.m_ptEntityAdapter.Dependencies;
                 // Same dependency layout as for lists, but a null extra DataSet throws here.
                 DataSet rds = this.m_argsDictionary[dependents[0].ToString()].DataSet;
-                Array o2 = null;
+                Array extraTables = null;
                 if (dependents.Count > 1)
                 {
-                    o2 = Array.CreateInstance(typeof(DataTable), dependents.Count - 1);
+                    extraTables = Array.CreateInstance(typeof(DataTable), dependents.Count - 1);
                     for (int i = 0; i < dependents.Count - 1; i++)
                     {
-                        o2.SetValue(this.m_argsDictionary[dependents[i + 1].ToString()].DataSet.Tables[0], i);
+                        extraTables.SetValue(this.m_argsDictionary[dependents[i + 1].ToString()].DataSet.Tables[0], i);
                     }
                 }
 
                 m_ptEntityAdapter.ImportProgress +=
                             m_ptEntityAdapter_ImportProgress;
-                m_ptEntityAdapter.ImportRecords(rds, (DataTable[])o2);
+                m_ptEntityAdapter.ImportRecords(rds, (DataTable[])extraTables);
             }
         }
 

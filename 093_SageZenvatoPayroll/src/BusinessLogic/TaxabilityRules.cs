@@ -169,20 +169,20 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
             // The taxinfo value is a '+'-separated list of applies-to names, for example
             // "Gross+K401" gives two entries.
             string[] applies = TaxInfoDefaults.ReadString (m_state, taxinfoKey, TaxInfoDefaults.DefaultValueNotFound).Split ('+');
-            PayrollFieldProxy helper = new PayrollFieldProxy (taxinfoKey, employee, category, subcategory);
+            PayrollFieldProxy taxProxy = new PayrollFieldProxy (taxinfoKey, employee, category, subcategory);
             List<PayrollFieldProxy> appliesToList = new List<PayrollFieldProxy> ();
             // Extended tax rules take their applies-to list from the generic field's
             // AdjustedGrossComponents, not from the taxinfo string read above.
             if (category == PayrollFieldCategory.ExtendedTax)
             {
-                List<PayrollFieldProxy> helper2 = new List<PayrollFieldProxy> ();
+                List<PayrollFieldProxy> foundProxies = new List<PayrollFieldProxy> ();
                 // generic categories are data-driven
-                helper2.AddRange (LookupGenericTaxInfoExtFieldName (taxinfoKey, m_genericsFederal));
-                foreach (PayrollFieldProxy proxy in helper2)
+                foundProxies.AddRange (LookupGenericTaxInfoExtFieldName (taxinfoKey, m_genericsFederal));
+                foreach (PayrollFieldProxy proxy in foundProxies)
                     appliesToList.Add (proxy);
-                helper2.Clear ();
-                helper2.AddRange (LookupGenericTaxInfoExtFieldName (taxinfoKey, m_genericsState));
-                foreach (PayrollFieldProxy proxy in helper2)
+                foundProxies.Clear ();
+                foundProxies.AddRange (LookupGenericTaxInfoExtFieldName (taxinfoKey, m_genericsState));
+                foreach (PayrollFieldProxy proxy in foundProxies)
                     appliesToList.Add (proxy);
             }
             else
@@ -193,16 +193,16 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
                 {
                     // hardwired fields can be mixed
                     appliesToList.AddRange (MatchTaxInfoExtFieldName (appliesTo));
-                    List<PayrollFieldProxy> helper2 = new List<PayrollFieldProxy> ();
-                    helper2.AddRange (ConvertTaxInfoFieldName (appliesTo));
-                    foreach (PayrollFieldProxy proxy in helper2)
+                    List<PayrollFieldProxy> foundProxies = new List<PayrollFieldProxy> ();
+                    foundProxies.AddRange (ConvertTaxInfoFieldName (appliesTo));
+                    foreach (PayrollFieldProxy proxy in foundProxies)
                         appliesToList.Add (proxy);
                 }
             }
 
             // The table is inverted: each applies-to field becomes the key and this tax is
             // appended to its list of taxes it is excluded from.
-            this.UpdateTaxabilityTable (helper, appliesToList);
+            this.UpdateTaxabilityTable (taxProxy, appliesToList);
         }
 
         /// <summary>

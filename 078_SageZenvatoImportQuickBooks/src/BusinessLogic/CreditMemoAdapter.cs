@@ -224,10 +224,10 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 				// Lines form a linked list through NextTransaction, and 0 ends it. A missing key
 				// is logged and stops the walk, which leaves the memo with only the lines mapped
 				// so far.
-				DataRow[] rowarray1 = m_tranLinesTable.Select( "Key = " + nextTransaction );
-				if ( rowarray1.Length != 0 )
+				DataRow[] matchingRows = m_tranLinesTable.Select( "Key = " + nextTransaction );
+				if ( matchingRows.Length != 0 )
 				{
-					CreditMemosDataSet.TranLinesRow drLine = ( CreditMemosDataSet.TranLinesRow )rowarray1[ 0 ];
+					CreditMemosDataSet.TranLinesRow drLine = ( CreditMemosDataSet.TranLinesRow )matchingRows[ 0 ];
 
 					// jrnlcmdets
 					CustomerCreditMemoDetail detail = new CustomerCreditMemoDetail();

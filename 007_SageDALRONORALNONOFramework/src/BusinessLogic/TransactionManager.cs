@@ -281,7 +281,6 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic
 
         public virtual void AcceptChanges()
         {
-            // Fix for SF #00051405
             // When we are about to accept all changes, if a post event in the form of an anonymous delegate is registered
             // to be invoked after the commit operation has occured - then we -MUST- let go of the entities whose changes
             // are about to  be accepted.  Because if the change set that they reference is changed after the entities have
@@ -320,7 +319,6 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic
 
         public virtual void RejectChanges()
         {
-            // Fix for SF #00051405
             // When we are about to accept all changes, if a post event in the form of an anonymous delegate is registered
             // to be invoked after the commit operation has occured - then we -MUST- let go of the entities whose changes
             // are about to  be accepted.  Because if the change set that they reference is changed after the entities have

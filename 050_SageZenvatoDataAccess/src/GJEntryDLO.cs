@@ -503,7 +503,7 @@ namespace Sage.Zenvato.DataAccess
 
             GJEntryDHO myDHO = (GJEntryDHO)baseDHO;
 
-            // using Byte instead of Boolean because ACUMAB-32501: SQLG caching issue: SQL not identical generates invalid cache entry
+            // using Byte instead of Boolean because of an SQLG caching issue: SQL not identical generates invalid cache entry
             param = AddParameter(command, isReusingCmd, ":HasPartner", DbType.Byte, myDHO.HasPartner);
             // Parameters are positional, so HasPartner must be added before IsReversed, in the
             // same order as the columns of the insert.
@@ -520,7 +520,7 @@ namespace Sage.Zenvato.DataAccess
             switch ((GJEntryPropertyGroup)groupNumber)
             {
                 case GJEntryPropertyGroup.GroupDetail:
-                    // using Byte instead of Boolean because ACUMAB-32501: SQLG caching issue: SQL not identical generates invalid cache entry
+                    // using Byte instead of Boolean because of an SQLG caching issue: SQL not identical generates invalid cache entry
                     param = AddParameter(command, isReusingCmd, ":HasPartner", DbType.Byte, myDHO.HasPartner);
                     // Added in the same order as the placeholders in GetUpdateColumnsForGroup:
                     // HasPartner first, then IsReversed.

@@ -253,7 +253,7 @@ namespace Sage.Zenvato.DataAccess.Query
                                 LEFT JOIN CashFlowTransaction CFT ON CFT.PostOrder = J.PostOrder AND " + this.GetTransactionTypeEx(type) + @"
                                 LEFT JOIN Customers C ON C.CustomerRecordNumber = J.CustVendId ";
                 case CashFlowTransactionType.Quote:
-                    // this join causes query for Quote to return duplicate results. See AB#134532
+                    // this join causes query for Quote to return duplicate results.
                     return @"FROM   JrnlHdr J 
                                 LEFT JOIN CashFlowTransaction CFT ON CFT.PostOrder = J.PostOrder AND " + this.GetTransactionTypeEx(type) + @"
                                 LEFT JOIN Customers C ON C.CustomerRecordNumber = J.CustVendId 
@@ -698,7 +698,7 @@ namespace Sage.Zenvato.DataAccess.Query
 
         }
 
-        // Remove outdated cash flow transactions. Applicable only to a benign situation when the query converts ADP into Due/Original Invoice Dates. See AB#69262
+        // Remove outdated cash flow transactions. Applicable only to a benign situation when the query converts ADP into Due/Original Invoice Dates.
         private string GetDateTypeChangeDeleteModificationQuery()
         {
             return @"DELETE FROM CashFlowTransaction WHERE PostOrder IN 

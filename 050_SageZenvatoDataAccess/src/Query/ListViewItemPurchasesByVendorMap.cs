@@ -40,7 +40,7 @@ namespace Sage.Zenvato.DataAccess.Query
 
         /// <summary>
         /// Used for LastUnitCost column in the SQL query;
-		/// PROJ IBS-7635 - Fetch LastUnitCost only for stock item, substock, serialized item
+		/// Fetch LastUnitCost only for stock item, substock, serialized item
         /// </summary>
         /// <remarks>
         /// This join returns item ids and their last unit cost converted from InvenotryCost table

@@ -126,8 +126,8 @@ namespace Sage.Zenvato.Domain
             Open(null);
         }
 
-        // PMET-52357: Overloaded Open method to support storing secondary arbitrary Identification, Authentication and Authorization credentials. 
-        // PMET-51237/PMET-51270: Add authentication credential storage
+        // Overloaded Open method to support storing secondary arbitrary Identification, Authentication and Authorization credentials. 
+        // Add authentication credential storage
         // By default OpenTemplateMethod store the authentication in private field so it can be access in OpenInteral method
         public void Open(IDictionary<string, object> authenticationCredentials, bool sageDriveHoldLock = false)
         {
@@ -138,7 +138,7 @@ namespace Sage.Zenvato.Domain
             m_authenticationCredentials = authenticationCredentials;
             try
             {
-                // PMET-52357: Replace supplemental creds with patner creds                       
+                // Replace supplemental creds with patner creds                       
                 m_applicationCredentials.ApplySupplementalCredentials(authenticationCredentials);
                 OpenTemplateMethod(sageDriveHoldLock);
             }
@@ -152,7 +152,6 @@ namespace Sage.Zenvato.Domain
 
         public void Close()
         {
-            //PMET-49943
             using (new InteropWrapper<IInteropCaller>("PAWPosting.dll",
                                                       "PAWPosting.InteropCaller",
                                                       BusinessLogic.CompanyContext.Instance.CompanyDataPath))//Close
@@ -210,7 +209,6 @@ namespace Sage.Zenvato.Domain
 
                 try
                 {
-                    //PMET-49943
                     using (new InteropWrapper<IInteropCaller>("PAWPosting.dll",
                                                             "PAWPosting.InteropCaller",
                                                             BusinessLogic.CompanyContext.Instance.CompanyDataPath))//Open
@@ -344,7 +342,7 @@ namespace Sage.Zenvato.Domain
             }
             catch (Exception)
             {
-                // PMET-50409 - Ignore tracking errors
+                // Ignore tracking errors
             }
         }
 
@@ -361,7 +359,7 @@ namespace Sage.Zenvato.Domain
             // reset and the base close runs.
             if (WrappedContext != null)
             {
-                // PMET-50010 - force end data collection session to avoid blocking company backup process during close
+                // force end data collection session to avoid blocking company backup process during close
                 CollectDataInteropHelper.EndSanCollectDataSession();
 
                 // Only SageDriveException, given directly or as the inner exception, is swallowed
@@ -374,7 +372,7 @@ namespace Sage.Zenvato.Domain
                 }
                 catch (Exception ex)
                 {
-                    // PMET-51060: Swallow SageDriveException, a background send Collab file could cause lock conflict and should not prevent company close from proceeding
+                    // Swallow SageDriveException, a background send Collab file could cause lock conflict and should not prevent company close from proceeding
                     if (!(ex is SageDriveException) && (ex.InnerException == null || !(ex.InnerException is SageDriveException)))
                     {
                         throw;
@@ -392,7 +390,7 @@ namespace Sage.Zenvato.Domain
                     // Release Collab Locks on Logout
                     CollaborationUtil.Instance.ReleaseAllLocks(1, CollaborationLockLayer.InnerLayerLock);
 
-                    // PMET-52531 - To prevent the consumer processing a COD payload when COD should not be running (because of concurrency check)
+                    // To prevent the consumer processing a COD payload when COD should not be running (because of concurrency check)
                     // Stop the consume payload background worker because we are finished with the Collab DB for a while 
                     // (until we reopen the company for external use, which starts another background worker).
                     CollaborationUtil.Instance.StopConsumePayloadBackgroundWorker();
@@ -420,7 +418,7 @@ namespace Sage.Zenvato.Domain
             base.CloseInternal();
         }
 
-        // PMET-1326: Method to not create direct access db user on server whenever API is open internally
+        // Method to not create direct access db user on server whenever API is open internally
         // instead do it when API is open by external API caller.
         private static bool IsSDataCallingUs()
         {
@@ -488,7 +486,7 @@ namespace Sage.Zenvato.Domain
         {
             AssertAuthenticationCredentialsValid(authenticationCredentials);
             
-            // PMET-52357: Replace all supplemental creds with partner creds 
+            // Replace all supplemental creds with partner creds 
             m_applicationCredentials.ApplySupplementalCredentials(authenticationCredentials);
 
             // Starts as Authorized, so a company with no access mode, where the checks below are
@@ -498,7 +496,6 @@ namespace Sage.Zenvato.Domain
             OpenForInternalUse();
             try
             {
-                //PMET-49943
                 using (new InteropWrapper<IInteropCaller>("PAWPosting.dll",
                                                            "PAWPosting.InteropCaller",
                                                             BusinessLogic.CompanyContext.Instance.CompanyDataPath))
@@ -635,7 +632,7 @@ namespace Sage.Zenvato.Domain
                         if (!WrappedContext.IsLoginRestricted(apiUser.EarliestLoginTime))
                         {
                             // Check user's permission and convert authorization result to authentication result
-                            if (apiUser.IsActive == true && apiUser.IsNonInteractiveUser == true && !apiUser.IsDeleted && !apiUser.IsCompanyRecord && !apiUser.Inactive && apiUser.IsUserRecord)//PMET-20735
+                            if (apiUser.IsActive == true && apiUser.IsNonInteractiveUser == true && !apiUser.IsDeleted && !apiUser.IsCompanyRecord && !apiUser.Inactive && apiUser.IsUserRecord)
                             {
                                 AuthorizationResult = apiAppAccess.Access;
                                 // Once (a first OEM open) is turned into Pending in the stored record but lets
@@ -749,7 +746,7 @@ namespace Sage.Zenvato.Domain
         {
             base.OnOpened();
 
-            // PMET-49820: Start a data collection session if data collection feature is enabled and available
+            // Start a data collection session if data collection feature is enabled and available
             CollectDataInteropHelper.StartSanCollectDataSession();
         }
 

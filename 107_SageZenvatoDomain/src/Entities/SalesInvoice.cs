@@ -725,12 +725,12 @@ namespace Sage.Zenvato.Domain.Entities
 		/// </remarks>
 		protected override bool ValidateInternal(ValidationProblemList problemList)
 		{
-			// Bug 341915: When the sales order has been changed, report a problem.
+			// When the sales order has been changed, report a problem.
 			bool salesOrderValid = this.ValidateSalesOrderDetails(problemList);
-			// Bug 375065: Not allow to change proposal here.
+			// Not allow to change proposal here.
 			if (salesOrderValid)
 				this.ValidateProposalsDetails(problemList);
-			// Bug 351246: One can not add transaction to a period ending the same day as a void.
+			// One can not add transaction to a period ending the same day as a void.
 			if (salesOrderValid)
 				this.ValidateEditingVoidedTransactions(problemList);
 			if (salesOrderValid)

@@ -43,7 +43,7 @@ public class StatusCodeDLO : ZenvatoDLO
 	public override string ColumnNameFromEnum(Enum value)
 	{
 		string result = null;
-		switch ((StatusCodeProperty)(object)value)
+		switch ((StatusCodeProperty)value)
 		{
 		case StatusCodeProperty.RecordNumber:
 			result = "RecordNumber";
@@ -133,11 +133,11 @@ public class StatusCodeDLO : ZenvatoDLO
 
 	protected override IDbDataParameter AppendValueParameter(IDbCommand command, string parameterName, PropertySortOrder sortOrder, EntityDHO dho)
 	{
-		StatusCodeDHO statusCodeDHO = (StatusCodeDHO)(object)dho;
+		StatusCodeDHO statusCodeDHO = (StatusCodeDHO)dho;
 		IDbDataParameter dbDataParameter = command.CreateParameter();
 		// The sort property picks the value, DbType and size of the parameter; properties not
 		// listed throw rather than bind an untyped value.
-		switch ((StatusCodeProperty)(object)sortOrder.Property)
+		switch ((StatusCodeProperty)sortOrder.Property)
 		{
 		case StatusCodeProperty.RecordNumber:
 			dbDataParameter.Value = statusCodeDHO.RecordNumber;
@@ -191,7 +191,7 @@ public class StatusCodeDLO : ZenvatoDLO
 			throw new InvalidCastException("Unknown property given.");
 		}
 		dbDataParameter.ParameterName = parameterName;
-		command.Parameters.Add((object)dbDataParameter);
+		command.Parameters.Add(dbDataParameter);
 		return dbDataParameter;
 	}
 
@@ -212,7 +212,7 @@ public class StatusCodeDLO : ZenvatoDLO
 		}
 		else
 		{
-			((LogFile)(object)base.Log).Error((LogFile.LogCategory)5, "Bad key type given for StatusCode");
+			base.Log.Error((LogFile.LogCategory)5, "Bad key type given for StatusCode");
 			throw new ArgumentException("Unknown key type", "key");
 		}
 		return result;
@@ -223,14 +223,14 @@ public class StatusCodeDLO : ZenvatoDLO
 		base.PostExecuteCommand(operation, dho, groupNumber, dbOperation, command);
 		if (operation == DbOperationType.Insert)
 		{
-			StatusCodeDHO statusCodeDHO = (StatusCodeDHO)(object)dho;
+			StatusCodeDHO statusCodeDHO = (StatusCodeDHO)dho;
 			// Only the first group of a newly added entity carries the generated record number
 			// back into the DHO.
 			if (groupNumber == 0 && statusCodeDHO.IsAdded)
 			{
 				// Relies on :RecordNumber being the first parameter added by
 				// AddInsertCommandParametersForDHO, as long as the base adds none ahead of it.
-				IDbDataParameter dbDataParameter = ((System.Collections.IList)command.Parameters)[0] as IDbDataParameter;
+				IDbDataParameter dbDataParameter = command.Parameters[0] as IDbDataParameter;
 				if (dbDataParameter != null)
 				{
 					statusCodeDHO.RecordNumber = Convert.ToInt32(dbDataParameter.Value);
@@ -244,7 +244,7 @@ public class StatusCodeDLO : ZenvatoDLO
 		// Columns are read by position, so this order must match the field list in
 		// SelectFieldsForGroup exactly.
 		base.FillDHOFromReader(groupNumber, record, baseDHO, ref currentColumn);
-		StatusCodeDHO statusCodeDHO = (StatusCodeDHO)(object)baseDHO;
+		StatusCodeDHO statusCodeDHO = (StatusCodeDHO)baseDHO;
 		if (groupNumber == 0)
 		{
 			statusCodeDHO.RecordNumber = GetInt32(record, currentColumn++);
@@ -257,11 +257,11 @@ public class StatusCodeDLO : ZenvatoDLO
 			statusCodeDHO.Instructions = GetString(record, currentColumn++);
 			statusCodeDHO.DefaultAssignee = GetString(record, currentColumn++);
 			statusCodeDHO.DefaultAssigneeType = GetInt32(record, currentColumn++);
-			((ZenvatoDHO)statusCodeDHO).MyRevision.RevisionNumber = GetUInt32(record, currentColumn++);
-			((EntityDHO)(object)statusCodeDHO).IsUnchanged = true;
+			statusCodeDHO.MyRevision.RevisionNumber = GetUInt32(record, currentColumn++);
+			statusCodeDHO.IsUnchanged = true;
 			return;
 		}
-		throw new ApplicationException(string.Format("Group {0} is not supported by {1}.", groupNumber.ToString(), ((object)this).GetType().Name));
+		throw new ApplicationException(string.Format("Group {0} is not supported by {1}.", groupNumber.ToString(), GetType().Name));
 	}
 
 	protected override string SelectFieldsForGroup(int groupNumber)
@@ -279,7 +279,7 @@ public class StatusCodeDLO : ZenvatoDLO
 		}
 		else
 		{
-			throw new ApplicationException(string.Format("Group {0} is not supported by {1}.", groupNumber.ToString(), ((object)this).GetType().Name));
+			throw new ApplicationException(string.Format("Group {0} is not supported by {1}.", groupNumber.ToString(), GetType().Name));
 		}
 		return text;
 	}
@@ -287,52 +287,52 @@ public class StatusCodeDLO : ZenvatoDLO
 	protected override void AddInsertCommandParametersForDHO(EntityDHO baseDHO, IDbCommand command, DbOperationContext dbOperation, bool isReusingCmd)
 	{
 		base.AddInsertCommandParametersForDHO(baseDHO, command, dbOperation, isReusingCmd);
-		StatusCodeDHO statusCodeDHO = (StatusCodeDHO)(object)baseDHO;
+		StatusCodeDHO statusCodeDHO = (StatusCodeDHO)baseDHO;
 		// Output parameter whose value PostExecuteCommand copies into RecordNumber after the
 		// insert; the 0 only fills the slot.
 		IDbDataParameter val = EntityDLO.AddParameter(command, isReusingCmd, ":RecordNumber", DbType.UInt32, 0);
-		((IDataParameter)val).Direction = ParameterDirection.Output;
-		IDbDataParameter val2 = EntityDLO.AddGuidParameter(command, isReusingCmd, ":StatusKey", statusCodeDHO.StatusKey);
-		IDbDataParameter val3 = EntityDLO.AddParameter(command, isReusingCmd, ":StatusName", DbType.String, statusCodeDHO.StatusName);
-		IDbDataParameter val4 = EntityDLO.AddParameter(command, isReusingCmd, ":StatusType", DbType.Int32, (int)statusCodeDHO.StatusType);
-		IDbDataParameter val5 = EntityDLO.AddParameter(command, isReusingCmd, ":Sequence", DbType.UInt32, statusCodeDHO.Sequence);
-		IDbDataParameter val6 = EntityDLO.AddParameter(command, isReusingCmd, ":DefaultSelection", DbType.Byte, statusCodeDHO.IsDefaultSelection);
-		IDbDataParameter val7 = EntityDLO.AddParameter(command, isReusingCmd, ":ARGBColor", DbType.Int32, statusCodeDHO.ARGBColorValue);
-		IDbDataParameter val8 = EntityDLO.AddParameter(command, isReusingCmd, ":Instructions", DbType.String, statusCodeDHO.Instructions);
-		IDbDataParameter val9 = EntityDLO.AddParameter(command, isReusingCmd, ":DefaultAssignee", DbType.String, statusCodeDHO.DefaultAssignee);
-		IDbDataParameter val10 = EntityDLO.AddParameter(command, isReusingCmd, ":DfltAssigneeType", DbType.Int32, statusCodeDHO.DefaultAssigneeType);
+		val.Direction = ParameterDirection.Output;
+		EntityDLO.AddGuidParameter(command, isReusingCmd, ":StatusKey", statusCodeDHO.StatusKey);
+		EntityDLO.AddParameter(command, isReusingCmd, ":StatusName", DbType.String, statusCodeDHO.StatusName);
+		EntityDLO.AddParameter(command, isReusingCmd, ":StatusType", DbType.Int32, (int)statusCodeDHO.StatusType);
+		EntityDLO.AddParameter(command, isReusingCmd, ":Sequence", DbType.UInt32, statusCodeDHO.Sequence);
+		EntityDLO.AddParameter(command, isReusingCmd, ":DefaultSelection", DbType.Byte, statusCodeDHO.IsDefaultSelection);
+		EntityDLO.AddParameter(command, isReusingCmd, ":ARGBColor", DbType.Int32, statusCodeDHO.ARGBColorValue);
+		EntityDLO.AddParameter(command, isReusingCmd, ":Instructions", DbType.String, statusCodeDHO.Instructions);
+		EntityDLO.AddParameter(command, isReusingCmd, ":DefaultAssignee", DbType.String, statusCodeDHO.DefaultAssignee);
+		EntityDLO.AddParameter(command, isReusingCmd, ":DfltAssigneeType", DbType.Int32, statusCodeDHO.DefaultAssigneeType);
 		// A new row is written with its revision already one ahead, for example 0 becomes 1.
-		IDbDataParameter val11 = EntityDLO.AddParameter(command, isReusingCmd, ":LastUpdateCounter", DbType.UInt32, statusCodeDHO.MyRevision.RevisionNumber + 1);
+		EntityDLO.AddParameter(command, isReusingCmd, ":LastUpdateCounter", DbType.UInt32, statusCodeDHO.MyRevision.RevisionNumber + 1);
 	}
 
 	protected override void AddUpdateCommandParametersForDHO(int groupNumber, EntityDHO baseDHO, IDbCommand command, DbOperationContext dbOperation, bool isReusingCmd)
 	{
 		base.AddUpdateCommandParametersForDHO(groupNumber, baseDHO, command, dbOperation, isReusingCmd);
-		StatusCodeDHO statusCodeDHO = (StatusCodeDHO)(object)baseDHO;
+		StatusCodeDHO statusCodeDHO = (StatusCodeDHO)baseDHO;
 		if (groupNumber == 0)
 		{
-			IDbDataParameter val = EntityDLO.AddGuidParameter(command, isReusingCmd, ":StatusKey", statusCodeDHO.StatusKey);
-			IDbDataParameter val2 = EntityDLO.AddParameter(command, isReusingCmd, ":StatusName", DbType.String, statusCodeDHO.StatusName);
-			IDbDataParameter val3 = EntityDLO.AddParameter(command, isReusingCmd, ":StatusType", DbType.Int32, (int)statusCodeDHO.StatusType);
-			IDbDataParameter val4 = EntityDLO.AddParameter(command, isReusingCmd, ":Sequence", DbType.UInt32, statusCodeDHO.Sequence);
-			IDbDataParameter val5 = EntityDLO.AddParameter(command, isReusingCmd, ":DefaultSelection", DbType.Byte, statusCodeDHO.IsDefaultSelection);
-			IDbDataParameter val6 = EntityDLO.AddParameter(command, isReusingCmd, ":ARGBColor", DbType.Int32, statusCodeDHO.ARGBColorValue);
-			IDbDataParameter val7 = EntityDLO.AddParameter(command, isReusingCmd, ":Instructions", DbType.String, statusCodeDHO.Instructions);
-			IDbDataParameter val8 = EntityDLO.AddParameter(command, isReusingCmd, ":DefaultAssignee", DbType.String, statusCodeDHO.DefaultAssignee);
-			IDbDataParameter val9 = EntityDLO.AddParameter(command, isReusingCmd, ":DfltAssigneeType", DbType.Int32, statusCodeDHO.DefaultAssigneeType);
+			EntityDLO.AddGuidParameter(command, isReusingCmd, ":StatusKey", statusCodeDHO.StatusKey);
+			EntityDLO.AddParameter(command, isReusingCmd, ":StatusName", DbType.String, statusCodeDHO.StatusName);
+			EntityDLO.AddParameter(command, isReusingCmd, ":StatusType", DbType.Int32, (int)statusCodeDHO.StatusType);
+			EntityDLO.AddParameter(command, isReusingCmd, ":Sequence", DbType.UInt32, statusCodeDHO.Sequence);
+			EntityDLO.AddParameter(command, isReusingCmd, ":DefaultSelection", DbType.Byte, statusCodeDHO.IsDefaultSelection);
+			EntityDLO.AddParameter(command, isReusingCmd, ":ARGBColor", DbType.Int32, statusCodeDHO.ARGBColorValue);
+			EntityDLO.AddParameter(command, isReusingCmd, ":Instructions", DbType.String, statusCodeDHO.Instructions);
+			EntityDLO.AddParameter(command, isReusingCmd, ":DefaultAssignee", DbType.String, statusCodeDHO.DefaultAssignee);
+			EntityDLO.AddParameter(command, isReusingCmd, ":DfltAssigneeType", DbType.Int32, statusCodeDHO.DefaultAssigneeType);
 			// The current revision is sent, and the column text "= ?+1" makes the database store
 			// one more, for example 4 is stored as 5.
-			IDbDataParameter val10 = EntityDLO.AddParameter(command, isReusingCmd, ":LastUpdateCounter", DbType.UInt32, statusCodeDHO.MyRevision.RevisionNumber);
+			EntityDLO.AddParameter(command, isReusingCmd, ":LastUpdateCounter", DbType.UInt32, statusCodeDHO.MyRevision.RevisionNumber);
 			return;
 		}
-		throw new ApplicationException(string.Format("Group {0} is not supported by {1}.", groupNumber.ToString(), ((object)this).GetType().Name));
+		throw new ApplicationException(string.Format("Group {0} is not supported by {1}.", groupNumber.ToString(), GetType().Name));
 	}
 
 	protected override void AddUpdateWhereParametersForDHO(int groupNumber, EntityDHO baseDHO, IDbCommand command, DbOperationContext dbOperation, bool isReusingCmd)
 	{
 		base.AddUpdateWhereParametersForDHO(groupNumber, baseDHO, command, dbOperation, isReusingCmd);
-		StatusCodeDHO statusCodeDHO = (StatusCodeDHO)(object)baseDHO;
-		IDbDataParameter val = EntityDLO.AddGuidParameter(command, isReusingCmd, ":WhStatusKey", statusCodeDHO.StatusKey);
+		StatusCodeDHO statusCodeDHO = (StatusCodeDHO)baseDHO;
+		EntityDLO.AddGuidParameter(command, isReusingCmd, ":WhStatusKey", statusCodeDHO.StatusKey);
 		// Later groups compare against revision + 1, since by then group 0 has already raised the
 		// counter in the same save.
 		uint num = statusCodeDHO.MyRevision.RevisionNumber;
@@ -340,7 +340,7 @@ public class StatusCodeDLO : ZenvatoDLO
 		{
 			num++;
 		}
-		IDbDataParameter val2 = EntityDLO.AddParameter(command, isReusingCmd, ":WhLastUpdateCounter", DbType.UInt32, num);
+		EntityDLO.AddParameter(command, isReusingCmd, ":WhLastUpdateCounter", DbType.UInt32, num);
 	}
 
 	protected override string GetUpdateColumnsForGroup(int groupNumber)
@@ -358,7 +358,7 @@ public class StatusCodeDLO : ZenvatoDLO
 		}
 		else
 		{
-			throw new ApplicationException(string.Format("Group {0} is not supported by {1}.", groupNumber.ToString(), ((object)this).GetType().Name));
+			throw new ApplicationException(string.Format("Group {0} is not supported by {1}.", groupNumber.ToString(), GetType().Name));
 		}
 		return text;
 	}

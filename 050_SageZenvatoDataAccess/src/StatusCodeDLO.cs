@@ -212,7 +212,7 @@ public class StatusCodeDLO : ZenvatoDLO
 		}
 		else
 		{
-			base.Log.Error((LogFile.LogCategory)5, "Bad key type given for StatusCode");
+			base.Log.Error(LogFile.LogCategory.DLOMethod, "Bad key type given for StatusCode");
 			throw new ArgumentException("Unknown key type", "key");
 		}
 		return result;

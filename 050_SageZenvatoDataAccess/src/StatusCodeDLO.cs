@@ -266,22 +266,22 @@ public class StatusCodeDLO : ZenvatoDLO
 
 	protected override string SelectFieldsForGroup(int groupNumber)
 	{
-		string text = base.SelectFieldsForGroup(groupNumber);
-		if (text != null && text.Length != 0)
+		string resultString = base.SelectFieldsForGroup(groupNumber);
+		if (resultString != null && resultString.Length != 0)
 		{
-			text += ", ";
+			resultString += ", ";
 		}
 		if (groupNumber == 0)
 		{
 			// The order here fixes the column indexes that FillDHOFromReader reads; add or move
 			// columns in both places together.
-			text += "\"RecordNumber\", \"StatusKey\", \"StatusName\", \"StatusType\", \"DefaultSelection\", \"Sequence\", \"ARGBColor\", \"Instructions\", \"DefaultAssignee\", \"DfltAssigneeType\", \"LastUpdateCounter\"";
+			resultString += "\"RecordNumber\", \"StatusKey\", \"StatusName\", \"StatusType\", \"DefaultSelection\", \"Sequence\", \"ARGBColor\", \"Instructions\", \"DefaultAssignee\", \"DfltAssigneeType\", \"LastUpdateCounter\"";
 		}
 		else
 		{
 			throw new ApplicationException(string.Format("Group {0} is not supported by {1}.", groupNumber.ToString(), GetType().Name));
 		}
-		return text;
+		return resultString;
 	}
 
 	protected override void AddInsertCommandParametersForDHO(EntityDHO baseDHO, IDbCommand command, DbOperationContext dbOperation, bool isReusingCmd)
@@ -290,8 +290,8 @@ public class StatusCodeDLO : ZenvatoDLO
 		StatusCodeDHO statusCodeDHO = (StatusCodeDHO)baseDHO;
 		// Output parameter whose value PostExecuteCommand copies into RecordNumber after the
 		// insert; the 0 only fills the slot.
-		IDbDataParameter val = EntityDLO.AddParameter(command, isReusingCmd, ":RecordNumber", DbType.UInt32, 0);
-		val.Direction = ParameterDirection.Output;
+		IDbDataParameter recordNumberParameter = EntityDLO.AddParameter(command, isReusingCmd, ":RecordNumber", DbType.UInt32, 0);
+		recordNumberParameter.Direction = ParameterDirection.Output;
 		EntityDLO.AddGuidParameter(command, isReusingCmd, ":StatusKey", statusCodeDHO.StatusKey);
 		EntityDLO.AddParameter(command, isReusingCmd, ":StatusName", DbType.String, statusCodeDHO.StatusName);
 		EntityDLO.AddParameter(command, isReusingCmd, ":StatusType", DbType.Int32, (int)statusCodeDHO.StatusType);
@@ -335,51 +335,51 @@ public class StatusCodeDLO : ZenvatoDLO
 		EntityDLO.AddGuidParameter(command, isReusingCmd, ":WhStatusKey", statusCodeDHO.StatusKey);
 		// Later groups compare against revision + 1, since by then group 0 has already raised the
 		// counter in the same save.
-		uint num = statusCodeDHO.MyRevision.RevisionNumber;
+		uint revisionNumber = statusCodeDHO.MyRevision.RevisionNumber;
 		if (0 < groupNumber)
 		{
-			num++;
+			revisionNumber++;
 		}
-		EntityDLO.AddParameter(command, isReusingCmd, ":WhLastUpdateCounter", DbType.UInt32, num);
+		EntityDLO.AddParameter(command, isReusingCmd, ":WhLastUpdateCounter", DbType.UInt32, revisionNumber);
 	}
 
 	protected override string GetUpdateColumnsForGroup(int groupNumber)
 	{
-		string text = base.GetUpdateColumnsForGroup(groupNumber);
-		if (text != null && text.Length != 0)
+		string resultString = base.GetUpdateColumnsForGroup(groupNumber);
+		if (resultString != null && resultString.Length != 0)
 		{
-			text += ", ";
+			resultString += ", ";
 		}
 		if (groupNumber == 0)
 		{
 			// Placeholders are positional, so this order must match the parameter order in
 			// AddUpdateCommandParametersForDHO.
-			text += "\"StatusKey\" = ?, \"StatusName\" = ?, \"StatusType\" = ?, \"Sequence\" = ?, \"DefaultSelection\" = ?, \"ARGBColor\" = ?, \"Instructions\" = ?, \"DefaultAssignee\" = ?, \"DfltAssigneeType\" = ?, \"LastUpdateCounter\" = ?+1";
+			resultString += "\"StatusKey\" = ?, \"StatusName\" = ?, \"StatusType\" = ?, \"Sequence\" = ?, \"DefaultSelection\" = ?, \"ARGBColor\" = ?, \"Instructions\" = ?, \"DefaultAssignee\" = ?, \"DfltAssigneeType\" = ?, \"LastUpdateCounter\" = ?+1";
 		}
 		else
 		{
 			throw new ApplicationException(string.Format("Group {0} is not supported by {1}.", groupNumber.ToString(), GetType().Name));
 		}
-		return text;
+		return resultString;
 	}
 
 	protected override string GetWhereClause()
 	{
-		string text = base.GetWhereClause();
+		string resultString = base.GetWhereClause();
 		// Matching on LastUpdateCounter makes an update touch no row when someone else saved the
 		// record first.
-		string text2 = "\"StatusKey\" = ? AND \"LastUpdateCounter\" = ?";
-		if (text == null || text.Length == 0)
+		string keyAndRevisionClause = "\"StatusKey\" = ? AND \"LastUpdateCounter\" = ?";
+		if (resultString == null || resultString.Length == 0)
 		{
-			text = text2;
+			resultString = keyAndRevisionClause;
 		}
 		else
 		{
 			// Both parts are bracketed so an OR in the base clause cannot weaken the key and
 			// revision check.
-			text = string.Format("({0}) AND ({1})", text, text2);
+			resultString = string.Format("({0}) AND ({1})", resultString, keyAndRevisionClause);
 		}
-		return text;
+		return resultString;
 	}
 
 	public static StatusCodeDLO Instance

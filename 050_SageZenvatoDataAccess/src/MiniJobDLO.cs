@@ -266,28 +266,28 @@ namespace Sage.Zenvato.DataAccess
 			{
 				case MiniJobProperty.ActiveDates_From:
 					// Active dates come from the ActiveDates pair and are sent as Date values.
-					parameter.Value = (object)typedDho.ActiveDates.From;
+					parameter.Value = typedDho.ActiveDates.From;
 					parameter.DbType = DbType.Date;
 					break;
 				case MiniJobProperty.ActiveDates_To:
-					parameter.Value = (object)typedDho.ActiveDates.To;
+					parameter.Value = typedDho.ActiveDates.To;
 					parameter.DbType = DbType.Date;
 					break;
 				case MiniJobProperty.CustomerId:
 					// CustomerId is a Customers column reached through the join, not a column of
 					// Jobs itself.
-					parameter.Value = (object)typedDho.CustomerId;
+					parameter.Value = typedDho.CustomerId;
 					parameter.DbType = DbType.String;
 					parameter.Size = 20;
 					break;
 				case MiniJobProperty.CustomerRecordNumber:
 					// CustomerRecordNumber and BillingMethod are sent as UInt32 because the
 					// columns are unsigned; they are read back with GetUInt32 and cast to int.
-					parameter.Value = (object)typedDho.CustomerRecordNumber;
+					parameter.Value = typedDho.CustomerRecordNumber;
 					parameter.DbType = DbType.UInt32;
 					break;
 				case MiniJobProperty.Description:
-					parameter.Value = (object)typedDho.Description;
+					parameter.Value = typedDho.Description;
 					parameter.DbType = DbType.String;
 					parameter.Size = 30;
 					break;
@@ -298,28 +298,28 @@ namespace Sage.Zenvato.DataAccess
 					parameter.Size = 16;
 					break;
 				case MiniJobProperty.BillingMethod:
-					parameter.Value = (object)typedDho.BillingMethod;
+					parameter.Value = typedDho.BillingMethod;
 					parameter.DbType = DbType.UInt32;
 					break;
 				case MiniJobProperty.HasPhases:
-					parameter.Value = (object)typedDho.HasPhases;
+					parameter.Value = typedDho.HasPhases;
 					parameter.DbType = DbType.Byte;
 					break;
 				case MiniJobProperty.ID:
-					parameter.Value = (object)typedDho.ID;
+					parameter.Value = typedDho.ID;
 					parameter.DbType = DbType.String;
 					parameter.Size = 20;
 					break;
 				case MiniJobProperty.Inactive:
-					parameter.Value = (object)typedDho.Inactive;
+					parameter.Value = typedDho.Inactive;
 					parameter.DbType = DbType.Byte;
 					break;
 				case MiniJobProperty.RecordNumber:
-					parameter.Value = (object)typedDho.RecordNumber;
+					parameter.Value = typedDho.RecordNumber;
 					parameter.DbType = DbType.Int32;
 					break;
 				case MiniJobProperty.Revision:
-					parameter.Value = (object)typedDho.Revision;
+					parameter.Value = typedDho.Revision;
 					parameter.DbType = DbType.UInt32;
 					break;
 				default:

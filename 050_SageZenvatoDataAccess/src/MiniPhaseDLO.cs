@@ -216,7 +216,7 @@ namespace Sage.Zenvato.DataAccess
 			switch ((MiniPhaseProperty)sortOrder.Property)
 			{
 				case MiniPhaseProperty.Description:
-					parameter.Value = (object)typedDho.Description;
+					parameter.Value = typedDho.Description;
 					parameter.DbType = DbType.String;
 					// Sizes here match the column widths, e.g. 20 for PhaseID, the same limit that
 					// ValidateKeyLengths enforces.
@@ -231,24 +231,24 @@ namespace Sage.Zenvato.DataAccess
 				case MiniPhaseProperty.HasCostCodes:
 					// Booleans are sent as bytes, matching the GetBooleanByte reads in
 					// FillDHOFromReader.
-					parameter.Value = (object)typedDho.HasCostCodes;
+					parameter.Value = typedDho.HasCostCodes;
 					parameter.DbType = DbType.Byte;
 					break;
 				case MiniPhaseProperty.ID:
-					parameter.Value = (object)typedDho.ID;
+					parameter.Value = typedDho.ID;
 					parameter.DbType = DbType.String;
 					parameter.Size = 20;
 					break;
 				case MiniPhaseProperty.Inactive:
-					parameter.Value = (object)typedDho.Inactive;
+					parameter.Value = typedDho.Inactive;
 					parameter.DbType = DbType.Byte;
 					break;
 				case MiniPhaseProperty.RecordNumber:
-					parameter.Value = (object)typedDho.RecordNumber;
+					parameter.Value = typedDho.RecordNumber;
 					parameter.DbType = DbType.Int32;
 					break;
 				case MiniPhaseProperty.Revision:
-					parameter.Value = (object)typedDho.Revision;
+					parameter.Value = typedDho.Revision;
 					parameter.DbType = DbType.UInt32;
 					break;
 				default:

@@ -129,7 +129,7 @@ namespace Sage.Zenvato.DataAccess
 		{
 			string columnName = null;
 			// Any enum value without a case falls through and returns null instead of throwing.
-			switch ((PropertyEnums.ArchivedBudgetSummaryProperty)(object)value)
+			switch ((PropertyEnums.ArchivedBudgetSummaryProperty)value)
 			{
 				case PropertyEnums.ArchivedBudgetSummaryProperty.BudgetGuid:
 					columnName = "BudgetGUID";
@@ -191,9 +191,9 @@ namespace Sage.Zenvato.DataAccess
 		{
 			// The double cast through object throws InvalidCastException if the DHO or property
 			// enum belongs to another entity.
-			ArchivedBudgetSummaryDHO theDHO = (ArchivedBudgetSummaryDHO)(object)dho;
+			ArchivedBudgetSummaryDHO theDHO = (ArchivedBudgetSummaryDHO)dho;
             IDbDataParameter newParam = command.CreateParameter();
-			switch ((PropertyEnums.ArchivedBudgetSummaryProperty)(object)sortOrder.Property)
+			switch ((PropertyEnums.ArchivedBudgetSummaryProperty)sortOrder.Property)
 			{
 				case PropertyEnums.ArchivedBudgetSummaryProperty.BudgetGuid:
 					newParam.Value = theDHO.BudgetGuid.ToByteArray();
@@ -289,7 +289,7 @@ namespace Sage.Zenvato.DataAccess
 			// The base call runs first and advances currentColumn past any columns it reads, so
 			// the reads below start after them.
 			base.FillDHOFromReader(groupNumber, record, baseDHO, ref currentColumn);
-			ArchivedBudgetSummaryDHO theDHO = (ArchivedBudgetSummaryDHO)(object)baseDHO;
+			ArchivedBudgetSummaryDHO theDHO = (ArchivedBudgetSummaryDHO)baseDHO;
 
 			switch (groupNumber)
 			{
@@ -362,7 +362,7 @@ namespace Sage.Zenvato.DataAccess
 			// positional "?" markers bind by order rather than by name.
 			base.AddInsertCommandParametersForDHO(baseDHO, command, dbOperation, isReusingCmd);
             IDbDataParameter param;
-			ArchivedBudgetSummaryDHO theDHO = (ArchivedBudgetSummaryDHO)(object)baseDHO;
+			ArchivedBudgetSummaryDHO theDHO = (ArchivedBudgetSummaryDHO)baseDHO;
 			param = EntityDLO.AddGuidParameter(command, isReusingCmd, ":BudgetGUID", theDHO.BudgetGuid);
 			param = EntityDLO.AddGuidParameter(command, isReusingCmd, ":AccountGUID", theDHO.AccountGuid);
 			param = EntityDLO.AddParameter(command, isReusingCmd, ":ArchivedPeriod", DbType.Int32, theDHO.ArchivedPeriod);
@@ -382,7 +382,7 @@ namespace Sage.Zenvato.DataAccess
 		{ 
 			base.AddUpdateCommandParametersForDHO(groupNumber, baseDHO, command, dbOperation, isReusingCmd);
             IDbDataParameter param;
-			ArchivedBudgetSummaryDHO theDHO = (ArchivedBudgetSummaryDHO)(object)baseDHO;
+			ArchivedBudgetSummaryDHO theDHO = (ArchivedBudgetSummaryDHO)baseDHO;
 			switch (groupNumber)
 			{
 				case 0: // Base group.
@@ -416,7 +416,7 @@ namespace Sage.Zenvato.DataAccess
 		{ 
 			base.AddUpdateWhereParametersForDHO(groupNumber, baseDHO, command, dbOperation, isReusingCmd);
             IDbDataParameter param;
-			ArchivedBudgetSummaryDHO theDHO = (ArchivedBudgetSummaryDHO)(object)baseDHO;
+			ArchivedBudgetSummaryDHO theDHO = (ArchivedBudgetSummaryDHO)baseDHO;
 			// The Wh parameters carry the key from the DHO and bind to the three "?" markers in
 			// GetWhereClause, in the same order.
 			param = EntityDLO.AddGuidParameter(command, isReusingCmd, ":WhBudgetGUID", theDHO.BudgetGuid);

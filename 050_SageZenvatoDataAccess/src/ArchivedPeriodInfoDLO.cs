@@ -130,7 +130,7 @@ namespace Sage.Zenvato.DataAccess
 		{
 			string columnName = null;
 			// An enum value without a case returns null instead of throwing.
-			switch ((PropertyEnums.ArchivedPeriodInfoProperty)(object)value)
+			switch ((PropertyEnums.ArchivedPeriodInfoProperty)value)
 			{
 				case PropertyEnums.ArchivedPeriodInfoProperty.ArchivedPeriod:
 					columnName = "ArchivedPeriod";
@@ -191,9 +191,9 @@ namespace Sage.Zenvato.DataAccess
 		/// <returns>The newly created parameter for the given property and command.</returns>
         protected override IDbDataParameter AppendValueParameter(IDbCommand command, string parameterName, PropertySortOrder sortOrder, EntityDHO dho)
 		{
-			ArchivedPeriodInfoDHO theDHO = (ArchivedPeriodInfoDHO)(object)dho;
+			ArchivedPeriodInfoDHO theDHO = (ArchivedPeriodInfoDHO)dho;
             IDbDataParameter newParam = command.CreateParameter();
-			switch ((PropertyEnums.ArchivedPeriodInfoProperty)(object)sortOrder.Property)
+			switch ((PropertyEnums.ArchivedPeriodInfoProperty)sortOrder.Property)
 			{
 				case PropertyEnums.ArchivedPeriodInfoProperty.ArchivedPeriod:
 					newParam.Value = theDHO.ArchivedPeriod;
@@ -257,7 +257,7 @@ namespace Sage.Zenvato.DataAccess
 		{
 			// The base call moves currentColumn past its own columns before the reads below.
 			base.FillDHOFromReader(groupNumber, record, baseDHO, ref currentColumn);
-			ArchivedPeriodInfoDHO theDHO = (ArchivedPeriodInfoDHO)(object)baseDHO;
+			ArchivedPeriodInfoDHO theDHO = (ArchivedPeriodInfoDHO)baseDHO;
 
 			switch (groupNumber)
 			{
@@ -326,7 +326,7 @@ namespace Sage.Zenvato.DataAccess
 		{ 
 			base.AddInsertCommandParametersForDHO(baseDHO, command, dbOperation, isReusingCmd);
             IDbDataParameter param;
-			ArchivedPeriodInfoDHO theDHO = (ArchivedPeriodInfoDHO)(object)baseDHO;
+			ArchivedPeriodInfoDHO theDHO = (ArchivedPeriodInfoDHO)baseDHO;
 			// Parameters are added in column order because the "?" markers bind by position.
 			param = EntityDLO.AddParameter(command, isReusingCmd, ":ArchivedPeriod", DbType.Int32, theDHO.ArchivedPeriod);
 			param = EntityDLO.AddParameter(command, isReusingCmd, ":StartDate", DbType.Date, theDHO.DateRange.From);
@@ -347,7 +347,7 @@ namespace Sage.Zenvato.DataAccess
 		{ 
 			base.AddUpdateCommandParametersForDHO(groupNumber, baseDHO, command, dbOperation, isReusingCmd);
             IDbDataParameter param;
-			ArchivedPeriodInfoDHO theDHO = (ArchivedPeriodInfoDHO)(object)baseDHO;
+			ArchivedPeriodInfoDHO theDHO = (ArchivedPeriodInfoDHO)baseDHO;
 			switch (groupNumber)
 			{
 				case 0: // Base group.
@@ -380,7 +380,7 @@ namespace Sage.Zenvato.DataAccess
 		{ 
 			base.AddUpdateWhereParametersForDHO(groupNumber, baseDHO, command, dbOperation, isReusingCmd);
             IDbDataParameter param;
-			ArchivedPeriodInfoDHO theDHO = (ArchivedPeriodInfoDHO)(object)baseDHO;
+			ArchivedPeriodInfoDHO theDHO = (ArchivedPeriodInfoDHO)baseDHO;
 			// Binds the single "?" in GetWhereClause to the period held by the DHO.
 			param = EntityDLO.AddParameter(command, isReusingCmd, ":WhArchivedPeriod", DbType.Int32, theDHO.ArchivedPeriod);
 		}

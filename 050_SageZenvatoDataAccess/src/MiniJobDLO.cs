@@ -421,10 +421,10 @@ namespace Sage.Zenvato.DataAccess
 			if (keyInfoType is KeyInfo<bool, string>)
 			{
 				// The key query must return the inactive flag in column 0 and the ID in column 1.
-				bool val1 = GetBooleanByte(reader, 0);
-				string val2 = GetString(reader, 1);
+				bool inactive = GetBooleanByte(reader, 0);
+				string id = GetString(reader, 1);
 
-				newKey = new KeyInfo<bool, string>(val1, val2);
+				newKey = new KeyInfo<bool, string>(inactive, id);
 			}
 			else
 			{

@@ -357,10 +357,10 @@ namespace Sage.Zenvato.DataAccess
 			{
 				// Columns 0 and 1 must be selected in the order inactive flag, then ID, to match
 				// LookupKeyColumnNames.
-				bool val1 = GetBooleanByte(reader, 0);
-				string val2 = GetString(reader, 1);
+				bool inactive = GetBooleanByte(reader, 0);
+				string id = GetString(reader, 1);
 
-				newKey = new KeyInfo<bool, string>(val1, val2);
+				newKey = new KeyInfo<bool, string>(inactive, id);
 			}
 			else
 			{

@@ -56,8 +56,8 @@ namespace Sage.Zenvato.DataAccess.Query
             string MapString = "CASE WHEN HDR.TrxVoidedBy > 0 THEN 'Void'\r\n                       WHEN ABS(HDR.MainAmount) <= ABS(HDR.AmountPaid) THEN 'Paid in full' \r\n                       WHEN HDR.DateDue < '" + Value + "' THEN 'Past Due' \r\n                       WHEN HDR.AmountPaid = 0 THEN 'Unpaid' ELSE 'Partially Paid' END";
             // Items of class 1, 9 or 10 use the last recorded inventory cost and fall back to
             // LaborCost when FROM_LASTUNITCOST found none.
-            string str3 = "\r\n                    CASE \r\n                        WHEN ITM.ItemClass IN (0,4,5) THEN ITM.LaborCost\r\n                        WHEN ITM.ItemClass IN (1,9,10) THEN ISNULL(InvCostLastCost,ITM.LaborCost)\r\n                        ELSE NULL\r\n                    END\r\n                ";
-            string str4 = "\r\n                    CASE HDR.JrnlKey_Journal\r\n                        WHEN 3 THEN 'Invoice'\r\n                        WHEN 1 THEN 'Receipt'\r\n                        ELSE NULL\r\n                    END\r\n                 ";
+            string lastUnitCostExpression = "\r\n                    CASE \r\n                        WHEN ITM.ItemClass IN (0,4,5) THEN ITM.LaborCost\r\n                        WHEN ITM.ItemClass IN (1,9,10) THEN ISNULL(InvCostLastCost,ITM.LaborCost)\r\n                        ELSE NULL\r\n                    END\r\n                ";
+            string transactionTypeExpression = "\r\n                    CASE HDR.JrnlKey_Journal\r\n                        WHEN 3 THEN 'Invoice'\r\n                        WHEN 1 THEN 'Receipt'\r\n                        ELSE NULL\r\n                    END\r\n                 ";
             base.AddSchemaMap("HDR.JrnlKey_Journal", "JrnlKey_Journal", 0);
             base.AddSchemaMap("HDR.JrnlKey_Partner", "JrnlKey_Partner", 0);
             base.AddSchemaMap("HDR.JrnlKey_Per", "JrnlKey_Per", 0);
@@ -67,14 +67,14 @@ namespace Sage.Zenvato.DataAccess.Query
             base.AddSchemaMap("ITM.ItemDescription", ItemCustomersListViewColumns.ItemDescription, 0);
             base.AddSchemaMap("CUST.CustomerID", ItemCustomersListViewColumns.CustomerID, -1);
             base.AddSchemaMap("CUST.Customer_Bill_Name", ItemCustomersListViewColumns.CustomerName, 0);
-            base.AddSchemaMap(str4, ItemCustomersListViewColumns.TransactionType, 0);
+            base.AddSchemaMap(transactionTypeExpression, ItemCustomersListViewColumns.TransactionType, 0);
             base.AddSchemaMap("HDR.TransactionDate", ItemCustomersListViewColumns.TransactionDate, 0);
             base.AddSchemaMap("ROWF.Quantity", "Quantity", 0);
             base.AddSchemaMap("ROWF.UnitCost", "UnitCost", 0);
             base.AddSchemaMap("CASE ITM.ItemClass\r\n                               WHEN 0 THEN 'Non-stock item'\r\n                               WHEN 1 THEN 'Stock item'\r\n                               WHEN 2 THEN 'Description only'\r\n                               WHEN 3 THEN 'Assembly'\r\n                               WHEN 4 THEN 'Service'\r\n                               WHEN 5 THEN 'Labor'\r\n                               WHEN 6 THEN 'Activity item'\r\n                               WHEN 7 THEN 'Charge item'\r\n                               WHEN 8 THEN 'Master Stock item'\r\n                               WHEN 9 THEN 'Substock item'\r\n                               WHEN 10 THEN 'Serialized Stock item'\r\n                               WHEN 11 THEN 'Serialized Assembly'\r\n                           END", "ItemClass", 0);
             // Complexity level 2 makes FromField add the FROM_LASTUNITCOST join that supplies
             // InvCostLastCost.
-            base.AddSchemaMap(str3, "LastUnitCost", 2);
+            base.AddSchemaMap(lastUnitCostExpression, "LastUnitCost", 2);
             base.AddSchemaMap("cast(ITM.ItemIsInactive as bit)", "ItemIsInactive", 0);
             base.AddSchemaMap("CASE ITM.CostMethod\r\n                               WHEN 0 THEN 'Average'\r\n                               WHEN 1 THEN 'FIFO'\r\n                               WHEN 2 THEN 'LIFO'\r\n                               WHEN 3 THEN 'Specific Unit'\r\n                           END\r\n                          ", "CostMethod", 0);
             base.AddSchemaMap("ITM.UPC_SKU", "UpcSku", 0);
@@ -166,24 +166,24 @@ namespace Sage.Zenvato.DataAccess.Query
                 // the match is rescanned as ordinary text.
                 for (System.Text.RegularExpressions.Match match = regex.Match(this.FROM_BASE); match.Success; match = regex.Match(this.FROM_BASE, match.Index + match.Length))
                 {
-                    int num = 1;
-                    string str = match.Groups[1].Value.Trim();
-                    string str2 = str;
+                    int tableAliasesCount = 1;
+                    string firstTableAliasName = match.Groups[1].Value.Trim();
+                    string secondTableAliasName = firstTableAliasName;
                     if (match.Groups.Count > 3 && !string.IsNullOrEmpty(match.Groups[3].Value))
                     {
-                        str2 = match.Groups[3].Value.Trim();
-                        num++;
+                        secondTableAliasName = match.Groups[3].Value.Trim();
+                        tableAliasesCount++;
                     }
                     int index = match.Index + match.Length;
-                    for (int i = 1; i <= num; i++)
+                    for (int i = 1; i <= tableAliasesCount; i++)
                     {
-                        string str3 = (i == 1) ? str : str2;
+                        string tableName = (i == 1) ? firstTableAliasName : secondTableAliasName;
                         // Iterates backwards so RemoveAt does not shift entries still to be
                         // visited.
                         for (int j = ((System.Collections.CollectionBase) filters).Count - 1; j >= 0; j--)
                         {
                             ListViewQueryFilterSettings settings = filters[j];
-                            if (settings.FieldName.StartsWith(str3 + "."))
+                            if (settings.FieldName.StartsWith(tableName + "."))
                             {
                                 // Inserting at a fixed index places later filters before earlier
                                 // ones; all are ANDed, so order has no effect on the result.

@@ -39,8 +39,8 @@ namespace Sage.Zenvato.DataAccess.Query
         /// </summary>
         public override void AddStandardFilters(ListViewQueryFilterContainer filter)
         {
-            int num = int.Parse(this.SourceTrxPO);
-            string condition = string.Format(" IN  ( SELECT DISTINCT PostOrder AS RelatedPO FROM JrnlRow   WHERE LinkToAnotherTrx = {0}    UNION    SELECT DISTINCT LinkToAnotherTrx AS RelatedPO FROM JrnlRow    WHERE LinkToAnotherTrx <> 0 AND PostOrder > {1}  AND PostOrder < {2} ) ", this.SourceTrxPO, num - 1, num + 1);
+            int sourcePostOrder = int.Parse(this.SourceTrxPO);
+            string condition = string.Format(" IN  ( SELECT DISTINCT PostOrder AS RelatedPO FROM JrnlRow   WHERE LinkToAnotherTrx = {0}    UNION    SELECT DISTINCT LinkToAnotherTrx AS RelatedPO FROM JrnlRow    WHERE LinkToAnotherTrx <> 0 AND PostOrder > {1}  AND PostOrder < {2} ) ", this.SourceTrxPO, sourcePostOrder - 1, sourcePostOrder + 1);
             filter.Add(new ListViewQueryFilterSettings("HDR.PostOrder", condition));
         }
 

@@ -833,15 +833,15 @@ namespace Sage.Zenvato.DataAccess
 		/// </summary>
 		protected override string GetWhereClause()
 		{
-			string str = base.GetWhereClause();
+			string resultString = base.GetWhereClause();
 			// These "?" placeholders follow the SET placeholders in position order.
-			string str2 = "\"GUID\" = ? AND \"LastUpdateCounter\" = ?";
-			if(str != null && str.Length > 0)
-				str = String.Format("({0}) AND ({1})", str, str2);
+			string keyAndRevisionClause = "\"GUID\" = ? AND \"LastUpdateCounter\" = ?";
+			if(resultString != null && resultString.Length > 0)
+				resultString = String.Format("({0}) AND ({1})", resultString, keyAndRevisionClause);
 			else
-				str = str2;
+				resultString = keyAndRevisionClause;
 
-			return str;
+			return resultString;
 		}
 
 

@@ -783,7 +783,7 @@ namespace Sage.Zenvato.Domain.Entities
 		{
 			// Non-reference properties, and references whose key is not of the expected type, pass
 			// through unchanged.
-			object obj = value;
+			object translation = value;
 			string propertyName = BaseDomainEntity.GetPropertyNameFromPropertyPath( propertyPath );
 
 			switch ( propertyName )
@@ -795,11 +795,11 @@ namespace Sage.Zenvato.Domain.Entities
 					if ( value is EntityReference<SerializedStockItem> )
 					{
 						Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<Guid> key = ( (EntityReference<SerializedStockItem>)value ).GetKey<Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<Guid>>();
-						// When the key is not a Guid KeyInfo, obj keeps the original reference
+						// When the key is not a Guid KeyInfo, translation keeps the original reference
 						// object rather than throwing.
 						if ( null != key )
 						{
-							obj = key.Key;
+							translation = key.Key;
 						}
 					}
 					else
@@ -816,7 +816,7 @@ namespace Sage.Zenvato.Domain.Entities
 						Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int> key = ( (EntityReference<Employee>)value ).GetKey<Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>>();
 						if ( null != key )
 						{
-							obj = key.Key;
+							translation = key.Key;
 						}
 					}
 					else
@@ -831,7 +831,7 @@ namespace Sage.Zenvato.Domain.Entities
 						Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int> key = ( (EntityReference<Account>)value ).GetKey<Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>>();
 						if ( null != key )
 						{
-							obj = key.Key;
+							translation = key.Key;
 						}
 					}
 					else
@@ -846,7 +846,7 @@ namespace Sage.Zenvato.Domain.Entities
 						Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int> key = ( (EntityReference<Account>)value ).GetKey<Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>>();
 						if ( null != key )
 						{
-							obj = key.Key;
+							translation = key.Key;
 						}
 					}
 					else
@@ -861,7 +861,7 @@ namespace Sage.Zenvato.Domain.Entities
 						Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int> key = ( (EntityReference<Account>)value ).GetKey<Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>>();
 						if ( null != key )
 						{
-							obj = key.Key;
+							translation = key.Key;
 						}
 					}
 					else
@@ -876,7 +876,7 @@ namespace Sage.Zenvato.Domain.Entities
 						Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int> key = ( (EntityReference<Vendor>)value ).GetKey<Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>>();
 						if ( null != key )
 						{
-							obj = key.Key;
+							translation = key.Key;
 						}
 					}
 					else
@@ -888,11 +888,11 @@ namespace Sage.Zenvato.Domain.Entities
 				default:
 					// The base handles any reference properties it declares; names unknown to both
 					// are expected to come back unchanged from there.
-					obj = InventoryItem.TransformInventoryItemPropertyValue(propertyPath, value);
+					translation = InventoryItem.TransformInventoryItemPropertyValue(propertyPath, value);
 					break;
 			}
 
-			return obj;
+			return translation;
 		}
 
 		/// <summary>

@@ -231,10 +231,10 @@ namespace Sage.Zenvato.Domain.Factories
         {
             // The zero is cast to Int32 so the constant's type matches the RowNumber property.
             FilterExpression rowNumberNotZero = FilterExpression.NotEqual(FilterExpression.Property("SalesInvoiceDetail.RowNumber"), FilterExpression.Constant((Int32)0));
-            // The constants are cast to DT.JrnlRowType so they compare as the enum type of
+            // The constants are DT.JrnlRowType members so they compare as the enum type of
             // RowType, not as plain integers.
-            FilterExpression rowNumberRowType0or11 = FilterExpression.Equal(FilterExpression.Property("SalesInvoiceDetail.RowType"), FilterExpression.Constant((DT.JrnlRowType)0));
-            FilterExpression typeString = FilterExpression.Equal(FilterExpression.Property("SalesInvoiceDetail.RowType"), FilterExpression.Constant((DT.JrnlRowType)11));
+            FilterExpression rowNumberRowType0or11 = FilterExpression.Equal(FilterExpression.Property("SalesInvoiceDetail.RowType"), FilterExpression.Constant(DT.JrnlRowType.Normal));
+            FilterExpression typeString = FilterExpression.Equal(FilterExpression.Property("SalesInvoiceDetail.RowType"), FilterExpression.Constant(DT.JrnlRowType.Retainage));
             FilterExpression rowType0or11 = FilterExpression.OrElse(rowNumberRowType0or11, typeString);
             // AndAlso applies the RowNumber test to both RowType alternatives; combining these in
             // another order would change which rows match.

@@ -233,9 +233,9 @@ namespace Sage.Zenvato.Domain.Factories
             FilterExpression rowNumberNotZero = FilterExpression.NotEqual(FilterExpression.Property("SalesInvoiceDetail.RowNumber"), FilterExpression.Constant((Int32)0));
             // The constants are DT.JrnlRowType members so they compare as the enum type of
             // RowType, not as plain integers.
-            FilterExpression rowNumberRowType0or11 = FilterExpression.Equal(FilterExpression.Property("SalesInvoiceDetail.RowType"), FilterExpression.Constant(DT.JrnlRowType.Normal));
-            FilterExpression typeString = FilterExpression.Equal(FilterExpression.Property("SalesInvoiceDetail.RowType"), FilterExpression.Constant(DT.JrnlRowType.Retainage));
-            FilterExpression rowType0or11 = FilterExpression.OrElse(rowNumberRowType0or11, typeString);
+            FilterExpression rowTypeNormal = FilterExpression.Equal(FilterExpression.Property("SalesInvoiceDetail.RowType"), FilterExpression.Constant(DT.JrnlRowType.Normal));
+            FilterExpression rowTypeRetainage = FilterExpression.Equal(FilterExpression.Property("SalesInvoiceDetail.RowType"), FilterExpression.Constant(DT.JrnlRowType.Retainage));
+            FilterExpression rowType0or11 = FilterExpression.OrElse(rowTypeNormal, rowTypeRetainage);
             // AndAlso applies the RowNumber test to both RowType alternatives; combining these in
             // another order would change which rows match.
             return FilterExpression.AndAlso(rowNumberNotZero, rowType0or11);

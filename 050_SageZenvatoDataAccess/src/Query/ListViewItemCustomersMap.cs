@@ -180,7 +180,7 @@ namespace Sage.Zenvato.DataAccess.Query
                         string tableName = (i == 1) ? firstTableAliasName : secondTableAliasName;
                         // Iterates backwards so RemoveAt does not shift entries still to be
                         // visited.
-                        for (int j = ((System.Collections.CollectionBase) filters).Count - 1; j >= 0; j--)
+                        for (int j = filters.Count - 1; j >= 0; j--)
                         {
                             ListViewQueryFilterSettings settings = filters[j];
                             if (settings.FieldName.StartsWith(tableName + "."))
@@ -188,7 +188,7 @@ namespace Sage.Zenvato.DataAccess.Query
                                 // Inserting at a fixed index places later filters before earlier
                                 // ones; all are ANDed, so order has no effect on the result.
                                 this.FROM_BASE = this.FROM_BASE.Insert(index, string.Format(" AND {0}{1}", settings.FieldName, settings.Condition));
-                                ((System.Collections.CollectionBase) filters).RemoveAt(j);
+                                filters.RemoveAt(j);
                             }
                         }
                     }

@@ -45,7 +45,7 @@ public abstract class AccountingInvoiceDetailDHO : InvoiceDetailDHO
         int groupNumber = GetGroupNumber(propertyName);
         if (groupNumber >= 0)
         {
-            return ((EntityDHO) this).HasGroupBeenLoaded(groupNumber);
+            return HasGroupBeenLoaded(groupNumber);
         }
 
         return base.IsPropertyLoaded(propertyName);

@@ -65,7 +65,7 @@ public class AdviceMessageHistoryDHO : ZenvatoDHO
         int groupNumber = GetGroupNumber(propertyName);
         if (groupNumber >= 0)
         {
-            return ((EntityDHO) this).HasGroupBeenLoaded(groupNumber);
+            return HasGroupBeenLoaded(groupNumber);
         }
 
         return base.IsPropertyLoaded(propertyName);

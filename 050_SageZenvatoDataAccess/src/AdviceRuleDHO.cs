@@ -59,7 +59,7 @@ public class AdviceRuleDHO : ZenvatoDHO
         int groupNumber = GetGroupNumber(propertyName);
         if (groupNumber >= 0)
         {
-            return ((EntityDHO) this).HasGroupBeenLoaded(groupNumber);
+            return HasGroupBeenLoaded(groupNumber);
         }
 
         return base.IsPropertyLoaded(propertyName);

@@ -348,24 +348,24 @@ namespace Sage.Zenvato.DataAccess
 
         public override bool IsPropertyLoaded(string propertyName)
         {
-            int num = this.GetGroupNumber(propertyName);
+            int groupNumber = this.GetGroupNumber(propertyName);
             // Loading is tracked per group, not per property. Once group 0 has loaded, every
             // property named above reports as loaded.
-            if (num >= 0)
+            if (groupNumber >= 0)
             {
-                return base.HasGroupBeenLoaded(num);
+                return base.HasGroupBeenLoaded(groupNumber);
             }
             return base.IsPropertyLoaded(propertyName);
         }
 
         public override object Clone()
         {
-            DefaultPayrollFieldDHO obj2 = (DefaultPayrollFieldDHO) base.Clone();
+            DefaultPayrollFieldDHO clone = (DefaultPayrollFieldDHO) base.Clone();
             if (this.m_fieldsForGross != null)
             {
-                obj2.m_fieldsForGross = (PRFieldSetData) this.m_fieldsForGross.Clone();
+                clone.m_fieldsForGross = (PRFieldSetData) this.m_fieldsForGross.Clone();
             }
-            return obj2;
+            return clone;
         }
     }
 }

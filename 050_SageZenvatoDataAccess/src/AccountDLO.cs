@@ -682,11 +682,11 @@ namespace Sage.Zenvato.DataAccess
                 if (groupNumber == 0 && acct.IsAdded)
                 {
                     // Get the returned autonumber
-                    IDbDataParameter num = command.Parameters[0] as IDbDataParameter;
-                    if (num != null)
+                    IDbDataParameter autoNumberParameter = command.Parameters[0] as IDbDataParameter;
+                    if (autoNumberParameter != null)
                     {
                         // The generated value replaces the placeholder 0 that was sent on insert.
-                        acct.GLAccountNumber = Convert.ToInt32(num.Value);
+                        acct.GLAccountNumber = Convert.ToInt32(autoNumberParameter.Value);
                     }
                 }
             }

@@ -10,7 +10,7 @@ namespace Sage.Zenvato.InternetProducts
     /// <summary>
     /// General event delegates
     /// </summary>
-    // A repeat of the delegates in 1FC1DF19E6AA4539A2FBA41473BD895C.cs (the same signatures); that copy is built.
+    // A repeat of the delegates in Delegates.cs (the same signatures); that copy is built.
 #if ZENVATOAPP_DELEGATES_REPEAT
     public delegate void VoidDelegate();
     public delegate void ShortDelegate(short nCommand);

@@ -90,8 +90,8 @@ namespace Sage.Zenvato.BelviVan.UI
             // Add the navigation panel to the wizard's left navigation panel
             //
             this.wizard1.LeftNavPanel.Controls.Add(m_navigationPanel);
-            m_navigationPanel.TabStop = false;  //TFS69981:Removed multiple tab stops.
-            this.wizard1.LeftNavPanel.TabStop = false;  //TFS69981:Removed multiple tab stops.
+            m_navigationPanel.TabStop = false;  //Removed multiple tab stops.
+            this.wizard1.LeftNavPanel.TabStop = false;  //Removed multiple tab stops.
 
             // Title and Icon
             Text = ResourceManager.Instance.GetString("BelviVan.SetupWizard.Title");
@@ -259,7 +259,7 @@ namespace Sage.Zenvato.BelviVan.UI
             // least one is required before the wizard is shown.
             List<BelviVanCompany> listCompanies = this.Controller.Companies;
 
-            //check for company matching last sync company TFS9299, etc
+            //check for company matching last sync company
             ValidateCompanyLastSyncGUID(listCompanies.First().GUID.ToString());  //first() equates to OperativeCompany( eg: companies[0])
 
             this.wizard1.Visible = false;
@@ -336,7 +336,6 @@ namespace Sage.Zenvato.BelviVan.UI
 
         private void OnWizardButtonClick(object sender, WizardButtonEventArgs e)
         {
-            //tfs198486
             e.NavigateManually = true;
             // The control is looked up by the index being left, which HandleNextButtonEvent needs
             // to read the page's choices.
@@ -380,7 +379,6 @@ namespace Sage.Zenvato.BelviVan.UI
 
         private void m_navigationPanel_NodeSelected(NodeClickedArguments args)
         {
-            //tfs198486
             BelviVanCompanySharePageIDs currentPage = (BelviVanCompanySharePageIDs)args.Node.Value;
 
             // Clicking a node applies the matching button layout before navigating: the
@@ -444,7 +442,6 @@ namespace Sage.Zenvato.BelviVan.UI
         /// <param name="e">Method Arguments</param>
         private void SetupBelviVanWizard_FormClosed(object sender, FormClosedEventArgs e)
         {
-            // TFS72181
             Controller.BelviVanSysPrefs.LastWizardPage = this.wizard1.Index;
 
             // Persisted here so the next OnShown can restore to this page.
@@ -660,7 +657,6 @@ namespace Sage.Zenvato.BelviVan.UI
             this.wizard1.LeftNavPanel.Enabled = enable;
         }
 
-        //fix tfs9299,etc
         private void ValidateCompanyLastSyncGUID(string strGUID)
         {
             // An empty preference, or one equal to Guid.Empty, counts as never linked, and any

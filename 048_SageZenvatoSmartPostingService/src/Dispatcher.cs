@@ -230,7 +230,7 @@ namespace Sage.Zenvato.SmartPostingService
             {
                 // Still starting after the wait, so the process exits at once instead of calling
                 // Stop.
-                Process.GetCurrentProcess().Kill(); // PA-45039 - try to exit as quickly as possible
+                Process.GetCurrentProcess().Kill(); // try to exit as quickly as possible
             }
             else
             {
@@ -371,7 +371,7 @@ namespace Sage.Zenvato.SmartPostingService
                         if (DbManager.Instance.TranslateDatabaseException(e).GetType() == typeof(DatabaseException))
                         {
                             Program.LogError("Pervasive error detected - shutting down service.");
-                            Process.GetCurrentProcess().Kill(); // PA-45039 - try to exit as quickly as possible
+                            Process.GetCurrentProcess().Kill(); // try to exit as quickly as possible
                         }
                     }
                 } while (!m_stopService);
@@ -632,7 +632,7 @@ namespace Sage.Zenvato.SmartPostingService
         // I believe this was a mistake, and that the UPDATE was removed because
         // SmartPosting code itself updates status=running when it posts the
         // first record. -- this is true for 3.0 target, but still slid of the original status when
-        // posting not necessary for backsync - PA-36173
+        // posting not necessary for backsync
         protected bool GetNextCompany(ref SmartPostingStatusDHO dho, int throttleSleep)
         {
             bool result = false;

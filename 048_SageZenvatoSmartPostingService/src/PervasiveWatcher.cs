@@ -131,7 +131,7 @@ namespace Sage.Zenvato.SmartPostingService
                 if (IsPervasiveRunning)
                 {
                     Program.Log("Pervasive is running again.");
-                    // PA-21226 - if dispatcher thread isn't running at this point, just terminate ungracefully through kill
+                    // if dispatcher thread isn't running at this point, just terminate ungracefully through kill
                     Program.Log("SmartPosting service is stopping...");
                     // Once the engine is back, the process kills itself instead of stopping in
                     // order. The service is left to be restarted, which then begins cleanly

@@ -166,7 +166,7 @@ namespace Sage.Zenvato.SmartPostingService
                     Program.Log("Posting finished with reason: {0}, PostCount: {1}.", m_context.PostingInfo.ReasonForFinish, m_context.PostingInfo.PostedCount);
 
                     //
-                    // PA-42212 - Flush data collection prior to session close:
+                    // Flush data collection prior to session close:
                     // Calling EndSanCollectDataSession closes the SPArap/SPApap sessions, which automatically flushes (serially) the appropriate pending data collection record to translocn
 
                     try

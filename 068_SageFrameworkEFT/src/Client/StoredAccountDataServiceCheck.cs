@@ -22,7 +22,7 @@ namespace Sage.Framework.EFT.Client
 
             ((Dictionary<string, object>)((IEFTClientRequestResponse)rr).ResponseValues)["TransactionCode"] = TransactionCodes.ServiceCheck;
 
-            // EFT-136. Service Check Diagnostic AccountDataAcquisitionMode None + PerformDiagnostics - Not supported
+            // Service Check Diagnostic AccountDataAcquisitionMode None + PerformDiagnostics - Not supported
             //
             ((Dictionary<string, object>)((IEFTClientRequestResponse)rr).RequestValues)["AccountDataAcquisitionMode"] = AccountDataAcquisitionModes.Manual;
             ((Dictionary<string, object>)rr.SystemValues)["AccountDataAcquisitionMode"] = AccountDataAcquisitionModes.Manual;

@@ -62,12 +62,12 @@ public class SyncAccount : SyncBase
 			// 1010. Only the first two pairs are read.
 			if (keyInfo.Name.Count((char x) => x == '(') > 1)
 			{
-				int num = keyInfo.Name.IndexOf('(');
-				int num2 = keyInfo.Name.IndexOf('(', num + 1);
-				int num3 = keyInfo.Name.IndexOf(')');
-				int num4 = keyInfo.Name.IndexOf(')', num3 + 1);
-				belviVanAccount.AccountDescription = keyInfo.Name.Substring(0, num2).Trim();
-				belviVanAccount.AccountNumber = int.Parse(keyInfo.Name.Substring(num2 + 1, num4 - (num2 + 1)).Trim());
+				int firstOpen = keyInfo.Name.IndexOf('(');
+				int secondOpen = keyInfo.Name.IndexOf('(', firstOpen + 1);
+				int firstClose = keyInfo.Name.IndexOf(')');
+				int secondClose = keyInfo.Name.IndexOf(')', firstClose + 1);
+				belviVanAccount.AccountDescription = keyInfo.Name.Substring(0, secondOpen).Trim();
+				belviVanAccount.AccountNumber = int.Parse(keyInfo.Name.Substring(secondOpen + 1, secondClose - (secondOpen + 1)).Trim());
 			}
 			else
 			{

@@ -128,22 +128,22 @@ namespace Sage.Framework.EFT.Acquirer
 		{
 			this.ApplicationElement = this.AppendNewElement(this.RootElement, "Application", null);
 			ComponentConfiguration componentConfiguration = new ComponentConfiguration();
-			string value = componentConfiguration.GetValue("TORDALOR.ApplicationID");
-			string value2 = componentConfiguration.GetValue("TORDALOR.ClientKey");
-			string text = MerchantCryptography.DecryptMerchantKey(MasterKey.ApplicationIdEncoder, value);
-			string text2 = MerchantCryptography.DecryptMerchantKey(MasterKey.ApplicationIdEncoder, value2);
+			string encryptedApplicationId = componentConfiguration.GetValue("TORDALOR.ApplicationID");
+			string encryptedClientKey = componentConfiguration.GetValue("TORDALOR.ClientKey");
+			string applicationId = MerchantCryptography.DecryptMerchantKey(MasterKey.ApplicationIdEncoder, encryptedApplicationId);
+			string clientKey = MerchantCryptography.DecryptMerchantKey(MasterKey.ApplicationIdEncoder, encryptedClientKey);
 			if (this.SafeXmlContent)
 			{
-				this.AppendNewElement(this.ApplicationElement, "ApplicationID", TORDALORDocument.MaskRight(text, 8));
+				this.AppendNewElement(this.ApplicationElement, "ApplicationID", TORDALORDocument.MaskRight(applicationId, 8));
 				// ClientID is filled from the application ID, not from a separate setting.
-				this.AppendNewElement(this.ApplicationElement, "ClientID", TORDALORDocument.MaskRight(text, 8));
-				this.AppendNewElement(this.ApplicationElement, "ClientKey", TORDALORDocument.MaskRight(text2, 8));
+				this.AppendNewElement(this.ApplicationElement, "ClientID", TORDALORDocument.MaskRight(applicationId, 8));
+				this.AppendNewElement(this.ApplicationElement, "ClientKey", TORDALORDocument.MaskRight(clientKey, 8));
 			}
 			else
 			{
-				this.AppendNewElement(this.ApplicationElement, "ApplicationID", text);
-				this.AppendNewElement(this.ApplicationElement, "ClientID", text);
-				this.AppendNewElement(this.ApplicationElement, "ClientKey", text2);
+				this.AppendNewElement(this.ApplicationElement, "ApplicationID", applicationId);
+				this.AppendNewElement(this.ApplicationElement, "ClientID", applicationId);
+				this.AppendNewElement(this.ApplicationElement, "ClientKey", clientKey);
 			}
 			this.AppendNewElement(this.ApplicationElement, "LanguageID", "EN");
 		}
@@ -211,14 +211,14 @@ namespace Sage.Framework.EFT.Acquirer
 		protected virtual void AddVaultStorage()
 		{
 			XmlElement xmlElement = null;
-			string text = TORDALORRequestDocument.SafeGetValue(this.SystemValues, "PriorTransactionAccountDataReference");
+			string accountDataReference = TORDALORRequestDocument.SafeGetValue(this.SystemValues, "PriorTransactionAccountDataReference");
 			switch (this.VaultAction)
 			{
 			case TORDALORRequestDocument.VaultActions.Retrieve:
-				if (!string.IsNullOrEmpty(text))
+				if (!string.IsNullOrEmpty(accountDataReference))
 				{
 					xmlElement = this.AppendNewElement(this.PaymentTypeElement, "VaultStorage", null);
-					this.AppendNewElement(xmlElement, "GUID", text);
+					this.AppendNewElement(xmlElement, "GUID", accountDataReference);
 					this.AppendNewElement(xmlElement, "Service", "RETRIEVE");
 				}
 				break;
@@ -227,10 +227,10 @@ namespace Sage.Framework.EFT.Acquirer
 				this.AppendNewElement(xmlElement, "Service", "CREATE");
 				break;
 			case TORDALORRequestDocument.VaultActions.Update:
-				if (!string.IsNullOrEmpty(text))
+				if (!string.IsNullOrEmpty(accountDataReference))
 				{
 					xmlElement = this.AppendNewElement(this.PaymentTypeElement, "VaultStorage", null);
-					this.AppendNewElement(xmlElement, "GUID", text);
+					this.AppendNewElement(xmlElement, "GUID", accountDataReference);
 					this.AppendNewElement(xmlElement, "Service", "UPDATE");
 				}
 				break;

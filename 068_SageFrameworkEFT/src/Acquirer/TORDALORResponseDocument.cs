@@ -205,27 +205,27 @@ namespace Sage.Framework.EFT.Acquirer
 				}
 				else
 				{
-					string text = this.Response.GetStatusDescription();
+					string description = this.Response.GetStatusDescription();
 					switch (tordaLorStatusCodes)
 					{
 					case TORDALORResponseDocument.TORDALORStatusCodes.CommunicationStartupError:
 					case TORDALORResponseDocument.TORDALORStatusCodes.CommunicationError:
 					case TORDALORResponseDocument.TORDALORStatusCodes.CommunicationRecoveryError:
-						text = StringResources.SEM_Status_Network_Error;
+						description = StringResources.SEM_Status_Network_Error;
 						break;
 					case TORDALORResponseDocument.TORDALORStatusCodes.ModuleConfigurationNotFound:
-						text = StringResources.SEM_Status_Not_Running;
+						description = StringResources.SEM_Status_Not_Running;
 						break;
 					// Falls back to the enum name, such as "StatusCode9", when the module gave no
 					// description.
 					default:
-						if (string.IsNullOrEmpty(text))
+						if (string.IsNullOrEmpty(description))
 						{
-							text = tordaLorStatusCodes.ToString();
+							description = tordaLorStatusCodes.ToString();
 						}
 						break;
 					}
-					result = text;
+					result = description;
 				}
 				return result;
 			}
@@ -399,26 +399,26 @@ namespace Sage.Framework.EFT.Acquirer
 		{
 			get
 			{
-				string text = this.SafeGetValue("Customer/Name/FirstName", "");
-				string text2 = this.SafeGetValue("Customer/Name/MI", "");
-				string text3 = this.SafeGetValue("Customer/Name/LastName", "");
-				if (!string.IsNullOrEmpty(text2))
+				string name = this.SafeGetValue("Customer/Name/FirstName", "");
+				string middleInitial = this.SafeGetValue("Customer/Name/MI", "");
+				string lastName = this.SafeGetValue("Customer/Name/LastName", "");
+				if (!string.IsNullOrEmpty(middleInitial))
 				{
-					if (!string.IsNullOrEmpty(text))
+					if (!string.IsNullOrEmpty(name))
 					{
-						text += " ";
+						name += " ";
 					}
-					text += text2;
+					name += middleInitial;
 				}
-				if (!string.IsNullOrEmpty(text3))
+				if (!string.IsNullOrEmpty(lastName))
 				{
-					if (!string.IsNullOrEmpty(text))
+					if (!string.IsNullOrEmpty(name))
 					{
-						text += " ";
+						name += " ";
 					}
-					text += text3;
+					name += lastName;
 				}
-				return text;
+				return name;
 			}
 		}
 		public string CardHolderAddressLine1

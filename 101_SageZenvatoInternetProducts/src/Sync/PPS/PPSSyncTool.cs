@@ -400,14 +400,14 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
         {
             get
             {
-                string str2 = ZenvatoApp.Instance.PAWApp.ReadUserPreference("WebSync", "DDPIN", string.Empty).ToString();
+                string pin = ZenvatoApp.Instance.PAWApp.ReadUserPreference("WebSync", "DDPIN", string.Empty).ToString();
                 // Any PIN character that URL encoding would change is rejected. Only values that
                 // pass through unchanged are returned.
-                if (str2 != HttpUtility.UrlEncode(str2))
+                if (pin != HttpUtility.UrlEncode(pin))
                 {
                     throw new COMException("Direct Deposit Validation: Invalid Direct Deposit PIN", 447);
                 }
-                return str2;
+                return pin;
             }
         }
 
@@ -497,47 +497,47 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
                         {
                             // The path is relative to node2, so only this child's transactions
                             // are visited.
-                            XmlNodeList list2 = node2.SelectNodes("descendant-or-self::PAW_GLJournal_Entry/Transactions/Transaction");
-                            foreach (XmlNode node3 in list2)
+                            XmlNodeList transactions = node2.SelectNodes("descendant-or-self::PAW_GLJournal_Entry/Transactions/Transaction");
+                            foreach (XmlNode transaction in transactions)
                             {
-                                string empty = string.Empty;
-                                string str2 = string.Empty;
-                                string str3 = string.Empty;
-                                string str4 = string.Empty;
-                                XmlNode node4 = node3.SelectSingleNode("JobGUID");
-                                XmlNode node5 = node3.SelectSingleNode("PhaseGUID");
-                                XmlNode node6 = node3.SelectSingleNode("CostCodeGUID");
-                                if (((node4 != null) && !string.IsNullOrEmpty(node4.InnerText.Trim())) && !adapter.GetIDFromGuid(node4.InnerText.Trim(), out empty))
+                                string jobId = string.Empty;
+                                string phaseId = string.Empty;
+                                string costCodeId = string.Empty;
+                                string jobKey = string.Empty;
+                                XmlNode jobNode = transaction.SelectSingleNode("JobGUID");
+                                XmlNode phaseNode = transaction.SelectSingleNode("PhaseGUID");
+                                XmlNode costCodeNode = transaction.SelectSingleNode("CostCodeGUID");
+                                if (((jobNode != null) && !string.IsNullOrEmpty(jobNode.InnerText.Trim())) && !adapter.GetIDFromGuid(jobNode.InnerText.Trim(), out jobId))
                                 {
-                                    empty = "Unknown Job";
+                                    jobId = "Unknown Job";
                                 }
-                                if (((node5 != null) && !string.IsNullOrEmpty(node5.InnerText.Trim())) && !adapter.GetIDFromGuid(node5.InnerText.Trim(), out str2))
+                                if (((phaseNode != null) && !string.IsNullOrEmpty(phaseNode.InnerText.Trim())) && !adapter.GetIDFromGuid(phaseNode.InnerText.Trim(), out phaseId))
                                 {
-                                    str2 = "Unknown Phase";
+                                    phaseId = "Unknown Phase";
                                 }
-                                if (((node6 != null) && !string.IsNullOrEmpty(node6.InnerText.Trim())) && !adapter.GetIDFromGuid(node6.InnerText.Trim(), out str3))
+                                if (((costCodeNode != null) && !string.IsNullOrEmpty(costCodeNode.InnerText.Trim())) && !adapter.GetIDFromGuid(costCodeNode.InnerText.Trim(), out costCodeId))
                                 {
-                                    str3 = "Unknown Phase";
+                                    costCodeId = "Unknown Phase";
                                 }
                                 // Builds "Job,Phase,CostCode". If the job is absent, the result
                                 // starts with a comma, for example ",P1,C2".
-                                if (!string.IsNullOrEmpty(empty))
+                                if (!string.IsNullOrEmpty(jobId))
                                 {
-                                    str4 = empty;
+                                    jobKey = jobId;
                                 }
-                                if (!string.IsNullOrEmpty(str2))
+                                if (!string.IsNullOrEmpty(phaseId))
                                 {
-                                    str4 = str4 + "," + str2;
+                                    jobKey = jobKey + "," + phaseId;
                                 }
-                                if (!string.IsNullOrEmpty(str3))
+                                if (!string.IsNullOrEmpty(costCodeId))
                                 {
-                                    str4 = str4 + "," + str3;
+                                    jobKey = jobKey + "," + costCodeId;
                                 }
-                                if (!string.IsNullOrEmpty(str4))
+                                if (!string.IsNullOrEmpty(jobKey))
                                 {
                                     XmlNode newChild = document.CreateElement("Job_ID", string.Empty);
-                                    newChild.InnerText = str4;
-                                    node3.AppendChild(newChild);
+                                    newChild.InnerText = jobKey;
+                                    transaction.AppendChild(newChild);
                                 }
                             }
                         }
@@ -614,31 +614,31 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
                 }
                 else
                 {
-                    string str = string.Empty;
+                    string response = string.Empty;
                     string groupingType = txStoreAdapter.Instance.GetGroupingType(oCurrentData);
-                    bool flag2 = txStoreAdapter.Instance.ImportElement(oCurrentData, out str);
-                    if (flag2)
+                    bool imported = txStoreAdapter.Instance.ImportElement(oCurrentData, out response);
+                    if (imported)
                     {
                         if (!bStatusUpdate)
                         {
                             this.m_nProcessedCount++;
-                            txStoreAdapter.Instance.MoveElement(c_ServiceID, groupingType, StreamID.eNewTransactions, StreamID.eProcessed, oCurrentData, str);
+                            txStoreAdapter.Instance.MoveElement(c_ServiceID, groupingType, StreamID.eNewTransactions, StreamID.eProcessed, oCurrentData, response);
                         }
                     }
                     else if (!bStatusUpdate)
                     {
                         this.m_nPendingCount++;
-                        txStoreAdapter.Instance.MoveElement(c_ServiceID, groupingType, StreamID.eNewTransactions, StreamID.ePending, oCurrentData, str);
+                        txStoreAdapter.Instance.MoveElement(c_ServiceID, groupingType, StreamID.eNewTransactions, StreamID.ePending, oCurrentData, response);
                     }
-                    if (!string.IsNullOrEmpty(str))
+                    if (!string.IsNullOrEmpty(response))
                     {
-                        if (flag2)
+                        if (imported)
                         {
-                            this.LogEvent("Import of " + groupingType + " returned:" + str);
+                            this.LogEvent("Import of " + groupingType + " returned:" + response);
                         }
                         else
                         {
-                            this.LogEvent("Import of " + groupingType + " failed:" + str);
+                            this.LogEvent("Import of " + groupingType + " failed:" + response);
                         }
                     }
                     nTotalImported++;

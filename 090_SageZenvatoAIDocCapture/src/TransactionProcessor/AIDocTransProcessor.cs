@@ -91,7 +91,7 @@ namespace Sage.Zenvato.AIDocCapture.TransactionProcessor
         /// </summary>
         public void LaunchNewTransactionReviewWindow()
         {
-            LaunchUnmanagedWindow.LaunchTransactionReviewWindow(transaction: (object)Map(false),
+            LaunchUnmanagedWindow.LaunchTransactionReviewWindow(transaction: Map(false),
                                                                 orchestrationId: _transaction.OrchestrationId,
                                                                 fileName: _transaction.FileName,
                                                                 journalType: AIDocCaptureUtils.GetJournalType(_documentType));

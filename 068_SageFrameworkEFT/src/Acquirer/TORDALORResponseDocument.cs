@@ -439,8 +439,7 @@ namespace Sage.Framework.EFT.Acquirer
 		{
 			get
 			{
-				string text = this.SafeGetValue("Customer/Address/State", "");
-				return text;
+				return this.SafeGetValue("Customer/Address/State", "");
 			}
 		}
 		public string CardHolderZip

@@ -210,8 +210,7 @@ namespace Sage.Zenvato.AIDocCapture.ZenvatoUIControlSupport
 
         public bool UseLongDateOnScreen()
         {
-            var retValue = _delegateDefaultObj.UseLongDateOnScreen();
-            return retValue;
+            return _delegateDefaultObj.UseLongDateOnScreen();
         }
         #endregion
     }

@@ -78,8 +78,7 @@ namespace Privolia.AIDocCapture
             {
                 PurchaseAutomationService paService = new PurchaseAutomationService();
 
-                bool deleted = await paService.DeleteExtraction(orchestrationIdString);
-                return deleted;
+                return await paService.DeleteExtraction(orchestrationIdString);
             };
 
             ProcessingATask(deleteTransaction);
@@ -127,8 +126,7 @@ namespace Privolia.AIDocCapture
             submitFeedbackTask.DoActualTaskAsync += async (taskData) =>
             {
                 PurchaseAutomationService paService = new PurchaseAutomationService();
-                bool result = await paService.SubmitFeedbackForInvoice(feedbacks);
-                return result;
+                return await paService.SubmitFeedbackForInvoice(feedbacks);
             };
 
             ProcessingATask(submitFeedbackTask);
@@ -159,8 +157,7 @@ namespace Privolia.AIDocCapture
             ChangeParentIDTask.DoActualTaskAsync += async (taskData) =>
             {
                 PurchaseAutomationService paService = new PurchaseAutomationService();
-                bool result = await paService.UpdateAIDocCompanyParent(ProductFunctions.Instance.AIDocCustomerUniqueID, parentID);
-                return result;
+                return await paService.UpdateAIDocCompanyParent(ProductFunctions.Instance.AIDocCustomerUniqueID, parentID);
             };
 
             ProcessingATask(ChangeParentIDTask);
@@ -309,8 +306,7 @@ namespace Privolia.AIDocCapture
                     DateTime monthFirstDay = new DateTime(currentDate.Year, currentDate.Month, 1, 0, 0, 0);
                     DateTime monthLastDay = monthFirstDay.AddMonths(1).AddSeconds(-1);
                     var result = await paService.GetConsumption(customerId, monthFirstDay, monthLastDay);
-                    int creditsUsed = result.FeedbackCount;
-                    return creditsUsed;
+                    return result.FeedbackCount;
                 }
                 // With no customer id there is nothing to query, so the task fails as unauthorized
                 // instead of returning a count.
@@ -521,8 +517,7 @@ namespace Privolia.AIDocCapture
                     {
                         try
                         {
-                            var fileContent = await httpClient.GetByteArrayAsync(downloadUrl);
-                            return fileContent;
+                            return await httpClient.GetByteArrayAsync(downloadUrl);
                         }
                         catch (Exception ex)
                         {

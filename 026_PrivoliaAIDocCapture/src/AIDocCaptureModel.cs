@@ -819,8 +819,7 @@ namespace Privolia.AIDocCapture
                 // A missing customer id fails as unauthorized without making a call.
                 if (customerId != null && !string.IsNullOrEmpty(customerId))
                 {
-                    string emailAddress = await paService.GetEmailAddress(customerId);
-                    return emailAddress;
+                    return await paService.GetEmailAddress(customerId);
                 }
                 else
                 {

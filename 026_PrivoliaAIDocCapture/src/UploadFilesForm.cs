@@ -1050,8 +1050,7 @@ namespace Privolia.AIDocCapture
             // The whole file is loaded into memory before encoding. Base64 makes the payload about
             // four thirds of the file size.
             byte[] fileBytes = File.ReadAllBytes(filePath);
-            string base64Content = Convert.ToBase64String(fileBytes);
-            return base64Content;
+            return Convert.ToBase64String(fileBytes);
         }
 
         /// <summary>

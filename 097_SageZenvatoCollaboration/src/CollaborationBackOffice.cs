@@ -320,8 +320,7 @@ namespace Sage.Zenvato.Collaboration
         public DatasetCollection GetDatasets()
         {
             EnsureClientExists();
-            DatasetCollection datasets = CloudService.GetDatasets();
-            return datasets;
+            return CloudService.GetDatasets();
         }
 
         public int GetSageDriveStatus(Dataset ds)
@@ -613,8 +612,7 @@ namespace Sage.Zenvato.Collaboration
         public bool DeleteUser(string userEmail)
         {
             // Delete user 
-            bool deleted = CloudService.DeleteUser(userEmail);
-            return deleted;
+            return CloudService.DeleteUser(userEmail);
         }
 
         public bool PerformLinkToCloudID()
@@ -2872,8 +2870,7 @@ namespace Sage.Zenvato.Collaboration
         {
             EnsureClientExists();
             GetCloudDatasetId(); // updates dataset value
-            bool isOwner = CloudService.IsClientOwnerOfDataset(CloudService.Client, CloudService.Dataset);
-            return isOwner;
+            return CloudService.IsClientOwnerOfDataset(CloudService.Client, CloudService.Dataset);
         }
 
         // Get the e-mail associated with the current data set
@@ -3125,8 +3122,7 @@ namespace Sage.Zenvato.Collaboration
             EnsureClientExists();
             // Without an explicit status, the live status from the company record is sent.
             uint drivingStatus = driveStatus ?? Company.Instance.LiveSageDriveStatus;
-            bool success = CloudService.UpdateDataset(new List<string> { GetScope((int)CollaborationScope.Data) }, GetFilteredSageDriveCompanyName(), GetApplicationVersion(), datasetId, SetDatasetProperties(drivingStatus)) != null;
-            return success;
+            return CloudService.UpdateDataset(new List<string> { GetScope((int)CollaborationScope.Data) }, GetFilteredSageDriveCompanyName(), GetApplicationVersion(), datasetId, SetDatasetProperties(drivingStatus)) != null;
         }
 
         private Dictionary<string, object> SetDatasetProperties(uint driveStatus)

@@ -359,7 +359,7 @@ namespace Sage.Zenvato.SmartPostingService
                         }
                         else
                         {
-                            SleepWHeartbeat(3);
+                            SleepWHeartbeat(CYCLE_INTERVAL);
                         }
                     }
                     catch (Exception e)

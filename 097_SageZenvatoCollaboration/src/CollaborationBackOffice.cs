@@ -1087,15 +1087,15 @@ namespace Sage.Zenvato.Collaboration
         public ReturnValue SetupCloudCompanyProperties(bool forceSingleUserMode = false, bool startBackgroundConsume = true)
         {
             bool upgradeSkipped = false;
-            ReturnValue lockMsg = (ReturnValue)0;
-            APIErrorReturn = (ReturnValue)0;
+            ReturnValue lockMsg = ReturnValue.Success;
+            APIErrorReturn = ReturnValue.Success;
 
             try
             {
                 EnsureClientExists();  // after recent code change to consume would not return until connected to cloud
 
                 lockMsg = SetupSageDriveDataSet();
-                if (lockMsg != (ReturnValue)0)
+                if (lockMsg != ReturnValue.Success)
                 {
                     return lockMsg; // return right away on errors
                 }
@@ -1212,7 +1212,7 @@ namespace Sage.Zenvato.Collaboration
             }
 
             // The company data is ready for collaboration
-            if (lockMsg == (ReturnValue)0)
+            if (lockMsg == ReturnValue.Success)
             {
                 if (upgradeSkipped)
                 {

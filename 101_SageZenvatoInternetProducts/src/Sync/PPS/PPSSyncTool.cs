@@ -306,11 +306,11 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
                     else
                     {
                         XmlNodeList list = documentElement.SelectNodes("//Company");
-                        foreach (XmlNode node2 in list)
+                        foreach (XmlNode companyNode in list)
                         {
-                            if (string.Compare(node2.SelectSingleNode("PackageID").InnerText.Trim(), sPackageID, true) == 0)
+                            if (string.Compare(companyNode.SelectSingleNode("PackageID").InnerText.Trim(), sPackageID, true) == 0)
                             {
-                                str = node2.SelectSingleNode("CompanyId").InnerText.Trim();
+                                str = companyNode.SelectSingleNode("CompanyId").InnerText.Trim();
                                 break;
                             }
                         }
@@ -353,26 +353,26 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
                     XmlNodeList list = documentElement.SelectNodes("//Error");
                     if ((list != null) && (list.Count > 0))
                     {
-                        foreach (XmlNode node2 in list)
+                        foreach (XmlNode errorNode in list)
                         {
-                            if (!string.IsNullOrEmpty(node2.SelectSingleNode("ErrorDescription").InnerText.Trim()))
+                            if (!string.IsNullOrEmpty(errorNode.SelectSingleNode("ErrorDescription").InnerText.Trim()))
                             {
-                                XmlNode node3 = node2.SelectSingleNode("ErrorDescription").SelectSingleNode("KeyValue");
-                                if (node3 != null)
+                                XmlNode keyValueNode = errorNode.SelectSingleNode("ErrorDescription").SelectSingleNode("KeyValue");
+                                if (keyValueNode != null)
                                 {
-                                    XmlNode node4 = node2.SelectSingleNode("ErrorDescription").SelectSingleNode("Reference");
-                                    XmlNode node5 = node2.SelectSingleNode("ErrorDescription").SelectSingleNode("Element");
-                                    XmlNode node6 = node2.SelectSingleNode("ErrorDescription").SelectSingleNode("ElementVal");
-                                    XmlNode node7 = node2.SelectSingleNode("ErrorDescription").SelectSingleNode("Message");
-                                    string message = "ID-" + node3.InnerText + "  Description-" + node4.InnerText + " Field- " + node5.InnerText + " Value- " + node6.InnerText;
+                                    XmlNode referenceNode = errorNode.SelectSingleNode("ErrorDescription").SelectSingleNode("Reference");
+                                    XmlNode elementNode = errorNode.SelectSingleNode("ErrorDescription").SelectSingleNode("Element");
+                                    XmlNode elementValueNode = errorNode.SelectSingleNode("ErrorDescription").SelectSingleNode("ElementVal");
+                                    XmlNode messageNode = errorNode.SelectSingleNode("ErrorDescription").SelectSingleNode("Message");
+                                    string message = "ID-" + keyValueNode.InnerText + "  Description-" + referenceNode.InnerText + " Field- " + elementNode.InnerText + " Value- " + elementValueNode.InnerText;
                                     this.LogEvent(message);
-                                    this.LogEvent(node7.InnerText);
+                                    this.LogEvent(messageNode.InnerText);
                                     this.LogEvent(string.Empty);
                                 }
                                 else
                                 {
-                                    XmlNode node8 = node2.SelectSingleNode("ErrorDescription");
-                                    this.LogEvent(node8.InnerText);
+                                    XmlNode descriptionNode = errorNode.SelectSingleNode("ErrorDescription");
+                                    this.LogEvent(descriptionNode.InnerText);
                                 }
                             }
                         }
@@ -485,7 +485,7 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
                 Interop.PTWeb.TxSourceCollection data = null;
                 if ((document.DocumentElement != null) && document.DocumentElement.HasChildNodes)
                 {
-                    foreach (XmlNode node2 in document.DocumentElement.ChildNodes)
+                    foreach (XmlNode childNode in document.DocumentElement.ChildNodes)
                     {
                         if (element == null)
                         {
@@ -495,9 +495,9 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
                         }
                         if (eTransformID == TransformID.ePPS2PAWGeneralJournal)
                         {
-                            // The path is relative to node2, so only this child's transactions
+                            // The path is relative to childNode, so only this child's transactions
                             // are visited.
-                            XmlNodeList transactions = node2.SelectNodes("descendant-or-self::PAW_GLJournal_Entry/Transactions/Transaction");
+                            XmlNodeList transactions = childNode.SelectNodes("descendant-or-self::PAW_GLJournal_Entry/Transactions/Transaction");
                             foreach (XmlNode transaction in transactions)
                             {
                                 string jobId = string.Empty;
@@ -542,7 +542,7 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
                             }
                         }
                         item = this.m_TxApp.CreateTxSourceElement();
-                        item.data = node2.OuterXml;
+                        item.data = childNode.OuterXml;
                         data.Add(item);
                     }
                 }

@@ -184,20 +184,20 @@ namespace Sage.Framework.EFT.Acquirer
 
 		protected virtual void AddCustomer()
 		{
-			XmlElement xmlElement = this.AppendNewElement(this.PaymentTypeElement, "Customer", null);
-			XmlElement xmlElement2 = this.AppendNewElement(xmlElement, "Name", null);
-			XmlElement xmlElement3 = this.AppendNewElement(xmlElement, "Address", null);
-			this.AppendNewElement(xmlElement, "Company", null);
+			XmlElement customerElement = this.AppendNewElement(this.PaymentTypeElement, "Customer", null);
+			XmlElement nameElement = this.AppendNewElement(customerElement, "Name", null);
+			XmlElement addressElement = this.AppendNewElement(customerElement, "Address", null);
+			this.AppendNewElement(customerElement, "Company", null);
 			StandardNameParser standardNameParser = new StandardNameParser();
 			standardNameParser.Parse(TORDALORRequestDocument.SafeGetValue(this.SystemValues, "CardHolderName"));
-			this.ConditionallyAppendNewElement(xmlElement2, "FirstName", standardNameParser.FirstName);
-			this.ConditionallyAppendNewElement(xmlElement2, "MI", standardNameParser.MiddleInitial);
-			this.ConditionallyAppendNewElement(xmlElement2, "LastName", standardNameParser.LastName);
-			this.ConditionallyAppendNewElement(xmlElement3, "AddressLine1", TORDALORRequestDocument.SafeGetValue(this.SystemValues, "CardHolderAddress"));
-			this.ConditionallyAppendNewElement(xmlElement3, "City", TORDALORRequestDocument.SafeGetValue(this.SystemValues, "CardHolderCity"));
-			this.ConditionallyAppendNewElement(xmlElement3, "State", TORDALORRequestDocument.SafeGetValue(this.SystemValues, "CardHolderState"));
-			this.ConditionallyAppendNewElement(xmlElement3, "ZipCode", TORDALORRequestDocument.SafeGetValue(this.SystemValues, "CardHolderZip"));
-			this.ConditionallyAppendNewElement(xmlElement3, "Country", TORDALORRequestDocument.SafeGetValue(this.SystemValues, "CardHolderCountry"));
+			this.ConditionallyAppendNewElement(nameElement, "FirstName", standardNameParser.FirstName);
+			this.ConditionallyAppendNewElement(nameElement, "MI", standardNameParser.MiddleInitial);
+			this.ConditionallyAppendNewElement(nameElement, "LastName", standardNameParser.LastName);
+			this.ConditionallyAppendNewElement(addressElement, "AddressLine1", TORDALORRequestDocument.SafeGetValue(this.SystemValues, "CardHolderAddress"));
+			this.ConditionallyAppendNewElement(addressElement, "City", TORDALORRequestDocument.SafeGetValue(this.SystemValues, "CardHolderCity"));
+			this.ConditionallyAppendNewElement(addressElement, "State", TORDALORRequestDocument.SafeGetValue(this.SystemValues, "CardHolderState"));
+			this.ConditionallyAppendNewElement(addressElement, "ZipCode", TORDALORRequestDocument.SafeGetValue(this.SystemValues, "CardHolderZip"));
+			this.ConditionallyAppendNewElement(addressElement, "Country", TORDALORRequestDocument.SafeGetValue(this.SystemValues, "CardHolderCountry"));
 		}
 
 		protected virtual void AddShippingRecipient()
@@ -239,33 +239,33 @@ namespace Sage.Framework.EFT.Acquirer
 
 		protected virtual void AddUIControls()
 		{
-			XmlElement xmlElement = this.AppendNewElement(this.RootElement, "UI", null);
-			XmlElement xmlElement2 = this.AppendNewElement(xmlElement, "SinglePayment", null);
-			XmlElement xmlElement3 = this.AppendNewElement(xmlElement2, "TransactionBase", null);
-			XmlElement xmlElement4 = this.AppendNewElement(xmlElement2, "Customer", null);
-			XmlElement xmlElement5 = this.AppendNewElement(xmlElement3, "Reference1", null);
-			this.AppendNewElement(xmlElement5, "Enabled", "false");
-			this.AppendNewElement(xmlElement5, "Visible", "true");
-			xmlElement5 = this.AppendNewElement(xmlElement3, "Amount", null);
-			this.AppendNewElement(xmlElement5, "Enabled", "false");
-			this.AppendNewElement(xmlElement5, "Visible", "false");
-			xmlElement5 = this.AppendNewElement(xmlElement3, "TaxAmount", null);
-			this.AppendNewElement(xmlElement5, "Enabled", "false");
-			this.AppendNewElement(xmlElement5, "Visible", "false");
-			xmlElement5 = this.AppendNewElement(xmlElement3, "ShippingAmount", null);
-			this.AppendNewElement(xmlElement5, "Enabled", "false");
-			this.AppendNewElement(xmlElement5, "Visible", "false");
-			XmlElement xmlElement6 = this.AppendNewElement(xmlElement4, "Address", null);
-			xmlElement5 = this.AppendNewElement(xmlElement6, "EmailAddress", null);
-			this.AppendNewElement(xmlElement5, "Enabled", "false");
-			this.AppendNewElement(xmlElement5, "Visible", "false");
-			xmlElement5 = this.AppendNewElement(xmlElement6, "Telephone", null);
-			this.AppendNewElement(xmlElement5, "Enabled", "false");
-			this.AppendNewElement(xmlElement5, "Visible", "false");
-			xmlElement5 = this.AppendNewElement(xmlElement6, "Fax", null);
-			this.AppendNewElement(xmlElement5, "Enabled", "false");
-			this.AppendNewElement(xmlElement5, "Visible", "false");
-			this.AppendNewElement(xmlElement2, "PostAuthorizationAnalysis", "false");
+			XmlElement uiElement = this.AppendNewElement(this.RootElement, "UI", null);
+			XmlElement singlePaymentElement = this.AppendNewElement(uiElement, "SinglePayment", null);
+			XmlElement transactionBaseElement = this.AppendNewElement(singlePaymentElement, "TransactionBase", null);
+			XmlElement customerElement = this.AppendNewElement(singlePaymentElement, "Customer", null);
+			XmlElement fieldElement = this.AppendNewElement(transactionBaseElement, "Reference1", null);
+			this.AppendNewElement(fieldElement, "Enabled", "false");
+			this.AppendNewElement(fieldElement, "Visible", "true");
+			fieldElement = this.AppendNewElement(transactionBaseElement, "Amount", null);
+			this.AppendNewElement(fieldElement, "Enabled", "false");
+			this.AppendNewElement(fieldElement, "Visible", "false");
+			fieldElement = this.AppendNewElement(transactionBaseElement, "TaxAmount", null);
+			this.AppendNewElement(fieldElement, "Enabled", "false");
+			this.AppendNewElement(fieldElement, "Visible", "false");
+			fieldElement = this.AppendNewElement(transactionBaseElement, "ShippingAmount", null);
+			this.AppendNewElement(fieldElement, "Enabled", "false");
+			this.AppendNewElement(fieldElement, "Visible", "false");
+			XmlElement addressElement = this.AppendNewElement(customerElement, "Address", null);
+			fieldElement = this.AppendNewElement(addressElement, "EmailAddress", null);
+			this.AppendNewElement(fieldElement, "Enabled", "false");
+			this.AppendNewElement(fieldElement, "Visible", "false");
+			fieldElement = this.AppendNewElement(addressElement, "Telephone", null);
+			this.AppendNewElement(fieldElement, "Enabled", "false");
+			this.AppendNewElement(fieldElement, "Visible", "false");
+			fieldElement = this.AppendNewElement(addressElement, "Fax", null);
+			this.AppendNewElement(fieldElement, "Enabled", "false");
+			this.AppendNewElement(fieldElement, "Visible", "false");
+			this.AppendNewElement(singlePaymentElement, "PostAuthorizationAnalysis", "false");
 		}
 		/// <summary>
 		/// Returns null on any exception, after logging it, so callers must handle a missing

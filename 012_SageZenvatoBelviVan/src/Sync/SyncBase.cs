@@ -416,12 +416,12 @@ namespace Sage.Zenvato.BelviVan.Sync
         {
             JObject jo = JObject.Parse(DownloadPageRaw(includeAttributes, page));
 
-            var page_info = jo.SelectToken("$items");
-            var page_info2 = jo.SelectToken("$next");
+            var items = jo.SelectToken("$items");
+            var nextPage = jo.SelectToken("$next");
 
             // Pagination depends only on $next. $items is returned as a JSON array string and is
             // not checked for emptiness.
-            if (page_info2 == null || String.IsNullOrEmpty(page_info2.ToString()))
+            if (nextPage == null || String.IsNullOrEmpty(nextPage.ToString()))
             {
                 finished = true;
             }
@@ -430,7 +430,7 @@ namespace Sage.Zenvato.BelviVan.Sync
                 finished = false;
             }
 
-            return page_info.ToString();
+            return items.ToString();
         }
 
         /// <summary>

@@ -285,7 +285,7 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
         /// </summary>
         private string GetSyncCompanyID(string sPackageID, string sCompanyGUID)
         {
-            string str = string.Empty;
+            string companyId = string.Empty;
             try
             {
                 if (this.m_oDataSync.GetCompanyInfo(base.m_sUserName, base.m_sPassword, sCompanyGUID, this.SyncTypeID))
@@ -300,7 +300,7 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
                     {
                         if (string.Compare(documentElement.SelectSingleNode("PackageID").InnerText.Trim(), sPackageID, true) == 0)
                         {
-                            str = documentElement.SelectSingleNode("LinkedCompanyId").InnerText.Trim();
+                            companyId = documentElement.SelectSingleNode("LinkedCompanyId").InnerText.Trim();
                         }
                     }
                     else
@@ -310,7 +310,7 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
                         {
                             if (string.Compare(companyNode.SelectSingleNode("PackageID").InnerText.Trim(), sPackageID, true) == 0)
                             {
-                                str = companyNode.SelectSingleNode("CompanyId").InnerText.Trim();
+                                companyId = companyNode.SelectSingleNode("CompanyId").InnerText.Trim();
                                 break;
                             }
                         }
@@ -320,11 +320,11 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
             catch (Exception exception)
             {
                 this.LogEvent("GetSyncCompanyID Error:" + exception.ToString());
-                str = string.Empty;
+                companyId = string.Empty;
             }
             // This check runs after the catch, so lookup errors also end in the user-facing
             // association message.
-            if (string.IsNullOrEmpty(str))
+            if (string.IsNullOrEmpty(companyId))
             {
                 if (string.Compare(this.SyncTypeID, c_DDSync) == 0)
                 {
@@ -332,7 +332,7 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
                 }
                 throw new Exception("This Sage 50 Accounting company is not associated with the Payroll Service you have selected.");
             }
-            return str;
+            return companyId;
         }
 
         /// <summary>
@@ -344,11 +344,11 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
         {
             try
             {
-                string str = this.m_oDataSync.GetResultInfoXML().Trim();
-                if (!string.IsNullOrEmpty(str))
+                string resultXml = this.m_oDataSync.GetResultInfoXML().Trim();
+                if (!string.IsNullOrEmpty(resultXml))
                 {
                     XmlDocument document = new XmlDocument();
-                    document.LoadXml(str);
+                    document.LoadXml(resultXml);
                     XmlNode documentElement = document.DocumentElement;
                     XmlNodeList list = documentElement.SelectNodes("//Error");
                     if ((list != null) && (list.Count > 0))
@@ -449,27 +449,27 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
             try
             {
                 System.Xml.Xsl.XslCompiledTransform cachedTransform = txStoreAdapter.Instance.GetCachedTransform(eTransformID);
-                System.Xml.Xsl.XsltArgumentList list = null;
+                System.Xml.Xsl.XsltArgumentList arguments = null;
                 if (aParams != null)
                 {
-                    list = new System.Xml.Xsl.XsltArgumentList();
+                    arguments = new System.Xml.Xsl.XsltArgumentList();
                     // Parameters come as name/value pairs, so the array must have an even length.
                     // For example, { "CashAccount", "1020", "FeeAccountID", "6100" } adds two
                     // parameters.
                     for (int i = 0; i < aParams.Length; i += 2)
                     {
-                        list.AddParam(aParams[i].ToString(), string.Empty, aParams[i + 1].ToString());
+                        arguments.AddParam(aParams[i].ToString(), string.Empty, aParams[i + 1].ToString());
                     }
                 }
                 XmlDocument document = new XmlDocument();
                 StringBuilder output = new StringBuilder();
                 using (StringReader reader = new StringReader(sNewDataXml))
                 {
-                    using (XmlReader reader2 = XmlReader.Create(reader))
+                    using (XmlReader xmlReader = XmlReader.Create(reader))
                     {
                         using (XmlWriter writer = XmlWriter.Create(output, cachedTransform.OutputSettings))
                         {
-                            cachedTransform.Transform(reader2, list, writer, null);
+                            cachedTransform.Transform(xmlReader, arguments, writer, null);
                         }
                     }
                 }
@@ -721,16 +721,16 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
             }
             else
             {
-                string str = utils.TransformString(oData.Xml, txStoreAdapter.Instance.GetCachedTransform(TransformID.eTrnCenterKeyTransform));
-                str = str.Trim().Trim(new char[] { '\t', '\r', '\n', ' ' });
-                if (string.IsNullOrEmpty(str))
+                string primaryKey = utils.TransformString(oData.Xml, txStoreAdapter.Instance.GetCachedTransform(TransformID.eTrnCenterKeyTransform));
+                primaryKey = primaryKey.Trim().Trim(new char[] { '\t', '\r', '\n', ' ' });
+                if (string.IsNullOrEmpty(primaryKey))
                 {
                     this.LogEvent("Unable to extract key from element");
                     throw new Exception("Unable to extract key from element");
                 }
-                str = this.SiteID + "-" + str;
+                primaryKey = this.SiteID + "-" + primaryKey;
                 ((Interop.PTWeb.TxSourceAnnotationCollection)oData.Annotations).Add("FullServiceName", ServiceName);
-                txStoreAdapter.Instance.PopulatePrimaryKey(oData, c_ServiceID, str);
+                txStoreAdapter.Instance.PopulatePrimaryKey(oData, c_ServiceID, primaryKey);
             }
         }
 

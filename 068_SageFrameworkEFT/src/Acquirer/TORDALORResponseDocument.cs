@@ -241,51 +241,51 @@ namespace Sage.Framework.EFT.Acquirer
 		{
 			get
 			{
-				string text = this.SafeGetValue("TransactionResponse/AVSResult", "");
-				string a;
+				string avsResult = this.SafeGetValue("TransactionResponse/AVSResult", "");
+				string upperAvsResult;
 				// ToUpper never returns null, so this test always passes and only the value
 				// comparisons matter.
-				if ((a = text.ToUpper()) != null)
+				if ((upperAvsResult = avsResult.ToUpper()) != null)
 				{
-					if (a == "X")
+					if (upperAvsResult == "X")
 					{
 						return AVSResultCodes.YYY;
 					}
-					if (a == "Y")
+					if (upperAvsResult == "Y")
 					{
 						return AVSResultCodes.YNY;
 					}
-					if (a == "A")
+					if (upperAvsResult == "A")
 					{
 						return AVSResultCodes.ANY;
 					}
-					if (a == "W")
+					if (upperAvsResult == "W")
 					{
 						return AVSResultCodes.NYZ;
 					}
-					if (a == "Z")
+					if (upperAvsResult == "Z")
 					{
 						return AVSResultCodes.YYZ;
 					}
-					if (a == "N")
+					if (upperAvsResult == "N")
 					{
 						return AVSResultCodes.NNN;
 					}
-					if (a == "U")
+					if (upperAvsResult == "U")
 					{
 						return AVSResultCodes.UUU;
 					}
-					if (a == "R")
+					if (upperAvsResult == "R")
 					{
 						return AVSResultCodes.RRR;
 					}
-					if (a == "E")
+					if (upperAvsResult == "E")
 					{
 						return AVSResultCodes.ERR;
 					}
 					// A single space is treated like "S"; an empty or absent value returns
 					// NotSupported.
-					if (a == "S" || a == " ")
+					if (upperAvsResult == "S" || upperAvsResult == " ")
 					{
 						return AVSResultCodes.SNU;
 					}
@@ -297,29 +297,29 @@ namespace Sage.Framework.EFT.Acquirer
 		{
 			get
 			{
-				string text = this.SafeGetValue("TransactionResponse/CVVResult", "");
-				string a;
-				if ((a = text.ToUpper()) != null)
+				string cvvResult = this.SafeGetValue("TransactionResponse/CVVResult", "");
+				string upperCvvResult;
+				if ((upperCvvResult = cvvResult.ToUpper()) != null)
 				{
 					// "P" is reported as NotSupported, the same as an unrecognised or missing
 					// value.
-					if (a == "P")
+					if (upperCvvResult == "P")
 					{
 						return CVVResultCodes.NotSupported;
 					}
-					if (a == "M")
+					if (upperCvvResult == "M")
 					{
 						return CVVResultCodes.Matched;
 					}
-					if (a == "N")
+					if (upperCvvResult == "N")
 					{
 						return CVVResultCodes.NotMatched;
 					}
-					if (a == "S")
+					if (upperCvvResult == "S")
 					{
 						return CVVResultCodes.ShouldHaveBeenPresent;
 					}
-					if (a == "U")
+					if (upperCvvResult == "U")
 					{
 						return CVVResultCodes.Unavailable;
 					}
@@ -477,18 +477,18 @@ namespace Sage.Framework.EFT.Acquirer
 		/// </summary>
 		protected ResultCodes TranslateResultCode(string tordalorResultCode)
 		{
-			string text;
-			if ((text = tordalorResultCode.ToUpper()) != null)
+			string upperResultCode;
+			if ((upperResultCode = tordalorResultCode.ToUpper()) != null)
 			{
-				if (text == "A")
+				if (upperResultCode == "A")
 				{
 					return ResultCodes.Approved;
 				}
-				if (text == "E")
+				if (upperResultCode == "E")
 				{
 					return ResultCodes.Error;
 				}
-				if (text == "X")
+				if (upperResultCode == "X")
 				{
 					if (!string.IsNullOrEmpty(this.Code))
 					{

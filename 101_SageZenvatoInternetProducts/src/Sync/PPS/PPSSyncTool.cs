@@ -153,12 +153,12 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
 
         private void m_oAdapter_LoadXSLTransform(string sDocElementName, out XslCompiledTransform transformer)
         {
-            string str = sDocElementName;
-            if (str != null)
+            string elementName = sDocElementName;
+            if (elementName != null)
             {
-                if (!(str == "PAW_Company_Info"))
+                if (!(elementName == "PAW_Company_Info"))
                 {
-                    if (str == "PAW_Employee")
+                    if (elementName == "PAW_Employee")
                     {
                         // The same employee record feeds two services. Direct-deposit sync turns
                         // it into a prenote, and payroll sync into a payroll employee.
@@ -171,27 +171,27 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
                             transformer = txStoreAdapter.Instance.GetCachedTransform(TransformID.ePAW2PPSEmployee);
                         }
                     }
-                    else if (str == "Prenote")
+                    else if (elementName == "Prenote")
                     {
                         transformer = txStoreAdapter.Instance.GetCachedTransform(TransformID.eACH2PAWPrenote);
                     }
-                    else if (str == "PAW_Paycheck")
+                    else if (elementName == "PAW_Paycheck")
                     {
                         transformer = txStoreAdapter.Instance.GetCachedTransform(TransformID.ePAW2ACHPaycheck);
                     }
-                    else if (str == "PAW_Account")
+                    else if (elementName == "PAW_Account")
                     {
                         transformer = txStoreAdapter.Instance.GetCachedTransform(TransformID.ePAW2PPSAccount);
                     }
-                    else if (str == "PAW_Job")
+                    else if (elementName == "PAW_Job")
                     {
                         transformer = txStoreAdapter.Instance.GetCachedTransform(TransformID.ePAW2PPSJob);
                     }
-                    else if (str == "PAW_Phase")
+                    else if (elementName == "PAW_Phase")
                     {
                         transformer = txStoreAdapter.Instance.GetCachedTransform(TransformID.ePAW2PPSPhase);
                     }
-                    else if (str == "PAW_Cost")
+                    else if (elementName == "PAW_Cost")
                     {
                         transformer = txStoreAdapter.Instance.GetCachedTransform(TransformID.ePAW2PPSCostCode);
                     }
@@ -778,7 +778,7 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
 
         public bool DataIn(string strType, string strCompanyId, string strUserDefined, string strData)
         {
-            string str;
+            string message;
             // Kept so a later DataOut of the status-update type can mark these same records as
             // sent.
             this.m_LastXmlXfer = strData;
@@ -827,8 +827,8 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
                             return true;
                     }
                 }
-                str = "DataIn(): Invalid Type [" + strType + "]";
-                throw new COMException(str, 446);
+                message = "DataIn(): Invalid Type [" + strType + "]";
+                throw new COMException(message, 446);
             }
             catch (Exception exception)
             {
@@ -843,7 +843,7 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
             bool flag = true;
             try
             {
-                string str = string.Empty;
+                string closingTags = string.Empty;
                 // The adapter is shared by every DataOut call, so it is emptied first. Otherwise
                 // records from the previous type would be sent again.
                 this.m_oAdapter.Clear();
@@ -871,12 +871,12 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
                             // The closing tags are appended after the shared adapter output below.
                             // Level1 and Level2 were already closed inline because the adapter was
                             // cleared between exports.
-                            str = "</Level3Rows><Level4Rows /></JobAllocations>";
+                            closingTags = "</Level3Rows><Level4Rows /></JobAllocations>";
                         }
                         else if (key == "-21000")
                         {
                             strData = "<Employees>";
-                            str = "</Employees>";
+                            closingTags = "</Employees>";
                             ZenvatoApp.Instance.DoSilentExport((Interop.WelvivioServer.PeachImportExportObjects)txStoreAdapter.Instance.GetPAWImportType("PAW_Employee"), this.m_oAdapter);
                         }
                         else if (key == "-21019")
@@ -906,7 +906,7 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
                     else
                     {
                         strData = "<GLAccounts>";
-                        str = "</GLAccounts>";
+                        closingTags = "</GLAccounts>";
                         ZenvatoApp.Instance.DoSilentExport((Interop.WelvivioServer.PeachImportExportObjects)txStoreAdapter.Instance.GetPAWImportType("PAW_Account"), this.m_oAdapter);
                     }
                 }
@@ -942,7 +942,7 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
                 }
                 else
                 {
-                    strData = strData + str;
+                    strData = strData + closingTags;
                 }
                 this.m_LastXmlXfer = string.Empty;
             }

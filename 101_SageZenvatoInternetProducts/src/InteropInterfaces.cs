@@ -27,7 +27,7 @@ namespace Sage.Zenvato.InternetProducts
         /// Each property gets one DispId for its getter and another for its setter. Late-bound
         /// clients bind by these numbers, so existing IDs must not change.
         /// </summary>
-        [Guid("ED796473-2CBE-4CA6-9781-27521797F8D7")]
+        [Guid(COMInterfaceDefs.ICommonDialogCtlClassGuid)]
         public interface ICommonDialogCtlClass
         {
             bool CancelError { [DispId(1)] get; [DispId(2)] set; }
@@ -96,7 +96,7 @@ namespace Sage.Zenvato.InternetProducts
         /// The DispIds skip 13 to 15. Existing numbers must stay fixed, because late-bound callers
         /// bind by ID and not by name.
         /// </summary>
-        [Guid("E8138BC1-26DE-4AEA-81BA-93F98D5B159A")]
+        [Guid(COMInterfaceDefs.IAppObjGuid)]
         public interface IAppObj
         {
             [DispId(1)]

@@ -5,7 +5,7 @@ using Sage.Zenvato.InternetProducts.PawWebLib.Forms;
 
 namespace Sage.Zenvato.InternetProducts.PawWebLib
 {
-    [Guid("FE794648-C685-4B32-9B3D-D8F630C3A7C4")]
+    [Guid(COMInterfaceDefs.CommonDialogCtlClassGuid)]
     [ClassInterface(ClassInterfaceType.None)]
     [ComDefaultInterface(typeof(ICommonDialogCtlClass))]
     public class CommonDialogCtlClass : ICommonDialogCtlClass

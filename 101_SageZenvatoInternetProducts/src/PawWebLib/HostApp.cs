@@ -7,7 +7,7 @@ namespace Sage.Zenvato.InternetProducts.PawWebLib
     /// <summary>
     /// This interface provides access to the host flavor's runtime information.
     /// </summary>
-    [Guid("E5417282-C17C-4143-BC04-2A22483A0588")]
+    [Guid(COMInterfaceDefs.IHostAppGuid)]
     public interface IHostApp
     {
         /// <summary>
@@ -101,7 +101,7 @@ namespace Sage.Zenvato.InternetProducts.PawWebLib
     /// Members below carry no explicit DispId, so their order in this interface is part of the
     /// contract.
     /// </summary>
-    [GuidAttribute("FEE57F37-16ED-4AE2-BDC7-A6C51B5AFF29")]
+    [GuidAttribute(COMInterfaceDefs.IObsInfoGuid)]
     public interface IObsoleteInfo 
     {
         String ObsoleteWarningServices(int index);

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace Sage.Zenvato.InternetProducts.PawWebLib
 {
-    [Guid("7F5783BD-AE7B-4FE0-A066-A05E3889A305")]
+    [Guid(COMInterfaceDefs.HostAppClassGuid)]
     [ClassInterface(ClassInterfaceType.None)]
     [ComDefaultInterface(typeof(IHostApp))]
     public class HostAppClass : IHostApp

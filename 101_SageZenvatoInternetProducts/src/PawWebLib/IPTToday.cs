@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace Sage.Zenvato.InternetProducts.PawWebLib
 {
-	[Guid("DCE80517-A181-415A-BC04-B1D6E712032E")]
+	[Guid(COMInterfaceDefs.IPTTodayGuid)]
 	public interface IPTToday
 	{
 		[DispId(1)]

@@ -5,7 +5,7 @@ namespace Sage.Zenvato.InternetProducts.PawWebLib
     /// <summary>
     /// This interface provides central access to the other Paw Toolkit Web ole automation servers.
     /// </summary>
-	[Guid("B4E002A3-128E-4E33-A826-A2BD23F284D0")]
+	[Guid(COMInterfaceDefs.IPawWebGuid)]
 	public interface IPawWeb
 	{
         /// <summary>

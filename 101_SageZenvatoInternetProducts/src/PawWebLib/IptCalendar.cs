@@ -6,7 +6,7 @@ namespace Sage.Zenvato.InternetProducts.PawWebLib
 	/// <summary>
 	/// ptCalendar interface used to Show the Calendar control as a popup modal dialog.
 	/// </summary>
-	[Guid("1D1B4112-6A81-41D0-AA02-9B23F95DE5C6")]
+	[Guid(COMInterfaceDefs.IptCalendarGuid)]
 	public interface IptCalendar
 	{
 		/// <summary>

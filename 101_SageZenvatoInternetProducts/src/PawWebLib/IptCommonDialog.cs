@@ -7,7 +7,7 @@ namespace Sage.Zenvato.InternetProducts.PawWebLib
 	/// ptCommonDialog interface used to access the MSComDlg Common dialog control. Atype library including
 	/// Interop.MSCOMMDL.v3.x86 is required by your project to use the interface.
 	/// </summary>
-	[Guid("64B60597-2643-46AF-BFA9-ECE790CA2E3C")]
+	[Guid(COMInterfaceDefs.IptCommonDialogGuid)]
 	public interface IptCommonDialog
     {
 		/// <summary>

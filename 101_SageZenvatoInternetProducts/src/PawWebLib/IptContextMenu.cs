@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace Sage.Zenvato.InternetProducts.PawWebLib
 {
-	[Guid("74A1693A-AA0B-4D49-8402-7C33344EB3B3")]
+	[Guid(COMInterfaceDefs.IptContextMenuGuid)]
 	public interface IptContextMenu
 	{
 		[DispId(1)]
@@ -22,7 +22,7 @@ namespace Sage.Zenvato.InternetProducts.PawWebLib
 	/// <summary>
 	/// Events asscociated with IptContextMenu
 	/// </summary>
-	[Guid("7EE0CE66-FEE1-4E65-8EA7-DB27699AFD5E"),InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+	[Guid(COMInterfaceDefs.IptContextMenu_EventsGuid),InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 	public interface IptContextMenu_Events
 	{
 		/// <summary>

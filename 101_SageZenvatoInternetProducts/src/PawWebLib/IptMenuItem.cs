@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace Sage.Zenvato.InternetProducts.PawWebLib
 {
-	[Guid("2EEE75D4-A9E4-4A62-8727-133D491C10B9")]
+	[Guid(COMInterfaceDefs.IptMenuItemGuid)]
 	public interface IptMenuItem
 	{
 		/// <summary>

@@ -16,7 +16,7 @@ namespace Sage.Zenvato.InternetProducts.PawWebLib
     /// </summary>
     [ClassInterface(ClassInterfaceType.None)]
     [ComDefaultInterface(typeof(IPTToday))]
-    [Guid("FCC72FA5-B0E5-40CF-ACAB-60F55D70BBAB")]
+    [Guid(COMInterfaceDefs.PTTodayGuid)]
     public class PTToday : IPTToday
     {
         /// <summary>

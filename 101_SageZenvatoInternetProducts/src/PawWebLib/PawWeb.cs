@@ -9,7 +9,7 @@ using System.Windows.Forms;
 namespace Sage.Zenvato.InternetProducts.PawWebLib
 {
     [ProgId("InternetProducts33.PawWeb")]
-    [Guid("E6A6B5E3-2D73-406A-8701-0F939AA7541A")]
+    [Guid(COMInterfaceDefs.PawWebGuid)]
     [ClassInterface(ClassInterfaceType.None)]
     [ComDefaultInterface(typeof(IPawWeb))]
     public class PawWeb : ActiveXControlBase, IPawWeb, IObjectSafety

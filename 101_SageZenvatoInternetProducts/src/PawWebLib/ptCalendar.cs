@@ -8,7 +8,7 @@ namespace Sage.Zenvato.InternetProducts.PawWebLib
     /// Implementation of IptCalendar
     /// </summary>
     [ProgId("InternetProducts33.ptCalendar")]
-    [Guid("EC6485CA-CA9B-45D7-81AD-7D37BEAD1C86")]
+    [Guid(COMInterfaceDefs.ptCalendarGuid)]
     [ClassInterface(ClassInterfaceType.None)]
     [ComDefaultInterface(typeof(IptCalendar))]
     public class ptCalendar : IptCalendar

@@ -7,8 +7,8 @@ namespace Sage.Zenvato.InternetProducts.PawWebLib
     /// <summary>
     /// Implementation of IptCommonDialog
     /// </summary>
-    [ProgId("InternetProducts33.ptCommonDialog")]
-    [Guid("6E9AFF6B-F8F0-4B37-9BAD-34FBE7DF3E83")]
+    [ProgId(COMInterfaceDefs.ptCommonDialogProgID)]
+    [Guid(COMInterfaceDefs.ptCommonDialogGuid)]
     [ClassInterface(ClassInterfaceType.None)]
     [ComDefaultInterface(typeof(IptCommonDialog))]
     public class ptCommonDialog : IptCommonDialog

@@ -8,7 +8,7 @@ namespace Sage.Zenvato.InternetProducts.PawWebLib
 	/// Implementation of IptContextMenu
 	/// </summary>
 	[ComSourceInterfaces(typeof(IptContextMenu_Events))]
-	[ClassInterface(ClassInterfaceType.None), ComDefaultInterface(typeof(IptContextMenu)), Guid("D08CCC97-ED46-4B53-B4D3-BDC2270E765C"), ProgId("InternetProducts33.ptContextMenu")]
+	[ClassInterface(ClassInterfaceType.None), ComDefaultInterface(typeof(IptContextMenu)), Guid(COMInterfaceDefs.ptContextMenuGuid), ProgId(COMInterfaceDefs.ptContextMenuProgID)]
 	public class ptContextMenu : IptContextMenu, IObjectSafety
 	{
 		private ContextMenuStrip contextMenu1;

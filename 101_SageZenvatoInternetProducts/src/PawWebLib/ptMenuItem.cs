@@ -4,7 +4,7 @@ using System;
 
 namespace Sage.Zenvato.InternetProducts.PawWebLib
 {
-	[ClassInterface(ClassInterfaceType.None), Guid("4FACAEE3-6E36-44B2-8F2A-58E87F653663"), ComDefaultInterface(typeof(IptMenuItem))]
+	[ClassInterface(ClassInterfaceType.None), Guid(COMInterfaceDefs.ptMenuItemGuid), ComDefaultInterface(typeof(IptMenuItem))]
 	public class ptMenuItem : ToolStripMenuItem, IptMenuItem
 	{
 		public ptMenuItem(string sCaption, bool bIsEnabled, object oTag)

@@ -100,7 +100,7 @@ public class SyncAccount : SyncBase
 			}
 			catch (Exception ex)
 			{
-				((LogFile)ZenvatoLogFile.Instance).ErrorFormat(LogFile.LogCategory.User, "BelviVan.SyncAccount.UpdateBelviVanAccountError: \n{0}", ex.ToString());
+				ZenvatoLogFile.Instance.ErrorFormat(LogFile.LogCategory.User, "BelviVan.SyncAccount.UpdateBelviVanAccountError: \n{0}", ex.ToString());
 			}
 		}
 	}
@@ -156,7 +156,7 @@ public class SyncAccount : SyncBase
 			}
 			catch (Exception ex)
 			{
-				((LogFile)ZenvatoLogFile.Instance).ErrorFormat(LogFile.LogCategory.User, "BelviVan.SyncAccount.CreateBelviVanAccountError: \n{0}", ex.ToString());
+				ZenvatoLogFile.Instance.ErrorFormat(LogFile.LogCategory.User, "BelviVan.SyncAccount.CreateBelviVanAccountError: \n{0}", ex.ToString());
 			}
 		}
 	}

@@ -121,9 +121,7 @@ namespace Sage.Zenvato.AIDocCapture.ZenvatoUIControlSupport
         {
             // The company name is read from the Zenvato company, not from the standard
             // implementation.
-            var companyName = Company.Instance.CompanyName;
-
-            return companyName;
+            return Company.Instance.CompanyName;
         }
 
         public int GetCurrentUserID()
@@ -146,9 +144,7 @@ namespace Sage.Zenvato.AIDocCapture.ZenvatoUIControlSupport
         /// </summary>
         public ICurrencyInfo GetHomeCurrency()
         {
-            var homeCurrency = new ZenvatoCurrencyInfo();
-
-            return homeCurrency;
+            return new ZenvatoCurrencyInfo();
         }
 
         public int GetLanguageCode()
@@ -158,23 +154,17 @@ namespace Sage.Zenvato.AIDocCapture.ZenvatoUIControlSupport
 
         public string GetString(string sFile, string sStringKey)
         {
-            var stringRes = _delegateDefaultObj.GetString(sFile, sStringKey);
-
-            return stringRes;
+            return _delegateDefaultObj.GetString(sFile, sStringKey);
         }
 
         public string GetString(string sFile, string sStringKey, int language)
         {
-            var stringRes = _delegateDefaultObj.GetString(sFile, sStringKey, language);
-
-            return stringRes;
+            return _delegateDefaultObj.GetString(sFile, sStringKey, language);
         }
 
         public bool IsCompanyOpend()
         {
-            var isOpened = _delegateDefaultObj.IsCompanyOpend();
-
-            return isOpened;
+            return _delegateDefaultObj.IsCompanyOpend();
         }
 
         /// <summary>
@@ -183,9 +173,7 @@ namespace Sage.Zenvato.AIDocCapture.ZenvatoUIControlSupport
         /// </summary>
         public DateTime? IsValidDate(string dateStr, ref bool isValid)
         {
-            var newDate = _delegateDefaultObj.IsValidDate(dateStr, ref isValid);
-
-            return newDate;
+            return _delegateDefaultObj.IsValidDate(dateStr, ref isValid);
         }
 
         //The method is used to save the column width of grids in Zenvato transaction UI

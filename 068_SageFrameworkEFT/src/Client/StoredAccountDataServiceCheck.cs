@@ -33,9 +33,7 @@ namespace Sage.Framework.EFT.Client
 
             // The mode must be overwritten in both RequestValues and SystemValues before
             // forwarding, since None together with diagnostics is not supported.
-            bool rv = this.ForwardTransaction(rr);
-
-            return rv;
+            return this.ForwardTransaction(rr);
         }
     }
 }

@@ -84,9 +84,7 @@ namespace Privolia.AIDocCapture
             ProcessingATask(deleteTransaction);
 
             // A null result, from a failed or unauthorized task, counts as not deleted.
-            bool ret = (bool?)deleteTransaction.ResultData ?? false;
-
-            return ret;
+            return (bool?)deleteTransaction.ResultData ?? false;
         }
 
         public static bool CheckEmailEnabled()
@@ -109,9 +107,7 @@ namespace Privolia.AIDocCapture
             ProcessingATask(checkEmailEnabled);
 
             // A failed check is treated as email intake being disabled.
-            bool ret = (bool?)checkEmailEnabled.ResultData ?? false;
-
-            return ret;
+            return (bool?)checkEmailEnabled.ResultData ?? false;
         }
 
         public static bool SubmitFeedback(List<AIDoc_Feedback> feedbacks)
@@ -162,9 +158,7 @@ namespace Privolia.AIDocCapture
 
             ProcessingATask(ChangeParentIDTask);
 
-            bool ret = ChangeParentIDTask.ResultData != null && (bool)ChangeParentIDTask.ResultData;
-
-            return ret;
+            return ChangeParentIDTask.ResultData != null && (bool)ChangeParentIDTask.ResultData;
         }
 
         public static void ShowValidatingErrors(AIDocReviewLine line)

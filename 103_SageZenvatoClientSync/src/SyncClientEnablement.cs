@@ -195,9 +195,7 @@ namespace Sage.Zenvato.ClientSync
 						}
 					}
 
-					string jsonString = await httpResponse.Content.ReadAsStringAsync ();
-
-					return jsonString;
+					return await httpResponse.Content.ReadAsStringAsync ();
 				}
 			}
 		}

@@ -129,7 +129,7 @@ namespace Sage.Zenvato.InternetProducts
 
         public static int Show(string Msg, int Buttons, string Title, string HelpFile, int HelpContext) 
         {
-            return (int)TranslateResult(MessageBox.Show((IWin32Window)null, Msg, Title, TranslateButtons(Buttons), TranslateIcon(Buttons), TranslateDefaultButtons(Buttons), (MessageBoxOptions)0, HelpFile, HelpNavigator.TopicId, (object)((int)HelpContext).ToString())); 
+            return (int)TranslateResult(MessageBox.Show((IWin32Window)null, Msg, Title, TranslateButtons(Buttons), TranslateIcon(Buttons), TranslateDefaultButtons(Buttons), (MessageBoxOptions)0, HelpFile, HelpNavigator.TopicId, HelpContext.ToString())); 
         }
     
     }

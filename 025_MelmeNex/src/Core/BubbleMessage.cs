@@ -565,7 +565,7 @@ namespace MelmeNex.Core
                 }
                 else
                 {
-                    /* DE44106 - Found in testing with work hours - rendering the bubble didn't mean the parent was visible, 
+                    /* Found in testing with work hours - rendering the bubble didn't mean the parent was visible, 
                         * and calls to window tracker return null responses -  and bubble shouldn't be shown in this circumstance. */
                     AdvisorTraceSource.Instance.TraceWarning(string.Format(CultureInfo.InvariantCulture, "Could not locate target field '{0}'", this.ActionData.WndID.ControlId));
                     this.Close();
@@ -592,7 +592,7 @@ namespace MelmeNex.Core
 
                 if (CancelShow || close)
                 {
-                    // DE44108 Don't show and self-destruct if target window is invalid.
+                    // Don't show and self-destruct if target window is invalid.
                     if (CancelShow)
                     {
                         AdvisorTraceSource.Instance.TraceWarning("DisplayBubbleNoActivate - bubble will close because showing is canceled..");

@@ -317,7 +317,7 @@ namespace MelmeNex.Data
                 if (File.Exists(xmlFileFullName))
                 {
 
-                    // Don't allow reading a read-only file since it can't be deleted afterwards.  Ticket #1061226
+                    // Don't allow reading a read-only file since it can't be deleted afterwards.
                     FileAttributes attributes = File.GetAttributes(xmlFileFullName);
                     // A read-only source could not be deleted after import, so it is skipped and
                     // never loaded.
@@ -329,7 +329,7 @@ namespace MelmeNex.Data
                     {
                         try
                         {
-                            //part of bug 32200: increasing speed of opening by not loading xml rule file if it hasn't been updated since our last load.
+                            //Increasing speed of opening by not loading xml rule file if it hasn't been updated since our last load.
                             //or at least not until we're done with it by deleting the original xml file.
 
 
@@ -574,7 +574,7 @@ namespace MelmeNex.Data
             string loadRulesScript = MelmeNex.Rules.Resource.Sqlite_LoadRules;
             RuleStore ruleStore = new RuleStore();
 
-            // bug 28920 - get the signature key before trying to load.
+            // Get the signature key before trying to load.
             RuleSignature.SetSignatureKey(AdvisorSystem.Instance.GetSignatureKey());
             XmlSerializer ruleSerializer = new XmlSerializer(typeof(Rule));
 
@@ -598,7 +598,7 @@ namespace MelmeNex.Data
             // Load rule store from buffer
             RuleStore ruleStore = new RuleStore();
 
-            // bug 28920 - get the signature key before trying to load.
+            // Get the signature key before trying to load.
             RuleSignature.SetSignatureKey(AdvisorSystem.Instance.GetSignatureKey());
             XmlSerializer ruleSerializer = new XmlSerializer(typeof(Rule));
 

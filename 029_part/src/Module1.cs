@@ -1025,8 +1025,8 @@ internal partial class Module1
 
 	internal unsafe static _Container_proxy* AllocateContainerProxy(fl* self, uint _Count)
 	{
-		uint num2;
-		void* ptr2;
+		uint byteCount;
+		void* memory;
 		_Container_proxy* ptr;
 		// 536870911 is the largest count whose 8-byte size still fits in 32 bits. Anything larger
 		// goes to ThrowBadArrayNewLength() before the multiplication can wrap.
@@ -1034,20 +1034,20 @@ internal partial class Module1
 		{
 			ThrowBadArrayNewLength();
 		}
-		num2 = _Count * 8u;
-		if (num2 >= 4096u)
+		byteCount = _Count * 8u;
+		if (byteCount >= 4096u)
 		{
-			ptr2 = AllocateAligned(num2);
+			memory = AllocateAligned(byteCount);
 		}
-		else if (num2 != 0u)
+		else if (byteCount != 0u)
 		{
-			ptr2 = @new(num2);
+			memory = @new(byteCount);
 		}
 		else
 		{
-			ptr2 = null;
+			memory = null;
 		}
-		ptr = (_Container_proxy*)ptr2;
+		ptr = (_Container_proxy*)memory;
 		return ptr;
 	}
 
@@ -1459,34 +1459,34 @@ internal partial class Module1
 
 	internal unsafe static DBCallbackInfo* AllocateCallbackInfos(fo* self, uint _Count)
 	{
-		uint num2;
-		void* ptr2;
+		uint byteCount;
+		void* memory;
 		DBCallbackInfo* result;
 		if (_Count > 536870911u)
 		{
 			ThrowBadArrayNewLength();
 		}
-		num2 = _Count * 8u;
-		if (num2 >= 4096u)
+		byteCount = _Count * 8u;
+		if (byteCount >= 4096u)
 		{
-			ptr2 = AllocateAligned(num2);
+			memory = AllocateAligned(byteCount);
 		}
-		else if (num2 != 0u)
+		else if (byteCount != 0u)
 		{
-			ptr2 = @new(num2);
+			memory = @new(byteCount);
 		}
 		else
 		{
-			ptr2 = null;
+			memory = null;
 		}
-		result = (DBCallbackInfo*)ptr2;
+		result = (DBCallbackInfo*)memory;
 		return result;
 	}
 
 	internal unsafe static DBCallbackInfo** AllocateCallbackInfoPointers(ft* self, uint _Count)
 	{
-		uint num2;
-		void* ptr2;
+		uint byteCount;
+		void* memory;
 		DBCallbackInfo** result;
 		// The same overflow guard as the 8-byte case, here for 4-byte pointers: 1073741823*4 still
 		// fits in 32 bits.
@@ -1494,20 +1494,20 @@ internal partial class Module1
 		{
 			ThrowBadArrayNewLength();
 		}
-		num2 = _Count * 4u;
-		if (num2 >= 4096u)
+		byteCount = _Count * 4u;
+		if (byteCount >= 4096u)
 		{
-			ptr2 = AllocateAligned(num2);
+			memory = AllocateAligned(byteCount);
 		}
-		else if (num2 != 0u)
+		else if (byteCount != 0u)
 		{
-			ptr2 = @new(num2);
+			memory = @new(byteCount);
 		}
 		else
 		{
-			ptr2 = null;
+			memory = null;
 		}
-		result = (DBCallbackInfo**)ptr2;
+		result = (DBCallbackInfo**)memory;
 		return result;
 	}
 
@@ -1605,17 +1605,17 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static DBCallbackInfo** CopyMemmove(DBCallbackInfo** _First, DBCallbackInfo** _Last, DBCallbackInfo** _Dest)
 	{
-		uint num;
-		sbyte* ptr;
-		sbyte* ptr3;
+		uint byteCount;
+		sbyte* dest;
+		sbyte* first;
 		DBCallbackInfo** result;
-		sbyte* ptr2;
-		ptr3 = (sbyte*)_First;
-		ptr2 = (sbyte*)_Last;
-		ptr = (sbyte*)_Dest;
-		num = (uint)(int)(ptr2 - ptr3);
-		memmove(ptr, ptr3, num);
-		result = (DBCallbackInfo**)(ptr + (int)num);
+		sbyte* last;
+		first = (sbyte*)_First;
+		last = (sbyte*)_Last;
+		dest = (sbyte*)_Dest;
+		byteCount = (uint)(int)(last - first);
+		memmove(dest, first, byteCount);
+		result = (DBCallbackInfo**)(dest + (int)byteCount);
 		return result;
 	}
 
@@ -1716,13 +1716,13 @@ internal partial class Module1
 	{
 		void* raw;
 		void* ptr;
-		uint num2 = _Bytes + 35;
+		uint paddedBytes = _Bytes + 35;
 		// If adding 35 overflows (wraps), the request is rejected before any allocation happens.
-		if (num2 <= _Bytes)
+		if (paddedBytes <= _Bytes)
 		{
 			ThrowBadArrayNewLength();
 		}
-		raw = @new(num2);
+		raw = @new(paddedBytes);
 		if (raw == null)
 		{
 			_invalid_parameter_noinfo_noreturn();
@@ -1799,13 +1799,13 @@ internal partial class Module1
 	{
 		*(int*)_Bytes = *(int*)_Bytes + 35;
 		uint* _Ptr2 = *(uint**)_Ptr;
-		uint num = (uint)(*(int*)((int*)_Ptr2 - 1));
-		uint num3 = (uint)(*(int*)_Ptr) - num;
-		if (num3 < 4u || num3 > 35u)
+		uint rawPointer = (uint)(*(int*)((int*)_Ptr2 - 1));
+		uint gap = (uint)(*(int*)_Ptr) - rawPointer;
+		if (gap < 4u || gap > 35u)
 		{
 			_invalid_parameter_noinfo_noreturn();
 		}
-		*(int*)_Ptr = (int)num;
+		*(int*)_Ptr = (int)rawPointer;
 	}
 
 	internal unsafe static void DestroyCriticalSection(CPAWCriticalSection* self)
@@ -1955,18 +1955,18 @@ internal partial class Module1
 	{
 		if (delete_me != null && *delete_me != null)
 		{
-			int* num = (int*)*delete_me - 1;
-			CJournalRecord* ptr2;
+			int* countWord = (int*)*delete_me - 1;
+			CJournalRecord* record;
 			do
 			{
-				(*num)--;
-				ptr2 = (CJournalRecord*)((byte*)*delete_me + *num * 7121);
-				DestroyJournalRecord(ptr2);
+				(*countWord)--;
+				record = (CJournalRecord*)((byte*)*delete_me + *countWord * 7121);
+				DestroyJournalRecord(record);
 			}
-			while (*num != 0);
+			while (*countWord != 0);
 			// Frees the block from the count word, which is the real start of the allocation. The
 			// caller's pointer is then nulled so a second call does nothing.
-			_RealDeAllocate(num);
+			_RealDeAllocate(countWord);
 			*delete_me = null;
 		}
 	}
@@ -2123,14 +2123,14 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static uint SuspendAll(DBCallback* self)
 	{
-		int num;
-		uint num2 = (uint)(*(int*)self);
-		for (num = 0; num < (int)num2; num++)
+		int i;
+		uint nestingCount = (uint)(*(int*)self);
+		for (i = 0; i < (int)nestingCount; i++)
 		{
 			DecrementCallbackNesting((DBCallbackInfoList*)self);
 		}
 		SetCallbacksOff(self);
-		uint result = num2;
+		uint result = nestingCount;
 		return result;
 	}
 
@@ -2186,10 +2186,10 @@ internal partial class Module1
 	internal unsafe static jz* DequeEndIterator(fg* self, jz* iterator)
 	{
 		jz* result;
-		uint num = (uint)(*(int*)((int*)self + 3) + *(int*)((int*)self + 4));
+		uint offset = (uint)(*(int*)((int*)self + 3) + *(int*)((int*)self + 4));
 		*(int*)iterator = 0;
 		((int*)iterator)[1] = 0;
-		((int*)iterator)[2] = (int)num;
+		((int*)iterator)[2] = (int)offset;
 		if (self != null)
 		{
 			*(int*)iterator = *(int*)self;
@@ -2205,10 +2205,10 @@ internal partial class Module1
 	internal unsafe static jz* DequeBeginIterator(fg* self, jz* iterator)
 	{
 		jz* result;
-		uint num = (uint)(*(int*)((int*)self + 3));
+		uint offset = (uint)(*(int*)((int*)self + 3));
 		*(int*)iterator = 0;
 		((int*)iterator)[1] = 0;
-		((int*)iterator)[2] = (int)num;
+		((int*)iterator)[2] = (int)offset;
 		if (self != null)
 		{
 			*(int*)iterator = *(int*)self;
@@ -2344,19 +2344,19 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int IsEqualGUID(_GUID* rguid1, _GUID* rguid2)
 	{
-		uint num = 16u;
+		uint remaining = 16u;
 		int result = 0;
-		_GUID* ptr;
-		_GUID* ptr2 = rguid2;
-		ptr = rguid1;
+		_GUID* leftCursor;
+		_GUID* rightCursor = rguid2;
+		leftCursor = rguid1;
 		byte right;
 		byte left;
-		if (num != 0)
+		if (remaining != 0)
 		{
 			while (true)
 			{
-				left = *(byte*)ptr;
-				right = *(byte*)ptr2;
+				left = *(byte*)leftCursor;
+				right = *(byte*)rightCursor;
 				if (left < right)
 				{
 					result = -1;
@@ -2367,13 +2367,13 @@ internal partial class Module1
 					result = 1;
 					break;
 				}
-				if (num == 1)
+				if (remaining == 1)
 				{
 					break;
 				}
-				num--;
-				ptr = (_GUID*)((byte*)ptr + 1);
-				ptr2 = (_GUID*)((byte*)ptr2 + 1);
+				remaining--;
+				leftCursor = (_GUID*)((byte*)leftCursor + 1);
+				rightCursor = (_GUID*)((byte*)rightCursor + 1);
 			}
 		}
 		int result2 = ((result == 0) ? 1 : 0);
@@ -2938,17 +2938,17 @@ internal partial class Module1
 	/// </summary>
 	internal static int HRESULT_FROM_WIN32(uint x)
 	{
-		uint num;
+		uint hresult;
 		if ((int)x <= 0)
 		{
-			num = x;
+			hresult = x;
 		}
 		else
 		{
-			uint num2 = x & 0xFFFFu;
-			num = num2 | 0x70000u | 0x80000000u;
+			uint code = x & 0xFFFFu;
+			hresult = code | 0x70000u | 0x80000000u;
 		}
-		int result = (int)num;
+		int result = (int)hresult;
 		return result;
 	}
 
@@ -2958,25 +2958,25 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int SafeMultiply(uint* piResult, uint iLeft, uint iRight)
 	{
-		int num = 534;
+		int win32Error = 534;
 		int result;
-		ulong num2 = (ulong)iLeft * (ulong)iRight;
-		if (num2 > uint.MaxValue)
+		ulong product = (ulong)iLeft * (ulong)iRight;
+		if (product > uint.MaxValue)
 		{
-			int num3;
-			if (num <= 0)
+			int hresult;
+			if (win32Error <= 0)
 			{
-				num3 = 534;
+				hresult = 534;
 			}
 			else
 			{
-				num3 = (num & 0xFFFF) | 0x70000 | int.MinValue;
+				hresult = (win32Error & 0xFFFF) | 0x70000 | int.MinValue;
 			}
-			result = num3;
+			result = hresult;
 		}
 		else
 		{
-			*piResult = (uint)num2;
+			*piResult = (uint)product;
 			result = 0;
 		}
 		return result;
@@ -2984,25 +2984,25 @@ internal partial class Module1
 
 	internal unsafe static int SafeMultiplyCount(uint* piResult, uint iLeft, uint iRight)
 	{
-		int num = 534;
+		int win32Error = 534;
 		int result;
-		ulong num2 = (ulong)iLeft * (ulong)iRight;
-		if (num2 > uint.MaxValue)
+		ulong product = (ulong)iLeft * (ulong)iRight;
+		if (product > uint.MaxValue)
 		{
-			int num3;
-			if (num <= 0)
+			int hresult;
+			if (win32Error <= 0)
 			{
-				num3 = 534;
+				hresult = 534;
 			}
 			else
 			{
-				num3 = (num & 0xFFFF) | 0x70000 | int.MinValue;
+				hresult = (win32Error & 0xFFFF) | 0x70000 | int.MinValue;
 			}
-			result = num3;
+			result = hresult;
 		}
 		else
 		{
-			*piResult = (uint)num2;
+			*piResult = (uint)product;
 			result = 0;
 		}
 		return result;
@@ -3014,37 +3014,37 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void* AllocateTaskMemoryArray(uint nCount, uint nSize)
 	{
-		int num = 534;
+		int win32Error = 534;
 		void* result;
-		int num2;
-		ulong num4;
-		uint num3 = 0u;
-		num4 = (ulong)nCount * (ulong)nSize;
-		if (num4 > uint.MaxValue)
+		int hresult;
+		ulong product;
+		uint byteCount = 0u;
+		product = (ulong)nCount * (ulong)nSize;
+		if (product > uint.MaxValue)
 		{
-			int num6;
-			if (num <= 0)
+			int overflowHresult;
+			if (win32Error <= 0)
 			{
-				num6 = 534;
+				overflowHresult = 534;
 			}
 			else
 			{
-				num6 = (num & 0xFFFF) | 0x70000 | int.MinValue;
+				overflowHresult = (win32Error & 0xFFFF) | 0x70000 | int.MinValue;
 			}
-			num2 = num6;
+			hresult = overflowHresult;
 		}
 		else
 		{
-			num3 = (uint)num4;
-			num2 = 0;
+			byteCount = (uint)product;
+			hresult = 0;
 		}
-		if (num2 < 0)
+		if (hresult < 0)
 		{
 			result = null;
 		}
 		else
 		{
-			result = CoTaskMemAlloc(num3);
+			result = CoTaskMemAlloc(byteCount);
 		}
 		return result;
 	}
@@ -3172,22 +3172,22 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int InitComCriticalSection(CComCriticalSection* self)
 	{
-		uint num;
+		uint lastError;
 		int result = 0;
 		if (InitializeCriticalSectionEx((_RTL_CRITICAL_SECTION*)self, 0u, 0u) == 0)
 		{
-			num = GetLastError();
-			uint num2;
-			if ((int)num <= 0)
+			lastError = GetLastError();
+			uint hresult;
+			if ((int)lastError <= 0)
 			{
-				num2 = num;
+				hresult = lastError;
 			}
 			else
 			{
-				uint num3 = num & 0xFFFFu;
-				num2 = num3 | 0x70000u | 0x80000000u;
+				uint code = lastError & 0xFFFFu;
+				hresult = code | 0x70000u | 0x80000000u;
 			}
-			result = (int)num2;
+			result = (int)hresult;
 		}
 		int result2 = result;
 		return result2;
@@ -3322,12 +3322,12 @@ internal partial class Module1
 	internal unsafe static CComVariant* CopyComVariant(CComVariant* self, CComVariant* varSrc)
 	{
 		*(short*)self = 0;
-		int num = VariantCopy((tagVARIANT*)self, (tagVARIANT*)varSrc);
-		if (num < 0)
+		int hr = VariantCopy((tagVARIANT*)self, (tagVARIANT*)varSrc);
+		if (hr < 0)
 		{
 			*(short*)self = 10;
-			((int*)self)[2] = num;
-			ThrowHResult(num);
+			((int*)self)[2] = hr;
+			ThrowHResult(hr);
 		}
 		CComVariant* result = self;
 		return result;
@@ -3341,12 +3341,12 @@ internal partial class Module1
 
 	internal unsafe static void ComVariantInternalCopy(CComVariant* self, tagVARIANT* pSrc)
 	{
-		int num = VariantCopy((tagVARIANT*)self, pSrc);
-		if (num < 0)
+		int hr = VariantCopy((tagVARIANT*)self, pSrc);
+		if (hr < 0)
 		{
 			*(short*)self = 10;
-			((int*)self)[2] = num;
-			ThrowHResult(num);
+			((int*)self)[2] = hr;
+			ThrowHResult(hr);
 		}
 	}
 
@@ -3496,8 +3496,8 @@ internal partial class Module1
 		else
 		{
 			((int*)pWinModule)[7] = 0;
-			int num = InitComCriticalSection((CComCriticalSection*)((int*)pWinModule + 1));
-			result = num;
+			int hr = InitComCriticalSection((CComCriticalSection*)((int*)pWinModule + 1));
+			result = hr;
 		}
 		return result;
 	}
@@ -3578,10 +3578,10 @@ internal partial class Module1
 	internal unsafe static _variant_t* CopyVariant(_variant_t* self, _variant_t* varSrc)
 	{
 		VariantInit((tagVARIANT*)self);
-		int num = VariantCopy((tagVARIANT*)self, (tagVARIANT*)varSrc);
-		if (num < 0)
+		int hr = VariantCopy((tagVARIANT*)self, (tagVARIANT*)varSrc);
+		if (hr < 0)
 		{
-			_com_issue_error(num);
+			_com_issue_error(hr);
 		}
 		_variant_t* result = self;
 		return result;
@@ -3902,28 +3902,28 @@ internal partial class Module1
 
 	internal unsafe static char* AllocateWideChars(xk* self, uint _Count)
 	{
-		uint num2;
-		void* ptr2;
+		uint byteCount;
+		void* memory;
 		char* result;
 		// 2147483647 is the largest count of 2-byte chars whose byte size fits in 32 bits.
 		if (_Count > 2147483647u)
 		{
 			ThrowBadArrayNewLength();
 		}
-		num2 = _Count * 2u;
-		if (num2 >= 4096u)
+		byteCount = _Count * 2u;
+		if (byteCount >= 4096u)
 		{
-			ptr2 = AllocateAligned(num2);
+			memory = AllocateAligned(byteCount);
 		}
-		else if (num2 != 0u)
+		else if (byteCount != 0u)
 		{
-			ptr2 = @new(num2);
+			memory = @new(byteCount);
 		}
 		else
 		{
-			ptr2 = null;
+			memory = null;
 		}
-		result = (char*)ptr2;
+		result = (char*)memory;
 		return result;
 	}
 
@@ -3939,20 +3939,20 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int SafeAdd(uint* ptResult, uint tLeft, uint tRight)
 	{
-		int num = 534;
+		int win32Error = 534;
 		int result;
 		if (tLeft > uint.MaxValue - tRight)
 		{
-			int num2;
-			if (num <= 0)
+			int hresult;
+			if (win32Error <= 0)
 			{
-				num2 = 534;
+				hresult = 534;
 			}
 			else
 			{
-				num2 = (num & 0xFFFF) | 0x70000 | int.MinValue;
+				hresult = (win32Error & 0xFFFF) | 0x70000 | int.MinValue;
 			}
-			result = num2;
+			result = hresult;
 		}
 		else
 		{
@@ -4079,20 +4079,20 @@ internal partial class Module1
 
 	internal unsafe static int SafeAddCount(uint* ptResult, uint tLeft, uint tRight)
 	{
-		int num = 534;
+		int win32Error = 534;
 		int result;
 		if (tLeft > uint.MaxValue - tRight)
 		{
-			int num2;
-			if (num <= 0)
+			int hresult;
+			if (win32Error <= 0)
 			{
-				num2 = 534;
+				hresult = 534;
 			}
 			else
 			{
-				num2 = (num & 0xFFFF) | 0x70000 | int.MinValue;
+				hresult = (win32Error & 0xFFFF) | 0x70000 | int.MinValue;
 			}
-			result = num2;
+			result = hresult;
 		}
 		else
 		{
@@ -4107,20 +4107,20 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int SafeAddInt(int* ptResult, int tLeft, int tRight)
 	{
-		int num = 534;
+		int win32Error = 534;
 		int result;
 		if (int.MaxValue - tLeft < tRight)
 		{
-			int num2;
-			if (num <= 0)
+			int hresult;
+			if (win32Error <= 0)
 			{
-				num2 = 534;
+				hresult = 534;
 			}
 			else
 			{
-				num2 = (num & 0xFFFF) | 0x70000 | int.MinValue;
+				hresult = (win32Error & 0xFFFF) | 0x70000 | int.MinValue;
 			}
-			result = num2;
+			result = hresult;
 		}
 		else
 		{
@@ -4233,30 +4233,30 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static sbyte* DuplicateString(sbyte* source, sbyte* unused, _Cvtvec* locale)
 	{
-		uint num;
-		sbyte* ptr2;
+		uint length;
+		sbyte* result;
 		sbyte* ptr = source;
 		while (*ptr != 0)
 		{
 			ptr = (sbyte*)((byte*)ptr + 1);
 		}
-		num = (uint)(int)(ptr - source + 1);
-		sbyte* ptr4;
-		sbyte* ptr3 = (sbyte*)calloc(num, 1u);
-		if (ptr3 == null)
+		length = (uint)(int)(ptr - source + 1);
+		sbyte* target;
+		sbyte* copy = (sbyte*)calloc(length, 1u);
+		if (copy == null)
 		{
 			ThrowBadAlloc();
 		}
-		ptr4 = ptr3;
-		while (0u < num)
+		target = copy;
+		while (0u < length)
 		{
-			num--;
-			*ptr4 = *source;
-			ptr4 = (sbyte*)((byte*)ptr4 + 1);
+			length--;
+			*target = *source;
+			target = (sbyte*)((byte*)target + 1);
 			source = (sbyte*)((byte*)source + 1);
 		}
-		ptr2 = ptr3;
-		return ptr2;
+		result = copy;
+		return result;
 	}
 
 	internal unsafe static xk* PassWideAllocator(xk* _Arg)
@@ -4330,8 +4330,8 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool __scrt_is_safe_for_managed_code()
 	{
-		uint num = __scrt_native_dllmain_reason;
-		switch (num)
+		uint reason = __scrt_native_dllmain_reason;
+		switch (reason)
 		{
 		case 0u:
 			break;
@@ -4758,55 +4758,55 @@ internal partial class Module1
 					// 4, is the number of slots in use.
 					delegate*<void>* ptr = (delegate*<void>*)DecodePointer(*__ponexitbegin_e);
 					delegate*<void>* ptr2 = (delegate*<void>*)DecodePointer(*__ponexitend_e);
-					int num = (int)((byte*)ptr2 - (byte*)ptr);
+					int usedBytes = (int)((byte*)ptr2 - (byte*)ptr);
 					// Grows the list only when no slot is free. This test is unsigned, so a size
 					// of 0 wraps to the maximum and never asks for growth.
-					if ((uint)(*(int*)__pexit_list_size - 1) < (uint)num >> 2)
+					if ((uint)(*(int*)__pexit_list_size - 1) < (uint)usedBytes >> 2)
 					{
 						try
 						{
 							// Grows by the current byte size, but by no more than 2048 bytes. For
 							// example, a size of 32 entries is 128 bytes, so the list grows to 256
 							// bytes.
-							uint num2 = (uint)(*(int*)__pexit_list_size * 4);
-							uint num3;
-							if (num2 < 2048)
+							uint listBytes = (uint)(*(int*)__pexit_list_size * 4);
+							uint growthBytes;
+							if (listBytes < 2048)
 							{
-								num3 = num2;
+								growthBytes = listBytes;
 							}
 							else
 							{
-								num3 = 2048u;
+								growthBytes = 2048u;
 							}
-							IntPtr num4 = new IntPtr((int)(num2 + num3));
+							IntPtr newBytes = new IntPtr((int)(listBytes + growthBytes));
 							IntPtr ptr3 = new IntPtr(ptr);
-							IntPtr intPtr = Marshal.ReAllocHGlobal(ptr3, num4);
-							ptr2 = (delegate*<void>*)((byte*)intPtr.ToPointer() + num);
-							ptr = (delegate*<void>*)intPtr.ToPointer();
+							IntPtr newBlock = Marshal.ReAllocHGlobal(ptr3, newBytes);
+							ptr2 = (delegate*<void>*)((byte*)newBlock.ToPointer() + usedBytes);
+							ptr = (delegate*<void>*)newBlock.ToPointer();
 							// The entry count grows by itself, but by no more than 512. So 32
 							// becomes 64, and 1000 becomes 1512.
-							uint num7 = (uint)(*(int*)__pexit_list_size);
-							uint num8;
-							if (512 < num7)
+							uint entryCount = (uint)(*(int*)__pexit_list_size);
+							uint extraEntries;
+							if (512 < entryCount)
 							{
-								num8 = 512u;
+								extraEntries = 512u;
 							}
 							else
 							{
-								num8 = num7;
+								extraEntries = entryCount;
 							}
-							*(int*)__pexit_list_size = (int)(num7 + num8);
+							*(int*)__pexit_list_size = (int)(entryCount + extraEntries);
 						}
 						catch (OutOfMemoryException)
 						{
 							// If the large growth runs out of memory, this falls back to room for
 							// only 4 more entries. The tail is rebased on the new block at the
 							// same offset from the head.
-							IntPtr num9 = new IntPtr(*(int*)__pexit_list_size * 4 + 16);
+							IntPtr fallbackBytes = new IntPtr(*(int*)__pexit_list_size * 4 + 16);
 							IntPtr ptr4 = new IntPtr(ptr);
-							IntPtr intPtr2 = Marshal.ReAllocHGlobal(ptr4, num9);
-							ptr2 = (delegate*<void>*)((byte*)intPtr2.ToPointer() + ((byte*)ptr2 - (byte*)ptr));
-							ptr = (delegate*<void>*)intPtr2.ToPointer();
+							IntPtr fallbackBlock = Marshal.ReAllocHGlobal(ptr4, fallbackBytes);
+							ptr2 = (delegate*<void>*)((byte*)fallbackBlock.ToPointer() + ((byte*)ptr2 - (byte*)ptr));
+							ptr = (delegate*<void>*)fallbackBlock.ToPointer();
 							*(int*)__pexit_list_size += 4;
 						}
 					}
@@ -4848,8 +4848,8 @@ internal partial class Module1
 		{
 			// Allocates 128 bytes, which holds 32 slots of 4 bytes each. This matches the list
 			// size of 32 set below. Head and tail start equal, which means the list is empty.
-			IntPtr intPtr = Marshal.AllocHGlobal(128);
-			__onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+			IntPtr block = Marshal.AllocHGlobal(128);
+			__onexitbegin_m = (delegate*<void>*)EncodePointer(block.ToPointer());
 			__onexitend_m = __onexitbegin_m;
 			__exit_list_size = 32u;
 			result = 1;
@@ -4865,8 +4865,8 @@ internal partial class Module1
 		// and in that case it leaves the list unallocated.
 		if (InitializeLock())
 		{
-			IntPtr intPtr = Marshal.AllocHGlobal(128);
-			__onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+			IntPtr block = Marshal.AllocHGlobal(128);
+			__onexitbegin_app_domain = (delegate*<void>*)EncodePointer(block.ToPointer());
 			__onexitend_app_domain = __onexitbegin_app_domain;
 			__exit_list_size_app_domain = 32u;
 		}

@@ -529,7 +529,7 @@ internal partial class Module1 {
         DeleteArray((void*)*(int*)thisCPPGCHandle);
     }
 
-    internal static unsafe CPAWManagedInfo* abm(CPAWManagedInfo* thisCPAWManagedInfo, CPAWManagedInfo* A_1) {
+    internal static unsafe CPAWManagedInfo* abm(CPAWManagedInfo* thisCPAWManagedInfo, CPAWManagedInfo* source) {
         return thisCPAWManagedInfo;
     }
 
@@ -547,7 +547,7 @@ internal partial class Module1 {
         OnControlHandleCreated((CWinFormsControlSite*)((nint)thisCWinFormsControlSite - 240));
     }
 
-    internal static unsafe void abu(CWinFormsControlSite* thisCWinFormsControlSite, object A_1, EventArgs A_2) {
+    internal static unsafe void abu(CWinFormsControlSite* thisCWinFormsControlSite, object sender, EventArgs e) {
         // This uses the same 240-byte adjustment as abt, with the result viewed as the site base.
         DetachWindow((COleControlSite*)((nint)thisCWinFormsControlSite - 240));
     }
@@ -603,15 +603,15 @@ internal partial class Module1 {
         return dRet;
     }
 
-    internal static unsafe CPayrollUpdateLauncher* acj(CPayrollUpdateLauncher* thisCPayrollUpdateLauncher1, CPayrollUpdateLauncher* A_1) {
+    internal static unsafe CPayrollUpdateLauncher* acj(CPayrollUpdateLauncher* thisCPayrollUpdateLauncher1, CPayrollUpdateLauncher* source) {
         return thisCPayrollUpdateLauncher1;
     }
 
-    internal static unsafe CPayrollUpdateLauncher* arj(CPayrollUpdateLauncher* thisCPayrollUpdateLauncher, CPayrollUpdateLauncher* A_1) {
+    internal static unsafe CPayrollUpdateLauncher* arj(CPayrollUpdateLauncher* thisCPayrollUpdateLauncher, CPayrollUpdateLauncher* source) {
         return thisCPayrollUpdateLauncher;
     }
 
-    internal static unsafe CZenvatoLogFile* acn(CZenvatoLogFile* thisLogFile, CZenvatoLogFile* A_1) {
+    internal static unsafe CZenvatoLogFile* acn(CZenvatoLogFile* thisLogFile, CZenvatoLogFile* source) {
         return thisLogFile;
     }
 
@@ -634,11 +634,11 @@ internal partial class Module1 {
         }
     }
 
-    internal static unsafe CPepBridge* act(CPepBridge* thisCPepBridge, CPepBridge* A_1) {
+    internal static unsafe CPepBridge* act(CPepBridge* thisCPepBridge, CPepBridge* source) {
         return thisCPepBridge;
     }
 
-    internal static unsafe CPepBridge* ark(CPepBridge* thisCPepBridge, CPepBridge* A_1) {
+    internal static unsafe CPepBridge* ark(CPepBridge* thisCPepBridge, CPepBridge* source) {
         return thisCPepBridge;
     }
 

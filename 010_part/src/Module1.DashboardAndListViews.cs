@@ -187,11 +187,11 @@ internal partial class Module1
         delete(p);
     }
 
-    internal static unsafe CAdvisorAccess* rs(CAdvisorAccess* m, CAdvisorAccess* A_0)
+    internal static unsafe CAdvisorAccess* rs(CAdvisorAccess* m, CAdvisorAccess* source)
     {
           return m;
     }
-    internal static unsafe CAdvisorAccess* ard(CAdvisorAccess* m, CAdvisorAccess* A_0)
+    internal static unsafe CAdvisorAccess* ard(CAdvisorAccess* m, CAdvisorAccess* source)
     {
           return m;
     }
@@ -330,7 +330,7 @@ internal partial class Module1
           return PostMessageA((HWND__*)*(int*)((byte*)m + 32), message, wParam, lParam);
     }
 
-    internal static unsafe CBroadcastTransactionsManager* st(CBroadcastTransactionsManager* m, CBroadcastTransactionsManager* A_0)
+    internal static unsafe CBroadcastTransactionsManager* st(CBroadcastTransactionsManager* m, CBroadcastTransactionsManager* source)
     {
           return m;
     }
@@ -351,9 +351,9 @@ internal partial class Module1
         *(bool*)m = false;
         return m;
     }
-    internal static unsafe DataReadyInfo* are(DataReadyInfo* m, DataReadyInfo* A_0)
+    internal static unsafe DataReadyInfo* are(DataReadyInfo* m, DataReadyInfo* source)
     {
-        *(byte*)m = *(byte*)A_0;
+        *(byte*)m = *(byte*)source;
         return m;
     }
 
@@ -466,17 +466,17 @@ internal partial class Module1
         return m;
     }
 
-    internal static unsafe void tz(CConversionLog* m, ATL.ba* A_0)
+    internal static unsafe void tz(CConversionLog* m, ATL.ba* userLogFileName)
     {
         // This creates or opens the shared master log using the path or name passed in. The
         // Instance calls below depend on it having been called first.
-        Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.ConversionMasterLogInstance(new string(GetString((ATL.bb*)A_0)));
+        Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.ConversionMasterLogInstance(new string(GetString((ATL.bb*)userLogFileName)));
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool ua(CConversionLog* m, ATL.ba* A_0)
+    internal static unsafe bool ua(CConversionLog* m, ATL.ba* tableName)
     {
-          return Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.WriteAdjustmentsToUserLog(new string(GetString((ATL.bb*)A_0)));
+          return Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.WriteAdjustmentsToUserLog(new string(GetString((ATL.bb*)tableName)));
     }
 
     internal static unsafe void ub(CConversionLog* m)
@@ -489,14 +489,14 @@ internal partial class Module1
         Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.NoteDateAdjustment();
     }
 
-    internal static unsafe void ud(CConversionLog* m, ATL.ba* A_0)
+    internal static unsafe void ud(CConversionLog* m, ATL.ba* text)
     {
-        Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.WriteToUserLog(new string(GetString((ATL.bb*)A_0)));
+        Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.WriteToUserLog(new string(GetString((ATL.bb*)text)));
     }
 
-    internal static unsafe void ue(CConversionLog* m, ATL.ba* A_0)
+    internal static unsafe void ue(CConversionLog* m, ATL.ba* text)
     {
-        Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.WriteToUserLog(new string(GetString((ATL.bb*)A_0)));
+        Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.WriteToUserLog(new string(GetString((ATL.bb*)text)));
     }
 
     internal static unsafe void uf(CConversionLog* m)
@@ -851,11 +851,11 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe InteropToBLL* vw(InteropToBLL* m, InteropToBLL* A_0)
+    internal static unsafe InteropToBLL* vw(InteropToBLL* m, InteropToBLL* source)
     {
           return m;
     }
-    internal static unsafe InteropToBLL* arf(InteropToBLL* m, InteropToBLL* A_0)
+    internal static unsafe InteropToBLL* arf(InteropToBLL* m, InteropToBLL* source)
     {
           return m;
     }

@@ -94,12 +94,12 @@ internal partial class Module1
 		ShowListView(DialogID.lvChangeOrders, null);
 	}
 
-	internal unsafe static CManagedView* vy(CManagedView* m, CManagedView* A_0)
+	internal unsafe static CManagedView* vy(CManagedView* m, CManagedView* source)
 	{
 		return m;
 	}
 
-	internal unsafe static CManagedView* arh(CManagedView* m, CManagedView* A_0)
+	internal unsafe static CManagedView* arh(CManagedView* m, CManagedView* source)
 	{
 		return m;
 	}
@@ -110,12 +110,12 @@ internal partial class Module1
 		return jc;
 	}
 
-	internal unsafe static OpenCompanyViewLauncher* wd(OpenCompanyViewLauncher* m, OpenCompanyViewLauncher* A_0)
+	internal unsafe static OpenCompanyViewLauncher* wd(OpenCompanyViewLauncher* m, OpenCompanyViewLauncher* source)
 	{
 		return m;
 	}
 
-	internal unsafe static OpenCompanyViewLauncher* ari(OpenCompanyViewLauncher* m, OpenCompanyViewLauncher* A_0)
+	internal unsafe static OpenCompanyViewLauncher* ari(OpenCompanyViewLauncher* m, OpenCompanyViewLauncher* source)
 	{
 		return m;
 	}
@@ -151,7 +151,7 @@ internal partial class Module1
 		{
 			Cursor.Current = Cursors.WaitCursor;
 			string value = new string(stringID);
-			object[] array = new object[]
+			object[] theParameters = new object[]
 			{
 				value
 			};
@@ -160,7 +160,7 @@ internal partial class Module1
 				BaseMaintenanceView baseMaintenanceView = null;
 				try
 				{
-					baseMaintenanceView = (ZenvatoWindowManager.LaunchWindowModal(dialogID, array) as BaseMaintenanceView);
+					baseMaintenanceView = (ZenvatoWindowManager.LaunchWindowModal(dialogID, theParameters) as BaseMaintenanceView);
 					// The managed text is marshalled to an ANSI copy, copied into the caller's
 					// buffer with sstrcpy, and the temporary copy is freed. The free must follow
 					// the copy, since the copy reads from that memory.
@@ -182,7 +182,7 @@ internal partial class Module1
 			}
 			else
 			{
-				ZenvatoWindowManager.LaunchWindow(dialogID, array);
+				ZenvatoWindowManager.LaunchWindow(dialogID, theParameters);
 			}
 		}
 		catch (Exception value2)
@@ -216,7 +216,7 @@ internal partial class Module1
 			{
 				Cursor.Current = Cursors.WaitCursor;
 				string value = new string(employeeID);
-				object[] array = new object[]
+				object[] theParameters = new object[]
 				{
 					value,
 					tab
@@ -226,7 +226,7 @@ internal partial class Module1
 					BaseMaintenanceView baseMaintenanceView = null;
 					try
 					{
-						baseMaintenanceView = (ZenvatoWindowManager.LaunchWindowModal(DialogID.maintEmployee, array) as BaseMaintenanceView);
+						baseMaintenanceView = (ZenvatoWindowManager.LaunchWindowModal(DialogID.maintEmployee, theParameters) as BaseMaintenanceView);
 						IntPtr intPtr = Marshal.StringToHGlobalAnsi(baseMaintenanceView.SDE.Text);
 						sbyte* ptr = (sbyte*)(void*)intPtr;
 						// 21 matches the buffer length the two-argument employee overload gives
@@ -245,7 +245,7 @@ internal partial class Module1
 				}
 				else
 				{
-					ZenvatoWindowManager.LaunchWindow(DialogID.maintEmployee, array);
+					ZenvatoWindowManager.LaunchWindow(DialogID.maintEmployee, theParameters);
 				}
 			}
 			catch (Exception value2)
@@ -345,43 +345,43 @@ internal partial class Module1
 	{
 		if (0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atPayrollSetupAccess))
 		{
-			int num = 15;
+			int rowCount = 15;
 			try
 			{
 				Cursor.Current = Cursors.WaitCursor;
 				string taxID2 = new string(taxID);
-				decimal[] array = new decimal[num];
-				decimal[] array2 = new decimal[num];
-				decimal[] array3 = new decimal[num];
-				int num2 = 0;
-				while (num2 < num)
+				decimal[] greaterValues = new decimal[rowCount];
+				decimal[] minValues = new decimal[rowCount];
+				decimal[] percentageValues = new decimal[rowCount];
+				int row = 0;
+				while (row < rowCount)
 				{
 					// Each bracket slot is 4 bytes wide, so row 2 starts at byte offset 8 and row
 					// 14 at offset 56.
-					int num3 = num2 * 4;
+					int offset = row * 4;
 					// decimal.Parse throws on an empty or non-numeric slot; the exception lands in
 					// the outer catch and the editor is never opened.
-					array[num2] = decimal.Parse(new string(GetString((ATL.bb*)((byte*)greaterData + num3))));
-					array2[num2] = decimal.Parse(new string(GetString((ATL.bb*)((byte*)minData + num3))));
-					array3[num2] = decimal.Parse(new string(GetString((ATL.bb*)((byte*)percentageData + num3))));
-					num2++;
+					greaterValues[row] = decimal.Parse(new string(GetString((ATL.bb*)((byte*)greaterData + offset))));
+					minValues[row] = decimal.Parse(new string(GetString((ATL.bb*)((byte*)minData + offset))));
+					percentageValues[row] = decimal.Parse(new string(GetString((ATL.bb*)((byte*)percentageData + offset))));
+					row++;
 				}
 				// Argument order is taxID, formula, then the over, withhold and percent arrays;
 				// the launched view reads its arguments by position.
-				object[] array4 = new object[]
+				object[] theParameters = new object[]
 				{
 					taxID2,
 					new string(GetString((ATL.bb*)formula)),
-					array,
-					array2,
-					array3
+					greaterValues,
+					minValues,
+					percentageValues
 				};
 				if (modal)
 				{
 					ZenvatoDialog zenvatoDialog = null;
 					try
 					{
-						zenvatoDialog = (ZenvatoWindowManager.LaunchWindowModal(DialogID.maintFormulaEditor, array4) as ZenvatoDialog);
+						zenvatoDialog = (ZenvatoWindowManager.LaunchWindowModal(DialogID.maintFormulaEditor, theParameters) as ZenvatoDialog);
 						SimpleFormulaEditorView simpleFormulaEditorView = zenvatoDialog as SimpleFormulaEditorView;
 						// The view is cast with "as", so a null result fails on this line and the
 						// failure goes to HandleManagedException.
@@ -391,24 +391,24 @@ internal partial class Module1
 						IntPtr intPtr2 = (IntPtr)(void*)ptr;
 						Marshal.FreeHGlobal(intPtr2);
 						int i = 0;
-						while (i < num)
+						while (i < rowCount)
 						{
 							// The rows are written back at the same 4-byte offsets they were read
 							// from, so each slot ends up holding the edited row.
 							IntPtr intPtr3 = Marshal.StringToHGlobalAnsi(simpleFormulaEditorView.GrossMoreThan[i].ToString());
 							sbyte* ptr2 = (sbyte*)(void*)intPtr3;
-							int num4 = i * 4;
-							AssignString((ATL.ba*)((byte*)greaterData + num4), ptr2);
+							int slotOffset = i * 4;
+							AssignString((ATL.ba*)((byte*)greaterData + slotOffset), ptr2);
 							IntPtr intPtr4 = (IntPtr)(void*)ptr2;
 							Marshal.FreeHGlobal(intPtr4);
 							IntPtr intPtr5 = Marshal.StringToHGlobalAnsi(simpleFormulaEditorView.Withhold[i].ToString());
 							sbyte* ptr3 = (sbyte*)(void*)intPtr5;
-							AssignString((ATL.ba*)((byte*)minData + num4), ptr3);
+							AssignString((ATL.ba*)((byte*)minData + slotOffset), ptr3);
 							IntPtr intPtr6 = (IntPtr)(void*)ptr3;
 							Marshal.FreeHGlobal(intPtr6);
 							IntPtr intPtr7 = Marshal.StringToHGlobalAnsi(simpleFormulaEditorView.PlusPercent[i].ToString());
 							sbyte* ptr4 = (sbyte*)(void*)intPtr7;
-							AssignString((ATL.ba*)((byte*)percentageData + num4), ptr4);
+							AssignString((ATL.ba*)((byte*)percentageData + slotOffset), ptr4);
 							IntPtr intPtr8 = (IntPtr)(void*)ptr4;
 							Marshal.FreeHGlobal(intPtr8);
 							i++;
@@ -426,7 +426,7 @@ internal partial class Module1
 				{
 					// The non-modal path opens the formula editor with the same arguments, and
 					// nothing is written back to the caller.
-					ZenvatoWindowManager.LaunchWindow(DialogID.maintFormulaEditor, array4);
+					ZenvatoWindowManager.LaunchWindow(DialogID.maintFormulaEditor, theParameters);
 				}
 			}
 			catch (Exception value)
@@ -529,7 +529,7 @@ internal partial class Module1
 			string id = new string(ID);
 			// The wizard receives this flag as text, not as a bool.
 			string text = isCode ? "True" : "False";
-			object[] array = new object[]
+			object[] theParameters = new object[]
 			{
 				id,
 				text
@@ -539,7 +539,7 @@ internal partial class Module1
 				SalesTaxWizardView salesTaxWizardView = null;
 				try
 				{
-					salesTaxWizardView = (ZenvatoWindowManager.LaunchWindowModal(DialogID.maintSalesTaxWizard, array) as SalesTaxWizardView);
+					salesTaxWizardView = (ZenvatoWindowManager.LaunchWindowModal(DialogID.maintSalesTaxWizard, theParameters) as SalesTaxWizardView);
 					sbyte* value;
 					if (isCode)
 					{
@@ -565,7 +565,7 @@ internal partial class Module1
 			}
 			else
 			{
-				ZenvatoWindowManager.LaunchWindow(DialogID.maintSalesTaxWizard, array);
+				ZenvatoWindowManager.LaunchWindow(DialogID.maintSalesTaxWizard, theParameters);
 			}
 		}
 		catch (Exception value2)
@@ -591,7 +591,7 @@ internal partial class Module1
 				{
 					Cursor.Current = Cursors.WaitCursor;
 					string value = new string(ID);
-					object[] array = new object[]
+					object[] theParameters = new object[]
 					{
 						value
 					};
@@ -600,7 +600,7 @@ internal partial class Module1
 						CashFlowEditView cashFlowEditView = null;
 						try
 						{
-							cashFlowEditView = (ZenvatoWindowManager.LaunchWindowModal(DialogID.maintCashFlowView, array) as CashFlowEditView);
+							cashFlowEditView = (ZenvatoWindowManager.LaunchWindowModal(DialogID.maintCashFlowView, theParameters) as CashFlowEditView);
 							Control sde = cashFlowEditView.SDE;
 							// Unlike the other modal paths, SDE may be null here; in that case the
 							// caller's ID buffer is left as it was.
@@ -623,7 +623,7 @@ internal partial class Module1
 					}
 					else
 					{
-						ZenvatoWindowManager.LaunchWindow(DialogID.maintCashFlowView, array);
+						ZenvatoWindowManager.LaunchWindow(DialogID.maintCashFlowView, theParameters);
 					}
 				}
 				catch (Exception value2)
@@ -653,7 +653,7 @@ internal partial class Module1
 			{
 				Cursor.Current = Cursors.WaitCursor;
 				string text = new string(ID);
-				object[] array = null;
+				object[] theParameters = null;
 				switch (eWhatTypeIs)
 				{
 				case CManagedView.IDParameterType.Ticket:
@@ -661,7 +661,7 @@ internal partial class Module1
 					// payment batch. LClaim has no tag because it is passed as a Guid.
 					if (!string.IsNullOrEmpty(text))
 					{
-						array = new object[]
+						theParameters = new object[]
 						{
 							text,
 							0
@@ -671,7 +671,7 @@ internal partial class Module1
 				case CManagedView.IDParameterType.Invoice:
 					if (!string.IsNullOrEmpty(text))
 					{
-						array = new object[]
+						theParameters = new object[]
 						{
 							text,
 							1
@@ -683,7 +683,7 @@ internal partial class Module1
 					{
 						// new Guid throws FormatException on text that is not a GUID; the catch
 						// below handles it.
-						array = new object[]
+						theParameters = new object[]
 						{
 							new Guid(text)
 						};
@@ -692,7 +692,7 @@ internal partial class Module1
 				case CManagedView.IDParameterType.Payment:
 					if (!string.IsNullOrEmpty(text))
 					{
-						array = new object[]
+						theParameters = new object[]
 						{
 							text,
 							3
@@ -702,7 +702,7 @@ internal partial class Module1
 				case CManagedView.IDParameterType.PaymentBatch:
 					if (!string.IsNullOrEmpty(text))
 					{
-						array = new object[]
+						theParameters = new object[]
 						{
 							text,
 							4
@@ -715,7 +715,7 @@ internal partial class Module1
 					TimeTicketView timeTicketView = null;
 					try
 					{
-						timeTicketView = (ZenvatoWindowManager.LaunchWindowModal(DialogID.maintTimeTicketEntry, array) as TimeTicketView);
+						timeTicketView = (ZenvatoWindowManager.LaunchWindowModal(DialogID.maintTimeTicketEntry, theParameters) as TimeTicketView);
 					}
 					finally
 					{
@@ -727,7 +727,7 @@ internal partial class Module1
 				}
 				else
 				{
-					ZenvatoWindowManager.LaunchWindow(DialogID.maintTimeTicketEntry, array);
+					ZenvatoWindowManager.LaunchWindow(DialogID.maintTimeTicketEntry, theParameters);
 				}
 			}
 			catch (Exception value)
@@ -752,13 +752,13 @@ internal partial class Module1
 			{
 				Cursor.Current = Cursors.WaitCursor;
 				string text = new string(ID);
-				object[] array = null;
+				object[] theParameters = null;
 				switch (eWhatTypeIs)
 				{
 				case CManagedView.IDParameterType.Ticket:
 					if (!string.IsNullOrEmpty(text))
 					{
-						array = new object[]
+						theParameters = new object[]
 						{
 							text,
 							0
@@ -768,7 +768,7 @@ internal partial class Module1
 				case CManagedView.IDParameterType.Invoice:
 					if (!string.IsNullOrEmpty(text))
 					{
-						array = new object[]
+						theParameters = new object[]
 						{
 							text,
 							1
@@ -778,7 +778,7 @@ internal partial class Module1
 				case CManagedView.IDParameterType.LClaim:
 					if (!string.IsNullOrEmpty(text))
 					{
-						array = new object[]
+						theParameters = new object[]
 						{
 							new Guid(text)
 						};
@@ -787,7 +787,7 @@ internal partial class Module1
 				case CManagedView.IDParameterType.Payment:
 					if (!string.IsNullOrEmpty(text))
 					{
-						array = new object[]
+						theParameters = new object[]
 						{
 							text,
 							3
@@ -797,7 +797,7 @@ internal partial class Module1
 				case CManagedView.IDParameterType.PaymentBatch:
 					if (!string.IsNullOrEmpty(text))
 					{
-						array = new object[]
+						theParameters = new object[]
 						{
 							text,
 							4
@@ -810,7 +810,7 @@ internal partial class Module1
 					ExpenseTicketView expenseTicketView = null;
 					try
 					{
-						expenseTicketView = (ZenvatoWindowManager.LaunchWindowModal(DialogID.maintExpenseTicketEntry, array) as ExpenseTicketView);
+						expenseTicketView = (ZenvatoWindowManager.LaunchWindowModal(DialogID.maintExpenseTicketEntry, theParameters) as ExpenseTicketView);
 					}
 					finally
 					{
@@ -822,7 +822,7 @@ internal partial class Module1
 				}
 				else
 				{
-					ZenvatoWindowManager.LaunchWindow(DialogID.maintExpenseTicketEntry, array);
+					ZenvatoWindowManager.LaunchWindow(DialogID.maintExpenseTicketEntry, theParameters);
 				}
 			}
 			catch (Exception value)

@@ -70,9 +70,9 @@ namespace MelmeNex.Old.UI
             // removes entries from the dictionary while it is being walked.
             string[] windowIds = new string[this.m_bubblesInWindow.Keys.Count];
             this.m_bubblesInWindow.Keys.CopyTo(windowIds, 0);
-            foreach (string text in windowIds)
+            foreach (string windowId in windowIds)
             {
-                MelmeNex.Old.UI.BubbleMessage bubbleMessage = this.m_bubblesInWindow[text];
+                MelmeNex.Old.UI.BubbleMessage bubbleMessage = this.m_bubblesInWindow[windowId];
                 bubbleMessage.Close();
             }
         }
@@ -124,7 +124,7 @@ namespace MelmeNex.Old.UI
                         {
                             throw new System.ApplicationException("HookProvider cannot be null.");
                         }
-                        bool flag = false;
+                        bool cancelled = false;
                         // Collision listeners are asked only when at least one bubble is already
                         // open in this window, and they receive the most recently added one.
                         if (this.m_bubblesInWindow.Count >= 1)
@@ -133,21 +133,21 @@ namespace MelmeNex.Old.UI
                             advisorMessageCollisionEventArgs.Action = action;
                             advisorMessageCollisionEventArgs.LastBubbleWindow = this.m_bubblesInWindow.Values.Last();
                             BubbleActionService.Instance.OnAdvisorMessageCollisionEvent(this, advisorMessageCollisionEventArgs);
-                            flag = advisorMessageCollisionEventArgs.Cancel;
+                            cancelled = advisorMessageCollisionEventArgs.Cancel;
                             // A cancelled bubble is marked not executed only when the action votes
                             // on execution; otherwise its result is left as it was.
-                            if (flag && action.Header.IsExecutionVoter)
+                            if (cancelled && action.Header.IsExecutionVoter)
                             {
                                 action.Result = MelmeNex.Old.Interfaces.ActionResult.NotExecuted;
                             }
-                            if (flag)
+                            if (cancelled)
                             {
                                 BubbleActionService.Instance.FirePostActionExecution(action);
                             }
                         }
                         // Only one bubble per control id is kept, so a second request for the same
                         // control is dropped without any event.
-                        if (!flag && !this.m_bubblesInWindow.ContainsKey(bubbleActionData.WndID.ControlId))
+                        if (!cancelled && !this.m_bubblesInWindow.ContainsKey(bubbleActionData.WndID.ControlId))
                         {
                             MelmeNex.Old.UI.BubbleMessage bubbleMessage = new MelmeNex.Old.UI.BubbleMessage(action, this);
                             bubbleMessage.InitialDelay = bubbleActionData.InitialDelay;
@@ -215,8 +215,8 @@ namespace MelmeNex.Old.UI
 				{
 					// An empty tracking id is replaced with a fixed fallback so the combined id
 					// always has two parts, for example "header-id|fallback".
-					string text = (string.IsNullOrEmpty(e.TrackingId) ? "f0c67ceb-2595-45d8-bc6d-babecfddf70a" : e.TrackingId);
-					e.TrackingId = bubbleMessage.ActionDataContainer.Header.Id + "|" + text;
+					string trackingId = (string.IsNullOrEmpty(e.TrackingId) ? "f0c67ceb-2595-45d8-bc6d-babecfddf70a" : e.TrackingId);
+					e.TrackingId = bubbleMessage.ActionDataContainer.Header.Id + "|" + trackingId;
 					BubbleActionService.Instance.OnAdvisorMessageClosed(e);
 					// The result is set and the bubble detached before post-execution fires, so
 					// listeners see the final result and the bubble no longer in the window.

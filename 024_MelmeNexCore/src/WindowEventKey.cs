@@ -40,18 +40,18 @@ namespace MelmeNex.Core
 
         public override bool Equals(object obj)
         {
-            var a = ReferenceEquals(this, obj);
+            var areEqual = ReferenceEquals(this, obj);
 
-            if (!a && obj != null && obj is WindowEventKey)
+            if (!areEqual && obj != null && obj is WindowEventKey)
             {
-                var b = obj as WindowEventKey;
+                var other = obj as WindowEventKey;
 
                 // Both parts must match. Window and EventArgsType must not be null here, or the
                 // comparison throws.
-                a = Window.Equals(b.Window) && EventArgsType.Equals(b.EventArgsType);
+                areEqual = Window.Equals(other.Window) && EventArgsType.Equals(other.EventArgsType);
             }
 
-            return a;
+            return areEqual;
         }
 
         public override int GetHashCode()

@@ -38,13 +38,13 @@ namespace MelmeNex.Old.Engine.Expression
                     return false;
                 }
 
-                object obj = Operand.Evaluate(args);
-                bool b = false;
+                object operandResult = Operand.Evaluate(args);
+                bool isEvalNot = false;
 
                 // A non-boolean or null operand result is logged and treated as false.
-                if (obj != null && obj.GetType() == Expression.ms_boolType)
+                if (operandResult != null && operandResult.GetType() == Expression.ms_boolType)
                 {
-                    b = !(bool)obj;
+                    isEvalNot = !(bool)operandResult;
                 }
                 else
                 {
@@ -54,10 +54,10 @@ namespace MelmeNex.Old.Engine.Expression
                 // Usage is logged only when the negated value is true.
                 if (HasTemporalConstraints)
                 {
-                    // If there are temporal constraints, only check them when b is true
+                    // If there are temporal constraints, only check them when isEvalNot is true
                     // Otherwise, time constraints of scope are not counted, should NOT
                     // be considered in overall count
-                    if (b)
+                    if (isEvalNot)
                     {
                         LogUsage();
                         result = TestTemporalConstraints();
@@ -65,7 +65,7 @@ namespace MelmeNex.Old.Engine.Expression
                 }
                 else
                 {
-                    result = b;
+                    result = isEvalNot;
                 }
             }
 

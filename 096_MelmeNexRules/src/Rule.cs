@@ -946,9 +946,9 @@ namespace MelmeNex.Rules
             byte[] bufferFragmentBytes = Convert.FromBase64String(bufferedFragment);
 
             //Decoding based on utf8 encoding using application UTF8 Encoding
-            string str2 = System.Text.Encoding.UTF8.GetString(bufferFragmentBytes);
+            string contextXml = System.Text.Encoding.UTF8.GetString(bufferFragmentBytes);
 
-            using (StringReader textReader = new StringReader(str2))
+            using (StringReader textReader = new StringReader(contextXml))
             {
               EvaluationContext context = (EvaluationContext)serializer.Deserialize(textReader);
               ((Session)ExpressionMap[expressionGuid]).ContextHistory.AddLast(context);

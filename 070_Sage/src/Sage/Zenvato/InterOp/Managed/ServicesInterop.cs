@@ -23,13 +23,13 @@ namespace Sage.Zenvato.InterOp.Managed
 		{
 			// Reads a field at byte offset 32 of the main window object and uses it as the window
 			// handle.
-			int* ptr = (int*)((void*)Module1.AfxGetMainWnd());
-			int* ptr2 = ptr + 32 / 4;
-			int num = *ptr2;
-			int num2 = 0;
+			int* mainWindow = (int*)((void*)Module1.AfxGetMainWnd());
+			int* handleField = mainWindow + 32 / 4;
+			int mainWindowHandle = *handleField;
+			int lParam = 0;
 			// Message 16 is WM_CLOSE, posted rather than sent, so this returns before the window
 			// closes.
-			int num3 = Module1.PostMessageA((HWND__*)num, 16u, 0u, num2);
+			int posted = Module1.PostMessageA((HWND__*)mainWindowHandle, 16u, 0u, lParam);
 		}
 
 		#endregion

@@ -371,9 +371,9 @@ namespace Sage.Zenvato.InterOp.Managed
 		private static int DecrementExclusiveLockDepth(SingleUserAccess.Area area)
 		{
 			int cnt = SingleUserAccess.GetExclusiveLockDepth(area) - 1;
-			sbyte num = (sbyte)((0 <= cnt) ? 1 : 0);
+			sbyte depthNotNegative = (sbyte)((0 <= cnt) ? 1 : 0);
 			
-			Debug.Assert(num != 0, "Exclusive lock count mismatch");
+			Debug.Assert(depthNotNegative != 0, "Exclusive lock count mismatch");
 			
 			object key = (int)area;
 			if (0 >= cnt)

@@ -930,13 +930,13 @@ internal partial class Module1
     {
         // With deferReopen set, the connect result is returned. Otherwise the connect call runs
         // and the method returns -1.
-        int num = -1;
+        int notConnectedResult = -1;
         if (deferReopen)
         {
             return CloudConnect.ConnectWithoutReopen();
         }
         CloudConnect.Connect(false, serviceType);
-        return num;
+        return notConnectedResult;
     }
 
     internal static void CloudOnboardingInvoicePayments()

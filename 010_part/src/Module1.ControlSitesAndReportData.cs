@@ -752,17 +752,17 @@ internal partial class Module1 {
             CWinFormsControlSite* ptr1;
             dg* zenvatoFormManagedWrapper;
             CWinFormsControlSite* ptr2;
-            Control control2;
+            Control hostedControl;
 
             zenvatoFormManagedWrapper = (dg*)wrapperValue;
             ptr2 = (CWinFormsControlSite*)(*(int*)((nint)zenvatoFormManagedWrapper + 116));
-            control2 = null;
+            hostedControl = null;
             if (ptr2 != null) {
-                control2 = adu(ptr2);
+                hostedControl = adu(ptr2);
             }
             // The width and height come from the same control's MinimumSize. For example, 200x150
             // writes 200 at offset 0 and 150 at offset 4.
-            minNSize = control2.MinimumSize;
+            minNSize = hostedControl.MinimumSize;
             *(int*)param = minNSize.Width;
             ptr1 = (CWinFormsControlSite*)(*(int*)((nint)zenvatoFormManagedWrapper + 116));
             control = null;

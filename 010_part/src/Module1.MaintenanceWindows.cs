@@ -150,10 +150,10 @@ internal partial class Module1
 		try
 		{
 			Cursor.Current = Cursors.WaitCursor;
-			string value = new string(stringID);
+			string idText = new string(stringID);
 			object[] theParameters = new object[]
 			{
-				value
+				idText
 			};
 			if (modal)
 			{
@@ -185,9 +185,9 @@ internal partial class Module1
 				ZenvatoWindowManager.LaunchWindow(dialogID, theParameters);
 			}
 		}
-		catch (Exception value2)
+		catch (Exception theException)
 		{
-			HandleManagedException(value2);
+			HandleManagedException(theException);
 		}
 		// The cursor is reset after the catch, so it also returns to normal after a failure.
 		Cursor.Current = Cursors.Default;
@@ -215,10 +215,10 @@ internal partial class Module1
 			try
 			{
 				Cursor.Current = Cursors.WaitCursor;
-				string value = new string(employeeID);
+				string employeeIDText = new string(employeeID);
 				object[] theParameters = new object[]
 				{
-					value,
+					employeeIDText,
 					tab
 				};
 				if (modal)
@@ -229,7 +229,7 @@ internal partial class Module1
 						baseMaintenanceView = (ZenvatoWindowManager.LaunchWindowModal(DialogID.maintEmployee, theParameters) as BaseMaintenanceView);
 						IntPtr intPtr = Marshal.StringToHGlobalAnsi(baseMaintenanceView.SDE.Text);
 						sbyte* ptr = (sbyte*)(void*)intPtr;
-						// 21 matches the buffer length the two-argument employee overload gives
+						// 21 matches the buffer length the two-argument employeeIDText overload gives
 						// LaunchMaintenanceWindow.
 						sstrcpy(employeeID, ptr, 21);
 						IntPtr intPtr2 = (IntPtr)(void*)ptr;
@@ -248,9 +248,9 @@ internal partial class Module1
 					ZenvatoWindowManager.LaunchWindow(DialogID.maintEmployee, theParameters);
 				}
 			}
-			catch (Exception value2)
+			catch (Exception theException)
 			{
-				HandleManagedException(value2);
+				HandleManagedException(theException);
 			}
 		}
 		else
@@ -429,9 +429,9 @@ internal partial class Module1
 					ZenvatoWindowManager.LaunchWindow(DialogID.maintFormulaEditor, theParameters);
 				}
 			}
-			catch (Exception value)
+			catch (Exception theException)
 			{
-				HandleManagedException(value);
+				HandleManagedException(theException);
 			}
 			Cursor.Current = Cursors.Default;
 			return;
@@ -476,9 +476,9 @@ internal partial class Module1
 				ww(6595, 48, 16384);
 			}
 		}
-		catch (Exception value)
+		catch (Exception theException)
 		{
-			HandleManagedException(value);
+			HandleManagedException(theException);
 		}
 	}
 
@@ -510,9 +510,9 @@ internal partial class Module1
 				ww(6595, 48, 16384);
 			}
 		}
-		catch (Exception value)
+		catch (Exception theException)
 		{
-			HandleManagedException(value);
+			HandleManagedException(theException);
 		}
 	}
 
@@ -540,19 +540,19 @@ internal partial class Module1
 				try
 				{
 					salesTaxWizardView = (ZenvatoWindowManager.LaunchWindowModal(DialogID.maintSalesTaxWizard, theParameters) as SalesTaxWizardView);
-					sbyte* value;
+					sbyte* selectedID;
 					if (isCode)
 					{
 						IntPtr intPtr = Marshal.StringToHGlobalAnsi(salesTaxWizardView.SelectedCodeID);
-						value = (sbyte*)(void*)intPtr;
+						selectedID = (sbyte*)(void*)intPtr;
 					}
 					else
 					{
 						IntPtr intPtr2 = Marshal.StringToHGlobalAnsi(salesTaxWizardView.SelectedRateID);
-						value = (sbyte*)(void*)intPtr2;
+						selectedID = (sbyte*)(void*)intPtr2;
 					}
-					sstrcpy(ID, value, 9);
-					IntPtr intPtr3 = (IntPtr)(void*)value;
+					sstrcpy(ID, selectedID, 9);
+					IntPtr intPtr3 = (IntPtr)(void*)selectedID;
 					Marshal.FreeHGlobal(intPtr3);
 				}
 				finally
@@ -568,9 +568,9 @@ internal partial class Module1
 				ZenvatoWindowManager.LaunchWindow(DialogID.maintSalesTaxWizard, theParameters);
 			}
 		}
-		catch (Exception value2)
+		catch (Exception theException)
 		{
-			HandleManagedException(value2);
+			HandleManagedException(theException);
 		}
 		Cursor.Current = Cursors.Default;
 	}
@@ -590,10 +590,10 @@ internal partial class Module1
 				try
 				{
 					Cursor.Current = Cursors.WaitCursor;
-					string value = new string(ID);
+					string idText = new string(ID);
 					object[] theParameters = new object[]
 					{
-						value
+						idText
 					};
 					if (modal)
 					{
@@ -626,9 +626,9 @@ internal partial class Module1
 						ZenvatoWindowManager.LaunchWindow(DialogID.maintCashFlowView, theParameters);
 					}
 				}
-				catch (Exception value2)
+				catch (Exception theException)
 				{
-					HandleManagedException(value2);
+					HandleManagedException(theException);
 				}
 				Cursor.Current = Cursors.Default;
 				return;
@@ -730,9 +730,9 @@ internal partial class Module1
 					ZenvatoWindowManager.LaunchWindow(DialogID.maintTimeTicketEntry, theParameters);
 				}
 			}
-			catch (Exception value)
+			catch (Exception theException)
 			{
-				HandleManagedException(value);
+				HandleManagedException(theException);
 			}
 			Cursor.Current = Cursors.Default;
 			return;
@@ -825,9 +825,9 @@ internal partial class Module1
 					ZenvatoWindowManager.LaunchWindow(DialogID.maintExpenseTicketEntry, theParameters);
 				}
 			}
-			catch (Exception value)
+			catch (Exception theException)
 			{
-				HandleManagedException(value);
+				HandleManagedException(theException);
 			}
 			Cursor.Current = Cursors.Default;
 			return;

@@ -46,12 +46,12 @@ namespace MelmeNex.Services
             string contextId = AdvisorSystem.Instance.Configuration.GetCurrentContext()[0];
             string userId = AdvisorSystem.Instance.Configuration.GetCurrentContext()[1];
             var listOfMessages = new List<MessageHistoryRecord>();
-            var PersistenceAdapter1 = PersistenceAdapter as SqliteMessageHistoryPersistence;
-            if (PersistenceAdapter1 == null)
+            var sqlitePersistence = PersistenceAdapter as SqliteMessageHistoryPersistence;
+            if (sqlitePersistence == null)
             {
                 return listOfMessages;
             }
-            var list = PersistenceAdapter1.LoadAll(typeof(MessageHistoryRecord));
+            var list = sqlitePersistence.LoadAll(typeof(MessageHistoryRecord));
             // Where never returns null, so the null check below always passes; an empty match
             // yields an empty list.
             var user = list.Where(record => record.ContextID == contextId && record.UserId == userId).Select(record => record as MessageHistoryRecord);
@@ -75,8 +75,8 @@ namespace MelmeNex.Services
             {
                 try
                 {
-                    var PersistenceAdapter1 = PersistenceAdapter as SqliteMessageHistoryPersistence;
-                    var list = PersistenceAdapter1.LoadAll(typeof(MessageHistoryRecord));
+                    var sqlitePersistence = PersistenceAdapter as SqliteMessageHistoryPersistence;
+                    var list = sqlitePersistence.LoadAll(typeof(MessageHistoryRecord));
                     // Matches on the message GUID alone, so the bookmark is cleared for every
                     // context and user holding that message.
                     var filteredList = list.Where(record => record.MessageGuid == messageGuid).ToList();
@@ -334,12 +334,12 @@ namespace MelmeNex.Services
             var total = 0;
             string contextId = AdvisorSystem.Instance.Configuration.GetCurrentContext()[0];
             string userId = AdvisorSystem.Instance.Configuration.GetCurrentContext()[1];
-            var PersistenceAdapter1 = PersistenceAdapter as SqliteMessageHistoryPersistence;
-            if (PersistenceAdapter1 == null)
+            var sqlitePersistence = PersistenceAdapter as SqliteMessageHistoryPersistence;
+            if (sqlitePersistence == null)
             {
                 return total;
             }
-            List<IMessageHistoryRecord> list = PersistenceAdapter1.LoadAll(typeof(MessageHistoryRecord));
+            List<IMessageHistoryRecord> list = sqlitePersistence.LoadAll(typeof(MessageHistoryRecord));
             IEnumerable<IMessageHistoryRecord> user = list.Where(record => record.ContextID == contextId && record.UserId == userId && record.MessageGuid == messageId);
             if (user != null)
             {

@@ -1306,25 +1306,25 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IteratorsDiffer(em* self, em* _Right)
 	{
-		int value;
-		int value2;
+		int equal;
+		int differ;
 		if (*(int*)((int*)self + 1) == *(int*)((int*)_Right + 1))
 		{
-			value = 1;
+			equal = 1;
 		}
 		else
 		{
-			value = 0;
+			equal = 0;
 		}
-		if ((byte)value == 0)
+		if ((byte)equal == 0)
 		{
-			value2 = 1;
+			differ = 1;
 		}
 		else
 		{
-			value2 = 0;
+			differ = 0;
 		}
-		bool result = (byte)value2 != 0;
+		bool result = (byte)differ != 0;
 		return result;
 	}
 
@@ -2145,25 +2145,25 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool DequeIteratorsDiffer(ig* self, ig* _Right)
 	{
-		int value;
-		int value2;
+		int equal;
+		int differ;
 		if (((int*)self)[2] == ((int*)_Right)[2])
 		{
-			value = 1;
+			equal = 1;
 		}
 		else
 		{
-			value = 0;
+			equal = 0;
 		}
-		if ((byte)value == 0)
+		if ((byte)equal == 0)
 		{
-			value2 = 1;
+			differ = 1;
 		}
 		else
 		{
-			value2 = 0;
+			differ = 0;
 		}
-		bool result = (byte)value2 != 0;
+		bool result = (byte)differ != 0;
 		return result;
 	}
 
@@ -3237,27 +3237,27 @@ internal partial class Module1
 	internal unsafe static CComBSTR* CopyComBstr(CComBSTR* self, CComBSTR* src)
 	{
 		*(char**)self = ComBstrCopy(src);
-		int value;
+		int sourceEmpty;
 		if (*(int*)src == 0)
 		{
-			value = 1;
+			sourceEmpty = 1;
 		}
 		else
 		{
-			value = 0;
+			sourceEmpty = 0;
 		}
-		if ((byte)value == 0)
+		if ((byte)sourceEmpty == 0)
 		{
-			int value2;
+			int copyFailed;
 			if (*(int*)self == 0)
 			{
-				value2 = 1;
+				copyFailed = 1;
 			}
 			else
 			{
-				value2 = 0;
+				copyFailed = 0;
 			}
-			if ((byte)value2 != 0)
+			if ((byte)copyFailed != 0)
 			{
 				ThrowHResult(-2147024882);
 			}
@@ -3441,19 +3441,19 @@ internal partial class Module1
 	internal unsafe static CRegKey* MoveRegKey(CRegKey* self, CRegKey* key)
 	{
 		*(int*)self = 0;
-		HKEY__* value;
-		CAtlTransactionManager* value2;
+		HKEY__* hKey;
+		CAtlTransactionManager* transactionManager;
 		uint sam = (uint)((int*)key)[1];
-		value2 = *(CAtlTransactionManager**)((int*)key + 2);
-		value = *(HKEY__**)key;
+		transactionManager = *(CAtlTransactionManager**)((int*)key + 2);
+		hKey = *(HKEY__**)key;
 		*(int*)key = 0;
 		((int*)key)[1] = 0;
 		((int*)key)[2] = 0;
-		*(HKEY__**)self = value;
+		*(HKEY__**)self = hKey;
 		((int*)self)[1] = 0;
 		((int*)self)[2] = 0;
 		((int*)self)[1] = (int)sam;
-		*(CAtlTransactionManager**)((int*)self + 2) = value2;
+		*(CAtlTransactionManager**)((int*)self + 2) = transactionManager;
 		return self;
 	}
 

@@ -193,28 +193,28 @@ namespace MelmeNex.Old.InProductGuide.Rules
         internal void SetupNewIpaWindow(ITopLevelWindowIdentification ident, IpaWindowState winstate)
         {
             string imagePath;
-            int imageDim1;
-            string imageDim2;
-            string parmLRPath;
-            string parmTBPath;
-            string parmExtraPath;
-            int lva, lvb, lvc;
-            int rvb;
+            int width;
+            string topBorderPath;
+            string bottomBorderPath;
+            string lowResTopBorderPath;
+            string lowResBottomBorderPath;
+            int topBorderHeight, bottomBorderHeight, lowResolutionWidth;
+            int lowScreenResolutionThreshold;
 
             HostProductRules.InProductAdvisorCreated();
 
-            { imagePath = null; imageDim1 = 0; }
-            HostProductRules.GetIpaStartupButtonImgPath(out imagePath, out imageDim1);
+            { imagePath = null; width = 0; }
+            HostProductRules.GetIpaStartupButtonImgPath(out imagePath, out width);
             if (String.IsNullOrEmpty(imagePath) == false)
             {
-                winstate.UI.SetToShowAsButton(imagePath, imageDim1);
+                winstate.UI.SetToShowAsButton(imagePath, width);
             }
             
-            { imagePath = null; imageDim1 = 0; }
-            { imageDim2 = null; parmLRPath = null; parmTBPath = null; parmExtraPath = null; }
-            { lva = 0; lvb = 0; rvb = 0; lvc = 0; }
-            HostProductRules.GetIpaStartupMessageImgPath(out imagePath, out imageDim1, out imageDim2, out lva, out parmLRPath, out lvb, out rvb, out lvc, out parmTBPath, out parmExtraPath);
-            winstate.UI.SetToShowAsMessage(imagePath, imageDim1, imageDim2, lva, parmLRPath, lvb, rvb, lvc, parmTBPath, parmExtraPath);
+            { imagePath = null; width = 0; }
+            { topBorderPath = null; bottomBorderPath = null; lowResTopBorderPath = null; lowResBottomBorderPath = null; }
+            { topBorderHeight = 0; bottomBorderHeight = 0; lowScreenResolutionThreshold = 0; lowResolutionWidth = 0; }
+            HostProductRules.GetIpaStartupMessageImgPath(out imagePath, out width, out topBorderPath, out topBorderHeight, out bottomBorderPath, out bottomBorderHeight, out lowScreenResolutionThreshold, out lowResolutionWidth, out lowResTopBorderPath, out lowResBottomBorderPath);
+            winstate.UI.SetToShowAsMessage(imagePath, width, topBorderPath, topBorderHeight, bottomBorderPath, bottomBorderHeight, lowScreenResolutionThreshold, lowResolutionWidth, lowResTopBorderPath, lowResBottomBorderPath);
         }
 
         /// <summary>
@@ -263,16 +263,16 @@ namespace MelmeNex.Old.InProductGuide.Rules
         {
             bool wasMessageDifferent = false;
             string newMessagePathname;
-            int newWinDim1;
-            string newWinDim2;
-            string parmLRPath;
-            string parmTBPath;
-            string parmExtraPath;
-            int lva, lvb, lvc;
-            int rvb;
+            int newWidth;
+            string topBorderPath;
+            string bottomBorderPath;
+            string lowResTopBorderPath;
+            string lowResBottomBorderPath;
+            int topBorderHeight, bottomBorderHeight, lowResolutionWidth;
+            int lowScreenResolutionThreshold;
 
             //Returns the pathname of the message file and its position coords.
-            HostProductRules.GetMessagePathname(windowIdentifier, windowElement, out newMessagePathname, out newWinDim1, out newWinDim2, out lva, out parmLRPath, out lvb, out rvb, out lvc, out parmTBPath, out parmExtraPath);
+            HostProductRules.GetMessagePathname(windowIdentifier, windowElement, out newMessagePathname, out newWidth, out topBorderPath, out topBorderHeight, out bottomBorderPath, out bottomBorderHeight, out lowScreenResolutionThreshold, out lowResolutionWidth, out lowResTopBorderPath, out lowResBottomBorderPath);
             // A case-insensitive match with the current path means no change and returns false.
             if (String.Compare(ipaWinState.CurrentMesssagePath, newMessagePathname, StringComparison.CurrentCultureIgnoreCase) != 0)
             {
@@ -281,9 +281,9 @@ namespace MelmeNex.Old.InProductGuide.Rules
                 {
                     // Rejects dimensions of 3 or less, so a host reply left at defaults does not
                     // replace the current message.
-                    if (newWinDim1 > 3) //Don't accept the zero length default window dimensions.
+                    if (newWidth > 3) //Don't accept the zero length default window dimensions.
                     {
-                        ipaWinState.UI.SetToShowAsMessage(newMessagePathname, newWinDim1, newWinDim2, lva, parmLRPath, lvb, rvb, lvc, parmTBPath, parmExtraPath);
+                        ipaWinState.UI.SetToShowAsMessage(newMessagePathname, newWidth, topBorderPath, topBorderHeight, bottomBorderPath, bottomBorderHeight, lowScreenResolutionThreshold, lowResolutionWidth, lowResTopBorderPath, lowResBottomBorderPath);
                         ipaWinState.CurrentMesssagePath = newMessagePathname;
                         wasMessageDifferent = true;
                     }

@@ -31,13 +31,13 @@ using Sage.Zenvato.UI.Tasks.ProcessFlow;
 
 internal partial class Module1 {
     internal static unsafe void aab(_GUID* orchestrationId, cf* fileName, _GUID* jrnlGuid) {
-        Guid guid1;
-        Guid guid2;
+        Guid orchestrationGuid;
+        Guid journalGuid;
         string sFileName;
         // The native GUID is read field by field at Windows GUID offsets: a 32-bit value at 0,
         // 16-bit values at 4 and 6, then single bytes 8 to 15. The pointer must address 16
         // readable bytes.
-        guid1 = new Guid((uint)(*(int*)orchestrationId),
+        orchestrationGuid = new Guid((uint)(*(int*)orchestrationId),
                 *(ushort*)((nint)orchestrationId + 4), 
                 *(ushort*)((nint)orchestrationId + 6), 
                 *(byte*)((nint)orchestrationId + 8), 
@@ -49,7 +49,7 @@ internal partial class Module1 {
                 *(byte*)((nint)orchestrationId + 14), 
                 *(byte*)((nint)orchestrationId + 15));
         // jrnlGuid is rebuilt with the same 16-byte layout as orchestrationId.
-        guid2 = new Guid((uint)(*(int*)jrnlGuid), 
+        journalGuid = new Guid((uint)(*(int*)jrnlGuid), 
                 *(ushort*)((nint)jrnlGuid + 4), 
                 *(ushort*)((nint)jrnlGuid + 6), 
                 *(byte*)((nint)jrnlGuid + 8), 
@@ -65,7 +65,7 @@ internal partial class Module1 {
         sFileName = new string((sbyte*)fileName);
         // Both GUIDs and the name are managed copies at this point, so the native buffers need
         // only stay valid until this call.
-        AIDocCaptureUtils.SaveAIDCTransaction(guid1, sFileName, guid2);
+        AIDocCaptureUtils.SaveAIDCTransaction(orchestrationGuid, sFileName, journalGuid);
     }
 
     internal static unsafe void aac(_GUID* orchestrationId, JournalExType* journalExType) {

@@ -302,8 +302,8 @@ namespace Sage.Zenvato.Advisor.Hook
             //If we have a property, let's use this as the window identifier, otherwise set it as the type.
             if (!String.IsNullOrEmpty(value.ToString().Trim()))
             {
-                string Value1 = value.ToString();
-                identifier = GenerateWindowId(Value1);
+                string messageString = value.ToString();
+                identifier = GenerateWindowId(messageString);
             }
             else
             {

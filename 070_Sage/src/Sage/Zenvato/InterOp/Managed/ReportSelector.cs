@@ -175,8 +175,8 @@ namespace Sage.Zenvato.InterOp.Managed
 				}
 				// The pointer is read again after the possible load, so the count reflects the
 				// loaded children.
-				CSelectReportAreaItem* area2 = this.m_pArea;
-				int result = Module1.GetListItemCount(area2);
+				CSelectReportAreaItem* loadedArea = this.m_pArea;
+				int result = Module1.GetListItemCount(loadedArea);
 				GC.KeepAlive(this);
 				return result;
 			}

@@ -229,7 +229,7 @@ internal partial class Module1
 						baseMaintenanceView = (ZenvatoWindowManager.LaunchWindowModal(DialogID.maintEmployee, theParameters) as BaseMaintenanceView);
 						IntPtr intPtr = Marshal.StringToHGlobalAnsi(baseMaintenanceView.SDE.Text);
 						sbyte* ptr = (sbyte*)(void*)intPtr;
-						// 21 matches the buffer length the two-argument employeeIDText overload gives
+						// 21 matches the buffer length the two-argument employee overload gives
 						// LaunchMaintenanceWindow.
 						sstrcpy(employeeID, ptr, 21);
 						IntPtr intPtr2 = (IntPtr)(void*)ptr;

@@ -521,8 +521,7 @@ namespace MelmeNex.Old.UI
                 return;
             else
             {
-                // SWP_NOSIZE | SWP_NOMOVE | SWP_SHOWWINDOW
-                uint flags = 0x0001 | 0x0002 | 0x0040;
+                uint flags = Win32.SWP_NOSIZE | Win32.SWP_NOMOVE | Win32.SWP_SHOWWINDOW;
                 // HWND_TOP
                 Win32.SetWindowPos(ParentHandle, new IntPtr(0), 0, 0, 0, 0, flags);
 

@@ -235,10 +235,10 @@ namespace MelmeNex.Old.UI
                 m_halo.Location = this.CalcHaloLocation();
                 m_halo.Size = this.CalcHaloSize();
                 m_halo.ShowNoActivate(this.Handle);
-                // -8 is GWLP_HWNDPARENT: making the owner window the halo's owner keeps the halo
+                // Making the owner window the halo's owner keeps the halo
                 // above the owner's own owner and has it hidden or minimised together with the
                 // owner.
-                Win32.SetWindowLongPtr(m_halo.Handle, -8, this.Handle);
+                Win32.SetWindowLongPtr(m_halo.Handle, Win32.GWLP_HWNDPARENT, this.Handle);
             }
         }
 

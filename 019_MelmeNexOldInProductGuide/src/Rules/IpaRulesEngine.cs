@@ -251,7 +251,7 @@ namespace MelmeNex.Old.InProductGuide.Rules
             Form form = ipaWinState.UI.TheWindow;
             // Inserts the panel just after the host window in z-order without moving, resizing or
             // activating it.
-            Win32.SetWindowPos(form.Handle, tli.WindowHandle, 0, 0, 0, 0, 0x53); //No Size, No Move, Do Not Activate, Show Window
+            Win32.SetWindowPos(form.Handle, tli.WindowHandle, 0, 0, 0, 0, Win32.SWP_NOSIZE | Win32.SWP_NOMOVE | Win32.SWP_NOACTIVATE | Win32.SWP_SHOWWINDOW);
 
             ////When the main window is restored from a minimized state, "form.Show()" presents all menu items as disabled.
             ////Workaround in the ActionWindow in the Ipa was to touch the 

@@ -871,37 +871,37 @@ internal partial class Module1
 
     internal static void ShowAccountListView()
     {
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)15, null);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.GLAccountListView, null);
     }
 
     internal static void ShowCustomerListView()
     {
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)8, null);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.CustomerListView, null);
     }
 
     internal static void ShowContactsListView()
     {
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)9, null);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.ContactsListView, null);
     }
 
     internal static void ShowCheckListView()
     {
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)59, null);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.WriteChecksListView, null);
     }
 
     internal static void ShowVendorListView()
     {
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)10, null);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.VendorListView, null);
     }
 
     internal static void ShowInventoryItemListView()
     {
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)11, null);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.InvItemListView, null);
     }
 
     internal static void ShowEmployeeListView()
     {
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)12, null);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.EmployeeListView, null);
     }
 
     internal static unsafe void ShowSalesInvoicesListView(sbyte* LCustID)
@@ -912,7 +912,7 @@ internal partial class Module1
         // filter.
         if (LCustID!=null)
             LFilter = new string(LCustID);
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)14, LFilter);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.SalesInvListView, LFilter);
     }
 
     internal static unsafe void ShowSalesOrderListView(sbyte* LCustID)
@@ -921,7 +921,7 @@ internal partial class Module1
         LFilter = null;
         if (LCustID!=null)
             LFilter = new string(LCustID);
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)16, LFilter);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.SalesOrdersListView, LFilter);
     }
 
     internal static unsafe void ShowTrxRelatedToInvoiceListView(uint RelatedToThisPostOrder, sbyte* LReference, sbyte* LCustVendID)
@@ -933,7 +933,7 @@ internal partial class Module1
         LReferenceStr = new string(LReference);
         LCustVendIDStr = new string(LCustVendID);
         LFilter = new RelatedTrxData(RelatedToThisPostOrder, LReferenceStr, LCustVendIDStr);
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)102, LFilter);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.TrxRelatedToInvoiceListView, LFilter);
     }
 
     internal static unsafe void ShowTrxRelatedToSalesOrderListView(uint RelatedToThisPostOrder, sbyte* LReference, sbyte* LCustVendID)
@@ -944,7 +944,7 @@ internal partial class Module1
         LReferenceStr = new string(LReference);
         LCustVendIDStr = new string(LCustVendID);
         LFilter = new RelatedTrxData(RelatedToThisPostOrder, LReferenceStr, LCustVendIDStr);
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)104, LFilter);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.TrxRelatedToSalesOrderListView, LFilter);
     }
 
     internal static unsafe void ShowTrxRelatedToProposalListView(uint RelatedToThisPostOrder, sbyte* LReference, sbyte* LCustVendID)
@@ -955,7 +955,7 @@ internal partial class Module1
         LReferenceStr = new string(LReference);
         LCustVendIDStr = new string(LCustVendID);
         LFilter = new RelatedTrxData(RelatedToThisPostOrder, LReferenceStr, LCustVendIDStr);
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)105, LFilter);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.TrxRelatedToProposalListView, LFilter);
     }
 
     internal static unsafe void ShowTrxRelatedToPurchaseOrderListView(uint RelatedToThisPostOrder, sbyte* LReference, sbyte* LCustVendID)
@@ -966,7 +966,7 @@ internal partial class Module1
         LReferenceStr = new string(LReference);
         LCustVendIDStr = new string(LCustVendID);
         LFilter = new RelatedTrxData(RelatedToThisPostOrder, LReferenceStr, LCustVendIDStr);
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)108, LFilter);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.TrxRelatedToPurchaseOrderListView, LFilter);
     }
 
     internal static unsafe void ShowTrxRelatedToPurchasesListView(uint RelatedToThisPostOrder, sbyte* LReference, sbyte* LCustVendID)
@@ -977,7 +977,7 @@ internal partial class Module1
         LReferenceStr = new string(LReference);
         LCustVendIDStr = new string(LCustVendID);
         LFilter = new RelatedTrxData(RelatedToThisPostOrder, LReferenceStr, LCustVendIDStr);
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)109, LFilter);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.TrxRelatedToPurchasesListView, LFilter);
     }
 
     internal static unsafe void ShowTrxRelatedToVendCreditMemosListView(uint RelatedToThisPostOrder, sbyte* LReference, sbyte* LCustVendID)
@@ -988,7 +988,7 @@ internal partial class Module1
         LReferenceStr = new string(LReference);
         LCustVendIDStr = new string(LCustVendID);
         LFilter = new RelatedTrxData(RelatedToThisPostOrder, LReferenceStr, LCustVendIDStr);
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)110, LFilter);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.TrxRelatedToVendCreditMemosListView, LFilter);
     }
 
     internal static unsafe void ShowTrxRelatedToQuotesListView(uint RelatedToThisPostOrder, sbyte* LReference, sbyte* LCustVendID)
@@ -999,7 +999,7 @@ internal partial class Module1
         LReferenceStr = new string(LReference);
         LCustVendIDStr = new string(LCustVendID);
         LFilter = new RelatedTrxData(RelatedToThisPostOrder, LReferenceStr, LCustVendIDStr);
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)111, LFilter);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.TrxRelatedToQuotesListView, LFilter);
     }
 
     internal static unsafe void ShowTrxRelatedToCreditMemoListView(uint RelatedToThisPostOrder, sbyte* LReference, sbyte* LCustVendID)
@@ -1010,12 +1010,12 @@ internal partial class Module1
         LReferenceStr = new string(LReference);
         LCustVendIDStr = new string(LCustVendID);
         LFilter = new RelatedTrxData(RelatedToThisPostOrder, LReferenceStr, LCustVendIDStr);
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)106, LFilter);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.TrxRelatedToCreditMemoListView, LFilter);
     }
 
     internal static void ShowPurchasesListView()
     {
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)43, null);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.PurchaseListView, null);
     }
 
     internal static unsafe void ShowReceiptsListView(sbyte* LCustID)
@@ -1024,7 +1024,7 @@ internal partial class Module1
         LFilter = null;
         if (LCustID!=null)
             LFilter = new string(LCustID);
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)18, LFilter);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.ReceiptsListView, LFilter);
     }
 
     internal static unsafe void ShowQuoteListView(sbyte* LCustID)
@@ -1033,7 +1033,7 @@ internal partial class Module1
         LFilter = null;
         if (LCustID!=null)
             LFilter = new string(LCustID);
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)17, LFilter);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.QuotesListView, LFilter);
     }
 
     internal static unsafe void ShowCreditMemosListView(sbyte* LCustID)
@@ -1047,42 +1047,42 @@ internal partial class Module1
 
     internal static void ShowVendorCreditMemosListView()
     {
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)46, null);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.VendCrMemoListView, null);
     }
 
     internal static void ShowPaymentsListView()
     {
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)45, null);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.PaymentListView, null);
     }
 
     internal static void ShowPurchaseOrdersListView()
     {
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)44, null);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.PurchOrderListView, null);
     }
 
     internal static void ShowPayrollEntryListView()
     {
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)50, null);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.PayrollEntryListView, null);
     }
 
     internal static void ShowPhaseListView()
     {
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)52, null);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.PhaseListView, null);
     }
 
     internal static void ShowCostCodeListView()
     {
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)53, null);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.CostCodeListView, null);
     }
 
     internal static void ShowGeneralJournalListView()
     {
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)47, null);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.GenlJournalListView, null);
     }
 
     internal static void ShowJobjListView()
     {
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)13, null);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.JobListView, null);
     }
 
     internal static unsafe void ShowProposalsListView(sbyte* LCustID)
@@ -1091,6 +1091,6 @@ internal partial class Module1
         LFilter = null;
         if (LCustID!=null)
             LFilter = new string(LCustID);
-        ShowListView((Sage.Zenvato.DataTypes.DialogID)54, LFilter);
+        ShowListView(Sage.Zenvato.DataTypes.DialogID.ProposalsListView, LFilter);
     }
 }

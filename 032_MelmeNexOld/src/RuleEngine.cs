@@ -114,7 +114,7 @@ namespace MelmeNex.Old
 		void RegistrationProvider_NewField(object sender, IFieldWindowIdentification fieldIdentification, IHookProvider hookProvider) 
 		{
 			// No need to catch this if no status (e.g. rule engine disabled, etc.)
-			if (Status == (StatusCode)0)
+			if (Status == StatusCode.Enabled)
 			{
 				// Attach to the field hook provider, if we're interested.
 				if (RuleStore != null && RuleStore.RuleExistsForField(fieldIdentification.WindowIdentifier, fieldIdentification.TopWindowIdentification.WindowIdentifier))
@@ -128,7 +128,7 @@ namespace MelmeNex.Old
 		void RegistrationProvider_NewWindow(object sender, NewWindowEventArgs e) 
 		{
 			// No need to catch this if no status (e.g. rule engine disabled, etc.)
-			if (Status == (StatusCode)0)
+			if (Status == StatusCode.Enabled)
 			{
 				// Attach immediately
 				if (e.ForceRegister || (RuleStore != null && RuleStore.RuleExistsForHostWindow(e)))

@@ -4389,22 +4389,22 @@ internal partial class Module1
 
 	internal static void ResetPerProcessProgress()
 	{
-		perProcessProgress = (Progress)0;
+		perProcessProgress = Progress.NotStarted;
 	}
 
 	internal static void ResetPerAppDomainProgress()
 	{
-		perAppDomainProgress = (Progress)0;
+		perAppDomainProgress = Progress.NotStarted;
 	}
 
 	internal static void ResetNativeProgress()
 	{
-		nativeProgress = (Progress)0;
+		nativeProgress = Progress.NotStarted;
 	}
 
 	internal static void ResetVtablesProgress()
 	{
-		vtablesProgress = (Progress)0;
+		vtablesProgress = Progress.NotStarted;
 	}
 
 	[SecuritySafeCritical]

@@ -715,8 +715,7 @@ internal partial class Module1
 		CopyRecentFileList((CRecentFileList*)(void*)self, (CRecentFileList*)(void*)other);
 		((int*)self)[8] = ((int*)other)[8];
 		((int*)self)[9] = ((int*)other)[9];
-		CPawRecentFileList* result = self;
-		return result;
+		return self;
 	}
 
 	/// <summary>
@@ -732,8 +731,7 @@ internal partial class Module1
 		((int*)self)[5] = ((int*)other)[5];
 		((int*)self)[6] = ((int*)other)[6];
 		ConstructString((gk*)((int*)self + 7), (gk*)((int*)other + 7));
-		CRecentFileList* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* DeletePawRecentFileList(CPawRecentFileList* self, uint flags)
@@ -743,8 +741,7 @@ internal partial class Module1
 		{
 			delete(self, 40u);
 		}
-		void* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void RegisterCallbackInfo(DBCallbackInfo* self, CNotificationManager* NotifyMan)
@@ -762,8 +759,7 @@ internal partial class Module1
 	{
 		*(int*)self = *(int*)other;
 		((int*)self)[1] = ((int*)other)[1];
-		DBCallbackInfo* result = self;
-		return result;
+		return self;
 	}
 
 	/// <summary>
@@ -778,8 +774,7 @@ internal partial class Module1
 
 	internal unsafe static uint GetNestingCount(DBCallbackInfoList* self)
 	{
-		uint result = (uint)(*(int*)self);
-		return result;
+		return (uint)(*(int*)self);
 	}
 
 	internal unsafe static void DestroyCallbackInfoList(DBCallbackInfoList* self)
@@ -805,8 +800,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsCallbackEnabled()
 	{
-		bool result = callbacksEnabled;
-		return result;
+		return callbacksEnabled;
 	}
 
 	internal unsafe static DBCallback* ConstructDBCallback(DBCallback* self)
@@ -839,23 +833,20 @@ internal partial class Module1
 	internal unsafe static DBCallback* AssignDBCallback(DBCallback* self, DBCallback* other)
 	{
 		AssignCallbackInfoList((DBCallbackInfoList*)self, (DBCallbackInfoList*)other);
-		DBCallback* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static DBCallback* MoveAssignDBCallback(DBCallback* self, DBCallback* other)
 	{
 		MoveAssignCallbackInfoList((DBCallbackInfoList*)self, (DBCallbackInfoList*)other);
-		DBCallback* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static CPAWPostingBridgeInterface* CopyBridgeInterface(CPAWPostingBridgeInterface* self, CPAWPostingBridgeInterface* other)
 	{
 		((int*)self)[1] = ((int*)other)[1];
 		((int*)self)[2] = ((int*)other)[2];
-		CPAWPostingBridgeInterface* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* DeleteBridgeInterface(CPAWPostingBridgeInterface* self, uint flags)
@@ -865,20 +856,17 @@ internal partial class Module1
 		{
 			delete(self, 12u);
 		}
-		void* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static CollectDataInterop* CopyCollectDataInterop(CollectDataInterop* self, CollectDataInterop* other)
 	{
-		CollectDataInterop* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static CollectDataInterop* MoveCollectDataInterop(CollectDataInterop* self, CollectDataInterop* other)
 	{
-		CollectDataInterop* result = self;
-		return result;
+		return self;
 	}
 
 	/// <summary>
@@ -901,8 +889,7 @@ internal partial class Module1
 
 	internal unsafe static sbyte* AsCharPointer(ep* self)
 	{
-		sbyte* result = (sbyte*)self;
-		return result;
+		return (sbyte*)self;
 	}
 
 	/// <summary>
@@ -920,8 +907,7 @@ internal partial class Module1
 
 	internal unsafe static sbyte* GetBuffer(eq* self)
 	{
-		sbyte* result = *(sbyte**)self;
-		return result;
+		return *(sbyte**)self;
 	}
 
 	internal unsafe static void DestroyCharBuffer(eq* self)
@@ -964,20 +950,17 @@ internal partial class Module1
 
 	internal unsafe static fn* GetDequeValue(fg* self)
 	{
-		fn* result = (fn*)self;
-		return result;
+		return (fn*)self;
 	}
 
 	internal unsafe static fo* GetDequeAllocator(fg* self)
 	{
-		fo* result = (fo*)self;
-		return result;
+		return (fo*)self;
 	}
 
 	internal unsafe static fo* GetDequeAllocatorConst(fg* self)
 	{
-		fo* result = (fo*)self;
-		return result;
+		return (fo*)self;
 	}
 
 	/// <summary>
@@ -1012,8 +995,7 @@ internal partial class Module1
 
 	internal unsafe static fo* CopyAllocator(fo* self, fo* _Al)
 	{
-		fo* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static em* ConstructConstIterator(em* self, uint _Off, _Container_base12* _Pdeque)
@@ -1053,44 +1035,37 @@ internal partial class Module1
 
 	internal unsafe static fo* GetPairAllocator(fs* self)
 	{
-		fo* result = (fo*)self;
-		return result;
+		return (fo*)self;
 	}
 
 	internal unsafe static fo* GetPairAllocatorConst(fs* self)
 	{
-		fo* result = (fo*)self;
-		return result;
+		return (fo*)self;
 	}
 
 	internal unsafe static uint* GetSizeRef(fg* self)
 	{
-		uint* result = (uint*)((int*)self + 4);
-		return result;
+		return (uint*)((int*)self + 4);
 	}
 
 	internal unsafe static uint* GetOffsetRef(fg* self)
 	{
-		uint* result = (uint*)((int*)self + 3);
-		return result;
+		return (uint*)((int*)self + 3);
 	}
 
 	internal unsafe static uint* GetMapSizeRef(fg* self)
 	{
-		uint* result = (uint*)((int*)self + 2);
-		return result;
+		return (uint*)((int*)self + 2);
 	}
 
 	internal unsafe static DBCallbackInfo*** GetMapRef(fg* self)
 	{
-		DBCallbackInfo*** result = (DBCallbackInfo***)((int*)self + 1);
-		return result;
+		return (DBCallbackInfo***)((int*)self + 1);
 	}
 
 	internal unsafe static fn* GetDequeValueConst(fg* self)
 	{
-		fn* result = (fn*)self;
-		return result;
+		return (fn*)self;
 	}
 
 	internal unsafe static void OrphanAll(fg* self)
@@ -1109,20 +1084,17 @@ internal partial class Module1
 		{
 			value = 0;
 		}
-		bool result = (byte)value != 0;
-		return result;
+		return (byte)value != 0;
 	}
 
 	internal unsafe static uint* GetSizeRefConst(fg* self)
 	{
-		uint* result = (uint*)((int*)self + 4);
-		return result;
+		return (uint*)((int*)self + 4);
 	}
 
 	internal unsafe static uint* GetOffsetRefConst(fg* self)
 	{
-		uint* result = (uint*)((int*)self + 3);
-		return result;
+		return (uint*)((int*)self + 3);
 	}
 
 	internal unsafe static uint GetBlockIndex(fg* self, uint _Off)
@@ -1130,20 +1102,17 @@ internal partial class Module1
 		// The offset is divided by 2 because each block holds two entries. Masking with the map
 		// size minus 1 gives the wrapped index, so the map size has to be a power of two. For
 		// example, offset 9 with a map of 8 gives 4 & 7 = 4.
-		uint result = _Off / 2u & (uint)(*(int*)((int*)self + 2) - 1);
-		return result;
+		return _Off / 2u & (uint)(*(int*)((int*)self + 2) - 1);
 	}
 
 	internal unsafe static uint GetBlockIndexFromValue(fn* self, uint _Off)
 	{
-		uint result = _Off / 2u & (uint)(*(int*)((int*)self + 2) - 1);
-		return result;
+		return _Off / 2u & (uint)(*(int*)((int*)self + 2) - 1);
 	}
 
 	internal unsafe static fg* MoveDeque(fg* _Val)
 	{
-		fg* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static fl* ConvertAllocator(fl* self, fo* allocator)
@@ -1162,14 +1131,12 @@ internal partial class Module1
 
 	internal unsafe static fg* ForwardDeque(fg* _Val)
 	{
-		fg* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static fo* ForwardAllocator(fo* _Arg)
 	{
-		fo* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static fs* ConstructPairWithAllocator(fs* self, _One_then_variadic_args_t tag, fo* _Val1)
@@ -1208,14 +1175,12 @@ internal partial class Module1
 
 	internal unsafe static _Container_proxy* UnfancyProxy(_Container_proxy* _Ptr)
 	{
-		_Container_proxy* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal unsafe static _Container_base12* ForwardContainer(_Container_base12* _Val)
 	{
-		_Container_base12* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static void ConstructProxyAt(_Container_proxy* _Obj, _Container_base12** _Val2)
@@ -1237,8 +1202,7 @@ internal partial class Module1
 
 	internal unsafe static fn* ForwardDequeValue(fn* _Val)
 	{
-		fn* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static void SwapAllocator(fo* _Left, fo* _Right)
@@ -1247,8 +1211,7 @@ internal partial class Module1
 
 	internal unsafe static em* ForwardIterator(em* _It)
 	{
-		em* result = _It;
-		return result;
+		return _It;
 	}
 
 	internal unsafe static void PropagateAllocator(fo* _Left, fo* _Right)
@@ -1268,8 +1231,7 @@ internal partial class Module1
 
 	internal unsafe static DBCallbackInfo* UnfancyCallbackInfo(DBCallbackInfo* _Ptr)
 	{
-		DBCallbackInfo* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal unsafe static void DestroyAllocatedCallbackInfo(fo* allocator, DBCallbackInfo* _Ptr)
@@ -1278,21 +1240,18 @@ internal partial class Module1
 
 	internal unsafe static int IteratorDifference(fy* self, em* _Right)
 	{
-		int result = *(int*)((int*)self + 1) - *(int*)((int*)_Right + 1);
-		return result;
+		return *(int*)((int*)self + 1) - *(int*)((int*)_Right + 1);
 	}
 
 	internal unsafe static fy* IncrementIterator(fy* self)
 	{
 		*(int*)((int*)self + 1) = *(int*)((int*)self + 1) + 1;
-		fy* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static DBCallbackInfo* DereferenceIterator(fy* self)
 	{
-		DBCallbackInfo* result = DereferenceConstIterator((em*)self);
-		return result;
+		return DereferenceConstIterator((em*)self);
 	}
 
 	internal unsafe static void DestroyDequeGuard(fz* self)
@@ -1324,8 +1283,7 @@ internal partial class Module1
 		{
 			differ = 0;
 		}
-		bool result = (byte)differ != 0;
-		return result;
+		return (byte)differ != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -1340,15 +1298,13 @@ internal partial class Module1
 		{
 			value = 0;
 		}
-		bool result = (byte)value != 0;
-		return result;
+		return (byte)value != 0;
 	}
 
 	internal unsafe static em* IncrementConstIterator(em* self)
 	{
 		*(int*)((int*)self + 1) = *(int*)((int*)self + 1) + 1;
-		em* result = self;
-		return result;
+		return self;
 	}
 
 	/// <summary>
@@ -1413,38 +1369,32 @@ internal partial class Module1
 
 	internal unsafe static int ConstIteratorDifference(em* self, em* _Right)
 	{
-		int result = *(int*)((int*)self + 1) - *(int*)((int*)_Right + 1);
-		return result;
+		return *(int*)((int*)self + 1) - *(int*)((int*)_Right + 1);
 	}
 
 	internal unsafe static fo* ForwardAllocatorArg(fo* _Arg)
 	{
-		fo* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static DBCallbackInfo* ForwardCallbackInfo(DBCallbackInfo* _Arg)
 	{
-		DBCallbackInfo* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static _Container_proxy* ForwardProxy(_Container_proxy* _Val)
 	{
-		_Container_proxy* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static void* ProxyAddress(_Container_proxy* _It)
 	{
-		void* result = _It;
-		return result;
+		return _It;
 	}
 
 	internal unsafe static _Container_base12** ForwardContainerPointer(_Container_base12** _Arg)
 	{
-		_Container_base12** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void VerifyRange(em* _First, em* _Last)
@@ -1453,8 +1403,7 @@ internal partial class Module1
 
 	internal unsafe static fn* MoveDequeValue(fn* _Val)
 	{
-		fn* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static DBCallbackInfo* AllocateCallbackInfos(fo* self, uint _Count)
@@ -1513,21 +1462,18 @@ internal partial class Module1
 
 	internal unsafe static uint MaxCallbackInfoCount(fo* allocator)
 	{
-		uint result = 536870911u;
-		return result;
+		return 536870911u;
 	}
 
 	internal unsafe static DBCallbackInfo** CopyPointerRange(DBCallbackInfo** _First, DBCallbackInfo** _Last, DBCallbackInfo** _Dest)
 	{
 		_Dest = CopyMemmoveRange(_First, _Last, _Dest);
-		DBCallbackInfo** result = _Dest;
-		return result;
+		return _Dest;
 	}
 
 	internal unsafe static DBCallbackInfo** GetPointer(DBCallbackInfo*** _It)
 	{
-		DBCallbackInfo** result = *_It;
-		return result;
+		return *_It;
 	}
 
 	/// <summary>
@@ -1535,20 +1481,17 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int PointerDistance(DBCallbackInfo*** _First, DBCallbackInfo*** _Last)
 	{
-		int result = *(int*)_Last - *(int*)_First >> 2;
-		return result;
+		return *(int*)_Last - *(int*)_First >> 2;
 	}
 
 	internal unsafe static DBCallbackInfo** GetPointerAt(DBCallbackInfo*** _It, int _Off)
 	{
-		DBCallbackInfo** result = *_It;
-		return result;
+		return *_It;
 	}
 
 	internal unsafe static DBCallbackInfo** GetRangeEnd(DBCallbackInfo** _UFirst, uint _Count)
 	{
-		DBCallbackInfo** result = GetUnwrappedRange(_UFirst, (DBCallbackInfo**)((byte*)_UFirst + (int)(_Count * 4)));
-		return result;
+		return GetUnwrappedRange(_UFirst, (DBCallbackInfo**)((byte*)_UFirst + (int)(_Count * 4)));
 	}
 
 	internal unsafe static void VerifyPointerRange(DBCallbackInfo** _First, DBCallbackInfo** _Last)
@@ -1557,8 +1500,7 @@ internal partial class Module1
 
 	internal unsafe static void* CallbackInfoAddress(DBCallbackInfo* _It)
 	{
-		void* result = _It;
-		return result;
+		return _It;
 	}
 
 	internal unsafe static void VerifyMapRange(DBCallbackInfo*** _First, DBCallbackInfo*** _Last)
@@ -1567,8 +1509,7 @@ internal partial class Module1
 
 	internal unsafe static DBCallbackInfo** CopyMemmoveRange(DBCallbackInfo** _First, DBCallbackInfo** _Last, DBCallbackInfo** _Dest)
 	{
-		DBCallbackInfo** result = CopyMemmove(_First, _Last, _Dest);
-		return result;
+		return CopyMemmove(_First, _Last, _Dest);
 	}
 
 	internal unsafe static void SeekWrapped(DBCallbackInfo*** _It, DBCallbackInfo*** _UIt)
@@ -1578,15 +1519,13 @@ internal partial class Module1
 
 	internal unsafe static DBCallbackInfo** UnwrapPointer(DBCallbackInfo*** _Val)
 	{
-		DBCallbackInfo** result = *_Val;
-		return result;
+		return *_Val;
 	}
 
 	internal unsafe static DBCallbackInfo** ReleaseBackout(gc* self)
 	{
 		*(int*)self = *(int*)((int*)self + 1);
-		DBCallbackInfo** result = *(DBCallbackInfo***)((int*)self + 1);
-		return result;
+		return *(DBCallbackInfo***)((int*)self + 1);
 	}
 
 	internal unsafe static void DestroyBackout(gc* self)
@@ -1631,14 +1570,12 @@ internal partial class Module1
 
 	internal unsafe static DBCallbackInfo*** ForwardMap(DBCallbackInfo*** _Arg)
 	{
-		DBCallbackInfo*** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static DBCallbackInfo** ForwardPointer(DBCallbackInfo** _Arg)
 	{
-		DBCallbackInfo** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void ConstructPointer(DBCallbackInfo** _Obj, DBCallbackInfo** _Val2)
@@ -1648,14 +1585,12 @@ internal partial class Module1
 
 	internal unsafe static DBCallbackInfo** MovePointer(DBCallbackInfo** _Val)
 	{
-		DBCallbackInfo** result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static void* PointerAddress(DBCallbackInfo** _It)
 	{
-		void* result = _It;
-		return result;
+		return _It;
 	}
 
 	internal static uint GetByteSize4(uint _Count)
@@ -1671,8 +1606,7 @@ internal partial class Module1
 
 	internal static int MaxIntValue()
 	{
-		int result = int.MaxValue;
-		return result;
+		return int.MaxValue;
 	}
 
 	internal unsafe static uint* MinOf(uint* _Left, uint* _Right)
@@ -1686,8 +1620,7 @@ internal partial class Module1
 		{
 			result = _Left;
 		}
-		uint* result2 = result;
-		return result2;
+		return result;
 	}
 
 	internal unsafe static _Container_proxy* ConstructProxy(_Container_proxy* self, _Container_base12* _Mycont_)
@@ -1699,8 +1632,7 @@ internal partial class Module1
 
 	internal unsafe static void* @new(uint _Size, void* _Where)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static void DestroyContainerBase(_Container_base12* self)
@@ -1729,14 +1661,12 @@ internal partial class Module1
 		}
 		ptr = (void*)(((nint)raw + 35) & ~(nint)31);
 		*((void**)ptr - 1) = raw;
-		void* result = ptr;
-		return result;
+		return ptr;
 	}
 
 	internal unsafe static void* AllocateDefault(uint _Bytes)
 	{
-		void* result = @new(_Bytes);
-		return result;
+		return @new(_Bytes);
 	}
 
 	/// <summary>
@@ -1763,8 +1693,7 @@ internal partial class Module1
 
 	internal static int GetDefaultBlockSize()
 	{
-		int result = 256;
-		return result;
+		return 256;
 	}
 
 	internal unsafe static void ReleaseContainerProxyPtr(_Basic_container_proxy_ptr12* self)
@@ -1774,8 +1703,7 @@ internal partial class Module1
 
 	internal unsafe static sbyte* GetNameBuffer(fj* self)
 	{
-		sbyte* result = (sbyte*)self;
-		return result;
+		return (sbyte*)self;
 	}
 
 	/// <summary>
@@ -1834,8 +1762,7 @@ internal partial class Module1
 		{
 			value = 1;
 		}
-		bool result = (byte)value != 0;
-		return result;
+		return (byte)value != 0;
 	}
 
 	/// <summary>
@@ -1853,8 +1780,7 @@ internal partial class Module1
 		{
 			value = 1;
 		}
-		bool result = (byte)value != 0;
-		return result;
+		return (byte)value != 0;
 	}
 
 	/// <summary>
@@ -1872,8 +1798,7 @@ internal partial class Module1
 		{
 			value = 0;
 		}
-		bool result = (byte)value != 0;
-		return result;
+		return (byte)value != 0;
 	}
 
 	/// <summary>
@@ -1887,14 +1812,12 @@ internal partial class Module1
 		{
 			delete(self, 5088u);
 		}
-		void* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static int AllocateJournalRecord(CJournalRecord** new_me)
 	{
-		int result = AllocateJournalRecords(new_me, 1);
-		return result;
+		return AllocateJournalRecords(new_me, 1);
 	}
 
 	internal unsafe static void FreeJournalRecords(CJournalRecord** delete_me)
@@ -1942,8 +1865,7 @@ internal partial class Module1
 		{
 			value = 0;
 		}
-		int result = value;
-		return result;
+		return value;
 	}
 
 	/// <summary>
@@ -1982,8 +1904,7 @@ internal partial class Module1
 		{
 			delete(self, 7121u);
 		}
-		void* result = self;
-		return result;
+		return self;
 	}
 
 	/// <summary>
@@ -2050,26 +1971,22 @@ internal partial class Module1
 
 	internal unsafe static short GetTaxEntryIndex(CTaxCompanyFile.CTaxCompanyEntry* self)
 	{
-		short result = *(short*)((int*)self + 16);
-		return result;
+		return *(short*)((int*)self + 16);
 	}
 
 	internal unsafe static short GetTaxEntryKind(CTaxCompanyFile.CTaxCompanyEntry* self)
 	{
-		short result = *(short*)((byte*)self + 62);
-		return result;
+		return *(short*)((byte*)self + 62);
 	}
 
 	internal unsafe static sbyte* GetTaxEntryFlag(CTaxCompanyFile.CTaxCompanyEntry* self)
 	{
-		sbyte* result = (sbyte*)((int*)self + 742);
-		return result;
+		return (sbyte*)((int*)self + 742);
 	}
 
 	internal unsafe static sbyte* GetTaxEntryName(CTaxCompanyFile.CTaxCompanyEntry* self)
 	{
-		sbyte* result = (sbyte*)((byte*)self + 2971);
-		return result;
+		return (sbyte*)((byte*)self + 2971);
 	}
 
 	/// <summary>
@@ -2130,8 +2047,7 @@ internal partial class Module1
 			DecrementCallbackNesting((DBCallbackInfoList*)self);
 		}
 		SetCallbacksOff(self);
-		uint result = nestingCount;
-		return result;
+		return nestingCount;
 	}
 
 	internal unsafe static void RestoreNesting(DBCallback* self, uint nestingCount)
@@ -2163,21 +2079,18 @@ internal partial class Module1
 		{
 			differ = 0;
 		}
-		bool result = (byte)differ != 0;
-		return result;
+		return (byte)differ != 0;
 	}
 
 	internal unsafe static ig* IncrementDequeIterator(ig* self)
 	{
 		((int*)self)[2]++;
-		ig* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static DBCallbackInfo* DereferenceDequeIterator(ig* self)
 	{
-		DBCallbackInfo* result = DereferenceDequeValue(self);
-		return result;
+		return DereferenceDequeValue(self);
 	}
 
 	/// <summary>
@@ -2261,8 +2174,7 @@ internal partial class Module1
 
 	internal unsafe static DBCallbackInfo* ForwardCallbackValue(DBCallbackInfo* _Val)
 	{
-		DBCallbackInfo* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -2277,8 +2189,7 @@ internal partial class Module1
 		{
 			value = 0;
 		}
-		bool result = (byte)value != 0;
-		return result;
+		return (byte)value != 0;
 	}
 
 	internal unsafe static ig* ConstructDequeIterator(ig* self, uint _Off, _Container_base12* _Pdeque)
@@ -2322,20 +2233,17 @@ internal partial class Module1
 
 	internal unsafe static DBCallbackInfo* ForwardCallbackInfoArg(DBCallbackInfo* _Arg)
 	{
-		DBCallbackInfo* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static DBCallbackInfo* MoveCallbackInfo(DBCallbackInfo* _Val)
 	{
-		DBCallbackInfo* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static DBCallbackInfo* PassCallbackInfo(DBCallbackInfo* _Arg)
 	{
-		DBCallbackInfo* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	/// <summary>
@@ -2376,8 +2284,7 @@ internal partial class Module1
 				rightCursor = (_GUID*)((byte*)rightCursor + 1);
 			}
 		}
-		int result2 = ((result == 0) ? 1 : 0);
-		return result2;
+		return ((result == 0) ? 1 : 0);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -2392,8 +2299,7 @@ internal partial class Module1
 		{
 			value = 0;
 		}
-		bool result = (byte)value != 0;
-		return result;
+		return (byte)value != 0;
 	}
 
 	internal unsafe static void AdoptContainer(_Iterator_base12* self, _Container_base12* _Parent)
@@ -2411,8 +2317,7 @@ internal partial class Module1
 	internal unsafe static _Iterator_base12* AssignIteratorBase(_Iterator_base12* self, _Iterator_base12* _Right)
 	{
 		*(int*)self = *(int*)_Right;
-		_Iterator_base12* result = self;
-		return result;
+		return self;
 	}
 
 	[SpecialName]
@@ -2433,27 +2338,23 @@ internal partial class Module1
 
 	internal unsafe static sbyte* GetShortCodeChars(gu* self)
 	{
-		sbyte* result = (sbyte*)self;
-		return result;
+		return (sbyte*)self;
 	}
 
 	internal unsafe static sbyte* GetKeyChars(kl* self)
 	{
-		sbyte* result = (sbyte*)self;
-		return result;
+		return (sbyte*)self;
 	}
 
 	internal unsafe static fi* AssignString21(fi* self, fi* s)
 	{
 		sstrcpy((sbyte*)self, (sbyte*)s, 21);
-		fi* result = self;
-		return result;
+		return self;
 	}
 
 	internal static int GetLength16()
 	{
-		int result = 16;
-		return result;
+		return 16;
 	}
 
 	internal unsafe static DatesType* ConstructDate(DatesType* self)
@@ -2466,14 +2367,12 @@ internal partial class Module1
 
 	internal static int GetLength17()
 	{
-		int result = 17;
-		return result;
+		return 17;
 	}
 
 	internal static int GetLength21()
 	{
-		int result = 21;
-		return result;
+		return 21;
 	}
 
 	internal unsafe static void DestroyPeachMin(CPeachMin* self)
@@ -2532,20 +2431,17 @@ internal partial class Module1
 		{
 			delete(self, 4u);
 		}
-		void* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static IAtlStringMgr* GetStringManager()
 	{
-		IAtlStringMgr* result = AfxGetStringManager();
-		return result;
+		return AfxGetStringManager();
 	}
 
 	internal static int GetPathLength()
 	{
-		int result = 260;
-		return result;
+		return 260;
 	}
 
 	/// <summary>
@@ -2571,26 +2467,22 @@ internal partial class Module1
 
 	internal unsafe static sbyte* GetCodeChars(kz* self)
 	{
-		sbyte* result = (sbyte*)self;
-		return result;
+		return (sbyte*)self;
 	}
 
 	internal unsafe static sbyte* GetShortCodeBuffer(gu* self)
 	{
-		sbyte* result = (sbyte*)self;
-		return result;
+		return (sbyte*)self;
 	}
 
 	internal unsafe static lb* ForwardCharAllocator(lb* _Arg)
 	{
-		lb* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static lb* CopyCharAllocator(lb* self, lb* _Al)
 	{
-		lb* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static _Fake_proxy_ptr_impl* ConstructFakeProxy(_Fake_proxy_ptr_impl* self, _Fake_allocator* _Al, _Container_base0* _Alias)
@@ -2618,26 +2510,22 @@ internal partial class Module1
 		{
 			ptr = *(sbyte**)self;
 		}
-		sbyte* result = ptr;
-		return result;
+		return ptr;
 	}
 
 	internal unsafe static uint MaxCharCount(lb* allocator)
 	{
-		uint result = uint.MaxValue;
-		return result;
+		return uint.MaxValue;
 	}
 
 	internal unsafe static lb* GetCharAllocator(lc* self)
 	{
-		lb* result = (lb*)self;
-		return result;
+		return (lb*)self;
 	}
 
 	internal unsafe static lb* GetStringAllocator(lf* self)
 	{
-		lb* result = (lb*)self;
-		return result;
+		return (lb*)self;
 	}
 
 	internal unsafe static uint* MaxOf(uint* _Left, uint* _Right)
@@ -2651,14 +2539,12 @@ internal partial class Module1
 		{
 			result = _Left;
 		}
-		uint* result2 = result;
-		return result2;
+		return result;
 	}
 
 	internal static uint GetByteSize1(uint _Count)
 	{
-		uint result = _Count;
-		return result;
+		return _Count;
 	}
 
 	internal unsafe static sbyte* AllocateChars(lb* self, uint _Count)
@@ -2683,20 +2569,17 @@ internal partial class Module1
 
 	internal unsafe static void* CharPointerAddress(sbyte** _It)
 	{
-		void* result = _It;
-		return result;
+		return _It;
 	}
 
 	internal unsafe static sbyte** MoveCharPointer(sbyte** _Val)
 	{
-		sbyte** result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static sbyte** ForwardCharPointer(sbyte** _Arg)
 	{
-		sbyte** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void ConstructCharPointer(sbyte** _Obj, sbyte** _Val2)
@@ -2706,8 +2589,7 @@ internal partial class Module1
 
 	internal unsafe static sbyte* UnfancyChars(sbyte* _Ptr)
 	{
-		sbyte* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal unsafe static void ReleaseFakeProxy(_Fake_proxy_ptr_impl* self)
@@ -2726,20 +2608,17 @@ internal partial class Module1
 		{
 			value = 0;
 		}
-		bool result = (byte)value != 0;
-		return result;
+		return (byte)value != 0;
 	}
 
 	internal unsafe static lb* GetCharAllocatorConst(lc* self)
 	{
-		lb* result = (lb*)self;
-		return result;
+		return (lb*)self;
 	}
 
 	internal unsafe static lb* GetStringAllocatorConst(lf* self)
 	{
-		lb* result = (lb*)self;
-		return result;
+		return (lb*)self;
 	}
 
 	internal unsafe static le._Bxty* ConstructStringBuffer(le._Bxty* self)
@@ -2778,22 +2657,19 @@ internal partial class Module1
 		{
 			value = 0;
 		}
-		bool result = (byte)value != 0;
-		return result;
+		return (byte)value != 0;
 	}
 
 	internal unsafe static int CompareFileName(gv* self, sbyte* lpsz)
 	{
-		int result = CompareStrNoCase((sbyte*)self, lpsz);
-		return result;
+		return CompareStrNoCase((sbyte*)self, lpsz);
 	}
 
 	internal unsafe static CFixedStringParamRef* GetShortCodeRef(gu* self, CFixedStringParamRef* reference)
 	{
 		*(gu**)reference = self;
 		((int*)reference)[1] = 9;
-		CFixedStringParamRef* result = reference;
-		return result;
+		return reference;
 	}
 
 	internal unsafe static CConstFixedStringParamRef* ConstructConstParamRef(CConstFixedStringParamRef* self, sbyte* pData, int nSize)
@@ -2812,20 +2688,17 @@ internal partial class Module1
 
 	internal unsafe static sbyte* GetFileNameChars(gv* self)
 	{
-		sbyte* result = (sbyte*)self;
-		return result;
+		return (sbyte*)self;
 	}
 
 	internal unsafe static sbyte* GetDirNameChars(gw* self)
 	{
-		sbyte* result = (sbyte*)self;
-		return result;
+		return (sbyte*)self;
 	}
 
 	internal static int GetLength9()
 	{
-		int result = 9;
-		return result;
+		return 9;
 	}
 
 	/// <summary>
@@ -2834,8 +2707,7 @@ internal partial class Module1
 	internal unsafe static gu* AssignShortCode(gu* self, gu* s)
 	{
 		sstrcpy((sbyte*)self, (sbyte*)s, 9);
-		gu* result = self;
-		return result;
+		return self;
 	}
 
 	[SpecialName]
@@ -2861,14 +2733,12 @@ internal partial class Module1
 
 	internal static int DllInitPAWPosting()
 	{
-		int result = 0;
-		return result;
+		return 0;
 	}
 
 	internal unsafe static CPeachMin* GetPeachMin()
 	{
-		CPeachMin* result = thePeachMin;
-		return result;
+		return thePeachMin;
 	}
 
 	/// <summary>
@@ -2924,8 +2794,7 @@ internal partial class Module1
 
 	internal unsafe static void* @new(uint size, void* _Where, __clr_placement_new_t tag)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static void delete(void* ptr, void* where, __clr_placement_new_t tag)
@@ -2948,8 +2817,7 @@ internal partial class Module1
 			uint code = x & 0xFFFFu;
 			hresult = code | 0x70000u | 0x80000000u;
 		}
-		int result = (int)hresult;
-		return result;
+		return (int)hresult;
 	}
 
 	/// <summary>
@@ -3189,27 +3057,23 @@ internal partial class Module1
 			}
 			result = (int)hresult;
 		}
-		int result2 = result;
-		return result2;
+		return result;
 	}
 
 	internal unsafe static int TermComCriticalSection(CComCriticalSection* self)
 	{
 		DeleteCriticalSection((_RTL_CRITICAL_SECTION*)self);
-		int result = 0;
-		return result;
+		return 0;
 	}
 
 	internal unsafe static HINSTANCE__* GetModuleInstance(CAtlBaseModule* self)
 	{
-		HINSTANCE__* result = *(HINSTANCE__**)((int*)self + 1);
-		return result;
+		return *(HINSTANCE__**)((int*)self + 1);
 	}
 
 	internal unsafe static void* HeapAllocate(CWin32Heap* self, uint nBytes)
 	{
-		void* result = HeapAlloc(*(void**)((int*)self + 1), 0u, nBytes);
-		return result;
+		return HeapAlloc(*(void**)((int*)self + 1), 0u, nBytes);
 	}
 
 	/// <summary>
@@ -3225,8 +3089,7 @@ internal partial class Module1
 
 	internal unsafe static uint HeapGetSize(CWin32Heap* self, void* p)
 	{
-		uint result = HeapSize(*(void**)((int*)self + 1), 0u, p);
-		return result;
+		return HeapSize(*(void**)((int*)self + 1), 0u, p);
 	}
 
 	/// <summary>
@@ -3262,8 +3125,7 @@ internal partial class Module1
 				ThrowHResult(-2147024882);
 			}
 		}
-		CComBSTR* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static char* ComBstrCopy(CComBSTR* self)
@@ -3305,8 +3167,7 @@ internal partial class Module1
 		{
 			value = 0;
 		}
-		bool result = (byte)value != 0;
-		return result;
+		return (byte)value != 0;
 	}
 
 	internal unsafe static void DestroyComBstr(CComBSTR* self)
@@ -3329,14 +3190,12 @@ internal partial class Module1
 			((int*)self)[2] = hr;
 			ThrowHResult(hr);
 		}
-		CComVariant* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static int ComVariantCopy(CComVariant* self, tagVARIANT* pSrc)
 	{
-		int result = VariantCopy((tagVARIANT*)self, pSrc);
-		return result;
+		return VariantCopy((tagVARIANT*)self, pSrc);
 	}
 
 	internal unsafe static void ComVariantInternalCopy(CComVariant* self, tagVARIANT* pSrc)
@@ -3379,8 +3238,7 @@ internal partial class Module1
 
 	internal static int _AfxInitManaged()
 	{
-		int result = 0;
-		return result;
+		return 0;
 	}
 
 	[SpecialName]
@@ -3504,8 +3362,7 @@ internal partial class Module1
 
 	internal unsafe static IAtlStringMgr* GetAtlStringManager(CAtlStringMgr* self)
 	{
-		IAtlStringMgr* result = (IAtlStringMgr*)self;
-		return result;
+		return (IAtlStringMgr*)self;
 	}
 
 	internal unsafe static CAtlStringMgrStaticInitializer* ConstructStringMgrInitializer(CAtlStringMgrStaticInitializer* self)
@@ -3516,8 +3373,7 @@ internal partial class Module1
 
 	internal unsafe static void* GetInitializerAddress(CAtlStringMgrStaticInitializer* self)
 	{
-		void* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void InitStringManager()
@@ -3583,8 +3439,7 @@ internal partial class Module1
 		{
 			_com_issue_error(hr);
 		}
-		_variant_t* result = self;
-		return result;
+		return self;
 	}
 
 	[SpecialName]
@@ -3629,8 +3484,7 @@ internal partial class Module1
 	{
 		CopySourcePtr((pp*)((int*)self + 1), (pp*)((int*)ds + 1));
 		CopySessionPtr((pk*)self, (pk*)ds);
-		CDataConnection* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static CSession* ConstructSession(CSession* self)
@@ -3673,14 +3527,12 @@ internal partial class Module1
 
 	internal unsafe static IDBInitialize* GetDBInitialize(rs* self)
 	{
-		IDBInitialize* result = *(IDBInitialize**)self;
-		return result;
+		return *(IDBInitialize**)self;
 	}
 
 	internal unsafe static sbyte* GetCharAt(sw* self, int nIndex)
 	{
-		sbyte* result = (sbyte*)((byte*)self + nIndex);
-		return result;
+		return (sbyte*)((byte*)self + nIndex);
 	}
 
 	/// <summary>
@@ -3693,8 +3545,7 @@ internal partial class Module1
 		{
 			RaiseNativeException(3221225612u, 1u);
 		}
-		ushort* result = *(ushort**)self + nIndex;
-		return result;
+		return *(ushort**)self + nIndex;
 	}
 
 	/// <summary>
@@ -3714,8 +3565,7 @@ internal partial class Module1
 
 	internal unsafe static int GetCount(wk* self)
 	{
-		int result = ((int*)self)[1];
-		return result;
+		return ((int*)self)[1];
 	}
 
 	internal unsafe static wk* ConstructArray(wk* self)
@@ -3736,20 +3586,17 @@ internal partial class Module1
 
 	internal static int GetLength15()
 	{
-		int result = 15;
-		return result;
+		return 15;
 	}
 
 	internal static int GetLength13()
 	{
-		int result = 13;
-		return result;
+		return 13;
 	}
 
 	internal unsafe static IOpenRowset* GetOpenRowset(rj* self)
 	{
-		IOpenRowset* result = *(IOpenRowset**)self;
-		return result;
+		return *(IOpenRowset**)self;
 	}
 
 	internal unsafe static void SwapOpenRowset(rj* self, rj* other)
@@ -3780,14 +3627,12 @@ internal partial class Module1
 
 	internal static int GetWideBufferSize()
 	{
-		int result = 8;
-		return result;
+		return 8;
 	}
 
 	internal unsafe static xk* GetWideAllocator(ny* self)
 	{
-		xk* result = (xk*)self;
-		return result;
+		return (xk*)self;
 	}
 
 	/// <summary>
@@ -3826,8 +3671,7 @@ internal partial class Module1
 		{
 			ptr = *(char**)self;
 		}
-		char* result = ptr;
-		return result;
+		return ptr;
 	}
 
 	/// <summary>
@@ -3844,14 +3688,12 @@ internal partial class Module1
 
 	internal unsafe static xk* GetWideAllocatorOf(wz* self)
 	{
-		xk* result = (xk*)self;
-		return result;
+		return (xk*)self;
 	}
 
 	internal unsafe static xk* GetWideAllocatorConst(ny* self)
 	{
-		xk* result = (xk*)self;
-		return result;
+		return (xk*)self;
 	}
 
 	internal unsafe static void SwapWideString(ny* self, ny* _Right)
@@ -3870,14 +3712,12 @@ internal partial class Module1
 		{
 			value = 0;
 		}
-		bool result = (byte)value != 0;
-		return result;
+		return (byte)value != 0;
 	}
 
 	internal unsafe static xk* CopyWideAllocator(xk* self, xk* _Al)
 	{
-		xk* result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void SwapNarrowString(lf* self, lf* _Right)
@@ -3896,8 +3736,7 @@ internal partial class Module1
 
 	internal unsafe static xk* GetWideAllocatorOfConst(wz* self)
 	{
-		xk* result = (xk*)self;
-		return result;
+		return (xk*)self;
 	}
 
 	internal unsafe static char* AllocateWideChars(xk* self, uint _Count)
@@ -3929,8 +3768,7 @@ internal partial class Module1
 
 	internal unsafe static uint MaxWideCharCount(xk* allocator)
 	{
-		uint result = 2147483647u;
-		return result;
+		return 2147483647u;
 	}
 
 	/// <summary>
@@ -4141,20 +3979,17 @@ internal partial class Module1
 	/// </summary>
 	internal static int AlignUp(int n, uint nAlign)
 	{
-		int result = n + ((int)nAlign - 1) & ~((int)nAlign - 1);
-		return result;
+		return n + ((int)nAlign - 1) & ~((int)nAlign - 1);
 	}
 
 	internal unsafe static xk* ForwardWideAllocator(xk* _Arg)
 	{
-		xk* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static lb* ForwardNarrowAllocator(lb* _Arg)
 	{
-		lb* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void DestroyWidePointer(char** _Obj)
@@ -4168,8 +4003,7 @@ internal partial class Module1
 
 	internal unsafe static char* UnfancyWideChars(char* _Ptr)
 	{
-		char* result = _Ptr;
-		return result;
+		return _Ptr;
 	}
 
 	internal unsafe static void DestroyNarrowPointer(sbyte** _Obj)
@@ -4183,8 +4017,7 @@ internal partial class Module1
 
 	internal unsafe static xc* ForwardWideString(xc* _Val)
 	{
-		xc* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static void AssignWidePointer(char** _Obj, char** _Val2)
@@ -4194,20 +4027,17 @@ internal partial class Module1
 
 	internal unsafe static xc* MoveWideString(xc* _Val)
 	{
-		xc* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static le* ForwardNarrowString(le* _Val)
 	{
-		le* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static le* MoveNarrowString(le* _Val)
 	{
-		le* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal static uint GetByteSize2(uint _Count)
@@ -4261,38 +4091,32 @@ internal partial class Module1
 
 	internal unsafe static xk* PassWideAllocator(xk* _Arg)
 	{
-		xk* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static char** MoveWidePointer(char** _Val)
 	{
-		char** result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static void* WidePointerAddress(char** _It)
 	{
-		void* result = _It;
-		return result;
+		return _It;
 	}
 
 	internal unsafe static char** ForwardWidePointer(char** _Arg)
 	{
-		char** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static sbyte** ForwardNarrowPointerArg(sbyte** _Arg)
 	{
-		sbyte** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static char** PassWidePointer(char** _Arg)
 	{
-		char** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal static void ThrowNestedModuleLoadException(Exception innerException, Exception nestedException)
@@ -4320,8 +4144,7 @@ internal partial class Module1
 	{
 		// The first three fields are read as little-endian integers at offsets 0, 4 and 6. The
 		// last 8 bytes are passed one by one, which matches the Guid constructor layout.
-		Guid result = new Guid(*(int*)guid, *(short*)((byte*)guid + 4), *(short*)((byte*)guid + 6), ((byte*)guid)[8], ((byte*)guid)[9], ((byte*)guid)[10], ((byte*)guid)[11], ((byte*)guid)[12], ((byte*)guid)[13], ((byte*)guid)[14], ((byte*)guid)[15]);
-		return result;
+		return new Guid(*(int*)guid, *(short*)((byte*)guid + 4), *(short*)((byte*)guid + 6), ((byte*)guid)[8], ((byte*)guid)[9], ((byte*)guid)[10], ((byte*)guid)[11], ((byte*)guid)[12], ((byte*)guid)[13], ((byte*)guid)[14], ((byte*)guid)[15]);
 	}
 
 	/// <summary>

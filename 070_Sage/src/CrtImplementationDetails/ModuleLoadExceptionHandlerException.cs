@@ -103,8 +103,7 @@ namespace CrtImplementationDetails
 				s2 = string.Empty;
 			}
 			args[3] = s2;
-			string text = string.Format(formatString, args);
-			return text;
+			return string.Format(formatString, args);
 		}
 		
 		/// <summary>

@@ -34,25 +34,21 @@ namespace Sage.Zenvato.Advisor.Hook
             // Edit control.
             if (controlType == ControlTypesCollection.ControlTypes.edit)
             {
-                TextUsage tu = new TextUsage();
-                return tu;
+                return new TextUsage();
             }
             else if ((controlType == ControlTypesCollection.ControlTypes.button) || (controlType == ControlTypesCollection.ControlTypes.checkbox))
             {
                 // Buttons and check boxes share the toggle pattern; a push button reads 0 from
                 // BM_GETCHECK, so it reports invocations but normally no value change.
-                ToggleUsage tu = new ToggleUsage();
-                return tu;
+                return new ToggleUsage();
             }
             else if (controlType == ControlTypesCollection.ControlTypes.combobox)
             {
-                SelectionUsage su = new SelectionUsage();
-                return su;
+                return new SelectionUsage();
             }
             else if (controlType == ControlTypesCollection.ControlTypes.tab)
             {
-                TabUsage tu = new TabUsage();
-                return tu;
+                return new TabUsage();
             }
             else if (controlType == ControlTypesCollection.ControlTypes.unknown)
             {

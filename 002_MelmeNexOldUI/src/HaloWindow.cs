@@ -193,8 +193,7 @@ namespace MelmeNex.Old.UI
             {
                 Rectangle bounds = HaloBounds;
 
-                Point b = new Point(bounds.X + (HaloBounds.Width / 2), HaloBounds.Y + (HaloBounds.Height / 2));
-                return b;
+                return new Point(bounds.X + (HaloBounds.Width / 2), HaloBounds.Y + (HaloBounds.Height / 2));
             }
         }
 

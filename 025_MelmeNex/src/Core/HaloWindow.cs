@@ -204,8 +204,7 @@ namespace MelmeNex.Core
             {
                 Rectangle bounds = HaloBounds;
 
-                Point b = new Point(bounds.X + (HaloBounds.Width / 2), HaloBounds.Y + (HaloBounds.Height / 2));
-                return b;
+                return new Point(bounds.X + (HaloBounds.Width / 2), HaloBounds.Y + (HaloBounds.Height / 2));
             }
         }
 

@@ -452,7 +452,7 @@ internal partial class Module1
         // has been cleared.
         System.IntPtr t0 = new System.IntPtr(*(int*)m);
         System.Runtime.InteropServices.GCHandle t = (System.Runtime.InteropServices.GCHandle)t0;
-        return (object)t.Target;
+        return t.Target;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -462,7 +462,7 @@ internal partial class Module1
         System.IntPtr t0 = new System.IntPtr(*(int*)m);
         System.Runtime.InteropServices.GCHandle t1 = (System.Runtime.InteropServices.GCHandle)t0;
         // This replaces the handle's target in place. The handle itself stays allocated.
-        t1.Target = (object)t;
+        t1.Target = t;
         return m;
     }
 
@@ -741,7 +741,7 @@ internal partial class Module1
     {
         System.IntPtr t0 = new System.IntPtr(*(int*)m);
         System.Runtime.InteropServices.GCHandle t1 = (System.Runtime.InteropServices.GCHandle)t0;
-        t1.Target = (object)t;
+        t1.Target = t;
         return m;
     }
 
@@ -787,7 +787,7 @@ internal partial class Module1
     {
         System.IntPtr t0 = new System.IntPtr(*(int*)m);
         System.Runtime.InteropServices.GCHandle t1 = (System.Runtime.InteropServices.GCHandle)t0;
-        t1.Target = (object)t;
+        t1.Target = t;
         return m;
     }
 
@@ -832,7 +832,7 @@ internal partial class Module1
     {
         System.IntPtr t0 = new System.IntPtr(*(int*)m);
         System.Runtime.InteropServices.GCHandle t1 = (System.Runtime.InteropServices.GCHandle)t0;
-        t1.Target = (object)t;
+        t1.Target = t;
         return m;
     }
 

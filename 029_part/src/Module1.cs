@@ -4384,7 +4384,7 @@ internal partial class Module1
 	{
 		IntPtr v = new IntPtr(*(int*)self);
 		GCHandle gCHandle = (GCHandle)v;
-		gCHandle.Target = (object)t;
+		gCHandle.Target = t;
 		return self;
 	}
 

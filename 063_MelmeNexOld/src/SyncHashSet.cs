@@ -44,12 +44,12 @@ namespace MelmeNex.Old
         /// </summary>
         internal new bool Contains(T item)
         {
-            bool b;
+            bool contains;
             lock (_lock)
             {
-                b = base.Contains(item);
+                contains = base.Contains(item);
             }
-            return b;
+            return contains;
         }
 
         /// <summary>

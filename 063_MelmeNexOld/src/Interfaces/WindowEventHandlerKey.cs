@@ -73,18 +73,18 @@ namespace MelmeNex.Old.Interfaces
         /// </summary>
         public override bool Equals(object obj)
         {
-            bool b = Object.ReferenceEquals(this, obj);
-            if (b == false)
+            bool areEqual = Object.ReferenceEquals(this, obj);
+            if (areEqual == false)
             {
                 if (obj != null && obj is WindowEventHandlerKey)
                 {
                     WindowEventHandlerKey other = obj as WindowEventHandlerKey;
                     // Window must not be null here, or this throws. Window is compared by value
                     // using WindowIdentifier.Equals.
-                    b = Window.Equals(other.Window) && EventArgsType.Equals(other.EventArgsType);
+                    areEqual = Window.Equals(other.Window) && EventArgsType.Equals(other.EventArgsType);
                 }
             }
-            return b;
+            return areEqual;
         }
 
         /// <summary>

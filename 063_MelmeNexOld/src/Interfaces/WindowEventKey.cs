@@ -72,18 +72,18 @@ namespace MelmeNex.Old.Interfaces
         /// </summary>
         public override bool Equals(object obj)
         {
-            bool b = Object.ReferenceEquals(this, obj);
-            if (b == false)
+            bool areEqual = Object.ReferenceEquals(this, obj);
+            if (areEqual == false)
             {
                 if (obj != null && obj is WindowEventKey)
                 {
                     WindowEventKey other = obj as WindowEventKey;
                     // Keys match when the window and the event args type both match; Window must
                     // be non-null.
-                    b = Window.Equals(other.Window) && EventArgsType.Equals(other.EventArgsType);
+                    areEqual = Window.Equals(other.Window) && EventArgsType.Equals(other.EventArgsType);
                 }
             }
-            return b;
+            return areEqual;
         }
 
         /// <summary>

@@ -164,18 +164,18 @@ namespace MelmeNex.Old.Interfaces
         /// </summary>
         public override bool Equals(object obj)
         {
-            bool b = Object.ReferenceEquals(this, obj);
-            if (b == false)
+            bool areEqual = Object.ReferenceEquals(this, obj);
+            if (areEqual == false)
             {
                 if (obj != null && obj is WindowIdentifier)
                 {
                     WindowIdentifier other = obj as WindowIdentifier;
                     // The comparison is ordinal and case-sensitive, and HostWindowIdIsPattern is
                     // ignored, so a pattern and a literal id with the same text are equal.
-                    b = HostWindowId.Equals(other.HostWindowId) && ControlId.Equals(other.ControlId);
+                    areEqual = HostWindowId.Equals(other.HostWindowId) && ControlId.Equals(other.ControlId);
                 }
             }
-            return b;
+            return areEqual;
         }
 
         /// <summary>

@@ -45,15 +45,15 @@ namespace MelmeNex.Old.Engine.Expression
             }
             else
             {
-                bool b = (bool)Left.Evaluate(args) && (bool)Right.Evaluate(args);
+                bool evaluationResult = (bool)Left.Evaluate(args) && (bool)Right.Evaluate(args);
 
                 // A false conjunction is neither logged nor counted against the time window.
                 if (HasTemporalConstraints)
                 {
-                    // If there are temporal constraints, only check them when b is true
+                    // If there are temporal constraints, only check them when evaluationResult is true
                     // Otherwise, time constraints of scope are not counted, should NOT
                     // be considered in overall count
-                    if (b)
+                    if (evaluationResult)
                     {
                         LogUsage();
                         result = TestTemporalConstraints();
@@ -61,7 +61,7 @@ namespace MelmeNex.Old.Engine.Expression
                 }
                 else
                 {
-                    result = b;
+                    result = evaluationResult;
                 }
             }
 

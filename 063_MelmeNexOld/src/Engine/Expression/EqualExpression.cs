@@ -71,7 +71,7 @@ namespace MelmeNex.Old.Engine.Expression
             }
             else
             {
-                bool b = false;
+                bool evaluationResult = false;
 
                 object leftValue = Left.Evaluate(args);
                 object rightValue = Right.Evaluate(args);
@@ -80,7 +80,7 @@ namespace MelmeNex.Old.Engine.Expression
                 if (leftValue != null && rightValue != null)
                 {
                     // For example the int 5 and the string "5" both render as "5" and are equal.
-                    b = (leftValue.ToString() == rightValue.ToString());
+                    evaluationResult = (leftValue.ToString() == rightValue.ToString());
                 }
 
                 // With a temporal constraint, only a true comparison is logged and counted toward
@@ -88,7 +88,7 @@ namespace MelmeNex.Old.Engine.Expression
                 if (HasTemporalConstraints)
                 {
                     // If there is temporal constraint evaluate expression
-                    if (b)
+                    if (evaluationResult)
                     {
                         LogUsage();
                         result = TestTemporalConstraints();
@@ -96,7 +96,7 @@ namespace MelmeNex.Old.Engine.Expression
                 }
                 else
                 {
-                    result = b;
+                    result = evaluationResult;
                 }
             }
 

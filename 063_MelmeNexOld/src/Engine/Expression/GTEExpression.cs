@@ -73,7 +73,7 @@ namespace MelmeNex.Old.Engine.Expression
             }
             else
             {
-                bool b = false;
+                bool evaluationResult = false;
 
                 object leftValue = Left.Evaluate(args);
                 object rightValue = Right.Evaluate(args);
@@ -88,7 +88,7 @@ namespace MelmeNex.Old.Engine.Expression
                         {
                             // Only the left value needs IComparable; whether the right value is
                             // accepted depends on the left type's CompareTo.
-                            b = (CompareValues(ic, rightValue) >= 0);
+                            evaluationResult = (CompareValues(ic, rightValue) >= 0);
                         }
                     }
                     catch (ArgumentException)
@@ -102,7 +102,7 @@ namespace MelmeNex.Old.Engine.Expression
                 if (HasTemporalConstraints)
                 {
                     // If there is temporal constraint evaluate expression
-                    if (b)
+                    if (evaluationResult)
                     {
                         LogUsage();
                         result = TestTemporalConstraints();
@@ -110,7 +110,7 @@ namespace MelmeNex.Old.Engine.Expression
                 }
                 else
                 {
-                    result = b;
+                    result = evaluationResult;
                 }
             }
 

@@ -75,7 +75,7 @@ namespace MelmeNex.Old.Engine.Expression
             }
             else
             {
-                bool b = false;
+                bool evaluationResult = false;
 
                 object leftValue = Left.Evaluate(args);
                 object rightValue = Right.Evaluate(args);
@@ -91,7 +91,7 @@ namespace MelmeNex.Old.Engine.Expression
                             // Unlike the equality nodes there is no string conversion, so both
                             // sides must be comparable types; for example int 3 against int 2
                             // gives true.
-                            b = (CompareValues(ic, rightValue) > 0);
+                            evaluationResult = (CompareValues(ic, rightValue) > 0);
                         }
                     }
                     catch (ArgumentException)
@@ -105,7 +105,7 @@ namespace MelmeNex.Old.Engine.Expression
                 if (HasTemporalConstraints)
                 {
                     // If there is temporal constraint evaluate expression
-                    if (b)
+                    if (evaluationResult)
                     {
                         LogUsage();
                         result = TestTemporalConstraints();
@@ -113,7 +113,7 @@ namespace MelmeNex.Old.Engine.Expression
                 }
                 else
                 {
-                    result = b;
+                    result = evaluationResult;
                 }
             }
 

@@ -74,7 +74,7 @@ namespace MelmeNex.Old.Engine.Expression
             }
             else
             {
-                bool b = false;
+                bool evaluationResult = false;
 
                 object leftValue = Left.Evaluate(args);
                 object rightValue = Right.Evaluate(args);
@@ -84,7 +84,7 @@ namespace MelmeNex.Old.Engine.Expression
                 if (leftValue != null && rightValue != null)
                 {
                     // Comparison is by string form, so 5 and "5" are equal and give false here.
-                    b = (leftValue.ToString() != rightValue.ToString());
+                    evaluationResult = (leftValue.ToString() != rightValue.ToString());
                 }
 
                 // With a temporal constraint, only a true comparison is logged and counted; a
@@ -92,7 +92,7 @@ namespace MelmeNex.Old.Engine.Expression
                 if (HasTemporalConstraints)
                 {
                     // If there is temporal constraint evaluate expression
-                    if (b)
+                    if (evaluationResult)
                     {
                         LogUsage();
                         result = TestTemporalConstraints();
@@ -100,7 +100,7 @@ namespace MelmeNex.Old.Engine.Expression
                 }
                 else
                 {
-                    result = b;
+                    result = evaluationResult;
                 }
             }
 

@@ -46,12 +46,12 @@ namespace MelmeNex.Shared
         /// </summary>
         public new bool Contains(T item)
         {
-            bool b;
+            bool contains;
             lock (_lock)
             {
-                b = base.Contains(item);
+                contains = base.Contains(item);
             }
-            return b;
+            return contains;
         }
 
         /// <summary>

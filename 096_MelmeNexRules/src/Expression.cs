@@ -631,10 +631,10 @@ namespace MelmeNex.Rules
 
             DateTime now;
             bool lockTaken = false;
-            object l = Root.UsageLock;
+            object usageLock = Root.UsageLock;
             try
             {
-                Monitor.Enter(l, ref lockTaken);
+                Monitor.Enter(usageLock, ref lockTaken);
                 now = DateTime.Now;
                 // The same timestamp goes into the history and into the evaluation context's
                 // logged-event list, with index 0 naming the history level.
@@ -644,7 +644,7 @@ namespace MelmeNex.Rules
             }
             finally
             {
-                if (lockTaken) Monitor.Exit(l);
+                if (lockTaken) Monitor.Exit(usageLock);
             }
         }
 

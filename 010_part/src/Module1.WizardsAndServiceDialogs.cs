@@ -41,10 +41,10 @@ internal partial class Module1
         {
             // Message 6595 is the shared access-denied warning used by every rights check in this
             // file.
-            ww(6595, (int)System.Windows.Forms.MessageBoxIcon.Exclamation, 16384);
+            ShowMessageDialog(6595, (int)System.Windows.Forms.MessageBoxIcon.Exclamation, 16384);
         }
     }
-    internal static void ww(int messageNumber, int icon, int buttons)
+    internal static void ShowMessageDialog(int messageNumber, int icon, int buttons)
     {
         // Parents the message box to the active native window when one exists, so it stays on top
         // of the dialog that triggered it; otherwise it falls back to the main window.
@@ -174,7 +174,7 @@ internal partial class Module1
         }
         else
         {
-            ww(6595, (int)System.Windows.Forms.MessageBoxIcon.Exclamation, 16384);
+            ShowMessageDialog(6595, (int)System.Windows.Forms.MessageBoxIcon.Exclamation, 16384);
         }
     }
 
@@ -584,7 +584,7 @@ internal partial class Module1
         }
         else
         {
-            ww(6595, (int)System.Windows.Forms.MessageBoxIcon.Exclamation, 16384);
+            ShowMessageDialog(6595, (int)System.Windows.Forms.MessageBoxIcon.Exclamation, 16384);
         }
     }
 
@@ -616,7 +616,7 @@ internal partial class Module1
         {
             // Buttons value 0 here, unlike 16384 in the access-denied warnings; returns true so
             // the caller can stop using the feature.
-            ww(20386, (int)System.Windows.Forms.MessageBoxIcon.Exclamation, 0);
+            ShowMessageDialog(20386, (int)System.Windows.Forms.MessageBoxIcon.Exclamation, 0);
             return true;
         }
         return false;
@@ -712,7 +712,7 @@ internal partial class Module1
         }
         else
         {
-            ww(6595, (int)System.Windows.Forms.MessageBoxIcon.Exclamation, 16384);
+            ShowMessageDialog(6595, (int)System.Windows.Forms.MessageBoxIcon.Exclamation, 16384);
         }
     }
     

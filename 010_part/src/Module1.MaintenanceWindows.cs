@@ -255,7 +255,7 @@ internal partial class Module1
 		}
 		else
 		{
-			ShowMessageDialog(6595, 48, 16384);
+			ShowMessageDialog(6595, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 		}
 		// This also runs on the denied path, after the message has been shown.
 		Cursor.Current = Cursors.Default;
@@ -269,7 +269,7 @@ internal partial class Module1
 			LaunchMaintenanceWindow(DialogID.maintVendor, vendorID, modal, 21);
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ShowMessageDialog(6595, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 	}
 
 	internal unsafe static void wh(sbyte* costcodeID, [MarshalAs(UnmanagedType.U1)] bool modal)
@@ -279,7 +279,7 @@ internal partial class Module1
 			LaunchMaintenanceWindow(DialogID.maintCostCode, costcodeID, modal, 21);
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ShowMessageDialog(6595, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 	}
 
 	internal unsafe static void wi(sbyte* phaseID, [MarshalAs(UnmanagedType.U1)] bool modal)
@@ -289,7 +289,7 @@ internal partial class Module1
 			LaunchMaintenanceWindow(DialogID.maintPhaseCode, phaseID, modal, 21);
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ShowMessageDialog(6595, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 	}
 
 	internal unsafe static void wj(sbyte* jobID, [MarshalAs(UnmanagedType.U1)] bool modal)
@@ -299,7 +299,7 @@ internal partial class Module1
 			LaunchMaintenanceWindow(DialogID.maintJob, jobID, modal, 21);
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ShowMessageDialog(6595, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 	}
 
 	internal unsafe static void wk(sbyte* jobID, [MarshalAs(UnmanagedType.U1)] bool modal)
@@ -311,7 +311,7 @@ internal partial class Module1
 			LaunchMaintenanceWindow(DialogID.maintPO, jobID, modal, 37);
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ShowMessageDialog(6595, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 	}
 
 	internal unsafe static void wl(sbyte* customerID, [MarshalAs(UnmanagedType.U1)] bool modal)
@@ -321,7 +321,7 @@ internal partial class Module1
 			LaunchMaintenanceWindow(DialogID.maintCustomer, customerID, modal, 21);
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ShowMessageDialog(6595, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 	}
 
 	internal unsafe static void wm(sbyte* taxID, [MarshalAs(UnmanagedType.U1)] bool modal)
@@ -332,7 +332,7 @@ internal partial class Module1
 			LaunchMaintenanceWindow(DialogID.maintPayrollTaxes, taxID, modal, 9);
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ShowMessageDialog(6595, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 	}
 
 	/// <summary>
@@ -436,7 +436,7 @@ internal partial class Module1
 			Cursor.Current = Cursors.Default;
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ShowMessageDialog(6595, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 	}
 
 	internal unsafe static void wo(sbyte* taxID, [MarshalAs(UnmanagedType.U1)] bool modal)
@@ -446,7 +446,7 @@ internal partial class Module1
 			LaunchMaintenanceWindow(DialogID.maintBeginningPayrollTaxes, taxID, modal, 9);
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ShowMessageDialog(6595, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 	}
 
 	/// <summary>
@@ -473,7 +473,7 @@ internal partial class Module1
 			}
 			else
 			{
-				ShowMessageDialog(6595, 48, 16384);
+				ShowMessageDialog(6595, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 			}
 		}
 		catch (Exception theException)
@@ -507,7 +507,7 @@ internal partial class Module1
 			}
 			else
 			{
-				ShowMessageDialog(6595, 48, 16384);
+				ShowMessageDialog(6595, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 			}
 		}
 		catch (Exception theException)
@@ -636,7 +636,7 @@ internal partial class Module1
 		}
 		else
 		{
-			ShowMessageDialog(25390, 48, 16384);
+			ShowMessageDialog(25390, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 		}
 	}
 
@@ -737,7 +737,7 @@ internal partial class Module1
 			Cursor.Current = Cursors.Default;
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ShowMessageDialog(6595, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 	}
 
 	/// <summary>
@@ -832,6 +832,6 @@ internal partial class Module1
 			Cursor.Current = Cursors.Default;
 			return;
 		}
-		ShowMessageDialog(6595, 48, 16384);
+		ShowMessageDialog(6595, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 	}
 }

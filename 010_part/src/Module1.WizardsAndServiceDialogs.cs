@@ -41,7 +41,7 @@ internal partial class Module1
         {
             // Message 6595 is the shared access-denied warning used by every rights check in this
             // file.
-            ShowMessageDialog(6595, (int)System.Windows.Forms.MessageBoxIcon.Exclamation, 16384);
+            ShowMessageDialog(6595, (int)System.Windows.Forms.MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
         }
     }
     internal static void ShowMessageDialog(int messageNumber, int icon, int buttons)
@@ -174,7 +174,7 @@ internal partial class Module1
         }
         else
         {
-            ShowMessageDialog(6595, (int)System.Windows.Forms.MessageBoxIcon.Exclamation, 16384);
+            ShowMessageDialog(6595, (int)System.Windows.Forms.MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
         }
     }
 
@@ -584,7 +584,7 @@ internal partial class Module1
         }
         else
         {
-            ShowMessageDialog(6595, (int)System.Windows.Forms.MessageBoxIcon.Exclamation, 16384);
+            ShowMessageDialog(6595, (int)System.Windows.Forms.MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
         }
     }
 
@@ -614,7 +614,7 @@ internal partial class Module1
     {
         if (Sage.Zenvato.Common.ObsoleteService.IsFeatureObsolete(new string(featureName), false))
         {
-            // Buttons value 0 here, unlike 16384 in the access-denied warnings; returns true so
+            // Buttons value 0 here, unlike Help in the access-denied warnings; returns true so
             // the caller can stop using the feature.
             ShowMessageDialog(20386, (int)System.Windows.Forms.MessageBoxIcon.Exclamation, 0);
             return true;
@@ -712,7 +712,7 @@ internal partial class Module1
         }
         else
         {
-            ShowMessageDialog(6595, (int)System.Windows.Forms.MessageBoxIcon.Exclamation, 16384);
+            ShowMessageDialog(6595, (int)System.Windows.Forms.MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
         }
     }
     

@@ -162,7 +162,7 @@ internal partial class Module1
 	/// pointer. The declared parameter list must still match the native name exactly.
 	/// </summary>
 	[DllImport("Basics.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "?SetSageDriveCompanyToReadOnly@CCompanyData@@QAEX_N@Z", ExactSpelling = true, SetLastError = true)]
-	public static extern void CallSetSageDriveCompanyToReadOnly(bool A_0);
+	public static extern void CallSetSageDriveCompanyToReadOnly(bool readOnly);
 
 	[DllImport("Basics.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "?IsSageDriveCompanyReadOnlyMode@@YGHXZ", ExactSpelling = true, SetLastError = true)]
 	public static extern int CallIsSageDriveCompanyReadOnly();
@@ -238,7 +238,7 @@ internal partial class Module1
 	/// match that enum's numbering.
 	/// </summary>
 	[DllImport("Basics.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "?vOptionDB@@YGXHW4EVENTDB_ACTION@@@Z", ExactSpelling = true, SetLastError = true)]
-	public static extern void vOptionDB(int A_0, int A_1);
+	public static extern void vOptionDB(int postOrder, int action);
 
 	[DllImport("Basics.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "?IsObsoleteNotificationEnabled@@YG_NXZ", ExactSpelling = true, SetLastError = true)]
 	public static extern bool CallIsObsoleteNotificationEnabled();
@@ -254,17 +254,17 @@ internal partial class Module1
 	public unsafe static extern byte SetFullDir(CPathNameString* Path);
 
 	[DllImport("PeachLib.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "?ShowAllWindows@@YGXH@Z", ExactSpelling = true, SetLastError = true)]
-	public static extern void ShowAllWindows(int A_0);
+	public static extern void ShowAllWindows(int showAll);
 
 	[DllImport("PeachLib.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "?GetContactInfoString@@YGXW4ContactInfoKey@@AAV?$CStringT@DV?$StrTraitMFC_DLL@DV?$ChTraitsCRT@D@ATL@@@@@ATL@@@Z", ExactSpelling = true, SetLastError = true)]
-	public unsafe static extern void GetContactInfoString(ContactInfoKey A_0, fg* A_1);
+	public unsafe static extern void GetContactInfoString(ContactInfoKey key, fg* contactString);
 
 	/// <summary>
 	/// This follows the profile-string pattern: the fourth argument is the output buffer and the
 	/// short that follows is its capacity. A buffer of 256 bytes should therefore pass 256.
 	/// </summary>
 	[DllImport("PeachLib.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "?GetPAWProfileString@@YGFW4PeachIniSections@@PBD1PADF@Z", ExactSpelling = true, SetLastError = true)]
-	public unsafe static extern short GetPAWProfileString(PeachIniSections A_0, sbyte* A_1, sbyte* A_2, sbyte* A_3, short A_4);
+	public unsafe static extern short GetPAWProfileString(PeachIniSections section, sbyte* key, sbyte* defaultValue, sbyte* buffer, short bufferSize);
 
 	/// <summary>
 	/// This import is cdecl, unlike the stdcall imports around it, so the caller clears the stack.
@@ -279,10 +279,10 @@ internal partial class Module1
 	/// the text is passed. The bytes are sent exactly as the caller encoded them.
 	/// </summary>
 	[DllImport("PAWMFC.DLL", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Unicode, ExactSpelling = true, EntryPoint = "AmyuniDriverFileOptionsInterOp", SetLastError = true)]
-	public unsafe static extern void AmyuniDriverFileOptionsInterOp(sbyte* A_0, int A_1);
+	public unsafe static extern void AmyuniDriverFileOptionsInterOp(sbyte* fileName, int options);
 
 	[DllImport("PAWMFC.DLL", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Unicode, ExactSpelling = true, EntryPoint = "LaunchServicePage", SetLastError = true)]
-	public unsafe static extern void LaunchServicePage(sbyte* A_0);
+	public unsafe static extern void LaunchServicePage(sbyte* url);
 
 	/// <summary>
 	/// ItemID is a raw ANSI string. value is an output native string that the caller constructs
@@ -298,7 +298,7 @@ internal partial class Module1
 	public static extern uint GetQAP_GETITEMTEXTMMsgValue();
 
 	[DllImport("PchCtls.DLL", CallingConvention = CallingConvention.StdCall, EntryPoint = "_SendStringToSilk@4", ExactSpelling = true, SetLastError = true)]
-	public unsafe static extern void SendStringToSilk(sbyte* A_0);
+	public unsafe static extern void SendStringToSilk(sbyte* text);
 
 	[DllImport("PAWMFC.DLL", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Unicode, ExactSpelling = true, EntryPoint = "IsArchivedCompany", SetLastError = true)]
 	public static extern bool IsArchivedCompany();
@@ -311,7 +311,7 @@ internal partial class Module1
 	/// native export to carry this plain name.
 	/// </summary>
 	[DllImport("PAWMFC.DLL", CallingConvention = CallingConvention.StdCall, EntryPoint = "SaveInvoiceFromTicketsInterop", ExactSpelling = true, SetLastError = true)]
-	public unsafe static extern void SaveInvoiceFromTicketsInterop(fg* A_0, fg* A_1, void* A_2, bool A_3);
+	public unsafe static extern void SaveInvoiceFromTicketsInterop(fg* serializedInvoice, fg* result, void* sendSplitData, bool needsIntegrityCheck);
 
 	[DllImport("PAWMFC.DLL", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Unicode, ExactSpelling = true, EntryPoint = "AtLeastReadAccess", SetLastError = true)]
 	public static extern int AtLeastReadAccess(int nCmdId);
@@ -408,7 +408,7 @@ internal partial class Module1
 	/// for the call, and their layout is fixed by the native side.
 	/// </summary>
 	[DllImport("Basics.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "?GetObsoleteServiceList@@YGXAAV?$vector@UObsoleteServiceRecord@@V?$allocator@UObsoleteServiceRecord@@@std@@@std@@00@Z", ExactSpelling = true, SetLastError = true)]
-	public unsafe static extern bool CallGetObsoleteServiceList(tg* A_0, tg* A_1, tg* A_2);
+	public unsafe static extern bool CallGetObsoleteServiceList(tg* obsoleteWarningServices, tg* obsoleteServices, tg* retiredWarningServices);
 
 	/// <summary>
 	/// A pointer encoded with EncodePointer decodes correctly only in the same process. The

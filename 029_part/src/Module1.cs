@@ -898,11 +898,9 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static sbyte* ReleaseBuffer(eq* self)
 	{
-		sbyte* result;
 		sbyte* value = *(sbyte**)self;
 		*(int*)self = 0;
-		result = value;
-		return result;
+		return value;
 	}
 
 	internal unsafe static sbyte* GetBuffer(eq* self)
@@ -969,22 +967,18 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static em* DequeEnd(fg* self, em* iterator)
 	{
-		em* result;
 		uint offset = (uint)(*(int*)((int*)self + 3) + *(int*)((int*)self + 4));
 		*(fg**)iterator = self;
 		*(int*)((int*)iterator + 1) = (int)offset;
-		result = iterator;
-		return result;
+		return iterator;
 	}
 
 	internal unsafe static em* DequeBegin(fg* self, em* iterator)
 	{
-		em* result;
 		uint offset = (uint)(*(int*)((int*)self + 3));
 		*(fg**)iterator = self;
 		*(int*)((int*)iterator + 1) = (int)offset;
-		result = iterator;
-		return result;
+		return iterator;
 	}
 
 	internal unsafe static void MoveAssignEqual(fg* self, fg* _Right, _Equal_allocators tag)
@@ -1009,7 +1003,6 @@ internal partial class Module1
 	{
 		uint byteCount;
 		void* memory;
-		_Container_proxy* ptr;
 		// 536870911 is the largest count whose 8-byte size still fits in 32 bits. Anything larger
 		// goes to ThrowBadArrayNewLength() before the multiplication can wrap.
 		if (_Count > 536870911u)
@@ -1029,8 +1022,7 @@ internal partial class Module1
 		{
 			memory = null;
 		}
-		ptr = (_Container_proxy*)memory;
-		return ptr;
+		return (_Container_proxy*)memory;
 	}
 
 	internal unsafe static fo* GetPairAllocator(fs* self)
@@ -1122,11 +1114,9 @@ internal partial class Module1
 
 	internal unsafe static _Container_proxy* ExchangeProxy(_Container_proxy** _Val, void** _New_val)
 	{
-		_Container_proxy* result;
 		_Container_proxy* value = *_Val;
 		*(int*)_Val = *(int*)_New_val;
-		result = value;
-		return result;
+		return value;
 	}
 
 	internal unsafe static fg* ForwardDeque(fg* _Val)
@@ -1220,13 +1210,11 @@ internal partial class Module1
 
 	internal static uint GetByteSize8(uint _Count)
 	{
-		uint result;
 		if (_Count > 536870911u)
 		{
 			ThrowBadArrayNewLength();
 		}
-		result = _Count * 8u;
-		return result;
+		return _Count * 8u;
 	}
 
 	internal unsafe static DBCallbackInfo* UnfancyCallbackInfo(DBCallbackInfo* _Ptr)
@@ -1321,22 +1309,18 @@ internal partial class Module1
 
 	internal unsafe static fy* DequeEnd(fg* self, fy* iterator)
 	{
-		fy* result;
 		uint offset = (uint)(*(int*)((int*)self + 3) + *(int*)((int*)self + 4));
 		*(fg**)iterator = self;
 		*(int*)((int*)iterator + 1) = (int)offset;
-		result = iterator;
-		return result;
+		return iterator;
 	}
 
 	internal unsafe static fy* DequeBegin(fg* self, fy* iterator)
 	{
-		fy* result;
 		uint offset = (uint)(*(int*)((int*)self + 3));
 		*(fg**)iterator = self;
 		*(int*)((int*)iterator + 1) = (int)offset;
-		result = iterator;
-		return result;
+		return iterator;
 	}
 
 	internal unsafe static fn* ConstructDequeValue(fn* self)
@@ -1410,7 +1394,6 @@ internal partial class Module1
 	{
 		uint byteCount;
 		void* memory;
-		DBCallbackInfo* result;
 		if (_Count > 536870911u)
 		{
 			ThrowBadArrayNewLength();
@@ -1428,15 +1411,13 @@ internal partial class Module1
 		{
 			memory = null;
 		}
-		result = (DBCallbackInfo*)memory;
-		return result;
+		return (DBCallbackInfo*)memory;
 	}
 
 	internal unsafe static DBCallbackInfo** AllocateCallbackInfoPointers(ft* self, uint _Count)
 	{
 		uint byteCount;
 		void* memory;
-		DBCallbackInfo** result;
 		// The same overflow guard as the 8-byte case, here for 4-byte pointers: 1073741823*4 still
 		// fits in 32 bits.
 		if (_Count > 1073741823u)
@@ -1456,8 +1437,7 @@ internal partial class Module1
 		{
 			memory = null;
 		}
-		result = (DBCallbackInfo**)memory;
-		return result;
+		return (DBCallbackInfo**)memory;
 	}
 
 	internal unsafe static uint MaxCallbackInfoCount(fo* allocator)
@@ -1547,15 +1527,13 @@ internal partial class Module1
 		uint byteCount;
 		sbyte* dest;
 		sbyte* first;
-		DBCallbackInfo** result;
 		sbyte* last;
 		first = (sbyte*)_First;
 		last = (sbyte*)_Last;
 		dest = (sbyte*)_Dest;
 		byteCount = (uint)(int)(last - first);
 		memmove(dest, first, byteCount);
-		result = (DBCallbackInfo**)(dest + (int)byteCount);
-		return result;
+		return (DBCallbackInfo**)(dest + (int)byteCount);
 	}
 
 	/// <summary>
@@ -1595,13 +1573,11 @@ internal partial class Module1
 
 	internal static uint GetByteSize4(uint _Count)
 	{
-		uint result;
 		if (_Count > 1073741823u)
 		{
 			ThrowBadArrayNewLength();
 		}
-		result = _Count * 4u;
-		return result;
+		return _Count * 4u;
 	}
 
 	internal static int MaxIntValue()
@@ -2098,7 +2074,6 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static jz* DequeEndIterator(fg* self, jz* iterator)
 	{
-		jz* result;
 		uint offset = (uint)(*(int*)((int*)self + 3) + *(int*)((int*)self + 4));
 		*(int*)iterator = 0;
 		((int*)iterator)[1] = 0;
@@ -2111,13 +2086,11 @@ internal partial class Module1
 		{
 			*(int*)iterator = 0;
 		}
-		result = iterator;
-		return result;
+		return iterator;
 	}
 
 	internal unsafe static jz* DequeBeginIterator(fg* self, jz* iterator)
 	{
-		jz* result;
 		uint offset = (uint)(*(int*)((int*)self + 3));
 		*(int*)iterator = 0;
 		((int*)iterator)[1] = 0;
@@ -2130,8 +2103,7 @@ internal partial class Module1
 		{
 			*(int*)iterator = 0;
 		}
-		result = iterator;
-		return result;
+		return iterator;
 	}
 
 	internal unsafe static void EmplaceBack(fg* self, DBCallbackInfo* _Val)
@@ -2407,21 +2379,17 @@ internal partial class Module1
 	internal unsafe static CPeachMin* AssignPeachMin(CPeachMin* self, CPeachMin* other)
 	{
 		*(int*)self = *(int*)other;
-		CPeachMin* result;
 		DBCallback* ptr = (DBCallback*)((int*)self + 1);
 		AssignCallbackInfoList((DBCallbackInfoList*)ptr, (DBCallbackInfoList*)((int*)other + 1));
-		result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static CPeachMin* MoveAssignPeachMin(CPeachMin* self, CPeachMin* other)
 	{
 		*(int*)self = *(int*)other;
-		CPeachMin* result;
 		DBCallback* ptr = (DBCallback*)((int*)self + 1);
 		MoveAssignCallbackInfoList((DBCallbackInfoList*)ptr, (DBCallbackInfoList*)((int*)other + 1));
-		result = self;
-		return result;
+		return self;
 	}
 
 	internal unsafe static void* DeleteString(gk* self, uint flags)
@@ -2549,7 +2517,6 @@ internal partial class Module1
 
 	internal unsafe static sbyte* AllocateChars(lb* self, uint _Count)
 	{
-		sbyte* result;
 		void* ptr;
 		if (_Count >= 4096u)
 		{
@@ -2563,8 +2530,7 @@ internal partial class Module1
 		{
 			ptr = null;
 		}
-		result = (sbyte*)ptr;
-		return result;
+		return (sbyte*)ptr;
 	}
 
 	internal unsafe static void* CharPointerAddress(sbyte** _It)
@@ -2763,15 +2729,13 @@ internal partial class Module1
 
 	internal unsafe static void* DeletePeachMin(CPeachMin* self, uint flags)
 	{
-		void* result;
 		DBCallback* ptr = (DBCallback*)((int*)self + 1);
 		DestroyDeque((fg*)((int*)ptr + 1));
 		if ((flags & 1u) != 0u)
 		{
 			delete(self, 28u);
 		}
-		result = self;
-		return result;
+		return self;
 	}
 
 	/// <summary>
@@ -3274,11 +3238,9 @@ internal partial class Module1
 
 	internal unsafe static void* DetachHandle(CHandle* self)
 	{
-		void* result;
 		void* value = *(void**)self;
 		*(int*)self = 0;
-		result = value;
-		return result;
+		return value;
 	}
 
 	internal unsafe static CAtlReleaseManagedClassFactories* ConstructReleaseClassFactories(CAtlReleaseManagedClassFactories* self)
@@ -3320,13 +3282,11 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static HKEY__* DetachRegKey(CRegKey* self)
 	{
-		HKEY__* result;
 		HKEY__* value = *(HKEY__**)self;
 		*(int*)self = 0;
 		((int*)self)[1] = 0;
 		((int*)self)[2] = 0;
-		result = value;
-		return result;
+		return value;
 	}
 
 	internal unsafe static void AttachRegKey(CRegKey* self, HKEY__* hKey)
@@ -3743,7 +3703,6 @@ internal partial class Module1
 	{
 		uint byteCount;
 		void* memory;
-		char* result;
 		// 2147483647 is the largest count of 2-byte chars whose byte size fits in 32 bits.
 		if (_Count > 2147483647u)
 		{
@@ -3762,8 +3721,7 @@ internal partial class Module1
 		{
 			memory = null;
 		}
-		result = (char*)memory;
-		return result;
+		return (char*)memory;
 	}
 
 	internal unsafe static uint MaxWideCharCount(xk* allocator)
@@ -4042,13 +4000,11 @@ internal partial class Module1
 
 	internal static uint GetByteSize2(uint _Count)
 	{
-		uint result;
 		if (_Count > 2147483647u)
 		{
 			ThrowBadArrayNewLength();
 		}
-		result = _Count * 2u;
-		return result;
+		return _Count * 2u;
 	}
 
 	internal unsafe static xc._Bxty* ConstructWideBuffer(xc._Bxty* self)
@@ -4064,7 +4020,6 @@ internal partial class Module1
 	internal unsafe static sbyte* DuplicateString(sbyte* source, sbyte* unused, _Cvtvec* locale)
 	{
 		uint length;
-		sbyte* result;
 		sbyte* ptr = source;
 		while (*ptr != 0)
 		{
@@ -4085,8 +4040,7 @@ internal partial class Module1
 			target = (sbyte*)((byte*)target + 1);
 			source = (sbyte*)((byte*)source + 1);
 		}
-		result = copy;
-		return result;
+		return copy;
 	}
 
 	internal unsafe static xk* PassWideAllocator(xk* _Arg)

@@ -534,7 +534,6 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool uq(CDashboardWnd* m)
     {
-        bool result;
         CDashboardWnd* LP;
         // The int at offset 140 selects what the window hosts: 0 means the NavMgr dashboard and 1
         // means the start menu. Any other value leaves the hosted form at offset 128 unchanged.
@@ -558,8 +557,7 @@ internal partial class Module1
         }
         // The return value reports whether a hosted form is set after the switch, not whether a
         // new one was created.
-        result = (vr((bt*)((byte*)m + 128))!=null);
-        return result;
+        return (vr((bt*)((byte*)m + 128))!=null);
     }
 
     internal static unsafe void ur(CDashboardWnd* m)

@@ -26,7 +26,7 @@ namespace Sage.Zenvato.ConnectedBridge.Contracts
         /// </summary>
         public string Name
         {
-            // #31865 - Force Connected Service name so MA is ok.
+            // Force Connected Service name so MA is ok.
             get { return ResourceManager.Instance.GetString("ConnectedServicesProductName"); }
         }
 

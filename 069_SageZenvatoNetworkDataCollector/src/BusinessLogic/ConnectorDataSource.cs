@@ -1054,7 +1054,7 @@ namespace Sage.Zenvato.Network.DataCollector.BusinessLogic
 
                 // This exception is recognised by its message text, so a change in the underlying
                 // error wording sends it to the generic wrapper instead.
-                if (ex.Message.Contains("cannot find the specified file(Btrieve Error 12)")) ////bug17041 backing.dat not found (page 00000000).  page type 2 expected
+                if (ex.Message.Contains("cannot find the specified file(Btrieve Error 12)")) // backing.dat not found (page 00000000).  page type 2 expected
                 {
                     rethrowException = new BackingDatFileNotFound(ex);
                 }

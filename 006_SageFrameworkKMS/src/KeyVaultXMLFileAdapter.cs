@@ -417,8 +417,7 @@ namespace Sage.Framework.KMS
 
         private static XmlNode CreateElement(XmlDocument xmlDoc, string name)
         {
-            XmlNode element = xmlDoc.CreateNode(XmlNodeType.Element, name, DEFAULT_NAMESPACE);
-            return element;
+            return xmlDoc.CreateNode(XmlNodeType.Element, name, DEFAULT_NAMESPACE);
         }
 
         private static XmlNode CreateKeyNode(XmlDocument xmlDoc, KeyData keyData)
@@ -516,8 +515,7 @@ namespace Sage.Framework.KMS
         private static byte[] ReadBinaryNode(XmlNode parentNode, string nodeName)
         {
             string valueStr = ReadStringNode(parentNode, nodeName);
-            byte[] theBytes = HexString2ByteArray(valueStr);
-            return theBytes;
+            return HexString2ByteArray(valueStr);
         }
 
         private static void ReadKeyListNode(XmlNode parentNode, Dictionary<int, IKeyData> keyList)

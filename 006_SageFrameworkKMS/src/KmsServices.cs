@@ -106,8 +106,7 @@ namespace Sage.Framework.KMS
 		public Interfaces.IKeyData CreateNewKEKDEK(int categoryID)
 		{
             Interfaces.IKeyData kek = CreateNewKEK(categoryID);
-            Interfaces.IKeyData retVal = CreateNewDEK(categoryID, kek.KeyID);
-			return retVal;
+			return CreateNewDEK(categoryID, kek.KeyID);
 		}
 
 		/// <summary>
@@ -228,8 +227,7 @@ namespace Sage.Framework.KMS
 		public byte[] Decrypt(byte[] encryptedData, int keyID)
 		{
 			DecryptedKey dk = GetDecryptedKey(false, keyID);
-			byte[] retVal = CryptoProvider.Decrypt(encryptedData, dk.Key, dk.IV);
-			return retVal;
+			return CryptoProvider.Decrypt(encryptedData, dk.Key, dk.IV);
 		}
 
 		/// <summary>
@@ -255,8 +253,7 @@ namespace Sage.Framework.KMS
 		/// <returns>The hash as an IV.</returns>
 		private byte[] GetKeyHashAsIV(Interfaces.IKeyData key)
 		{
-			byte[] retVal = HashProvider.CreateHash(key.Key, key.IV, this.m_cryptoProvider.IVSize);
-			return retVal;
+			return HashProvider.CreateHash(key.Key, key.IV, this.m_cryptoProvider.IVSize);
 		}
 
 		/// <summary>

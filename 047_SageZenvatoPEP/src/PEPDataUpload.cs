@@ -279,8 +279,7 @@ namespace Sage.Zenvato.PEP
         /// </summary>
         public static string GetPEPApplicationID()
         {
-            string result = RegistryUtility.GetStringValue(FlavorManager.GetProductRegKey() + PEP_REGISTRY_SUBKEY, PEP_ALTERNATE_APPLICATION_ID, GenericPEPNames.PEACTHREE_APPLICATION_ID);
-            return result;
+            return RegistryUtility.GetStringValue(FlavorManager.GetProductRegKey() + PEP_REGISTRY_SUBKEY, PEP_ALTERNATE_APPLICATION_ID, GenericPEPNames.PEACTHREE_APPLICATION_ID);
         }
     }
 

@@ -490,8 +490,7 @@ namespace Sage.Zenvato.ConnectedBridge
 
         public async Task<UserResult> GetUserAsync(string email)
         {
-            var result = await ConnectedBridgeAPI.GetUser(email);
-            return result;
+            return await ConnectedBridgeAPI.GetUser(email);
         }
 
         public UserResult GetUser(string email)

@@ -95,8 +95,7 @@ namespace Sage.Zenvato.ConnectedBridge.OrgService
 
         public async Task<Sage.OrgService.API.Interfaces.Result> CancelAccountInvitation(IUserBusinessInvitationInfo inviteInfo)
         {
-            var result = await OrgServiceApi.CancelAccountInvitation(inviteInfo.Token);
-            return result;
+            return await OrgServiceApi.CancelAccountInvitation(inviteInfo.Token);
         }
 
 
@@ -135,14 +134,12 @@ namespace Sage.Zenvato.ConnectedBridge.OrgService
 
         public async Task<Sage.OrgService.API.Interfaces.Result> ResendAccountInvitation(Guid token)
         {
-            var result = await OrgServiceApi.ResendAccountInvitation(token);
-            return result;
+            return await OrgServiceApi.ResendAccountInvitation(token);
         }
 
         public async Task<GetAccountInvitationByTokenResult> GetAccountInvitationByToken(Guid token)
         {
-            var result = await OrgServiceApi.GetAccountInvitationByToken(token);
-            return result;
+            return await OrgServiceApi.GetAccountInvitationByToken(token);
         }
 
         public async Task<GetBusinessUsersResult> GetBusinessUsers(Guid businessId)

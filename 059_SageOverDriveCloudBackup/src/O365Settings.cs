@@ -240,14 +240,12 @@ namespace Sage.OverDrive.CloudBackup
 		/// </summary>
 		DateTime ConvertToLogTimeZone(DateTime current)
 		{
-			DateTime time = TimeZoneInfo.ConvertTimeToUtc(current, TimeZoneInfo.Local);
-			return time;
+			return TimeZoneInfo.ConvertTimeToUtc(current, TimeZoneInfo.Local);
 		}
 
 		DateTime ConvertToCustomerTimeZone(DateTime current)
 		{
-			DateTime time = TimeZoneInfo.ConvertTimeFromUtc(current, TimeZoneInfo.Local);
-			return time;
+			return TimeZoneInfo.ConvertTimeFromUtc(current, TimeZoneInfo.Local);
 		}
 
 		private async void GetLastSyncedTimeFromLog()

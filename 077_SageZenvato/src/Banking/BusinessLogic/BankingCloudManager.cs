@@ -323,7 +323,7 @@ namespace Sage.Zenvato.Banking.BusinessLogic
             if (!string.IsNullOrWhiteSpace(lastTransactionID))
             {
                 double.TryParse(lastTransactionID, out retrievalStartIndex);
-                if (retrievalStartIndex < (double)1.0)
+                if (retrievalStartIndex < 1.0)
                 {
                     retrievalStartIndex = 1;
                 }

@@ -34,23 +34,23 @@ namespace BradaNix.Diagnostic_Tests
 
             if (bytes > 8192)
             {
-                bytes = (bytes + 512) / 1024;
+                bytes = (bytes + HALF_A_KILOBYTE) / KILOBYTES;
                 suffix = "KB";
             }
 
             if (bytes > 8192)
             {
-                bytes = (bytes + 512) / 1024;
+                bytes = (bytes + HALF_A_KILOBYTE) / KILOBYTES;
                 suffix = "MB";
             }
             if (bytes > 8192)
             {
-                bytes = (bytes + 512) / 1024;
+                bytes = (bytes + HALF_A_KILOBYTE) / KILOBYTES;
                 suffix = "GB";
             }
             if (bytes > 8192)
             {
-                bytes = (bytes + 512) / 1024;
+                bytes = (bytes + HALF_A_KILOBYTE) / KILOBYTES;
                 suffix = "TB";
             }
 

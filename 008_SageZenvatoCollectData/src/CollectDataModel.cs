@@ -153,10 +153,10 @@ namespace Sage.Zenvato.CollectData
                 return false;
             }
 
-            double num = 0;
+            double accountNumber = 0;
             // Spaces are trimmed before parsing, so a padded number such as "  12345678" passes,
             // while letters fail.
-            if (!double.TryParse(AccountId.Trim(), out num))
+            if (!double.TryParse(AccountId.Trim(), out accountNumber))
             {
                 return false;
             }

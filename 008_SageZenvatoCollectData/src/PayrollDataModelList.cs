@@ -389,8 +389,8 @@ namespace Sage.Zenvato.CollectData
                 return false;
             }
 
-            Double num = new Double();
-            if (!Double.TryParse(ChequeDate.Trim(), out num))
+            Double chequeDateNumber = new Double();
+            if (!Double.TryParse(ChequeDate.Trim(), out chequeDateNumber))
             {
                 return false;
             }
@@ -417,13 +417,13 @@ namespace Sage.Zenvato.CollectData
                 return false;
             }
 
-            Int32 num = new Int32();
-            if (!Int32.TryParse(Status, out num))
+            Int32 statusValue = new Int32();
+            if (!Int32.TryParse(Status, out statusValue))
             {
                 return false;
             }
 
-            if (!Enum.IsDefined(typeof(PayrollDataModelList.TransactionStatus), num))
+            if (!Enum.IsDefined(typeof(PayrollDataModelList.TransactionStatus), statusValue))
             {
                 return false;
             }

@@ -133,10 +133,10 @@ namespace BradaNix.Diagnostic_Tests
         {
             //Sample company inst type shortcut pdm add-ons
             companyPath = companyPath.TrimEnd(Path.DirectorySeparatorChar);
-            string t = companyPath.Substring(companyPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
+            string folderName = companyPath.Substring(companyPath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             foreach (string s in SampleCompanyShortDirNames)
             {
-                if (t.Equals(s))
+                if (folderName.Equals(s))
                 {
                     return true;
                 }

@@ -187,8 +187,8 @@ namespace Sage.Zenvato.OnlineUpdate.BusinessLogic
                 using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
                 {
                     OnStartFile(urlToDownload, response.ContentLength);
-                    int w = (int)(response.ContentLength * 0.01); // 1% of total
-                    int w_Sofar = 0;
+                    int progressStep = (int)(response.ContentLength * 0.01); // 1% of total
+                    int bytesSinceProgress = 0;
                     using (Stream responseStream = response.GetResponseStream())
                     {
                         byte[] buffer = new byte[1024];
@@ -201,11 +201,11 @@ namespace Sage.Zenvato.OnlineUpdate.BusinessLogic
                             {
                                 fs.Write(buffer, 0, readSize);
                                 downloadedSize += readSize;
-                                w_Sofar += readSize;
-                                if (w_Sofar > w)
+                                bytesSinceProgress += readSize;
+                                if (bytesSinceProgress > progressStep)
                                 {
                                     OnFileProgress(response.ContentLength, downloadedSize);
-                                    w_Sofar = 0;
+                                    bytesSinceProgress = 0;
                                 }
                             }
                         }

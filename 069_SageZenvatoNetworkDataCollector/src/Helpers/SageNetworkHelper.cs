@@ -167,14 +167,14 @@ namespace Sage.Zenvato.Network.DataCollector.Helpers
                         SageNetworkLogFile.Instance.Warning($"CreateEmptySync returned null {CompanyExtensions.GetDataSetId(Company.Instance)} SyncType {stat.GetSyncType()}");
                     }
                 }
-                catch (InvalidTokenException ex1)
+                catch (InvalidTokenException tokenException)
                 {
                     // An invalid token resets the package the same way as the failure path below,
                     // and is logged to both logs.
                     stat.SetLocalState(LocalStates.WaitingForUpload);
                     stat.ServerKey = Guid.Empty;
                     statuses.Save();
-                    SageNetworkSyncLogFile.LogSyncError(ex1.Message, true);
+                    SageNetworkSyncLogFile.LogSyncError(tokenException.Message, true);
                 }
                 catch (Exception ex)
                 {
@@ -203,8 +203,8 @@ namespace Sage.Zenvato.Network.DataCollector.Helpers
         /// </summary>
         public async static Task RefreshServerSyncStates(SageNetworkStatusList statuses)
         {
-            var s = CompanyExtensions.GetDataSetId(Company.Instance);
-            if ((s != null) && (statuses.Count > 0))
+            var dataSetId = CompanyExtensions.GetDataSetId(Company.Instance);
+            if ((dataSetId != null) && (statuses.Count > 0))
             {
                 // Packages that never uploaded still send Guid.Empty here; keys are not filtered.
                 var serverKeysToCheck = statuses.Select(p => p.ServerKey).ToList();

@@ -139,12 +139,12 @@ namespace Sage.Zenvato.Network.DataCollector.BusinessLogic
             // The limit is checked against the totals with this batch included, so a batch is
             // never split across packages. For example, 19990 buffered rows plus a batch of 20
             // gives 20010, which starts a new package that holds all 20.
-            decimal temp = tally + m_currentAttachmentMB;
-            int tempCount = this.m_currentRowCount + e.Data.Rows.Count;
+            decimal totalAttachmentMB = tally + m_currentAttachmentMB;
+            int totalRowCount = this.m_currentRowCount + e.Data.Rows.Count;
 
-            if (temp >= ConfigHelper.MaxTotalAttachmentSizeMB || tempCount >= MaximumRows)
+            if (totalAttachmentMB >= ConfigHelper.MaxTotalAttachmentSizeMB || totalRowCount >= MaximumRows)
             {
-                SageNetworkLogFile.Instance.Info($"Dividing export: Attachment Size: {temp} >= {ConfigHelper.MaxTotalAttachmentSizeMB} || RowCount: {tempCount} >= {MaximumRows} from {CompanyContext.Instance.CompanyDataPath}");
+                SageNetworkLogFile.Instance.Info($"Dividing export: Attachment Size: {totalAttachmentMB} >= {ConfigHelper.MaxTotalAttachmentSizeMB} || RowCount: {totalRowCount} >= {MaximumRows} from {CompanyContext.Instance.CompanyDataPath}");
 
                 // Counters are reset inside StartNewTask, so the additions below count the batch
                 // towards the new package.

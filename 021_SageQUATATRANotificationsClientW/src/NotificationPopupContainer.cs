@@ -320,15 +320,15 @@ namespace Sage.QUATATRA.Notifications.Client.WinForms
         {
             if(Client.Instance.Preferences != null)
             {
-                string temp = (string)cxtMnuStrip1.Tag;
-                if(!string.IsNullOrWhiteSpace(temp))
+                string category = (string)cxtMnuStrip1.Tag;
+                if(!string.IsNullOrWhiteSpace(category))
                 {
                     // Turns off only the first checked preference for this category; if none is
                     // checked nothing changes.
-                    var preferenceGroup = Client.Instance.Preferences.PreferencesGroups.FirstOrDefault(g => g.Preferences.Any(p => p.Category == temp && p.Checked));
+                    var preferenceGroup = Client.Instance.Preferences.PreferencesGroups.FirstOrDefault(g => g.Preferences.Any(p => p.Category == category && p.Checked));
                     if (preferenceGroup != null)
                     {
-                        var preference = preferenceGroup.Preferences.First(p => p.Category == temp && p.Checked);
+                        var preference = preferenceGroup.Preferences.First(p => p.Category == category && p.Checked);
                         preference.Checked = false;
                     }
                 }

@@ -642,7 +642,7 @@ namespace DiagnosticTest
                 // Token information is read through unmanaged memory, and the finally block frees
                 // it on every return and throw path.
                 int elevationResultSize = Marshal.SizeOf(typeof(int));
-                IntPtr elevationTypePtr = Marshal.AllocHGlobal((int)elevationResultSize);
+                IntPtr elevationTypePtr = Marshal.AllocHGlobal(elevationResultSize);
 
                 try
                 {

@@ -70,7 +70,7 @@ namespace Sage.OverDrive.CloudBackup
             m_navigationPanel.AutoScroll = true;
             m_navigationPanel.CurrentNavigationMode = NavigationMode.ShortList;
 
-            m_fixedNavigationListDef = new O365SyncNavListDef() as O365SyncNavListDef;
+            m_fixedNavigationListDef = new O365SyncNavListDef();
 
             // populate the navigation list
             m_navigationPanel.SetListFromDefinition(m_fixedNavigationListDef);

@@ -412,7 +412,7 @@ namespace Sage.OrgService.API
                 ApiResponse<object> response = await CallClientWithRetry<ApiResponse<object>, object>(
                     async () =>
                     {
-                        return await businessAddressesApi.V1UpdateBusinessAddressAsyncWithHttpInfo(idemponencyKey.ToString(), businessId, businessAddressId, info) as ApiResponse<object>;
+                        return await businessAddressesApi.V1UpdateBusinessAddressAsyncWithHttpInfo(idemponencyKey.ToString(), businessId, businessAddressId, info);
                     }
                 );
 
@@ -449,7 +449,7 @@ namespace Sage.OrgService.API
                 ApiResponse<object> response = await CallClientWithRetry<ApiResponse<object>, object>(
                     async () =>
                     {
-                        return await businessAddressesApi.V1DeleteBusinessAddressAsyncWithHttpInfo(businessId, businessAddressId, idemponencyKey.ToString()) as ApiResponse<object>;
+                        return await businessAddressesApi.V1DeleteBusinessAddressAsyncWithHttpInfo(businessId, businessAddressId, idemponencyKey.ToString());
                     }
                 );
 
@@ -994,7 +994,7 @@ namespace Sage.OrgService.API
                 ApiResponse<object> response = await CallClientWithRetry<ApiResponse<object>, object>(
                     async () =>
                     {
-                        return await accountsApi.V1UpdateAccountUserAsyncWithHttpInfo(idemponencyKey.ToString(), accountId, userId, info) as ApiResponse<object>;
+                        return await accountsApi.V1UpdateAccountUserAsyncWithHttpInfo(idemponencyKey.ToString(), accountId, userId, info);
                     }
                 );
 
@@ -1032,7 +1032,7 @@ namespace Sage.OrgService.API
                 ApiResponse<object> response = await CallClientWithRetry<ApiResponse<object>, object>(
                     async () =>
                     {
-                        return await productInstance.V1UnLinkUserFromProductInstanceAsyncWithHttpInfo(accountId, productInstanceId, userId, idemponencyKey.ToString()) as ApiResponse<object>;
+                        return await productInstance.V1UnLinkUserFromProductInstanceAsyncWithHttpInfo(accountId, productInstanceId, userId, idemponencyKey.ToString());
                     }
                 );
 
@@ -1245,7 +1245,7 @@ namespace Sage.OrgService.API
                 ApiResponse<object> response = await CallClientWithRetry<ApiResponse<object>, object>(
                     async () =>
                     {
-                        return await usersApi.V1ChangeUserEmailAsyncWithHttpInfo(idemponencyKey.ToString(), userId, email) as ApiResponse<object>;
+                        return await usersApi.V1ChangeUserEmailAsyncWithHttpInfo(idemponencyKey.ToString(), userId, email);
                     }
                 );
 
@@ -1283,7 +1283,7 @@ namespace Sage.OrgService.API
                 ApiResponse<object> response = await CallClientWithRetry<ApiResponse<object>, object>(
                     async () =>
                     {
-                        return await businessApi.V1UnlinkUserFromBusinessAsyncWithHttpInfo(businessId, userId, idemponencyKey.ToString()) as ApiResponse<object>;
+                        return await businessApi.V1UnlinkUserFromBusinessAsyncWithHttpInfo(businessId, userId, idemponencyKey.ToString());
                     }
                 );
 

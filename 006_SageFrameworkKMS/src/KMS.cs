@@ -580,8 +580,7 @@ namespace Sage.Framework.KMS
 
         public virtual IKeyData CreateBlankDEKData()
         {
-            KeyData result = new KeyData();
-            return result;
+            return new KeyData();
         }
 
         public virtual IKeyData CreateBlankKEKData()

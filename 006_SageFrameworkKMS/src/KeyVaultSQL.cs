@@ -253,8 +253,7 @@ namespace Sage.Framework.KMS
         /// <returns>KeyData: A blank DEK object</returns>
         public virtual IKeyData CreateBlankDEKData()
         {
-            KeyData key = new KeyData();
-            return key;
+            return new KeyData();
         }
 
         /// <summary>

@@ -140,25 +140,25 @@ namespace Sage.OverDrive.CloudBackup
                 Cursor.Current = Cursors.Default;
             }
 
-            DisableControls(!enableWaitCursor);
+            EnableControls(!enableWaitCursor);
         }
 
         /// <summary>
-        /// The name is inverted: passing true enables the page's direct child controls and hides
+        /// Passing true enables the page's direct child controls and hides
         /// the spinner, and passing false disables them and shows it. groupBoxAccount is skipped,
         /// so the controls inside it, including the spinner, keep their Enabled state.
         /// </summary>
-        private void DisableControls(bool disable)
+        private void EnableControls(bool enable)
         {
             foreach (Control control in this.Controls)
             {
                 if (!control.Name.Equals(groupBoxAccount.Name))
                 {
-                    control.Enabled = disable;
+                    control.Enabled = enable;
                 }
             }
-            ProgressSpinner.Enabled = !disable;
-            ProgressSpinner.Visible = !disable;
+            ProgressSpinner.Enabled = !enable;
+            ProgressSpinner.Visible = !enable;
         }
 
         /// <summary>

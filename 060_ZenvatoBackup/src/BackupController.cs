@@ -1155,11 +1155,11 @@ namespace ZenvatoBackup
         /// </summary>
         /// <param name="DBN" >ODBC DBN</param>
         /// <param name="DBNServer">Server.</param>
-        /// <param name="data1">User Name</param>
-        /// <param name="data2">Password</param>
+        /// <param name="userName">User Name</param>
+        /// <param name="password">Password</param>
         /// <param name="companyPath">Company Path</param>
         /// <param name="companyName">Returns Company Name</param>
-        public static bool TestConnection(string DBN, string DBNServer, string data1, string data2, string companyPath, ref string companyName)
+        public static bool TestConnection(string DBN, string DBNServer, string userName, string password, string companyPath, ref string companyName)
         {
             bool testConnectionSuccessful = true;
 
@@ -1171,7 +1171,7 @@ namespace ZenvatoBackup
             {
                 if (needToLogout)
                 {
-                    testConnectionSuccessful = CompanyContext.Instance.LoginExternalUser(DBNServer, DBN, data1, data2, companyPath);
+                    testConnectionSuccessful = CompanyContext.Instance.LoginExternalUser(DBNServer, DBN, userName, password, companyPath);
                 }
                 if (testConnectionSuccessful)
                 {
@@ -1195,13 +1195,13 @@ namespace ZenvatoBackup
         /// </summary>
         /// <param name="DBN" >ODBC DBN</param>
         /// <param name="DBNServer">Server.</param>
-        /// <param name="data1">User Name</param>
-        /// <param name="data2">Password</param>
+        /// <param name="userName">User Name</param>
+        /// <param name="password">Password</param>
         /// <param name="companyPath">Company Path</param>
         /// <param name="requestedPermission"></param>
         /// <param name="requestedAccessLevel"></param>
         /// <returns></returns>
-        public static bool HasRequestedAccess(string DBN, string DBNServer, string data1, string data2, string companyPath,
+        public static bool HasRequestedAccess(string DBN, string DBNServer, string userName, string password, string companyPath,
             Sage.Zenvato.DataTypes.PermissionType requestedPermission,
             Sage.Zenvato.DataTypes.AccessLevel requestedAccessLevel)
         {
@@ -1216,13 +1216,13 @@ namespace ZenvatoBackup
             {
                 if (needToLogout)
                 {
-                    testConnectionSuccessful = CompanyContext.Instance.LoginExternalUser(DBNServer, DBN, data1, data2, companyPath);
+                    testConnectionSuccessful = CompanyContext.Instance.LoginExternalUser(DBNServer, DBN, userName, password, companyPath);
                 }
 
                 if (testConnectionSuccessful)
                 {
                     User user = new User();
-                    if (user.LoadUserBasedOnCredentials(data1, data2))
+                    if (user.LoadUserBasedOnCredentials(userName, password))
                     {
                         // Requires an exact match with the requested level, not "at least" that
                         // level.

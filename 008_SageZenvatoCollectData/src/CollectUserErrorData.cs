@@ -29,19 +29,19 @@ namespace Sage.Zenvato.CollectData
         /// Encrypts/Decrypts a text string using the AES cipher.
         /// </summary>
         /// <param name="inputStr"></param>
-        /// <param name="flag">true to encrypt and false to decrypt</param>
+        /// <param name="encrypt">true to encrypt and false to decrypt</param>
         /// <returns></returns>
-        public static string StrCrypter_Aes(string inputStr, bool flag)
+        public static string StrCrypter_Aes(string inputStr, bool encrypt)
         {
             string results = string.Empty;
 
-            if(flag)
+            if(encrypt)
             {
-                results = Convert.ToBase64String(StrCrypter_AesArray(Convert.FromBase64String(Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes(inputStr))), flag));
+                results = Convert.ToBase64String(StrCrypter_AesArray(Convert.FromBase64String(Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes(inputStr))), encrypt));
             }
             else
             {
-                byte[] originalArray = Convert.FromBase64String(Convert.ToBase64String(StrCrypter_AesArray(Convert.FromBase64String(inputStr), flag)));
+                byte[] originalArray = Convert.FromBase64String(Convert.ToBase64String(StrCrypter_AesArray(Convert.FromBase64String(inputStr), encrypt)));
                 results = System.Text.Encoding.ASCII.GetString(originalArray);
             }
             return results;
@@ -52,15 +52,15 @@ namespace Sage.Zenvato.CollectData
         /// Encrypts/Decrypts an array of bytes using the AES cipher.
         /// </summary>
         /// <param name="inputByte"></param>
-        /// <param name="flag"></param>
+        /// <param name="encrypt"></param>
         /// <returns></returns>
-        public static byte[] StrCrypter_AesArray(byte[] inputByte, bool flag, Byte[] key, Byte[] iv)
+        public static byte[] StrCrypter_AesArray(byte[] inputByte, bool encrypt, Byte[] key, Byte[] iv)
         {
             MemoryStream objStreamMemory = new MemoryStream();
             Rijndael rijndael = Rijndael.Create();
 
             using (var cryptoStream = new CryptoStream(objStreamMemory,
-                flag ? rijndael.CreateEncryptor(key, iv) : rijndael.CreateDecryptor(key, iv),
+                encrypt ? rijndael.CreateEncryptor(key, iv) : rijndael.CreateDecryptor(key, iv),
                 CryptoStreamMode.Write))
             {
                 cryptoStream.Write(inputByte, 0, inputByte.Length);
@@ -69,9 +69,9 @@ namespace Sage.Zenvato.CollectData
             return objStreamMemory.ToArray();
         }
 
-        public static byte[] StrCrypter_AesArray(byte[] inputByte, bool flag)
+        public static byte[] StrCrypter_AesArray(byte[] inputByte, bool encrypt)
         {
-            return StrCrypter_AesArray(inputByte, flag, m_AesKey, m_AesIV);
+            return StrCrypter_AesArray(inputByte, encrypt, m_AesKey, m_AesIV);
         }
         
         #endregion

@@ -88,12 +88,12 @@ namespace BradaNix.Diagnostic_Tests
             WriteFormatLine("Local Computer Name: {0}", Environment.MachineName);
             WriteFormatLine("Operating System: {0}", GetOSDescriptionString());
 
-            string res = string.Empty;
-            FileSystemUtilities.GetWorkGroupOrDomainNameResults ret = FileSystemUtilities.GetWorkGroupOrDomainName(Environment.MachineName, ref res);
+            string workGroupOrDomainName = string.Empty;
+            FileSystemUtilities.GetWorkGroupOrDomainNameResults ret = FileSystemUtilities.GetWorkGroupOrDomainName(Environment.MachineName, ref workGroupOrDomainName);
             switch (ret)
             {
                 case FileSystemUtilities.GetWorkGroupOrDomainNameResults.Sucess:
-                    WriteFormatLine("{0}: {1}", wgdm, res);
+                    WriteFormatLine("{0}: {1}", wgdm, workGroupOrDomainName);
                     break;
                 case FileSystemUtilities.GetWorkGroupOrDomainNameResults.RPCServerUnavailableError:
                     WriteFormatLine("{0}: {1}", wgdm, FileSystemUtilities.ErrorMessageToUserAdministrator(WMI_ERROR_RPC_SERVER_UNAVAILABLE));
@@ -140,13 +140,13 @@ namespace BradaNix.Diagnostic_Tests
                                     break;
                             }
 
-                            string res2 = string.Empty;
+                            string serverWorkGroupOrDomainName = string.Empty;
                             WriteFormatLine("Server Computer Name: {0}", server);
-                            ret = FileSystemUtilities.GetWorkGroupOrDomainName(server, ref res2);
+                            ret = FileSystemUtilities.GetWorkGroupOrDomainName(server, ref serverWorkGroupOrDomainName);
                             switch (ret)
                             {
                                 case FileSystemUtilities.GetWorkGroupOrDomainNameResults.Sucess:
-                                    WriteFormatLine("{0}: {1}", serverWgdm, res2);
+                                    WriteFormatLine("{0}: {1}", serverWgdm, serverWorkGroupOrDomainName);
                                     break;
                                 case FileSystemUtilities.GetWorkGroupOrDomainNameResults.RPCServerUnavailableError:
                                     WriteFormatLine("{0}: {1}", serverWgdm, FileSystemUtilities.ErrorMessageToUserAdministrator(WMI_ERROR_RPC_SERVER_UNAVAILABLE));

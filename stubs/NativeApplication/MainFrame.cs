@@ -5,7 +5,7 @@
 //   5030 close the company, 5057 close and reopen it (then post the message in the high word of wParam
 //   with the low word as lParam, as ApplicationSession.CloseAndReopenCompany packs them), 5062 refresh
 //   the dashboard, WM_CLOSE close the company and end the program, WM_USER_LAUNCH open the window of
-//   070's launch block (LaunchUnmanagedWindow; taken from stubs/NativeHost/launch.x45.c): the customer
+//   070's launch block (LaunchUnmanagedWindow; taken from stubs/NativeHost/launch.c): the customer
 //   window (CustomerWindow) for PEGCMD_CUSTOMERCODE, on the block's first ID; the native program's
 //   other windows are not stood in for.
 // With its handle up it starts the in-product advisor (AdvisorAccess) and the screen automation service

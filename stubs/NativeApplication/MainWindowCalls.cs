@@ -1,6 +1,6 @@
 // Part of the native application stand-in: the host's calls that the managed parts make through 070's
 // native image and that the main window carries out (handed to stubs/NativeHost when the program starts,
-// see company.x78.c and windows.x12.c):
+// see company.c and closewindows.c):
 //  - CallAddCompanyAndOpenSilently (078's conversion): makes a new company and opens it in place of the
 //    open one, as the native program makes its companies on this machine's engine: the company folder
 //    <DATAPATH><short name> (DATAPATH from the product INI's [Lib]) with the engine's company files, a database of the short name (a

@@ -105,7 +105,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool wc()
+	internal static bool GetUseLocalLogin()
 	{
 		return jc;
 	}
@@ -193,12 +193,12 @@ internal partial class Module1
 		Cursor.Current = Cursors.Default;
 	}
 
-	internal unsafe static void we(sbyte* accountID, [MarshalAs(UnmanagedType.U1)] bool modal)
+	internal unsafe static void ShowAccountMaintenance(sbyte* accountID, [MarshalAs(UnmanagedType.U1)] bool modal)
 	{
 		LaunchMaintenanceWindow(DialogID.maintAccount, accountID, modal, 16);
 	}
 
-	internal unsafe static void wf(sbyte* employeeID, [MarshalAs(UnmanagedType.U1)] bool modal)
+	internal unsafe static void ShowEmployeeMaintenance(sbyte* employeeID, [MarshalAs(UnmanagedType.U1)] bool modal)
 	{
 		LaunchMaintenanceWindow(DialogID.maintEmployee, employeeID, modal, 21);
 	}
@@ -208,7 +208,7 @@ internal partial class Module1
 	/// It needs a level above 3 for both employee profile and payroll setup, while the two-argument
 	/// overload checks nothing.
 	/// </summary>
-	internal unsafe static void wf(sbyte* employeeID, [MarshalAs(UnmanagedType.U1)] bool modal, int tab)
+	internal unsafe static void ShowEmployeeMaintenance(sbyte* employeeID, [MarshalAs(UnmanagedType.U1)] bool modal, int tab)
 	{
 		if (3 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atEmpProfileAccess) && 3 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atPayrollSetupAccess))
 		{
@@ -261,7 +261,7 @@ internal partial class Module1
 		Cursor.Current = Cursors.Default;
 	}
 
-	internal unsafe static void wg(sbyte* vendorID, [MarshalAs(UnmanagedType.U1)] bool modal)
+	internal unsafe static void ShowVendorMaintenance(sbyte* vendorID, [MarshalAs(UnmanagedType.U1)] bool modal)
 	{
 		// Every check here denies on level 0 and opens the window on any higher level.
 		if (0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atVendorsEntry))
@@ -272,7 +272,7 @@ internal partial class Module1
 		ShowMessageDialog(6595, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 	}
 
-	internal unsafe static void wh(sbyte* costcodeID, [MarshalAs(UnmanagedType.U1)] bool modal)
+	internal unsafe static void ShowCostCodeMaintenance(sbyte* costcodeID, [MarshalAs(UnmanagedType.U1)] bool modal)
 	{
 		if (0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atCostCodesEdit))
 		{
@@ -282,7 +282,7 @@ internal partial class Module1
 		ShowMessageDialog(6595, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 	}
 
-	internal unsafe static void wi(sbyte* phaseID, [MarshalAs(UnmanagedType.U1)] bool modal)
+	internal unsafe static void ShowPhaseMaintenance(sbyte* phaseID, [MarshalAs(UnmanagedType.U1)] bool modal)
 	{
 		if (0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atCostCodesEdit))
 		{
@@ -292,7 +292,7 @@ internal partial class Module1
 		ShowMessageDialog(6595, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 	}
 
-	internal unsafe static void wj(sbyte* jobID, [MarshalAs(UnmanagedType.U1)] bool modal)
+	internal unsafe static void ShowJobMaintenance(sbyte* jobID, [MarshalAs(UnmanagedType.U1)] bool modal)
 	{
 		if (0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atCostCodesEdit))
 		{
@@ -302,7 +302,7 @@ internal partial class Module1
 		ShowMessageDialog(6595, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 	}
 
-	internal unsafe static void wk(sbyte* jobID, [MarshalAs(UnmanagedType.U1)] bool modal)
+	internal unsafe static void ShowPurchaseOrderMaintenance(sbyte* jobID, [MarshalAs(UnmanagedType.U1)] bool modal)
 	{
 		if (0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atCostCodesEdit))
 		{
@@ -314,7 +314,7 @@ internal partial class Module1
 		ShowMessageDialog(6595, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 	}
 
-	internal unsafe static void wl(sbyte* customerID, [MarshalAs(UnmanagedType.U1)] bool modal)
+	internal unsafe static void ShowCustomerMaintenance(sbyte* customerID, [MarshalAs(UnmanagedType.U1)] bool modal)
 	{
 		if (0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atCustomersEntry))
 		{
@@ -324,7 +324,7 @@ internal partial class Module1
 		ShowMessageDialog(6595, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 	}
 
-	internal unsafe static void wm(sbyte* taxID, [MarshalAs(UnmanagedType.U1)] bool modal)
+	internal unsafe static void ShowPayrollTaxMaintenance(sbyte* taxID, [MarshalAs(UnmanagedType.U1)] bool modal)
 	{
 		if (0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atPayrollSetupAccess))
 		{
@@ -341,7 +341,7 @@ internal partial class Module1
 	/// as fifteen consecutive 4-byte slots each, so every one of them must point to at least 60
 	/// bytes of slot storage.
 	/// </summary>
-	internal unsafe static void wn(sbyte* taxID, [MarshalAs(UnmanagedType.U1)] bool modal, ATL.ba* formula, ATL.ba* greaterData, ATL.ba* minData, ATL.ba* percentageData)
+	internal unsafe static void ShowFormulaEditor(sbyte* taxID, [MarshalAs(UnmanagedType.U1)] bool modal, ATL.ba* formula, ATL.ba* greaterData, ATL.ba* minData, ATL.ba* percentageData)
 	{
 		if (0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atPayrollSetupAccess))
 		{
@@ -439,7 +439,7 @@ internal partial class Module1
 		ShowMessageDialog(6595, (int)MessageBoxIcon.Exclamation, (int)Sage.Framework.EFT.MessageBoxExButtons.Help);
 	}
 
-	internal unsafe static void wo(sbyte* taxID, [MarshalAs(UnmanagedType.U1)] bool modal)
+	internal unsafe static void ShowBeginningPayrollTaxMaintenance(sbyte* taxID, [MarshalAs(UnmanagedType.U1)] bool modal)
 	{
 		if (0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atPayrollSetupAccess))
 		{
@@ -452,7 +452,7 @@ internal partial class Module1
 	/// <summary>
 	/// Opens employee settings for users whose profile access level is above 3.
 	/// </summary>
-	internal static void wp()
+	internal static void ShowEmployeeSettings()
 	{
 		try
 		{
@@ -486,7 +486,7 @@ internal partial class Module1
 	/// Payroll reclassification needs a level above 3 for both employee profile and payroll setup
 	/// access.
 	/// </summary>
-	internal static void wq()
+	internal static void RunPayrollReclassification()
 	{
 		try
 		{
@@ -521,7 +521,7 @@ internal partial class Module1
 	/// wizard as the string "True" or "False", and it also chooses which selection is copied back
 	/// into the 9-byte ID buffer.
 	/// </summary>
-	internal unsafe static void wr(sbyte* ID, [MarshalAs(UnmanagedType.U1)] bool isCode, [MarshalAs(UnmanagedType.U1)] bool modal)
+	internal unsafe static void ShowSalesTaxWizard(sbyte* ID, [MarshalAs(UnmanagedType.U1)] bool isCode, [MarshalAs(UnmanagedType.U1)] bool modal)
 	{
 		try
 		{
@@ -579,7 +579,7 @@ internal partial class Module1
 	/// The cash flow view needs every permission listed below. If CashFlowPostFirst returns false,
 	/// the method returns without showing anything and without changing the cursor.
 	/// </summary>
-	internal unsafe static void ws(sbyte* ID, [MarshalAs(UnmanagedType.U1)] bool modal)
+	internal unsafe static void ShowCashFlowView(sbyte* ID, [MarshalAs(UnmanagedType.U1)] bool modal)
 	{
 		// This denial uses message 25390, not the 6595 used by the other permission checks.
 		if (0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atBatchRecurringCashFlowTransaction) && 0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atBankAccountTransferMoneyAndDataEntryDefault) && 0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atBankAccountTransfer) && 0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atBankAccountVoidCheck) && 0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atBankAccountEnterCreditCardCharge) && 0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atBankAccountEnterCreditCardRefund) && 0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atBankAccountEnterInterest) && 0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atBankAccountEnterOtherCashFlowTransactions) && 0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atBankAccountMakeGeneralJournalEntry) && 0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atBankAccountCashManagerAccess) && 0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atGeneralJournalEntry) && 0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atBankAccountEnterDeposit) && 0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atBankAccountEnterMiscellaneousCash) && 0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atBankAccountMakeUndepositedFundsDeposit))
@@ -645,7 +645,7 @@ internal partial class Module1
 	/// a type with no case below, leaves the arguments null. Nothing is copied back, even when the
 	/// window is modal.
 	/// </summary>
-	internal unsafe static void wt(sbyte* ID, [MarshalAs(UnmanagedType.U1)] bool modal, CManagedView.IDParameterType eWhatTypeIs)
+	internal unsafe static void ShowTimeTicketEntry(sbyte* ID, [MarshalAs(UnmanagedType.U1)] bool modal, CManagedView.IDParameterType eWhatTypeIs)
 	{
 		if (0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atServiceJobTicketEntry))
 		{
@@ -741,10 +741,10 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Expense ticket twin of wt: the argument packing is the same, but it opens the expense ticket
+	/// Expense ticket twin of ShowTimeTicketEntry: the argument packing is the same, but it opens the expense ticket
 	/// entry window instead.
 	/// </summary>
-	internal unsafe static void wu(sbyte* ID, [MarshalAs(UnmanagedType.U1)] bool modal, CManagedView.IDParameterType eWhatTypeIs)
+	internal unsafe static void ShowExpenseTicketEntry(sbyte* ID, [MarshalAs(UnmanagedType.U1)] bool modal, CManagedView.IDParameterType eWhatTypeIs)
 	{
 		if (0 < (int)CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.atServiceJobTicketEntry))
 		{

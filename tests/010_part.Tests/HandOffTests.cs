@@ -63,7 +63,7 @@ namespace MFCNet.Tests
             {
                 int before = Application.OpenForms.Count;
                 Func<string> said = AnswerNextMessageBox();
-                Call("wg", "BAKER", false);
+                Call("ShowVendorMaintenance", "BAKER", false);
                 Assert.Equal(Sage.Zenvato.Common.ResourceManager.Instance.GetString("6595") ?? string.Empty, said());
                 Assert.Equal(before, Application.OpenForms.Count);
             }
@@ -196,7 +196,7 @@ namespace MFCNet.Tests
             IntPtr folder = Pointer(Call("abi", name));
             Assert.Equal("Bellwether Garden Supply", Marshal.PtrToStringAnsi(name));
             Assert.Equal("/data/bellwether/", Marshal.PtrToStringAnsi(folder));
-            Assert.True((bool)Call("wc"));
+            Assert.True((bool)Call("GetUseLocalLogin"));
         }
 
         // Passwords the native log-in hands over: a new salt is written back for the hash, and the

@@ -200,7 +200,7 @@ namespace Welvivio.Tests
                 timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != frame).ToList().ForEach(f => { opened = (f as Sage.Zenvato.UI.CashFlow.CashFlowEditView)?.SDE.Text ?? opened; f.Close(); });
                 timer.Start();
                 IntPtr id = Marshal.StringToHGlobalAnsi("CF-1");
-                Assembly.Load("MFCNet").GetType("Module1", true).GetMethod("ws", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { id, true });
+                Assembly.Load("MFCNet").GetType("Module1", true).GetMethod("ShowCashFlowView", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { id, true });
                 Marshal.FreeHGlobal(id);
                 timer.Dispose();
             });

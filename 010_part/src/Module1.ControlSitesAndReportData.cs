@@ -389,7 +389,7 @@ internal partial class Module1 {
         // The handle slot sits 128 bytes into the native window object. This offset must match the
         // layout used by aax.
         control = (bt*)((nint)thisCMFCNetWnd + 128);
-        if ((object)vr(control) != null) {
+        if ((object)HostedFormHandle_Get(control) != null) {
             dRet = 1;
         }
         else {
@@ -402,12 +402,12 @@ internal partial class Module1 {
         bt* control;
         Control managedControl;
         control = (bt*)((nint)thisCMFCNetWnd + 128);
-        if ((object)vr(control) != null) {
-            // The control is hidden before the slot is cleared, because after vs(control, null) it
+        if ((object)HostedFormHandle_Get(control) != null) {
+            // The control is hidden before the slot is cleared, because after HostedFormHandle_Assign(control, null) it
             // can no longer be reached from here.
-            managedControl = (Control)vq(control);
+            managedControl = (Control)HostedFormHandle_Deref(control);
             managedControl.Visible = false;
-            vs(control, null);
+            HostedFormHandle_Assign(control, null);
             // The int at offset 32 is passed to InvalidateRect as the window handle. The last
             // argument 1 erases the background, so the area the control covered is repainted.
             InvalidateRect((HWND__*)*(int*)((nint)thisCMFCNetWnd + 32), null, 1);

@@ -9,7 +9,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe void qh(ai* m)
+    internal static unsafe void EventsHandle_Destruct(ai* m)
     {
         // The GCHandle value is kept as a 32-bit int in the first four bytes of the slot, so this
         // code assumes a 32-bit process.
@@ -19,7 +19,7 @@ internal partial class Module1
         *(int*)m = 0;
     }
 
-    internal static unsafe void qi(std.ah* m, AttachmentInfo* o)
+    internal static unsafe void AttachmentVector_PushBack(std.ah* m, AttachmentInfo* o)
     {
         int* p1;
         uint r;
@@ -52,7 +52,7 @@ internal partial class Module1
           return 0x7fffffff;
     }
 
-    internal static unsafe uint qy(std.ah* m, uint _Newsize)
+    internal static unsafe uint AttachmentVector_CalculateGrowth(std.ah* m, uint _Newsize)
     {
         uint capacity;
         uint half;
@@ -71,7 +71,7 @@ internal partial class Module1
         return result>_Newsize ? result : _Newsize;
     }
 
-    internal static unsafe AttachmentInfo* ra(std.am* m, uint _Count)
+    internal static unsafe AttachmentInfo* AttachmentAllocator_Allocate(std.am* m, uint _Count)
     {
         uint _Bytes;
         void* p;
@@ -80,10 +80,10 @@ internal partial class Module1
         if (_Count > 0x5555555)
             _Throw_bad_array_new_length();
         _Bytes = _Count * 48;
-        // Blocks of 4096 bytes or more go through rj, which aligns them. Smaller blocks come
+        // Blocks of 4096 bytes or more go through AllocateAlignedBlock, which aligns them. Smaller blocks come
         // straight from new, and a zero count yields null without allocating.
         if (_Bytes >= 0x1000)
-            p = rj(_Bytes);
+            p = AllocateAlignedBlock(_Bytes);
         else if (_Bytes != 0)
             p = (void*)@new(_Bytes);
         else
@@ -91,12 +91,12 @@ internal partial class Module1
         return (AttachmentInfo*)p;
     }
 
-    internal static unsafe uint re(std.aj* m, uint _Newsize)
+    internal static unsafe uint AttachmentListItemVector_CalculateGrowth(std.aj* m, uint _Newsize)
     {
         uint capacity;
         uint half;
         uint result;
-        // This works like qy but with 272-byte elements. 15790320 (0xF0F0F0) is the cap because
+        // This works like AttachmentVector_CalculateGrowth but with 272-byte elements. 15790320 (0xF0F0F0) is the cap because
         // 0xF0F0F0 * 272 = 0xFFFFFF00, which is the last count that fits in 32 bits.
         capacity = (uint)((*(int*)((byte*)m + 8) - *(int*)m) / 272);
         half = capacity >> 1;
@@ -110,16 +110,16 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe AttachmentListItem* rg(std.an* m, uint _Count)
+    internal static unsafe AttachmentListItem* AttachmentListItemAllocator_Allocate(std.an* m, uint _Count)
     {
         uint _Bytes;
         void* p;
-        // This is the same overflow guard as in ra, using the 272-byte element size.
+        // This is the same overflow guard as in AttachmentAllocator_Allocate, using the 272-byte element size.
         if (_Count > 0xf0f0f0)
             _Throw_bad_array_new_length();
         _Bytes = _Count * 272;
         if (_Bytes >= 0x1000)
-            p = rj(_Bytes);
+            p = AllocateAlignedBlock(_Bytes);
         else if (_Bytes != 0)
             p = (void*)@new(_Bytes);
         else
@@ -127,7 +127,7 @@ internal partial class Module1
         return (AttachmentListItem*)p;
     }
 
-    internal static unsafe void* rj(uint _Bytes)
+    internal static unsafe void* AllocateAlignedBlock(uint _Bytes)
     {
         // This over-allocates and returns a 32-byte-aligned pointer. The raw pointer is stored in
         // the four bytes just before the aligned block so the block can later be freed through the
@@ -156,7 +156,7 @@ internal partial class Module1
         return null;
     }
 
-    internal static unsafe AttachmentListItem* rl(AttachmentListItem* _First, AttachmentListItem* _Last, AttachmentListItem* _Dest, std.an* _Al)
+    internal static unsafe AttachmentListItem* MoveAttachmentListItems(AttachmentListItem* _First, AttachmentListItem* _Last, AttachmentListItem* _Dest, std.an* _Al)
     {
         int _Sz;
         // memmove is used rather than memcpy so the source and destination ranges may overlap.
@@ -166,7 +166,7 @@ internal partial class Module1
         return (AttachmentListItem*)(_Sz / 272 * 272 + (int)_Dest);
     }
 
-    internal static unsafe void rn(CObject* m, CDumpContext* dc)
+    internal static unsafe void CObject_Dump(CObject* m, CDumpContext* dc)
     {
     }
 
@@ -174,7 +174,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void rp(CObject* m, CArchive* ar)
+    internal static unsafe void CObject_Serialize(CObject* m, CArchive* ar)
     {
     }
 
@@ -182,7 +182,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void rr(void* p)
+    internal static unsafe void OperatorDelete(void* p)
     {
         delete(p);
     }
@@ -196,7 +196,7 @@ internal partial class Module1
           return m;
     }
 
-    internal static unsafe _bstr_t* rt(_bstr_t* m, sbyte* s)
+    internal static unsafe _bstr_t* BstrT_Construct(_bstr_t* m, sbyte* s)
     {
         _bstr_t.Data_t* _Data;
         bool _Success;
@@ -235,7 +235,7 @@ internal partial class Module1
         return m;
     }
 
-    internal static unsafe void ru(_bstr_t* m)
+    internal static unsafe void BstrT_Destruct(_bstr_t* m)
     {
         uint data;
         data = (uint)*(int*)m;
@@ -246,7 +246,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void rw(_bstr_t.Data_t* m)
+    internal static unsafe void BstrTData_Free(_bstr_t.Data_t* m)
     {
         uint wideStr;
         uint narrowStr;
@@ -266,7 +266,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe _variant_t* rx(_variant_t* m, tagVARIANT* varSrc)
+    internal static unsafe _variant_t* VariantT_Construct(_variant_t* m, tagVARIANT* varSrc)
     {
         int hr;
         // The destination is initialised first so that VariantCopy sees an empty variant rather
@@ -280,12 +280,12 @@ internal partial class Module1
         return m;
     }
 
-    internal static unsafe void ry(_variant_t* m)
+    internal static unsafe void VariantT_Destruct(_variant_t* m)
     {
         VariantClear((tagVARIANT*)m);
     }
 
-    internal static unsafe void sf(CAdvisorAccess.BookMarkedHistory* m)
+    internal static unsafe void BookMarkedHistory_Destruct(CAdvisorAccess.BookMarkedHistory* m)
     {
         DestroyString((ATL.ba*)((byte*)m + 121));
     }
@@ -310,7 +310,7 @@ internal partial class Module1
             _Throw_bad_array_new_length();
         _Bytes = _Count * 136;
         if (_Bytes >= 0x1000)
-            p = rj(_Bytes);
+            p = AllocateAlignedBlock(_Bytes);
         else if (_Bytes != 0)
             p = (void*)@new(_Bytes);
         else
@@ -323,35 +323,35 @@ internal partial class Module1
           return (CWinApp*)*(int*)((byte*)AfxGetModuleState() + 4);
     }
 
-    internal static unsafe int ss(CWnd* m, uint message, uint wParam, int lParam)
+    internal static unsafe int CWnd_PostMessage(CWnd* m, uint message, uint wParam, int lParam)
     {
           // The window handle is read from offset 32. PostMessageA queues the message and returns
           // without waiting for it to be handled.
           return PostMessageA((HWND__*)*(int*)((byte*)m + 32), message, wParam, lParam);
     }
 
-    internal static unsafe CBroadcastTransactionsManager* st(CBroadcastTransactionsManager* m, CBroadcastTransactionsManager* source)
+    internal static unsafe CBroadcastTransactionsManager* CBroadcastTransactionsManager_CopyFrom(CBroadcastTransactionsManager* m, CBroadcastTransactionsManager* source)
     {
           return m;
     }
-    internal static unsafe CBroadcastTransactionsManager* su(CBroadcastTransactionsManager* m)
+    internal static unsafe CBroadcastTransactionsManager* CBroadcastTransactionsManager_Construct(CBroadcastTransactionsManager* m)
     {
           return m;
     }
 
-    internal static unsafe void sv(CBroadcastTransactionsManager* m)
+    internal static unsafe void CBroadcastTransactionsManager_Destruct(CBroadcastTransactionsManager* m)
     {
     }
     internal static unsafe void sw(HWND__* parentHwnd)
     {
     }
 
-    internal static unsafe DataReadyInfo* tb(DataReadyInfo* m)
+    internal static unsafe DataReadyInfo* DataReadyInfo_Construct(DataReadyInfo* m)
     {
         *(bool*)m = false;
         return m;
     }
-    internal static unsafe DataReadyInfo* are(DataReadyInfo* m, DataReadyInfo* source)
+    internal static unsafe DataReadyInfo* DataReadyInfo_CopyFrom(DataReadyInfo* m, DataReadyInfo* source)
     {
         *(byte*)m = *(byte*)source;
         return m;
@@ -362,7 +362,7 @@ internal partial class Module1
           return GetThisClass();
     }
 
-    internal static void tk()
+    internal static void ForceFullGCRun()
     {
         System.GC.Collect();
     }
@@ -372,7 +372,7 @@ internal partial class Module1
           return GetThisClass();
     }
 
-    internal static unsafe void tr(CBudgetsViewBridge* m, sbyte* budgetID, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe void CBudgetsViewBridge_StartBudgetsWindow(CBudgetsViewBridge* m, sbyte* budgetID, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         bool modal)
     {
         Sage.Zenvato.UI.ZenvatoForm b;
@@ -381,7 +381,7 @@ internal partial class Module1
         p = (CBudgetsViewBridge*)((byte*)m + 4);
         // A new window is opened only when no events object is held. Calling this again while a
         // window is tracked does nothing.
-        if (tu((ai*)p)==null)
+        if (EventsHandle_Get((ai*)p)==null)
         {
             // A null or empty budget ID both open the window without a specific budget.
             if (budgetID!=null&&*budgetID!='\0')
@@ -390,16 +390,16 @@ internal partial class Module1
                 b = Sage.Zenvato.UI.Budgeting.BudgetsController.StartBudgetsWindow(modal);
             // The handle keeps the events object alive, together with its form and the bridge
             // pointer, until the handle's target is replaced or the handle is freed.
-            tv((ai*)p, new BudgetsViewEvents(b, m));
+            EventsHandle_Assign((ai*)p, new BudgetsViewEvents(b, m));
         }
     }
 
-    internal static unsafe void ts(CBudgetsViewBridge* m)
+    internal static unsafe void CBudgetsViewBridge_CloseWindow(CBudgetsViewBridge* m)
     {
         object LObj;
         CBudgetsViewBridge* p;
         p = (CBudgetsViewBridge*)((byte*)m + 4);
-        LObj = tu((ai*)p);
+        LObj = EventsHandle_Get((ai*)p);
         if (LObj!=null)
         {
             try
@@ -417,13 +417,13 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool tt(CBudgetsViewBridge* m, DataReadyInfo* DataReadyArg)
+    internal static unsafe bool CBudgetsViewBridge_SignalDataReady(CBudgetsViewBridge* m, DataReadyInfo* DataReadyArg)
     {
         bool LResult;
         object LObj;
         CBudgetsViewBridge* p;
         p = (CBudgetsViewBridge*)((byte*)m + 4);
-        LObj = tu((ai*)p);
+        LObj = EventsHandle_Get((ai*)p);
         LResult = false;
         if (LObj!=null)
         {
@@ -446,7 +446,7 @@ internal partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe object tu(ai* m)
+    internal static unsafe object EventsHandle_Get(ai* m)
     {
         // This is a read-only lookup. It returns null when the handle's target was never set or
         // has been cleared.
@@ -457,7 +457,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe ai* tv(ai* m, object t)
+    internal static unsafe ai* EventsHandle_Assign(ai* m, object t)
     {
         System.IntPtr t0 = new System.IntPtr(*(int*)m);
         System.Runtime.InteropServices.GCHandle t1 = (System.Runtime.InteropServices.GCHandle)t0;
@@ -466,7 +466,7 @@ internal partial class Module1
         return m;
     }
 
-    internal static unsafe void tz(CConversionLog* m, ATL.ba* userLogFileName)
+    internal static unsafe void CConversionLog_Open(CConversionLog* m, ATL.ba* userLogFileName)
     {
         // This creates or opens the shared master log using the path or name passed in. The
         // Instance calls below depend on it having been called first.
@@ -474,17 +474,17 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool ua(CConversionLog* m, ATL.ba* tableName)
+    internal static unsafe bool CConversionLog_WriteAdjustmentsToUserLog(CConversionLog* m, ATL.ba* tableName)
     {
           return Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.WriteAdjustmentsToUserLog(new string(GetString((ATL.bb*)tableName)));
     }
 
-    internal static unsafe void ub(CConversionLog* m)
+    internal static unsafe void CConversionLog_NoteDecimalAdjustment(CConversionLog* m)
     {
         Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.NoteDecimalAdjustment();
     }
 
-    internal static unsafe void uc(CConversionLog* m)
+    internal static unsafe void CConversionLog_NoteDateAdjustment(CConversionLog* m)
     {
         Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.NoteDateAdjustment();
     }
@@ -499,7 +499,7 @@ internal partial class Module1
         Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.Instance.WriteToUserLog(new string(GetString((ATL.bb*)text)));
     }
 
-    internal static unsafe void uf(CConversionLog* m)
+    internal static unsafe void CConversionLog_Close(CConversionLog* m)
     {
         // All logs are closed before the shared instance is deleted, so no writes are left pending
         // when the instance goes away.
@@ -507,32 +507,32 @@ internal partial class Module1
         Sage.Zenvato.DataAccess.Conversion.ConversionMasterLog.DeleteInstance();
     }
 
-    internal static unsafe AFX_MSGMAP* uh(CDashboardWnd* m)
+    internal static unsafe AFX_MSGMAP* CDashboardWnd_GetMessageMap(CDashboardWnd* m)
     {
           return GetDashboardMessageMap();
     }
 
-    internal static void ul()
+    internal static void LaunchOpenCompanyStatusWindow()
     {
         Sage.Zenvato.UI.Dashboard.NavMgr.LaunchOpenCompanyStatusWindow();
     }
 
-    internal static void um()
+    internal static void CloseOpenCompanyStatusWindow()
     {
         Sage.Zenvato.UI.Dashboard.NavMgr.CloseOpenCompanyStatusWindow();
     }
 
-    internal static unsafe void up(CDashboardWnd* m)
+    internal static unsafe void CDashboardWnd_Hide(CDashboardWnd* m)
     {
         // Passing false keeps the NavMgr alive but hidden with its panels unloaded. The start menu
         // is always disposed.
-        uw(m, false);
-        ux(m);
+        CDashboardWnd_ReleaseNavMgr(m, false);
+        CDashboardWnd_DisposeStartmenu(m);
         aax((CMFCNetWnd*)m);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool uq(CDashboardWnd* m)
+    internal static unsafe bool CDashboardWnd_CreateHostedForm(CDashboardWnd* m)
     {
         CDashboardWnd* LP;
         // The int at offset 140 selects what the window hosts: 0 means the NavMgr dashboard and 1
@@ -543,190 +543,190 @@ internal partial class Module1
             LP = (CDashboardWnd*)((byte*)m + 132);
             // An existing NavMgr is reused. A new one is created only when the slot is empty, and
             // either way it starts hidden.
-            if (vm((bs*)LP)==null)
-                vs((bt*)((byte*)m + 128), vm(vn((bs*)LP, new Sage.Zenvato.UI.Dashboard.NavMgr())));
+            if (NavMgrHandle_Get((bs*)LP)==null)
+                HostedFormHandle_Assign((bt*)((byte*)m + 128), NavMgrHandle_Get(NavMgrHandle_Assign((bs*)LP, new Sage.Zenvato.UI.Dashboard.NavMgr())));
             else
-                vs((bt*)((byte*)m + 128), vm((bs*)LP));
-            ((System.Windows.Forms.Control)vl((bs*)LP)).Visible = false;
+                HostedFormHandle_Assign((bt*)((byte*)m + 128), NavMgrHandle_Get((bs*)LP));
+            ((System.Windows.Forms.Control)NavMgrHandle_Deref((bs*)LP)).Visible = false;
             break;
         case 1:
             // A new Startmenu is created on every call and replaces any earlier one in the slot
             // without disposing it first.
-            vs((bt*)((byte*)m + 128), vh(vi((br*)((byte*)m + 136), new Sage.Zenvato.UI.Dashboard.Startmenu())));
+            HostedFormHandle_Assign((bt*)((byte*)m + 128), StartmenuHandle_Get(StartmenuHandle_Assign((br*)((byte*)m + 136), new Sage.Zenvato.UI.Dashboard.Startmenu())));
             break;
         }
         // The return value reports whether a hosted form is set after the switch, not whether a
         // new one was created.
-        return (vr((bt*)((byte*)m + 128))!=null);
+        return (HostedFormHandle_Get((bt*)((byte*)m + 128))!=null);
     }
 
-    internal static unsafe void ur(CDashboardWnd* m)
+    internal static unsafe void CDashboardWnd_OnDestroy(CDashboardWnd* m)
     {
         // This fully disposes both hosted objects before the base window handling runs.
-        uw(m, true);
-        ux(m);
+        CDashboardWnd_ReleaseNavMgr(m, true);
+        CDashboardWnd_DisposeStartmenu(m);
         Default((CWnd*)m);
     }
 
-    internal static unsafe void us(CDashboardWnd* m, int x, int y)
+    internal static unsafe void CDashboardWnd_OnMove(CDashboardWnd* m, int x, int y)
     {
         // Host events are forwarded only while a hosted form is set.
-        if (vr((bt*)((byte*)m + 128))!=null)
-            vq((bt*)((byte*)m + 128)).OnHostMoved(x, y);
+        if (HostedFormHandle_Get((bt*)((byte*)m + 128))!=null)
+            HostedFormHandle_Deref((bt*)((byte*)m + 128)).OnHostMoved(x, y);
     }
 
-    internal static unsafe void ut(CDashboardWnd* m, uint nState, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe void CDashboardWnd_OnActivate(CDashboardWnd* m, uint nState, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         bool bMinimized)
     {
-        if (vr((bt*)((byte*)m + 128))!=null)
-            vq((bt*)((byte*)m + 128)).OnHostActivated(nState, bMinimized);
+        if (HostedFormHandle_Get((bt*)((byte*)m + 128))!=null)
+            HostedFormHandle_Deref((bt*)((byte*)m + 128)).OnHostActivated(nState, bMinimized);
     }
 
-    internal static unsafe void uu(CDashboardWnd* m)
+    internal static unsafe void CDashboardWnd_OnMinimize(CDashboardWnd* m)
     {
-        if (vr((bt*)((byte*)m + 128))!=null)
-            vq((bt*)((byte*)m + 128)).OnHostMinimize();
+        if (HostedFormHandle_Get((bt*)((byte*)m + 128))!=null)
+            HostedFormHandle_Deref((bt*)((byte*)m + 128)).OnHostMinimize();
     }
 
-    internal static unsafe int uv(CDashboardWnd* m)
+    internal static unsafe int CDashboardWnd_DestroyWindow(CDashboardWnd* m)
     {
-        uw(m, true);
-        ux(m);
+        CDashboardWnd_ReleaseNavMgr(m, true);
+        CDashboardWnd_DisposeStartmenu(m);
         return DestroyWindow((CWnd*)m);
     }
 
-    internal static unsafe void uw(CDashboardWnd* m, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe void CDashboardWnd_ReleaseNavMgr(CDashboardWnd* m, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         bool bDestroy)
     {
         CDashboardWnd* LP;
         LP = (CDashboardWnd*)((byte*)m + 132);
-        if (vm((bs*)LP)!=null)
+        if (NavMgrHandle_Get((bs*)LP)!=null)
         {
             if (!bDestroy)
             {
                 // When not destroying, the NavMgr is kept so the dashboard can be shown again
                 // without rebuilding it.
-                vl((bs*)LP).UnloadPanels();
-                ((System.Windows.Forms.Control)vl((bs*)LP)).Hide();
+                NavMgrHandle_Deref((bs*)LP).UnloadPanels();
+                ((System.Windows.Forms.Control)NavMgrHandle_Deref((bs*)LP)).Hide();
             }
             else
             {
                 Sage.Zenvato.UI.Dashboard.NavMgr LItem;
-                LItem = vm((bs*)LP);
+                LItem = NavMgrHandle_Get((bs*)LP);
                 // The handle target is cleared after Dispose so later checks see no NavMgr.
                 if (LItem!=null)
                     ((System.IDisposable)LItem).Dispose();
-                vn((bs*)LP, null);
+                NavMgrHandle_Assign((bs*)LP, null);
             }
         }
     }
 
-    internal static unsafe void ux(CDashboardWnd* m)
+    internal static unsafe void CDashboardWnd_DisposeStartmenu(CDashboardWnd* m)
     {
         CDashboardWnd* LP;
         LP = (CDashboardWnd*)((byte*)m + 136);
-        if (vh((br*)LP)!=null)
+        if (StartmenuHandle_Get((br*)LP)!=null)
         {
             Sage.Zenvato.UI.Dashboard.Startmenu LItem;
-            LItem = vh((br*)LP);
+            LItem = StartmenuHandle_Get((br*)LP);
             if (LItem!=null)
                 ((System.IDisposable)LItem).Dispose();
-            vi((br*)LP, null);
+            StartmenuHandle_Assign((br*)LP, null);
         }
     }
 
-    internal static unsafe void uy(CDashboardWnd* m, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe void CDashboardWnd_RefreshData(CDashboardWnd* m, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         bool bForceRefresh)
     {
         CDashboardWnd* LP;
         LP = (CDashboardWnd*)((byte*)m + 132);
         // Refresh, print and cancel act only on a NavMgr that exists and is currently visible.
         // Otherwise they do nothing, and the bool queries return false.
-        if (vm((bs*)LP)!=null&&((System.Windows.Forms.Control)vl((bs*)LP)).Visible)
-            vl((bs*)LP).RefreshData(bForceRefresh);
+        if (NavMgrHandle_Get((bs*)LP)!=null&&((System.Windows.Forms.Control)NavMgrHandle_Deref((bs*)LP)).Visible)
+            NavMgrHandle_Deref((bs*)LP).RefreshData(bForceRefresh);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool uz(CDashboardWnd* m)
+    internal static unsafe bool CDashboardWnd_CanCurrentPanelPrint(CDashboardWnd* m)
     {
         bool LResult;
         CDashboardWnd* LP;
         LResult = false;
         LP = (CDashboardWnd*)((byte*)m + 132);
-        if (vm((bs*)LP)!=null&&((System.Windows.Forms.Control)vl((bs*)LP)).Visible)
-            LResult = vl((bs*)LP).CanCurrentPanelPrint();
+        if (NavMgrHandle_Get((bs*)LP)!=null&&((System.Windows.Forms.Control)NavMgrHandle_Deref((bs*)LP)).Visible)
+            LResult = NavMgrHandle_Deref((bs*)LP).CanCurrentPanelPrint();
         return LResult;
     }
 
-    internal static unsafe void va(CDashboardWnd* m)
+    internal static unsafe void CDashboardWnd_CancelRefreshData(CDashboardWnd* m)
     {
         CDashboardWnd* LP;
         LP = (CDashboardWnd*)((byte*)m + 132);
-        if (vm((bs*)LP)!=null&&((System.Windows.Forms.Control)vl((bs*)LP)).Visible)
-            vl((bs*)LP).CancelRefreshData();
+        if (NavMgrHandle_Get((bs*)LP)!=null&&((System.Windows.Forms.Control)NavMgrHandle_Deref((bs*)LP)).Visible)
+            NavMgrHandle_Deref((bs*)LP).CancelRefreshData();
     }
 
-    internal static unsafe void vb(CDashboardWnd* m, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe void CDashboardWnd_PrintCurrentPanel(CDashboardWnd* m, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         bool bPreview)
     {
         CDashboardWnd* LP;
         LP = (CDashboardWnd*)((byte*)m + 132);
-        if (vm((bs*)LP)!=null&&((System.Windows.Forms.Control)vl((bs*)LP)).Visible)
-            vl((bs*)LP).PrintCurrentPanel(bPreview);
+        if (NavMgrHandle_Get((bs*)LP)!=null&&((System.Windows.Forms.Control)NavMgrHandle_Deref((bs*)LP)).Visible)
+            NavMgrHandle_Deref((bs*)LP).PrintCurrentPanel(bPreview);
     }
 
-    internal static unsafe void vc(CDashboardWnd* m)
+    internal static unsafe void CDashboardWnd_PrintCurrentPanel2PDF(CDashboardWnd* m)
     {
         CDashboardWnd* LP;
         LP = (CDashboardWnd*)((byte*)m + 132);
-        if (vm((bs*)LP)!=null&&((System.Windows.Forms.Control)vl((bs*)LP)).Visible)
-            vl((bs*)LP).PrintCurrentPanel2PDF();
+        if (NavMgrHandle_Get((bs*)LP)!=null&&((System.Windows.Forms.Control)NavMgrHandle_Deref((bs*)LP)).Visible)
+            NavMgrHandle_Deref((bs*)LP).PrintCurrentPanel2PDF();
     }
 
-    internal static unsafe void vd(CDashboardWnd* m)
+    internal static unsafe void CDashboardWnd_InvalidateData(CDashboardWnd* m)
     {
         CDashboardWnd* LP;
         LP = (CDashboardWnd*)((byte*)m + 132);
         // Invalidate, the online-update notification and the status queries do not require the
         // dashboard to be visible.
-        if (vm((bs*)LP)!=null)
-            vl((bs*)LP).InvalidateData();
+        if (NavMgrHandle_Get((bs*)LP)!=null)
+            NavMgrHandle_Deref((bs*)LP).InvalidateData();
     }
 
-    internal static unsafe void ve(CDashboardWnd* m)
+    internal static unsafe void CDashboardWnd_SetNotificationForOnlineUpdates(CDashboardWnd* m)
     {
         CDashboardWnd* LP;
         LP = (CDashboardWnd*)((byte*)m + 132);
-        if (vm((bs*)LP)!=null)
-            vl((bs*)LP).SetNotificationForOnlineUpdates();
+        if (NavMgrHandle_Get((bs*)LP)!=null)
+            NavMgrHandle_Deref((bs*)LP).SetNotificationForOnlineUpdates();
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool vf(CDashboardWnd* m)
+    internal static unsafe bool CDashboardWnd_IsBusinessStatusTurnedOn(CDashboardWnd* m)
     {
         bool LResult;
         CDashboardWnd* LP;
         LResult = false;
         LP = (CDashboardWnd*)((byte*)m + 132);
-        if (vm((bs*)LP)!=null)
-            LResult = vl((bs*)LP).IsBusinessStatusTurnedOn();
+        if (NavMgrHandle_Get((bs*)LP)!=null)
+            LResult = NavMgrHandle_Deref((bs*)LP).IsBusinessStatusTurnedOn();
         return LResult;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool vg(CDashboardWnd* m)
+    internal static unsafe bool CDashboardWnd_IsLoaded(CDashboardWnd* m)
     {
         bool LResult;
         CDashboardWnd* LP;
         LResult = false;
         LP = (CDashboardWnd*)((byte*)m + 132);
-        if (vm((bs*)LP)!=null)
-            LResult = vl((bs*)LP).IsLoaded;
+        if (NavMgrHandle_Get((bs*)LP)!=null)
+            LResult = NavMgrHandle_Deref((bs*)LP).IsLoaded;
         return LResult;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Sage.Zenvato.UI.Dashboard.Startmenu vh(br* m)
+    internal static unsafe Sage.Zenvato.UI.Dashboard.Startmenu StartmenuHandle_Get(br* m)
     {
         System.IntPtr t0 = new System.IntPtr(*(int*)m);
         System.Runtime.InteropServices.GCHandle t = (System.Runtime.InteropServices.GCHandle)t0;
@@ -735,7 +735,7 @@ internal partial class Module1
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe br* vi(br* m, Sage.Zenvato.UI.Dashboard.Startmenu t)
+    internal static unsafe br* StartmenuHandle_Assign(br* m, Sage.Zenvato.UI.Dashboard.Startmenu t)
     {
         System.IntPtr t0 = new System.IntPtr(*(int*)m);
         System.Runtime.InteropServices.GCHandle t1 = (System.Runtime.InteropServices.GCHandle)t0;
@@ -745,7 +745,7 @@ internal partial class Module1
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void vj(br* m)
+    internal static unsafe void StartmenuHandle_Destruct(br* m)
     {
         System.IntPtr t0 = new System.IntPtr(*(int*)m);
         System.Runtime.InteropServices.GCHandle t = (System.Runtime.InteropServices.GCHandle)t0;
@@ -755,7 +755,7 @@ internal partial class Module1
 
     [System.Security.SecuritySafeCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe br* vk(br* m)
+    internal static unsafe br* StartmenuHandle_Construct(br* m)
     {
         // The handle is allocated with no target, so lookups return null until a target is set.
         System.IntPtr t = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
@@ -764,7 +764,7 @@ internal partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Sage.Zenvato.UI.Dashboard.NavMgr vl(bs* m)
+    internal static unsafe Sage.Zenvato.UI.Dashboard.NavMgr NavMgrHandle_Deref(bs* m)
     {
         System.IntPtr t0 = new System.IntPtr(*(int*)m);
         System.Runtime.InteropServices.GCHandle t = (System.Runtime.InteropServices.GCHandle)t0;
@@ -772,7 +772,7 @@ internal partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Sage.Zenvato.UI.Dashboard.NavMgr vm(bs* m)
+    internal static unsafe Sage.Zenvato.UI.Dashboard.NavMgr NavMgrHandle_Get(bs* m)
     {
         System.IntPtr t0 = new System.IntPtr(*(int*)m);
         System.Runtime.InteropServices.GCHandle t = (System.Runtime.InteropServices.GCHandle)t0;
@@ -781,7 +781,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe bs* vn(bs* m, Sage.Zenvato.UI.Dashboard.NavMgr t)
+    internal static unsafe bs* NavMgrHandle_Assign(bs* m, Sage.Zenvato.UI.Dashboard.NavMgr t)
     {
         System.IntPtr t0 = new System.IntPtr(*(int*)m);
         System.Runtime.InteropServices.GCHandle t1 = (System.Runtime.InteropServices.GCHandle)t0;
@@ -791,7 +791,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe void vo(bs* m)
+    internal static unsafe void NavMgrHandle_Destruct(bs* m)
     {
         System.IntPtr t0 = new System.IntPtr(*(int*)m);
         System.Runtime.InteropServices.GCHandle t = (System.Runtime.InteropServices.GCHandle)t0;
@@ -801,7 +801,7 @@ internal partial class Module1
 
     [System.Security.SecuritySafeCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe bs* vp(bs* m)
+    internal static unsafe bs* NavMgrHandle_Construct(bs* m)
     {
         System.IntPtr t = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)m = (int)t.ToPointer();
@@ -809,7 +809,7 @@ internal partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Sage.DALRONO.RALNONO.Framework.UI.BaseHostedForm vq(bt* m)
+    internal static unsafe Sage.DALRONO.RALNONO.Framework.UI.BaseHostedForm HostedFormHandle_Deref(bt* m)
     {
         System.IntPtr t0 = new System.IntPtr(*(int*)m);
         System.Runtime.InteropServices.GCHandle t = (System.Runtime.InteropServices.GCHandle)t0;
@@ -817,7 +817,7 @@ internal partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Sage.DALRONO.RALNONO.Framework.UI.BaseHostedForm vr(bt* m)
+    internal static unsafe Sage.DALRONO.RALNONO.Framework.UI.BaseHostedForm HostedFormHandle_Get(bt* m)
     {
         System.IntPtr t0 = new System.IntPtr(*(int*)m);
         System.Runtime.InteropServices.GCHandle t = (System.Runtime.InteropServices.GCHandle)t0;
@@ -826,7 +826,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe bt* vs(bt* m, Sage.DALRONO.RALNONO.Framework.UI.BaseHostedForm t)
+    internal static unsafe bt* HostedFormHandle_Assign(bt* m, Sage.DALRONO.RALNONO.Framework.UI.BaseHostedForm t)
     {
         System.IntPtr t0 = new System.IntPtr(*(int*)m);
         System.Runtime.InteropServices.GCHandle t1 = (System.Runtime.InteropServices.GCHandle)t0;
@@ -834,18 +834,18 @@ internal partial class Module1
         return m;
     }
 
-    internal static unsafe void vt(CWnd* m)
+    internal static unsafe void CWnd_Enable(CWnd* m)
     {
-        // The window handle is read from offset 32, the same offset ss uses.
+        // The window handle is read from offset 32, the same offset CWnd_PostMessage uses.
         EnableWindow((HWND__*)*(int*)((byte*)m + 32), 1);
     }
 
-    internal static unsafe void vu(CWnd* m)
+    internal static unsafe void CWnd_Disable(CWnd* m)
     {
         EnableWindow((HWND__*)*(int*)((byte*)m + 32), 0);
     }
 
-    internal static unsafe void vv(CWnd* m, CDataExchange* pDX)
+    internal static unsafe void CWnd_DoDataExchange(CWnd* m, CDataExchange* pDX)
     {
     }
 
@@ -858,7 +858,7 @@ internal partial class Module1
           return m;
     }
 
-    internal static ulong vx()
+    internal static ulong GetExtrapolatedServerTimeStamp()
     {
         // The extrapolated server UTC time minus the extrapolated server offset gives the value
         // that is converted to a timestamp.

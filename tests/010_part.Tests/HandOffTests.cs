@@ -81,39 +81,39 @@ namespace MFCNet.Tests
         public void DashboardWindowHostsTheNavMgr()
         {
             IntPtr wnd = Object(144);      // CDashboardWnd: hosted form at 128, NavMgr at 132, start menu at 136, mode at 140 (0: NavMgr)
-            Call("vp", wnd + 128);
-            Call("vp", wnd + 132);
-            Call("vk", wnd + 136);
+            Call("NavMgrHandle_Construct", wnd + 128);
+            Call("NavMgrHandle_Construct", wnd + 132);
+            Call("StartmenuHandle_Construct", wnd + 136);
 
-            Assert.True((bool)Call("uq", wnd));
-            var nav = (NavMgr)Call("vl", wnd + 132);
-            Assert.Same(nav, Call("vr", wnd + 128));
+            Assert.True((bool)Call("CDashboardWnd_CreateHostedForm", wnd));
+            var nav = (NavMgr)Call("NavMgrHandle_Deref", wnd + 132);
+            Assert.Same(nav, Call("HostedFormHandle_Get", wnd + 128));
             Assert.False(nav.Visible);
-            Assert.False((bool)Call("vg", wnd));
+            Assert.False((bool)Call("CDashboardWnd_IsLoaded", wnd));
             int moves = 0;
             nav.Move += (s, e) => moves++;
-            Call("us", wnd, 10, 20);
+            Call("CDashboardWnd_OnMove", wnd, 10, 20);
             Assert.Equal(1, moves);
 
-            Call("up", wnd);
-            Assert.Null(Call("vr", wnd + 128));
-            Assert.Same(nav, Call("vm", wnd + 132));
+            Call("CDashboardWnd_Hide", wnd);
+            Assert.Null(Call("HostedFormHandle_Get", wnd + 128));
+            Assert.Same(nav, Call("NavMgrHandle_Get", wnd + 132));
             Assert.False(nav.IsDisposed);
 
-            Call("ur", wnd);
+            Call("CDashboardWnd_OnDestroy", wnd);
             Assert.True(nav.IsDisposed);
-            Assert.Null(Call("vm", wnd + 132));
+            Assert.Null(Call("NavMgrHandle_Get", wnd + 132));
 
             Marshal.WriteInt32(wnd + 140, 1);   // the start menu's window
-            Assert.True((bool)Call("uq", wnd));
-            var start = (Startmenu)Call("vh", wnd + 136);
-            Assert.Same(start, Call("vr", wnd + 128));
-            Call("ur", wnd);
+            Assert.True((bool)Call("CDashboardWnd_CreateHostedForm", wnd));
+            var start = (Startmenu)Call("StartmenuHandle_Get", wnd + 136);
+            Assert.Same(start, Call("HostedFormHandle_Get", wnd + 128));
+            Call("CDashboardWnd_OnDestroy", wnd);
             Assert.True(start.IsDisposed);
-            Assert.Null(Call("vh", wnd + 136));
+            Assert.Null(Call("StartmenuHandle_Get", wnd + 136));
             Call("abe", wnd + 128);
-            Call("vo", wnd + 132);
-            Call("vj", wnd + 136);
+            Call("NavMgrHandle_Destruct", wnd + 132);
+            Call("StartmenuHandle_Destruct", wnd + 136);
         }
 
         // The process-flow (Track It) panel of a transaction window, hosted in the native window's
@@ -153,19 +153,19 @@ namespace MFCNet.Tests
             string file = Path.Combine(Path.GetTempPath(), "zv010-conversion-" + Guid.NewGuid().ToString("N") + ".log");
             IntPtr log = Object(4), text = Object(8);
             ConstructStringFromChars(text, file);
-            Call("tz", log, text);
+            Call("CConversionLog_Open", log, text);
             DestroyString(text);
             ConstructStringFromChars(text, "Converting customers");
             Call("ud", log, text);
             DestroyString(text);
-            Call("ub", log);
-            Call("ub", log);
-            Call("uc", log);
+            Call("CConversionLog_NoteDecimalAdjustment", log);
+            Call("CConversionLog_NoteDecimalAdjustment", log);
+            Call("CConversionLog_NoteDateAdjustment", log);
             ConstructStringFromChars(text, "Customers");
-            Assert.True((bool)Call("ua", log, text));
-            Assert.False((bool)Call("ua", log, text));
+            Assert.True((bool)Call("CConversionLog_WriteAdjustmentsToUserLog", log, text));
+            Assert.False((bool)Call("CConversionLog_WriteAdjustmentsToUserLog", log, text));
             DestroyString(text);
-            Call("uf", log);
+            Call("CConversionLog_Close", log);
 
             Assert.Equal(new[] { "Converting customers", "Customers data was reviewed.  1 dates and 2 amounts were found with possible invalid data." },
                          File.ReadAllLines(file));

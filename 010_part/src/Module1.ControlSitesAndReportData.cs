@@ -30,7 +30,7 @@ using Sage.Zenvato.UI.CloudOnboarding;
 using Sage.Zenvato.UI.Tasks.ProcessFlow;
 
 internal partial class Module1 {
-    internal static unsafe void aab(_GUID* orchestrationId, cf* fileName, _GUID* jrnlGuid) {
+    internal static unsafe void SaveAIDCTransaction(_GUID* orchestrationId, cf* fileName, _GUID* jrnlGuid) {
         Guid orchestrationGuid;
         Guid journalGuid;
         string sFileName;
@@ -68,7 +68,7 @@ internal partial class Module1 {
         AIDocCaptureUtils.SaveAIDCTransaction(orchestrationGuid, sFileName, journalGuid);
     }
 
-    internal static unsafe void aac(_GUID* orchestrationId, JournalExType* journalExType) {
+    internal static unsafe void RegisterAIDCTransInReview(_GUID* orchestrationId, JournalExType* journalExType) {
         // The enum is read as a 32-bit int and cast as is. Both enum types must keep the same
         // numeric values.
         AIDocCaptureController.RegisterAIDCTransInReview(
@@ -87,7 +87,7 @@ internal partial class Module1 {
                 (Sage.Zenvato.DataTypes.JournalExType)(*(int*)journalExType));
     }
 
-    internal static unsafe void aad(_GUID* orchestrationId, JournalExType* journalExType) {
+    internal static unsafe void UnregisterAIDCTransInReview(_GUID* orchestrationId, JournalExType* journalExType) {
         // This call takes the same GUID layout and enum cast as the register call above.
         AIDocCaptureController.UnregisterAIDCTransInReview(
                 new Guid(
@@ -105,7 +105,7 @@ internal partial class Module1 {
                 (Sage.Zenvato.DataTypes.JournalExType)(*(int*)journalExType));
     }
 
-    internal static unsafe void aae(_GUID* orchestrationId) {
+    internal static unsafe void DeleteRegisteredAIDCTrans(_GUID* orchestrationId) {
         // Only the orchestration id is passed here; no journal type is needed to delete the entry.
         AIDocCaptureUtils.DeleteRegisteredAIDCTrans(
                 new Guid(
@@ -128,7 +128,7 @@ internal partial class Module1 {
     /// form is disposed on every path, including when its constructor throws and form is still
     /// null.
     /// </summary>
-    internal static DialogResult aag(IWin32Window forceOwner) {
+    internal static DialogResult ShowChangeIdDialog(IWin32Window forceOwner) {
         SageDriveChangeId form = null;
         DialogResult dRet = DialogResult.None;
         try {
@@ -153,9 +153,9 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// This dialog uses the same owner fallback, exception handling and disposal as aag.
+    /// This dialog uses the same owner fallback, exception handling and disposal as ShowChangeIdDialog.
     /// </summary>
-    internal static DialogResult aah(IWin32Window forceOwner) {
+    internal static DialogResult ShowRemoteOnboardingWizard(IWin32Window forceOwner) {
         RemoteOnboardingWizard form = null;
         DialogResult dRet = DialogResult.None;
         try {
@@ -180,9 +180,9 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// This dialog uses the same owner fallback, exception handling and disposal as aag.
+    /// This dialog uses the same owner fallback, exception handling and disposal as ShowChangeIdDialog.
     /// </summary>
-    internal static DialogResult aai(IWin32Window forceOwner) {
+    internal static DialogResult ShowEndSharingDialog(IWin32Window forceOwner) {
         SageDriveEndSharing form = null;
         DialogResult dRet = DialogResult.None;
         try {
@@ -207,9 +207,9 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// This dialog uses the same owner fallback, exception handling and disposal as aag.
+    /// This dialog uses the same owner fallback, exception handling and disposal as ShowChangeIdDialog.
     /// </summary>
-    internal static DialogResult aaj(IWin32Window forceOwner) {
+    internal static DialogResult ShowPauseSharingDialog(IWin32Window forceOwner) {
         SageDrivePauseSharing form = null;
         DialogResult dRet = DialogResult.None;
         try {
@@ -234,9 +234,9 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// This dialog uses the same owner fallback, exception handling and disposal as aag.
+    /// This dialog uses the same owner fallback, exception handling and disposal as ShowChangeIdDialog.
     /// </summary>
-    internal static DialogResult aak(IWin32Window forceOwner) {
+    internal static DialogResult ShowPauseResumeNonOwnerMessage(IWin32Window forceOwner) {
         SageDrivePauseResumeNonOwnerMessage form = null;
         DialogResult dRet = DialogResult.None;
         try {
@@ -261,9 +261,9 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// This dialog uses the same owner fallback, exception handling and disposal as aag.
+    /// This dialog uses the same owner fallback, exception handling and disposal as ShowChangeIdDialog.
     /// </summary>
-    internal static DialogResult aal(IWin32Window forceOwner) {
+    internal static DialogResult ShowPausedCompanyClosingWarning(IWin32Window forceOwner) {
         SageDrivePausedCompanyClosingWarning form = null;
         DialogResult dRet = DialogResult.None;
         try {
@@ -288,9 +288,9 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// This dialog uses the same owner fallback, exception handling and disposal as aag.
+    /// This dialog uses the same owner fallback, exception handling and disposal as ShowChangeIdDialog.
     /// </summary>
-    internal static DialogResult aam(IWin32Window forceOwner) {
+    internal static DialogResult ShowPausedCompanyClosingWarningWithDataSync(IWin32Window forceOwner) {
         SageDrivePausedCompanyClosingWarningWithDataSync form = null;
         DialogResult dRet = DialogResult.None;
         try {
@@ -315,9 +315,9 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// This dialog uses the same owner fallback, exception handling and disposal as aag.
+    /// This dialog uses the same owner fallback, exception handling and disposal as ShowChangeIdDialog.
     /// </summary>
-    internal static DialogResult aan(IWin32Window forceOwner) {
+    internal static DialogResult ShowActiveCompanyCloseWarningWithDataSync(IWin32Window forceOwner) {
         SageDriveActiveCompanyCloseWarningWithDataSync form = null;
         DialogResult dRet = DialogResult.None;
         try {
@@ -342,9 +342,9 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// This dialog uses the same owner fallback, exception handling and disposal as aag.
+    /// This dialog uses the same owner fallback, exception handling and disposal as ShowChangeIdDialog.
     /// </summary>
-    internal static DialogResult aao(IWin32Window forceOwner) {
+    internal static DialogResult ShowLogOutOtherUsersProgress(IWin32Window forceOwner) {
         SageDriveLogOutOtherUsersProgress form = null;
         DialogResult dRet = DialogResult.None;
         try {
@@ -371,7 +371,7 @@ internal partial class Module1 {
     /// <summary>
     /// The window argument is ignored, so every instance gets the same result from GetMFCNetWndMessageMap().
     /// </summary>
-    internal static unsafe AFX_MSGMAP* aaq(CMFCNetWnd* thisCMFCNetWnd) {
+    internal static unsafe AFX_MSGMAP* CMFCNetWnd_GetMessageMap(CMFCNetWnd* thisCMFCNetWnd) {
         return GetMFCNetWndMessageMap();
     }
 
@@ -382,12 +382,12 @@ internal partial class Module1 {
     /// Returns 1 when the slot at offset 128 holds a control. Otherwise it returns 0 after calling
     /// Default on the window.
     /// </summary>
-    internal static unsafe int aaw(CMFCNetWnd* thisCMFCNetWnd, CDC* pDC) {
+    internal static unsafe int CMFCNetWnd_OnEraseBkgnd(CMFCNetWnd* thisCMFCNetWnd, CDC* pDC) {
         int dRet;
         bt* control;
         dRet = 0;
         // The handle slot sits 128 bytes into the native window object. This offset must match the
-        // layout used by aax.
+        // layout used by CMFCNetWnd_RemoveHostedControl.
         control = (bt*)((nint)thisCMFCNetWnd + 128);
         if ((object)HostedFormHandle_Get(control) != null) {
             dRet = 1;
@@ -398,7 +398,7 @@ internal partial class Module1 {
         return dRet;
     }
 
-    internal static unsafe void aax(CMFCNetWnd* thisCMFCNetWnd) {
+    internal static unsafe void CMFCNetWnd_RemoveHostedControl(CMFCNetWnd* thisCMFCNetWnd) {
         bt* control;
         Control managedControl;
         control = (bt*)((nint)thisCMFCNetWnd + 128);
@@ -416,7 +416,7 @@ internal partial class Module1 {
 
     [
         SecuritySafeCritical]
-    internal static unsafe Control abc(cn* thisCManagedControlSite) {
+    internal static unsafe Control ControlHandle_Get(cn* thisCManagedControlSite) {
         IntPtr intPtr;
         GCHandle gCHandle;
         // The handle is stored as a 32-bit int in the first field, so this reading assumes 32-bit
@@ -432,7 +432,7 @@ internal partial class Module1 {
         DebuggerStepThrough]
     [
         SecurityCritical]
-    internal static unsafe void abd(cn* thisCManagedControlSite) {
+    internal static unsafe void ControlHandle_Destruct(cn* thisCManagedControlSite) {
         IntPtr intPtr;
         GCHandle gCHandle;
         intPtr = new IntPtr(*(int*)thisCManagedControlSite);
@@ -447,10 +447,10 @@ internal partial class Module1 {
         SecurityCritical]
     [
         DebuggerStepThrough]
-    internal static unsafe void abe(bt* thisGCHackStruct) {
+    internal static unsafe void HostedFormHandle_Destruct(bt* thisGCHackStruct) {
         IntPtr intPtr;
         GCHandle gCHandle;
-        // This method uses the same free-then-zero rule as abd, applied to the first field of the
+        // This method uses the same free-then-zero rule as ControlHandle_Destruct, applied to the first field of the
         // handle struct.
         intPtr = new IntPtr(*(int*)thisGCHackStruct);
         gCHandle = (GCHandle)intPtr;
@@ -458,11 +458,11 @@ internal partial class Module1 {
         *(int*)thisGCHackStruct = 0;
     }
 
-    internal static unsafe OpenCompanyViewLauncher* abh(OpenCompanyViewLauncher* thisOpenCompanyViewLauncher) {
+    internal static unsafe OpenCompanyViewLauncher* OpenCompanyViewLauncher_Construct(OpenCompanyViewLauncher* thisOpenCompanyViewLauncher) {
         return thisOpenCompanyViewLauncher;
     }
 
-    internal static unsafe CPathNameString* abi(CPathNameString* companyLongName) {
+    internal static unsafe CPathNameString* ShowOpenRecentDialog(CPathNameString* companyLongName) {
         OpenRecentDialog dialog;
         CPathNameString* result;
         // The dialog is disposed in the outer finally whether or not the user confirms.
@@ -525,30 +525,30 @@ internal partial class Module1 {
         return result;
     }
 
-    internal static unsafe void abk(msclr.interop.details.cs* thisCPPGCHandle) {
+    internal static unsafe void CharBuffer_Destruct(msclr.interop.details.cs* thisCPPGCHandle) {
         DeleteArray((void*)*(int*)thisCPPGCHandle);
     }
 
-    internal static unsafe CPAWManagedInfo* abm(CPAWManagedInfo* thisCPAWManagedInfo, CPAWManagedInfo* source) {
+    internal static unsafe CPAWManagedInfo* CPAWManagedInfo_CopyFrom(CPAWManagedInfo* thisCPAWManagedInfo, CPAWManagedInfo* source) {
         return thisCPAWManagedInfo;
     }
 
-    internal static long abp() {
+    internal static long GetCompanyDirectorySize() {
         return PAWInfo.CompanyDirectorySize();
     }
 
-    internal static int abq() {
+    internal static int GetVideoCardRenderingTier() {
         return PAWInfo.GetVideoCardRenderingTier();
     }
 
-    internal static unsafe void abt(CWinFormsControlSite* thisCWinFormsControlSite, object sender, EventArgs e) {
+    internal static unsafe void CWinFormsControlSite_OnHandleCreated(CWinFormsControlSite* thisCWinFormsControlSite, object sender, EventArgs e) {
         // Subtracting 240 turns the pointer to the embedded part back into a pointer to the
         // enclosing object. The offset must match that object's layout.
         OnControlHandleCreated((CWinFormsControlSite*)((nint)thisCWinFormsControlSite - 240));
     }
 
-    internal static unsafe void abu(CWinFormsControlSite* thisCWinFormsControlSite, object sender, EventArgs e) {
-        // This uses the same 240-byte adjustment as abt, with the result viewed as the site base.
+    internal static unsafe void CWinFormsControlSite_OnHandleDestroyed(CWinFormsControlSite* thisCWinFormsControlSite, object sender, EventArgs e) {
+        // This uses the same 240-byte adjustment as CWinFormsControlSite_OnHandleCreated, with the result viewed as the site base.
         DetachWindow((COleControlSite*)((nint)thisCWinFormsControlSite - 240));
     }
 
@@ -556,11 +556,11 @@ internal partial class Module1 {
         SecurityCritical]
     [
         DebuggerStepThrough]
-    internal static unsafe void acd(ct* thisCControlCreationInfo) {
+    internal static unsafe void ControlCreationInfoHandle_Destruct(ct* thisCControlCreationInfo) {
         IntPtr intPtr;
         GCHandle gCHandle;
         // The first field holds the handle. It is freed once and then zeroed, following the same
-        // rule as abd.
+        // rule as ControlHandle_Destruct.
         intPtr = new IntPtr(*(int*)thisCControlCreationInfo);
         gCHandle = (GCHandle)intPtr;
         gCHandle.Free();
@@ -569,7 +569,7 @@ internal partial class Module1 {
 
     [
         SecuritySafeCritical]
-    internal static unsafe CWinFormsEventsHelper ace(cu* thisCWinFormsControlComponent) {
+    internal static unsafe CWinFormsEventsHelper EventsHelperHandle_Deref(cu* thisCWinFormsControlComponent) {
         IntPtr intPtr;
         GCHandle gCHandle;
         intPtr = new IntPtr(*(int*)thisCWinFormsControlComponent);
@@ -581,7 +581,7 @@ internal partial class Module1 {
         SecurityCritical]
     [
         DebuggerStepThrough]
-    internal static unsafe void acf(cu* thisCWinFormsControlComponent) {
+    internal static unsafe void EventsHelperHandle_Destruct(cu* thisCWinFormsControlComponent) {
         IntPtr intPtr;
         GCHandle gCHandle;
         intPtr = new IntPtr(*(int*)thisCWinFormsControlComponent);
@@ -611,11 +611,11 @@ internal partial class Module1 {
         return thisCPayrollUpdateLauncher;
     }
 
-    internal static unsafe CZenvatoLogFile* acn(CZenvatoLogFile* thisLogFile, CZenvatoLogFile* source) {
+    internal static unsafe CZenvatoLogFile* CZenvatoLogFile_CopyFrom(CZenvatoLogFile* thisLogFile, CZenvatoLogFile* source) {
         return thisLogFile;
     }
 
-    internal static unsafe void acs(CZenvatoLogFile.LogCategory enCategory, sbyte* szMessage) {
+    internal static unsafe void CZenvatoLogFile_LogError(CZenvatoLogFile.LogCategory enCategory, sbyte* szMessage) {
         try {
             ZenvatoLogFile zenvatoLogFile;
             zenvatoLogFile = ZenvatoLogFile.Instance;
@@ -642,7 +642,7 @@ internal partial class Module1 {
         return thisCPepBridge;
     }
 
-    internal static unsafe void adg(void* record) {
+    internal static unsafe void StorePEPData(void* record) {
         IntPtr intPtr;
         intPtr = new IntPtr(record);
         // The record pointer must stay valid for the duration of StoreData.
@@ -653,7 +653,7 @@ internal partial class Module1 {
         return GetClassNameA(hWnd, lpClassName, nMaxCount);
     }
 
-    internal static unsafe void adi(CControlCreationInfoEx* thisCWinFormsControlCreationInfoEx) {
+    internal static unsafe void CControlCreationInfoEx_Destruct(CControlCreationInfoEx* thisCWinFormsControlCreationInfoEx) {
         GCHandle gCHandle;
         // For this type the handle is at offset 4, not 0. It is freed once and then the slot is
         // zeroed.
@@ -662,27 +662,27 @@ internal partial class Module1 {
         *(int*)((nint)thisCWinFormsControlCreationInfoEx + 4) = 0;
     }
 
-    internal static unsafe CPrebuilder* adj(CPrebuilder* thisCPrebuilder) {
+    internal static unsafe CPrebuilder* CPrebuilder_Construct(CPrebuilder* thisCPrebuilder) {
         *(int*)thisCPrebuilder = 0;
         return thisCPrebuilder;
     }
 
-    internal static unsafe void adk(CPrebuilder* thisCPrebuilder) {
+    internal static unsafe void CPrebuilder_Destruct(CPrebuilder* thisCPrebuilder) {
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool adl(CPrebuilder* thisCPrebuilder) {
+    internal static unsafe bool CPrebuilder_Prebuild(CPrebuilder* thisCPrebuilder) {
         *(int*)thisCPrebuilder = 0;
         return Prebuild(thisCPrebuilder);
     }
 
-    internal static unsafe void adn(dg* thisCZenvatoForm) {
+    internal static unsafe void CZenvatoForm_Destroy(dg* thisCZenvatoForm) {
         DestroyWnd((CWnd*)thisCZenvatoForm);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool adr(CProcessFlowHost* thisCProcessFlowHost) {
-        // The byte at offset 4 is the flag that ads writes and adv clears. Any non-zero value
+        // The byte at offset 4 is the flag that ads writes and CProcessFlowHost_Construct clears. Any non-zero value
         // reads as true.
         return *(byte*)((nint)thisCProcessFlowHost + 4) != 0;
     }
@@ -691,27 +691,27 @@ internal partial class Module1 {
         *(bool*)((nint)thisCProcessFlowHost + 4) = bValue;
     }
 
-    internal static unsafe Control adu(CWinFormsControlSite* thisCProcessFlowHost) {
+    internal static unsafe Control CWinFormsControlSite_GetControl(CWinFormsControlSite* thisCProcessFlowHost) {
         Control control;
         CWinFormsControlSite* pCWinFormsControlSite;
         // The control site is embedded 244 bytes into the host.
         pCWinFormsControlSite = (CWinFormsControlSite*)((nint)thisCProcessFlowHost + 244);
-        control = ace((cu*)pCWinFormsControlSite).m_pControl;
+        control = EventsHelperHandle_Deref((cu*)pCWinFormsControlSite).m_pControl;
         // This throws through MFC when either the helper or its control is missing, so callers
         // never get a null Control back.
-        if (aeq((cu*)pCWinFormsControlSite) == null || control == null) {
+        if (EventsHelperHandle_Get((cu*)pCWinFormsControlSite) == null || control == null) {
             AfxThrowInvalidArgException();
         }
         return control;
     }
 
-    internal static unsafe CProcessFlowHost* adv(CProcessFlowHost* thisCProcessFlowHost) {
+    internal static unsafe CProcessFlowHost* CProcessFlowHost_Construct(CProcessFlowHost* thisCProcessFlowHost) {
         *(sbyte*)((nint)thisCProcessFlowHost + 4) = 0;
         *(int*)thisCProcessFlowHost = 0;
         return thisCProcessFlowHost;
     }
 
-    internal static unsafe void aee(CProcessFlowHost* thisCProcessFlowHost, int postOrder) {
+    internal static unsafe void CProcessFlowHost_DeleteTracking(CProcessFlowHost* thisCProcessFlowHost, int postOrder) {
         uint param;
         dg* zenvatoFormManagedWrapper;
         try {
@@ -726,13 +726,13 @@ internal partial class Module1 {
                 ptr1 = (CWinFormsControlSite*)(*(int*)((nint)zenvatoFormManagedWrapper + 116));
                 control = null;
                 if (ptr1 != null) {
-                    control = adu(ptr1);
+                    control = CWinFormsControlSite_GetControl(ptr1);
                 }
                 ((ProcessFlowPanel)control).LoadRecord(postOrder);
                 ptr2 = (CWinFormsControlSite*)(*(int*)((nint)zenvatoFormManagedWrapper + 116));
                 control = null;
                 if (ptr2 != null) {
-                    control = adu(ptr2);
+                    control = CWinFormsControlSite_GetControl(ptr2);
                 }
                 ((ProcessFlowPanel)control).Delete();
             }
@@ -741,7 +741,7 @@ internal partial class Module1 {
         }
     }
 
-    internal static unsafe CSize* aem(CProcessFlowHost* thisCProcessFlowHost, CSize* param) {
+    internal static unsafe CSize* CProcessFlowHost_GetMinimumSize(CProcessFlowHost* thisCProcessFlowHost, CSize* param) {
         *(int*)param = 0;
         *(int*)((nint)param + 4) = 0;
         uint wrapperValue;
@@ -758,7 +758,7 @@ internal partial class Module1 {
             ptr2 = (CWinFormsControlSite*)(*(int*)((nint)zenvatoFormManagedWrapper + 116));
             hostedControl = null;
             if (ptr2 != null) {
-                hostedControl = adu(ptr2);
+                hostedControl = CWinFormsControlSite_GetControl(ptr2);
             }
             // The width and height come from the same control's MinimumSize. For example, 200x150
             // writes 200 at offset 0 and 150 at offset 4.
@@ -767,7 +767,7 @@ internal partial class Module1 {
             ptr1 = (CWinFormsControlSite*)(*(int*)((nint)zenvatoFormManagedWrapper + 116));
             control = null;
             if (ptr1 != null) {
-                control = adu(ptr1);
+                control = CWinFormsControlSite_GetControl(ptr1);
             }
             minNSize = control.MinimumSize;
             *(int*)((nint)param + 4) = minNSize.Height;
@@ -777,7 +777,7 @@ internal partial class Module1 {
 
     [
         SecuritySafeCritical]
-    internal static unsafe CWinFormsEventsHelper aeq(cu* thisCWinFormsControlSite) {
+    internal static unsafe CWinFormsEventsHelper EventsHelperHandle_Get(cu* thisCWinFormsControlSite) {
         IntPtr intPtr;
         GCHandle gCHandle;
         intPtr = new IntPtr(*(int*)thisCWinFormsControlSite);
@@ -792,7 +792,7 @@ internal partial class Module1 {
     /// This copies 43 typed values laid out 43 bytes apart starting at offset 4. The offsets run 4,
     /// 47, 90 up to 4 + 42 × 43 = 1810. It returns this, in the style of an assignment operator.
     /// </summary>
-    internal static unsafe CReportSpecificData* aev(CReportSpecificData* thisReportSpecificData, CReportSpecificData* param) {
+    internal static unsafe CReportSpecificData* CReportSpecificData_CopyFrom(CReportSpecificData* thisReportSpecificData, CReportSpecificData* param) {
         AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 4), (CTypedValue*)((nint)param + 4));
         AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 47), (CTypedValue*)((nint)param + 47));
         AssignTypedValue((CTypedValue*)((nint)thisReportSpecificData + 90), (CTypedValue*)((nint)param + 90));
@@ -839,50 +839,50 @@ internal partial class Module1 {
         return thisReportSpecificData;
     }
 
-    internal static unsafe void afb(CReportSpecificData* thisReportSpecificData, DatesType* dtAsOfDate) {
-        // Offset 176 is slot 4 (4 + 4 × 43) in the layout copied by aev.
+    internal static unsafe void CReportSpecificData_SetAsOfDate(CReportSpecificData* thisReportSpecificData, DatesType* dtAsOfDate) {
+        // Offset 176 is slot 4 (4 + 4 × 43) in the layout copied by CReportSpecificData_CopyFrom.
         SetTypedValue((CTypedValue*)((nint)thisReportSpecificData + 176), dtAsOfDate);
     }
 
-    internal static unsafe void aff(CReportSpecificData* thisReportSpecificData, sbyte* sAccountID) {
-        // Offset 563 is slot 13. agi tests the same slot.
+    internal static unsafe void CReportSpecificData_SetAccountID(CReportSpecificData* thisReportSpecificData, sbyte* sAccountID) {
+        // Offset 563 is slot 13. CReportSpecificData_HasAccountID tests the same slot.
         SetTypedValue((CTypedValue*)((nint)thisReportSpecificData + 563), sAccountID);
     }
 
-    internal static unsafe void afn(CReportSpecificData* thisReportSpecificData, int* nFromPeriod, int* nToPeriod) {
+    internal static unsafe void CReportSpecificData_SetPeriodRange(CReportSpecificData* thisReportSpecificData, int* nFromPeriod, int* nToPeriod) {
         // The from and to periods are in the adjacent slots 11 (477) and 12 (520).
         SetTypedValue((CTypedValue*)((nint)thisReportSpecificData + 477), nFromPeriod);
         SetTypedValue((CTypedValue*)((nint)thisReportSpecificData + 520), nToPeriod);
     }
 
-    internal static unsafe void afo(CReportSpecificData* thisReportSpecificData, int* nAsOfPeriod) {
+    internal static unsafe void CReportSpecificData_SetAsOfPeriod(CReportSpecificData* thisReportSpecificData, int* nAsOfPeriod) {
         // Offset 219 is slot 5.
         SetTypedValue((CTypedValue*)((nint)thisReportSpecificData + 219), nAsOfPeriod);
     }
 
-    internal static unsafe void afp(CReportSpecificData* thisReportSpecificData, sbyte* sBudgetGuidOne) {
-        // The two budget values are adjacent: slot 24 (1036) here and slot 25 (1079) in afq.
+    internal static unsafe void CReportSpecificData_SetBudgetGuidOne(CReportSpecificData* thisReportSpecificData, sbyte* sBudgetGuidOne) {
+        // The two budget values are adjacent: slot 24 (1036) here and slot 25 (1079) in CReportSpecificData_SetBudgetGuidTwo.
         SetTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1036), sBudgetGuidOne);
     }
 
-    internal static unsafe void afq(CReportSpecificData* thisReportSpecificData, sbyte* sBudgetGuidTwo) {
+    internal static unsafe void CReportSpecificData_SetBudgetGuidTwo(CReportSpecificData* thisReportSpecificData, sbyte* sBudgetGuidTwo) {
         SetTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1079), sBudgetGuidTwo);
     }
 
-    internal static unsafe void afz(CReportSpecificData* thisReportSpecificData, sbyte* sCalcName) {
+    internal static unsafe void CReportSpecificData_SetCalcName(CReportSpecificData* thisReportSpecificData, sbyte* sCalcName) {
         // Offset 1423 is slot 33.
         SetTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1423), sCalcName);
     }
 
-    internal static unsafe void agd(CReportSpecificData* thisReportSpecificData, sbyte* sCode) {
+    internal static unsafe void CReportSpecificData_SetCode(CReportSpecificData* thisReportSpecificData, sbyte* sCode) {
         // Offset 1595 is slot 37.
         SetTypedValue((CTypedValue*)((nint)thisReportSpecificData + 1595), sCode);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool agi(CReportSpecificData* thisReportSpecificData) {
+    internal static unsafe bool CReportSpecificData_HasAccountID(CReportSpecificData* thisReportSpecificData) {
         int num;
-        // Returns true when the account-ID slot written by aff holds any value.
+        // Returns true when the account-ID slot written by CReportSpecificData_SetAccountID holds any value.
         if (GetValueType((CTypedValue*)((nint)thisReportSpecificData + 563)) != CTypedValue.VType.Empty) {
             num = 1;
         }

@@ -528,7 +528,7 @@ internal partial class Module1
         // is always disposed.
         CDashboardWnd_ReleaseNavMgr(m, false);
         CDashboardWnd_DisposeStartmenu(m);
-        aax((CMFCNetWnd*)m);
+        CMFCNetWnd_RemoveHostedControl((CMFCNetWnd*)m);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]

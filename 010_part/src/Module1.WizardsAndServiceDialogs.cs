@@ -232,11 +232,11 @@ internal partial class Module1
     }
     internal static void xr()
     {
-        aag(null);
+        ShowChangeIdDialog(null);
     }
     internal static void xs()
     {
-        aah(null);
+        ShowRemoteOnboardingWizard(null);
     }
     internal static void xt()
     {
@@ -261,11 +261,11 @@ internal partial class Module1
     }
     internal static void xw()
     {
-        aai(null);
+        ShowEndSharingDialog(null);
     }
     internal static void xx()
     {
-        aaj(null);
+        ShowPauseSharingDialog(null);
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool xy()
@@ -288,13 +288,13 @@ internal partial class Module1
     }
     internal static void ya()
     {
-        aak(null);
+        ShowPauseResumeNonOwnerMessage(null);
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool yb()
     {
         // True only when the dialog ended with Cancel; any other result counts as not cancelled.
-        return aal(null) == System.Windows.Forms.DialogResult.Cancel;
+        return ShowPausedCompanyClosingWarning(null) == System.Windows.Forms.DialogResult.Cancel;
     }
     internal static void yc()
     {
@@ -303,12 +303,12 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool yd()
     {
-        return aam(null) == System.Windows.Forms.DialogResult.Cancel;
+        return ShowPausedCompanyClosingWarningWithDataSync(null) == System.Windows.Forms.DialogResult.Cancel;
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool ye()
     {
-        return aan(null) == System.Windows.Forms.DialogResult.Cancel;
+        return ShowActiveCompanyCloseWarningWithDataSync(null) == System.Windows.Forms.DialogResult.Cancel;
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool yf(int errorType, sbyte* owner, sbyte* companyName)
@@ -332,7 +332,7 @@ internal partial class Module1
     }
     internal static void yg()
     {
-        aao(null);
+        ShowLogOutOtherUsersProgress(null);
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool yh(sbyte* CzUserID, [MarshalAs(UnmanagedType.U1)] bool modal, ATL.ba* szNewPassword)

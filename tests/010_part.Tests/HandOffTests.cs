@@ -111,7 +111,7 @@ namespace MFCNet.Tests
             Call("CDashboardWnd_OnDestroy", wnd);
             Assert.True(start.IsDisposed);
             Assert.Null(Call("StartmenuHandle_Get", wnd + 136));
-            Call("abe", wnd + 128);
+            Call("HostedFormHandle_Destruct", wnd + 128);
             Call("NavMgrHandle_Destruct", wnd + 132);
             Call("StartmenuHandle_Destruct", wnd + 136);
         }
@@ -135,12 +135,12 @@ namespace MFCNet.Tests
                 Hold(site + 244, new CWinFormsEventsHelper { m_pControl = panel });
 
                 IntPtr size = Object(8);
-                Call("aem", host, size);
+                Call("CProcessFlowHost_GetMinimumSize", host, size);
                 Assert.Equal(320, Marshal.ReadInt32(size));
                 Assert.Equal(180, Marshal.ReadInt32(size + 4));
 
                 Assert.Equal(1L, Convert.ToInt64(OpenCompany.Sql("SELECT COUNT(*) FROM statusnote WHERE postorder = 7")));
-                Call("aee", host, 7);
+                Call("CProcessFlowHost_DeleteTracking", host, 7);
                 Assert.Equal(0L, Convert.ToInt64(OpenCompany.Sql("SELECT COUNT(*) FROM statusnote WHERE postorder = 7")));
             }
         }
@@ -193,7 +193,7 @@ namespace MFCNet.Tests
             Application.Idle += idle;
 
             IntPtr name = Object(260);
-            IntPtr folder = Pointer(Call("abi", name));
+            IntPtr folder = Pointer(Call("ShowOpenRecentDialog", name));
             Assert.Equal("Bellwether Garden Supply", Marshal.PtrToStringAnsi(name));
             Assert.Equal("/data/bellwether/", Marshal.PtrToStringAnsi(folder));
             Assert.True((bool)Call("GetUseLocalLogin"));

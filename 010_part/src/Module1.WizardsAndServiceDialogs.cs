@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 
 internal partial class Module1
 {
-    internal static unsafe void wv(sbyte* ID, [MarshalAs(UnmanagedType.U1)] bool modal)
+    internal static unsafe void ShowWeeklyTimeTickets(sbyte* ID, [MarshalAs(UnmanagedType.U1)] bool modal)
     {
         // Any access level above zero is enough to open the time tickets.
         if ((int)Sage.Zenvato.BusinessLogic.CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.AccessReportsWindow) > 0)
@@ -62,7 +62,7 @@ internal partial class Module1
         Sage.Zenvato.UI.ZenvatoMessageBox.Show(owner, messageNumber, (System.Windows.Forms.MessageBoxIcon)icon, (Sage.Framework.EFT.MessageBoxExButtons)buttons);
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool wx(sbyte* companyShortName, sbyte* companyLongName, sbyte* quickBooksCompanyFileName)
+    internal static unsafe bool ShowQuickBooksConversionWizard(sbyte* companyShortName, sbyte* companyLongName, sbyte* quickBooksCompanyFileName)
     {
         try
         {
@@ -114,39 +114,39 @@ internal partial class Module1
         }
         return false;
     }
-    internal static void wy()
+    internal static void LaunchWarmStart()
     {
         Sage.Zenvato.UI.ApplicationSession.LaunchWarmStart();
     }
-    internal static void wz()
+    internal static void ShowPayrollWizard()
     {
-        wz(0);
+        ShowPayrollWizard(0);
     }
-    internal static void xa()
+    internal static void ShowPayrollWizardNavAidWizard()
     {
-        wz(new Sage.Zenvato.Payroll.BusinessLogic.NavAidWizardOption().Page);
+        ShowPayrollWizard(new Sage.Zenvato.Payroll.BusinessLogic.NavAidWizardOption().Page);
     }
-    internal static void xb()
+    internal static void ShowPayrollWizardNavAidBenefits()
     {
-        wz(new Sage.Zenvato.Payroll.BusinessLogic.NavAidBenefitsOption().Page);
+        ShowPayrollWizard(new Sage.Zenvato.Payroll.BusinessLogic.NavAidBenefitsOption().Page);
     }
-    internal static void xc()
+    internal static void ShowPayrollWizardNavAidTaxes()
     {
-        wz(new Sage.Zenvato.Payroll.BusinessLogic.NavAidTaxesOption().Page);
+        ShowPayrollWizard(new Sage.Zenvato.Payroll.BusinessLogic.NavAidTaxesOption().Page);
     }
-    internal static void xd()
+    internal static void ShowPayrollWizardMenuWizard()
     {
-        wz(new Sage.Zenvato.Payroll.BusinessLogic.MenuWizardOption().Page);
+        ShowPayrollWizard(new Sage.Zenvato.Payroll.BusinessLogic.MenuWizardOption().Page);
     }
-    internal static void xe()
+    internal static void ShowPayrollWizardMenuBenefits()
     {
-        wz(new Sage.Zenvato.Payroll.BusinessLogic.MenuBenefitsOption().Page);
+        ShowPayrollWizard(new Sage.Zenvato.Payroll.BusinessLogic.MenuBenefitsOption().Page);
     }
-    internal static void xf()
+    internal static void ShowPayrollWizardMenuTaxes()
     {
-        wz(new Sage.Zenvato.Payroll.BusinessLogic.MenuTaxesOption().Page);
+        ShowPayrollWizard(new Sage.Zenvato.Payroll.BusinessLogic.MenuTaxesOption().Page);
     }
-    internal static void wz(int initialPageID)
+    internal static void ShowPayrollWizard(int initialPageID)
     {
 
         // The payroll wizard needs a level above 3 on both payroll permissions; if either is
@@ -178,71 +178,71 @@ internal partial class Module1
         }
     }
 
-    internal static void xg()
+    internal static void ShowWebMailConfig()
     {
         new Sage.Zenvato.UI.WebEmail.WebMailConfig().ShowDialog();
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool xh()
+    internal static bool Office365Sync()
     {
         Sage.Zenvato.UI.SageOverDrive.OverDriveInterface.Office365Sync();
         // Always returns false, whatever the sync call does.
         return false;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool xi()
+    internal static bool Office365Settings()
     {
         Sage.Zenvato.UI.SageOverDrive.OverDriveInterface.Office365Settings();
         // Always returns false, whatever the settings call does.
         return false;
     }
-    internal static void xj()
+    internal static void OnDemandOffice365Sync()
     {
         Sage.Zenvato.UI.SageOverDrive.OverDriveInterface.OnDemandOffice365Sync();
     }
-    internal static void xk()
+    internal static void DisconnectOffice365Sync()
     {
         Sage.Zenvato.UI.SageOverDrive.OverDriveInterface.DisconnectOffice365Sync();
     }
-    internal static void xl()
+    internal static void LogOffice365Sync()
     {
         Sage.Zenvato.UI.SageOverDrive.OverDriveInterface.LogOffice365Sync();
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool xm()
+    internal static bool CheckErrorOffice365ConnectWizard()
     {
         return Sage.Zenvato.UI.SageOverDrive.OverDriveController.CheckErrorOffice365ConnectWizard();
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool xn()
+    internal static bool CheckErrorOffice365ManualSync()
     {
         return Sage.Zenvato.UI.SageOverDrive.OverDriveController.CheckErrorOffice365ManualSync();
     }
-    internal static void xo()
+    internal static void ShowDataSyncWarning()
     {
         Sage.Zenvato.UI.SageOverDrive.OverDriveController.ShowDataSyncWarningForSageDrive();
     }
-    internal static void xp()
+    internal static void ConfigureCloudBackup()
     {
         Sage.Zenvato.UI.SageOverDrive.OverDriveInterface.ConfigureCloudBackup();    
     }
-    internal static void xq()
+    internal static void RunOnDemandBackup()
     {
         Sage.Zenvato.UI.SageOverDrive.OverDriveInterface.RunOnDemandBackup();
     }
-    internal static void xr()
+    internal static void ShowChangeIdDialog()
     {
         ShowChangeIdDialog(null);
     }
-    internal static void xs()
+    internal static void ShowRemoteOnboardingWizard()
     {
         ShowRemoteOnboardingWizard(null);
     }
-    internal static void xt()
+    internal static void ShowRebaseDialog()
     {
         Sage.Zenvato.UI.SageDrive.RebaseController.ShowRebaseDialog();
     }
-    internal static void xu()
+    internal static void ShowRebaseUploadPrompt()
     {
         try
         {
@@ -253,26 +253,26 @@ internal partial class Module1
             HandleManagedException(theException);
         }
     }
-    internal static void xv()
+    internal static void OpenManagementCenter()
     {
         var managementCenter = System.Configuration.ConfigurationSettings.AppSettings["SageDriveManagementCenterURL"];
 
         Sage.Zenvato.Common.WebUtility.LaunchURL(managementCenter);
     }
-    internal static void xw()
+    internal static void ShowEndSharingDialog()
     {
         ShowEndSharingDialog(null);
     }
-    internal static void xx()
+    internal static void ShowPauseSharingDialog()
     {
         ShowPauseSharingDialog(null);
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool xy()
+    internal static bool PauseSharing()
     {
         return Sage.Zenvato.UI.SageDrive.SageDriveController.PauseSharing();
     }
-    internal static void xz([MarshalAs(UnmanagedType.U1)] bool showSuccessMessage)
+    internal static void ShowResumeRebaseUploadProgress([MarshalAs(UnmanagedType.U1)] bool showSuccessMessage)
     {
         try
         {
@@ -286,32 +286,32 @@ internal partial class Module1
             HandleManagedException(theException);
         }
     }
-    internal static void ya()
+    internal static void ShowPauseResumeNonOwnerMessage()
     {
         ShowPauseResumeNonOwnerMessage(null);
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool yb()
+    internal static bool IsPausedCompanyClosingCanceled()
     {
         // True only when the dialog ended with Cancel; any other result counts as not cancelled.
         return ShowPausedCompanyClosingWarning(null) == System.Windows.Forms.DialogResult.Cancel;
     }
-    internal static void yc()
+    internal static void PerformUploadProgress()
     {
         Sage.Zenvato.UI.SageDrive.SageDriveProgress.PerformUploadProgress();
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool yd()
+    internal static bool IsPausedCompanyClosingWithDataSyncCanceled()
     {
         return ShowPausedCompanyClosingWarningWithDataSync(null) == System.Windows.Forms.DialogResult.Cancel;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool ye()
+    internal static bool IsActiveCompanyCloseWithDataSyncCanceled()
     {
         return ShowActiveCompanyCloseWarningWithDataSync(null) == System.Windows.Forms.DialogResult.Cancel;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool yf(int errorType, sbyte* owner, sbyte* companyName)
+    internal static unsafe bool ShowCompanyInaccessibleMessage(int errorType, sbyte* owner, sbyte* companyName)
     {
         bool result = false;
         try
@@ -330,7 +330,7 @@ internal partial class Module1
         }
         return result;
     }
-    internal static void yg()
+    internal static void ShowLogOutOtherUsersProgress()
     {
         ShowLogOutOtherUsersProgress(null);
     }
@@ -469,7 +469,7 @@ internal partial class Module1
         // the caller owns it.
         return (sbyte*)Marshal.StringToHGlobalAnsi(Sage.Zenvato.BusinessLogic.PTKmsServices.HashData(dataString, saltSeedString)).ToPointer();
     }
-    internal static void yo()
+    internal static void ShowEmailSettings()
     {
         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
@@ -486,7 +486,7 @@ internal partial class Module1
 
         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
     }
-    internal static void yp()
+    internal static void ShowAddOns()
     {
         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
@@ -503,7 +503,7 @@ internal partial class Module1
 
         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
     }
-    internal static void yq(int destinationPage)
+    internal static void ShowMarketPlace(int destinationPage)
     {
         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
@@ -532,7 +532,7 @@ internal partial class Module1
 
         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
     }
-    internal static void yr()
+    internal static void ShowBillTicketsPreferences()
     {
         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
@@ -567,7 +567,7 @@ internal partial class Module1
         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool yx()
+    internal static bool IsPrimaryInstance()
     {
         return Sage.Zenvato.UI.ZenvatoInstanceManager.Instance.IsPrimaryZenvato;
     }
@@ -576,7 +576,7 @@ internal partial class Module1
         Sage.Zenvato.UI.ZenvatoInstanceManager.Instance.DisplayMultiLimitNotification(handle, isSpecific, new string(info));
     }
 
-    internal static void yz()
+    internal static void LaunchAutomaticBackup()
     {
         if ((int)Sage.Zenvato.BusinessLogic.CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.AccessBackup) > 0)
         {
@@ -588,7 +588,7 @@ internal partial class Module1
         }
     }
 
-    internal static void za()
+    internal static void ShowCompanyCheckMaintenance()
     {
         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
@@ -605,12 +605,12 @@ internal partial class Module1
 
         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
     }
-    internal static void zc()
+    internal static void CheckForIdleLockout()
     {
         Sage.Zenvato.UI.IdleLockoutMessageFilter.Instance.CheckForIdleLockout();
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool zd(sbyte* featureName)
+    internal static unsafe bool CheckFeatureObsolete(sbyte* featureName)
     {
         if (Sage.Zenvato.Common.ObsoleteService.IsFeatureObsolete(new string(featureName), false))
         {
@@ -622,7 +622,7 @@ internal partial class Module1
         return false;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ze(sbyte* czPhoneNumber, sbyte* czURL)
+    internal static unsafe bool CheckFASDownloadConnection(sbyte* czPhoneNumber, sbyte* czURL)
     {
         bool result = false;
         using (Sage.Zenvato.UI.FASDownloadWindow fasDownloadWindow = new Sage.Zenvato.UI.FASDownloadWindow(new string(czURL)))
@@ -639,7 +639,7 @@ internal partial class Module1
         return result;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool zf([MarshalAs(UnmanagedType.U1)] bool checkForBestFASFirstStep)
+    internal static bool ShowFASUpdateMessage([MarshalAs(UnmanagedType.U1)] bool checkForBestFASFirstStep)
     {
         bool userWantsToUpgrade = false;
         // The update prompt appears only when both the version check and the period check pass;
@@ -654,33 +654,33 @@ internal partial class Module1
         }
         return userWantsToUpgrade;
     }
-    internal static void zg()
+    internal static void UpdateFASNextCheckDate()
     {
         // Passes the enum's default value as the reminder interval.
         Sage.Zenvato.Common.FASVersionUtility.UpdateNextCheckDate(default(Sage.Zenvato.DataTypes.FASRemindMeIn));
     }
-    internal static void zh()
+    internal static void LaunchCustomerSupportLearnMore()
     {
         Sage.Zenvato.Common.TrackedURLUtilities.LaunchTrackUrlForCustSupLearnMore();
     }
-    internal static void zi()
+    internal static void CheckForThirdPartyAccess()
     {
         Sage.Zenvato.UI.API.ThirdPartyApplicationAccessController.CheckForThirdPartyAccess();
     }
-    internal static void zj()
+    internal static void DoActiveOnlineUpdateCheck()
     {
         System.Windows.Forms.IWin32Window mWindow = Sage.Zenvato.UI.ApplicationSession.MainWindow;
         Sage.Zenvato.OnlineUpdate.ActiveOnlineUpdateCheck onlineUpdateCheck =
             new Sage.Zenvato.OnlineUpdate.ActiveOnlineUpdateCheck();
         onlineUpdateCheck.DoActiveCheck(mWindow);
     }
-    internal static void zk()
+    internal static void DoPassiveOnlineUpdateCheck()
     {
         var onlineUpdateCheck =
             new Sage.Zenvato.OnlineUpdate.UI.CheckForOnlineUpdates(false);
         onlineUpdateCheck.DoPassiveCheck();
     }
-    internal static void zl()
+    internal static void LogOnlineUpdateDisabled()
     {
         Sage.Zenvato.OnlineUpdate.BusinessLogic.LoggingOnlineUpdate.LogOnlineUpdateDisabled();
     }
@@ -690,14 +690,14 @@ internal partial class Module1
        Sage.Zenvato.OnlineUpdate.BusinessLogic.LoggingOnlineUpdate.LogErrorTrialVersion();
     }
 
-    internal static void zn()
+    internal static void ExecuteProductAndServices()
     {
         var onlineUpdateCheck =
             new Sage.Zenvato.OnlineUpdate.UI.CheckForOnlineUpdates(false);
         onlineUpdateCheck.ExecuteProductAndServices();
     }
 
-    internal static void zp()
+    internal static void ShowTopics()
     {
         if ((int)Sage.Zenvato.BusinessLogic.CompanyContext.Instance.CurrentUser.GetAccessLevel(PermissionType.AccessTopicList) > 0)
         {
@@ -729,7 +729,7 @@ internal partial class Module1
     {
         return Sage.Zenvato.BusinessLogic.PayrollService.IsEmployeeUniqueThisMonthAndYear(transactionDateMonth, transactionDateYear, employeeNumber);
     }
-    internal static unsafe int zu(ATL.ba* vendorID)
+    internal static unsafe int GetVendorAPPaymentMethod(ATL.ba* vendorID)
     {
         // The vendor ID is read from the native string object as ANSI text before being passed on.
         string v = new string(Module1.GetString((ATL.bb*)vendorID));
@@ -747,11 +747,11 @@ internal partial class Module1
         return false;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool zx()
+    internal static bool IsAIDCAvailableAndOnboarded()
     {
         return Sage.Zenvato.BusinessLogic.AIDocCapture.AIDocCaptureModel.IsAIDCAvailableAndOnboarded;
     }
-    internal static unsafe void zy(_GUID* orchestrationId, ATL.ba* filename)
+    internal static unsafe void DownloadAndShowInvoiceDoc(_GUID* orchestrationId, ATL.ba* filename)
     {
         // Reinterprets the native GUID structure in place; this relies on _GUID and System.Guid
         // sharing the same 16-byte layout.
@@ -760,12 +760,12 @@ internal partial class Module1
         Sage.Zenvato.AIDocCapture.AIDocCaptureController.DownloadAndShowInvoiceDoc(guid, filenameStr);
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool zz()
+    internal static bool ConfirmAIDCCreditUsage()
     {
         return Sage.Zenvato.AIDocCapture.AIDocCaptureUtils.ConfirmAIDCCreditUsage();
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool aaa(_GUID* orchestrationId)
+    internal static unsafe bool IsAIDCTransRegistered(_GUID* orchestrationId)
     {
         Guid guid = *(Guid*)orchestrationId;
         return Sage.Zenvato.AIDocCapture.AIDocCaptureUtils.IsAIDCTransRegistered(guid);

@@ -105,7 +105,7 @@ namespace Welvivio.Tests
             Environment.SetEnvironmentVariable("PATH", opener + ":" + path);
             try
             {
-                ProgramTests.RunProgram(frame => Assembly.Load("MFCNet").GetType("Module1", true).GetMethod("zh", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null));
+                ProgramTests.RunProgram(frame => Assembly.Load("MFCNet").GetType("Module1", true).GetMethod("LaunchCustomerSupportLearnMore", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null));
             }
             finally
             {

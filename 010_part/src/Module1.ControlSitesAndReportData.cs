@@ -525,7 +525,7 @@ internal partial class Module1 {
         return result;
     }
 
-    internal static unsafe void CharBuffer_Destruct(msclr.interop.details.cs* thisCPPGCHandle) {
+    internal static unsafe void DestroyCharBuffer(msclr.interop.details.cs* thisCPPGCHandle) {
         DeleteArray((void*)*(int*)thisCPPGCHandle);
     }
 

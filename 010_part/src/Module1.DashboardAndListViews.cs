@@ -80,10 +80,10 @@ internal partial class Module1
         if (_Count > 0x5555555)
             _Throw_bad_array_new_length();
         _Bytes = _Count * 48;
-        // Blocks of 4096 bytes or more go through AllocateAlignedBlock, which aligns them. Smaller blocks come
+        // Blocks of 4096 bytes or more go through AllocateAligned, which aligns them. Smaller blocks come
         // straight from new, and a zero count yields null without allocating.
         if (_Bytes >= 0x1000)
-            p = AllocateAlignedBlock(_Bytes);
+            p = AllocateAligned(_Bytes);
         else if (_Bytes != 0)
             p = (void*)@new(_Bytes);
         else
@@ -119,7 +119,7 @@ internal partial class Module1
             _Throw_bad_array_new_length();
         _Bytes = _Count * 272;
         if (_Bytes >= 0x1000)
-            p = AllocateAlignedBlock(_Bytes);
+            p = AllocateAligned(_Bytes);
         else if (_Bytes != 0)
             p = (void*)@new(_Bytes);
         else
@@ -127,7 +127,7 @@ internal partial class Module1
         return (AttachmentListItem*)p;
     }
 
-    internal static unsafe void* AllocateAlignedBlock(uint _Bytes)
+    internal static unsafe void* AllocateAligned(uint _Bytes)
     {
         // This over-allocates and returns a 32-byte-aligned pointer. The raw pointer is stored in
         // the four bytes just before the aligned block so the block can later be freed through the
@@ -310,7 +310,7 @@ internal partial class Module1
             _Throw_bad_array_new_length();
         _Bytes = _Count * 136;
         if (_Bytes >= 0x1000)
-            p = AllocateAlignedBlock(_Bytes);
+            p = AllocateAligned(_Bytes);
         else if (_Bytes != 0)
             p = (void*)@new(_Bytes);
         else

@@ -567,11 +567,11 @@ internal partial class Module1
         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsPrimaryInstance()
+    internal static bool IsPrimaryZenvatoInstance()
     {
         return Sage.Zenvato.UI.ZenvatoInstanceManager.Instance.IsPrimaryZenvato;
     }
-    internal static unsafe void yy(uint handle, [MarshalAs(UnmanagedType.U1)] bool isSpecific, sbyte* info)
+    internal static unsafe void DisplayMultiLimitNotification(uint handle, [MarshalAs(UnmanagedType.U1)] bool isSpecific, sbyte* info)
     {
         Sage.Zenvato.UI.ZenvatoInstanceManager.Instance.DisplayMultiLimitNotification(handle, isSpecific, new string(info));
     }

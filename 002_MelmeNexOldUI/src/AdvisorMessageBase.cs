@@ -313,7 +313,7 @@ namespace MelmeNex.Old.UI
                 System.Timers.Timer timer = new System.Timers.Timer();
                 // SynchronizingObject sends Elapsed back to the form's UI thread, which ShowWindow
                 // needs because it touches window handles and Visible.
-                timer.SynchronizingObject = this as ISynchronizeInvoke;
+                timer.SynchronizingObject = this;
                 timer.Elapsed += new System.Timers.ElapsedEventHandler(ShowWindow);
                 timer.Interval = InitialDelay;
                 timer.AutoReset = false;
@@ -365,7 +365,7 @@ namespace MelmeNex.Old.UI
                 // Reached both when a handler cancelled the show and when the tracked target is
                 // not visible; either way the window is logged and closed.
                 string message = string.Format("Failed to display message action: {0}.  Parent window was not topmost", this.m_actionDataContainer.Header.Id);
-                ((LogFile)IPALogger.Instance).WriteEvent(LogFile.RecordType.ERROR, message);
+                IPALogger.Instance.WriteEvent(LogFile.RecordType.ERROR, message);
                 this.Close();
 
             }

@@ -119,7 +119,7 @@ namespace MelmeNex.Old.UI
                     {
                         // Every call takes the provider from the target window and replaces the
                         // one held, which rewires the move and destroy events.
-                        this.HookProvider = ((MelmeNex.Old.Interfaces.IWindowIdentification)topLevelWindowIdentification).GetIHookProvider();
+                        this.HookProvider = topLevelWindowIdentification.GetIHookProvider();
                         if (this.HookProvider == null)
                         {
                             throw new System.ApplicationException("HookProvider cannot be null.");

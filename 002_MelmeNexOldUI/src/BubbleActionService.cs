@@ -214,7 +214,7 @@ namespace MelmeNex.Old.UI
                     {
                         // A field element is replaced by its top-level window so the manager is
                         // keyed by the top-level handle, not the control's.
-                        dataContainer.Element = ((IFieldWindowIdentification)(dataContainer.Element as IFieldWindowIdentification)).TopWindowIdentification;
+                        dataContainer.Element = (dataContainer.Element as IFieldWindowIdentification).TopWindowIdentification;
                     }
 
                     ITopLevelWindowIdentification topLevel = dataContainer.Element as ITopLevelWindowIdentification;

@@ -83,7 +83,7 @@ namespace MelmeNex.Old.UI
 		{
 			IntPtr rectHandle = System.Runtime.InteropServices.Marshal.AllocCoTaskMem(System.Runtime.InteropServices.Marshal.SizeOf(rect));
 			System.Runtime.InteropServices.Marshal.StructureToPtr(rect, rectHandle, false);
-			Win32.SendMessage(m_destinationHWnd, (uint)(int)(System.IntPtr)BubbleActionService.Win32GetNotificationIconMessage, System.IntPtr.Zero, rectHandle);
+			Win32.SendMessage(m_destinationHWnd, (uint)(int)BubbleActionService.Win32GetNotificationIconMessage, System.IntPtr.Zero, rectHandle);
 			rect = (Win32.RECT)System.Runtime.InteropServices.Marshal.PtrToStructure(rectHandle, typeof(Win32.RECT));
 		}
 		private void timer1_Tick(object sender, EventArgs e)
@@ -124,7 +124,7 @@ namespace MelmeNex.Old.UI
 				{
 					// The scale is set so the image shrinks faster on short paths; for a 300-pixel
 					// path there are 10 steps and a factor of 1 - 2/10 = 0.8.
-					m_scaleFactor = (double)1 - (double)2 / (double)(m_hypotenuseLength / INCREMENT_PER_FRAME);
+					m_scaleFactor = 1 - 2 / (double)(m_hypotenuseLength / INCREMENT_PER_FRAME);
 				}
 				else
 				{

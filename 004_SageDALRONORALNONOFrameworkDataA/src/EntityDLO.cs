@@ -2831,7 +2831,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess
                     case "SHORT":
                     case "USHORT":
                         {
-                            nullValue = (int)0;
+                            nullValue = 0;
                             break;
                         }
                     case "STRING":
@@ -3721,7 +3721,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess
             DateTime unixTimeOrigin = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 01, 01));
 
             // Get Unix date time
-            DateTime unixDateTime = unixTimeOrigin + new TimeSpan((uint)seconds * TimeSpan.TicksPerSecond);
+            DateTime unixDateTime = unixTimeOrigin + new TimeSpan(seconds * TimeSpan.TicksPerSecond);
 
             // If daylight saving time add 1 hour for local time
             if (TimeZone.CurrentTimeZone.IsDaylightSavingTime(unixDateTime))

@@ -175,7 +175,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess.Collections
             // Build the ORDER BY clause
             System.Text.StringBuilder sbOrder = new System.Text.StringBuilder();
             lengthBeforeBuilding = sbOrder.Length;
-            DLO.AppendOrderByClause(command, sbOrder, (EntitySortOrder)filter, null, false, true);
+            DLO.AppendOrderByClause(command, sbOrder, filter, null, false, true);
 
             command.CommandType = CommandType.Text;
             // A limit of -1 is passed, so the key query is built without a row limit.
@@ -235,7 +235,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess.Collections
 
             using( IDbCommand command = Operation.CreateCommand() )
             {
-                DLO.AppendWhereClause( command, builder, (EntitySortOrder)filter, null, false, true );
+                DLO.AppendWhereClause( command, builder, filter, null, false, true );
                 AppendToWhereClause( command, builder, (builder.Length == lengthBeforeBuilding) );
 
                 // The pattern comes from the active dialect's strings, so spacing such as COUNT

@@ -140,7 +140,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess.Collections
         {
             // Serves keys from the data already held in memory, ignoring the filter; empty keys
             // are skipped.
-            for (int i = 0; i < ((CollectionBase)Data).Count; ++i)
+            for (int i = 0; i < Data.Count; ++i)
             {
                 KeyValuePair loop = Data[ i ];
                 object key = loop.Key;
@@ -329,7 +329,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataAccess.Collections
         {
             // The data source is cloned as well so the copy does not share its DbOperationContext
             // with the original.
-            EntityDHOList copy = new EntityDHOList( ((ICloneable) DataSource).Clone() as CollectionDataSource );
+            EntityDHOList copy = new EntityDHOList( DataSource.Clone() as CollectionDataSource );
             copy.CopyFrom( this );
             return copy;
         }

@@ -515,7 +515,7 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return (IEnumerator)this;
+            return this;
         }
 
         #endregion

@@ -685,7 +685,7 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic
 			// let our parents know that they are also changing
 			if (this.Parent != null)
 			{
-				((ITracksChanges)this.Parent).ChildPropertyIsChanging(this.ParentPropertyName, this);
+				this.Parent.ChildPropertyIsChanging(this.ParentPropertyName, this);
 			}
 
 			//Start queuing changes for sets - only if queuing is allowed and the change pending/queue is empty (we are the first
@@ -726,7 +726,7 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic
 				// let our parents know that we're done changing
 				if (this.Parent != null)
 				{
-					((ITracksChanges)this.Parent).ChildPropertyChanged(this.ParentPropertyName, this);
+					this.Parent.ChildPropertyChanged(this.ParentPropertyName, this);
 				}
 			}
 			// If propertyName is the queuing property, this is the call that ends the batch and
@@ -735,7 +735,7 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic
 			// let our parents know that we're done changing
 			if (this.Parent != null)
 			{
-				((ITracksChanges)this.Parent).PostPropertySet(this.ParentPropertyName, this);
+				this.Parent.PostPropertySet(this.ParentPropertyName, this);
 			}
 
 			//Call any property dependants to let them know the parent property has changed.
@@ -870,7 +870,7 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic
 			if (this.TrackChanges && this.Parent != null)
 			{
 				// send the PreSetProperty call to the parent);
-				((ITracksChanges)this.Parent).ChildPropertyIsChanging(this.ParentPropertyName, this);
+				this.Parent.ChildPropertyIsChanging(this.ParentPropertyName, this);
 			}
 		}
 
@@ -907,7 +907,7 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic
 				// send the PreSetProperty call to the parent);
 				if (this.Parent != null)
 				{
-					((ITracksChanges)this.Parent).ChildPropertyChanged(this.ParentPropertyName, this);
+					this.Parent.ChildPropertyChanged(this.ParentPropertyName, this);
 				}
 			}
 		}

@@ -230,7 +230,7 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections
 		protected ITracksChanges ParentTracksChangesInterface
 		{
 			[DebuggerStepThrough]
-			get {return m_parent as ITracksChanges;}
+			get {return m_parent;}
 		}
 		/// <summary>
 		/// This property identifies the field in the parent entity which owns <i>this</i> EntityList instance.

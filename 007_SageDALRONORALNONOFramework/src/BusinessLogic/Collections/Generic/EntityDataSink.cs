@@ -50,7 +50,7 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic.Collections.Generic
 			{
 				foreach(ENTITY_TYPE entity in LoadedValues)
 				{
-					Entity sourceEntity = entity as Entity;
+					Entity sourceEntity = entity;
 					if (!sourceEntity.IsUnchanged) return true;
 				}
 				return false;

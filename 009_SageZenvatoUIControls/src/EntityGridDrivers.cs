@@ -107,7 +107,7 @@ namespace Sage.Zenvato.UI.Controls
 			col.Width = 100;
 			col.Name = col.DataPropertyName =  "ID";
 			// The visible ID column is the default sort column.
-			SortColumnName = (string)col.Name;
+			SortColumnName = col.Name;
 			grid.Columns.Add( col );
 
 			col = CreateNewColumn();
@@ -263,7 +263,7 @@ namespace Sage.Zenvato.UI.Controls
 			DataGridViewColumn col = CreateNewColumn();
 			col.Width = 100;
 			col.Name = col.DataPropertyName = "ID";
-			SortColumnName = (string)col.Name;
+			SortColumnName = col.Name;
 			grid.Columns.Add( col );
 
 			col = CreateNewColumn();
@@ -389,7 +389,7 @@ namespace Sage.Zenvato.UI.Controls
 			DataGridViewColumn col = CreateNewColumn();
 			col.Width = 100;
 			col.Name = col.DataPropertyName =  "ID";
-		    SortColumnName = (string)col.Name;
+		    SortColumnName = col.Name;
 			grid.Columns.Add( col );
 
 			col = CreateNewColumn();
@@ -512,7 +512,7 @@ namespace Sage.Zenvato.UI.Controls
 			DataGridViewColumn col = CreateNewColumn();
 			col.Width = 100;
 			col.Name = col.DataPropertyName = "ID";
-		    SortColumnName = (string)col.Name;
+		    SortColumnName = col.Name;
 			grid.Columns.Add( col );
 
 			col = CreateNewColumn();

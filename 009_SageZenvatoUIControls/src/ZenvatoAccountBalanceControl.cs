@@ -123,7 +123,7 @@ namespace Sage.Zenvato.UI.Controls
             set
             {
                 //get the label to display the account balance value 
-                ((AccountBalance as ZenvatoLabel).HotSpots[0] as CT_HotSpot).Value = string.Format("{0:C}", value);
+                (AccountBalance as ZenvatoLabel).HotSpots[0].Value = string.Format("{0:C}", value);
 
                 //call the refresh on the label control
                 (AccountBalance as ZenvatoLabel).Refresh();

@@ -436,8 +436,8 @@ namespace Sage.Zenvato.UI.Controls
     {
       // CombineUnique keeps a handler from being added twice, so a repeated subscription still
       // fires once.
-      add => this.m_SelectedIndexChanged = SafeDelegate.CombineUnique(this.m_SelectedIndexChanged, (Delegate) value);
-      remove => this.m_SelectedIndexChanged = SafeDelegate.Remove(this.m_SelectedIndexChanged, (Delegate) value);
+      add => this.m_SelectedIndexChanged = SafeDelegate.CombineUnique(this.m_SelectedIndexChanged, value);
+      remove => this.m_SelectedIndexChanged = SafeDelegate.Remove(this.m_SelectedIndexChanged, value);
     }
 
     private void m_list_ValueNeeded(object sender, VirtualGridControllerValueEventArgs e)

@@ -40,7 +40,7 @@ namespace Sage.Zenvato.UI.Controls
             set 
             {
                 ZenvatoNumericFieldType oldValue = this.ZenvatoNumericFieldType;
-                ZenvatoDecimalEditStyle newStyle = this.ZenvatoDecimalEditStyle as ZenvatoDecimalEditStyle;
+                ZenvatoDecimalEditStyle newStyle = this.ZenvatoDecimalEditStyle;
                 newStyle.ZenvatoNumericFieldType = value;
                 this.ZenvatoDecimalEditStyle =  newStyle;
                 bool differenceInZenvatoNumericFieldType = (oldValue != value);

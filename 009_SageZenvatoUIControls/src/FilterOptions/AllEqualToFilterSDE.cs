@@ -15,17 +15,17 @@ namespace Sage.Zenvato.UI.Controls.FilterOptions
 		/// <summary>
 		/// Populate the SDE-based controls with account information.
 		/// </summary>
-		Account = (int)SDETypes.eSDEType.eSDEAccount,
+		Account = SDETypes.eSDEType.eSDEAccount,
 
 		/// <summary>
 		/// Populate the SDE-based controls with inventory information.
 		/// </summary>
-		InventoryItem = (int)SDETypes.eSDEType.eSDEInventoryItem,
+		InventoryItem = SDETypes.eSDEType.eSDEInventoryItem,
 
 		/// <summary>
 		/// Populate the SDE-based controls with sales representative information.
 		/// </summary>
-		SalesRepresentative = (int)SDETypes.eSDEType.eSDESalesRep,
+		SalesRepresentative = SDETypes.eSDEType.eSDESalesRep,
 
 		// The other kinds of records the SDE-based panels show (SDEBasedFilterPanel,
 		// AllRangeMultipleFilterSDE).

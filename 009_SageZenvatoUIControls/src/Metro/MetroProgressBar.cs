@@ -208,7 +208,7 @@ namespace Sage.Zenvato.UI.Controls.Metro
                 Rectangle clippingRectangle = this.ClientRectangle;
                 // With a client width of 200 and 0.5 the filled rectangle is 100 pixels wide,
                 // starting at the left edge.
-                clippingRectangle.Width = Convert.ToInt32((decimal)clippingRectangle.Width * percentage);
+                clippingRectangle.Width = Convert.ToInt32(clippingRectangle.Width * percentage);
                 
                 // Paint the control with the foreground color
                 using (Brush textBrush = new SolidBrush(this.ForeColor))

@@ -222,14 +222,14 @@ namespace Sage.Zenvato.UI.Controls.NavigationPanel
         {
             // Index 0 (bold) styles the first level and index 1 (regular) the next; only two font
             // levels are defined, unlike the three icon levels.
-            EnabledFonts.Add(new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0))));
-            EnabledFonts.Add(new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0))));
+            EnabledFonts.Add(new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0));
+            EnabledFonts.Add(new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0));
 
-            DisabledFonts.Add(new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0))));
-            DisabledFonts.Add(new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0))));
+            DisabledFonts.Add(new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0));
+            DisabledFonts.Add(new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0));
 
-            SelectedFonts.Add(new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0))));
-            SelectedFonts.Add(new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0))));
+            SelectedFonts.Add(new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0));
+            SelectedFonts.Add(new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0));
         }//end method
 
         /// <summary>

@@ -85,7 +85,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI
 				// call does not affect this invocation.
 				SafeDelegate formMinimize = m_formMinimize;
 				object[] args = new object[2] { this, e };
-				((SafeDelegate)formMinimize).Invoke(args);
+				formMinimize.Invoke(args);
 			}
 		}
 

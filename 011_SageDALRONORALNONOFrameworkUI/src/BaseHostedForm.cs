@@ -92,7 +92,7 @@ namespace Sage.DALRONO.RALNONO.Framework.UI
 			{
 				SafeDelegate formMinimize = m_formMinimize;
 				object[] args = new object[2] { this, e };
-				((SafeDelegate)formMinimize).Invoke(args);
+				formMinimize.Invoke(args);
 			}
 		}
 

@@ -16,8 +16,8 @@ namespace Sage.Zenvato.BelviVan.BusinessLogic
 		// The main account row is a Normal row numbered 0, which both numbering passes leave out
 		// by that test; listing its type here as well would skip every item row.
 		private static readonly JrnlRowType[] ASSIGN_ROW_NUMBERS_SKIP_ROW_TYPES = {
-			(JrnlRowType)JrnlRowType.SalesTax,
-			(JrnlRowType)JrnlRowType.Freight
+			JrnlRowType.SalesTax,
+			JrnlRowType.Freight
 		};
 
 		private const string FREIGHT_LINE_DESCRIPTION = "Freight Amount";

@@ -171,7 +171,7 @@ namespace Sage.Zenvato.BelviVan.BusinessLogic
                     }
                     else
                     {
-                        m_lastDownloadPref.DateTime = (DateTime?)null;
+                        m_lastDownloadPref.DateTime = null;
                     }
                 }
                 return m_lastDownloadPref;
@@ -191,7 +191,7 @@ namespace Sage.Zenvato.BelviVan.BusinessLogic
                     }
                     else
                     {
-                        m_lastUploadPref.DateTime = (DateTime?)null;
+                        m_lastUploadPref.DateTime = null;
                     }
                 }
                 return m_lastUploadPref;
@@ -211,7 +211,7 @@ namespace Sage.Zenvato.BelviVan.BusinessLogic
                     }
                     else
                     {
-                        m_lastCustomerDownloadPref.DateTime = (DateTime?)null;
+                        m_lastCustomerDownloadPref.DateTime = null;
                     }
                 }
                 return m_lastCustomerDownloadPref;
@@ -231,7 +231,7 @@ namespace Sage.Zenvato.BelviVan.BusinessLogic
                     }
                     else
                     {
-                        m_lastProductDownloadPref.DateTime = (DateTime?)null;
+                        m_lastProductDownloadPref.DateTime = null;
                     }
                 }
                 return m_lastProductDownloadPref;
@@ -251,7 +251,7 @@ namespace Sage.Zenvato.BelviVan.BusinessLogic
                     }
                     else
                     {
-                        m_lastServiceDownloadPref.DateTime = (DateTime?)null;
+                        m_lastServiceDownloadPref.DateTime = null;
                     }
                 }
                 return m_lastServiceDownloadPref;
@@ -316,7 +316,7 @@ namespace Sage.Zenvato.BelviVan.BusinessLogic
         {
             if (pref != null)
             {
-                ((Entity)pref).Save();
+                pref.Save();
             }
         }
     }

@@ -75,7 +75,7 @@ namespace Sage.Zenvato.BelviVan.DataMapping
                         id = Guid.Parse(tokens[GUID_INDEX]);
                         // Customers resolve to their ID rather than a record number, so the key
                         // type differs between cases.
-                        key = ((MaintenanceBusinessObject)SyncCustomer.Find(OAuthForMapping, (Guid)id)).ID;
+                        key = SyncCustomer.Find(OAuthForMapping, (Guid)id).ID;
                         break;
                     case "tax_rates":
                         id = Guid.Parse(tokens[GUID_INDEX]);

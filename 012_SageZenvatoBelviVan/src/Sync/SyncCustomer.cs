@@ -252,7 +252,7 @@ namespace Sage.Zenvato.BelviVan.Sync
             }
             else if (customer.IsAdded || AllowRecordUpdate(parsedJson))
             {
-                JToken deliveryAddressToken = (JToken)parsedJson.SelectToken("delivery_address");
+                JToken deliveryAddressToken = parsedJson.SelectToken("delivery_address");
                 bool newDeliveryAddressExists = deliveryAddressToken != null && deliveryAddressToken.HasValues;
                 // Bill-to and ship-to being the same object means no separate shipping contact
                 // exists yet.

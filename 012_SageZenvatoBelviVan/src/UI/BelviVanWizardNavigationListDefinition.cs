@@ -48,12 +48,12 @@ namespace Sage.Zenvato.BelviVan.UI
       {
          // Two fonts are added to each list, bold first and then regular. The navigation panel is
          // expected to pick one by position, so keep the same order in all three lists.
-         base.EnabledFonts.Add(new Font("Tahoma", 8.0f, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0))));
-         base.EnabledFonts.Add(new Font("Tahoma", 8.0f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0))));
-         base.DisabledFonts.Add(new Font("Tahoma", 8.0f, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0))));
-         base.DisabledFonts.Add(new Font("Tahoma", 8.0f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0))));
-         base.SelectedFonts.Add(new Font("Tahoma", 8.0f, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0))));
-         base.SelectedFonts.Add(new Font("Tahoma", 8.0f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0))));
+         base.EnabledFonts.Add(new Font("Tahoma", 8.0f, FontStyle.Bold, GraphicsUnit.Point, 0));
+         base.EnabledFonts.Add(new Font("Tahoma", 8.0f, FontStyle.Regular, GraphicsUnit.Point, 0));
+         base.DisabledFonts.Add(new Font("Tahoma", 8.0f, FontStyle.Bold, GraphicsUnit.Point, 0));
+         base.DisabledFonts.Add(new Font("Tahoma", 8.0f, FontStyle.Regular, GraphicsUnit.Point, 0));
+         base.SelectedFonts.Add(new Font("Tahoma", 8.0f, FontStyle.Bold, GraphicsUnit.Point, 0));
+         base.SelectedFonts.Add(new Font("Tahoma", 8.0f, FontStyle.Regular, GraphicsUnit.Point, 0));
       }
 
       /// <summary>

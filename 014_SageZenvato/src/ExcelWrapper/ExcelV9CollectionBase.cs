@@ -180,7 +180,7 @@ namespace Sage.Zenvato.ExcelWrapper
           COMException comex = e.InnerException as COMException;
           // A COMException whose code is DISP_E_BADINDEX is swallowed and null is returned.
           // Other COM errors and exceptions with no COM inner exception propagate.
-          if (null != comex && (int)COMErrorCodes.DISP_E_BADINDEX == comex.ErrorCode)
+          if (null != comex && COMErrorCodes.DISP_E_BADINDEX == comex.ErrorCode)
           {
             bRethrowEx = false;
           }

@@ -208,7 +208,7 @@ namespace Sage.Zenvato.ExcelWrapper
 
         public void Close(bool saveChanges)
         {
-            ((Sage.Zenvato.Interop.Microsoft.Excel._Workbook)m_oRCW).Close(saveChanges, Missing.Value, Missing.Value);
+            m_oRCW.Close(saveChanges, Missing.Value, Missing.Value);
         }
 
 

@@ -39,11 +39,11 @@ namespace Sage.Zenvato.UI
         /// 3600 seconds: the overall cap on the wait, and the limit the progress handler extends up
         /// to.
         /// </summary>
-        private const int RELEASE_CONNECTIONS_DELAY_MAXIMUM = (int)(1 /*hr*/ * 3600);
+        private const int RELEASE_CONNECTIONS_DELAY_MAXIMUM = 1 /*hr*/ * 3600;
         /// <summary>
         /// 600 seconds: the cap used when the user cannot cancel the wait.
         /// </summary>
-        private const int RELEASE_CONNECTIONS_UNCANCELABLE_DELAY_MAXIMUM = (int)(10 /*min*/ * 60);
+        private const int RELEASE_CONNECTIONS_UNCANCELABLE_DELAY_MAXIMUM = 10 /*min*/ * 60;
         private static IWin32Window s_mainWindow = null;
         /// <summary>
         /// Counts idle events between cleanups of dead static event handlers; see

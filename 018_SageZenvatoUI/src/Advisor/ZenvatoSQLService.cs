@@ -79,7 +79,7 @@ namespace Sage.Zenvato.UI.Advisor
                 {                    
                    
                     action.Token = query;
-                    IQueryService service = (IQueryService)MelmeNex.Old.QueryServiceMetaFactory.Instance.RequestService(action.Classification);
+                    IQueryService service = MelmeNex.Old.QueryServiceMetaFactory.Instance.RequestService(action.Classification);
                     object result = service.Evaluate(action, null);
                     AddQueryParameter(cmd, null, result);                                     
                 }

@@ -215,7 +215,7 @@ namespace Sage.Zenvato.UI.CloudOnboarding
 			datagrid.RowTemplate.Height = GRID_ROW_HEIGHT;
 			datagrid.AutoGenerateColumns = false;
 
-			datagrid.DefaultCellStyle.Font = new Font("Segoe UI", (float)9, FontStyle.Regular);
+			datagrid.DefaultCellStyle.Font = new Font("Segoe UI", 9, FontStyle.Regular);
 
 			datagrid.RowHeadersVisible = false;
 			datagrid.BackgroundColor = SetupSageAccountsController.COLOR_WHITE;
@@ -227,7 +227,7 @@ namespace Sage.Zenvato.UI.CloudOnboarding
 
 			datagrid.ColumnHeadersDefaultCellStyle.SelectionBackColor = SetupSageAccountsController.USERS_GRID_HEADER_COLOR;
 			datagrid.ColumnHeadersDefaultCellStyle.SelectionForeColor = SetupSageAccountsController.COLOR_WHITE;
-			datagrid.ColumnHeadersDefaultCellStyle.Font = new Font("Segoe UI", (float)9, FontStyle.Bold);
+			datagrid.ColumnHeadersDefaultCellStyle.Font = new Font("Segoe UI", 9, FontStyle.Bold);
 
 			datagrid.RowHeadersDefaultCellStyle.SelectionBackColor = Color.Empty;
 

@@ -58,15 +58,15 @@ namespace Sage.Zenvato.UI.CloudOnboarding
             // indexing throws.
             if (!string.IsNullOrWhiteSpace(serviceName))
             {
-                ((CT_HotSpot)this.m_WelcomeDescriptionLabel.HotSpots[0]).Value = ResourceManager.Instance.GetString("CloudOnboarding.Welcome.BodyPanel.DescriptionWithServiceOpening");
-                ((CT_HotSpot)this.m_WelcomeDescriptionLabel.HotSpots[1]).Value = serviceName;
-                ((CT_HotSpot)this.m_WelcomeDescriptionLabel.HotSpots[2]).Value = ResourceManager.Instance.GetString("CloudOnboarding.Welcome.BodyPanel.DescriptionWithServiceEnding");
+                this.m_WelcomeDescriptionLabel.HotSpots[0].Value = ResourceManager.Instance.GetString("CloudOnboarding.Welcome.BodyPanel.DescriptionWithServiceOpening");
+                this.m_WelcomeDescriptionLabel.HotSpots[1].Value = serviceName;
+                this.m_WelcomeDescriptionLabel.HotSpots[2].Value = ResourceManager.Instance.GetString("CloudOnboarding.Welcome.BodyPanel.DescriptionWithServiceEnding");
             }
             else
             {
-                ((CT_HotSpot)this.m_WelcomeDescriptionLabel.HotSpots[0]).Value = ResourceManager.Instance.GetString("CloudOnboarding.Welcome.BodyPanel.DescriptionWithoutService");
-                ((CT_HotSpot)this.m_WelcomeDescriptionLabel.HotSpots[1]).Value = "";
-                ((CT_HotSpot)this.m_WelcomeDescriptionLabel.HotSpots[2]).Value = "";
+                this.m_WelcomeDescriptionLabel.HotSpots[0].Value = ResourceManager.Instance.GetString("CloudOnboarding.Welcome.BodyPanel.DescriptionWithoutService");
+                this.m_WelcomeDescriptionLabel.HotSpots[1].Value = "";
+                this.m_WelcomeDescriptionLabel.HotSpots[2].Value = "";
             }
 
             // Resize control for text to properly wrap.

@@ -117,7 +117,7 @@ namespace Sage.Zenvato.UI.SageOverDrive
         {
             try
             {
-                return (decimal)myAccount.GetEndingBalanceAsOfDate(myDateTime);
+                return myAccount.GetEndingBalanceAsOfDate(myDateTime);
             }
             catch
             {

@@ -1451,7 +1451,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
         /// A single Font instance is assigned to every module that sets Font. Disposing it through
         /// any one module would affect all the others.
         /// </summary>
-        static Font s_ModuleFont              =       new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+        static Font s_ModuleFont              =       new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
         /// <summary>
         /// This padding is used only when calculating the minimum size of the flow panels: 10
         /// pixels on each side, so 20 are added to both width and height.

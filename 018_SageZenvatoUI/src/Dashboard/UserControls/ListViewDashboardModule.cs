@@ -108,7 +108,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
             if (IsDisposed)
                 return;
             if (InvokeRequired)
-                BeginInvoke((Action)ShowData);
+                BeginInvoke(ShowData);
             else
                 ShowData();
         }

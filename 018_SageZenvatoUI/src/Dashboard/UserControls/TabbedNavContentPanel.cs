@@ -456,7 +456,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
 
             NavPanel.Location = new Point(5, 10);
             NavPanel.Size = new Size(NewTabPage.Size.Width - 5, NewTabPage.Size.Height);
-            NavPanel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right));
+            NavPanel.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right;
             NavPanel.Visible = true;
             NewTabPage.Controls.Add(NavPanel);
             return NewTabPage;

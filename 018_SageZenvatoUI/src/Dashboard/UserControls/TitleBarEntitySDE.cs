@@ -452,7 +452,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
 
         public void ResetValues()
         {
-            ((Control)m_entitySDEControl).Text = string.Empty;
+            m_entitySDEControl.Text = string.Empty;
         }
 
         /// <summary>

@@ -66,7 +66,7 @@ namespace Sage.Zenvato.UI.Users.Forms
 
             // A newly added entity takes precedence over every stored flag and always starts as
             // Full access.
-            if (((Sage.DALRONO.RALNONO.Framework.BusinessLogic.Entity)m_user).IsAdded)
+            if (m_user.IsAdded)
             {
                  // Default the new user to be a Full Access user
                  m_btnFullAccess.Checked = true;
@@ -582,7 +582,7 @@ namespace Sage.Zenvato.UI.Users.Forms
 
             // A new no-access user still gets full access levels, which take effect if the user is
             // later made active.
-            if (((Sage.DALRONO.RALNONO.Framework.BusinessLogic.Entity)user).IsAdded)
+            if (user.IsAdded)
             {
               user.SetFullAccess();
             }
@@ -603,7 +603,7 @@ namespace Sage.Zenvato.UI.Users.Forms
             string origEmail = user.Email;
             AssignUserInfo(user, false, true);
             
-            if (((Sage.DALRONO.RALNONO.Framework.BusinessLogic.Entity)user).IsAdded)
+            if (user.IsAdded)
             {
                 user.SetFullAccess();
                 // A new user starts from full access plus the feature defaults, and is then

@@ -439,7 +439,7 @@ namespace MelmeNex.Old.InProductGuide.Rules
         internal static int CalcLGWindowHeight(int ownerHeight)
         {
             // Example: an owner of 500 pixels gives 450; the fraction is truncated.
-            return (int)((double)ownerHeight * 0.9);
+            return (int)(ownerHeight * 0.9);
         }
 
         /// <summary>

@@ -103,7 +103,7 @@ namespace Sage.Collaboration
         {
             // NumberOfRuns is 0 until the first tally; that division gives NaN rather than
             // throwing.
-            get { return TotalTime.TotalSeconds / (double)NumberOfRuns; }
+            get { return TotalTime.TotalSeconds / NumberOfRuns; }
         }
 
         public TimeSpan MaxTime { get; private set; }

@@ -776,7 +776,7 @@ namespace Sage.Collaboration
                     {
                         case ReturnValue.ResultOK:
                             {
-                                PayloadDownloadInfoCollection res = GetCollaborationObject<PayloadDownloadInfoCollection>(result) as PayloadDownloadInfoCollection;
+                                PayloadDownloadInfoCollection res = GetCollaborationObject<PayloadDownloadInfoCollection>(result);
                                 return res.Payloads;
                             }
                         case ReturnValue.RebaseRequired:

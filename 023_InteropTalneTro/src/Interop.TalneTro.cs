@@ -57,7 +57,7 @@ namespace Interop.TalneTro {
       // Find the connection point
       m_ConnectionPointContainer.FindConnectionPoint(ref tmpIID, out tmpConnectionPoint);
 
-      m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) tmpConnectionPoint;
+      m_ConnectionPoint = tmpConnectionPoint;
       // The list is recreated here; after the last remove it is null, and a remove on a null list
       // returns early.
       m_aEventSinkHelpers = new System.Collections.ArrayList();

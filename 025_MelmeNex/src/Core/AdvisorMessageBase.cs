@@ -255,7 +255,7 @@ namespace MelmeNex.Core
             if (delay > 0 && !MessageShown)
             {
                 System.Timers.Timer timer = new System.Timers.Timer();
-                timer.SynchronizingObject = this as ISynchronizeInvoke;
+                timer.SynchronizingObject = this;
                 timer.Elapsed += new System.Timers.ElapsedEventHandler(ShowWindow);
                 timer.Interval = InitialDelay;
                 timer.AutoReset = false;

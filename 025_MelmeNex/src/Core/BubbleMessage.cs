@@ -428,7 +428,7 @@ namespace MelmeNex.Core
 
         private void TrackInternal(Rectangle wRect)
         {
-            RectangleF absoluteRect = new RectangleF(new PointF(wRect.Location.X, (float) wRect.Location.Y), new SizeF(wRect.Size.Width, (float) wRect.Size.Height));
+            RectangleF absoluteRect = new RectangleF(new PointF(wRect.Location.X, wRect.Location.Y), new SizeF(wRect.Size.Width, wRect.Size.Height));
             // Positioning happens only when the tracker reports a rectangle with non-zero width
             // and height. A zero-sized rectangle leaves the bubble where it was.
             if ((absoluteRect.Height != 0) && (absoluteRect.Width != 0))

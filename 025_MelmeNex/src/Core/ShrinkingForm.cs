@@ -168,7 +168,7 @@ namespace MelmeNex.Core
 				{
 					// The scale is set so the image shrinks faster on short paths; for a 300-pixel
 					// path there are 10 steps and a factor of 1 - 2/10 = 0.8.
-					m_scaleFactor = (double)1 - (double)2 / (double)(m_hypotenuseLength / INCREMENT_PER_FRAME);
+					m_scaleFactor = 1 - 2 / (double)(m_hypotenuseLength / INCREMENT_PER_FRAME);
 				}
 				else
 				{

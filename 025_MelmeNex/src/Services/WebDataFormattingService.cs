@@ -154,7 +154,7 @@ namespace MelmeNex.Services
 			object data = null;
 			// With no "DataSource" entry, or a null one, nothing is written to the request body.
 			stepArgs.TryGetValue("DataSource", out data);
-			object returnData = data as object;
+			object returnData = data;
 			if ( returnData != null)
 			{
 				StringBuilder newMessage = new StringBuilder();
@@ -181,7 +181,7 @@ namespace MelmeNex.Services
 				
 				// ContentLength is set from the UTF-8 byte count the StreamWriter sends, and it is
 				// set before the request stream is opened, as HttpWebRequest requires.
-				webRequest.ContentLength = (long) Encoding.UTF8.GetByteCount(newMessage.ToString());
+				webRequest.ContentLength = Encoding.UTF8.GetByteCount(newMessage.ToString());
 	            // Disposing the writer also closes the request stream, which must happen before
 	            // the response is read.
 	            using (StreamWriter requestWriter = new StreamWriter(webRequest.GetRequestStream()))

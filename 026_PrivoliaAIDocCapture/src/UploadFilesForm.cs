@@ -314,7 +314,7 @@ namespace Privolia.AIDocCapture
                     // The finally block records exactly one outcome per file. Every return path
                     // leaves fileStatus as NO_ERROR only after a successful post. Every failure
                     // path sets a status before returning.
-                    FileProcessTask submitFile = submitFileObj as FileProcessTask;
+                    FileProcessTask submitFile = submitFileObj;
                     var fileStatus = FileStatus.NO_ERROR;
 
                     try

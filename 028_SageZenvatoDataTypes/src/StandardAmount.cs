@@ -33,7 +33,7 @@ namespace Sage.Zenvato.DataTypes
 
         public static implicit operator StandardAmount(int theValue)
         {
-            return new StandardAmount((decimal)theValue);
+            return new StandardAmount(theValue);
         }
 
         public static explicit operator int(StandardAmount theStandardAmount)

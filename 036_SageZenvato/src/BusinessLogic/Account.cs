@@ -646,8 +646,8 @@ namespace Sage.Zenvato.BusinessLogic
         {
             Dictionary<int, decimal> activity = AccountDLO.Instance.GetActivityForDateRange(
                 new List<int> { GLAccountNumber },
-                (ushort)Currency.CurrencyPrecision,
-                (ushort)Currency.CurrencyPrecision,
+                Currency.CurrencyPrecision,
+                Currency.CurrencyPrecision,
                 false,
                 beginDate,
                 endDate);

@@ -196,7 +196,7 @@ namespace Sage.Zenvato.BusinessLogic
                 {
                     for (int index = 0; index < MyDHO.CustomFields.Length && index < value.Count; index++)
                     {
-                        MyDHO.CustomFields[index] = (string)value[index];
+                        MyDHO.CustomFields[index] = value[index];
                     }
                     m_customFields = null;
                 }

@@ -577,7 +577,7 @@ namespace Sage.Zenvato.BusinessLogic
 			toSpecFlts.Clear();
 			foreach (PRSpecialFields fromEntity in fromSpecFlts)
 			{
-				PRSpecialFields toEntity = (PRSpecialFields)((PRSpecialFields)fromEntity).Clone();
+				PRSpecialFields toEntity = (PRSpecialFields)fromEntity.Clone();
 				toSpecFlts.Add(toEntity);
 			}
 		}

@@ -433,7 +433,7 @@ namespace Sage.Zenvato.BusinessLogic
         {
             // Builds a new instance loaded from the same key, to serve as the freshly loaded copy
             // for comparison.
-            return (Entity)new PRSpecialFields(DHO.Key);
+            return new PRSpecialFields(DHO.Key);
         }
 
         public override List<KeyInfoBase> GetKeys()
@@ -487,7 +487,7 @@ namespace Sage.Zenvato.BusinessLogic
         public static bool DoesPRSpecialFieldsExist(int recordNumber)
         {
             // Checks for a record by its int record number through this type's DLO.
-            return Entity.DoesEntityExist(new KeyInfo<int>(recordNumber), (EntityDLO)PRSpecialFieldsDLO.Instance);
+            return Entity.DoesEntityExist(new KeyInfo<int>(recordNumber), PRSpecialFieldsDLO.Instance);
         }
 
 

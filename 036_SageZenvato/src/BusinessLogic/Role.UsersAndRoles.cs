@@ -21,7 +21,7 @@ namespace Sage.Zenvato.BusinessLogic
             {
                 throw new ArgumentException("No role named " + roleID + ".", nameof(roleID));
             }
-            Load(((Role)roles[0]).Key);
+            Load(roles[0].Key);
         }
 
         /// <summary>True when some user has this role.</summary>

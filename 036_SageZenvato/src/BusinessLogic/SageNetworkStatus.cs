@@ -396,7 +396,7 @@ namespace Sage.Zenvato.BusinessLogic
 			base.ResetAsAddedInternal();
 			// After a reset to added, LocalKey is written straight to the DHO as Guid.Empty, which
 			// skips change tracking; new Guid() is the all-zero Guid.
-			MyDHO.LocalKey = (System.Guid)new System.Guid();
+			MyDHO.LocalKey = new System.Guid();
 		}
 
 		/// <summary>

@@ -1136,7 +1136,7 @@ namespace Sage.Zenvato.BusinessLogic
         /// <returns>A new instance of the object you can save</returns>
 		protected override Entity NewBasedOnCurrent() 
 		{ 
-            return new User(this.DHO.Key as KeyInfoBase);
+            return new User(this.DHO.Key);
 		}
         
 		#region Key Support Methods
@@ -1343,14 +1343,14 @@ namespace Sage.Zenvato.BusinessLogic
 			{
 				notifyType = AMNotificationType.AMInsert;
 			}
-			EventDispatcher.Instance.TransmitAMNotification( typeof(User), notifyType, new KeyInfo<string>( (string)UserID ), KeyAsBaseType as KeyInfo<Guid> );
+			EventDispatcher.Instance.TransmitAMNotification( typeof(User), notifyType, new KeyInfo<string>( UserID ), KeyAsBaseType as KeyInfo<Guid> );
         }
 
         protected override void OnDeleted(KeyInfoBase key, BatchSequence sequence)
         {
             base.OnDeleted(key, sequence);
 
-			EventDispatcher.Instance.TransmitAMNotification(typeof(User), AMNotificationType.AMDelete, new KeyInfo<string>((string)UserID), KeyAsBaseType as KeyInfo<Guid>);
+			EventDispatcher.Instance.TransmitAMNotification(typeof(User), AMNotificationType.AMDelete, new KeyInfo<string>(UserID), KeyAsBaseType as KeyInfo<Guid>);
 		}
 
 

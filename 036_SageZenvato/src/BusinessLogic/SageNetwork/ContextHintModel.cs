@@ -23,7 +23,7 @@ namespace Sage.Zenvato.BusinessLogic.SageNetwork
             foreach (char c in value)
             {
                 // Convert character to 8 bit binary value.
-                var s = Convert.ToString((int)c, 2).PadLeft(8, '0');
+                var s = Convert.ToString(c, 2).PadLeft(8, '0');
 
                 // Concatenate to the bit string
                 bitsBuilder.Append(s);

@@ -134,7 +134,7 @@ namespace Sage.Zenvato.BusinessLogic.Collections.Generic
           ObjectCreatedEventArgs objArgs = new ObjectCreatedEventArgs(newEntityObject);
           // Every row must carry a requested key. With duplicate keys, IndexOf returns the first
           // match, so both rows get the first Value.
-          int index = primaryKeyColumnsCollection.IndexOf(((IKeyedData<KEY_TYPE>)newEntityObject).Key);
+          int index = primaryKeyColumnsCollection.IndexOf(newEntityObject.Key);
           objArgs.DesiredIndex = typedKeyList[index].Value;
           this.OnListObjectCreated(objArgs);
         }

@@ -28,7 +28,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataTypes
             get
             {
                 // An empty string is no key either: a blank ID or code is how a record stores "none".
-                return !object.Equals((object)this.m_key, (object)KeyInfo<KEY_TYPE_1>.EmptyKey.m_key) && !"".Equals(this.m_key);
+                return !object.Equals(this.m_key, KeyInfo<KEY_TYPE_1>.EmptyKey.m_key) && !"".Equals(this.m_key);
             }
         }
 
@@ -71,7 +71,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataTypes
 
         public override string ToString()
         {
-            return string.Format("Key({0})", (object)this.m_key);
+            return string.Format("Key({0})", this.m_key);
         }
 
         public override object KeyValue(int keyIndex)
@@ -79,7 +79,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataTypes
             switch (keyIndex)
             {
                 case 0:
-                    return (object)this.m_key;
+                    return this.m_key;
                 default:
                     throw new IndexOutOfRangeException("Requested a non-existent key type.");
             }
@@ -143,7 +143,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataTypes
         {
             get
             {
-                return !object.Equals((object)this.m_key2, (object)KeyInfo<KEY_TYPE_1, KEY_TYPE_2>.EmptyKey.m_key2) || base.HasBeenAssigned;
+                return !object.Equals(this.m_key2, KeyInfo<KEY_TYPE_1, KEY_TYPE_2>.EmptyKey.m_key2) || base.HasBeenAssigned;
             }
         }
 
@@ -175,7 +175,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataTypes
                 return false;
             if (!EqualityComparer<KEY_TYPE_2>.Default.Equals(this.m_key2, keyInfo.m_key2))
                 return false;
-            return base.Equals((KeyInfo<KEY_TYPE_1>)keyInfo);
+            return base.Equals(keyInfo);
         }
 
         public override int GetHashCode()
@@ -186,7 +186,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataTypes
 
         public override string ToString()
         {
-            return string.Format("Key({0}, {1})", (object)this.m_key, (object)this.m_key2);
+            return string.Format("Key({0}, {1})", this.m_key, this.m_key2);
         }
 
         public override object KeyValue(int keyIndex)
@@ -194,9 +194,9 @@ namespace Sage.DALRONO.RALNONO.Framework.DataTypes
             switch (keyIndex)
             {
                 case 0:
-                    return (object)this.m_key;
+                    return this.m_key;
                 case 1:
-                    return (object)this.m_key2;
+                    return this.m_key2;
                 default:
                     throw new IndexOutOfRangeException("Requested a non-existent key type.");
             }
@@ -262,7 +262,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataTypes
         {
             get
             {
-                return !object.Equals((object)this.m_key3, (object)KeyInfo<KEY_TYPE_1, KEY_TYPE_2, KEY_TYPE_3>.EmptyKey.m_key3) || base.HasBeenAssigned;
+                return !object.Equals(this.m_key3, KeyInfo<KEY_TYPE_1, KEY_TYPE_2, KEY_TYPE_3>.EmptyKey.m_key3) || base.HasBeenAssigned;
             }
         }
 
@@ -294,7 +294,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataTypes
                 return false;
             if (!EqualityComparer<KEY_TYPE_3>.Default.Equals(this.m_key3, keyInfo.m_key3))
                 return false;
-            return base.Equals((KeyInfo<KEY_TYPE_1, KEY_TYPE_2>)keyInfo);
+            return base.Equals(keyInfo);
         }
 
         public override int GetHashCode()
@@ -305,7 +305,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataTypes
 
         public override string ToString()
         {
-            return string.Format("Key({0}, {1}, {2})", (object)this.m_key, (object)this.m_key2, (object)this.m_key3);
+            return string.Format("Key({0}, {1}, {2})", this.m_key, this.m_key2, this.m_key3);
         }
 
         public override object KeyValue(int keyIndex)
@@ -313,11 +313,11 @@ namespace Sage.DALRONO.RALNONO.Framework.DataTypes
             switch (keyIndex)
             {
                 case 0:
-                    return (object)this.m_key;
+                    return this.m_key;
                 case 1:
-                    return (object)this.m_key2;
+                    return this.m_key2;
                 case 2:
-                    return (object)this.m_key3;
+                    return this.m_key3;
                 default:
                     throw new IndexOutOfRangeException("Requested a non-existent key type.");
             }

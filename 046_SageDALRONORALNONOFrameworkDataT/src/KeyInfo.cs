@@ -34,7 +34,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataTypes
         {
             get
             {
-                return !object.Equals((object)this.m_key4, (object)KeyInfo<KEY_TYPE_1, KEY_TYPE_2, KEY_TYPE_3, KEY_TYPE_4>.EmptyKey.m_key4) || base.HasBeenAssigned;
+                return !object.Equals(this.m_key4, KeyInfo<KEY_TYPE_1, KEY_TYPE_2, KEY_TYPE_3, KEY_TYPE_4>.EmptyKey.m_key4) || base.HasBeenAssigned;
             }
         }
 
@@ -74,7 +74,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataTypes
             // columns.
             if (!EqualityComparer<KEY_TYPE_4>.Default.Equals(this.m_key4, keyInfo.m_key4))
                 return false;
-            return base.Equals((KeyInfo<KEY_TYPE_1, KEY_TYPE_2, KEY_TYPE_3>)keyInfo);
+            return base.Equals(keyInfo);
         }
 
         public override int GetHashCode()
@@ -88,7 +88,7 @@ namespace Sage.DALRONO.RALNONO.Framework.DataTypes
         {
             // Each column is formatted with ToString, so a null reference-type column throws
             // NullReferenceException.
-            return string.Format("Key({0}, {1}, {2}, {3})", (object)this.m_key.ToString(), (object)this.m_key2.ToString(), (object)this.m_key3.ToString(), (object)this.m_key4.ToString());
+            return string.Format("Key({0}, {1}, {2}, {3})", this.m_key.ToString(), this.m_key2.ToString(), this.m_key3.ToString(), this.m_key4.ToString());
         }
 
         public override object KeyValue(int keyIndex)
@@ -96,14 +96,14 @@ namespace Sage.DALRONO.RALNONO.Framework.DataTypes
             switch (keyIndex)
             {
                 case 0:
-                    return (object)this.m_key;
+                    return this.m_key;
                 case 1:
-                    return (object)this.m_key2;
+                    return this.m_key2;
                 case 2:
-                    return (object)this.m_key3;
+                    return this.m_key3;
 
                 case 3:
-                    return (object)this.m_key4;
+                    return this.m_key4;
 
                 default:
                     throw new IndexOutOfRangeException("Requested a non-existent key type.");

@@ -178,7 +178,7 @@ namespace Sage.Zenvato.DataAccess
 			}
 			else
 			{
-				((LogFile)Log).Error(LogFile.LogCategory.Application, "Bad key type given for AIDocVendorSync");
+				Log.Error(LogFile.LogCategory.Application, "Bad key type given for AIDocVendorSync");
 				throw new ArgumentException("Unknown key type", "key");
 			}
 

@@ -406,7 +406,7 @@ namespace Sage.Zenvato.DataAccess
 			}
 			else
 			{
-				((LogFile)Log).Error( LogFile.LogCategory.Internal, "Bad key type given for APIApplicationAccess");
+				Log.Error( LogFile.LogCategory.Internal, "Bad key type given for APIApplicationAccess");
 				throw new ArgumentException( "Unknown key type", "key");
 			}
 			return keys;

@@ -594,7 +594,7 @@ namespace Sage.Zenvato.DataAccess
             }
 
             // bad key type given
-            ((Sage.DALRONO.RALNONO.Framework.Common.LogFile)Log).Error(Sage.DALRONO.RALNONO.Framework.Common.LogFile.LogCategory.Usage,
+            Log.Error(Sage.DALRONO.RALNONO.Framework.Common.LogFile.LogCategory.Usage,
                 "Bad key type given for Account");
             // The bad key type is logged before the exception is thrown, so unexpected key types
             // show up in the log even if the caller catches the exception.
@@ -898,14 +898,14 @@ namespace Sage.Zenvato.DataAccess
                         param = AddParameter(command, isReusingCmd, String.Format(":Balance{0}Dr", retBalanceNdx), DbType.Decimal, acctDHO.Balances[retBalanceNdx].Debit);
                         // A precision of 39 with a scale of 19 is applied to every balance
                         // parameter, for both regular and purged balances.
-                        param.Precision = (byte)39;
-                        param.Scale = (byte)19;
+                        param.Precision = 39;
+                        param.Scale = 19;
                         param = AddParameter(command, isReusingCmd, String.Format(":Balance{0}Cr", retBalanceNdx), DbType.Decimal, acctDHO.Balances[retBalanceNdx].Credit);
-                        param.Precision = (byte)39;
-                        param.Scale = (byte)19;
+                        param.Precision = 39;
+                        param.Scale = 19;
                         param = AddParameter(command, isReusingCmd, String.Format(":Balance{0}Net", retBalanceNdx), DbType.Decimal, acctDHO.Balances[retBalanceNdx].Net);
-                        param.Precision = (byte)39;
-                        param.Scale = (byte)19;
+                        param.Precision = 39;
+                        param.Scale = 19;
                     }
                     break;
                 case 2: // The purged balances
@@ -915,14 +915,14 @@ namespace Sage.Zenvato.DataAccess
                     for (int retBalanceNdx = 0; retBalanceNdx < 15; retBalanceNdx++)
                     {
                         param = AddParameter(command, isReusingCmd, String.Format(":PurgedBalance{0}Dr", retBalanceNdx), DbType.Decimal, acctDHO.PurgedBalances[retBalanceNdx].Debit);
-                        param.Precision = (byte)39;
-                        param.Scale = (byte)19;
+                        param.Precision = 39;
+                        param.Scale = 19;
                         param = AddParameter(command, isReusingCmd, String.Format(":PurgedBalance{0}Cr", retBalanceNdx), DbType.Decimal, acctDHO.PurgedBalances[retBalanceNdx].Credit);
-                        param.Precision = (byte)39;
-                        param.Scale = (byte)19;
+                        param.Precision = 39;
+                        param.Scale = 19;
                         param = AddParameter(command, isReusingCmd, String.Format(":PurgedBalance{0}Net", retBalanceNdx), DbType.Decimal, acctDHO.PurgedBalances[retBalanceNdx].Net);
-                        param.Precision = (byte)39;
-                        param.Scale = (byte)19;
+                        param.Precision = 39;
+                        param.Scale = 19;
                     }
                     break;
                 default: throw new ApplicationException(String.Format("Group {0} is not supported by {1}.", groupNumber.ToString(), this.GetType().Name));

@@ -334,19 +334,19 @@ public class AdviceMessageHistoryDLO : ZenvatoDLO
 
         if (groupNumber == 0)
         {
-            t.RecordNumber = (int) GetInt32(record, currentColumn++);
-            t.GuidKey = (Guid) GetGuid(record, currentColumn++);
-            t.RuleGuid = (Guid) GetGuid(record, currentColumn++);
-            t.UserGuid = (Guid) GetGuid(record, currentColumn++);
-            t.WindowTitleHash = (string) GetString(record, currentColumn++);
-            t.MessageGuid = (Guid) GetGuid(record, currentColumn++);
-            t.Title = (string) GetString(record, currentColumn++);
-            t.Timestamp = (DateTime) GetDateTime(record, currentColumn++);
-            t.IsBookmarked = (bool) GetBooleanByte(record, currentColumn++);
-            t.DisplayActionPayload = (string) GetString(record, currentColumn++);
+            t.RecordNumber = GetInt32(record, currentColumn++);
+            t.GuidKey = GetGuid(record, currentColumn++);
+            t.RuleGuid = GetGuid(record, currentColumn++);
+            t.UserGuid = GetGuid(record, currentColumn++);
+            t.WindowTitleHash = GetString(record, currentColumn++);
+            t.MessageGuid = GetGuid(record, currentColumn++);
+            t.Title = GetString(record, currentColumn++);
+            t.Timestamp = GetDateTime(record, currentColumn++);
+            t.IsBookmarked = GetBooleanByte(record, currentColumn++);
+            t.DisplayActionPayload = GetString(record, currentColumn++);
             // The revision goes into MyRevision rather than a plain field. The update and where
             // parameters read it back from there.
-            t.MyRevision.RevisionNumber = (uint) GetUInt32(record, currentColumn++);
+            t.MyRevision.RevisionNumber = GetUInt32(record, currentColumn++);
 
             // Marked unchanged so that freshly loaded values do not count as pending edits.
             t.IsUnchanged = true;

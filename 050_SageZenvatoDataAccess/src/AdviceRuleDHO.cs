@@ -81,7 +81,7 @@ public class AdviceRuleDHO : ZenvatoDHO
             dataSource = new ZenvatoAdviceDataDHODataSource(this, false);
 
             dho.m_ptMetaData = new EntityDHOList(dataSource);
-            ((DataList)dho.m_ptMetaData).CopyFrom( (DataList)m_ptMetaData);
+            dho.m_ptMetaData.CopyFrom( m_ptMetaData);
         }
 
         return dho;

@@ -245,7 +245,7 @@ namespace Sage.Zenvato.DataAccess
 			}
 			else
 			{
-				((LogFile)Log).Error(LogFile.LogCategory.ClassError, "Bad key type given for ArchivedBudgetSummary");
+				Log.Error(LogFile.LogCategory.ClassError, "Bad key type given for ArchivedBudgetSummary");
 				throw new ArgumentException("Unknown key type", "key");
 			}
 			return keyColumns;

@@ -240,7 +240,7 @@ namespace Sage.Zenvato.DataAccess
 			}
 			else
 			{
-				((LogFile)Log).Error(LogFile.LogCategory.ClassError, "Bad key type given for ArchivedPeriodInfo");
+				Log.Error(LogFile.LogCategory.ClassError, "Bad key type given for ArchivedPeriodInfo");
 				throw new ArgumentException("Unknown key type", "key");
  			}
 			return keyColumns;

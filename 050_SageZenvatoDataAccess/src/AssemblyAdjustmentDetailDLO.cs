@@ -662,7 +662,7 @@ namespace Sage.Zenvato.DataAccess
           string parameter = string.Format(":wh{0}", resultIndex.ToString());
           whereClause.AppendFormat(" {0}=?", DbManager.Instance.FormatIdentifier("PostOrder"));
           // The int key is reinterpreted as uint to match the UInt32 PostOrder column.
-          EntityDLO.AddParameter(command, false, parameter, DbType.UInt32, (uint)(int)parentKey.Key);
+          EntityDLO.AddParameter(command, false, parameter, DbType.UInt32, (uint)parentKey.Key);
 
           if (resultIndex != 0)
           {

@@ -224,7 +224,7 @@ namespace Sage.Zenvato.DataAccess
 			}
 			else
 			{
-				((LogFile)Log).Error(LogFile.LogCategory.DataAccess, "Bad key type given for Attachment");
+				Log.Error(LogFile.LogCategory.DataAccess, "Bad key type given for Attachment");
 				throw new ArgumentException("Unknown key type", "key");
 			}
 			return columnNames;
@@ -419,7 +419,7 @@ namespace Sage.Zenvato.DataAccess
 	
 		protected int DeleteForAttachmentBundleParents(List<KeyInfoBase> parentKeys, DbOperationContext dbOperation)
 		{
-			((LogFile)Log).Debug(LogFile.LogCategory.DataAccess, "Deleting attachments for AttachmentBundle parents");
+			Log.Debug(LogFile.LogCategory.DataAccess, "Deleting attachments for AttachmentBundle parents");
 			
 			List<KeyInfoBase> dhoKeys = new List<KeyInfoBase>();
 			int totalRecordsDeleted = 0;
@@ -471,7 +471,7 @@ namespace Sage.Zenvato.DataAccess
 				
 				command.CommandText = string.Format("DELETE FROM {0} WHERE {1}", DbManager.Instance.FormatTableName(TableName), whereBuilder);
 	
-				((LogFile)Log).DebugFormat(LogFile.LogCategory.General, "Deleting attachments: {0}",
+				Log.DebugFormat(LogFile.LogCategory.General, "Deleting attachments: {0}",
 					Sage.DALRONO.RALNONO.Framework.Common.Helpers.DumpCommandAndParameters(command));
 				
 	
@@ -484,7 +484,7 @@ namespace Sage.Zenvato.DataAccess
 	
 				totalRecordsDeleted += deletedRecords;
 			}
-			((LogFile)Log).DebugFormat(LogFile.LogCategory.DataAccess, "Deleted {0} attachments.", totalRecordsDeleted.ToString());
+			Log.DebugFormat(LogFile.LogCategory.DataAccess, "Deleted {0} attachments.", totalRecordsDeleted.ToString());
 			return totalRecordsDeleted;
 		} // DeleteForAttachmentBundleParents()
 
@@ -504,7 +504,7 @@ namespace Sage.Zenvato.DataAccess
 						}
 					}
 				}
-				return (AttachmentDLO)s_DLO;
+				return s_DLO;
 			}
 		}
 	

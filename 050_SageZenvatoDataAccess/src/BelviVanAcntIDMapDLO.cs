@@ -157,9 +157,9 @@ namespace Sage.Zenvato.DataAccess {
 			if (operation == EntityDLO.DbOperationType.Insert)
 			{
 				var satmio = (BelviVanAcntIDMapDHO)dho;
-				if (groupNumber == (int) 0 && satmio.IsAdded)
+				if (groupNumber == 0 && satmio.IsAdded)
 				{
-					var paramOutput = ((IList)command.Parameters)[ (int)0] as IDbDataParameter;
+					var paramOutput = ((IList)command.Parameters)[ 0] as IDbDataParameter;
 					if (paramOutput != null)
 					{
 							satmio.RecordNumber = Convert.ToInt32(paramOutput.Value);
@@ -173,7 +173,7 @@ namespace Sage.Zenvato.DataAccess {
 			base.FillDHOFromReader (groupNumber, record, baseDHO, ref currentColumn);
 
 			var dho = (BelviVanAcntIDMapDHO)baseDHO;
-			if (groupNumber == (int) 0)
+			if (groupNumber == 0)
 			{
 					dho.RecordNumber = GetInt32(record, currentColumn++);
 					dho.BelviVanAcntID = GetGuid(record, currentColumn++);
@@ -197,7 +197,7 @@ namespace Sage.Zenvato.DataAccess {
 				columns += ", ";
 			}
 
-			if (groupNumber == (int) 0)
+			if (groupNumber == 0)
 			{
 				columns += "\"RecordNumber\", \"BelviVanAcntID\", \"AccountID\"";
 			}
@@ -233,7 +233,7 @@ namespace Sage.Zenvato.DataAccess {
 			base.AddUpdateCommandParametersForDHO (groupNumber, baseDHO, command, dbOperation, isReusingCmd);
 
 			var dho = (BelviVanAcntIDMapDHO)baseDHO;
-			if (groupNumber == (int) 0)
+			if (groupNumber == 0)
 			{
 				IDbDataParameter param;
 				param = AddGuidParameter(command, isReusingCmd, ":BelviVanAcntID", dho.BelviVanAcntID);
@@ -265,7 +265,7 @@ namespace Sage.Zenvato.DataAccess {
 				columns += ", ";
 			}
 
-			if (groupNumber == (int) 0)
+			if (groupNumber == 0)
 			{
 				columns += "\"BelviVanAcntID\" = ?, \"AccountID\" = ?";
 			}

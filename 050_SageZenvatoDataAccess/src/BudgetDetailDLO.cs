@@ -182,7 +182,7 @@ namespace Sage.Zenvato.DataAccess
         public override string ColumnNameFromProperty(string propertyName)
         {
             string returnVal = null;
-            switch ((string)propertyName)
+            switch (propertyName)
             {
                 case "BudgetGuid":
                     returnVal = "BudgetGuid";

@@ -689,7 +689,7 @@ namespace Sage.Zenvato.DataAccess
                             // column; the detail lines are deleted by these keys, not by the
                             // journal keys passed in.
                             KeyInfo<int> key = new KeyInfo<int>(EntityDLO.GetInt32(reader, 0));
-                            childKeys.Add((KeyInfoBase)key);
+                            childKeys.Add(key);
                         }
                     }
 

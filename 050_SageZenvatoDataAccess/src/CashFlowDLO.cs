@@ -398,7 +398,7 @@ namespace Sage.Zenvato.DataAccess
 				CashFlowDHO.Notes = GetString(record, currentColumn++);
 				// Reading order must match the column list in SelectFieldsForGroup exactly, one
 				// column per call, because each value is fetched by position.
-				CashFlowDHO.TimeFrame = (int)GetInt32(record, currentColumn++);
+				CashFlowDHO.TimeFrame = GetInt32(record, currentColumn++);
 
 				// Marks the freshly loaded DHO as matching the database so it is not treated as
 				// modified.

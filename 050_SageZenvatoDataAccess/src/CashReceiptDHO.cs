@@ -25,8 +25,8 @@ namespace Sage.Zenvato.DataAccess
 		private string m_creditCardNote = String.Empty;
 		private Guid m_creditCardStoredAcctRef = Guid.Empty;
 		private NameAndAddressData m_CreditCardAddressData = null;
-		private decimal m_creditCardAmountAuth = (decimal)0;
-		private uint m_CCRelatedTrxReference = (uint)0;
+		private decimal m_creditCardAmountAuth = 0;
+		private uint m_CCRelatedTrxReference = 0;
 		private string m_CC_VANReference = String.Empty;
 
 

@@ -875,7 +875,7 @@ namespace Sage.Zenvato.DataAccess
 			}
 			else
 			{
-				((LogFile)Log).Error(LogFile.LogCategory.Error, "Bad key type given for Company");
+				Log.Error(LogFile.LogCategory.Error, "Bad key type given for Company");
 				throw new ArgumentException("Unknown key type", "key");
 			}
 			return columnNames;

@@ -459,7 +459,7 @@ namespace Sage.Zenvato.DataAccess
 				// The stored number is cast straight to the enum without a range check, so unknown
 				// stored values pass through unchanged.
 				theDHO.Gender = (GenderType)(GetUInt16(record, currentColumn++));
-				theDHO.Guid = (Guid)GetGuid(record, currentColumn++);
+				theDHO.Guid = GetGuid(record, currentColumn++);
 				theDHO.IsDefaultShipTo = GetBooleanByte(record, currentColumn++);
 				theDHO.IsPrimaryContact = GetBooleanByte(record, currentColumn++);
 				theDHO.LastName = GetString(record, currentColumn++);

@@ -114,7 +114,7 @@ namespace Sage.Zenvato.DataAccess
       CommandBehavior behaviorFlags = CommandBehavior.SingleResult;
       behaviorFlags |= CommandBehavior.SingleRow;
 
-      using (IDataReader reader = (IDataReader)command.ExecuteReader(behaviorFlags))
+      using (IDataReader reader = command.ExecuteReader(behaviorFlags))
       {
         // The query yields at most one row. An unknown customer ID gives no row and leaves the
         // result at 0.
@@ -171,7 +171,7 @@ namespace Sage.Zenvato.DataAccess
       CommandBehavior behaviorFlags = CommandBehavior.SingleResult;
       behaviorFlags |= CommandBehavior.SingleRow;
 
-      using (IDataReader reader = (IDataReader)command.ExecuteReader(behaviorFlags))
+      using (IDataReader reader = command.ExecuteReader(behaviorFlags))
       {
         // The SUM always returns exactly one row, so the loop assigns once.
         while (reader.Read())
@@ -768,8 +768,8 @@ namespace Sage.Zenvato.DataAccess
           param.DbType = DbType.Decimal;
           // Every money and percent field uses precision 39 and scale 19 across insert, update and
           // value parameters.
-          param.Precision = (byte)39;
-          param.Scale = (byte)19;
+          param.Precision = 39;
+          param.Scale = 19;
           break;
         case PropEnums.CustomerProperty.BillPresentmentEnabled:
           param.Value = customerDHO.BillPresentmentEnabled;
@@ -890,8 +890,8 @@ namespace Sage.Zenvato.DataAccess
         case PropEnums.CustomerProperty.LastInvoiceAmount:
           param.Value = customerDHO.LastInvoiceAmount;
           param.DbType = DbType.Decimal;
-          param.Precision = (byte)39;
-          param.Scale = (byte)19;
+          param.Precision = 39;
+          param.Scale = 19;
           break;
         case PropEnums.CustomerProperty.LastInvoiceDate:
           param.Value = customerDHO.LastInvoiceDate;
@@ -900,8 +900,8 @@ namespace Sage.Zenvato.DataAccess
         case PropEnums.CustomerProperty.LastPaymentAmount:
           param.Value = customerDHO.LastPaymentAmount;
           param.DbType = DbType.Decimal;
-          param.Precision = (byte)39;
-          param.Scale = (byte)19;
+          param.Precision = 39;
+          param.Scale = 19;
           break;
         case PropEnums.CustomerProperty.LastPaymentDate:
           param.Value = customerDHO.LastPaymentDate;
@@ -936,14 +936,14 @@ namespace Sage.Zenvato.DataAccess
         case PropEnums.CustomerProperty.PaymentTerms_DiscountPercent:
           param.Value = customerDHO.PaymentTerms.DiscountPercent;
           param.DbType = DbType.Decimal;
-          param.Precision = (byte)39;
-          param.Scale = (byte)19;
+          param.Precision = 39;
+          param.Scale = 19;
           break;
         case PropEnums.CustomerProperty.PaymentTerms_CreditLimit:
           param.Value = customerDHO.PaymentTerms.CreditLimit;
           param.DbType = DbType.Decimal;
-          param.Precision = (byte)39;
-          param.Scale = (byte)19;
+          param.Precision = 39;
+          param.Scale = 19;
           break;
         case PropEnums.CustomerProperty.PaymentTerms_ChargeInterest:
           param.Value = customerDHO.PaymentTerms.ChargeInterest;
@@ -1404,26 +1404,26 @@ namespace Sage.Zenvato.DataAccess
       param = AddParameter(command, isReusingCmd, ":GLAcntNumber", DbType.UInt32, (uint)customerDHO.UsualSalesAccount);
       param = AddGuidParameter(command, isReusingCmd, ":GUID", customerDHO.Guid);
       param = AddParameter(command, isReusingCmd, ":Balance", DbType.Decimal, customerDHO.Balance);
-      param.Precision = (byte)39;
-      param.Scale = (byte)19;
+      param.Precision = 39;
+      param.Scale = 19;
       param = AddParameter(command, isReusingCmd, ":CustomerSince", DbType.Date, customerDHO.DateAdded);
       param = AddParameter(command, isReusingCmd, ":LastInvoiceDate", DbType.Date, customerDHO.LastInvoiceDate);
       param = AddParameter(command, isReusingCmd, ":Last_Invoice_Amt", DbType.Decimal, customerDHO.LastInvoiceAmount);
-      param.Precision = (byte)39;
-      param.Scale = (byte)19;
+      param.Precision = 39;
+      param.Scale = 19;
       param = AddParameter(command, isReusingCmd, ":Last_Pmnt_Date", DbType.Date, customerDHO.LastPaymentDate);
       param = AddParameter(command, isReusingCmd, ":Last_Pmnt_Amnt", DbType.Decimal, customerDHO.LastPaymentAmount);
-      param.Precision = (byte)39;
-      param.Scale = (byte)19;
+      param.Precision = 39;
+      param.Scale = 19;
       param = AddParameter(command, isReusingCmd, ":LastStatementDate", DbType.Date, customerDHO.LastStatementDate);
       param = AddParameter(command, isReusingCmd, ":Terms_DueDays", DbType.UInt16, customerDHO.PaymentTerms.DueDays);
       param = AddParameter(command, isReusingCmd, ":Terms_DiscDays", DbType.UInt16, customerDHO.PaymentTerms.DiscountDays);
       param = AddParameter(command, isReusingCmd, ":Terms_DiscountPcnt", DbType.Decimal, customerDHO.PaymentTerms.DiscountPercent);
-      param.Precision = (byte)39;
-      param.Scale = (byte)19;
+      param.Precision = 39;
+      param.Scale = 19;
       param = AddParameter(command, isReusingCmd, ":Terms_CreditLimit", DbType.Decimal, customerDHO.PaymentTerms.CreditLimit);
-      param.Precision = (byte)39;
-      param.Scale = (byte)19;
+      param.Precision = 39;
+      param.Scale = 19;
       param = AddParameter(command, isReusingCmd, ":Terms_ChgInterest", DbType.Byte, customerDHO.PaymentTerms.ChargeInterest);
       param = AddParameter(command, isReusingCmd, ":Terms_COD", DbType.Byte, customerDHO.PaymentTerms.IsCOD);
       param = AddParameter(command, isReusingCmd, ":Terms_Prepay", DbType.Byte, customerDHO.PaymentTerms.IsPrepay);
@@ -1514,26 +1514,26 @@ namespace Sage.Zenvato.DataAccess
           param = AddParameter(command, isReusingCmd, ":GLAcntNumber", DbType.UInt32, (uint)customerDHO.UsualSalesAccount);
           param = AddGuidParameter(command, isReusingCmd, ":GUID", customerDHO.Guid);
           param = AddParameter(command, isReusingCmd, ":Balance", DbType.Decimal, customerDHO.Balance);
-          param.Precision = (byte)39;
-          param.Scale = (byte)19;
+          param.Precision = 39;
+          param.Scale = 19;
           param = AddParameter(command, isReusingCmd, ":CustomerSince", DbType.Date, customerDHO.DateAdded);
           param = AddParameter(command, isReusingCmd, ":LastInvoiceDate", DbType.Date, customerDHO.LastInvoiceDate);
           param = AddParameter(command, isReusingCmd, ":Last_Invoice_Amt", DbType.Decimal, customerDHO.LastInvoiceAmount);
-          param.Precision = (byte)39;
-          param.Scale = (byte)19;
+          param.Precision = 39;
+          param.Scale = 19;
           param = AddParameter(command, isReusingCmd, ":Last_Pmnt_Date", DbType.Date, customerDHO.LastPaymentDate);
           param = AddParameter(command, isReusingCmd, ":Last_Pmnt_Amnt", DbType.Decimal, customerDHO.LastPaymentAmount);
-          param.Precision = (byte)39;
-          param.Scale = (byte)19;
+          param.Precision = 39;
+          param.Scale = 19;
           param = AddParameter(command, isReusingCmd, ":LastStatementDate", DbType.Date, customerDHO.LastStatementDate);
           param = AddParameter(command, isReusingCmd, ":Terms_DueDays", DbType.UInt16, customerDHO.PaymentTerms.DueDays);
           param = AddParameter(command, isReusingCmd, ":Terms_DiscDays", DbType.UInt16, customerDHO.PaymentTerms.DiscountDays);
           param = AddParameter(command, isReusingCmd, ":Terms_DiscountPcnt", DbType.Decimal, customerDHO.PaymentTerms.DiscountPercent);
-          param.Precision = (byte)39;
-          param.Scale = (byte)19;
+          param.Precision = 39;
+          param.Scale = 19;
           param = AddParameter(command, isReusingCmd, ":Terms_CreditLimit", DbType.Decimal, customerDHO.PaymentTerms.CreditLimit);
-          param.Precision = (byte)39;
-          param.Scale = (byte)19;
+          param.Precision = 39;
+          param.Scale = 19;
           param = AddParameter(command, isReusingCmd, ":Terms_ChgInterest", DbType.Byte, customerDHO.PaymentTerms.ChargeInterest);
           param = AddParameter(command, isReusingCmd, ":Terms_COD", DbType.Byte, customerDHO.PaymentTerms.IsCOD);
           param = AddParameter(command, isReusingCmd, ":Terms_Prepay", DbType.Byte, customerDHO.PaymentTerms.IsPrepay);
@@ -1599,15 +1599,15 @@ namespace Sage.Zenvato.DataAccess
           {
             param = AddParameter(command, isReusingCmd, String.Format(":Sales{0}", i),
                                  DbType.Decimal, customerDHO.Sales[i - 1]);
-            param.Precision = (byte)39;
-            param.Scale = (byte)19;
+            param.Precision = 39;
+            param.Scale = 19;
           }
           for (int i = 1; i <= 42; ++i)
           {
             param = AddParameter(command, isReusingCmd, String.Format(":Payments{0}", i),
                                  DbType.Decimal, customerDHO.Payments[i - 1]);
-            param.Precision = (byte)39;
-            param.Scale = (byte)19;
+            param.Precision = 39;
+            param.Scale = 19;
           }
           break;
 

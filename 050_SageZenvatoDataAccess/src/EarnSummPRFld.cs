@@ -334,9 +334,9 @@ namespace Sage.Zenvato.DataAccess
                 // These reads must follow the column order written in SelectFieldsForGroup:
                 // counter, GUID, field number, amount.
                 dho.MyRevision.RevisionNumber = (System.UInt32)(GetInt32(record, currentColumn++));
-                dho.EarningSummaryGUID = (Guid)GetGuid(record, currentColumn++);
-                dho.FieldNumber = (Int32)GetInt32(record, currentColumn++);
-                dho.Amount = (decimal)GetDecimal(record, currentColumn++);
+                dho.EarningSummaryGUID = GetGuid(record, currentColumn++);
+                dho.FieldNumber = GetInt32(record, currentColumn++);
+                dho.Amount = GetDecimal(record, currentColumn++);
                 // Marks the freshly read row as unchanged so it is not saved again until modified.
                 dho.IsUnchanged = true;
                 break;
@@ -583,7 +583,7 @@ namespace Sage.Zenvato.DataAccess
 
                 using (IDataReader reader = cmd.ExecuteReader()) {
                     while (reader.Read()) {
-                        KeyInfoBase currentKey = GetKeyFromReader((IDataRecord)reader);
+                        KeyInfoBase currentKey = GetKeyFromReader(reader);
                         myChildrenKeys.Add(currentKey);
                     }
                 }

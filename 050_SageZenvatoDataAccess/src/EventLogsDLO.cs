@@ -414,7 +414,7 @@ namespace Sage.Zenvato.DataAccess
 				EventIDType eventID = (EventIDType)GetUInt16(reader, 1);
 				int logNum = GetInt32(reader, 2);
 				// RecurSeries is stored as a 16-bit value but held in the key as uint.
-				uint series = (uint)GetUInt16(reader, 3);
+				uint series = GetUInt16(reader, 3);
 
 				key = new KeyInfo<int, EventIDType, int, uint>(recNum, eventID, logNum, series);
 			}

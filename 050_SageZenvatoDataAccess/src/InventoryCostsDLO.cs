@@ -281,14 +281,14 @@ namespace Sage.Zenvato.DataAccess
                     // A precision of 39 with a scale of 19 allows 20 digits before the decimal
                     // point and 19 after. The same setting is used for every amount and quantity
                     // column.
-                    dboParameter.Precision = (byte)39;
-                    dboParameter.Scale = (byte)19;
+                    dboParameter.Precision = 39;
+                    dboParameter.Scale = 19;
                     break;
                 case InventoryCostsProperty.OptQty:
                     dboParameter.Value = dataObj.OptQty;
                     dboParameter.DbType = DbType.Decimal;
-                    dboParameter.Precision = (byte)39;
-                    dboParameter.Scale = (byte)19;
+                    dboParameter.Precision = 39;
+                    dboParameter.Scale = 19;
                     break;
                 case InventoryCostsProperty.PostedFromHere:
                     dboParameter.Value = dataObj.PostedFromHere;
@@ -301,8 +301,8 @@ namespace Sage.Zenvato.DataAccess
                 case InventoryCostsProperty.Quantity:
                     dboParameter.Value = dataObj.Quantity;
                     dboParameter.DbType = DbType.Decimal;
-                    dboParameter.Precision = (byte)39;
-                    dboParameter.Scale = (byte)19;
+                    dboParameter.Precision = 39;
+                    dboParameter.Scale = 19;
                     break;
                 case InventoryCostsProperty.RecordType:
                     dboParameter.Value = dataObj.RecordType;
@@ -311,8 +311,8 @@ namespace Sage.Zenvato.DataAccess
                 case InventoryCostsProperty.RefQuantity:
                     dboParameter.Value = dataObj.RefQuantity;
                     dboParameter.DbType = DbType.Decimal;
-                    dboParameter.Precision = (byte)39;
-                    dboParameter.Scale = (byte)19;
+                    dboParameter.Precision = 39;
+                    dboParameter.Scale = 19;
                     break;
                 case InventoryCostsProperty.Revision:
                     dboParameter.Value = dataObj.Revision;
@@ -325,8 +325,8 @@ namespace Sage.Zenvato.DataAccess
                 case InventoryCostsProperty.TransAmount:
                     dboParameter.Value = dataObj.TransAmount;
                     dboParameter.DbType = DbType.Decimal;
-                    dboParameter.Precision = (byte)39;
-                    dboParameter.Scale = (byte)19;
+                    dboParameter.Precision = 39;
+                    dboParameter.Scale = 19;
                     break;
                 case InventoryCostsProperty.TransDate:
                     dboParameter.Value = dataObj.TransDate;
@@ -550,22 +550,22 @@ namespace Sage.Zenvato.DataAccess
             parameter = EntityDLO.AddParameter(command, isReusingCmd, ":TransAmount", DbType.Decimal, dataObj.TransAmount);
             // The precision and scale must be set on the returned parameter right after it is
             // added, matching the decimal settings used in AppendValueParameter.
-            parameter.Precision = (byte)39;
-            parameter.Scale = (byte)19;
+            parameter.Precision = 39;
+            parameter.Scale = 19;
             parameter = EntityDLO.AddParameter(command, isReusingCmd, ":Quantity", DbType.Decimal, dataObj.Quantity);
-            parameter.Precision = (byte)39;
-            parameter.Scale = (byte)19;
+            parameter.Precision = 39;
+            parameter.Scale = 19;
             parameter = EntityDLO.AddParameter(command, isReusingCmd, ":OptAmount", DbType.Decimal, dataObj.OptAmount);
-            parameter.Precision = (byte)39;
-            parameter.Scale = (byte)19;
+            parameter.Precision = 39;
+            parameter.Scale = 19;
             parameter = EntityDLO.AddParameter(command, isReusingCmd, ":OptQty", DbType.Decimal, dataObj.OptQty);
-            parameter.Precision = (byte)39;
-            parameter.Scale = (byte)19;
+            parameter.Precision = 39;
+            parameter.Scale = 19;
             parameter = EntityDLO.AddParameter(command, isReusingCmd, ":CostAcctRecNumber", DbType.UInt32, (UInt32)dataObj.CostAcctRecNumber);
             parameter = EntityDLO.AddParameter(command, isReusingCmd, ":InvAcctRecNumber", DbType.UInt32, (UInt32)dataObj.InvAcctRecNumber);
             parameter = EntityDLO.AddParameter(command, isReusingCmd, ":RefQuantity", DbType.Decimal, dataObj.RefQuantity);
-            parameter.Precision = (byte)39;
-            parameter.Scale = (byte)19;
+            parameter.Precision = 39;
+            parameter.Scale = 19;
             parameter = EntityDLO.AddParameter(command, isReusingCmd, ":IsBegBal", DbType.Byte, dataObj.IsBegBal);
             // The insert writes the counter one above the revision the object holds, so a new
             // object with revision 0 is stored with LastUpdateCounter 1.
@@ -606,22 +606,22 @@ namespace Sage.Zenvato.DataAccess
                 parameter = EntityDLO.AddParameter(command, isReusingCmd, ":JournalType", DbType.UInt16, (UInt16)dataObj.JournalType);
                 parameter = EntityDLO.AddParameter(command, isReusingCmd, ":PostedFromHere", DbType.Byte, dataObj.PostedFromHere);
                 parameter = EntityDLO.AddParameter(command, isReusingCmd, ":TransAmount", DbType.Decimal, dataObj.TransAmount);
-                parameter.Precision = (byte)39;
-                parameter.Scale = (byte)19;
+                parameter.Precision = 39;
+                parameter.Scale = 19;
                 parameter = EntityDLO.AddParameter(command, isReusingCmd, ":Quantity", DbType.Decimal, dataObj.Quantity);
-                parameter.Precision = (byte)39;
-                parameter.Scale = (byte)19;
+                parameter.Precision = 39;
+                parameter.Scale = 19;
                 parameter = EntityDLO.AddParameter(command, isReusingCmd, ":OptAmount", DbType.Decimal, dataObj.OptAmount);
-                parameter.Precision = (byte)39;
-                parameter.Scale = (byte)19;
+                parameter.Precision = 39;
+                parameter.Scale = 19;
                 parameter = EntityDLO.AddParameter(command, isReusingCmd, ":OptQty", DbType.Decimal, dataObj.OptQty);
-                parameter.Precision = (byte)39;
-                parameter.Scale = (byte)19;
+                parameter.Precision = 39;
+                parameter.Scale = 19;
                 parameter = EntityDLO.AddParameter(command, isReusingCmd, ":CostAcctRecNumber", DbType.UInt32, (UInt32)dataObj.CostAcctRecNumber);
                 parameter = EntityDLO.AddParameter(command, isReusingCmd, ":InvAcctRecNumber", DbType.UInt32, (UInt32)dataObj.InvAcctRecNumber);
                 parameter = EntityDLO.AddParameter(command, isReusingCmd, ":RefQuantity", DbType.Decimal, dataObj.RefQuantity);
-                parameter.Precision = (byte)39;
-                parameter.Scale = (byte)19;
+                parameter.Precision = 39;
+                parameter.Scale = 19;
                 parameter = EntityDLO.AddParameter(command, isReusingCmd, ":IsBegBal", DbType.Byte, dataObj.IsBegBal);
                 // The current revision is passed unchanged because the update text sets
                 // "LastUpdateCounter" = ?+1. The database adds the increment, so revision 5 is

@@ -853,109 +853,109 @@ namespace Sage.Zenvato.DataAccess
             InventoryItemDHO dho = (InventoryItemDHO)baseDHO;
             if (groupNumber == 0)
             {
-                dho.Category = (string)GetString(record, currentColumn++);
+                dho.Category = GetString(record, currentColumn++);
                 dho.COGSAcctRecordNumber = (int)GetUInt32(record, currentColumn++);
-                dho.CostMethod = (int)GetInt32(record, currentColumn++);
+                dho.CostMethod = GetInt32(record, currentColumn++);
                 // CustomField1 to CustomField5 fill array slots 0 to 4.
                 for (int CustomFields = 0; CustomFields < 5; CustomFields++)
                 {
-                    dho.CustomField[CustomFields] = (string)GetString(record, currentColumn++);
+                    dho.CustomField[CustomFields] = GetString(record, currentColumn++);
                 }
-                dho.DefaultForPurchasing = (bool)GetBooleanByte(record, currentColumn++);
-                dho.DefaultForSales = (bool)GetBooleanByte(record, currentColumn++);
+                dho.DefaultForPurchasing = GetBooleanByte(record, currentColumn++);
+                dho.DefaultForSales = GetBooleanByte(record, currentColumn++);
                 dho.EmpRecordNumber = (int)GetUInt32(record, currentColumn++);
-                dho.Guid = (System.Guid)GetGuid(record, currentColumn++);
-                dho.HasCommission = (bool)GetBooleanByte(record, currentColumn++);
+                dho.Guid = GetGuid(record, currentColumn++);
+                dho.HasCommission = GetBooleanByte(record, currentColumn++);
                 dho.InvAcctRecordNumber = (int)GetUInt32(record, currentColumn++);
                 dho.Class = (InventoryItemType)((int)GetUInt32(record, currentColumn++));
-                dho.Description = (string)GetString(record, currentColumn++);
-                dho.ID = (string)GetString(record, currentColumn++);
-                dho.IsInactive = (bool)GetBooleanByte(record, currentColumn++);
-                dho.RecordNumber = (int)GetInt32(record, currentColumn++);
-                dho.ItemsMaster = (uint)GetUInt32(record, currentColumn++);
-                dho.ItemUnused7 = (uint)GetUInt32(record, currentColumn++);
-                dho.ItemUnused8 = (uint)GetUInt32(record, currentColumn++);
-                dho.LaborCost = (decimal)GetDecimal(record, currentColumn++);
-                dho.Location = (string)GetString(record, currentColumn++);
-                dho.MasterItemID = (string)GetString(record, currentColumn++);
-                dho.Note = (string)GetString(record, currentColumn++);
-                dho.OrderQuantity = (decimal)GetDecimal(record, currentColumn++);
-                dho.PartNumber = (string)GetString(record, currentColumn++);
+                dho.Description = GetString(record, currentColumn++);
+                dho.ID = GetString(record, currentColumn++);
+                dho.IsInactive = GetBooleanByte(record, currentColumn++);
+                dho.RecordNumber = GetInt32(record, currentColumn++);
+                dho.ItemsMaster = GetUInt32(record, currentColumn++);
+                dho.ItemUnused7 = GetUInt32(record, currentColumn++);
+                dho.ItemUnused8 = GetUInt32(record, currentColumn++);
+                dho.LaborCost = GetDecimal(record, currentColumn++);
+                dho.Location = GetString(record, currentColumn++);
+                dho.MasterItemID = GetString(record, currentColumn++);
+                dho.Note = GetString(record, currentColumn++);
+                dho.OrderQuantity = GetDecimal(record, currentColumn++);
+                dho.PartNumber = GetString(record, currentColumn++);
                 // Each of the 10 price levels uses 9 consecutive columns, which is 90 columns in
                 // all. The order is name, level, calc base, op code, rounding, adjust value, round
                 // number, amount and the trailing column. This matches each "ItemDontUse6n …
                 // ItemDontUse7n" run in the select list.
                 for (int PriceLevels = 0; PriceLevels < 10; PriceLevels++)
                 {
-                    dho.PriceLevels[PriceLevels].Name = (string)GetString(record, currentColumn++);
+                    dho.PriceLevels[PriceLevels].Name = GetString(record, currentColumn++);
                     dho.PriceLevels[PriceLevels].Level = (short)GetUInt16(record, currentColumn++);
                     dho.PriceLevels[PriceLevels].InvCalculationBase = (short)GetUInt16(record, currentColumn++);
                     dho.PriceLevels[PriceLevels].Operation = (short)GetUInt16(record, currentColumn++);
                     dho.PriceLevels[PriceLevels].Rounding = (short)GetUInt16(record, currentColumn++);
-                    dho.PriceLevels[PriceLevels].IncDecimalValue = (decimal)GetDecimal(record, currentColumn++);
-                    dho.PriceLevels[PriceLevels].RoundToCent = (decimal)GetDecimal(record, currentColumn++);
-                    dho.PriceLevels[PriceLevels].UnitPrice = (decimal)GetDecimal(record, currentColumn++);
-                    dho.PriceLevels[PriceLevels].CalculationBase = (decimal)GetDecimal(record, currentColumn++);
+                    dho.PriceLevels[PriceLevels].IncDecimalValue = GetDecimal(record, currentColumn++);
+                    dho.PriceLevels[PriceLevels].RoundToCent = GetDecimal(record, currentColumn++);
+                    dho.PriceLevels[PriceLevels].UnitPrice = GetDecimal(record, currentColumn++);
+                    dho.PriceLevels[PriceLevels].CalculationBase = GetDecimal(record, currentColumn++);
                 }
-                dho.PrimaryFields.Name = (string)GetString(record, currentColumn++);
+                dho.PrimaryFields.Name = GetString(record, currentColumn++);
                 // The 20 attribute IDs are read first and then the 20 descriptions, matching the
                 // ID1–ID20 and Desc1–Desc20 column runs.
                 for (int PrimaryFields = 0; PrimaryFields < 20; PrimaryFields++)
                 {
-                    dho.PrimaryFields.ID[PrimaryFields] = (string)GetString(record, currentColumn++);
+                    dho.PrimaryFields.ID[PrimaryFields] = GetString(record, currentColumn++);
                 }
                 for (int PrimaryFields2 = 0; PrimaryFields2 < 20; PrimaryFields2++)
                 {
-                    dho.PrimaryFields.Description[PrimaryFields2] = (string)GetString(record, currentColumn++);
+                    dho.PrimaryFields.Description[PrimaryFields2] = GetString(record, currentColumn++);
                 }
-                dho.PrintComponents = (bool)GetBooleanByte(record, currentColumn++);
-                dho.PurchaseDescription = (string)GetString(record, currentColumn++);
-                dho.PurchasingUMGUID = (System.Guid)GetGuid(record, currentColumn++);
-                dho.PurchasingUpC_SCC = (string)GetString(record, currentColumn++);
-                dho.PurchasingWeight = (decimal)GetDecimal(record, currentColumn++);
-                dho.QtyDiscGUID = (System.Guid)GetGuid(record, currentColumn++);
-                dho.ReorderPoint = (decimal)GetDecimal(record, currentColumn++);
+                dho.PrintComponents = GetBooleanByte(record, currentColumn++);
+                dho.PurchaseDescription = GetString(record, currentColumn++);
+                dho.PurchasingUMGUID = GetGuid(record, currentColumn++);
+                dho.PurchasingUpC_SCC = GetString(record, currentColumn++);
+                dho.PurchasingWeight = GetDecimal(record, currentColumn++);
+                dho.QtyDiscGUID = GetGuid(record, currentColumn++);
+                dho.ReorderPoint = GetDecimal(record, currentColumn++);
                 // The revision read here is the value that the update where clause later requires
                 // the row to still hold.
-                dho.MyRevision.RevisionNumber = (uint)GetUInt32(record, currentColumn++);
+                dho.MyRevision.RevisionNumber = GetUInt32(record, currentColumn++);
                 dho.SaleAcctRecordNumber = (int)GetUInt32(record, currentColumn++);
                 // 42 sales amount columns are followed by SalesDescription and then 42 sales
                 // quantity columns. The description lies between the two runs, in both the select
                 // list and this method.
                 for (int SalesAmount = 0; SalesAmount < 42; SalesAmount++)
                 {
-                    dho.SalesAmount[SalesAmount] = (decimal)GetDecimal(record, currentColumn++);
+                    dho.SalesAmount[SalesAmount] = GetDecimal(record, currentColumn++);
                 }
-                dho.SalesDescription = (string)GetString(record, currentColumn++);
+                dho.SalesDescription = GetString(record, currentColumn++);
                 for (int SalesQuantity = 0; SalesQuantity < 42; SalesQuantity++)
                 {
-                    dho.SalesQuantity[SalesQuantity] = (decimal)GetDecimal(record, currentColumn++);
+                    dho.SalesQuantity[SalesQuantity] = GetDecimal(record, currentColumn++);
                 }
-                dho.SalesUMGuid = (System.Guid)GetGuid(record, currentColumn++);
-                dho.SalesUPC_SCC = (string)GetString(record, currentColumn++);
-                dho.SalesWeight = (decimal)GetDecimal(record, currentColumn++);
-                dho.SecondaryFields.Name = (string)GetString(record, currentColumn++);
+                dho.SalesUMGuid = GetGuid(record, currentColumn++);
+                dho.SalesUPC_SCC = GetString(record, currentColumn++);
+                dho.SalesWeight = GetDecimal(record, currentColumn++);
+                dho.SecondaryFields.Name = GetString(record, currentColumn++);
                 for (int SecondaryFields = 0; SecondaryFields < 20; SecondaryFields++)
                 {
-                    dho.SecondaryFields.ID[SecondaryFields] = (string)GetString(record, currentColumn++);
+                    dho.SecondaryFields.ID[SecondaryFields] = GetString(record, currentColumn++);
                 }
                 for (int SecondaryFields2 = 0; SecondaryFields2 < 20; SecondaryFields2++)
                 {
-                    dho.SecondaryFields.Description[SecondaryFields2] = (string)GetString(record, currentColumn++);
+                    dho.SecondaryFields.Description[SecondaryFields2] = GetString(record, currentColumn++);
                 }
-                dho.PrimaryAttribDescription = (string)GetString(record, currentColumn++);
-                dho.PrimaryAttribID = (string)GetString(record, currentColumn++);
-                dho.SecondAttribDescription = (string)GetString(record, currentColumn++);
-                dho.SecondAttribID = (string)GetString(record, currentColumn++);
-                dho.StockingUM = (string)GetString(record, currentColumn++);
-                dho.TaxFlag = (ushort)GetUInt16(record, currentColumn++);
-                dho.UPC_SKU = (string)GetString(record, currentColumn++);
-                dho.UseMultiPacks = (bool)GetBooleanByte(record, currentColumn++);
+                dho.PrimaryAttribDescription = GetString(record, currentColumn++);
+                dho.PrimaryAttribID = GetString(record, currentColumn++);
+                dho.SecondAttribDescription = GetString(record, currentColumn++);
+                dho.SecondAttribID = GetString(record, currentColumn++);
+                dho.StockingUM = GetString(record, currentColumn++);
+                dho.TaxFlag = GetUInt16(record, currentColumn++);
+                dho.UPC_SKU = GetString(record, currentColumn++);
+                dho.UseMultiPacks = GetBooleanByte(record, currentColumn++);
                 dho.VendorRecordNumber = (int)GetUInt32(record, currentColumn++);
-                dho.WarrantyPeriod = (uint)GetUInt32(record, currentColumn++);
-                dho.WarrantySpan = (uint)GetUInt32(record, currentColumn++);
-                dho.Weight = (decimal)GetDecimal(record, currentColumn++);
-                dho.LastSavedAt = (DateTime)GetDateTime(record, currentColumn++);
+                dho.WarrantyPeriod = GetUInt32(record, currentColumn++);
+                dho.WarrantySpan = GetUInt32(record, currentColumn++);
+                dho.Weight = GetDecimal(record, currentColumn++);
+                dho.LastSavedAt = GetDateTime(record, currentColumn++);
 
                 // The DHO is marked unchanged after loading so that setting properties during the
                 // fill does not leave it looking edited.
@@ -1047,7 +1047,7 @@ namespace Sage.Zenvato.DataAccess
 
             // The output parameter has to be the first parameter so that PostExecuteCommand can
             // find it at index 0 and copy the record number back into the DHO.
-            param = EntityDLO.AddParameter(command, isReusingCmd, ":ItemRecordNumber", DbType.UInt32, (int)0);
+            param = EntityDLO.AddParameter(command, isReusingCmd, ":ItemRecordNumber", DbType.UInt32, 0);
             param.Direction = ParameterDirection.Output;
             param = EntityDLO.AddParameter(command, isReusingCmd, ":ItemID", DbType.String, objDHOGroup0.ID);
             param = EntityDLO.AddGuidParameter(command, isReusingCmd, ":GUID", objDHOGroup0.Guid);
@@ -1096,7 +1096,7 @@ namespace Sage.Zenvato.DataAccess
             param = EntityDLO.AddParameter(command, isReusingCmd, ":Note", DbType.String, objDHOGroup0.Note);
             for(int CustomFields = 1; CustomFields <= 5; CustomFields++)
             {
-                param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":CustomField{0}", CustomFields), DbType.String, (string)objDHOGroup0.CustomField[CustomFields-1]);
+                param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":CustomField{0}", CustomFields), DbType.String, objDHOGroup0.CustomField[CustomFields-1]);
             }
             param = EntityDLO.AddParameter(command, isReusingCmd, ":CostMethod", DbType.Int32, objDHOGroup0.CostMethod);
             // The string names are sent as ":ItemDontUse6n" and CalculationBase as
@@ -1109,16 +1109,16 @@ namespace Sage.Zenvato.DataAccess
                 param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SalesPrice{0}CalcBase", PriceLevels), DbType.UInt16, (ushort)objDHOGroup0.PriceLevels[PriceLevels-1].InvCalculationBase);
                 param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SalesPrice{0}OpCode", PriceLevels), DbType.UInt16, (ushort)objDHOGroup0.PriceLevels[PriceLevels-1].Operation);
                 param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SalesPrice{0}Rnd", PriceLevels), DbType.UInt16, (ushort)objDHOGroup0.PriceLevels[PriceLevels-1].Rounding);
-                param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SalesPrice{0}AdjValue", PriceLevels), DbType.Decimal, (decimal)objDHOGroup0.PriceLevels[PriceLevels-1].IncDecimalValue);
+                param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SalesPrice{0}AdjValue", PriceLevels), DbType.Decimal, objDHOGroup0.PriceLevels[PriceLevels-1].IncDecimalValue);
                 param.Precision = 39;
                 param.Scale = 19;
-                param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SalesPrice{0}RndNo", PriceLevels), DbType.Decimal, (decimal)objDHOGroup0.PriceLevels[PriceLevels - 1].RoundToCent);
+                param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SalesPrice{0}RndNo", PriceLevels), DbType.Decimal, objDHOGroup0.PriceLevels[PriceLevels - 1].RoundToCent);
                 param.Precision = 39;
                 param.Scale = 19;
-                param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":PriceLevel{0}Amount", PriceLevels), DbType.Decimal, (decimal)objDHOGroup0.PriceLevels[PriceLevels-1].UnitPrice);
+                param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":PriceLevel{0}Amount", PriceLevels), DbType.Decimal, objDHOGroup0.PriceLevels[PriceLevels-1].UnitPrice);
                 param.Precision = 39;
                 param.Scale = 19;
-                param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":ItemDontUse7{0}", PriceLevels), DbType.Decimal, (decimal)objDHOGroup0.PriceLevels[PriceLevels-1].CalculationBase);
+                param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":ItemDontUse7{0}", PriceLevels), DbType.Decimal, objDHOGroup0.PriceLevels[PriceLevels-1].CalculationBase);
                 param.Precision = 39;
                 param.Scale = 19;
             }
@@ -1134,26 +1134,26 @@ namespace Sage.Zenvato.DataAccess
             param = EntityDLO.AddParameter(command, isReusingCmd, ":PrimaryAttribName", DbType.String, objDHOGroup0.PrimaryFields.Name);
             for (int PrimaryFields = 1; PrimaryFields <= 20; PrimaryFields++)
             {
-                param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":PrimaryAttribID{0}", PrimaryFields), DbType.String, (string)objDHOGroup0.PrimaryFields.ID[PrimaryFields-1]);
+                param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":PrimaryAttribID{0}", PrimaryFields), DbType.String, objDHOGroup0.PrimaryFields.ID[PrimaryFields-1]);
             }
             for (int PrimaryFields2 = 1; PrimaryFields2 <= 20; PrimaryFields2++)
             {
-                param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":PrimaryAttribDesc{0}", PrimaryFields2), DbType.String, (string)objDHOGroup0.PrimaryFields.Description[PrimaryFields2-1]);
+                param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":PrimaryAttribDesc{0}", PrimaryFields2), DbType.String, objDHOGroup0.PrimaryFields.Description[PrimaryFields2-1]);
             }
             param = EntityDLO.AddParameter(command, isReusingCmd, ":SecondaryAttribName", DbType.String, objDHOGroup0.SecondaryFields.Name);
             for (int SecondaryFields = 1; SecondaryFields <= 20; SecondaryFields++)
             {
-                param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SecondAttribID{0}", SecondaryFields), DbType.String, (string)objDHOGroup0.SecondaryFields.ID[SecondaryFields-1]);
+                param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SecondAttribID{0}", SecondaryFields), DbType.String, objDHOGroup0.SecondaryFields.ID[SecondaryFields-1]);
             }
             for (int SecondaryFields2 = 1; SecondaryFields2 <= 20; SecondaryFields2++)
             {
-                param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SecondAttribDesc{0}", SecondaryFields2), DbType.String, (string)objDHOGroup0.SecondaryFields.Description[SecondaryFields2-1]);
+                param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SecondAttribDesc{0}", SecondaryFields2), DbType.String, objDHOGroup0.SecondaryFields.Description[SecondaryFields2-1]);
             }
             param = EntityDLO.AddParameter(command, isReusingCmd, ":SSPrimaryAttribID", DbType.String, objDHOGroup0.PrimaryAttribID);
             param = EntityDLO.AddParameter(command, isReusingCmd, ":SSPrimaryAttribDesc", DbType.String, objDHOGroup0.PrimaryAttribDescription);
 			param = EntityDLO.AddParameter(command, isReusingCmd, ":SSSecondAttribDesc", DbType.String, objDHOGroup0.SecondAttribDescription);
-            param = EntityDLO.AddParameter(command, isReusingCmd, ":ItemUnused7", DbType.UInt32, (uint)objDHOGroup0.ItemUnused7);
-            param = EntityDLO.AddParameter(command, isReusingCmd, ":ItemUnused8", DbType.UInt32, (uint)objDHOGroup0.ItemUnused8);
+            param = EntityDLO.AddParameter(command, isReusingCmd, ":ItemUnused7", DbType.UInt32, objDHOGroup0.ItemUnused7);
+            param = EntityDLO.AddParameter(command, isReusingCmd, ":ItemUnused8", DbType.UInt32, objDHOGroup0.ItemUnused8);
             param = EntityDLO.AddParameter(command, isReusingCmd, ":PurchasingUPC_SCC", DbType.String, objDHOGroup0.PurchasingUpC_SCC);
             param = EntityDLO.AddParameter(command, isReusingCmd, ":PurchasingWeight", DbType.Decimal, objDHOGroup0.PurchasingWeight);
             param.Precision = 39;
@@ -1240,7 +1240,7 @@ namespace Sage.Zenvato.DataAccess
                 param = EntityDLO.AddParameter(command, isReusingCmd, ":Note", DbType.String, objDHOGroup0.Note);
                 for(int CustomFields = 1; CustomFields <= 5; CustomFields++)
                 {
-                    param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":CustomField{0}", CustomFields), DbType.String, (string)objDHOGroup0.CustomField[CustomFields-1]);
+                    param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":CustomField{0}", CustomFields), DbType.String, objDHOGroup0.CustomField[CustomFields-1]);
                 }
                 param = EntityDLO.AddParameter(command, isReusingCmd, ":CostMethod", DbType.Int32, objDHOGroup0.CostMethod);
                 for (int PriceLevels = 1; PriceLevels <= 10; PriceLevels++)
@@ -1250,16 +1250,16 @@ namespace Sage.Zenvato.DataAccess
                     param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SalesPrice{0}CalcBase", PriceLevels), DbType.UInt16, (ushort)objDHOGroup0.PriceLevels[PriceLevels-1].InvCalculationBase);
                     param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SalesPrice{0}OpCode", PriceLevels), DbType.UInt16, (ushort)objDHOGroup0.PriceLevels[PriceLevels-1].Operation);
                     param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SalesPrice{0}Rnd", PriceLevels), DbType.UInt16, (ushort)objDHOGroup0.PriceLevels[PriceLevels-1].Rounding);
-                    param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SalesPrice{0}AdjValue", PriceLevels), DbType.Decimal, (decimal)objDHOGroup0.PriceLevels[PriceLevels-1].IncDecimalValue);
+                    param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SalesPrice{0}AdjValue", PriceLevels), DbType.Decimal, objDHOGroup0.PriceLevels[PriceLevels-1].IncDecimalValue);
                     param.Precision = 39;
                     param.Scale = 19;
-                    param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SalesPrice{0}RndNo", PriceLevels), DbType.Decimal, (decimal)objDHOGroup0.PriceLevels[PriceLevels - 1].RoundToCent);
+                    param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SalesPrice{0}RndNo", PriceLevels), DbType.Decimal, objDHOGroup0.PriceLevels[PriceLevels - 1].RoundToCent);
                     param.Precision = 39;
                     param.Scale = 19;
-                    param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":PriceLevel{0}Amount", PriceLevels), DbType.Decimal, (decimal)objDHOGroup0.PriceLevels[PriceLevels-1].UnitPrice);
+                    param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":PriceLevel{0}Amount", PriceLevels), DbType.Decimal, objDHOGroup0.PriceLevels[PriceLevels-1].UnitPrice);
                     param.Precision = 39;
                     param.Scale = 19;
-                    param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":ItemDontUse7{0}", PriceLevels), DbType.Decimal, (decimal)objDHOGroup0.PriceLevels[PriceLevels-1].CalculationBase);
+                    param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":ItemDontUse7{0}", PriceLevels), DbType.Decimal, objDHOGroup0.PriceLevels[PriceLevels-1].CalculationBase);
                     param.Precision = 39;
                     param.Scale = 19;
                 }
@@ -1275,26 +1275,26 @@ namespace Sage.Zenvato.DataAccess
                 param = EntityDLO.AddParameter(command, isReusingCmd, ":PrimaryAttribName", DbType.String, objDHOGroup0.PrimaryFields.Name);
                 for (int PrimaryFields = 1; PrimaryFields <= 20; PrimaryFields++)
                 {
-                    param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":PrimaryAttribID{0}", PrimaryFields), DbType.String, (string)objDHOGroup0.PrimaryFields.ID[PrimaryFields-1]);
+                    param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":PrimaryAttribID{0}", PrimaryFields), DbType.String, objDHOGroup0.PrimaryFields.ID[PrimaryFields-1]);
                 }
                 for (int PrimaryFields2 = 1; PrimaryFields2 <= 20; PrimaryFields2++)
                 {
-                    param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":PrimaryAttribDesc{0}", PrimaryFields2), DbType.String, (string)objDHOGroup0.PrimaryFields.Description[PrimaryFields2-1]);
+                    param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":PrimaryAttribDesc{0}", PrimaryFields2), DbType.String, objDHOGroup0.PrimaryFields.Description[PrimaryFields2-1]);
                 }
                 param = EntityDLO.AddParameter(command, isReusingCmd, ":SecondaryAttribName", DbType.String, objDHOGroup0.SecondaryFields.Name);
                 for (int SecondaryFields = 1; SecondaryFields <= 20; SecondaryFields++)
                 {
-                    param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SecondAttribID{0}", SecondaryFields), DbType.String, (string)objDHOGroup0.SecondaryFields.ID[SecondaryFields-1]);
+                    param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SecondAttribID{0}", SecondaryFields), DbType.String, objDHOGroup0.SecondaryFields.ID[SecondaryFields-1]);
                 }
                 for (int SecondaryFields2 = 1; SecondaryFields2 <= 20; SecondaryFields2++)
                 {
-                    param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SecondAttribDesc{0}", SecondaryFields2), DbType.String, (string)objDHOGroup0.SecondaryFields.Description[SecondaryFields2-1]);
+                    param = EntityDLO.AddParameter(command, isReusingCmd, string.Format(":SecondAttribDesc{0}", SecondaryFields2), DbType.String, objDHOGroup0.SecondaryFields.Description[SecondaryFields2-1]);
                 }
                 param = EntityDLO.AddParameter(command, isReusingCmd, ":SSPrimaryAttribID", DbType.String, objDHOGroup0.PrimaryAttribID);
                 param = EntityDLO.AddParameter(command, isReusingCmd, ":SSPrimaryAttribDesc", DbType.String, objDHOGroup0.PrimaryAttribDescription);
 			    param = EntityDLO.AddParameter(command, isReusingCmd, ":SSSecondAttribDesc", DbType.String, objDHOGroup0.SecondAttribDescription);
-                param = EntityDLO.AddParameter(command, isReusingCmd, ":ItemUnused7", DbType.UInt32, (uint)objDHOGroup0.ItemUnused7);
-                param = EntityDLO.AddParameter(command, isReusingCmd, ":ItemUnused8", DbType.UInt32, (uint)objDHOGroup0.ItemUnused8);
+                param = EntityDLO.AddParameter(command, isReusingCmd, ":ItemUnused7", DbType.UInt32, objDHOGroup0.ItemUnused7);
+                param = EntityDLO.AddParameter(command, isReusingCmd, ":ItemUnused8", DbType.UInt32, objDHOGroup0.ItemUnused8);
                 param = EntityDLO.AddParameter(command, isReusingCmd, ":PurchasingUPC_SCC", DbType.String, objDHOGroup0.PurchasingUpC_SCC);
                 param = EntityDLO.AddParameter(command, isReusingCmd, ":PurchasingWeight", DbType.Decimal, objDHOGroup0.PurchasingWeight);
                 param.Precision = 39;

@@ -209,8 +209,8 @@ namespace Sage.Zenvato.DataAccess
 			// Money values get precision 39 and scale 19 on the returned parameter, which allows
 			// up to 19 digits after the decimal point. The same setting follows AmountPaid below.
 			param = EntityDLO.AddParameter(command, isReusingCmd, ":DiscountAmount", DbType.Decimal, dho.DiscountAmount);
-			((IDbDataParameter)param).Precision = (byte)39;
-			((IDbDataParameter)param).Scale = (byte)19;			
+			param.Precision = 39;
+			param.Scale = 19;			
 			param = EntityDLO.AddParameter(command, isReusingCmd, ":TermsDescription", DbType.String, dho.TermsDescription);
 			param = EntityDLO.AddParameter(command, isReusingCmd, ":PrintCommentAtEnd", DbType.Byte, (byte)dho.PrintCommentAtEnd);
 			param = EntityDLO.AddParameter(command, isReusingCmd, ":IsDropShip", DbType.Byte, (byte)dho.IsDropShip);
@@ -230,8 +230,8 @@ namespace Sage.Zenvato.DataAccess
 			// The explicit cast matches DbType.UInt16 for the parameter value.
 			param = EntityDLO.AddParameter(command, isReusingCmd, ":LastUsedDistNumber", DbType.UInt16, (UInt16) dho.LastUsedDistNumber);
 			param = EntityDLO.AddParameter(command, isReusingCmd, ":AmountPaid", DbType.Decimal, dho.AmountPaid);
-			((IDbDataParameter)param).Precision = (byte)39;
-			((IDbDataParameter)param).Scale = (byte)19;			
+			param.Precision = 39;
+			param.Scale = 19;			
 			param = EntityDLO.AddParameter(command, isReusingCmd, ":LastActivityDate", DbType.Date, dho.LastActivityDate);
 			param = EntityDLO.AddParameter(command, isReusingCmd, ":Comment2", DbType.String, dho.Comment2);
 			param = EntityDLO.AddParameter(command, isReusingCmd, ":ShipByDate", DbType.Date, dho.ShipByDate);
@@ -267,8 +267,8 @@ namespace Sage.Zenvato.DataAccess
 				// Precision 39 and scale 19 match the insert path, so updates keep the same number
 				// of fractional digits.
 				param = EntityDLO.AddParameter(command, isReusingCmd, ":DiscountAmount", DbType.Decimal, dho.DiscountAmount);
-				((IDbDataParameter)param).Precision = (byte)39;
-				((IDbDataParameter)param).Scale = (byte)19;				
+				param.Precision = 39;
+				param.Scale = 19;				
 				param = EntityDLO.AddParameter(command, isReusingCmd, ":TermsDescription", DbType.String, dho.TermsDescription);
 				param = EntityDLO.AddParameter(command, isReusingCmd, ":PrintCommentAtEnd", DbType.Byte, (byte)dho.PrintCommentAtEnd);
 				param = EntityDLO.AddParameter(command, isReusingCmd, ":IsDropShip", DbType.Byte, (byte)dho.IsDropShip);
@@ -287,8 +287,8 @@ namespace Sage.Zenvato.DataAccess
 				param = EntityDLO.AddParameter(command, isReusingCmd, ":CompletedDate", DbType.Date, dho.CompletedDate);
 				param = EntityDLO.AddParameter(command, isReusingCmd, ":LastUsedDistNumber", DbType.UInt16, (UInt16) dho.LastUsedDistNumber);
 				param = EntityDLO.AddParameter(command, isReusingCmd, ":AmountPaid", DbType.Decimal, dho.AmountPaid);
-				((IDbDataParameter)param).Precision = (byte)39;
-				((IDbDataParameter)param).Scale = (byte)19;				
+				param.Precision = 39;
+				param.Scale = 19;				
 				param = EntityDLO.AddParameter(command, isReusingCmd, ":LastActivityDate", DbType.Date, dho.LastActivityDate);
 				param = EntityDLO.AddParameter(command, isReusingCmd, ":Comment2", DbType.String, dho.Comment2);
 				param = EntityDLO.AddParameter(command, isReusingCmd, ":ShipByDate", DbType.Date, dho.ShipByDate);

@@ -42,7 +42,7 @@ namespace Sage.Zenvato.DataAccess
 		{
 			// The stored value is offset by one from the enum: an item type with value 0 is stored
 			// as 1.
-			get { return (InventoryItemType)((int)ClassTypePlusOne-1); }
+			get { return (InventoryItemType)(ClassTypePlusOne-1); }
 			set { ClassTypePlusOne = (short)((int)value+1); }
 		}
 		public short ClassTypePlusOne

@@ -353,7 +353,7 @@ namespace Sage.Zenvato.DataAccess
 				{
 					copy.m_estimates = new EntityDHOList(new JobEstDHODataSource(this));
 				}
-				((DataList)copy.m_estimates).CopyFrom((DataList)m_estimates);
+				copy.m_estimates.CopyFrom(m_estimates);
 			}
 			return copy;
 		}

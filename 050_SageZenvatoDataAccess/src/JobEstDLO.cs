@@ -803,7 +803,7 @@ namespace Sage.Zenvato.DataAccess
 
         // get list of applicable keys.
         command.CommandText = string.Format("SELECT {0} FROM {1} WHERE {2}", PrimaryKeyColumnNames, DbManager.Instance.FormatTableName(TableName), whereText);
-        using (IDataReader reader = (IDataReader)command.ExecuteReader())
+        using (IDataReader reader = command.ExecuteReader())
         {
           while (reader.Read())
           {
@@ -822,7 +822,7 @@ namespace Sage.Zenvato.DataAccess
 
         Log.DebugFormat(LogFile.LogCategory.SqlCommands, "Deleting jobEsts: {0}", Helpers.DumpCommandAndParameters(command));
 
-        int lastDelete = (int)command.ExecuteNonQuery();
+        int lastDelete = command.ExecuteNonQuery();
         // A changeset is captured only when rows were actually removed and a recorder is
         // configured.
         if (lastDelete > 0 && DbInstances.ChangesetRecorder != null)

@@ -237,7 +237,7 @@ namespace Sage.Zenvato.DataAccess
             // Otherwise clone it
             byte[] newArray = new byte[arrayLength];
             // If src holds fewer than arrayLength bytes, only the available bytes are copied.
-            Array.Copy(src, newArray, Math.Min(src.Length, (int)arrayLength));
+            Array.Copy(src, newArray, Math.Min(src.Length, arrayLength));
             return newArray;
         }
 

@@ -564,7 +564,7 @@ namespace Sage.Zenvato.DataAccess
 		{
 			// Filters follow JobDLO's where-clause rules, so filter properties are resolved by
 			// that class.
-			JobDLO.Instance.AppendWhereClause(command, whereText, filter, (EntityDHO)dho, isForEnumerator, isMovingForward);
+			JobDLO.Instance.AppendWhereClause(command, whereText, filter, dho, isForEnumerator, isMovingForward);
 		}
 		#endregion
 	}

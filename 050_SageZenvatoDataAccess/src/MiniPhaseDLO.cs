@@ -474,7 +474,7 @@ namespace Sage.Zenvato.DataAccess
 		{
 			// Filtering goes through PhaseDLO's rules, so filter properties are interpreted the
 			// way PhaseDLO defines them.
-			PhaseDLO.Instance.AppendWhereClause(command, whereText, filter, (EntityDHO)dho, isForEnumerator, isMovingForward);
+			PhaseDLO.Instance.AppendWhereClause(command, whereText, filter, dho, isForEnumerator, isMovingForward);
 		}
 		#endregion
 	}

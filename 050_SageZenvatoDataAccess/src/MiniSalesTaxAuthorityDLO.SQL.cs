@@ -293,7 +293,7 @@ namespace Sage.Zenvato.DataAccess
 				columns = new String[] { "GUID" };
 			else
 			{
-				((LogFile)Log).Error(LogFile.LogCategory.Operation, "Bad key type given for MiniSalesTaxAuthority");
+				Log.Error(LogFile.LogCategory.Operation, "Bad key type given for MiniSalesTaxAuthority");
 				throw new ArgumentException("Unknown key type", "key");
 			}
 
@@ -355,7 +355,7 @@ namespace Sage.Zenvato.DataAccess
 			{
 				// These reads must follow the column order in SelectFieldsForGroup exactly.
 				// UsesFormula comes before RateChangeAt there, unlike the enum order.
-				myDHO.Guid = (Guid)GetGuid(record, currentColumn++);
+				myDHO.Guid = GetGuid(record, currentColumn++);
 				myDHO.ID = GetString(record, currentColumn++);
 				myDHO.Description = GetString(record, currentColumn++);
 				myDHO.Rate.Rate1 = GetDecimal(record, currentColumn++);

@@ -228,7 +228,7 @@ namespace Sage.Zenvato.DataAccess
 				columns = new String[] { "GUID" };
 			else
 			{
-				((LogFile)Log).Error(LogFile.LogCategory.Operation, "Bad key type given for MiniSalesTaxCode");
+				Log.Error(LogFile.LogCategory.Operation, "Bad key type given for MiniSalesTaxCode");
 				throw new ArgumentException("Unknown key type", "key");
 			}
 
@@ -294,7 +294,7 @@ namespace Sage.Zenvato.DataAccess
 					myDHO.SalesTaxAuthorities[i] = GetString(record, currentColumn++);
 				// GUID and revision come after the five authority columns, matching the select
 				// list order.
-				myDHO.Guid = (Guid)GetGuid(record, currentColumn++);
+				myDHO.Guid = GetGuid(record, currentColumn++);
 				myDHO.MyRevision.RevisionNumber = GetUInt32(record, currentColumn++);
 				// Marks the loaded record as unmodified so loading alone does not count as an
 				// edit.

@@ -689,7 +689,7 @@ namespace Sage.Zenvato.DataAccess
 
             // Only a rule parent relinks the child, by copying the rule's RecordNumber into
             // RulesRecordNumber. Other parents are handled by the base class.
-            if ( (Object)parent is NotificationRuleDHO )
+            if ( parent is NotificationRuleDHO )
             {
                 NotificationRuleDHO rulesDHO = (Object)parent as NotificationRuleDHO;
                 cndvalDHO.RulesRecordNumber = rulesDHO.RecordNumber;

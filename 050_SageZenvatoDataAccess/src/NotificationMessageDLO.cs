@@ -203,10 +203,10 @@ namespace Sage.Zenvato.DataAccess
 						// Relies on the output RecordNumber being the first parameter, which holds
 						// only while AddInsertCommandParametersForDHO adds it first after the base
 						// parameters.
-						IDbDataParameter parm = ((System.Collections.IList)command.Parameters)[(int)0] as IDbDataParameter;
+						IDbDataParameter parm = ((System.Collections.IList)command.Parameters)[0] as IDbDataParameter;
 						if(parm != null)
 						{
-							zenvatoDHO.RecordNumber = (int)Convert.ToInt32(parm.Value);
+							zenvatoDHO.RecordNumber = Convert.ToInt32(parm.Value);
 						}
 
 					}

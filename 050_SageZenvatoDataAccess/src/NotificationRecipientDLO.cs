@@ -184,10 +184,10 @@ namespace Sage.Zenvato.DataAccess
 					{
 						// Relies on the output RecordNumber being the first parameter added during
 						// insert.
-						IDbDataParameter parm = ((System.Collections.IList)command.Parameters)[(int)0] as IDbDataParameter;
+						IDbDataParameter parm = ((System.Collections.IList)command.Parameters)[0] as IDbDataParameter;
 						if(parm != null)
 						{
-							zenvatoDHO.RecordNumber = (int)Convert.ToInt32(parm.Value);
+							zenvatoDHO.RecordNumber = Convert.ToInt32(parm.Value);
 						}
 
 					}

@@ -297,18 +297,18 @@ namespace Sage.Zenvato.DataAccess
                         // ItemRecordNumber, POCreated, QtyReceived, Quantity, StockingQtyReceived,
                         // StockingQuantity, StockingUnitCost, UnitCost, UMGUID. Reordering either
                         // side silently puts values in the wrong properties.
-                        dhoFull.AmountReceived = (System.Decimal)EntityDLO.GetDecimal(fromRecord, currentColumn++);
+                        dhoFull.AmountReceived = EntityDLO.GetDecimal(fromRecord, currentColumn++);
                         dhoFull.ItemRecordNumber = EntityDLO.GetInt32(fromRecord, currentColumn++);
                         dhoFull.POCreated = EntityDLO.GetByte(fromRecord, currentColumn++);
-                        dhoFull.QtyReceived = (System.Decimal)EntityDLO.GetDecimal(fromRecord, currentColumn++);
-                        dhoFull.Quantity = (System.Decimal)EntityDLO.GetDecimal(fromRecord, currentColumn++);
-                        dhoFull.StockingQtyReceived = (System.Decimal)EntityDLO.GetDecimal(fromRecord, currentColumn++);
-                        dhoFull.StockingQuantity = (System.Decimal)EntityDLO.GetDecimal(fromRecord, currentColumn++);
+                        dhoFull.QtyReceived = EntityDLO.GetDecimal(fromRecord, currentColumn++);
+                        dhoFull.Quantity = EntityDLO.GetDecimal(fromRecord, currentColumn++);
+                        dhoFull.StockingQtyReceived = EntityDLO.GetDecimal(fromRecord, currentColumn++);
+                        dhoFull.StockingQuantity = EntityDLO.GetDecimal(fromRecord, currentColumn++);
                         // The StockingUnitCost column is stored in StockingUnitPrice, the eighth
                         // column of this group.
-                        dhoFull.StockingUnitPrice = (System.Decimal)EntityDLO.GetDecimal(fromRecord, currentColumn++);
+                        dhoFull.StockingUnitPrice = EntityDLO.GetDecimal(fromRecord, currentColumn++);
                         // The UnitCost column is stored in UnitPrice.
-                        dhoFull.UnitPrice = (System.Decimal)EntityDLO.GetDecimal(fromRecord, currentColumn++);
+                        dhoFull.UnitPrice = EntityDLO.GetDecimal(fromRecord, currentColumn++);
                         dhoFull.UnitMeasureGuid = EntityDLO.GetGuid(fromRecord, currentColumn++);
                         // Marks the freshly read row as matching the database, so loading it does
                         // not count as a change.
@@ -418,41 +418,41 @@ namespace Sage.Zenvato.DataAccess
                 DbType.Decimal, dhoFull.StockingQuantity);
             // Precision 39 with scale 19 allows 20 digits before the decimal point and 19 after
             // it. For example, 12.5 is sent as 12.5000000000000000000.
-            parameter.Precision = (byte)39;
-            parameter.Scale = (byte)19;
+            parameter.Precision = 39;
+            parameter.Scale = 19;
             parameter = EntityDLO.AddParameter(command, isReusingCmd,
                 ":StockingUnitCost",
                 DbType.Decimal, dhoFull.StockingUnitPrice);
-            parameter.Precision = (byte)39;
-            parameter.Scale = (byte)19;
+            parameter.Precision = 39;
+            parameter.Scale = 19;
             parameter = EntityDLO.AddParameter(command, isReusingCmd,
                 ":AmountReceived",
                 DbType.Decimal, dhoFull.AmountReceived);
-            parameter.Precision = (byte)39;
-            parameter.Scale = (byte)19;
+            parameter.Precision = 39;
+            parameter.Scale = 19;
             parameter = EntityDLO.AddParameter(command, isReusingCmd,
                 ":StockingQtyReceived",
                 DbType.Decimal, dhoFull.StockingQtyReceived);
-            parameter.Precision = (byte)39;
-            parameter.Scale = (byte)19;
+            parameter.Precision = 39;
+            parameter.Scale = 19;
             parameter = EntityDLO.AddGuidParameter(command, isReusingCmd,
                 ":UMGUID",
                 dhoFull.UnitMeasureGuid);
             parameter = EntityDLO.AddParameter(command, isReusingCmd,
                 ":Quantity",
                 DbType.Decimal, dhoFull.Quantity);
-            parameter.Precision = (byte)39;
-            parameter.Scale = (byte)19;
+            parameter.Precision = 39;
+            parameter.Scale = 19;
             parameter = EntityDLO.AddParameter(command, isReusingCmd,
                 ":QtyReceived",
                 DbType.Decimal, dhoFull.QtyReceived);
-            parameter.Precision = (byte)39;
-            parameter.Scale = (byte)19;
+            parameter.Precision = 39;
+            parameter.Scale = 19;
             parameter = EntityDLO.AddParameter(command, isReusingCmd,
                 ":UnitCost",
                 DbType.Decimal, dhoFull.UnitPrice);
-            parameter.Precision = (byte)39;
-            parameter.Scale = (byte)19;
+            parameter.Precision = 39;
+            parameter.Scale = 19;
             parameter = EntityDLO.AddParameter(command, isReusingCmd,
                 ":POCreated",
                 DbType.Byte, (byte)dhoFull.POCreated);
@@ -499,41 +499,41 @@ namespace Sage.Zenvato.DataAccess
                             DbType.Decimal, dhoFull.StockingQuantity);
                         // Same decimal size as on insert: 39 digits in total, 19 of them after the
                         // decimal point.
-                        parameter.Precision = (byte)39;
-                        parameter.Scale = (byte)19;
+                        parameter.Precision = 39;
+                        parameter.Scale = 19;
                         parameter = EntityDLO.AddParameter(command, isReusingCmd,
                             ":StockingUnitCost",
                             DbType.Decimal, dhoFull.StockingUnitPrice);
-                        parameter.Precision = (byte)39;
-                        parameter.Scale = (byte)19;
+                        parameter.Precision = 39;
+                        parameter.Scale = 19;
                         parameter = EntityDLO.AddParameter(command, isReusingCmd,
                             ":AmountReceived",
                             DbType.Decimal, dhoFull.AmountReceived);
-                        parameter.Precision = (byte)39;
-                        parameter.Scale = (byte)19;
+                        parameter.Precision = 39;
+                        parameter.Scale = 19;
                         parameter = EntityDLO.AddParameter(command, isReusingCmd,
                             ":StockingQtyReceived",
                             DbType.Decimal, dhoFull.StockingQtyReceived);
-                        parameter.Precision = (byte)39;
-                        parameter.Scale = (byte)19;
+                        parameter.Precision = 39;
+                        parameter.Scale = 19;
                         parameter = EntityDLO.AddGuidParameter(command, isReusingCmd,
                             ":UMGUID",
                             dhoFull.UnitMeasureGuid);
                         parameter = EntityDLO.AddParameter(command, isReusingCmd,
                             ":Quantity",
                             DbType.Decimal, dhoFull.Quantity);
-                        parameter.Precision = (byte)39;
-                        parameter.Scale = (byte)19;
+                        parameter.Precision = 39;
+                        parameter.Scale = 19;
                         parameter = EntityDLO.AddParameter(command, isReusingCmd,
                             ":QtyReceived",
                             DbType.Decimal, dhoFull.QtyReceived);
-                        parameter.Precision = (byte)39;
-                        parameter.Scale = (byte)19;
+                        parameter.Precision = 39;
+                        parameter.Scale = 19;
                         parameter = EntityDLO.AddParameter(command, isReusingCmd,
                             ":UnitCost",
                             DbType.Decimal, dhoFull.UnitPrice);
-                        parameter.Precision = (byte)39;
-                        parameter.Scale = (byte)19;
+                        parameter.Precision = 39;
+                        parameter.Scale = 19;
                         parameter = EntityDLO.AddParameter(command, isReusingCmd,
                             ":POCreated",
                             DbType.Byte, (byte)dhoFull.POCreated);

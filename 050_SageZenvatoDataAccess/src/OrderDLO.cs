@@ -56,7 +56,7 @@ namespace Sage.Zenvato.DataAccess
 				// cannot round-trip.
 				ushort JrnlKey_Shadow = GetByte(reader, 0);
 				JournalType JrnlKey_Journal = (JournalType)GetUInt16(reader, 1);
-				uint JrnlKey_Per = (uint)GetUInt16(reader, 2);
+				uint JrnlKey_Per = GetUInt16(reader, 2);
 				uint JrnlKey_TrxNumber = GetUInt32(reader, 3);
 				ushort JrnlKey_Partner = GetByte(reader, 4);
 				key = new KeyInfoLong(JrnlKey_Shadow, JrnlKey_Journal, JrnlKey_Per, JrnlKey_TrxNumber, JrnlKey_Partner);
@@ -75,7 +75,7 @@ namespace Sage.Zenvato.DataAccess
 		    
 			// Only group 0 exists for orders. Any other group number is rejected, and the same
 			// rule applies in the select, update-column and update-parameter builders.
-			if (groupNumber == (int)0)
+			if (groupNumber == 0)
 			{
 				dho.DiscountAmount = GetDecimal(record, currentColumn++);
 				dho.Discountdate = GetNullableDateTime(record, currentColumn++);
@@ -122,7 +122,7 @@ namespace Sage.Zenvato.DataAccess
 			// This list must stay in the same order as the reads in FillDHOFromReader, because the
 			// reader is consumed by position. "TrxName" through "TrxCountry" fill MainAddress, and
 			// the "ShipTo" columns fill ShipTo.
-			if (groupNumber == (int)0)
+			if (groupNumber == 0)
 				fields += "\"DiscountAmount\", \"DiscountDate\", \"DropShipRecordNumber\", \"IsDropShip\", \"LastUsedDistNumber\", \"TrxName\", \"TrxAddress1\", \"TrxAddress2\", \"TrxCity\", \"TrxState\", \"TrxZIP\", \"TrxCountry\", \"POSOisClosed\", \"PrintCommentAtEnd\", \"PurchOrder\", \"ShipByDate\", \"ShipDate\", \"ShipToName\", \"ShipToAddress1\", \"ShipToAddress2\", \"ShipToCity\", \"ShipToState\", \"ShipToZIP\", \"ShipToCountry\", \"ShipVia\", \"TermsDescription\"";
 			else
 				throw new System.ApplicationException(string.Format("Group {0} is not supported by {1}.", groupNumber.ToString(), this.GetType().Name));
@@ -151,8 +151,8 @@ namespace Sage.Zenvato.DataAccess
 				param = AddParameter(command, isReusingCmd, ":DiscountAmount", DbType.Decimal, dho.DiscountAmount);
 				// Precision and scale are set on the parameter returned for DiscountAmount, so
 				// these two lines must stay directly after that call.
-				param.Precision = (byte)39;
-				param.Scale = (byte)19;
+				param.Precision = 39;
+				param.Scale = 19;
 				param = AddParameter(command, isReusingCmd, ":TermsDescription", DbType.String, dho.TermsDescription);
 				param = AddParameter(command, isReusingCmd, ":PrintCommentAtEnd", DbType.Byte, (byte)dho.PrintCommentAtEnd);
 				param = AddParameter(command, isReusingCmd, ":IsDropShip", DbType.Byte, (byte)dho.IsDropShip);
@@ -178,7 +178,7 @@ namespace Sage.Zenvato.DataAccess
 			base.AddUpdateCommandParametersForDHO(groupNumber, baseDHO, command, dbOperation, isReusingCmd);
 			IDbDataParameter param;
 			OrderDHO dho = (OrderDHO)baseDHO;
-			if (groupNumber == (int)0)
+			if (groupNumber == 0)
 			{
 				param = AddParameter(command, isReusingCmd, ":TrxName", DbType.String, dho.MainAddress.Name);
 				param = AddParameter(command, isReusingCmd, ":TrxAddress1", DbType.String, dho.MainAddress.Address1);
@@ -192,8 +192,8 @@ namespace Sage.Zenvato.DataAccess
 				// Same precision 39 and scale 19 as on insert, applied to the DiscountAmount
 				// parameter just added.
 				param = AddParameter(command, isReusingCmd, ":DiscountAmount", DbType.Decimal, dho.DiscountAmount);
-				param.Precision = (byte)39;
-				param.Scale = (byte)19;
+				param.Precision = 39;
+				param.Scale = 19;
 				param = AddParameter(command, isReusingCmd, ":TermsDescription", DbType.String, dho.TermsDescription);
 				param = AddParameter(command, isReusingCmd, ":PrintCommentAtEnd", DbType.Byte, (byte)dho.PrintCommentAtEnd);
 				param = AddParameter(command, isReusingCmd, ":IsDropShip", DbType.Byte, (byte)dho.IsDropShip);
@@ -222,7 +222,7 @@ namespace Sage.Zenvato.DataAccess
 			// columns.
 			if (columnSets != null && columnSets.Length>0)
 				columnSets += ", ";
-			if (groupNumber == (int)0)
+			if (groupNumber == 0)
 				columnSets += "\"TrxName\" = ?, \"TrxAddress1\" = ?, \"TrxAddress2\" = ?, \"TrxCity\" = ?, \"TrxState\" = ?, \"TrxZIP\" = ?, \"TrxCountry\" = ?, \"PurchOrder\" = ?, \"DiscountDate\" = ?, \"DiscountAmount\" = ?, \"TermsDescription\" = ?, \"PrintCommentAtEnd\" = ?, \"IsDropShip\" = ?, \"DropShipRecordNumber\" = ?, \"ShipToName\" = ?, \"ShipToAddress1\" = ?, \"ShipToAddress2\" = ?, \"ShipToCity\" = ?, \"ShipToState\" = ?, \"ShipToZIP\" = ?, \"ShipToCountry\" = ?, \"ShipVia\" = ?, \"ShipDate\" = ?, \"POSOisClosed\" = ?, \"LastUsedDistNumber\" = ?, \"ShipByDate\" = ?";
 			else
 				throw new System.ApplicationException(string.Format("Group {0} is not supported by {1}.", groupNumber.ToString(), this.GetType().Name));

@@ -361,7 +361,7 @@ namespace Sage.Zenvato.DataAccess
                isReusingCmd,
                ":RecordNumber",
                DbType.UInt32,
-               (int)0);
+               0);
             param.Direction = ParameterDirection.Output;
 
             // The statement uses positional "?" markers, so the order of these calls, not the

@@ -386,7 +386,7 @@ namespace Sage.Zenvato.DataAccess
                 // Each read advances currentColumn by one; the loop bounds of 5, 10, 81 and 10
                 // must match the column counts in SelectFieldsForGroup or every later field is
                 // read from the wrong column.
-                workDHO.AccountingModule = (UInt16)GetUInt16(record, currentColumn++);
+                workDHO.AccountingModule = GetUInt16(record, currentColumn++);
                 workDHO.CashAccount = Convert.ToUInt32(GetUInt32(record, currentColumn++));
                 for (int i = 0; i < 5; ++i)
                 {

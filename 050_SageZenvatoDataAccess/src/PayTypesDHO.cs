@@ -405,19 +405,19 @@ namespace Sage.Zenvato.DataAccess
 			parameter = AddParameter(command, isReusingCmd, ":RecordNumber", DbType.UInt32, 0);
 			parameter.Direction = ParameterDirection.Output;
 			
-			parameter = AddParameter(command, isReusingCmd, ":Name", DbType.String, (Object) info.Name);
+			parameter = AddParameter(command, isReusingCmd, ":Name", DbType.String, info.Name);
 			
-			parameter = AddParameter(command, isReusingCmd, ":AccountRecordNumber", DbType.Int32, (Object) info.AccountRecordNumber);
+			parameter = AddParameter(command, isReusingCmd, ":AccountRecordNumber", DbType.Int32, info.AccountRecordNumber);
 			
-			parameter = AddParameter(command, isReusingCmd, ":WageType", DbType.Int32, (Object) info.WageType);
+			parameter = AddParameter(command, isReusingCmd, ":WageType", DbType.Int32, info.WageType);
 			
-			parameter = AddParameter(command, isReusingCmd, ":RateNumber", DbType.Int32, (Object) info.RateNumber);
+			parameter = AddParameter(command, isReusingCmd, ":RateNumber", DbType.Int32, info.RateNumber);
 			
-			parameter = AddParameter(command, isReusingCmd, ":RateOrderNumber", DbType.Int32, (Object) info.RateOrderNumber);
+			parameter = AddParameter(command, isReusingCmd, ":RateOrderNumber", DbType.Int32, info.RateOrderNumber);
 			
-			parameter = AddParameter(command, isReusingCmd, ":Category", DbType.Int32, (Object) info.Category);
+			parameter = AddParameter(command, isReusingCmd, ":Category", DbType.Int32, info.Category);
 			
-			parameter = AddParameter(command, isReusingCmd, ":ExpansionBuffer", DbType.String, (Object) info.ExpansionBuffer);
+			parameter = AddParameter(command, isReusingCmd, ":ExpansionBuffer", DbType.String, info.ExpansionBuffer);
 		}
 		protected override void AddUpdateCommandParametersForDHO(int groupNumber,EntityDHO baseDHO,IDbCommand command, DbOperationContext dbOperation, bool isReusingCmd)
 		{
@@ -429,19 +429,19 @@ namespace Sage.Zenvato.DataAccess
 				case 0:
 					// RecordNumber is left out because it is the key; it is bound only in the
 					// WHERE clause through WhRecordNumber.
-					parameter = AddParameter(command, isReusingCmd, ":Name", DbType.String, (Object) info.Name);
+					parameter = AddParameter(command, isReusingCmd, ":Name", DbType.String, info.Name);
 					
-					parameter = AddParameter(command, isReusingCmd, ":AccountRecordNumber", DbType.Int32, (Object) info.AccountRecordNumber);
+					parameter = AddParameter(command, isReusingCmd, ":AccountRecordNumber", DbType.Int32, info.AccountRecordNumber);
 					
-					parameter = AddParameter(command, isReusingCmd, ":WageType", DbType.Int32, (Object) info.WageType);
+					parameter = AddParameter(command, isReusingCmd, ":WageType", DbType.Int32, info.WageType);
 					
-					parameter = AddParameter(command, isReusingCmd, ":RateNumber", DbType.Int32, (Object) info.RateNumber);
+					parameter = AddParameter(command, isReusingCmd, ":RateNumber", DbType.Int32, info.RateNumber);
 					
-					parameter = AddParameter(command, isReusingCmd, ":RateOrderNumber", DbType.Int32, (Object) info.RateOrderNumber);
+					parameter = AddParameter(command, isReusingCmd, ":RateOrderNumber", DbType.Int32, info.RateOrderNumber);
 					
-					parameter = AddParameter(command, isReusingCmd, ":Category", DbType.Int32, (Object) info.Category);
+					parameter = AddParameter(command, isReusingCmd, ":Category", DbType.Int32, info.Category);
 					
-					parameter = AddParameter(command, isReusingCmd, ":ExpansionBuffer", DbType.String, (Object) info.ExpansionBuffer);
+					parameter = AddParameter(command, isReusingCmd, ":ExpansionBuffer", DbType.String, info.ExpansionBuffer);
 					break;
 				
 				default:
@@ -456,7 +456,7 @@ namespace Sage.Zenvato.DataAccess
 			PayTypesDHO info = (PayTypesDHO) baseDHO;
 			// Bound after the update values because the "RecordNumber = ?" placeholder in
 			// GetWhereClause comes after the SET list.
-			parameter = AddParameter(command, isReusingCmd, ":WhRecordNumber", DbType.Int32, (Object)info.RecordNumber);
+			parameter = AddParameter(command, isReusingCmd, ":WhRecordNumber", DbType.Int32, info.RecordNumber);
 		}	
 		protected override string GetUpdateColumnsForGroup(int groupNumber)
 		{

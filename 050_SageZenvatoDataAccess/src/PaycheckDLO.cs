@@ -82,7 +82,7 @@ namespace Sage.Zenvato.DataAccess
         public override EntityDHO CreateDHO()
         {
             // Each call returns a new PaycheckDHO for the base class to fill.
-            return (EntityDHO)new PaycheckDHO();
+            return new PaycheckDHO();
         }
 
         /// <summary>

@@ -382,7 +382,7 @@ namespace Sage.Zenvato.DataAccess
                 dbName,                     // name of database
                 dictionaryPath,             // dictionary directory
                 "",                         // datafile directory (input NULLable string)
-                (UInt32)0                   // reserved flags (always 0)
+                0                   // reserved flags (always 0)
                 );
 
             if (statusCode != PervasiveStatusCodes.P_OK)

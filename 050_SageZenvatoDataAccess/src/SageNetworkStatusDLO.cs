@@ -226,7 +226,7 @@ namespace Sage.Zenvato.DataAccess {
 			base.FillDHOFromReader (groupNumber, record, baseDHO, ref currentColumn);
 
 			var dho = (SageNetworkStatusDHO)baseDHO;
-			if (groupNumber == (int) 0)
+			if (groupNumber == 0)
 			{
 					dho.Created = GetNullableDateTime(record, currentColumn++);
 					dho.BaseWorkingPath = GetString(record, currentColumn++);
@@ -261,7 +261,7 @@ namespace Sage.Zenvato.DataAccess {
 				columns += ", ";
 			}
 
-			if (groupNumber == (int) 0)
+			if (groupNumber == 0)
 			{
 				columns += "\"Created\", \"BaseWorkingPath\", \"LastUpdated\", \"LocalKey\", \"LocalState\", \"PackageType\", \"ServerKey\", \"ServerState\", \"SyncType\", \"ZipFileHash\"";
 			}
@@ -307,7 +307,7 @@ namespace Sage.Zenvato.DataAccess {
 			base.AddUpdateCommandParametersForDHO (groupNumber, baseDHO, command, dbOperation, isReusingCmd);
 
 			var dho = (SageNetworkStatusDHO)baseDHO;
-			if (groupNumber == (int) 0)
+			if (groupNumber == 0)
 			{
 				IDbDataParameter param;
 				param = AddGuidParameter(command, isReusingCmd, ":LocalKey", dho.LocalKey);
@@ -350,7 +350,7 @@ namespace Sage.Zenvato.DataAccess {
 				columns += ", ";
 			}
 
-			if (groupNumber == (int) 0)
+			if (groupNumber == 0)
 			{
 				// This list includes LocalKey itself, so an update also rewrites the key column.
 				columns += "\"LocalKey\" = ?, \"ServerKey\" = ?, \"Created\" = ?, \"LastUpdated\" = ?, \"ZipFileHash\" = ?, \"BaseWorkingPath\" = ?, \"SyncType\" = ?, \"LocalState\" = ?, \"ServerState\" = ?, \"PackageType\" = ?";

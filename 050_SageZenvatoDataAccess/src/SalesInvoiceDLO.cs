@@ -866,11 +866,11 @@ namespace Sage.Zenvato.DataAccess {
 				// the same order that SelectFieldsForGroup appends them: Comment, Comment3,
 				// EmpRecordNumber, QuoteIDForSales, ReturnAuthorization. Changing one list without
 				// the other shifts every value by one column.
-				wDHO.Comment = (string)GetString(record, currentColumn++);
-				wDHO.Comment3 = (string)GetString(record, currentColumn++);
-				wDHO.EmpRecordNumber = (int)GetInt32(record, currentColumn++);
-				wDHO.QuoteIDForSales = (string)GetString(record, currentColumn++);
-				wDHO.ReturnAuthorization = (string)GetString(record, currentColumn++);
+				wDHO.Comment = GetString(record, currentColumn++);
+				wDHO.Comment3 = GetString(record, currentColumn++);
+				wDHO.EmpRecordNumber = GetInt32(record, currentColumn++);
+				wDHO.QuoteIDForSales = GetString(record, currentColumn++);
+				wDHO.ReturnAuthorization = GetString(record, currentColumn++);
 				// The DHO is marked unchanged because it now matches the database row exactly.
 				// Setting its properties above would otherwise leave it looking edited.
 				wDHO.IsUnchanged = true;

@@ -376,8 +376,8 @@ namespace Sage.Zenvato.DataAccess {
         /// Maximum stored length of a preference name. It is used both for key validation and for
         /// the parameter size.
         /// </summary>
-        private const uint LENGTH_NAME = (uint)32;
-        private const uint LENGTH_TEXT = (uint)4096;
+        private const uint LENGTH_NAME = 32;
+        private const uint LENGTH_TEXT = 4096;
         public static SystemPreferenceDLO Instance {
             get {
                 // Double-checked locking. The volatile field lets the first check skip the lock
@@ -884,7 +884,7 @@ namespace Sage.Zenvato.DataAccess {
             }
             // -1 means the property belongs to no group of this class. IsPropertyLoaded then
             // defers to the base class.
-            return ((int)(-1));
+            return -1;
         }
 
         public override bool IsPropertyLoaded(string propertyName) {

@@ -264,16 +264,16 @@ namespace Sage.Zenvato.DataAccess
             parameter = AddParameter(command, isReusingCmd, ":DurationUnitQty", DbType.Decimal, ticket.DurationUnitQty);
             // Each decimal parameter gets precision 39 and scale 19. These are set right after the
             // matching AddParameter, because parameter is reassigned on the next call.
-            parameter.Precision = (byte)39;
-            parameter.Scale = (byte)19;
+            parameter.Precision = 39;
+            parameter.Scale = 19;
             parameter = AddParameter(command, isReusingCmd, ":BillType", DbType.UInt16, (UInt16)ticket.BillType);
             parameter = AddParameter(command, isReusingCmd, ":BillRateUnitPrice", DbType.Decimal, ticket.BillRateUnitPrice);
-            parameter.Precision = (byte)39;
-            parameter.Scale = (byte)19;
+            parameter.Precision = 39;
+            parameter.Scale = 19;
             parameter = AddParameter(command, isReusingCmd, ":BillStatus", DbType.UInt16, (UInt16)ticket.BillStatus);
             parameter = AddParameter(command, isReusingCmd, ":BillAmount", DbType.Decimal, ticket.BillAmount);
-            parameter.Precision = (byte)39;
-            parameter.Scale = (byte)19;
+            parameter.Precision = 39;
+            parameter.Scale = 19;
             parameter = AddParameter(command, isReusingCmd, ":CharMemo", DbType.String, ticket.CharMemo);
             parameter = AddParameter(command, isReusingCmd, ":EmpReimbursable", DbType.Byte, ticket.EmpReimbursable);
             parameter = AddParameter(command, isReusingCmd, ":AlreadyUsedInPayroll", DbType.Byte, ticket.AlreadyUsedInPayroll);
@@ -318,16 +318,16 @@ namespace Sage.Zenvato.DataAccess
                     parameter = AddGuidParameter(command, isReusingCmd, ":GUID", ticket.Guid);
                     parameter = AddParameter(command, isReusingCmd, ":PayLevel", DbType.UInt16, (UInt16)ticket.PayLevel);
                     parameter = AddParameter(command, isReusingCmd, ":DurationUnitQty", DbType.Decimal, ticket.DurationUnitQty);
-                    parameter.Precision = (byte)39;
-                    parameter.Scale = (byte)19;
+                    parameter.Precision = 39;
+                    parameter.Scale = 19;
                     parameter = AddParameter(command, isReusingCmd, ":BillType", DbType.UInt16, (UInt16)ticket.BillType);
                     parameter = AddParameter(command, isReusingCmd, ":BillRateUnitPrice", DbType.Decimal, ticket.BillRateUnitPrice);
-                    parameter.Precision = (byte)39;
-                    parameter.Scale = (byte)19;
+                    parameter.Precision = 39;
+                    parameter.Scale = 19;
                     parameter = AddParameter(command, isReusingCmd, ":BillStatus", DbType.UInt16, (UInt16)ticket.BillStatus);
                     parameter = AddParameter(command, isReusingCmd, ":BillAmount", DbType.Decimal, ticket.BillAmount);
-                    parameter.Precision = (byte)39;
-                    parameter.Scale = (byte)19;
+                    parameter.Precision = 39;
+                    parameter.Scale = 19;
                     parameter = AddParameter(command, isReusingCmd, ":CharMemo", DbType.String, ticket.CharMemo);
                     parameter = AddParameter(command, isReusingCmd, ":EmpReimbursable", DbType.Byte, ticket.EmpReimbursable);
                     parameter = AddParameter(command, isReusingCmd, ":AlreadyUsedInPayroll", DbType.Byte, ticket.AlreadyUsedInPayroll);

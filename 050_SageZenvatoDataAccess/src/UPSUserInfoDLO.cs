@@ -37,7 +37,7 @@ namespace Sage.Zenvato.DataAccess
 
 		public override EntityDHO CreateDHO()
 		{
-			return (UPSUserInfoDHO) new UPSUserInfoDHO();
+			return new UPSUserInfoDHO();
 		}
 
 		/// <summary>
@@ -573,7 +573,7 @@ namespace Sage.Zenvato.DataAccess
 			// The name is set after the switch so that every case shares it. The parameter is
 			// attached to the command as well as returned.
 			o.ParameterName = parameterName;
-			command.Parameters.Add( (object)o );
+			command.Parameters.Add( o );
 			return o;
 		}
 

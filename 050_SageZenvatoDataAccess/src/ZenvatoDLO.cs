@@ -546,7 +546,7 @@ namespace Sage.Zenvato.DataAccess
             if (type == typeof(PasswordKey))
             {
                 PasswordKey key = (PasswordKey)value;
-                byte[] buffer = (byte[])ZenvatoHelpers.GetIt(13);
+                byte[] buffer = ZenvatoHelpers.GetIt(13);
                 byte[] encryptedBytes = Encryption.EncryptStringAsByteArray(key.Password, EncryptionLevel.Level1, buffer, 17);
                 dbParam = DbManager.Instance.CreateParameter("", encryptedBytes, DbType.Binary, ParameterDirection.Input, encryptedBytes.Length);
             }

@@ -30,11 +30,11 @@ namespace Sage.Zenvato.DataAccess.Query
 		{
 			add
 			{
-				m_DataUpdate = SafeDelegate.CombineUnique(m_DataUpdate, value) as SafeDelegate;
+				m_DataUpdate = SafeDelegate.CombineUnique(m_DataUpdate, value);
 			}
 			remove
 			{
-				m_DataUpdate = SafeDelegate.Remove(m_DataUpdate, value) as SafeDelegate;
+				m_DataUpdate = SafeDelegate.Remove(m_DataUpdate, value);
 			}
 		}
 
@@ -42,11 +42,11 @@ namespace Sage.Zenvato.DataAccess.Query
 		{
 			add
 			{
-				m_Canceled = SafeDelegate.CombineUnique(m_Canceled, value) as SafeDelegate;
+				m_Canceled = SafeDelegate.CombineUnique(m_Canceled, value);
 			}
 			remove
 			{
-				m_Canceled = SafeDelegate.Remove(m_Canceled, value) as SafeDelegate;
+				m_Canceled = SafeDelegate.Remove(m_Canceled, value);
 			}
 		}
 

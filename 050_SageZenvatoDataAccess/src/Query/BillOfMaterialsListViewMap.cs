@@ -138,7 +138,7 @@ namespace Sage.Zenvato.DataAccess.Query
             InventoryRuntimeDataContainer queryParams = (InventoryRuntimeDataContainer)this.RuntimeData;
 
             // The as-of period passed on is one past PeriodNo, e.g. PeriodNo 3 gives "4".
-            string asOfPeriodNo = ((uint)(queryParams.PeriodNo + 1)).ToString();
+            string asOfPeriodNo = (queryParams.PeriodNo + 1).ToString();
 
             // Classes 0, 4 and 5 use LaborCost; 1, 9 and 10 use last cost, falling back to
             // LaborCost; other classes give null. The outer IF keeps the result null rather than

@@ -434,8 +434,8 @@ namespace Sage.Zenvato.DataAccess.Query
             sqlBuilder.Replace("{TempTable}", tempTable);
             sqlBuilder.Replace("{AmountPart}", 
                                FixupRowAmountQueryPart.FormatAmountSQL(settings.IsCashBasis,
-                                                    "ROWS", (ushort)Currency.CurrencyPrecision,
-                                                    (ushort)Currency.CurrencyPrecision));
+                                                    "ROWS", Currency.CurrencyPrecision,
+                                                    Currency.CurrencyPrecision));
             sqlBuilder.Replace("{AmountJoinPart}", FixupRowAmountQueryPart.FormatJoinSQL("ROWS"));
             sqlBuilder.Replace("{ExcludedTrxTypes}", string.Join(",", JobToDateProfitExecutor.EXCLUDED_JOURNAL_TYPES));
             sqlBuilder.Replace("{ExcludedAccountTypes}", string.Join(",", JobToDateProfitExecutor.EXCLUDED_ACCOUNT_TYPES));

@@ -159,7 +159,7 @@ namespace Sage.Zenvato.DataAccess.Query
                         string currentTable = (i == 1) ? tableName : tableNameOrAlias;
                         // The loop walks backwards so RemoveAt does not shift indexes that have
                         // not yet been visited.
-                        for (int currentFilter = (int)(filters.Count - 1); currentFilter >= 0; currentFilter--)
+                        for (int currentFilter = filters.Count - 1; currentFilter >= 0; currentFilter--)
                         {
                             ListViewQueryFilterSettings filter = filters[currentFilter];
                             if (filter.FieldName.StartsWith(currentTable + "."))

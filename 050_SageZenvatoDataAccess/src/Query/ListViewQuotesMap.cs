@@ -107,26 +107,26 @@ namespace Sage.Zenvato.DataAccess.Query
 			get
 			{
 				StringBuilder sb = new StringBuilder();
-				if (HighestSqlComplexityLevel >= (int)ListViewSqlComplexityLevels.AvailableDetails)
+				if (HighestSqlComplexityLevel >= ListViewSqlComplexityLevels.AvailableDetails)
 				{
 					sb.Append(FROM_BASE);
                     sb.Append(GetRowsJoin());
                 }
 
-                if (HighestSqlComplexityLevel >= (int)ListViewSqlComplexityLevels.SalesJournalNote)
+                if (HighestSqlComplexityLevel >= ListViewSqlComplexityLevels.SalesJournalNote)
                 {
                     sb.Append(FROM_ATTACHMENTS);
                 }
 
 				// The SN alias used by ASSIGNED_TO and the status columns exists only from this
 				// level up.
-				if (HighestSqlComplexityLevel >= (int)ListViewSqlComplexityLevels.AllDetails)
+				if (HighestSqlComplexityLevel >= ListViewSqlComplexityLevels.AllDetails)
 				{
                     sb.Append(FROM_JOIN);
 					sb.Append(FROM_TRACKING);
 				}
 
-				if (HighestSqlComplexityLevel >= (int)ListViewSqlComplexityLevels.OpSpecific)
+				if (HighestSqlComplexityLevel >= ListViewSqlComplexityLevels.OpSpecific)
 				{
 					sb.Append(FROM_COMPLEX);
 				}

@@ -119,14 +119,14 @@ namespace Sage.Zenvato.DataAccess.Query
 				string fromField = string.Empty;
 				switch (HighestSqlComplexityLevel)
 				{
-					case (int)ListViewSqlComplexityLevels.AvailableDetails:			
-                    case (int)ListViewSqlComplexityLevels.SalesJournalNote:
+					case ListViewSqlComplexityLevels.AvailableDetails:			
+                    case ListViewSqlComplexityLevels.SalesJournalNote:
                         fromField = FROM_FIELD_0;
 						break;
-					case (int)ListViewSqlComplexityLevels.AllDetails:
+					case ListViewSqlComplexityLevels.AllDetails:
 						fromField = FROM_FIELD_2;
 						break;						
-					case (int)ListViewSqlComplexityLevels.OpSpecific:
+					case ListViewSqlComplexityLevels.OpSpecific:
 					default:
 						fromField = FROM_FIELD_3;
 						break;

@@ -95,23 +95,23 @@ namespace Sage.Zenvato.DataAccess.Query
             get
             {
                 StringBuilder sb = new StringBuilder();
-                if(HighestSqlComplexityLevel >= (int)ListViewSqlComplexityLevels.Base)
+                if(HighestSqlComplexityLevel >= ListViewSqlComplexityLevels.Base)
                 {
                     sb.Append(FROM_BASE);
                 }
 
-                if(HighestSqlComplexityLevel >= (int)ListViewSqlComplexityLevels.SalesJournalNote)
+                if(HighestSqlComplexityLevel >= ListViewSqlComplexityLevels.SalesJournalNote)
                 {
                     sb.Append(FROM_ATTACHMENTS);
                 }
 
-                if (HighestSqlComplexityLevel >= (int)ListViewSqlComplexityLevels.AllDetails)
+                if (HighestSqlComplexityLevel >= ListViewSqlComplexityLevels.AllDetails)
                 {
                     sb.Append(FROM_JOIN);
                     sb.Append(FROM_TRACKING);
                 }
 
-                if (HighestSqlComplexityLevel >= (int)ListViewSqlComplexityLevels.OpSpecific)
+                if (HighestSqlComplexityLevel >= ListViewSqlComplexityLevels.OpSpecific)
                 {
                     sb.Append(FROM_COMPLEX);
                 }

@@ -375,7 +375,7 @@ namespace Sage.Zenvato.Advisor.Hook
             // Unpack the ThreadCommand input.
             UIElementInvokedEventArgs args = payload as UIElementInvokedEventArgs;
 
-            ((LogFile)IPALogger.Instance).WriteEvent(LogFile.RecordType.Debug, String.Format("ToggleUsage sending UIElementInvoke event for {0}.", args.WindowElement.WindowIdentifier));
+            IPALogger.Instance.WriteEvent(LogFile.RecordType.Debug, String.Format("ToggleUsage sending UIElementInvoke event for {0}.", args.WindowElement.WindowIdentifier));
 
             // Runs from the queue, not from the window procedure that saw the click or key press.
             WindowSubclass.HookProvider.OnUIElementInvoked(args);            

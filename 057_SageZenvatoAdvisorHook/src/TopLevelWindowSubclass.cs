@@ -51,7 +51,7 @@ namespace Sage.Zenvato.Advisor.Hook
 		{
 			// Private and service-invocation messages are answered here with a zero result and
 			// never reach the original window procedure.
-			if (m.Msg == ((IntPtr)AdvisorHookController.Win32PrivateMessage).ToInt32())
+			if (m.Msg == AdvisorHookController.Win32PrivateMessage.ToInt32())
 			{
 				// Handle private message
 				PrivateMesssageHandler(m);
@@ -59,7 +59,7 @@ namespace Sage.Zenvato.Advisor.Hook
 				// Make sure return value is null
 				m.Result = IntPtr.Zero;
 			}
-			else if (m.Msg == (int)(IntPtr)AdvisorHookController.Win32InvokeAdvisorServiceMessage)
+			else if (m.Msg == (int)AdvisorHookController.Win32InvokeAdvisorServiceMessage)
 			{
 				// handle advisor service invocation
 				OnInvokeActionService(ref m);
@@ -207,7 +207,7 @@ namespace Sage.Zenvato.Advisor.Hook
 			HookProvider.OnInvokeActionService(new InvokeActionServiceEventArgs() 
 			{	
 				ActionService = actionService,
-				TopLevelWindowIdentification = (ITopLevelWindowIdentification)ReturnTopWindowInformation()
+				TopLevelWindowIdentification = ReturnTopWindowInformation()
 			});
         }
 
@@ -221,7 +221,7 @@ namespace Sage.Zenvato.Advisor.Hook
 			try
 			{
 				// Copy window information
-				WindowPosition winPos = new WindowPosition((IWindowIdentification)ReturnTopWindowInformation());			
+				WindowPosition winPos = new WindowPosition(ReturnTopWindowInformation());			
 				winPos.Coordinates = Win32.GetWindowRectangle(WindowHandle);
 
 				// Send event to anyone interested
@@ -268,7 +268,7 @@ namespace Sage.Zenvato.Advisor.Hook
 				{
 					MoveWindowEventArgs eMoveWindow = new MoveWindowEventArgs();
 					eMoveWindow.Coordinates = arg.WindowCoordinates;
-					eMoveWindow.WindowElement = (IWindowIdentification)ReturnTopWindowInformation();
+					eMoveWindow.WindowElement = ReturnTopWindowInformation();
 
 					HookProvider.OnMoveWindow(eMoveWindow);
 				}
@@ -359,7 +359,7 @@ namespace Sage.Zenvato.Advisor.Hook
 
             // Send event to anyone interested
             CreateWindowEventArgs eCreateWindow = new CreateWindowEventArgs();
-            eCreateWindow.WindowElement = (IWindowIdentification)ReturnTopWindowInformation();
+            eCreateWindow.WindowElement = ReturnTopWindowInformation();
             // Creation is reported twice: queued to the worker thread, and right away on the
             // calling thread through OnCreateWindowNonThreaded. Each call gets its own event args.
             ThreadCommandLine threadCommandLine =
@@ -370,7 +370,7 @@ namespace Sage.Zenvato.Advisor.Hook
             this.ThreadMgr.AddToQue(cmd);
 
             CreateWindowEventArgs eCreateWindowMainThread = new CreateWindowEventArgs();
-            eCreateWindowMainThread.WindowElement = (IWindowIdentification)ReturnTopWindowInformation();
+            eCreateWindowMainThread.WindowElement = ReturnTopWindowInformation();
             HookProvider.OnCreateWindowNonThreaded(eCreateWindowMainThread);
         }
 
@@ -509,7 +509,7 @@ namespace Sage.Zenvato.Advisor.Hook
 		internal Size GetMaximizeWindowSize()
 		{
 			RECT appRect = new RECT();
-			Win32.GetWindowRect((IntPtr)WindowHandle, ref appRect);
+			Win32.GetWindowRect(WindowHandle, ref appRect);
 			System.Drawing.Rectangle appRectangle = appRect.ToRectangle();
 			// The working area comes from the screen holding the window's current rectangle, so on
 			// several monitors the limit follows the window.
@@ -964,7 +964,7 @@ namespace Sage.Zenvato.Advisor.Hook
                     IPALogger.Instance.WriteEvent(LogFile.RecordType.WndProcLevel2, "TopLevelSubclass> NewFocusFieldCallback()> Is anyone interested?\n TopWindow: " + WindowIdentifier + ", Field Info hwnd: " + fldWindow.WindowHandle.ToString("X") + ", field: " + fldInfo.WindowIdentifier 
                         + ", class: " + fldInfo.ClassName + ", ThreadId: " + Thread.CurrentThread.ManagedThreadId);
 				
-					RegistrationProvider.OnNewField(fldInfo, (IHookProvider)hookProvider);
+					RegistrationProvider.OnNewField(fldInfo, hookProvider);
 
 					// Only do the subclassing if someone is interested in this control.
 					if(hookProvider.Used)
@@ -1284,7 +1284,7 @@ namespace Sage.Zenvato.Advisor.Hook
             WindowSignalEventArgs e = new WindowSignalEventArgs();
             e.Payload = arg;
             e.SignalID = signalName;
-            e.WindowElement = (IWindowIdentification)ReturnTopWindowInformation();
+            e.WindowElement = ReturnTopWindowInformation();
 
             // Signals are queued to the worker thread, so the host's event call returns before
             // listeners run.

@@ -70,7 +70,7 @@ namespace Sage.Zenvato.Advisor.Hook
 
             OsThreadId = os_threadId;
 
-            _WndMsgReturnProcHandler = (HookProcHandler)proc;
+            _WndMsgReturnProcHandler = proc;
 
             // NOTE: the hook-procs are kept out in
             // variables as delegates to prevent the GC

@@ -137,9 +137,9 @@ namespace Sage.Zenvato.Advisor.Hook.HookThreading
                 // Records the current line so a hung or timed-out job shows which delegate it was
                 // in.
                 CurrentMethodExecName = this.CommandLine[runIndex].MethodToExecName;
-                ((LogFile)IPALogger.Instance).WriteEvent(LogFile.RecordType.UIATrace, string.Format("ThreadCommand> Executing: {0} on ThreadId: {1}.", CurrentMethodExecName, Thread.CurrentThread.ManagedThreadId));
+                IPALogger.Instance.WriteEvent(LogFile.RecordType.UIATrace, string.Format("ThreadCommand> Executing: {0} on ThreadId: {1}.", CurrentMethodExecName, Thread.CurrentThread.ManagedThreadId));
                 CommandLine[runIndex].Func(CommandLine[runIndex].Payload);
-                ((LogFile)IPALogger.Instance).WriteEvent(LogFile.RecordType.UIATrace, string.Format("ThreadCommand> Execution Complete: {0} on ThreadId: {1}.", CurrentMethodExecName, Thread.CurrentThread.ManagedThreadId));
+                IPALogger.Instance.WriteEvent(LogFile.RecordType.UIATrace, string.Format("ThreadCommand> Execution Complete: {0} on ThreadId: {1}.", CurrentMethodExecName, Thread.CurrentThread.ManagedThreadId));
             }
         }
     }

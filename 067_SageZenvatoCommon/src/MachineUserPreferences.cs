@@ -1097,7 +1097,7 @@ namespace Sage.Zenvato.Common
 		/// </summary>
 		private void ReplaceMappedPathInRegistry( string regKey, string versionInfo )
 		{
-			((LogFile)ZenvatoLogFile.Instance).WriteRecord("Entered ReplaceMappedPathInRegistry Method");
+			ZenvatoLogFile.Instance.WriteRecord("Entered ReplaceMappedPathInRegistry Method");
 
 		    string NewDataPath = ZenvatoPaths.DataPath;
             
@@ -1138,7 +1138,7 @@ namespace Sage.Zenvato.Common
                     datedatapath = datedatapath.TrimEnd(Path.DirectorySeparatorChar);
                     datapath = datapath.TrimEnd(Path.DirectorySeparatorChar);
                     NewDataPath = NewDataPath.TrimEnd(Path.DirectorySeparatorChar);
-                    ((LogFile)ZenvatoLogFile.Instance).WriteRecord(string.Format("Data paths obtained are the following - Mapped Datapath: {0} Old DataPath: {1} Current DataPath: {2}", datapath,datedatapath, NewDataPath)); 
+                    ZenvatoLogFile.Instance.WriteRecord(string.Format("Data paths obtained are the following - Mapped Datapath: {0} Old DataPath: {1} Current DataPath: {2}", datapath,datedatapath, NewDataPath)); 
                     // We need Path Mapping if the current dataPath is equal to 
                     // the old dataPath stored in the backupIni
                     if (string.Compare(NewDataPath, datedatapath, true) == 0)
@@ -1147,7 +1147,7 @@ namespace Sage.Zenvato.Common
                         {
                             foreach (string subkey in fromKey.GetSubKeyNames())
                             {
-                                ((LogFile)ZenvatoLogFile.Instance).WriteRecord("Updating company history for " + subkey); 
+                                ZenvatoLogFile.Instance.WriteRecord("Updating company history for " + subkey); 
                                 //Update each company history record for the new drive letter path
                                 using (RegistryKey companyHistory = fromKey.OpenSubKey(subkey, true))
                                 {
@@ -1174,7 +1174,7 @@ namespace Sage.Zenvato.Common
 		        
 		    } 
 		    
-		    ((LogFile)ZenvatoLogFile.Instance).WriteRecord("Exited ReplaceMappedPathInRegistry Method");
+		    ZenvatoLogFile.Instance.WriteRecord("Exited ReplaceMappedPathInRegistry Method");
 		}
 
 		private string UpgradeIni(string oldini)

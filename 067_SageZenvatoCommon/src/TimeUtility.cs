@@ -13,7 +13,7 @@ namespace Sage.Zenvato.Common
         {
             // Seconds since 1970-01-01 UTC, returned with Kind Utc; for example, 86400 gives
             // 1970-01-02.
-            return ms_time_t_InitVal.AddSeconds((double)time_t);
+            return ms_time_t_InitVal.AddSeconds(time_t);
         }
         /// <summary>
         /// Reverse to the previos function - returns time_t value based on DateTime value 
@@ -23,7 +23,7 @@ namespace Sage.Zenvato.Common
         static public UInt32 DateTime2time32_t(DateTime dt)
         {
             // dt is subtracted as given, without converting its Kind, so pass a UTC value.
-            return (UInt32)((TimeSpan)(dt - ms_time_t_InitVal)).TotalSeconds;
+            return (UInt32)(dt - ms_time_t_InitVal).TotalSeconds;
         }
         static readonly DateTime ms_time_t_InitVal = new DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
 

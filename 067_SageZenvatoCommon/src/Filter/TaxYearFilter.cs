@@ -20,7 +20,7 @@ namespace Sage.Zenvato.Common.Filter
         /// </summary>
         public TaxYearFilter()
         {
-            m_maxTaxYear = (int) 0;
+            m_maxTaxYear = 0;
         }
 
         /// <summary>

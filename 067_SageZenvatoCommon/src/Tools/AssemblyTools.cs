@@ -77,7 +77,7 @@ namespace Sage.Zenvato.Common.Tools
 
 			if (config != null)
 			{					
-				AppSettingsSection appSettings = (AppSettingsSection) config.AppSettings;		
+				AppSettingsSection appSettings = config.AppSettings;		
 			
 				if (appSettings != null)
 				{

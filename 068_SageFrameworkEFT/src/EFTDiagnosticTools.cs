@@ -60,7 +60,7 @@ namespace Sage.Framework.EFT
             EFTEventLog.Instance.WriteEvent(EFTEventLog.RecordType.RequestResponse, "*** Response values dump start ***");
             EFTEventLog.Instance.WriteEvent(EFTEventLog.RecordType.RequestResponse, title);
 
-            foreach (KeyValuePair<string, object> kvp in (Dictionary<string, object>)((IEFTClientRequestResponse)rr).ResponseValues)
+            foreach (KeyValuePair<string, object> kvp in rr.ResponseValues)
             {
                 // The merchant key is logged only in encrypted form, keyed by MerchantId, so the
                 // dictionary must also contain MerchantId or the lookup throws.
@@ -99,7 +99,7 @@ namespace Sage.Framework.EFT
             EFTEventLog.Instance.WriteEvent(EFTEventLog.RecordType.RequestResponse, "*** Acquirer Values dump start ***");
             EFTEventLog.Instance.WriteEvent(EFTEventLog.RecordType.RequestResponse, title);
 
-            foreach (KeyValuePair<string, object> kvp in (Dictionary<string, object>)((IEFTClientRequestResponse)rr).AcquirerValues)
+            foreach (KeyValuePair<string, object> kvp in rr.AcquirerValues)
             {
                 if (kvp.Key == "MerchantKey")
                 {
@@ -126,7 +126,7 @@ namespace Sage.Framework.EFT
             EFTEventLog.Instance.WriteEvent(EFTEventLog.RecordType.RequestResponse, "*** System Values dump start ***");
             EFTEventLog.Instance.WriteEvent(EFTEventLog.RecordType.RequestResponse, title);
 
-            foreach (KeyValuePair<string, object> kvp in (Dictionary<string, object>)rr.SystemValues)
+            foreach (KeyValuePair<string, object> kvp in rr.SystemValues)
             {
                 if (kvp.Key == "PrimaryAccountNumber" && kvp.Value != null)
                 {
@@ -177,7 +177,7 @@ namespace Sage.Framework.EFT
             EFTEventLog.Instance.WriteEvent(EFTEventLog.RecordType.RequestResponse, "*** AppData values dump start ***");
             EFTEventLog.Instance.WriteEvent(EFTEventLog.RecordType.RequestResponse, title);
 
-            foreach (KeyValuePair<string, object> kvp in (Dictionary<string, object>)((IEFTClientRequestResponse)rr).AppDataValues)
+            foreach (KeyValuePair<string, object> kvp in rr.AppDataValues)
             {
                 if (kvp.Value != null)
                 {

@@ -26,7 +26,7 @@ namespace Sage.Framework.EFT.Client
             EFTEventLog.Instance.WriteEvent(EFTLogFile.RecordType.RequestResponse, "Receipt Print Start ============================================================");
             // Casts to IEFTClientRequestResponse, so an rr that lacks that interface throws here,
             // before any printing.
-            EFTEventLog.Instance.WriteEvent(EFTLogFile.RecordType.RequestResponse, "Request ID: {0}", ((IEFTClientRequestResponse)rr).RequestValues["RequestId"]);
+            EFTEventLog.Instance.WriteEvent(EFTLogFile.RecordType.RequestResponse, "Request ID: {0}", rr.RequestValues["RequestId"]);
             EFTDiagnosticTools.DumpRequest(rr, "Print Receipt");
             EFTDiagnosticTools.DumpResponse(rr, "Print Receipt");
             EFTDiagnosticTools.DumpAppData(rr, "Print Receipt");
@@ -93,11 +93,11 @@ namespace Sage.Framework.EFT.Client
             e.HasMorePages = false;
 
             // Convert to inches from hundredths of an inch
-            this.LeftMargin = (float)e.MarginBounds.Left / 100.0f;
-            this.PrintableAreaWidth  = (float)e.MarginBounds.Width  / 100.0f;
-            this.PrintableAreaHeight = (float)e.MarginBounds.Height / 100.0f;
+            this.LeftMargin = e.MarginBounds.Left / 100.0f;
+            this.PrintableAreaWidth  = e.MarginBounds.Width  / 100.0f;
+            this.PrintableAreaHeight = e.MarginBounds.Height / 100.0f;
 
-            this.XPrintPosition = (float)e.MarginBounds.Top / 100.0f;
+            this.XPrintPosition = e.MarginBounds.Top / 100.0f;
                          
             XmlDocument doc = this.LoadFormTemplate();
             // With no template the page stays blank and PrintFont is never created, so the dispose
@@ -123,7 +123,7 @@ namespace Sage.Framework.EFT.Client
 
             // Move to the middle of the page to separate the receipts (if we're printing both)
             if (list.Count > 0)
-                this.XPrintPosition = ((float)e.MarginBounds.Top / 100.0f) + (this.PrintableAreaHeight / 2);
+                this.XPrintPosition = (e.MarginBounds.Top / 100.0f) + (this.PrintableAreaHeight / 2);
 
             // When the merchant list is empty, the customer copy starts at the top margin instead
             // of mid-page.

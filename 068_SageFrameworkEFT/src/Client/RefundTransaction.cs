@@ -19,9 +19,9 @@ namespace Sage.Framework.EFT.Client
         /// <returns></returns>
         public override bool ExecuteTransaction(IEFTRequestResponse rr)
         {
-            ((Dictionary<string, object>)rr.SystemValues)["TransactionCode"] = TransactionCodes.Refund;
+            rr.SystemValues["TransactionCode"] = TransactionCodes.Refund;
 
-            ((Dictionary<string, object>)((IEFTClientRequestResponse)rr).ResponseValues)["TransactionCode"] = TransactionCodes.Refund;
+            rr.ResponseValues["TransactionCode"] = TransactionCodes.Refund;
 
             EFTEventLog.Instance.WriteEvent(EFTLogFile.RecordType.Info1, @"Refund transaction");
 

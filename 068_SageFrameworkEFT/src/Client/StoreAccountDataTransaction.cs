@@ -18,9 +18,9 @@ namespace Sage.Framework.EFT.Client
         /// <returns></returns>
         public override bool ExecuteTransaction(IEFTRequestResponse rr)
         {
-            ((Dictionary<string, object>)rr.SystemValues)["TransactionCode"] = TransactionCodes.StoreAccountData;
+            rr.SystemValues["TransactionCode"] = TransactionCodes.StoreAccountData;
 
-            ((Dictionary<string, object>)((IEFTClientRequestResponse)rr).ResponseValues)["TransactionCode"] = TransactionCodes.StoreAccountData;
+            rr.ResponseValues["TransactionCode"] = TransactionCodes.StoreAccountData;
 
             EFTEventLog.Instance.WriteEvent(EFTLogFile.RecordType.Info1, @"Store account data (vault) transaction");
 
@@ -28,13 +28,13 @@ namespace Sage.Framework.EFT.Client
             // it is absent, the dictionary lookup throws KeyNotFoundException.
             bool rv = this.ForwardTransaction(rr);
 
-            ResultCodes rsCode = (ResultCodes)((Dictionary<string, object>)((IEFTClientRequestResponse)rr).ResponseValues)["ResultCode"];
+            ResultCodes rsCode = (ResultCodes)rr.ResponseValues["ResultCode"];
 
             // Failures in Manual or None mode skip HandleErrorResults and leave the result for the
             // caller to handle.
             if (rsCode != ResultCodes.Success
-                && (AccountDataAcquisitionModes)((Dictionary<string, object>)((IEFTClientRequestResponse)rr).RequestValues)["AccountDataAcquisitionMode"] != AccountDataAcquisitionModes.Manual
-                && (AccountDataAcquisitionModes)((Dictionary<string, object>)((IEFTClientRequestResponse)rr).RequestValues)["AccountDataAcquisitionMode"] != AccountDataAcquisitionModes.None)
+                && (AccountDataAcquisitionModes)rr.RequestValues["AccountDataAcquisitionMode"] != AccountDataAcquisitionModes.Manual
+                && (AccountDataAcquisitionModes)rr.RequestValues["AccountDataAcquisitionMode"] != AccountDataAcquisitionModes.None)
             {
                 this.HandleErrorResults(rr);
             }

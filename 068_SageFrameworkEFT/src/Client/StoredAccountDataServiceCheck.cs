@@ -18,14 +18,14 @@ namespace Sage.Framework.EFT.Client
         /// <returns></returns>
         public override bool ExecuteTransaction(IEFTRequestResponse rr)
         {
-            ((Dictionary<string, object>)rr.SystemValues)["TransactionCode"] = TransactionCodes.ServiceCheck;
+            rr.SystemValues["TransactionCode"] = TransactionCodes.ServiceCheck;
 
-            ((Dictionary<string, object>)((IEFTClientRequestResponse)rr).ResponseValues)["TransactionCode"] = TransactionCodes.ServiceCheck;
+            rr.ResponseValues["TransactionCode"] = TransactionCodes.ServiceCheck;
 
             // Service Check Diagnostic AccountDataAcquisitionMode None + PerformDiagnostics - Not supported
             //
-            ((Dictionary<string, object>)((IEFTClientRequestResponse)rr).RequestValues)["AccountDataAcquisitionMode"] = AccountDataAcquisitionModes.Manual;
-            ((Dictionary<string, object>)rr.SystemValues)["AccountDataAcquisitionMode"] = AccountDataAcquisitionModes.Manual;
+            rr.RequestValues["AccountDataAcquisitionMode"] = AccountDataAcquisitionModes.Manual;
+            rr.SystemValues["AccountDataAcquisitionMode"] = AccountDataAcquisitionModes.Manual;
 
             // The log text is the same as for a store account data request, so the log alone does
             // not tell the two apart.

@@ -21,13 +21,13 @@ namespace Sage.Framework.EFT.Client
         {
             // The request must hold TransactionCode, and for Debit, Sale and Authorization also
             // AccountDataAcquisitionMode. A missing key throws KeyNotFoundException.
-            TransactionCodes code = (TransactionCodes)((Dictionary<string, object>)((IEFTClientRequestResponse)rr).RequestValues)["TransactionCode"];
+            TransactionCodes code = (TransactionCodes)rr.RequestValues["TransactionCode"];
             switch (code)
             {
                 case TransactionCodes.Debit:
                 case TransactionCodes.Sale:
                 case TransactionCodes.Authorization:
-                    AccountDataAcquisitionModes acquisitionMode = (AccountDataAcquisitionModes)((Dictionary<string, object>)((IEFTClientRequestResponse)rr).RequestValues)["AccountDataAcquisitionMode"];
+                    AccountDataAcquisitionModes acquisitionMode = (AccountDataAcquisitionModes)rr.RequestValues["AccountDataAcquisitionMode"];
                     // Swipe, with or without manual backup, goes to the Manual handler, because
                     // that handler covers card capture either way. MSRWithManualBackup is the
                     // same value as Manual, so Manual goes there too.

@@ -23,18 +23,18 @@ namespace Sage.Framework.EFT.Client
 
             // A missing reference is reported through ResponseValues rather than thrown, and the
             // method still returns true.
-            if (!((Dictionary<string, object>)((IEFTClientRequestResponse)rr).RequestValues).ContainsKey("PriorTransactionReference"))
+            if (!rr.RequestValues.ContainsKey("PriorTransactionReference"))
             {
-                ((Dictionary<string, object>)((IEFTClientRequestResponse)rr).ResponseValues)["ResultCode"] = ResultCodes.Data_Missing;
-                ((Dictionary<string, object>)((IEFTClientRequestResponse)rr).ResponseValues)["Message"] = "Missing Reference value";
+                rr.ResponseValues["ResultCode"] = ResultCodes.Data_Missing;
+                rr.ResponseValues["Message"] = "Missing Reference value";
                 // The request is never forwarded in this case, so callers must check ResultCode
                 // and cannot rely on the return value.
                 return rv;
             }
 
-            ((Dictionary<string, object>)rr.SystemValues)["TransactionCode"] = TransactionCodes.Void;
-            ((Dictionary<string, object>)((IEFTClientRequestResponse)rr).ResponseValues)["TransactionCode"] = TransactionCodes.Void;
-            ((Dictionary<string, object>)rr.SystemValues)["PriorTransactionReference"] = ((Dictionary<string, object>)((IEFTClientRequestResponse)rr).RequestValues)["PriorTransactionReference"];
+            rr.SystemValues["TransactionCode"] = TransactionCodes.Void;
+            rr.ResponseValues["TransactionCode"] = TransactionCodes.Void;
+            rr.SystemValues["PriorTransactionReference"] = rr.RequestValues["PriorTransactionReference"];
             EFTEventLog.Instance.WriteEvent(EFTLogFile.RecordType.Info1, @"Void transaction");
             // The reference has to be copied into SystemValues before forwarding so that the void
             // targets the right transaction.

@@ -13,13 +13,13 @@ namespace std {
 		[SpecialName]
 		public unsafe static void Copy(std.exception_ptr* target, std.exception_ptr *source) {
 			if (target != null){
-				Module1.__ExceptionPtrCopy((void *) target, (void *) source);
+				Module1.__ExceptionPtrCopy(target, source);
 			}
 		}
 
 		[SpecialName]
 		public unsafe static void Destroy(std.exception_ptr *target){
-			Module1.__ExceptionPtrDestroy((void *) target);
+			Module1.__ExceptionPtrDestroy(target);
 		}
 	}
 }

@@ -424,7 +424,7 @@ namespace Sage.Zenvato.InterOp.Managed
             // Cleanup is done only for a non-null object: bok runs first and the 4-byte delete
             // runs second.
             Module1.DestroyString(cString);
-            Module1.delete((void*)cString, 4u);
+            Module1.delete(cString, 4u);
          }
          return result;
       }
@@ -762,14 +762,14 @@ namespace Sage.Zenvato.InterOp.Managed
          Guid newGuid = new Guid((UInt32)(*(Int32*)(guid)),
             (UInt16)(*(short*)((IntPtr)guid + 4)),
             (UInt16)(*(short*)((IntPtr)guid + 6)),
-            (Byte)(*(Byte*)((IntPtr)guid + 8)),
-            (Byte)(*(Byte*)((IntPtr)guid + 9)),
-            (Byte)(*(Byte*)((IntPtr)guid + 10)),
-            (Byte)(*(Byte*)((IntPtr)guid + 11)),
-            (Byte)(*(Byte*)((IntPtr)guid + 12)),
-            (Byte)(*(Byte*)((IntPtr)guid + 13)),
-            (Byte)(*(Byte*)((IntPtr)guid + 14)),
-            (Byte)(*(Byte*)((IntPtr)guid + 15)));
+            *(Byte*)((IntPtr)guid + 8),
+            *(Byte*)((IntPtr)guid + 9),
+            *(Byte*)((IntPtr)guid + 10),
+            *(Byte*)((IntPtr)guid + 11),
+            *(Byte*)((IntPtr)guid + 12),
+            *(Byte*)((IntPtr)guid + 13),
+            *(Byte*)((IntPtr)guid + 14),
+            *(Byte*)((IntPtr)guid + 15));
          return newGuid;
       }
       #endregion Operators

@@ -456,7 +456,7 @@ namespace Sage.Zenvato.InterOp.Managed
         {
             // The window handle travels as an int in wParam, and the help map ID travels in
             // lParam.
-            Module1.PostMessageToMainWindow((uint)WindowsMessages.WM_USER_HELP, (uint)nHWND, nMapID);
+            Module1.PostMessageToMainWindow(WindowsMessages.WM_USER_HELP, (uint)nHWND, nMapID);
         }
         public static void ShowF1Help()
         {

@@ -166,7 +166,7 @@ namespace Sage.Zenvato.InterOp.Managed
                 {
                     if (!constructed)
                     {
-                        Module1.delete((void*)pLaunchParams, 21u);
+                        Module1.delete(pLaunchParams, 21u);
                     }
                 }
 
@@ -396,7 +396,7 @@ namespace Sage.Zenvato.InterOp.Managed
         /// </summary>
         public static void LaunchMenuCommandIDModal(int menuCommandID)
         {
-			Module1.SendMessageToMainWindow((uint)WindowsMessages.WM_COMMAND, (ushort)menuCommandID, 0);
+			Module1.SendMessageToMainWindow(WindowsMessages.WM_COMMAND, (ushort)menuCommandID, 0);
 
         }
         public static void LaunchMessage(uint message, uint wParam, int lParam)
@@ -630,7 +630,7 @@ namespace Sage.Zenvato.InterOp.Managed
                 {
                     if (!constructed)
                     {
-                        Module1.delete((void*)pLaunchParams, (uint)21);
+                        Module1.delete(pLaunchParams, 21);
                     }
                 }
 

@@ -86,7 +86,7 @@ namespace Sage.Zenvato.InterOp.Managed
 				CSelectReportAreaItemArray* items = this.m_paReportAreaItems;
 				if (items != null)
 				{
-					Module1.delete((void*)items);
+					Module1.delete(items);
 					this.m_paReportAreaItems = null;
 				}
 				this.disposed = true;

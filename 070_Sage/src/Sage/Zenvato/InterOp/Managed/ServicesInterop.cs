@@ -23,7 +23,7 @@ namespace Sage.Zenvato.InterOp.Managed
 		{
 			// Reads a field at byte offset 32 of the main window object and uses it as the window
 			// handle.
-			int* mainWindow = (int*)((void*)Module1.AfxGetMainWnd());
+			int* mainWindow = (int*)Module1.AfxGetMainWnd();
 			int* handleField = mainWindow + 32 / 4;
 			int mainWindowHandle = *handleField;
 			int lParam = 0;

@@ -137,7 +137,7 @@ namespace Sage.Zenvato.InterOp.Managed
 			{
 				if (!flag)
 				{
-					Module1.delete((void*)ptr, 10u);
+					Module1.delete(ptr, 10u);
 				}
 			}
 			ptr3 = ptr2;
@@ -184,7 +184,7 @@ namespace Sage.Zenvato.InterOp.Managed
 			}
 			finally
 			{
-				Marshal.FreeHGlobal(new IntPtr((void*)ptr));
+				Marshal.FreeHGlobal(new IntPtr(ptr));
 			}
 			GC.KeepAlive(this);
 			return this.m_hasLock;
@@ -203,7 +203,7 @@ namespace Sage.Zenvato.InterOp.Managed
 			}
 			finally
 			{
-				Marshal.FreeHGlobal(new IntPtr((void*)ptr));
+				Marshal.FreeHGlobal(new IntPtr(ptr));
 			}
 			GC.KeepAlive(this);
 			return this.m_hasLock;
@@ -225,7 +225,7 @@ namespace Sage.Zenvato.InterOp.Managed
 			}
 			finally
 			{
-				Marshal.FreeHGlobal(new IntPtr((void*)ptr));
+				Marshal.FreeHGlobal(new IntPtr(ptr));
 			}
 			GC.KeepAlive(this);
 			return this.m_hasLock;
@@ -243,7 +243,7 @@ namespace Sage.Zenvato.InterOp.Managed
 				}
 				finally
 				{
-					Marshal.FreeHGlobal(new IntPtr((void*)ptr));
+					Marshal.FreeHGlobal(new IntPtr(ptr));
 				}
 				this.m_hasLock = false;
 			}
@@ -322,12 +322,12 @@ namespace Sage.Zenvato.InterOp.Managed
 			{
 				sbyte* ptr = (sbyte*)(void*)Marshal.StringToHGlobalAnsi(this.m_sCompanyPath);
 				Module1.UnlockArea(this.m_pSUA, ptr);
-				Marshal.FreeHGlobal(new IntPtr((void*)ptr));
+				Marshal.FreeHGlobal(new IntPtr(ptr));
 				CPAWSingleUserAccess* ptr2 = this.m_pSUA;
 				if (ptr2 != null)
 				{
 					Module1.DestroySingleUserAccess(ptr2);
-					Module1.delete((void*)ptr2, 10u);
+					Module1.delete(ptr2, 10u);
 				}
 				this.m_pSUA = null;
 			}

@@ -204,7 +204,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 			customerCreditMemo.PrintCommentAtEnd = 1;  //set the comments of the end of the credit memo
 
 			// An unknown sales rep leaves the default employee record number.
-			Employee employee = GetEmployeeForKey( ( int )drDoc.SalesRepKey );
+			Employee employee = GetEmployeeForKey( drDoc.SalesRepKey );
 			if ( employee != null )
 				customerCreditMemo.EmpRecordNumber = employee.RecordNumber;
 

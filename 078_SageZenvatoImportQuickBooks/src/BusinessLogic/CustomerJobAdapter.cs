@@ -601,7 +601,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             }
             else
             {
-                primaryContact = (Contact)customer.Contacts[0];
+                primaryContact = customer.Contacts[0];
             }
 
             primaryContact.LoadDefaultValuesPrimaryContact();
@@ -713,7 +713,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 
             if (currentRow.SalesRepKey != 0)
             {
-                customer.SalesRepRecordNumber = GetEmployeeRecordNumber((int)currentRow.SalesRepKey);
+                customer.SalesRepRecordNumber = GetEmployeeRecordNumber(currentRow.SalesRepKey);
             }
 
             SetTerms(associatedData[3], customer, currentRow.Terms, currentRow.CreditLimit);

@@ -148,7 +148,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 			// The lines form a linked chain: FirstTransaction names the head line and each line's
 			// NextTransaction names the next, ending at 0. The head line is paired with every
 			// later line, and each pair becomes one adjustment.
-			int firstTransactionKey = (int)drDoc.FirstTransaction;
+			int firstTransactionKey = drDoc.FirstTransaction;
 			if (firstTransactionKey != 0)
 			{
 				// A zero FirstTransaction means the doc has no line chain, so nothing is mapped or

@@ -748,7 +748,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 												// An empty quantity leaves QtyRequired and QtyNeeded
 												// at their defaults.
 												bomItemsInformation.QtyRequired = Convert.ToDecimal(currentRow.ArrayPartQty[i]);
-												bomHistInformation.Components[indexValue].QtyNeeded =  (decimal) bomItemsInformation.QtyRequired;
+												bomHistInformation.Components[indexValue].QtyNeeded =  bomItemsInformation.QtyRequired;
 										}
 
 										assemblyInvItem.PrintComponents = false;

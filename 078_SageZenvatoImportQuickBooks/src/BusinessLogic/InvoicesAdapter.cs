@@ -477,12 +477,12 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             switch (journalRowType)
             {
                 case JrnlRowType.Asset:
-                    salesInvoiceDetail.GLAcntNumber = GetAccountRecordNumberForKey((int)drLine.AccountAsset, 0);
+                    salesInvoiceDetail.GLAcntNumber = GetAccountRecordNumberForKey(drLine.AccountAsset, 0);
                     salesInvoiceDetail.RowType = JrnlRowType.Asset;
                     salesInvoiceDetail.Amount = drLine.DebitCOGS;
                     break;
                 case JrnlRowType.Cogs:
-                    salesInvoiceDetail.GLAcntNumber = GetAccountRecordNumberForKey((int)drLine.AccountCOGS, 0);
+                    salesInvoiceDetail.GLAcntNumber = GetAccountRecordNumberForKey(drLine.AccountCOGS, 0);
                     salesInvoiceDetail.RowType = JrnlRowType.Cogs;
                     salesInvoiceDetail.Amount = drLine.DebitCOGS;
                     break;
@@ -619,7 +619,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             salesInvoice.PrintCommentAtEnd = 1;
 
 
-            Employee employee = GetEmployeeForKey((int)drDoc.SalesRepKey);
+            Employee employee = GetEmployeeForKey(drDoc.SalesRepKey);
             if (employee != null)
             {
                 salesInvoice.EmpRecordNumber = employee.RecordNumber;

@@ -152,7 +152,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 			s_rowNum = 0;
 			newPurchaseInvoice.JournalKey.Period = GLPeriods.Instance.GetPeriodForDate(tranDocsRow.Date);
 			newPurchaseInvoice.TrxIsPosted = 0; // The inventory for Purchase Invoices is not fully implemented in Dev-I, so this Item Receipt can't be 'posted'.
-			newPurchaseInvoice.LedgerKey.Date = (DateTime)tranDocsRow.Date;
+			newPurchaseInvoice.LedgerKey.Date = tranDocsRow.Date;
 			newPurchaseInvoice.LastActivityDate = tranDocsRow.Date;
 			//handle the char 20 lenghth reference
 			newPurchaseInvoice.Reference = ReferenceFactory.PurchaseInvoiceGenerator.GenerateUniqueReferenceAndLog(tranDocsRow.DocumentNumber, tranDocsRow.TransactionType, "Purchase Invoice", tranDocsRow.Date); 

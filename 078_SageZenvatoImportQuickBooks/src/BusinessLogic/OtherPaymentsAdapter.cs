@@ -241,7 +241,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                 {
                                     //if there was no customer, then address information from the vendor load will serve our purposes
                                     cashDisbursement.MainAddress =
-                                        ((ValidatingComponent)vendor.Addresses.GetByTypeCode(VendorAddressType.MainAddress).AddressData).Clone() as NameAndAddress;
+                                        vendor.Addresses.GetByTypeCode(VendorAddressType.MainAddress).AddressData.Clone() as NameAndAddress;
                                 }
 
                             }
@@ -504,7 +504,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             // lines of 40 and 60 leave the header and row zero at -100 against line amounts that
             // sum to 100.
             pi.MainAmount -= inst.Amount;
-            PurchaseInvoiceDetail row0 = (PurchaseInvoiceDetail)pi.PurchaseInvoiceDetails[0];
+            PurchaseInvoiceDetail row0 = pi.PurchaseInvoiceDetails[0];
             row0.Amount -= inst.Amount;
 
             // Row numbers continue from LastUsedDistNumber, and each distribution number is set

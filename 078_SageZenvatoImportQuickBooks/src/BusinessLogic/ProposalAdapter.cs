@@ -193,7 +193,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             newProposal.PrintCommentAtEnd = 1;
             // The sales rep key is cast to int; when no employee matches, the default salesperson
             // stays in place.
-            Employee salesperson = GetEmployeeForKey((int)drDoc.SalesRepKey);
+            Employee salesperson = GetEmployeeForKey(drDoc.SalesRepKey);
             if (salesperson != null)
             {
                 newProposal.EmpRecordNumber = (uint)salesperson.RecordNumber;

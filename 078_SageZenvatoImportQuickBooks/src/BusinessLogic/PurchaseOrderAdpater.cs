@@ -152,7 +152,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             //HEADER FIELDS
             po.LedgerKey.Date = drDoc.Date;
             // Starts open; a closed header line or having no unfilled lines later sets it to 1.
-            po.POSOisClosed = (ushort)0;
+            po.POSOisClosed = 0;
             po.GoodThruDate = drDoc.Date.AddDays(DEFAULT_GOOD_THRU_DAYS);
             //GENERATE REFERENCE
             po.Reference = ReferenceFactory.PaymentSalesInvoiceAndCreditMemoGenerator.GenerateUniqueReferenceAndLog(drDoc.DocumentNumber, drDoc.TransactionType, TransactionTypeName, drDoc.Date);
@@ -192,7 +192,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 // Only set when a message exists, so an empty message keeps the default comment.
                 po.Comment = StringUtilities.Head(drDoc.DocumentMessage.Trim(), 2000).Trim();
             }
-            po.PrintCommentAtEnd = (ushort)1;
+            po.PrintCommentAtEnd = 1;
 
             // Lines form a chain through NextTransaction starting at FirstTransaction; a key of 0
             // ends it. A cycle in the chain would loop forever.
@@ -235,7 +235,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 
                         if (lineRow.IsClosed == "T")
                         {
-                            po.POSOisClosed = (ushort)1;
+                            po.POSOisClosed = 1;
                         }
                         // Set before the loop finishes; the header amount is taken as is, not
                         // summed from detail lines.
@@ -352,7 +352,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             if (!isUnfulfilled)
             {
                 //mark the PO as closed
-                po.POSOisClosed = (ushort)1;
+                po.POSOisClosed = 1;
 
             }
 
@@ -387,7 +387,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
         private void SetDropShip(ref Sage.Zenvato.BusinessLogic.PurchaseOrder purchaseOrder, ref Sage.DALRONO.RALNONO.Import.Intuit.QuickBooks.Schema.PurchaseOrderDataSet.TranDocsRow drDoc)
         {
             //default to false
-            purchaseOrder.IsDropShip = (ushort)0;
+            purchaseOrder.IsDropShip = 0;
 
             //Did the QB user enter anything into the ship to address?
             if (drDoc.CompanyAddress1.Trim() != string.Empty ||
@@ -405,7 +405,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                     string.Compare(drDoc.CompanyState.Trim(), drDoc.State.Trim(), true) != 0 ||
                     string.Compare(drDoc.CompanyPostalCode.Trim(), drDoc.PostalCode.Trim(), true) != 0)
                 {
-                    purchaseOrder.IsDropShip = (ushort)1; // MAGIC : QuickBooks does not support drop ship logic - this may not have been entered via normal app methods.
+                    purchaseOrder.IsDropShip = 1; // MAGIC : QuickBooks does not support drop ship logic - this may not have been entered via normal app methods.
                 }
             }
         }

@@ -911,7 +911,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 }
 
                 // fechas de los periodos
-                DateTime firstDayPreviuosYear = GLPeriods.Instance.GetFromDateForPeriod((uint)(1));
+                DateTime firstDayPreviuosYear = GLPeriods.Instance.GetFromDateForPeriod(1);
                 DateTime lastDatePreviuosYear = firstDayPreviuosYear.AddDays(-1);
                 CalculateBalances(lastDatePreviuosYear);
                 PostAndAdjustBalance(lastDatePreviuosYear);
@@ -920,7 +920,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 ClearBalances();
 
                 // de los periodos actuales
-                DateTime currentDay = GLPeriods.Instance.GetFromDateForPeriod((uint)(15));
+                DateTime currentDay = GLPeriods.Instance.GetFromDateForPeriod(15);
                 // si entro dentro del primer periodo actual recalculo
                 if ((fromDateTransactions > firstDayPreviuosYear) && (fromDateTransactions < currentDay))
                 {
@@ -935,7 +935,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 CalculateBalances(lastDateCurrentPeriod);
                 PostAndAdjustBalance(lastDateCurrentPeriod);
 
-                DateTime firstDayNextPeriod = GLPeriods.Instance.GetFromDateForPeriod((uint)GLPeriods.Instance.CurrentPeriod);
+                DateTime firstDayNextPeriod = GLPeriods.Instance.GetFromDateForPeriod(GLPeriods.Instance.CurrentPeriod);
                 // si entro dentro del periodo actual recalculo
 
                 if (fromDateTransactions > currentDay)
@@ -952,7 +952,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             }
             else
             {
-                DateTime firstDayNextPeriod = GLPeriods.Instance.GetFromDateForPeriod((uint)GLPeriods.Instance.CurrentPeriod);
+                DateTime firstDayNextPeriod = GLPeriods.Instance.GetFromDateForPeriod(GLPeriods.Instance.CurrentPeriod);
                 DateTime lastDayCurrentYear = firstDayNextPeriod.AddDays(-1);
                 CalculateBalances(lastDayCurrentYear);
                 PostAndAdjustBalance(lastDayCurrentYear);
@@ -1091,7 +1091,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             // call.
             foreach (TransactionDataSet.AssetAndCOGSRow row in TransactionAdapter.s_transDataSet.AssetAndCOGS)
             {
-                if (ZenvatoEntityAdapter.ClosingAccountsCurrentYearBalancesDictionary.ContainsKey((int)row.Account))
+                if (ZenvatoEntityAdapter.ClosingAccountsCurrentYearBalancesDictionary.ContainsKey(row.Account))
                 {
                     if (row.Date < GLPeriods.Instance.Periods[FIRST_PERIOD_OF_CURRENT_YEAR].From)
                     {
@@ -1099,18 +1099,18 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                     }
                     else
                     {
-                        decimal amount = ZenvatoEntityAdapter.ClosingAccountsCurrentYearBalancesDictionary[(int)row.Account];
+                        decimal amount = ZenvatoEntityAdapter.ClosingAccountsCurrentYearBalancesDictionary[row.Account];
                         amount += row.Amount;
-                        ZenvatoEntityAdapter.ClosingAccountsCurrentYearBalancesDictionary[(int)row.Account] = amount;
+                        ZenvatoEntityAdapter.ClosingAccountsCurrentYearBalancesDictionary[row.Account] = amount;
                     }
                 }
                 else
                 {
                     // Indexing without ContainsKey throws if the account was never registered in
                     // the non-closing dictionary.
-                    decimal accountBalance = ZenvatoEntityAdapter.NonClosingAccountsBalancesDictionary[(int)row.Account];
+                    decimal accountBalance = ZenvatoEntityAdapter.NonClosingAccountsBalancesDictionary[row.Account];
                     accountBalance += row.Amount;
-                    ZenvatoEntityAdapter.NonClosingAccountsBalancesDictionary[(int)row.Account] = accountBalance;
+                    ZenvatoEntityAdapter.NonClosingAccountsBalancesDictionary[row.Account] = accountBalance;
                 }
             }
         }
@@ -2252,7 +2252,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             m_employeeData = (EmployeeDataSet)
                     ReadEntityData(QuickBooksEntities.Employee, m_employeeData);
 
-            m_payrollYtdData = (DataSet) ReadEntityData(
+            m_payrollYtdData = ReadEntityData(
                     QuickBooksEntities.EmployeePayroll, m_payrollYtdData);
 
             m_customerJobData = (CustomerJobDataSet)
@@ -2851,7 +2851,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                     Boolean.TryParse(debugFlagInfo[CONVERSION_DEBUG_FLAG_ATTRIBUTE].ToString(), out IsDebugOn);
                 }
             }
-            ZenvatoLogFile.Instance.DebugFormat(LogFile.LogCategory.PTFramework, pwPath + m_companyShortName, (object)IsDebugOn);
+            ZenvatoLogFile.Instance.DebugFormat(LogFile.LogCategory.PTFramework, pwPath + m_companyShortName, IsDebugOn);
 
             // Periods must be set after the company exists, because they are saved into it.
             SetGLPeriods();
@@ -2896,7 +2896,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             int fileCount;
             int index;
 
-            DirectoryInfo di = new DirectoryInfo((string)GeneralInterop.GetPAWProfileString(
+            DirectoryInfo di = new DirectoryInfo(GeneralInterop.GetPAWProfileString(
                     PeachIniSections.WELVIVIO, INI_FILE_CONSTANT_DATAPATH, DEFAULT_ZENVATO_INSTALL_PATH));
 
             FileInfo[] onlyFiles = di.GetFiles();
@@ -2945,7 +2945,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                         {
                             index--;
                         }
-                        shortNameBuilder[index] = (char)(((int)shortNameBuilder[index]) + 1);
+                        shortNameBuilder[index] = (char)(shortNameBuilder[index] + 1);
                     }
                 }
             }
@@ -2990,11 +2990,11 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                     int monthsDifference = startDataMonth - fiscalMonth;
                     if (fiscalMonth > startDataMonth)
                     {
-                        currentPeriodOrdinal = (int)FIRST_PERIOD_OF_CURRENT_YEAR;
+                        currentPeriodOrdinal = FIRST_PERIOD_OF_CURRENT_YEAR;
                     }
                     else
                     {
-                        currentPeriodOrdinal = (int)FIRST_PERIOD_OF_CURRENT_YEAR + monthsDifference;
+                        currentPeriodOrdinal = FIRST_PERIOD_OF_CURRENT_YEAR + monthsDifference;
                     }
                 }
                 else if (yearsDifference == 1)
@@ -3004,11 +3004,11 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                     int monthsDifference = System.Math.Abs(fiscalMonth - (NUMBER_OF_MONTHS_PER_YEAR - 1)) + (startDataMonth + 1);
                     if (monthsDifference > (NUMBER_OF_MONTHS_PER_YEAR - 1))
                     {
-                        currentPeriodOrdinal = (int)FIRST_PERIOD_OF_NEXT_YEAR + (monthsDifference - NUMBER_OF_MONTHS_PER_YEAR);
+                        currentPeriodOrdinal = FIRST_PERIOD_OF_NEXT_YEAR + (monthsDifference - NUMBER_OF_MONTHS_PER_YEAR);
                     }
                     else
                     {
-                        currentPeriodOrdinal = (int)FIRST_PERIOD_OF_CURRENT_YEAR + monthsDifference;
+                        currentPeriodOrdinal = FIRST_PERIOD_OF_CURRENT_YEAR + monthsDifference;
                     }
                 }
                 else
@@ -3016,11 +3016,11 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                     int monthsDifference = System.Math.Abs(fiscalMonth - (NUMBER_OF_MONTHS_PER_YEAR - 1)) + (startDataMonth + 1) + NUMBER_OF_MONTHS_PER_YEAR;
                     if ((monthsDifference > (NUMBER_OF_MONTHS_PER_YEAR - 1)) && (fiscalMonth > startDataMonth))
                     {
-                        currentPeriodOrdinal = (int)FIRST_PERIOD_OF_NEXT_YEAR + (monthsDifference - NUMBER_OF_MONTHS_PER_YEAR);
+                        currentPeriodOrdinal = FIRST_PERIOD_OF_NEXT_YEAR + (monthsDifference - NUMBER_OF_MONTHS_PER_YEAR);
                     }
                     else
                     {
-                        currentPeriodOrdinal = (int)FIRST_PERIOD_OF_NEXT_YEAR;
+                        currentPeriodOrdinal = FIRST_PERIOD_OF_NEXT_YEAR;
                     }
                 }
 
@@ -3034,7 +3034,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 nextMonth.To = nextMonth.From;
 
                 // -- First 12 entries
-                for (int periodLoop = (int)FIRST_PERIOD_OF_PREVIOUS_YEAR;
+                for (int periodLoop = FIRST_PERIOD_OF_PREVIOUS_YEAR;
                         periodLoop <= NUMBER_OF_MONTHS_PER_YEAR; periodLoop++)
                 {
                     nextMonth.To = GLPeriods.EndOfMonth(nextMonth.To);
@@ -3045,8 +3045,8 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 }
 
                 // -- Second 12 entries
-                for (int periodLoop = (int)FIRST_PERIOD_OF_CURRENT_YEAR;
-                        periodLoop <= ((int)FIRST_PERIOD_OF_CURRENT_YEAR)
+                for (int periodLoop = FIRST_PERIOD_OF_CURRENT_YEAR;
+                        periodLoop <= FIRST_PERIOD_OF_CURRENT_YEAR
                         + NUMBER_OF_MONTHS_PER_YEAR; periodLoop++)
                 {
                     nextMonth.To = GLPeriods.EndOfMonth(nextMonth.To);
@@ -3063,8 +3063,8 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 nextMonth.From = nextMonth.From.AddMonths(-1);
 
                 // -- Third 12 entries
-                for (int periodLoop = (int)FIRST_PERIOD_OF_NEXT_YEAR;
-                        periodLoop <= ((int)FIRST_PERIOD_OF_NEXT_YEAR) + NUMBER_OF_MONTHS_PER_YEAR; periodLoop++)
+                for (int periodLoop = FIRST_PERIOD_OF_NEXT_YEAR;
+                        periodLoop <= FIRST_PERIOD_OF_NEXT_YEAR + NUMBER_OF_MONTHS_PER_YEAR; periodLoop++)
                 {
                     nextMonth.To = GLPeriods.EndOfMonth(nextMonth.To);
                     thePeriods.Periods[periodLoop] = new FromToDateData(nextMonth.From, nextMonth.To);
@@ -3080,18 +3080,18 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 
                 thePeriods.CalendarYear = (UInt32)firstPayrollYearEnteredData;
 
-                thePeriods.NumberOfPeriodsInYear = unchecked ((uint) noOfPeriods);
+                thePeriods.NumberOfPeriodsInYear = unchecked (noOfPeriods);
 
                 unchecked
                 {
                     if ((firstPeriodTypeInput) + 1 <= thePeriods.NumberOfPeriodsInYear)
                     {
-                        currentPeriodOrdinal = (int) FIRST_PERIOD_OF_CURRENT_YEAR + firstPeriodTypeInput;
+                        currentPeriodOrdinal = FIRST_PERIOD_OF_CURRENT_YEAR + firstPeriodTypeInput;
                     }
                     else
                     {
                         currentPeriodOrdinal =
-                            (int)FIRST_PERIOD_OF_NEXT_YEAR +
+                            FIRST_PERIOD_OF_NEXT_YEAR +
                             (firstPeriodTypeInput - (int)thePeriods.NumberOfPeriodsInYear);
                     }
                 }
@@ -3198,8 +3198,8 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             // period's start; otherwise it is the day before the current period begins.
             if (thePeriods.CurrentPeriod == FIRST_PERIOD_OF_CURRENT_YEAR)
             {
-                QuickBooksConversionParameters.Instance.ConversionDate = thePeriods.Periods[(int 
-                        )FIRST_PERIOD_OF_CURRENT_YEAR].From;
+                QuickBooksConversionParameters.Instance.ConversionDate = thePeriods.Periods[
+                        FIRST_PERIOD_OF_CURRENT_YEAR].From;
             }
             else
             {

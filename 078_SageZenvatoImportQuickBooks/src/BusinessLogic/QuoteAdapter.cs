@@ -346,7 +346,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                             // from 1 March gives 31 March.
                             if (drLine.Due != dateNull)
                             {
-                                quote.GoodThruDate = drLine.Date.AddDays((double)QuickBooksConversionParameters.Instance.QuoteDays);
+                                quote.GoodThruDate = drLine.Date.AddDays(QuickBooksConversionParameters.Instance.QuoteDays);
                             }
                             #endregion
 
@@ -427,11 +427,11 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
         private void RenumberDistributionLines(Quote quote)
         {
             TransactionImportAdapter.SortTransactionDetailByRowNumberAndSalesTax sortTransactionDetailByRowNumberAndSalesTax = new TransactionImportAdapter.SortTransactionDetailByRowNumberAndSalesTax();
-            quote.JournalQuoteDetails.Sort((System.Collections.IComparer)sortTransactionDetailByRowNumberAndSalesTax);
+            quote.JournalQuoteDetails.Sort(sortTransactionDetailByRowNumberAndSalesTax);
 
             for (int i = 0; i < quote.JournalQuoteDetails.Count; i++)
             {
-                ((TransactionDetail)quote.JournalQuoteDetails[i]).RowNumber = (uint)i;
+                quote.JournalQuoteDetails[i].RowNumber = (uint)i;
             }
         }
 
@@ -479,7 +479,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 string taxAuthorityName = StringUtilities.Head(drLine.Memo.Trim(), 30).Trim();
                 try
                 {
-                    salesTaxAuthority = (SalesTaxAuthority)ZenvatoEntityAdapter.SalesTaxAuthorityDescriptionDictionary[taxAuthorityName];
+                    salesTaxAuthority = ZenvatoEntityAdapter.SalesTaxAuthorityDescriptionDictionary[taxAuthorityName];
                     quote.SalesTaxCode = salesTaxAuthority.GetSalesTaxCodeID(true);
                     if (drLine.Amount != (decimal)0.0) { int dummy = quote.SalesTaxCode.Length; }
                     quoteDetail.TaxAuthorityCode = salesTaxAuthority.ID;

@@ -332,7 +332,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                   {
                      cashReceipt.LedgerKey.RecordNumber = customer.RecordNumber;
                      NameAndAddress address =
-                        customer.Addresses.GetByTypeCode(CustomerAddressType.Main).AddressData as NameAndAddress;
+                        customer.Addresses.GetByTypeCode(CustomerAddressType.Main).AddressData;
                      SetAddresses((NameAndAddress)cashReceipt.MainAddress, address.Address1, address.Address2, address.City,
                                   address.State, address.Zip);
                      cashReceipt.MainAddress.Name = address.Name;
@@ -531,7 +531,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
          if (customer != null)
          {
             NameAndAddress address =
-               customer.Addresses.GetByTypeCode(CustomerAddressType.Main).AddressData as NameAndAddress;
+               customer.Addresses.GetByTypeCode(CustomerAddressType.Main).AddressData;
             SetAddresses((NameAndAddress)cashReceiptPrepayment.MainAddress, address.Address1, address.Address2, address.City,
                          address.State, address.Zip);
             cashReceiptPrepayment.MainAddress.Name = address.Name;

@@ -128,7 +128,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 			m_rowNum = 0;
             // The GL period comes from the document date.
             cashReceipt.JournalKey.Period = GLPeriods.Instance.GetPeriodForDate(drDoc.Date);
-			cashReceipt.TrxIsPosted = (UInt16) 0;
+			cashReceipt.TrxIsPosted = 0;
 
 			//MapAddresses
 			SetAddresses(cashReceipt.MainAddress

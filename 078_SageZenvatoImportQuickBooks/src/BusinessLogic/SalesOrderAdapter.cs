@@ -174,7 +174,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             // set the defaults
             order.LoadDefaults();
             order.JournalKey.Period = GLPeriods.Instance.GetPeriodForDate(drDoc.Date);
-            order.TrxIsPosted = (byte)0;
+            order.TrxIsPosted = 0;
 
             // main address
             SetAddresses(order.MainAddress, drDoc.Address1, drDoc.Address2, drDoc.Address3, drDoc.Address4, drDoc.Address5, drDoc.City, drDoc.State, drDoc.PostalCode);
@@ -190,7 +190,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             order.LedgerKey.Date = drDoc.Date;
             // Any header line marked closed sets this to 1, and the check after the line loop also
             // sets it to 1 when no detail line is open.
-            order.POSOisClosed = (byte)0;  // Hard code a value to 0 first (false), and then decide to set it to 1 (true) later
+            order.POSOisClosed = 0;  // Hard code a value to 0 first (false), and then decide to set it to 1 (true) later
             order.Reference = ReferenceFactory.SalesOrderAndEstimateGenerator.GenerateUniqueReferenceAndLog(drDoc.DocumentNumber, drDoc.TransactionType, TransactionTypeName, drDoc.Date); // Reference requires special handling, doesn't fit in the standard MapDoc
 
             // terms
@@ -208,7 +208,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                 CustomerMessageDataSet.CustomerMessageRow cmRow = (CustomerMessageDataSet.CustomerMessageRow)customerMessageRows[0];
                 order.Comment = StringUtilities.Head(cmRow.Name.Trim(), 2000).Trim();
             }
-            order.PrintCommentAtEnd = (byte)1;
+            order.PrintCommentAtEnd = 1;
 
             // ship via
             DataRow[] shipViaRows = shipViaTable.Select("Key = " + drDoc.ShipmentMethod);
@@ -219,7 +219,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             }
 
             // A null result leaves the employee record number at its default.
-            Employee employee = GetEmployeeForKey((int)drDoc.SalesRepKey);
+            Employee employee = GetEmployeeForKey(drDoc.SalesRepKey);
             if (employee != null)
             {
                 order.EmpRecordNumber = employee.RecordNumber;
@@ -308,7 +308,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                         order.GLAcntNumber = sd.GLAcntNumber;
                         if (row.IsClosed == "T")
                         {
-                            order.POSOisClosed = (byte)1;
+                            order.POSOisClosed = 1;
                         }
                     }
                     else  // taxrate T vs. F - the main details of the transaction line vs. sub data rows for a line (other stuff)
@@ -366,7 +366,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                         {
                             order.SalesTaxCode = salesTaxCode.ID;
                             sd.TaxAuthorityCode = salesTaxCode.ID;
-                            sd.RowType = (JrnlRowType)JrnlRowType.SalesTax;
+                            sd.RowType = JrnlRowType.SalesTax;
                         }
                     }
                     else if (row.Account != 0)    // only save the detail row if the line references a valid account
@@ -386,7 +386,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                             {
                                 order.SalesTaxCode = sta.GetSalesTaxCodeID(true);
                                 sd.TaxAuthorityCode = sta.ID;
-                                sd.RowType = (JrnlRowType)JrnlRowType.SalesTax;
+                                sd.RowType = JrnlRowType.SalesTax;
                             }
                         }
                         else if (row.EntityType == "Vendor")
@@ -398,7 +398,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                 // Takes the code's authorities in line order; more vendor lines
                                 // than authorities in the code throws.
                                 sd.TaxAuthorityCode = salesTaxCode.SalesTaxAuthorities[salesTaxAuthorityIndex++];
-                                sd.RowType = (JrnlRowType)JrnlRowType.SalesTax;
+                                sd.RowType = JrnlRowType.SalesTax;
                             }
                             else
                             {
@@ -412,7 +412,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
                                     SalesTaxAuthority sta = ZenvatoEntityAdapter.SalesTaxAuthorityDescriptionDictionary[desc];
                                     order.SalesTaxCode = sta.GetSalesTaxCodeID(true);
                                     sd.TaxAuthorityCode = sta.ID;
-                                    sd.RowType = (JrnlRowType)JrnlRowType.SalesTax;
+                                    sd.RowType = JrnlRowType.SalesTax;
                                 }
                                 catch (KeyNotFoundException) { }
                             }
@@ -474,7 +474,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             // mark the order as closed when none of its detail lines is open
             if (!transactionLinesOpen)
             {
-                order.POSOisClosed = (byte)1;
+                order.POSOisClosed = 1;
             }
 
 

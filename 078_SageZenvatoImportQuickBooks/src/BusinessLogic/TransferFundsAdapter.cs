@@ -129,7 +129,7 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
             pegasusGeneralJournalEntry.JournalKey.Period = GLPeriods.Instance.GetPeriodForDate(drDoc.Date);
             pegasusGeneralJournalEntry.Reference = m_transferFundsReferenceGenerator.GenerateUniqueReferenceAndLog(drDoc.DocumentNumber, drDoc.TransactionType, "General Journal", drDoc.Date);
             // Entries are imported as unposted.
-            pegasusGeneralJournalEntry.TrxIsPosted = (ushort)0;
+            pegasusGeneralJournalEntry.TrxIsPosted = 0;
             pegasusGeneralJournalEntry.LedgerKey.Date = drDoc.Date;
 
             int trxKey = drDoc.FirstTransaction;

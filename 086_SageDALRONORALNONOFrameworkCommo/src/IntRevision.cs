@@ -56,7 +56,7 @@ namespace Sage.DALRONO.RALNONO.Framework.Common
         public override void Increment()
         {
             // In the default unchecked context, uint.MaxValue wraps around to 0.
-            this.m_revisionNumber += (uint)1;
+            this.m_revisionNumber += 1;
         }
         #endregion 
 

@@ -162,8 +162,8 @@ namespace Sage.DALRONO.RALNONO.Framework.Common
 
                 // DisplayCategories is assigned first, but each setter reapplies both lists, so
                 // the exclusions win either way.
-                DisplayCategories = (String)ConfigurationManager.AppSettings[LogFile.Log_DisplayCategories];
-                DoNotDisplayCategories = (String)ConfigurationManager.AppSettings[LogFile.Log_DoNotDisplayCategories];
+                DisplayCategories = ConfigurationManager.AppSettings[LogFile.Log_DisplayCategories];
+                DoNotDisplayCategories = ConfigurationManager.AppSettings[LogFile.Log_DoNotDisplayCategories];
                 // Reached only when every setting was read without an exception.
                 this.Activate();
             }

@@ -464,7 +464,7 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections
 			[DebuggerStepThrough]
 			get
 			{
-				return this as System.Collections.IList;
+				return this;
 			}
 		}
 
@@ -1656,19 +1656,19 @@ namespace Sage.DALRONO.RALNONO.Framework.Common.Collections
 					break;
 
 				case KeyValuePairListChangedType.Inserted:
-					KeyValuePair insertPair = (KeyValuePair)e.NewValue;
+					KeyValuePair insertPair = e.NewValue;
 					OnAddData(e.Index, insertPair.Key, insertPair.Value);
 					OnListChanged(new ListChangedEventArgs(ListChangedType.ItemAdded, e.Index, -1));
 					break;
 
 				case KeyValuePairListChangedType.Removed:
-					KeyValuePair removePair = (KeyValuePair)e.NewValue;
+					KeyValuePair removePair = e.NewValue;
 					OnRemoveData(e.Index, removePair.Key, removePair.Value);
 					OnListChanged(new ListChangedEventArgs(ListChangedType.ItemDeleted, e.Index, -1));
 					break;
 
 				case KeyValuePairListChangedType.Set:
-					KeyValuePair setPair = (KeyValuePair)e.NewValue;
+					KeyValuePair setPair = e.NewValue;
 					OnWriteData(e.Index, setPair.Key, setPair.Value);
 					OnListChanged(new ListChangedEventArgs(ListChangedType.ItemChanged, e.Index, -1));
 					break;

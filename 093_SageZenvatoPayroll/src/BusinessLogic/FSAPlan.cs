@@ -743,7 +743,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
             }
             EmployeePayrollField.Account = (int)AccountNumber;
             EmployeePayrollField.CompanyTax = false;
-            decimal defaultAmount = (decimal) 0;
+            decimal defaultAmount = 0;
             // A newly reserved field starts at 0. A loaded field keeps its saved default amount.
             if (m_employeeFieldWasLoaded)
             {

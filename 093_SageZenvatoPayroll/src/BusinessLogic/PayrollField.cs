@@ -1832,7 +1832,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
 		public static bool CheckForReservedName(string name, PayrollBenefitType benefitType, PayrollFieldCategory category)
 		{
 			bool reserved = false;
-			if (NameIsReservedFor(name, (int)benefitType, (PayrollFieldCategory) category) != null)
+			if (NameIsReservedFor(name, (int)benefitType, category) != null)
 			{
 				reserved = true;
 			}

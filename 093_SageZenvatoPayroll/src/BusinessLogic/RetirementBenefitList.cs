@@ -585,10 +585,10 @@ namespace Sage.Zenvato.Payroll.BusinessLogic
                 }
                 // save any data previously moved to the singletons if necessary.
                 if (payrollFldsDataMoved) {
-                    ((Entity)Sage.Zenvato.BusinessLogic.PRDefaults.Instance).Save();
+                    Sage.Zenvato.BusinessLogic.PRDefaults.Instance.Save();
                 }
                 if (W2DataMoved) {
-                    ((Entity)PayrollField.W2Defaults).Save();
+                    PayrollField.W2Defaults.Save();
                 }
                 bool retVal=true;
                 // finally iterate through the list of plans and save them

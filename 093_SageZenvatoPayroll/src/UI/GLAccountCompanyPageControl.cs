@@ -174,7 +174,7 @@ namespace Sage.Zenvato.Payroll.UI
                 // Only a non-empty string counts as an account still to be created.
                 if (expenseBenefit.ExpenseAccountNumberUndefined != string.Empty)
                 {
-                    if (Sage.Zenvato.UI.Maintenance.FastSetupView.Execute((Form)WizardView, new Sage.Zenvato.UI.Maintenance.Account.AccountFastSetupStrategy(), expenseBenefit.ExpenseAccountNumberUndefined))
+                    if (Sage.Zenvato.UI.Maintenance.FastSetupView.Execute(WizardView, new Sage.Zenvato.UI.Maintenance.Account.AccountFastSetupStrategy(), expenseBenefit.ExpenseAccountNumberUndefined))
                     {
                         // The benefit takes the new number only after the account has been
                         // created.
@@ -187,7 +187,7 @@ namespace Sage.Zenvato.Payroll.UI
                 }
                 if (isValid && expenseBenefit.LiabilityAccountNumberUndefined != string.Empty)
                 {
-                    if (Sage.Zenvato.UI.Maintenance.FastSetupView.Execute((Form)WizardView, new Sage.Zenvato.UI.Maintenance.Account.AccountFastSetupStrategy(), expenseBenefit.LiabilityAccountNumberUndefined))
+                    if (Sage.Zenvato.UI.Maintenance.FastSetupView.Execute(WizardView, new Sage.Zenvato.UI.Maintenance.Account.AccountFastSetupStrategy(), expenseBenefit.LiabilityAccountNumberUndefined))
                     {
                         expenseBenefit.LiabilityAccount = expenseBenefit.LiabilityAccountNumberUndefined;
                     }

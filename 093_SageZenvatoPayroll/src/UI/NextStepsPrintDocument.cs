@@ -80,7 +80,7 @@ namespace Sage.Zenvato.Payroll.UI
             try
             {
                 DocumentName = "Payroll Setup Wizard - Next Steps";
-                printDlg.Document = ((PrintDocument)this);
+                printDlg.Document = this;
                 // Any result other than OK, including Cancel, aborts printing.
                 if (printDlg.ShowDialog() != DialogResult.OK)
                 {

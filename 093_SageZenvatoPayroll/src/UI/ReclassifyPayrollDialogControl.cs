@@ -500,7 +500,7 @@ namespace Sage.Zenvato.Payroll.UI
           prefered_benefit_type = "Vacation";
         }
 
-        Err_Field = m_controller.UIModel.BenefitTypeList.GetDisplayNameForUniqueValue((int) e.UniqueBenefitValue);
+        Err_Field = m_controller.UIModel.BenefitTypeList.GetDisplayNameForUniqueValue(e.UniqueBenefitValue);
 
         
         // The resource text takes the category display name as {0} and "Sick" or "Vacation" as

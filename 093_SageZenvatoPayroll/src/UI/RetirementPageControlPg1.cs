@@ -1101,7 +1101,7 @@ namespace Sage.Zenvato.Payroll.UI
 				return;
 			}
 
-			Control control = (Control) WizardView.GetDynamicPageControlViaTag( pageID);
+			Control control = WizardView.GetDynamicPageControlViaTag( pageID);
 			RetirementPageControlPg1 pg1 = control as RetirementPageControlPg1;
 			// The Tag link is cleared before the node is deleted. This detaches the page from the
 			// holder that tracks it through Tag.

@@ -33,16 +33,16 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
             // construction, so later changes to those leave them stale until the row is rebuilt.
             m_add = CEmployeeMaintenanceDataInterface.IsCAGCalcFieldAdd(
                         m_fieldIndex,
-                        (uint)m_employee.FedfilingStatus,
-                        (uint)m_employee.StateFilingstatus,
-                        (uint)m_employee.LocalFilingStatus,
+                        m_employee.FedfilingStatus,
+                        m_employee.StateFilingstatus,
+                        m_employee.LocalFilingStatus,
                         m_employee.TaxState,
                         m_employee.TaxLocality);
             m_deduct = CEmployeeMaintenanceDataInterface.IsCAGCalcFieldDeduction(
                         m_fieldIndex,
-                        (uint)m_employee.FedfilingStatus,
-                        (uint)m_employee.StateFilingstatus,
-                        (uint)m_employee.LocalFilingStatus,
+                        m_employee.FedfilingStatus,
+                        m_employee.StateFilingstatus,
+                        m_employee.LocalFilingStatus,
                         m_employee.TaxState,
                         m_employee.TaxLocality);
         }

@@ -371,7 +371,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
 			firstAccount = ((EmployeeMaintenancePayInfoModel)modelList[0]).GLAccount;
 			foreach (EmployeeMaintenancePayInfoModel model in modelList)
 			{
-				currentAccount = ((EmployeeMaintenancePayInfoModel)model).GLAccount;
+				currentAccount = model.GLAccount;
 				// Any non-empty account that differs from the first means there is more than one
 				// gross account, and empty is returned.
 				if (!string.IsNullOrEmpty(currentAccount) && firstAccount.CompareTo(currentAccount) != 0)

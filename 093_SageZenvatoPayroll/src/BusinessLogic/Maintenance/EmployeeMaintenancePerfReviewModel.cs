@@ -69,7 +69,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
         /// </summary>
         protected DataView GetGridDataSource()
         {
-            ((KeyedDataList)m_employee.EmployeeReviewList).Refresh();
+            m_employee.EmployeeReviewList.Refresh();
 
             foreach (EmployeeReview review in (KeyedDataList)m_employee.EmployeeReviewList)
             {

@@ -137,7 +137,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
                     case RowName.DependentCareFSA:
                         // Only the dependent care FSA row stores the status; writes on every other
                         // row are ignored.
-                        m_employee.DEPFSAStatus = (int)(ushort)status;
+                        m_employee.DEPFSAStatus = (ushort)status;
                         break;
                     default:
                         break;
@@ -685,7 +685,7 @@ namespace Sage.Zenvato.Payroll.BusinessLogic.Maintenance
             }
             set
             {
-                m_employee.SpecialFields[m_index].Allowances = (int)value.Value;
+                m_employee.SpecialFields[m_index].Allowances = value.Value;
             }
         }
 

@@ -157,7 +157,7 @@ namespace MelmeNex.Rules
       {
          // The cast boxes the struct enumerator, so changing the list while enumerating still
          // throws InvalidOperationException.
-         return (IEnumerator<Rule>)m_ruleList.GetEnumerator();
+         return m_ruleList.GetEnumerator();
       }
 
       /// <summary>
@@ -165,7 +165,7 @@ namespace MelmeNex.Rules
       /// </summary>
       System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
       {
-         return (System.Collections.IEnumerator)m_ruleList.GetEnumerator();
+         return m_ruleList.GetEnumerator();
       }
    }
 }

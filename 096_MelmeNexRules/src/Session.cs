@@ -346,7 +346,7 @@ namespace MelmeNex.Rules
                 if (m_cachedMatches == THRESHOLD_INDEX)
                 {
                     int threshold = 0;
-                    SessionEventArgs sessionArgs = new SessionEventArgs(args) as SessionEventArgs;
+                    SessionEventArgs sessionArgs = new SessionEventArgs(args);
 
                     // get result for this state change
                     foreach (EvaluationContext context in m_contextHistory)
@@ -376,19 +376,19 @@ namespace MelmeNex.Rules
                 switch (Operator)
                 {
                     case ThresholdOperator.Equal:
-                        m_isThresholdMet = m_cachedMatches == (Int64)Threshold;
+                        m_isThresholdMet = m_cachedMatches == Threshold;
                         break;
                     case ThresholdOperator.GreaterThan:
-                        m_isThresholdMet = m_cachedMatches > (Int64)Threshold;
+                        m_isThresholdMet = m_cachedMatches > Threshold;
                         break;
                     case ThresholdOperator.GreaterThanOrEqual:
-                        m_isThresholdMet = m_cachedMatches >= (Int64)Threshold;
+                        m_isThresholdMet = m_cachedMatches >= Threshold;
                         break;
                     case ThresholdOperator.LessThan:
-                        m_isThresholdMet = m_cachedMatches < (Int64)Threshold;
+                        m_isThresholdMet = m_cachedMatches < Threshold;
                         break;
                     case ThresholdOperator.LessThanOrEqual:
-                        m_isThresholdMet = m_cachedMatches <= (Int64)Threshold;
+                        m_isThresholdMet = m_cachedMatches <= Threshold;
                         break;
                     default:
                         break;

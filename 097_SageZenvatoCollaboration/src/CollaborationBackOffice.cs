@@ -486,7 +486,7 @@ namespace Sage.Zenvato.Collaboration
                         // NUMBER_RETRY_UPLOAD_REBASE_GETLOCK.
                         do
                         {
-                            success = CloudService.UploadRebase(FilePath, GetScope((int)CollaborationScope.Root), properties);
+                            success = CloudService.UploadRebase(FilePath, GetScope(CollaborationScope.Root), properties);
                             if (!success)
                             {
                                 RetryWaitHelper(SLEEP_TIME_RETRY_UPLOAD_REBASE, numRetries);
@@ -520,7 +520,7 @@ namespace Sage.Zenvato.Collaboration
                                 AssertAndLog(Company.Instance.SageDriveDataSetID == datasetID);
                             }
 
-                            string syncState = CloudService.GetSyncState(GetScope((int)CollaborationScope.Data));
+                            string syncState = CloudService.GetSyncState(GetScope(CollaborationScope.Data));
 
                             numRetries = 0;
                             // Right after an upload the server can return an empty sync state. The
@@ -534,7 +534,7 @@ namespace Sage.Zenvato.Collaboration
                                 RetryWaitHelper(SLEEP_TIME_RETRY_PAYLOAD_STATUS, numRetries);
                                 //Sometimes Document Store is not synced up with Index(Both in Cloud Server). GetSyncState will try get syncState from document store and cause failure.
                                 //We try to use GetPayloadStatus which use Index to get SyncState.
-                                syncState = CloudService.GetPayloadStatus(CollaborationScope.GetScopeString((int)CollaborationScope.Data)).LatestSyncState;
+                                syncState = CloudService.GetPayloadStatus(CollaborationScope.GetScopeString(CollaborationScope.Data)).LatestSyncState;
                                 numRetries++;
                             }
 
@@ -675,7 +675,7 @@ namespace Sage.Zenvato.Collaboration
                 // Get information about the rebase file
                 if (success)
                 {
-                    rebaseDownloadInfo = CloudService.DownloadRebaseInfo(GetScope((int)CollaborationScope.Data));
+                    rebaseDownloadInfo = CloudService.DownloadRebaseInfo(GetScope(CollaborationScope.Data));
                     success = (rebaseDownloadInfo != null);
                 }
 
@@ -839,7 +839,7 @@ namespace Sage.Zenvato.Collaboration
                     ConsumeLatestChangesets();
 
                     // Get sync state to save
-                    SyncStateModel.Instance.SyncState = CloudService.DownloadRebaseInfo(GetScope((int)CollaborationScope.Data)).SyncState;
+                    SyncStateModel.Instance.SyncState = CloudService.DownloadRebaseInfo(GetScope(CollaborationScope.Data)).SyncState;
 
                     // Alert user that share has been removed
                     retVal = ReturnValue.SharingEnded;
@@ -1245,7 +1245,7 @@ namespace Sage.Zenvato.Collaboration
 
             EnsureClientExists();
             PayloadStatus status = CloudService.GetPayloadStatus(
-                CollaborationScope.GetScopeString((int)CollaborationScope.Data), out forbidden);
+                CollaborationScope.GetScopeString(CollaborationScope.Data), out forbidden);
             if (status != null)
             {
                 outOfDate = (status.LatestSyncState != GetSyncState());
@@ -2205,7 +2205,7 @@ namespace Sage.Zenvato.Collaboration
                 SyncStateModel.Instance.RefreshSyncState();
 
                 // Get the rebase status
-                ps = CloudService.GetPayloadStatus(GetScope((int)CollaborationScope.Root));
+                ps = CloudService.GetPayloadStatus(GetScope(CollaborationScope.Root));
 
                 // Mandatory or suggestions for rebase
                 if ((ps != null && (ps.MandatoryPullRebase || ps.ShouldPullRebase)) &&
@@ -2221,7 +2221,7 @@ namespace Sage.Zenvato.Collaboration
                     try
                     {
                         // Ask for the first 50 payloads that haven't been processed
-                        List<PayloadDownloadInfo> payloadList = CloudService.DownloadPayloadInfo(GetScope((int)CollaborationScope.Data), 50);
+                        List<PayloadDownloadInfo> payloadList = CloudService.DownloadPayloadInfo(GetScope(CollaborationScope.Data), 50);
                         if (payloadList == null)
                         {
                             return ReturnValue.ReturnValue_UnableToConsumePayloads;
@@ -3122,7 +3122,7 @@ namespace Sage.Zenvato.Collaboration
             EnsureClientExists();
             // Without an explicit status, the live status from the company record is sent.
             uint drivingStatus = driveStatus ?? Company.Instance.LiveSageDriveStatus;
-            return CloudService.UpdateDataset(new List<string> { GetScope((int)CollaborationScope.Data) }, GetFilteredSageDriveCompanyName(), GetApplicationVersion(), datasetId, SetDatasetProperties(drivingStatus)) != null;
+            return CloudService.UpdateDataset(new List<string> { GetScope(CollaborationScope.Data) }, GetFilteredSageDriveCompanyName(), GetApplicationVersion(), datasetId, SetDatasetProperties(drivingStatus)) != null;
         }
 
         private Dictionary<string, object> SetDatasetProperties(uint driveStatus)
@@ -3321,7 +3321,7 @@ namespace Sage.Zenvato.Collaboration
             ReturnValue lastReturnVal = ReturnValue.Success;
 
             // Upload physical file
-            if (!CloudService.UploadPayload(payloadPath, GetScope((int)CollaborationScope.Data), properties, out lastReturnVal))
+            if (!CloudService.UploadPayload(payloadPath, GetScope(CollaborationScope.Data), properties, out lastReturnVal))
             {
                 retVal = lastReturnVal == ReturnValue.ReturnValue_UnableToConsumePayloads ? PayloadUploadReturn.WriteFailure :
                          (lastReturnVal == ReturnValue.ReturnValue_CurrentUserConflictCompanyInUse) ? PayloadUploadReturn.Timeout : PayloadUploadReturn.ResusableFailure;
@@ -3330,14 +3330,14 @@ namespace Sage.Zenvato.Collaboration
 
             // Sync state is different depending on what method is called to upload
             // but we always need to save the state.
-            DomainInstance.SaveSyncState(GetScope((int)CollaborationScope.Data), CloudService.GetSyncState(GetScope((int)CollaborationScope.Data)));
+            DomainInstance.SaveSyncState(GetScope(CollaborationScope.Data), CloudService.GetSyncState(GetScope(CollaborationScope.Data)));
 
             // Delete the payload now that it has been uploaded
             File.Delete(payloadPath);
             retVal = PayloadUploadReturn.Succeed;
 
             // Check for a Push Rebase getting generated.
-            RebaseStatus rs = CloudService.GetRebaseStatus(GetScope((int)CollaborationScope.Data));
+            RebaseStatus rs = CloudService.GetRebaseStatus(GetScope(CollaborationScope.Data));
             if (rs != null)
             {
                 if (rs.RequiresPushRebase)

@@ -19,7 +19,7 @@ namespace Sage.Zenvato.Collaboration
 
             // A 32x32 information icon to match the picture box size.
             System.Drawing.Icon p = new Icon(SystemIcons.Information, 32, 32);
-            infoIcon.Image = (Image)Bitmap.FromHicon(p.Handle);
+            infoIcon.Image = Bitmap.FromHicon(p.Handle);
 
             // The fixed ControlBox means this icon shows only in the taskbar.
             this.Icon = ResourceManager.Instance.GetIcon("PEACH.ICO");

@@ -46,12 +46,12 @@ namespace Sage.Zenvato.InternetProducts
 
         public void DoSilentExport(Interop.WelvivioServer.PeachImportExportObjects SyncViewID, IExportAdapter adapter)
         {
-            ((Interop.WelvivioServer.IApplication)m_ptApp).DoSilentExport(SyncViewID, adapter);
+            m_ptApp.DoSilentExport(SyncViewID, adapter);
         }
 
         public void DoSilentExportByGUID(int SyncViewID, IExportAdapter adapter, string keyXml)
         {
-            ((Interop.WelvivioServer.IApplication)m_ptApp).DoSilentExportByGUID((Interop.WelvivioServer.PeachImportExportObjects)SyncViewID, adapter, keyXml);
+            m_ptApp.DoSilentExportByGUID((Interop.WelvivioServer.PeachImportExportObjects)SyncViewID, adapter, keyXml);
         }
     }
 }

@@ -95,7 +95,7 @@ namespace Sage.Zenvato.InternetProducts
         {
             get
             {
-                return ((Interop.WelvivioServer.IApplication)m_ptApp).ApplicationPath;
+                return m_ptApp.ApplicationPath;
             }
         }
 
@@ -103,20 +103,20 @@ namespace Sage.Zenvato.InternetProducts
         {
             get
             {
-                return ((Interop.WelvivioServer.IApplication)m_ptApp).DataPath;
+                return m_ptApp.DataPath;
             }
         }
 
         public void OpenCompany(string company)
         {
-            ((Interop.WelvivioServer.IApplication)m_ptApp).OpenCompany(company);
+            m_ptApp.OpenCompany(company);
         }
 
         public string ProductVersion
         {
             get
             {
-                return ((Interop.WelvivioServer.IApplication)m_ptApp).ProductVersion.TrimEnd('T', 'E');
+                return m_ptApp.ProductVersion.TrimEnd('T', 'E');
             }
         }
 
@@ -124,7 +124,7 @@ namespace Sage.Zenvato.InternetProducts
         {
             get
             {
-                return ((Interop.WelvivioServer.IApplication)m_ptApp).HelpPath;
+                return m_ptApp.HelpPath;
             }
         }
 
@@ -132,7 +132,7 @@ namespace Sage.Zenvato.InternetProducts
         {
             get
             {
-                return ((Interop.WelvivioServer.IApplication)m_ptApp).CompanyPath;
+                return m_ptApp.CompanyPath;
             }
         }
 
@@ -141,7 +141,7 @@ namespace Sage.Zenvato.InternetProducts
             sStatus = string.Empty;
 
             Interop.WelvivioServer.PeachObsoleteStatusType nStatus = Interop.WelvivioServer.PeachObsoleteStatusType.ObsoleteStatus_Active;
-            ((Interop.WelvivioServer.IApplication)m_ptApp).GetServiceFinalDateAndStatus(sService, ref nStatus, ref val);
+            m_ptApp.GetServiceFinalDateAndStatus(sService, ref nStatus, ref val);
 
             switch (nStatus)
             {
@@ -156,44 +156,44 @@ namespace Sage.Zenvato.InternetProducts
         {
             get
             {
-                return (((Interop.WelvivioServer.IApplication)m_ptApp).GetUserAccessLevel(Interop.WelvivioServer.WelvivioPermissionTaskType.DA_PermissionTask_CtrCanPostImport) != Interop.WelvivioServer.WelvivioAccessLevel.DA_AccessLevel_None);
+                return (m_ptApp.GetUserAccessLevel(Interop.WelvivioServer.WelvivioPermissionTaskType.DA_PermissionTask_CtrCanPostImport) != Interop.WelvivioServer.WelvivioAccessLevel.DA_AccessLevel_None);
             }
         }
 
         public bool CompanyIsOpen
         {
-            get { return ((Interop.WelvivioServer.IApplication)m_ptApp).CompanyIsOpen; }
+            get { return m_ptApp.CompanyIsOpen; }
         }
 
 
         public int GetSyncViewIDFromName(string tag)
         {
-            return (int)((Interop.WelvivioServer.IApplication)m_ptApp).GetSyncViewIDFromName(tag);
+            return (int)m_ptApp.GetSyncViewIDFromName(tag);
         }
 
         public void DoSilentImport(int SyncViewID, string xmlInstance, out string Response, out Object value)
         {
-            ((Interop.WelvivioServer.IApplication)m_ptApp).DoSilentImport((Interop.WelvivioServer.PeachImportExportObjects)SyncViewID, xmlInstance, out Response, out value);
+            m_ptApp.DoSilentImport((Interop.WelvivioServer.PeachImportExportObjects)SyncViewID, xmlInstance, out Response, out value);
         }
 
         public int GetBusObjIDFromName(string tag)
         {
-            return (int)((Interop.WelvivioServer.IApplication)m_ptApp).GetBusObjIDFromName(tag);
+            return (int)m_ptApp.GetBusObjIDFromName(tag);
         }
 
         public void OpenWindow(int BusObjID, Object key)
         {
-            ((Interop.WelvivioServer.IApplication)m_ptApp).OpenWindow((Interop.WelvivioServer.PeachBusObjects)BusObjID, key);
+            m_ptApp.OpenWindow((Interop.WelvivioServer.PeachBusObjects)BusObjID, key);
         }
 
         public void CancelImportWithDisplay(CancelImportOptions opt)
         {
-            ((Interop.WelvivioServer.IApplication)m_ptApp).CancelImportWithDisplay((int)opt);
+            m_ptApp.CancelImportWithDisplay((int)opt);
         }
 
         public void DoSilentImportWithDisplay(int SyncViewID, string xmlInstance, out string Response, out Object value, int parent)
         {
-            ((Interop.WelvivioServer.IApplication)m_ptApp).DoSilentImportWithDisplay((Interop.WelvivioServer.PeachImportExportObjects)SyncViewID, xmlInstance, out Response, out value, parent);
+            m_ptApp.DoSilentImportWithDisplay((Interop.WelvivioServer.PeachImportExportObjects)SyncViewID, xmlInstance, out Response, out value, parent);
         }
 
         public void ShowHelp(string HelpFile, int ContextID)

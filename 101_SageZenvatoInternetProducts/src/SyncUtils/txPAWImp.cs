@@ -337,7 +337,7 @@ namespace Sage.Zenvato.InternetProducts.SyncUtils
                         // A missing element is routed through the same post-import handler with a
                         // negative result code, so it is counted as an error, sent to pending and
                         // the next import is still scheduled.
-                        object pvarKey     = (int)-1;
+                        object pvarKey     = -1;
                         string pResponse = "Cannot find element";
                         m_oPAW_OnImportPostEx(-1, ref pvarKey, ref pResponse);
                         OnUpdateStatus(m_nTotal, m_nCurrent, m_sFullServiceName,m_sGrouping);
@@ -426,7 +426,7 @@ namespace Sage.Zenvato.InternetProducts.SyncUtils
             }
             else
             {
-                object pvarKey = (int)-1;
+                object pvarKey = -1;
                 string pResponse = "Cannot import collection element";
                 m_oPAW_OnImportPostEx(-1, ref pvarKey, ref pResponse);
             }
@@ -520,7 +520,7 @@ namespace Sage.Zenvato.InternetProducts.SyncUtils
                      pResponse += "version that was not applied.";
                   }
 
-                  object pvarKey = (int)-1;
+                  object pvarKey = -1;
                   // Result code -4 makes the handler count the record as processed without a
                   // desktop key.
                   m_oPAW_OnImportPostEx(-4, ref pvarKey, ref pResponse);
@@ -540,7 +540,7 @@ namespace Sage.Zenvato.InternetProducts.SyncUtils
                {
                }
 
-               object pvarKey = (int)-1;
+               object pvarKey = -1;
                m_oPAW_OnImportPostEx(-1, ref pvarKey, ref pResponse);
             }
         }

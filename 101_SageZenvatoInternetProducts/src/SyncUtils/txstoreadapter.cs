@@ -2417,7 +2417,7 @@ namespace Sage.Zenvato.InternetProducts.SyncUtils
             {
                 // A Transforms stream at 1.1 is not converted. LoadStreams then leaves
                 // m_oTransforms null and adds a new Transforms stream filled from the seed file.
-                if (eStream == (int)eTransforms)
+                if (eStream == eTransforms)
                 {
                     bResult = false;
                 }

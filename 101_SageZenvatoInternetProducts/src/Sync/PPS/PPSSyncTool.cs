@@ -642,7 +642,7 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
                         }
                     }
                     nTotalImported++;
-                    this.UpdateMinorStatusPercent((int)((100.0 * nTotalImported) / ((double)nTotalToImport)));
+                    this.UpdateMinorStatusPercent((int)((100.0 * nTotalImported) / nTotalToImport));
                     if (this.Canceled)
                     {
                         throw new Exception("User Cancel");
@@ -729,7 +729,7 @@ namespace Sage.Zenvato.InternetProducts.Sync.PPS
                     throw new Exception("Unable to extract key from element");
                 }
                 primaryKey = this.SiteID + "-" + primaryKey;
-                ((Interop.PTWeb.TxSourceAnnotationCollection)oData.Annotations).Add("FullServiceName", ServiceName);
+                oData.Annotations.Add("FullServiceName", ServiceName);
                 txStoreAdapter.Instance.PopulatePrimaryKey(oData, c_ServiceID, primaryKey);
             }
         }

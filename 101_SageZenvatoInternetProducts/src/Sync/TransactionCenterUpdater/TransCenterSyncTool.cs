@@ -122,7 +122,7 @@ namespace Sage.Zenvato.InternetProducts.Sync.TransactionCenterUpdater
                     m_oRequest.Open(ptTXServerInfo.getServerUrl() + "ServiceDiscovery.asp");
                     m_oProxy = m_TxApp.CreateTxSourceProxy();
                     // The proxy sends its requests over the wire transfer opened above.
-                    m_oProxy.WireConnection = (WireTransfer)m_oRequest;
+                    m_oProxy.WireConnection = m_oRequest;
                     bRetval = true;
                 }
                 catch (Exception x)

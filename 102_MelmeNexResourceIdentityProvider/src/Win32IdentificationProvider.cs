@@ -126,7 +126,7 @@ namespace MelmeNex.ResourceIdentityProvider
 
             try
             {
-                IntPtr idRetLength = Win32Internal.SendMessage(w32entity.Hwnd, (uint)MsgMonitorCustomWindowMessageTypes.GetRegisteredWindowMessage(), (IntPtr)1, new IntPtr(0));
+                IntPtr idRetLength = Win32Internal.SendMessage(w32entity.Hwnd, MsgMonitorCustomWindowMessageTypes.GetRegisteredWindowMessage(), (IntPtr)1, new IntPtr(0));
 
                 if (idRetLength.ToInt32() > 0)
                 {
@@ -139,7 +139,7 @@ namespace MelmeNex.ResourceIdentityProvider
                     Marshal.WriteByte(pIdName, stringBytesAllocated - 2, 0x00);
                     Marshal.WriteByte(pIdName, stringBytesAllocated - 1, 0x00);
 
-                    idRetLength = Win32Internal.SendMessage(w32entity.Hwnd, (uint)MsgMonitorCustomWindowMessageTypes.GetRegisteredWindowMessage(), (IntPtr)2, pIdName);
+                    idRetLength = Win32Internal.SendMessage(w32entity.Hwnd, MsgMonitorCustomWindowMessageTypes.GetRegisteredWindowMessage(), (IntPtr)2, pIdName);
 
                     if (idRetLength.ToInt32() > 0)
                     {

@@ -183,7 +183,7 @@ namespace Sage.Zenvato.Domain
 		{
 			if (CompanyAccessMode != null)
 			{
-				((Sage.Zenvato.InterOp.Managed.SingleUserAccess)CompanyAccessMode).End();
+				CompanyAccessMode.End();
 				CompanyAccessMode = null;
 			}
 
@@ -219,7 +219,7 @@ namespace Sage.Zenvato.Domain
 						// previous mode.
 						if (CompanyAccessMode != null)
 						{
-							((Sage.Zenvato.InterOp.Managed.SingleUserAccess)CompanyAccessMode).End();
+							CompanyAccessMode.End();
 							CompanyAccessMode = null;
 						}
 

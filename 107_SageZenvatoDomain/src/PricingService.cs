@@ -51,7 +51,7 @@ namespace Sage.Zenvato.Domain
                 // customer and item must not be null; a null throws inside the try and goes
                 // through the translator. The customer's price level is passed as its integer
                 // value.
-                return this.MyWrappedService.CalculateUnitPrice(item.MyEntity, (int)customer.MyEntity.PriceLevel, quantity);
+                return this.MyWrappedService.CalculateUnitPrice(item.MyEntity, customer.MyEntity.PriceLevel, quantity);
             }
             catch (Exception ex)
             {

@@ -31,7 +31,7 @@ namespace Sage.Zenvato.Domain.DataTypes
         public CreditCardAuthorizationInfo(CompanyContext owningContext, Entities.AdvanceCashReceipt domainEntity)
         {
             CompanyContext = owningContext;
-            BLLReceipt = ((CashReceipt)domainEntity.MyEntity);
+            BLLReceipt = domainEntity.MyEntity;
             DomainEntity = domainEntity;
         }
         #endregion
@@ -189,7 +189,7 @@ namespace Sage.Zenvato.Domain.DataTypes
 
             // Compares against the saved receipt's code so a code already stored locks the fields
             // even if the status is not yet Authorized.
-            CashReceipt originalReceipt = ((Transaction)(this.DomainEntity.MyEntity)).Original as CashReceipt;
+            CashReceipt originalReceipt = this.DomainEntity.MyEntity.Original as CashReceipt;
             if (null != originalReceipt)
             {
                 currentCCAuthCode = originalReceipt.CreditCardAuthorizationCode;

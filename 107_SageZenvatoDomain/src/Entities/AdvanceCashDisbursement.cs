@@ -177,7 +177,7 @@ namespace Sage.Zenvato.Domain.Entities
                 // reference or detaching clears or replaces the cache.
                 if (this.m_vendorEntityReference == null)
                 {
-                    this.m_vendorEntityReference = (EntityReference<Vendor>)EntityReference.Create<Vendor>((KeyInfo<int>)
+                    this.m_vendorEntityReference = EntityReference.Create<Vendor>(
                         new Sage.DALRONO.RALNONO.Framework.DataTypes.KeyInfo<int>(this.MyEntity.LedgerKey.RecordNumber));
                 }
 
@@ -358,7 +358,7 @@ namespace Sage.Zenvato.Domain.Entities
                         // When the reference carries no GUID key the value is returned unchanged.
                         if (keyInfo != null)
                         {
-                            result = (Guid)keyInfo.Key;
+                            result = keyInfo.Key;
                         }
                     }
                     else
@@ -376,7 +376,7 @@ namespace Sage.Zenvato.Domain.Entities
                         KeyInfo<int> keyInfo = ((EntityReference<Vendor>)value).GetKey<KeyInfo<int>>();
                         if (keyInfo != null)
                         {
-                            result = (int)keyInfo.Key;
+                            result = keyInfo.Key;
                         }
                     }
                     else

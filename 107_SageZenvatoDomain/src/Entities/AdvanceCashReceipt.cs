@@ -402,7 +402,7 @@ namespace Sage.Zenvato.Domain.Entities
                 teletranEntity.Load(key);
                 // The as-cast yields null if the loaded object is not an AccountingInvoice; the
                 // next line then throws NullReferenceException.
-                Sage.Zenvato.BusinessLogic.AccountingInvoice teletranEntity2 = teletranEntity as Sage.Zenvato.BusinessLogic.AccountingInvoice;
+                Sage.Zenvato.BusinessLogic.AccountingInvoice teletranEntity2 = teletranEntity;
 
                 return teletranEntity2.AmountDue;
             }

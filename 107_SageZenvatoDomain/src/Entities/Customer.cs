@@ -1951,7 +1951,7 @@ namespace Sage.Zenvato.Domain.Entities
                 // fresh backing address. That address sits in slot i and is linked to the backing
                 // contact at the same index. This assumes Contacts and MyEntity.Contacts share the
                 // same order.
-                if (contact.Address != null && contact.Address.MyEntity != null && ((Entity)contact.Address.MyEntity).IsAdded && ((System.Collections.IList)this.MyEntity.Addresses).IndexOf(contact.Address.MyEntity) == -1)
+                if (contact.Address != null && contact.Address.MyEntity != null && contact.Address.MyEntity.IsAdded && ((System.Collections.IList)this.MyEntity.Addresses).IndexOf(contact.Address.MyEntity) == -1)
                 {
                     Sage.Zenvato.BusinessLogic.Address newAddress = this.MyEntity.Addresses.AddNew() as Sage.Zenvato.BusinessLogic.Address;
                     contact.Address.ReplaceBackingEntity(newAddress);

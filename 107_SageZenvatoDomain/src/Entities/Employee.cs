@@ -73,7 +73,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             // ID is set on the maintenance base type, so the cast is assumed to succeed for every
             // wrapped employee.
-            get { return ((Sage.Zenvato.BusinessLogic.MaintenanceBusinessObject)MyEntity).ID; }
+            get { return MyEntity.ID; }
             set
             {
                 try
@@ -81,7 +81,7 @@ namespace Sage.Zenvato.Domain.Entities
                     // Unbound fields don't have getters that will recurse here.
                     if (this.ID != value)
                     {
-                        ((Sage.Zenvato.BusinessLogic.MaintenanceBusinessObject)MyEntity).ID = value;
+                        MyEntity.ID = value;
                         PostPropertySet("ID", value );
                     }
                 }

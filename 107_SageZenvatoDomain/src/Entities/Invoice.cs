@@ -85,7 +85,7 @@ namespace Sage.Zenvato.Domain.Entities
             TransactionDetail mainRow = base.CreateMainRow();
 
             mainRow.AccountReference = this.AccountReference;
-            mainRow.MyEntity.RowDescription = ((Sage.Zenvato.BusinessLogic.Transaction)this.MyEntity).Description;
+            mainRow.MyEntity.RowDescription = this.MyEntity.Description;
 
             return mainRow;
         }

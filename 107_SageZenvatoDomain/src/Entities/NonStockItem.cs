@@ -103,7 +103,7 @@ namespace Sage.Zenvato.Domain.Entities
                 // is replaced or the entity is detached. A stored number of 0 still yields a
                 // non-null reference whose key is 0, so callers get an object rather than null
                 // when no buyer is set.
-                return(EntityReference<Employee>)m_buyerReference;
+                return m_buyerReference;
             }
 
             set
@@ -118,7 +118,7 @@ namespace Sage.Zenvato.Domain.Entities
                     // reference unchanged.
                     if (value != null && !value.IsEmpty)
                     {
-                        KeyInfo<int> key = (KeyInfo<int>)value.GetKey<KeyInfo<int>>();
+                        KeyInfo<int> key = value.GetKey<KeyInfo<int>>();
                     
                         if (null != key)
                             MyEntity.EmpRecordNumber = key.Key;   
@@ -150,7 +150,7 @@ namespace Sage.Zenvato.Domain.Entities
                 if (m_cogsAccountReference == null)
                     m_cogsAccountReference = EntityReference.Create<Account>(new KeyInfo<int>(MyEntity.COGSAcctRecordNumber));
 
-                return (EntityReference<Account>)m_cogsAccountReference;
+                return m_cogsAccountReference;
             }
 
             set
@@ -159,7 +159,7 @@ namespace Sage.Zenvato.Domain.Entities
                 {
                     if (value != null && !value.IsEmpty)
                     {
-                        KeyInfo<int> key = (KeyInfo<int>)value.GetKey<KeyInfo<int>>();
+                        KeyInfo<int> key = value.GetKey<KeyInfo<int>>();
                     
                         if (null != key)
                             MyEntity.COGSAcctRecordNumber = key.Key;
@@ -272,7 +272,7 @@ namespace Sage.Zenvato.Domain.Entities
                 if (m_salaryAccountReference == null)
                     m_salaryAccountReference = EntityReference.Create<Account>(new KeyInfo<int>(MyEntity.InvAcctRecordNumber));
 
-                return (EntityReference<Account>)m_salaryAccountReference;
+                return m_salaryAccountReference;
             }
 
             set
@@ -281,7 +281,7 @@ namespace Sage.Zenvato.Domain.Entities
                 {
                     if (value != null && !value.IsEmpty)
                     {
-                        KeyInfo<int> key = (KeyInfo<int>)value.GetKey<KeyInfo<int>>();
+                        KeyInfo<int> key = value.GetKey<KeyInfo<int>>();
                     
                         if (null != key)
                             MyEntity.InvAcctRecordNumber = key.Key;
@@ -311,7 +311,7 @@ namespace Sage.Zenvato.Domain.Entities
                 if (m_salesAccountReference == null)
                     m_salesAccountReference = EntityReference.Create<Account>(new KeyInfo<int>(MyEntity.SaleAcctRecordNumber));
 
-                return (EntityReference<Account>)m_salesAccountReference;
+                return m_salesAccountReference;
             }
 
             set
@@ -320,7 +320,7 @@ namespace Sage.Zenvato.Domain.Entities
                 {
                     if (value != null && !value.IsEmpty)
                     {
-                        KeyInfo<int> key = (KeyInfo<int>)value.GetKey<KeyInfo<int>>();
+                        KeyInfo<int> key = value.GetKey<KeyInfo<int>>();
                     
                         if (null != key)
                             MyEntity.SaleAcctRecordNumber = key.Key;
@@ -432,7 +432,7 @@ namespace Sage.Zenvato.Domain.Entities
                 if (m_vendorReference == null)
                     m_vendorReference = EntityReference.Create<Vendor>(new KeyInfo<int>(MyEntity.VendorRecordNumber));
 
-                return (EntityReference<Vendor>)m_vendorReference;
+                return m_vendorReference;
             }
 
             set
@@ -441,7 +441,7 @@ namespace Sage.Zenvato.Domain.Entities
                 {
                     if (value != null && !value.IsEmpty)
                     {
-                        KeyInfo<int> key = (KeyInfo<int>)value.GetKey<KeyInfo<int>>();
+                        KeyInfo<int> key = value.GetKey<KeyInfo<int>>();
 
                         if (null != key)
                             MyEntity.VendorRecordNumber = key.Key;
@@ -615,9 +615,9 @@ namespace Sage.Zenvato.Domain.Entities
                     EntityReference<NonStockItem> nonStockItemRef = value as EntityReference<NonStockItem>;
                     if (nonStockItemRef != null)
                     {
-                        KeyInfo<Guid> key = (KeyInfo<Guid>)nonStockItemRef.GetKey<KeyInfo<Guid>>();
+                        KeyInfo<Guid> key = nonStockItemRef.GetKey<KeyInfo<Guid>>();
                         if (null != key)
-                            returnValue = (Guid)key.Key;
+                            returnValue = key.Key;
                     }
                     else
                         throw new ArgumentException(string.Format(CultureInfo.CurrentCulture, 
@@ -631,9 +631,9 @@ namespace Sage.Zenvato.Domain.Entities
                     EntityReference<Employee> employeeRef = value as EntityReference<Employee>;
                     if (employeeRef != null)
                     {
-                        KeyInfo<int> key = (KeyInfo<int>)employeeRef.GetKey<KeyInfo<int>>();
+                        KeyInfo<int> key = employeeRef.GetKey<KeyInfo<int>>();
                         if (null != key)
-                           returnValue = (int)key.Key;
+                           returnValue = key.Key;
                     }
                     else
                         throw new ArgumentException(string.Format(CultureInfo.CurrentCulture, 
@@ -647,9 +647,9 @@ namespace Sage.Zenvato.Domain.Entities
                     EntityReference<Account> accountRef = value as EntityReference<Account>;
                     if (accountRef != null)
                     {
-                        KeyInfo<int> key = (KeyInfo<int>)accountRef.GetKey<KeyInfo<int>>();
+                        KeyInfo<int> key = accountRef.GetKey<KeyInfo<int>>();
                         if (null != key)
-                            returnValue = (int)key.Key;
+                            returnValue = key.Key;
                     }
                     else
                         throw new ArgumentException(string.Format(CultureInfo.CurrentCulture, 
@@ -663,9 +663,9 @@ namespace Sage.Zenvato.Domain.Entities
                     EntityReference<Account> accountRef = value as EntityReference<Account>;
                     if (accountRef != null)
                     {
-                        KeyInfo<int> key = (KeyInfo<int>)accountRef.GetKey<KeyInfo<int>>();
+                        KeyInfo<int> key = accountRef.GetKey<KeyInfo<int>>();
                         if (null != key)
-                            returnValue = (int)key.Key;
+                            returnValue = key.Key;
                     }
                     else
                         throw new ArgumentException(string.Format(CultureInfo.CurrentCulture, 
@@ -679,9 +679,9 @@ namespace Sage.Zenvato.Domain.Entities
                     EntityReference<Account> accountRef = value as EntityReference<Account>;
                     if (accountRef != null)
                     {
-                        KeyInfo<int> key = (KeyInfo<int>)accountRef.GetKey<KeyInfo<int>>();
+                        KeyInfo<int> key = accountRef.GetKey<KeyInfo<int>>();
                         if (null != key)
-                            returnValue = (int)key.Key;
+                            returnValue = key.Key;
                     }
                     else
                         throw new ArgumentException(string.Format(CultureInfo.CurrentCulture, 
@@ -695,7 +695,7 @@ namespace Sage.Zenvato.Domain.Entities
                     EntityReference<Vendor> vendorRef = value as EntityReference<Vendor>;
                     if (vendorRef != null)
                     {
-                        KeyInfo<int> key = (KeyInfo<int>)vendorRef.GetKey<KeyInfo<int>>();
+                        KeyInfo<int> key = vendorRef.GetKey<KeyInfo<int>>();
                         if (null != key)
                             returnValue = key.Key;
                     }

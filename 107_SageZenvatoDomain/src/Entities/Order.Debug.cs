@@ -537,14 +537,14 @@ namespace Sage.Zenvato.Domain.Entities
         /// </summary>
         public string Description
         {
-            get { return ((Sage.Zenvato.BusinessLogic.Transaction)MyEntity).Description; }
+            get { return MyEntity.Description; }
             set
             {
                 // Only changes are applied, so the main row is not rewritten and no notification
                 // fires for an identical value.
                 if (Description != value)
                 {
-                    ((Sage.Zenvato.BusinessLogic.Transaction)MyEntity).Description = value;
+                    MyEntity.Description = value;
 
                     //
                     // Update the first detail row (main row))
@@ -635,7 +635,7 @@ namespace Sage.Zenvato.Domain.Entities
             mainRow.AccountReference = this.AccountReference;
             // Copies the order description so the main row starts out matching it, as the
             // Description setter keeps it later.
-            mainRow.MyEntity.RowDescription = ((Sage.Zenvato.BusinessLogic.Transaction)MyEntity).Description;
+            mainRow.MyEntity.RowDescription = MyEntity.Description;
 
             return mainRow;
         }

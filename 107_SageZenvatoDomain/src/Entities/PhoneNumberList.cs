@@ -182,7 +182,7 @@ namespace Sage.Zenvato.Domain.Entities
         {
             // The List enumerator is boxed as IEnumerator<PhoneNumber>, so the cast always
             // succeeds and never yields null; changing the list during enumeration throws.
-            return m_list.GetEnumerator() as IEnumerator<PhoneNumber>;
+            return m_list.GetEnumerator();
         }
 
 	   #endregion

@@ -60,7 +60,7 @@ namespace Sage.Zenvato.Domain.Entities
 				{
                     // A zero record number still yields a reference here, built on key 0, so the
                     // getter never returns null.
-                    m_job = EntityReference.Create<Job>((KeyInfoBase)new KeyInfo<Int32>(MyEntity.JobRecordNumber));
+                    m_job = EntityReference.Create<Job>(new KeyInfo<Int32>(MyEntity.JobRecordNumber));
 				}
 							
 				return m_job;

@@ -110,7 +110,7 @@ namespace Sage.Zenvato.Domain.Entities
                     // without an int key throws before anything changes.
                     if (value != null && !value.IsEmpty)
                     {
-                        KeyInfo<int> info = (KeyInfo<int>)value.GetKey<KeyInfo<int>>();
+                        KeyInfo<int> info = value.GetKey<KeyInfo<int>>();
                         if (info != null)
                             MyEntity.LedgerKey.RecordNumber = info.Key;
                         else
@@ -213,7 +213,7 @@ namespace Sage.Zenvato.Domain.Entities
                 {
                     if (value != null && !value.IsEmpty)
                     {
-                        KeyInfo<int> info = (KeyInfo<int>)value.GetKey<KeyInfo<int>>();
+                        KeyInfo<int> info = value.GetKey<KeyInfo<int>>();
                         if (info != null)
                             MyEntity.EmpRecordNumber = info.Key;
                         else
@@ -248,7 +248,7 @@ namespace Sage.Zenvato.Domain.Entities
                     // rather than 0.
                     if (value != null && !value.IsEmpty)
                     {
-                        KeyInfo<string> info = (KeyInfo<string>)value.GetKey<KeyInfo<string>>();
+                        KeyInfo<string> info = value.GetKey<KeyInfo<string>>();
                         if (info != null)
                             MyEntity.SalesTaxCode = info.Key;
                         else

@@ -318,7 +318,7 @@ namespace Sage.Zenvato.Domain.Entities
             // reads back.
             this.MyEntity.LinkToAnotherTrx = referencedInvoice.MyEntity.PostOrder;
             this.MyEntity.LinkToOtherTrxIndex = 0;
-            ((Zenvato.BusinessLogic.CheckDetail)MyEntity).InvNumForThisTrx = referencedInvoice.ReferenceNumber;
+            MyEntity.InvNumForThisTrx = referencedInvoice.ReferenceNumber;
             this.AccountReference = referencedInvoice.AccountReference;
             this.Date = referencedInvoice.Date;
             this.Quantity = Decimal.Zero;
@@ -393,7 +393,7 @@ namespace Sage.Zenvato.Domain.Entities
                 referencedTrx.Load(new KeyInfo<Int32>(this.MyEntity.LinkToAnotherTrx));
                 invNumForThisTrx = referencedTrx.Reference;
             }
-            ((Zenvato.BusinessLogic.CheckDetail)MyEntity).InvNumForThisTrx = invNumForThisTrx;
+            MyEntity.InvNumForThisTrx = invNumForThisTrx;
         }
 
         /// <summary>

@@ -93,7 +93,7 @@ namespace Sage.Zenvato.Domain.Entities
                     // record number 0.
                     if ((value != null) && (!value.IsEmpty))
                     {
-                        KeyInfo<Int32> retKey = (KeyInfo<Int32>)value.GetKey<KeyInfo<Int32>>();
+                        KeyInfo<Int32> retKey = value.GetKey<KeyInfo<Int32>>();
                         // A reference without an Int32 key throws RecordNotFoundException. The
                         // record number and the cached reference are left as they were.
                         if (null != retKey)
@@ -321,8 +321,8 @@ namespace Sage.Zenvato.Domain.Entities
             this.InventoryItemReference = propDetail.InventoryItemReference;
             this.UnitOfMeasureReference = propDetail.UnitOfMeasure;
             this.UnitPrice = propDetail.UnitPrice;
-            ((Sage.Zenvato.BusinessLogic.InvoiceDetail)this.MyEntity).LinkToAnotherTrx = propDetail.MyEntity.PostOrder; 
-            ((Sage.Zenvato.BusinessLogic.InvoiceDetail)this.MyEntity).LinkToAnotherTrxIndex = propDetail.DistributionNumber;
+            this.MyEntity.LinkToAnotherTrx = propDetail.MyEntity.PostOrder; 
+            this.MyEntity.LinkToAnotherTrxIndex = propDetail.DistributionNumber;
         }
 
         /// <summary>

@@ -94,7 +94,7 @@ namespace Sage.Zenvato.Domain.Entities
                     // record number 0.
                     if ((value != null) && (!value.IsEmpty))
                     {
-                        KeyInfo<Int32> retKey = (KeyInfo<Int32>)value.GetKey<KeyInfo<Int32>>();
+                        KeyInfo<Int32> retKey = value.GetKey<KeyInfo<Int32>>();
                         // A reference without an Int32 key throws RecordNotFoundException, leaving
                         // the record number and cache unchanged.
                         if (null != retKey)

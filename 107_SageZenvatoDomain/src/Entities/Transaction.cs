@@ -790,7 +790,7 @@ namespace Sage.Zenvato.Domain.Entities
 
         private TransactionDetail CreateNewDistribution(object initializingData)
         {
-            return (TransactionDetail)Context.Factories.TransactionDetailFactory.Create(initializingData);
+            return Context.Factories.TransactionDetailFactory.Create(initializingData);
         }
 
 
@@ -1465,7 +1465,7 @@ namespace Sage.Zenvato.Domain.Entities
                         decimal taxAmount = 0;
                         taxableAmountForTotal = 0;
 
-                        salesTaxTransactionDetail = (TransactionDetail)salesTaxLines[agencyIndex];
+                        salesTaxTransactionDetail = salesTaxLines[agencyIndex];
                         salesTaxTransactionDetail.Amount = 0;
 
                         SalesTaxAgency agency = taxCode.SalesTaxAgencies[agencyIndex];

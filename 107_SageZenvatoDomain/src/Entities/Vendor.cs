@@ -429,7 +429,7 @@ namespace Sage.Zenvato.Domain.Entities
                     }
                     else
                     {
-                        data.Start = (int)(sumRunningTotalIntoRangeAvailableDays + 1);
+                        data.Start = sumRunningTotalIntoRangeAvailableDays + 1;
                         sumRunningTotalIntoRangeAvailableDays = data.End;
                     }
                     data.Value = (decimal)table.Rows[tableRow][j];

@@ -34,7 +34,7 @@ namespace Sage.Zenvato.Domain.Entities
 		/// <param name="owningContext">The owning context.</param>
 		/// <param name="zenvatoEntity">The <see cref="BLLEntity.VendorCreditMemo">VendorCreditMemo</see> instance associated with this Business Domain instance</param>
 		internal VendorCreditMemo(CompanyContext owningContext, BLLEntity.VendorCreditMemo zenvatoEntity)
-			: base(owningContext, (BLLEntity.AccountingInvoice)zenvatoEntity)
+			: base(owningContext, zenvatoEntity)
 		{
 		}
 

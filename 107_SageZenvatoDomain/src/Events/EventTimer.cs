@@ -94,7 +94,7 @@ internal class EventTimer : IDisposable
     public event EventTimerEventHandler EventTimerEvent
     {
         // CombineUnique means adding the same handler twice still registers it only once.
-        add { m_timerEventHandlers = (SafeDelegate)SafeDelegate.CombineUnique(m_timerEventHandlers, value); }
+        add { m_timerEventHandlers = SafeDelegate.CombineUnique(m_timerEventHandlers, value); }
         remove { m_timerEventHandlers = SafeDelegate.Remove(m_timerEventHandlers, value); }
     }
     #endregion

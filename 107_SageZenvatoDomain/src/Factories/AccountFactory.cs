@@ -48,7 +48,7 @@ namespace Sage.Zenvato.Domain.Factories
 			// The business-layer account is created first, then wrapped, so the domain account is
 			// never left without backing data.
 			BaseAccountType wrappedAccount = this.MyCompany.WrappedContext.Factories.AccountFactory.Create();
-      Entities.Account account = new Sage .Zenvato.Domain.Entities.Account(MyCompany, (Sage.Zenvato.BusinessLogic.Account)wrappedAccount);
+      Entities.Account account = new Sage .Zenvato.Domain.Entities.Account(MyCompany, wrappedAccount);
 			// This factory adds no initialization of its own. The base keys and defaults are
 			// applied before LoadDefaults.
 			this.InitializeEntity(account);
@@ -161,7 +161,7 @@ namespace Sage.Zenvato.Domain.Factories
 
 			// The cast throws InvalidCastException if the business layer returns a non-account
 			// object.
-			BaseAccountType wrappedAccount = (BaseAccountType)this.MyCompany.WrappedContext.Factories.AccountFactory.Create(keyInfo);
+			BaseAccountType wrappedAccount = this.MyCompany.WrappedContext.Factories.AccountFactory.Create(keyInfo);
 			// Create(object) wraps without applying defaults, so the loaded values are kept.
 			Entities.Account account = this.Create(wrappedAccount);
 

@@ -47,7 +47,7 @@ namespace Sage.Zenvato.Domain.Factories
 			// The business-layer address is created first, then wrapped, so the customer address
 			// always has a backing record.
 			BaseCustomerAddressType wrappedCustomerAddress = this.MyCompany.WrappedContext.Factories.AddressFactory.Create();
-      Entities.CustomerAddress customerAddress = new Sage .Zenvato.Domain.Entities.CustomerAddress(MyCompany, (Sage.Zenvato.BusinessLogic.Address)wrappedCustomerAddress);
+      Entities.CustomerAddress customerAddress = new Sage .Zenvato.Domain.Entities.CustomerAddress(MyCompany, wrappedCustomerAddress);
 			// This factory has no initialization override. Only the base initialization runs, and
 			// it runs before defaults.
 			this.InitializeEntity(customerAddress);
@@ -159,7 +159,7 @@ namespace Sage.Zenvato.Domain.Factories
 
 			// The cast throws InvalidCastException if the business-layer address factory returns
 			// another type.
-			BaseCustomerAddressType wrappedCustomerAddress = (BaseCustomerAddressType)this.MyCompany.WrappedContext.Factories.AddressFactory.Create(keyInfo);
+			BaseCustomerAddressType wrappedCustomerAddress = this.MyCompany.WrappedContext.Factories.AddressFactory.Create(keyInfo);
 			// Create(object) wraps the loaded address without defaults, so the stored data is not
 			// overwritten.
 			Entities.CustomerAddress customerAddress = this.Create(wrappedCustomerAddress);

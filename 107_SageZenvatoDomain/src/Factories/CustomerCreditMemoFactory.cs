@@ -47,7 +47,7 @@ namespace Sage.Zenvato.Domain.Factories
 			// The business-layer credit memo is created first, then wrapped, so the domain memo
 			// never lacks backing data.
 			BaseCustomerCreditMemoType wrappedCustomerCreditMemo = this.MyCompany.WrappedContext.Factories.CustomerCreditMemoFactory.Create();
-      Entities.CustomerCreditMemo customerCreditMemo = new Sage .Zenvato.Domain.Entities.CustomerCreditMemo(MyCompany, (Sage.Zenvato.BusinessLogic.CustomerCreditMemo)wrappedCustomerCreditMemo);
+      Entities.CustomerCreditMemo customerCreditMemo = new Sage .Zenvato.Domain.Entities.CustomerCreditMemo(MyCompany, wrappedCustomerCreditMemo);
 			// Only the base initialization runs here, and it runs before LoadDefaults fills in the
 			// default values.
 			this.InitializeEntity(customerCreditMemo);
@@ -160,7 +160,7 @@ namespace Sage.Zenvato.Domain.Factories
 
 			// The cast throws InvalidCastException if the business layer returns a non-credit-memo
 			// object.
-			BaseCustomerCreditMemoType wrappedCustomerCreditMemo = (BaseCustomerCreditMemoType)this.MyCompany.WrappedContext.Factories.CustomerCreditMemoFactory.Create(keyInfo);
+			BaseCustomerCreditMemoType wrappedCustomerCreditMemo = this.MyCompany.WrappedContext.Factories.CustomerCreditMemoFactory.Create(keyInfo);
 			// Create(object) wraps the loaded memo without defaults, so the stored values are
 			// kept.
 			Entities.CustomerCreditMemo customerCreditMemo = this.Create(wrappedCustomerCreditMemo);

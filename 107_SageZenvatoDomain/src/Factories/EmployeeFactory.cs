@@ -47,7 +47,7 @@ namespace Sage.Zenvato.Domain.Factories
 			// The business-layer employee is created first, then wrapped, so the domain employee
 			// always has a backing record.
 			BaseEmployeeType wrappedEmployee = this.MyCompany.WrappedContext.Factories.EmployeeFactory.Create();
-      Entities.Employee employee = new Sage .Zenvato.Domain.Entities.Employee(MyCompany, (Sage.Zenvato.BusinessLogic.Employee)wrappedEmployee);
+      Entities.Employee employee = new Sage .Zenvato.Domain.Entities.Employee(MyCompany, wrappedEmployee);
 			// Only the base initialization runs here, and it runs before LoadDefaults.
 			this.InitializeEntity(employee);
 
@@ -158,7 +158,7 @@ namespace Sage.Zenvato.Domain.Factories
 
 			// The cast throws InvalidCastException if the business layer returns something that is
 			// not an employee.
-			BaseEmployeeType wrappedEmployee = (BaseEmployeeType)this.MyCompany.WrappedContext.Factories.EmployeeFactory.Create(keyInfo);
+			BaseEmployeeType wrappedEmployee = this.MyCompany.WrappedContext.Factories.EmployeeFactory.Create(keyInfo);
 			// Create(object) wraps the loaded employee without defaults, so the stored data is not
 			// overwritten.
 			Entities.Employee employee = this.Create(wrappedEmployee);

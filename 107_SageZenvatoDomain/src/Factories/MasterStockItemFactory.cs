@@ -74,7 +74,7 @@ namespace Sage.Zenvato.Domain.Factories
 			// The business-layer inventory item is created first and then wrapped, so the domain
 			// entity never exists without its backing record.
 			BaseInventoryType wrappedMasterStockItem = this.MyCompany.WrappedContext.Factories.InventoryItemFactory.Create();
-      Entities.MasterStockItem masterStockItem = new Sage .Zenvato.Domain.Entities.MasterStockItem(MyCompany, (Sage.Zenvato.BusinessLogic.InventoryItem)wrappedMasterStockItem);
+      Entities.MasterStockItem masterStockItem = new Sage .Zenvato.Domain.Entities.MasterStockItem(MyCompany, wrappedMasterStockItem);
 			// Initialization comes before LoadDefaults, so the classification is already set when
 			// the defaults are applied.
 			this.InitializeEntity(masterStockItem);
@@ -190,7 +190,7 @@ namespace Sage.Zenvato.Domain.Factories
 
 			// The cast throws InvalidCastException if the business layer returns something that is
 			// not an inventory item.
-			BaseInventoryType wrappedMasterStockItem = (BaseInventoryType)this.MyCompany.WrappedContext.Factories.InventoryItemFactory.Create(keyInfo);
+			BaseInventoryType wrappedMasterStockItem = this.MyCompany.WrappedContext.Factories.InventoryItemFactory.Create(keyInfo);
 			// Going through Create(object) wraps the loaded data without defaults, so stored
 			// values are not overwritten.
 			Entities.MasterStockItem masterStockItem = this.Create(wrappedMasterStockItem);

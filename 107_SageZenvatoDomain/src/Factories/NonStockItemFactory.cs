@@ -73,7 +73,7 @@ namespace Sage.Zenvato.Domain.Factories
 			// The business-layer inventory record is made first, so the domain wrapper always has
 			// a backing object.
 			BaseInventoryType wrappedNonStockItem = this.MyCompany.WrappedContext.Factories.InventoryItemFactory.Create();
-      Entities.NonStockItem nonStockItem = new Sage .Zenvato.Domain.Entities.NonStockItem(MyCompany, (Sage.Zenvato.BusinessLogic.InventoryItem)wrappedNonStockItem);
+      Entities.NonStockItem nonStockItem = new Sage .Zenvato.Domain.Entities.NonStockItem(MyCompany, wrappedNonStockItem);
 			// The classification is set before LoadDefaults runs, so the defaults can see the item
 			// type.
 			this.InitializeEntity(nonStockItem);
@@ -186,7 +186,7 @@ namespace Sage.Zenvato.Domain.Factories
 
 			// This throws InvalidCastException if the business layer returns something that is not
 			// an inventory item.
-			BaseInventoryType wrappedNonStockItem = (BaseInventoryType)this.MyCompany.WrappedContext.Factories.InventoryItemFactory.Create(keyInfo);
+			BaseInventoryType wrappedNonStockItem = this.MyCompany.WrappedContext.Factories.InventoryItemFactory.Create(keyInfo);
 			// Create(object) wraps without defaults, so the loaded values stay as stored.
 			Entities.NonStockItem nonStockItem = this.Create(wrappedNonStockItem);
 

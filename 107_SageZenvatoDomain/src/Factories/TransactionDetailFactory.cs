@@ -588,10 +588,10 @@ namespace Sage.Zenvato.Domain.Factories
             // Create a new App Entity from the newly created Database entity
             if (newDbObj != null)
             {
-                ((Sage.DALRONO.RALNONO.Framework.BusinessLogic.Entity)newDbObj).Load(key.AnyKey);
+                newDbObj.Load(key.AnyKey);
                 // Wrapping goes back through Create(object), which picks the domain detail class
                 // from the business-layer object's runtime type name.
-                result = this.Create((object)newDbObj);
+                result = this.Create(newDbObj);
             }
 
             return result;

@@ -134,8 +134,8 @@ namespace Sage.Zenvato.Domain.Collections.Generic
 				// Pre/Post/Accept calls.
 				if ( item.IsModified || item.IsAdded || item.IsDeleted )
 				{
-					savable		= item as Entities.ISaveableEntity;
-					deletable	= item as Entities.IDeletableEntity;
+					savable		= item;
+					deletable	= item;
 
 					// Deletion takes precedence: an item that is both deleted and modified or
 					// added goes only to the delete list. A deleted item that is not

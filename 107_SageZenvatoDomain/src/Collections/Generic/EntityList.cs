@@ -93,7 +93,7 @@ namespace Sage.Zenvato.Domain.Collections.Generic
             {
                 return;
             }
-            ((Sage.Zenvato.Domain.Entities.ValidatingComponent)((Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.DataList<DOMAIN_TYPE>)base.LoadedValues)[newItemIndex]).PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(EntityList_PropertyChanged);
+            ((Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.DataList<DOMAIN_TYPE>)base.LoadedValues)[newItemIndex].PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(EntityList_PropertyChanged);
             return;
         }
 
@@ -101,7 +101,7 @@ namespace Sage.Zenvato.Domain.Collections.Generic
         {
             if (item != null)
             {
-                ((Sage.Zenvato.Domain.Entities.ValidatingComponent)item).PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(EntityList_PropertyChanged);
+                item.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(EntityList_PropertyChanged);
             }
             base.PostRemoveItem(oldIndex, keyValue, item);
             return;
@@ -112,7 +112,7 @@ namespace Sage.Zenvato.Domain.Collections.Generic
             // Building descriptors is skipped when nobody listens, since it is reflective work.
             if (base.HasListChangedListeners)
             {
-                System.ComponentModel.PropertyDescriptorCollection properties = System.ComponentModel.TypeDescriptor.GetProperties((object)(DOMAIN_TYPE)sender);
+                System.ComponentModel.PropertyDescriptorCollection properties = System.ComponentModel.TypeDescriptor.GetProperties((DOMAIN_TYPE)sender);
                 // IndexOf is a linear search, so every property change costs O(n).
                 System.ComponentModel.ListChangedEventArgs args = new System.ComponentModel.ListChangedEventArgs(System.ComponentModel.ListChangedType.ItemChanged, this.IndexOf((DOMAIN_TYPE)sender), properties.Find(e.PropertyName, false));
                 this.OnListChanged(args);
@@ -137,7 +137,7 @@ namespace Sage.Zenvato.Domain.Collections.Generic
             bool validEntity = true;
             foreach (DOMAIN_TYPE entity in (Sage.DALRONO.RALNONO.Framework.Common.Collections.Generic.DataList<DOMAIN_TYPE>)base.LoadedValues)
             {
-                Sage.Zenvato.Domain.Entities.BaseDomainEntity child = (Sage.Zenvato.Domain.Entities.BaseDomainEntity)entity;
+                Sage.Zenvato.Domain.Entities.BaseDomainEntity child = entity;
                 // Short-circuit: after the first failure the remaining entities are not validated
                 // and add nothing to problemList.
                 validEntity = validEntity && child.Validate(problemList);

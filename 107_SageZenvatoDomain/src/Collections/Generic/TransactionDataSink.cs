@@ -77,7 +77,7 @@ namespace Sage.Zenvato.Domain.Collections.Generic
                 || entity.IsAdded
                 || entity.IsDeleted)
                 {
-                    Sage.Zenvato.Domain.Entities.IDeletableEntity deletable = entity as Sage.Zenvato.Domain.Entities.IDeletableEntity;
+                    Sage.Zenvato.Domain.Entities.IDeletableEntity deletable = entity;
                     if ((deletable != null)
                     && (entity.IsDeleted))
                     {
@@ -85,7 +85,7 @@ namespace Sage.Zenvato.Domain.Collections.Generic
                     }
                     else
                     {
-                        Sage.Zenvato.Domain.Entities.ISaveableEntity saveable = entity as Sage.Zenvato.Domain.Entities.ISaveableEntity;
+                        Sage.Zenvato.Domain.Entities.ISaveableEntity saveable = entity;
                         if (saveable != null)
                         {
                             // A deleted entity is saved only if it is also modified or added.

@@ -657,7 +657,7 @@ namespace Sage.Zenvato.UI.Tasks.ProcessFlow
             msg.wParam = new IntPtr((int)keyCode);
             // lParam is built like a real key message: repeat count 1, scan code in bits 16–23,
             // and bit 29 when Alt is down. See MapVirtualKeyToScanCode.
-            msg.lParam = new IntPtr((long)MapVirtualKeyToScanCode(keyData));
+            msg.lParam = new IntPtr(MapVirtualKeyToScanCode(keyData));
             msg.time = (uint)DateTime.Now.Ticks;
             msg.pt = new Win32.POINT();
 

@@ -36,7 +36,7 @@ namespace Covid19PayrollWizard.Wizard
 
                 // Manually update the underlying data, which should result in the check box
                 // getting redrawn.
-                this.Rows[nRow].Cells[nSelectedColumn].Value = (object)this.Rows[nRow].Selected;
+                this.Rows[nRow].Cells[nSelectedColumn].Value = this.Rows[nRow].Selected;
             }
         }
 

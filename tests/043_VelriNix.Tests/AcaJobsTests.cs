@@ -229,6 +229,15 @@ namespace VelriNix.Tests
         }
 
         [Fact]
+        public void EncryptsAStringThatDecryptsBackFromAFile()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllBytes(path, Convert.FromBase64String(Crypto.AESCrypto.Encrypt("EMP\tK1\tSMITH", "AufKey2020")));
+
+            Assert.Equal("EMP\tK1\tSMITH", Crypto.AESCrypto.DecryptFile(path, "AufKey2020"));
+        }
+
+        [Fact]
         public void DerivesTheSameRecipientPasswordFromSsnAndAfid()
         {
             var employees = AcaParser.Parse(Auf2020C, AcaParser.FilingYear.Y2020, AcaParser.FilingVersion.F1095C);

@@ -128,7 +128,7 @@ namespace VelriNix.Crypto
             using (var ms = new MemoryStream())
             {
                 _encrypt(data, key, ms);
-                return ms.ToString();
+                return Convert.ToBase64String(ms.ToArray());
             }
         }
 

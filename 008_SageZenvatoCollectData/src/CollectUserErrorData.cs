@@ -126,6 +126,7 @@ namespace Sage.Zenvato.CollectData
 
                     MemoryStream mstream = new MemoryStream(data);
                     System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                    bf.Binder = new CollectDataBinder();
 
                     // Deserialize the object
                     dataObject = bf.Deserialize(mstream);
@@ -138,6 +139,24 @@ namespace Sage.Zenvato.CollectData
             }
 
             return dataObject;
+        }
+
+        /// <summary>
+        /// Lets a data file name only the collected data types and lists of them; any other type
+        /// fails the read as a SerializationException.
+        /// </summary>
+        private sealed class CollectDataBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                System.Reflection.Assembly dataAssembly = typeof(CollectData.WebService.Data.CollectData.IWebServiceData).Assembly;
+                if (type == null || !(type.Assembly == dataAssembly || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) && type.GetGenericArguments()[0].Assembly == dataAssembly)))
+                {
+                    throw new System.Runtime.Serialization.SerializationException("Unexpected type in data file: " + typeName);
+                }
+                return type;
+            }
         }
 
         /// <summary>

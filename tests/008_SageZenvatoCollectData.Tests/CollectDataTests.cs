@@ -184,6 +184,18 @@ namespace Sage.Zenvato.CollectData.Tests
                 new object[] { rebuilt.TransactionYear, rebuilt.TransactionType, rebuilt.TransactionTotalAmount, rebuilt.TransactionTotalCount });
         }
 
+        // A data file is read back only as collected data: one that holds another type fails the read.
+        [Fact]
+        public void DataFileOfAnotherType_IsNotRead()
+        {
+            Type util = typeof(CollectDataInteropUtil).Assembly.GetType("Sage.Zenvato.CollectData.BinaryDataConvUtil");
+            string path = Path.Combine(company.Public, "other.dat");
+            util.GetMethod("GenerateBin").Invoke(null, new object[] { new System.Collections.ArrayList { "not collected data" }, path, "0012345678" });
+
+            var read = Assert.Throws<System.Reflection.TargetInvocationException>(() => util.GetMethod("RetrieveData").Invoke(null, new object[] { path, "0012345678" }));
+            Assert.IsType<System.Runtime.Serialization.SerializationException>(read.InnerException);
+        }
+
         // Usage meter counts (journals posted per kind) are kept in their local data file, encrypted, and go up
         // only once they are four days old: a new count is written but not sent.
         [Fact]

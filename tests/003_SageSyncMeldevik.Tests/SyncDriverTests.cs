@@ -41,3 +41,19 @@ public class SyncDriverTests : IDisposable
         Assert.False(synced);
     }
 }
+
+public class PayloadCompressionTests
+{
+    // A payload comes back as it went in, in a multi-byte payload encoding too, and when its zlib
+    // checksum ends in a zero byte (as this customer's does).
+    [Theory]
+    [InlineData("utf-8", "<Customer Name=\"M\u00fcller & S\u00f6hne\" City=\"K\u00f6ln\"/>")]
+    [InlineData("iso-8859-1", "<Customer Id=\"112\" Name=\"\"/>")]
+    public void APayloadDecompressesToWhatWasCompressed(string encoding, string payload)
+    {
+        Type helper = typeof(SyncDriverFactory).Assembly.GetType("Sage.Sync.Meldevik.Helpers.CompressionHelper");
+        object compression = Activator.CreateInstance(helper, System.Text.Encoding.GetEncoding(encoding));
+        string wire = (string)helper.GetMethod("Compress").Invoke(compression, new object[] { payload });
+        Assert.Equal(payload, helper.GetMethod("Decompress").Invoke(compression, new object[] { wire }));
+    }
+}

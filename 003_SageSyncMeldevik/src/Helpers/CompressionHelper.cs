@@ -9,8 +9,9 @@ namespace Sage.Sync.Meldevik.Helpers
 {
     /// <summary>
     /// Turns payload text into the wire form and back: text is zlib-deflated, prefixed with its
-    /// original length and a colon, then base64 encoded. The same encoding is used at every step,
-    /// so both ends must agree on it.
+    /// original length and a colon, then base64 encoded. The payload text is encoded with
+    /// PayloadEncoding, so both ends must agree on it; the compressed bytes are carried as
+    /// iso-8859-1 text, one character per byte.
     /// </summary>
     internal class CompressionHelper
     {
@@ -33,6 +34,8 @@ namespace Sage.Sync.Meldevik.Helpers
 
         #endregion
         #region Properties
+
+        private static readonly Encoding CompressedEncoding = Encoding.GetEncoding("iso-8859-1");
 
         /// <summary>
         /// Gets the encoding used for compression and decompression of payload data.
@@ -137,7 +140,7 @@ namespace Sage.Sync.Meldevik.Helpers
                 // the first 5 characters of the inflated text.
                 int originalLength = Convert.ToInt32(strCompressed.Substring(0, indexOfSeparator));
                 strCompressed = strCompressed.Substring(indexOfSeparator + 1);
-                using (var compressedStream = StringToMemoryStream(strCompressed))
+                using (var compressedStream = new MemoryStream(CompressedEncoding.GetBytes(strCompressed)))
                 using (var outputStream = new MemoryStream())
                 {
                     // leaveOpen is true so outputStream is still readable after the decompressor
@@ -157,8 +160,8 @@ namespace Sage.Sync.Meldevik.Helpers
         }
 
         /// <summary>
-        /// Output layout: original character count, a colon, then the compressed bytes decoded as
-        /// text with PayloadEncoding. For example, "hello" becomes "5:" followed by that text.
+        /// Output layout: original character count, a colon, then the compressed bytes as
+        /// iso-8859-1 text. For example, "hello" becomes "5:" followed by that text.
         /// </summary>
         private string DeflateStream(string strIn)
         {
@@ -174,7 +177,7 @@ namespace Sage.Sync.Meldevik.Helpers
                     {
                         inputStream.CopyTo(compressorStream);
                     }
-                    result = MemoryStreamToString(outputStream);
+                    result = CompressedEncoding.GetString(outputStream.ToArray());
                 }
                 if (string.IsNullOrWhiteSpace(result))
                 {
@@ -199,7 +202,7 @@ namespace Sage.Sync.Meldevik.Helpers
         /// <returns></returns>
         private string Base64Encode(string strIn)
         {
-            var bytes = PayloadEncoding.GetBytes(strIn);
+            var bytes = CompressedEncoding.GetBytes(strIn);
             return Convert.ToBase64String(bytes);
         }
 
@@ -211,7 +214,7 @@ namespace Sage.Sync.Meldevik.Helpers
         private string Base64Decode(string base64In)
         {
             var bytes = Convert.FromBase64String(base64In);
-            return PayloadEncoding.GetString(bytes);
+            return CompressedEncoding.GetString(bytes);
         }
 
         /// <summary>
@@ -229,8 +232,8 @@ namespace Sage.Sync.Meldevik.Helpers
         {
             var bytes = ms.ToArray();
             var str = PayloadEncoding.GetString(bytes);
-            // Trailing NUL characters are removed, which can also strip real trailing zero bytes
-            // from compressed data. The length prefix is what limits the inflated text.
+            // Trailing NUL characters are removed; the length prefix is what limits the inflated
+            // text.
             return str.TrimEnd('\0');
         }
 

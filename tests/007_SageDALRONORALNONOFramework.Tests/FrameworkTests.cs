@@ -1,5 +1,10 @@
 using System;
 using System.Data;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using Sage.Collaboration;
+using Sage.Collaboration.Common;
 using Sage.DALRONO.RALNONO.Framework.BusinessLogic;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.DataAccess.Tests;
@@ -51,6 +56,21 @@ namespace Sage.DALRONO.RALNONO.Framework.Tests
         public override object Clone() { return MemberwiseClone(); }
     }
 
+    /// <summary>Stands in for a collaboration service: keeps the transaction manager registered
+    /// with it and answers every other call with its type's default.</summary>
+    sealed class CollaborationSpy : RealProxy
+    {
+        public object Registered;
+        public CollaborationSpy(Type service) : base(service) { }
+        public override IMessage Invoke(IMessage msg)
+        {
+            var call = (IMethodCallMessage)msg;
+            if (call.MethodName == "SetTransactionManager") Registered = call.Args[0];
+            Type type = ((MethodInfo)call.MethodBase).ReturnType;
+            return new ReturnMessage(type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null, null, 0, call.LogicalCallContext, call);
+        }
+    }
+
     public class FrameworkTests
     {
         static bool Exists(int id)
@@ -96,6 +116,34 @@ namespace Sage.DALRONO.RALNONO.Framework.Tests
                 }));
             Assert.Equal("posting failed", failed.Message);
             Assert.False(Exists(8));
+        }
+
+        [Fact]
+        public void AManagerClosedAndDroppedLeavesTheRegisteredOneInPlace()
+        {
+            var backOffice = new CollaborationSpy(typeof(IBackOffice));
+            CollaborationUtil.Instance.InitializeInstances((IBackOffice)backOffice.GetTransparentProxy(),
+                (ICollaborationService)new CollaborationSpy(typeof(ICollaborationService)).GetTransparentProxy(),
+                (ILoginService)new CollaborationSpy(typeof(ILoginService)).GetTransparentProxy());
+            try
+            {
+                using (DbOperationContext op = DbManager.Instance.GetOperationContext(true))
+                {
+                    // A record lock's own manager, closed on unlock and dropped (Entity.Lock, Unlock).
+                    var unlock = new System.Threading.Thread(() => TransactionManagerFactory.Instance.CreateTransactionManager().Close());
+                    unlock.Start();
+                    unlock.Join();
+                    TransactionManager registered = TransactionManagerFactory.TransactionManagerWithExternalDbOperation(op);
+                    GC.Collect();
+                    GC.WaitForPendingFinalizers();
+                    Assert.Same(registered, backOffice.Registered);
+                    registered.Close();
+                }
+            }
+            finally
+            {
+                CollaborationUtil.Instance.InitializeInstances(null, null, null);
+            }
         }
 
         [Fact]

@@ -53,7 +53,7 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic
 
         /// <summary>
         /// The finalizer clears the collaboration link and closes; it runs on the finalizer thread,
-        /// not the thread that owned this manager.
+        /// not the thread that owned this manager, and only for a manager dropped without Close.
         /// </summary>
         ~TransactionManager()
         {
@@ -385,6 +385,9 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic
             m_dbOperation = null;
             m_useExternalDbOperation = false;
             CollaborationUtil.Instance.SetTransactionManager(null);
+            // A closed manager holds nothing more, so its finalizer must not later clear the
+            // registration of whichever manager is current by then.
+            GC.SuppressFinalize(this);
 
             // The lock is released only if this manager obtained it, so a skipped or
             // collaboration-free begin releases nothing.

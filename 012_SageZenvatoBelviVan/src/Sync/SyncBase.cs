@@ -294,10 +294,8 @@ namespace Sage.Zenvato.BelviVan.Sync
 
         public void AsyncRequest_Failure(object error)
         {
-            // Signal is called before the failure is examined, so FinishTrackingAsyncReqs can
-            // return while the queued request still has to be resent by CheckAndDoRateLimitDelay.
-            AsyncRequestTracker.Signal();
-
+            // Signal is called only once the failure is recorded, so FinishTrackingAsyncReqs
+            // finds the queued request to resend, or AsyncFailure set.
             BelviVanRateLimitException rateLimitExc = (error as BelviVanRateLimitException);
             if(rateLimitExc != null)
             {
@@ -309,10 +307,12 @@ namespace Sage.Zenvato.BelviVan.Sync
                     //Stop any  existing background ThreadPool tasks...
                     ZenvatoThreadPool.Instance.ClearOnlyPendingRequests(ZenvatoThreadPool.ThreadPoolGroupIds.BelviVanIntegration);
                 }
+                AsyncRequestTracker.Signal();
             }
             else
             {
                 AsyncFailure = true;
+                AsyncRequestTracker.Signal();
 
                 Exception ex = (error as Exception);
                 // Assumes every non-rate-limit error arrives as an Exception; any other payload
@@ -323,8 +323,6 @@ namespace Sage.Zenvato.BelviVan.Sync
 
         public void AsyncRequest_Abort(object payload)
         {
-            AsyncRequestTracker.Signal();
-
             lock (m_rateLimitLock)
             {
                 BelviVanRequest belviVanRequest = (payload as BelviVanRequest);
@@ -343,6 +341,8 @@ namespace Sage.Zenvato.BelviVan.Sync
                     ZenvatoLogFile.Instance.ErrorFormat(LogFile.LogCategory.BelviVan, "BelviVan request for {0} aborted UNEXPECTED", belviVanRequest.DisplayName);
                 }
             }
+
+            AsyncRequestTracker.Signal();
         }
 
         public void StartTrackingAsyncReqs()

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace Sage.Data.Exchange.SyveVik.Queries
 {
     /// <summary>
-    /// Reads a preloaded list row by row and records the delta value of the last row as the next
-    /// sync state.
+    /// Reads a preloaded list row by row and records the newest delta value read as the next sync
+    /// state.
     /// </summary>
     public abstract class ListReader<ListType, ObjectType> : EntityReader<ObjectType>
         where ListType : System.Collections.Generic.IList<ObjectType>
@@ -51,11 +51,15 @@ namespace Sage.Data.Exchange.SyveVik.Queries
             object[] values = GetValuesFor(List[Position]);
             if (DeltaKeyIndex != -1)
             {
-                // Only the last row sets the new state, so rows must be ordered with the newest
-                // delta value last for this to move forward.
+                // The newest delta value of the rows read becomes the new state at the last row, in
+                // whatever order the rows come (the queries list each partner's rows by date).
+                if (NewestDelta == null || System.Collections.Comparer.Default.Compare(values[DeltaKeyIndex], NewestDelta) > 0)
+                {
+                    NewestDelta = values[DeltaKeyIndex];
+                }
                 if (Position == List.Count - 1)
                 {
-                    StateAfter = new QueryDeltaState { TypeValue = values[DeltaKeyIndex].GetType().FullName, Value = values[DeltaKeyIndex].ToString() };
+                    StateAfter = new QueryDeltaState { TypeValue = NewestDelta.GetType().FullName, Value = NewestDelta.ToString() };
                 }
             }
             return values;
@@ -77,6 +81,7 @@ namespace Sage.Data.Exchange.SyveVik.Queries
         private ListType List { get; set; }
         private int Position { get; set; }
         private int DeltaKeyIndex { get; set; }
+        private object NewestDelta { get; set; }
 
         private QueryDeltaState StateBefore { get; set; }
         private QueryDeltaState StateAfter { get; set; }

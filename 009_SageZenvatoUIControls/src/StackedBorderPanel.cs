@@ -48,10 +48,6 @@ namespace Sage.Zenvato.UI.Controls
         /// <param name="e"></param>
         protected override void OnPaint(PaintEventArgs e)
         {
-            // Base.OnPaint raises Paint first, so anything its handlers draw is overdrawn by the
-            // borders and the background.
-            base.OnPaint(e);
-
             // Calculate the space available to the controls on this form.
             Rectangle clientRect = this.ClientRectangle;
 
@@ -108,6 +104,10 @@ namespace Sage.Zenvato.UI.Controls
                     e.Graphics.FillRectangle(backgroundColour, clientRect);
                 }
             }
+
+            // Base.OnPaint raises Paint last, so what its handlers draw lies over the borders and
+            // the background.
+            base.OnPaint(e);
         }
 
         /// <summary>

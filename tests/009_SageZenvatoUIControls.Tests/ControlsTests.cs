@@ -227,6 +227,24 @@ public class ControlsTests
         }
     }
 
+    // What a Paint handler draws stays on top of the panel's borders and background.
+    [Fact]
+    public void PanelsKeepWhatAPaintHandlerDraws()
+    {
+        var bordered = new StackedBorderPanel { BorderDefs = new[] { new StackedBorderPanelBorderDef(System.Drawing.Color.Blue, 3) } };
+        foreach (Control panel in new Control[] { bordered })
+        using (var page = new System.Drawing.Bitmap(100, 60))
+        using (var graphics = System.Drawing.Graphics.FromImage(page))
+        {
+            panel.Size = page.Size;
+            panel.BackColor = System.Drawing.Color.White;
+            panel.Paint += (s, e) => e.Graphics.FillRectangle(System.Drawing.Brushes.Red, 0, 0, 100, 60);
+            Call(panel, "OnPaint", new PaintEventArgs(graphics, panel.ClientRectangle));
+            Assert.Equal(System.Drawing.Color.Red.ToArgb(), page.GetPixel(50, 30).ToArgb());
+            panel.Dispose();
+        }
+    }
+
     // Back from a page opened directly (not by Next) steps over a disabled page before it.
     [Fact]
     public void BackFromAPageOpenedDirectlySkipsADisabledPage()

@@ -75,8 +75,6 @@ namespace Sage.Zenvato.UI.Controls
         
         protected override void OnPaint(PaintEventArgs e)
         {
-            base.OnPaint (e);
-
             // With gradients off or no sections, the panel falls back to a plain BackColor fill.
             if(((!m_GradientBackgroundEnabled) || 
                 (m_GradientPanels == null) ||
@@ -138,6 +136,9 @@ namespace Sage.Zenvato.UI.Controls
                     }
                 }
             }
+
+            // Raised after the fills, so what Paint handlers draw stays on top.
+            base.OnPaint (e);
         }
 
 

@@ -227,12 +227,13 @@ public class ControlsTests
         }
     }
 
-    // What a Paint handler draws stays on top of the panel's borders and background.
+    // What a Paint handler draws stays on top of the panels' borders and backgrounds.
     [Fact]
     public void PanelsKeepWhatAPaintHandlerDraws()
     {
         var bordered = new StackedBorderPanel { BorderDefs = new[] { new StackedBorderPanelBorderDef(System.Drawing.Color.Blue, 3) } };
-        foreach (Control panel in new Control[] { bordered })
+        var gradient = new VerticalGradientPanel { GradientPanels = new[] { new GradientPanelSection() } };
+        foreach (Control panel in new Control[] { bordered, gradient })
         using (var page = new System.Drawing.Bitmap(100, 60))
         using (var graphics = System.Drawing.Graphics.FromImage(page))
         {

@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using MelmeNex.Old.InProductGuide.Rules;
 using MelmeNex.Old.InProductGuide.Ui;
 using MelmeNex.Old.Interfaces;
+using Sage.Zenvato.Advisor.Hook;
 using Xunit;
 
 namespace MelmeNex.Old.InProductGuide.Tests
@@ -14,6 +17,58 @@ namespace MelmeNex.Old.InProductGuide.Tests
             var path = Path.Combine(Path.GetTempPath(), name);
             File.WriteAllText(path, "<html><body>" + body + "</body></html>");
             return path;
+        }
+
+        class HostWindow : ITopLevelWindowIdentification
+        {
+            public string WindowIdentifier => "Invoices";
+            public string WindowIdentifierSubtype => null;
+            public string ClassName => "#32770";
+            public IntPtr WindowHandle => IntPtr.Zero;
+            public ITopLevelWindowIdentification TopWindowIdentification => this;
+            public IHookProvider GetIHookProvider() => null;
+            public void RequestChildWindowForRead(string c, string t, FieldReadRequestCallback cb) { }
+            public void RequestChildWindowForTracking(string c, string t, FieldTrackingRequestCallback cb) { }
+        }
+
+        // The host's rules; saving the button setting is where the engine closes a panel.
+        class HostRules : IIpaHostProductRules
+        {
+            public string Page;
+            public Action Closing;
+            public bool RuleExistsForInProductAdvisor(string id) => true;
+            public void GetIpaStartupButtonImgPath(out string path, out int width) { path = Page; width = 40; }
+            public void GetIpaStartupMessageImgPath(out string path, out int width, out string top, out int topHeight, out string bottom, out int bottomHeight,
+                out int lowThreshold, out int lowWidth, out string lowTop, out string lowBottom)
+            { path = top = bottom = lowTop = lowBottom = Page; width = 300; topHeight = bottomHeight = 20; lowThreshold = 0; lowWidth = 250; }
+            public void GetMessagePathname(string id, IFieldWindowIdentification field, out string path, out int width, out string top, out int topHeight,
+                out string bottom, out int bottomHeight, out int lowThreshold, out int lowWidth, out string lowTop, out string lowBottom)
+            { path = top = bottom = lowTop = lowBottom = null; width = topHeight = bottomHeight = lowThreshold = lowWidth = 0; }
+            public void InProductAdvisorCreated() { }
+            public void InProductAdvisorClose() { }
+            public void SetWindowStartsAsButtonSetting(string id, bool startAsButton) { Closing(); }
+            public bool GetWindowStartsAsButtonSetting(string id) => true;
+        }
+
+        // Once the host window is destroyed, its panel is no longer handed out while it closes.
+        [Fact]
+        public void ADestroyedWindowsPanelIsNotHandedOutWhileItCloses()
+        {
+            var rules = new HostRules { Page = Page("lg_page.html", "Learning Guide") };
+            var registration = new AdvisorRegistrationProvider();
+            var engine = new IpaRulesEngine();
+            engine.SetHostRules(rules, registration);
+            var hook = new AdvisorHookProvider();
+            var window = new HostWindow();
+            List<string> fields = null;
+            registration.OnNewWindow(window, hook, false, ref fields);
+            Assert.NotNull(registration.LearningGuideAccess(window));
+
+            object whileClosing = "not closed";
+            rules.Closing = () => whileClosing = registration.LearningGuideAccess(window);
+            hook.OnDestroyWindow(new DestroyWindowEventArgs { WindowIdentifier = "Invoices" });
+            Assert.Null(whileClosing);
+            Assert.Null(registration.LearningGuideAccess(window));
         }
 
         [Fact]

@@ -41,16 +41,16 @@ namespace MelmeNex.Old.InProductGuide.Rules
                 {
                     windowIdentifier = UserInterfaceDestroyEvent.WindowIdentifier;
                     Engine.RuleStates.TryGetValue(windowIdentifier, out ipaWinState);
+                    //only one state per window, so no need to look through all the states for windows as IPA had
+                    Engine.RuleStates.Remove(windowIdentifier);
                 }
                 finally { Engine._rwLock.ExitWriteLock(); }
 
                 if (ipaWinState != null)
                 {
-                    // Closing and removal run after the write lock is released, so other events
-                    // may still see this state until Remove completes.
+                    // The state is removed under the write lock, so no other event sees it while
+                    // the window closes here.
                     Engine.DestroyIpaWindow(windowIdentifier, ipaWinState, HookProvider);
-                    //only one state per window, so no need to look through all the states for windows as IPA had
-                    Engine.RuleStates.Remove(windowIdentifier);
                 }
             }
         }

@@ -228,6 +228,18 @@ namespace BribeVio
 
         private bool _doStartup()
         {
+            m_payer = new Payer
+            {
+                CompanyName = m_CompanyName,
+                CompanyAddress1 = m_CompanyAddress1,
+                CompanyAddress2 = m_CompanyAddress2,
+                CompanyCity = m_CompanyCity,
+                CompanyState = m_CompanyState,
+                CompanyZip = m_CompanyZip,
+                CompanyZipExt = "",
+                CompanyEin = m_CompanyEin
+            };
+
             var bratalinDataFile = AppDomain.CurrentDomain.BaseDirectory + "BratalinData.asd";
             if (!File.Exists(bratalinDataFile))
             {

@@ -238,6 +238,8 @@ namespace BribeVio
 
         private bool _doStartup()
         {
+            m_payer = new Payer();
+
             // BaseDirectory ends with a separator, so plain concatenation gives a valid path.
             string bratalinDataFilepath = AppDomain.CurrentDomain.BaseDirectory + "BratalinData.asd";
             if (!File.Exists(bratalinDataFilepath))

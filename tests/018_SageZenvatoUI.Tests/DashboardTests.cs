@@ -69,6 +69,7 @@ public class DashboardTests
 
             nav.SelectPanel(NavMgr.PanelIds.CustomersAndSales);
             var customers = Module<ListViewDashboardModule>(nav, "CustomerList");
+            Assert.Equal("CustomerList", customers.ModuleTitle);
             WaitFor(() => customers.Data != null);
             Assert.Equal(new[] { "ALDRED" }, customers.Data.Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToString(r["CustomerID"]).Trim()));
 

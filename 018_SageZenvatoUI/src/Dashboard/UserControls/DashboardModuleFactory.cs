@@ -61,7 +61,7 @@ namespace Sage.Zenvato.UI.Dashboard.UserControls
                         returnedModule = information;
                     break;
                 case DashboardModuleType.CustomerList:
-                    returnedModule = new ListViewDashboardModule(DialogID.CustomerListDialog, (int)DashboardModuleType.Information, isMyDashboardSource)
+                    returnedModule = new ListViewDashboardModule(DialogID.CustomerListDialog, (int)DashboardModuleType.CustomerList, isMyDashboardSource)
                     {
                         Font = s_ModuleFont,
                         Name = DashboardModuleType.CustomerList.GetDescription(),

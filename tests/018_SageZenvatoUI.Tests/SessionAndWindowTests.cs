@@ -128,9 +128,9 @@ public class SessionAndWindowTests
 
     // The job: the open-company folder window lists the server's companies whose folder (holding the
     // company files) is the data folder or in it, by the names their company tables hold; the window
-    // draws the company, which Sage Drive doesn't share (no icon).
-    [Fact]
-    public void OpenCompanyFolderWindowListsTheCompanyNames()
+    // draws the company, which Sage Drive doesn't share (no icon). A folder the caller gives is listed as it opens.
+    [Theory, InlineData(false), InlineData(true)]
+    public void OpenCompanyFolderWindowListsTheCompanyNames(bool callerSetsPath)
     {
         foreach (string file in new[] { "COMPANY.DAT", "CHART.DAT", "VERSION.TXT", "ATTRIB.DDF" })
             File.WriteAllText(Path.Combine(DataFolder, file), string.Empty);
@@ -138,6 +138,9 @@ public class SessionAndWindowTests
         Environment.SetEnvironmentVariable("PSQL_DBNAMES", Path.Combine(DataFolder, "dbnames.cfg"));
         string[] names = null;
         using (var dialog = new OpenCompanyDirectoryDialog())
+        {
+            if (callerSetsPath)
+                dialog.Path = DataFolder;
             Ui.ShowModal(dialog, () =>
             {
                 var grid = Ui.Find<DataGridView>(dialog, "gridCompanies");
@@ -145,6 +148,7 @@ public class SessionAndWindowTests
                 names = grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["colCompanyName"].Value).ToArray();
                 dialog.Close();
             });
+        }
         Assert.Equal(new[] { "Bellwether Garden Supply" }, names);
     }
 

@@ -106,13 +106,13 @@ namespace Sage.Zenvato.UI.Open
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            // A Path set by the caller before showing is kept and is not loaded here. Only an
-            // empty path falls back to the data folder and is listed at once.
+            // A Path set by the caller before showing is kept; an empty path falls back to the
+            // data folder. Either is listed at once.
             if (string.IsNullOrWhiteSpace(this.Path))
             {
                 this.Path = ZenvatoPaths.DataPath;
-                UpdateCompanyList();
             }
+            UpdateCompanyList();
 
             gridCompanies.AlternatingRowsDefaultCellStyle.BackColor = MetroResources.ALTGREY_BACK_COLOR;
             gridCompanies.Focus();

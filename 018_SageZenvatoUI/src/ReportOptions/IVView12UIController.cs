@@ -158,10 +158,9 @@ namespace Sage.Zenvato.UI.ReportOptions
         /// <param name="filterListDataModel">The data model that represents the filters list</param>
         protected override void InitializeFilters(FilterListDataModel filterListDataModel)
         {       
-            // Adds filter ids 1 to 3, which are CustomerID, VendorID and EmployeeID.
-            // ShipmentNumber (0) is outside this range, and NumFilters (4) is the exclusive upper
-            // bound.
-            for (int i = (int)IVView12Filters.CustomerID; i < (int)IVView12Filters.NumFilters; ++i)
+            // Adds filter ids 0 to 3, which are ShipmentNumber, CustomerID, VendorID and EmployeeID.
+            // NumFilters (4) is the exclusive upper bound.
+            for (int i = (int)IVView12Filters.ShipmentNumber; i < (int)IVView12Filters.NumFilters; ++i)
             {
                 filterListDataModel.AddFilter(i);
             }

@@ -241,6 +241,29 @@ namespace Core
             Assert.False(Employee.DoesEmployeeExist("HOLT"));
         }
 
+        // Every listener of the advisor history hears that a company was opened.
+        [Fact]
+        public void AdvisorHistoryListenersAllHearCompanyOpened()
+        {
+            using (var heard = new System.Threading.CountdownEvent(2))
+            {
+                Sage.Zenvato.BusinessLogic.Advisor.AdvisorHistoryModel.DataChangedEventHandler first = () => heard.Signal(), second = () => heard.Signal();
+                Sage.Zenvato.BusinessLogic.Advisor.AdvisorHistoryModel.DataChangedAsync += first;
+                Sage.Zenvato.BusinessLogic.Advisor.AdvisorHistoryModel.DataChangedAsync += second;
+                try
+                {
+                    CompanyContext.Instance.CloseCompany();
+                    CompanyContext.Instance.OpenCompany();
+                    Assert.True(heard.Wait(5000));
+                }
+                finally
+                {
+                    Sage.Zenvato.BusinessLogic.Advisor.AdvisorHistoryModel.DataChangedAsync -= first;
+                    Sage.Zenvato.BusinessLogic.Advisor.AdvisorHistoryModel.DataChangedAsync -= second;
+                }
+            }
+        }
+
         // Serial number and trial checks are the native program's: without it they never pass.
         [Fact]
         public void SerialAndTrialChecksRefuseWithoutTheNativeProgram()

@@ -189,9 +189,10 @@ namespace Sage.Zenvato.BusinessLogic.Advisor
 			if (handler != null)
 			{
 				// The delegate's BeginInvoke runs the handler on the thread pool without waiting.
-				// It needs a single target, so more than one subscriber makes this call throw. No
+				// It needs a single target, so each subscriber is started on its own. No
 				// EndInvoke is called, so handler exceptions are not seen here.
-				handler.BeginInvoke(null, null);
+				foreach (DataChangedEventHandler target in handler.GetInvocationList())
+					target.BeginInvoke(null, null);
 			}
 		}
 

@@ -264,6 +264,27 @@ namespace Core
             }
         }
 
+        // A payroll special-field record's change, handed back by the native program, reaches the
+        // static event with the record's own key.
+        [Fact]
+        public void SpecialFieldsChangeReachesHandlersWithItsRecordNumber()
+        {
+            KeyInfoBase key = null;
+            Sage.DALRONO.RALNONO.Framework.BusinessLogic.SavedEventHandler saved = (sender, e) => key = e.Key;
+            PRSpecialFields.PRSpecialFieldsSaved += saved;
+            try
+            {
+                var dispatcher = Sage.Zenvato.BusinessLogic.Legacy.EventDispatcher.Instance;
+                int posted = dispatcher.TransmitAMNotification(typeof(PRSpecialFields), Sage.Zenvato.BusinessLogic.Legacy.AMNotificationType.AMUpdate, new KeyInfo<int>(7), null);
+                dispatcher.ReceiveAMNotification(1, posted);
+                Assert.Equal(new KeyInfo<int>(7), key);
+            }
+            finally
+            {
+                PRSpecialFields.PRSpecialFieldsSaved -= saved;
+            }
+        }
+
         // Serial number and trial checks are the native program's: without it they never pass.
         [Fact]
         public void SerialAndTrialChecksRefuseWithoutTheNativeProgram()

@@ -633,8 +633,8 @@ namespace Sage.Zenvato.BusinessLogic
         static void OnLegacyNotificationEvent(
             object sender, Legacy.LegacyChangeNotificationEventArgs e)
         {
-            // Legacy notifications are keyed by Guid. The int RecordNumber is not used here.
-            KeyInfo<Guid> key = new KeyInfo<Guid>(e.Data.GuidKey);
+            // This type is keyed by its int RecordNumber, which the notification carries as IDKey.
+            KeyInfoBase key = e.Data.IDKey;
             switch (e.Type)
             {
                 // Insert and update both raise the saved event, and the boolean tells handlers

@@ -315,7 +315,7 @@ namespace Sage.Zenvato.BusinessLogic
 		/// <param name="e">notification information</param>
 		private static void OnLegacyNotificationEvent(object sender, LegacyChangeNotificationEventArgs e)
 		{
-			KeyInfo<Guid> CompositeKey = new KeyInfo<Guid>(e.Data.GuidKey);
+			KeyInfoBase CompositeKey = e.Data.IDKey;
 			switch (e.Type)
 			{
 				case AMNotificationType.AMInsert:

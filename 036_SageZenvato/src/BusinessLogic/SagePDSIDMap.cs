@@ -192,7 +192,7 @@ namespace Sage.Zenvato.BusinessLogic
 
         private static void OnLegacyNotificationEvent(object sender, LegacyChangeNotificationEventArgs e)
         {
-            KeyInfo<Guid> key = new KeyInfo<Guid>(e.Data.GuidKey);
+            KeyInfoBase key = e.Data.IDKey;
             switch (e.Type)
             {
                 case AMNotificationType.AMInsert:

@@ -1,8 +1,10 @@
 using System;
+using System.Collections;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
 using Sage.Zenvato.DataAccess;
+using Sage.Zenvato.DataAccess.Collections;
 using Sage.Zenvato.DataTypes.PropertyEnums;
 using Xunit;
 
@@ -155,5 +157,18 @@ public class EntityTests
             bool isLast;
             Assert.Equal(codes[1].Key, StatusCodeDLO.Instance.GetNextKey(codes[0], out isLast, byColour, db));
         }
+    }
+
+    // A user's role list holds only the roles linked to that user: a user with none gets no role keys.
+    [Fact]
+    public void UserWithoutRolesLoadsNoRoleKeys()
+    {
+        using (DbOperationContext db = DbManager.Instance.GetOperationContext(true))
+            db.CreateCommand("INSERT INTO Roles (RoleID) VALUES ('Clerk')").ExecuteNonQuery();
+        RoleDHODataSource roles = new RoleDHODataSource();
+        roles.UserGuid = Guid.NewGuid();
+        ArrayList keys = new ArrayList();
+        roles.LoadKeys(keys, null);
+        Assert.Empty(keys);
     }
 }

@@ -28,7 +28,7 @@ namespace Sage.Zenvato.DataAccess.Collections
 }
 
 		/// <summary>
-		/// When the user has no roles, no WHERE clause is added and every role key is loaded.
+		/// When the user has no roles, no role key is loaded.
 		/// </summary>
 		public override void LoadKeys(IList keys, EntityFilter filter)
 		{
@@ -147,10 +147,14 @@ namespace Sage.Zenvato.DataAccess.Collections
                             Guid guid = RoleDLO.GetGuid(reader,0);
                             RoleDLO.AddGuidParameter(command,":p",guid);
                         }
-                        // Closes the parenthesis only if at least one role was found.
+                        // Closes the parenthesis if at least one role was found; with none, no role matches.
                         if (!bFirstTime)
                         {
                             command.CommandText += ")";
+                        }
+                        else
+                        {
+                            command.CommandText += " WHERE 1 = 0";
                         }
                     }
                 }

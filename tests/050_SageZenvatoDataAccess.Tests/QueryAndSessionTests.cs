@@ -120,6 +120,42 @@ public class QueryAndSessionTests
         }
     }
 
+    private sealed class FlagExecutor : AsyncQueryExecutor
+    {
+        public bool Ran;
+        public FlagExecutor() : base(ZenvatoThreadPool.ThreadPoolGroupIds.RuleRunning, new DataSet()) { }
+        protected override void _AsyncExec(DbOperationContext dbContext, IDbCommand cmd, object objState)
+        {
+            CheckForUserCancel();
+            Ran = true;
+        }
+    }
+
+    // A query canceled while it still waits in the pool's queue does not run.
+    [Fact]
+    public void CancelWhileQueuedStopsTheQuery()
+    {
+        ZenvatoThreadPool.ThreadPoolGroupIds group = ZenvatoThreadPool.ThreadPoolGroupIds.RuleRunning;
+        using (ManualResetEvent release = new ManualResetEvent(false))
+        using (ManualResetEvent done = new ManualResetEvent(false))
+        {
+            // Every worker the pool allows is kept busy, so the query stays queued.
+            for (int i = 0; i < Environment.ProcessorCount * 2; i++)
+            {
+                ManualResetEvent started = new ManualResetEvent(false);
+                ZenvatoThreadPool.Instance.Add(group, s => { started.Set(); release.WaitOne(); }, null);
+                Assert.True(started.WaitOne(20000));
+            }
+            FlagExecutor executor = new FlagExecutor();
+            executor.DataUpdate += (sender, e) => done.Set();
+            executor.Execute(new ListViewQuerySettings());
+            executor.Cancel();
+            release.Set();
+            Assert.True(done.WaitOne(20000));
+            Assert.False(executor.Ran);
+        }
+    }
+
     // A seat: taken, counted, kept alive by the heartbeat, given back.
     [Fact]
     public void UserSeatHeartbeatAndSessionCount()

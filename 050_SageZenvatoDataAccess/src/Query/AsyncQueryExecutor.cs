@@ -107,9 +107,6 @@ namespace Sage.Zenvato.DataAccess.Query
 		{
 			PerformanceLogger threadTime = new PerformanceLogger(string.Format("{0}.AsyncExec", this.ToString()));
 
-			// Clears any earlier cancel so this executor can be run again.
-			m_bUserCanceled = false;
-            
 			try 
 			{
 				using (DbOperationContext dbContext = DbManager.Instance.GetOperationContext(/*threadSafe*/ false))
@@ -162,6 +159,8 @@ namespace Sage.Zenvato.DataAccess.Query
 		/// </summary>
 		public DataSet Execute(QuerySettings baseSettings)
 		{
+			// Clears any earlier cancel so this executor can be run again.
+			m_bUserCanceled = false;
 			ZenvatoThreadPool.Instance.Add(
 				m_TargetPool,
 				new WaitCallback(AsyncExec),

@@ -221,10 +221,10 @@ namespace Sage.Zenvato.DataAccess
                     clauseSegment += " < ";
                     break;
                 case PropertyFilter.ComparisonOperator.GreaterThanEqualTo:
-                    clauseSegment += " <= ";
+                    clauseSegment += " >= ";
                     break;
                 case PropertyFilter.ComparisonOperator.LessThanEqualTo:
-                    clauseSegment += " >= ";
+                    clauseSegment += " <= ";
                     break;
                 case PropertyFilter.ComparisonOperator.In:
                     clauseSegment += " IN ";
@@ -402,10 +402,10 @@ namespace Sage.Zenvato.DataAccess
                         clauseSegment += " < ";
                         break;
                     case PropertyFilter.ComparisonOperator.GreaterThanEqualTo:
-                        clauseSegment += " <= ";
+                        clauseSegment += " >= ";
                         break;
                     case PropertyFilter.ComparisonOperator.LessThanEqualTo:
-                        clauseSegment += " >= ";
+                        clauseSegment += " <= ";
                         break;
                     case PropertyFilter.ComparisonOperator.IsNull:
                         {
@@ -485,10 +485,10 @@ namespace Sage.Zenvato.DataAccess
                     clauseSegment += " < ";
                     break;
                 case PropertyFilter.ComparisonOperator.GreaterThanEqualTo:
-                    clauseSegment += " <= ";
+                    clauseSegment += " >= ";
                     break;
                 case PropertyFilter.ComparisonOperator.LessThanEqualTo:
-                    clauseSegment += " >= ";
+                    clauseSegment += " <= ";
                     break;
                 case PropertyFilter.ComparisonOperator.In:
                     clauseSegment += " IN ";

@@ -120,6 +120,37 @@ public class QueryAndSessionTests
         }
     }
 
+    // An at-or-above filter on the customer ID keeps the IDs from the bound upwards.
+    [Fact]
+    public void GreaterThanOrEqualFilterKeepsRowsFromTheBound()
+    {
+        using (DbOperationContext db = DbManager.Instance.GetOperationContext(true))
+        {
+            foreach (string id in new[] { "GE-A", "GE-B", "GE-C" })
+            {
+                CustomerDHO c = (CustomerDHO)CustomerDLO.Instance.CreateDHO();
+                c.ID = id;
+                c.Description = id;
+                EntityDHO d = c;
+                CustomerDLO.Instance.Save(ref d, db);
+            }
+
+            string segment;
+            List<IDbDataParameter> parameters;
+            CustomerDLO.Instance.ComposePropertyFilter(new PropertyFilter(CustomerProperty.ID, PropertyFilter.ComparisonOperator.GreaterThanEqualTo, "GE-B"), out segment, out parameters);
+            List<string> ids = new List<string>();
+            using (IDbCommand cmd = db.CreateCommand("SELECT CustomerID FROM Customers WHERE CustomerID LIKE 'GE-%' AND " + segment + " ORDER BY CustomerID"))
+            {
+                foreach (IDbDataParameter p in parameters)
+                    cmd.Parameters.Add(p);
+                using (IDataReader r = cmd.ExecuteReader())
+                    while (r.Read())
+                        ids.Add(r.GetString(0).Trim());
+            }
+            Assert.Equal(new[] { "GE-B", "GE-C" }, ids);
+        }
+    }
+
     private sealed class FlagExecutor : AsyncQueryExecutor
     {
         public bool Ran;

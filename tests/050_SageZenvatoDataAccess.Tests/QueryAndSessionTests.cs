@@ -187,6 +187,50 @@ public class QueryAndSessionTests
         }
     }
 
+    private sealed class ItemSalesTotal : TotalCustomizationInfo
+    {
+        public ItemSalesTotal(PostStatusFilterType post) : base("Sales", TotalTypes.SalesTotal, ResultTypes.sumAndCount)
+        {
+            m_statusFilterTypes.m_postStatus = post;
+        }
+        public override FromToDateData DateRange { get { return new FromToDateData(new DateTime(2026, 1, 1), new DateTime(2026, 12, 31)); } }
+        public override string DateDisplayString { get { return "2026"; } }
+    }
+
+    // An item's sales total limited to posted invoices counts the posted one only.
+    [Fact]
+    public void ItemSalesTotalOfPostedInvoicesOnly()
+    {
+        using (DbOperationContext db = DbManager.Instance.GetOperationContext(true))
+        {
+            foreach (int posted in new[] { 1, 0 })
+            {
+                foreach (string sql in new[] {
+                    "INSERT INTO JrnlHdr (JournalEx, TransactionDate, TrxIsPosted, JournalGUID) VALUES (9, '2026-03-01', " + posted + ", ?)",
+                    "INSERT INTO JrnlRow (PostOrder, RowType, ItemRecordNumber, Amount, RGUID) SELECT MAX(PostOrder), 0, 4711, " + (posted == 1 ? "-50" : "-7") + ", ? FROM JrnlHdr" })
+                    using (IDbCommand cmd = db.CreateCommand(sql))
+                    {
+                        IDbDataParameter guid = cmd.CreateParameter();
+                        guid.Value = Guid.NewGuid().ToByteArray();
+                        cmd.Parameters.Add(guid);
+                        cmd.ExecuteNonQuery();
+                    }
+            }
+        }
+        TotalsQuerySettings settings = new TotalsQuerySettings { RecordNumber = 4711, CustomizationSettings = new TotalCustomizationInfoCollection() };
+        settings.CustomizationSettings.Add(new ItemSalesTotal(PostStatusFilterType.PostedOnly));
+        InventoryTotalsExecutor executor = new InventoryTotalsExecutor(ZenvatoThreadPool.ThreadPoolGroupIds.General);
+        using (ManualResetEvent done = new ManualResetEvent(false))
+        {
+            executor.DataUpdate += (sender, e) => done.Set();
+            executor.Execute(settings);
+            Assert.True(done.WaitOne(20000));
+        }
+        DataRow row = executor.TargetDataSet.Tables["Totals"].Rows[0];
+        Assert.Equal(1L, Convert.ToInt64(row[InventoryTotalsColumns.NumOfTrans]));
+        Assert.Equal(50m, Convert.ToDecimal(row[InventoryTotalsColumns.Amount]));
+    }
+
     // A seat: taken, counted, kept alive by the heartbeat, given back.
     [Fact]
     public void UserSeatHeartbeatAndSessionCount()

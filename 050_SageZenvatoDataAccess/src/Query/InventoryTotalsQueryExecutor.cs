@@ -207,7 +207,7 @@ namespace Sage.Zenvato.DataAccess.Query
 
                 if (settings.PostStatus != null)
                 {
-                    // PostedOnly maps to 0 and UnpostedOnly to 1.
+                    // PostedOnly maps to 1 and UnpostedOnly to 0.
                     if (settings.PostStatus != PostStatusFilterType.All)
                     {
                         builder.AppendFormat(@"
@@ -424,10 +424,10 @@ namespace Sage.Zenvato.DataAccess.Query
             switch (status)
             {
                 case PostStatusFilterType.PostedOnly:
-                    statusString += "0";
+                    statusString += "1";
                     break;
                 case PostStatusFilterType.UnpostedOnly:
-                    statusString += "1";
+                    statusString += "0";
                     break;
             }
 
@@ -441,10 +441,10 @@ namespace Sage.Zenvato.DataAccess.Query
             switch (status)
             {
                 case OpenStatusFilterType.OpenOnly:
-                    statusString = "1";
+                    statusString = "0";
                     break;
                 case OpenStatusFilterType.ClosedOnly:
-                    statusString = "0";
+                    statusString = "1";
                     break;
             }
 

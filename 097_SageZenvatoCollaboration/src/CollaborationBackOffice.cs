@@ -649,8 +649,8 @@ namespace Sage.Zenvato.Collaboration
 
         /// <summary>
         /// Downloads the company base when no sync state is supplied or the local file is missing,
-        /// then decrypts the file in place. An existing file with a known sync state is decrypted
-        /// as is.
+        /// then decrypts the file in place. An existing file with a known sync state is used as
+        /// is.
         /// </summary>
         public bool PullCompanyDataForCollaboration(string identifier,
                                                     string fileName,
@@ -697,11 +697,10 @@ namespace Sage.Zenvato.Collaboration
                 passKey = ds.UUID;
             }
 
-            // Process the company base by decompressing and decrypting
-            if (success)
+            // Process the company base by decompressing and decrypting; a file used as is was
+            // processed by the pull that downloaded it
+            if (success && rebaseDownloadInfo != null)
             {
-                // On the reuse path rebaseDownloadInfo stays null, so reading its Properties here
-                // throws NullReferenceException.
                 success = ProcessCompanyBaseDownload(fileName, passKey, rebaseDownloadInfo.Properties);
             }
 

@@ -91,6 +91,17 @@ namespace Collaboration
             Assert.True(m_company.BackOffice.RequestLock(CollaborationScope.Root, CollaborationLockLayer.InnerLayerLock));
         }
 
+        // A pull handed a sync state and the file an earlier pull left uses that file as it is.
+        [Fact]
+        public void PullWithAKnownSyncStateUsesTheFileAlreadyThere()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "company base");
+            string syncState = "1";
+            Assert.True(m_company.BackOffice.PullCompanyDataForCollaboration(m_company.DatasetId, file, null, ref syncState));
+            Assert.Equal("company base", File.ReadAllText(file));
+        }
+
         // Opening stops before pulling anything when the company was shared from a newer version.
         [Fact]
         public void CompanySharedFromANewerVersionIsNotOpened()

@@ -113,12 +113,12 @@ namespace Sage.Zenvato.InternetProducts.PawWebLib
 
         public bool IsFeatureObsolete(string feature)
         {
-            return ZenvatoApp.Instance.PAWApp.IsFeatureRetired(feature);
+            return ZenvatoApp.Instance.PAWApp.IsFeatureObsolete(feature);
         }
 
         public bool IsFeatureRetired(String feature)
         {
-            return ZenvatoApp.Instance.PAWApp.IsFeatureObsolete(feature);
+            return ZenvatoApp.Instance.PAWApp.IsFeatureRetired(feature);
         }
 
         public string CurrentCompanyName

@@ -768,9 +768,6 @@ namespace Sage.Zenvato.Domain.Entities
 
                 // Post-save processing...
                 PostSave();
-                // AcceptChanges runs here and also inside SaveInternal, so one successful Save
-                // raises Saved (or Deleted) twice.
-                AcceptChanges(BatchSequence.None);
             }
             catch
             {

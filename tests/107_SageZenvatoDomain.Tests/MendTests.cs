@@ -227,6 +227,34 @@ namespace Domain
             Assert.Equal(new[] { "SUBA" }, source.Select(c => c.ID).ToArray());
         }
 
+        // A saved customer tells its Saved subscribers once per save.
+        [Fact]
+        public void SaveTellsSubscribersOnce()
+        {
+            Customer customer = m_context.Factories.CustomerFactory.Create();
+            customer.ID = "ONESAVE";
+            customer.Name = "One Save Gardens";
+            int saves = 0;
+            customer.Saved += (sender, e) => saves++;
+            customer.Save();
+            Assert.Equal(1, saves);
+        }
+
+        // A prepayment's lines are cleared; its tax row is kept and only the numbered lines go.
+        [Fact]
+        public void ClearingAPrepaymentKeepsItsOtherRows()
+        {
+            AdvanceCashReceipt prepayment = m_context.Factories.AdvanceCashReceiptFactory.Create();
+            prepayment.AddAdvanceReceiptDetail().Amount = 10m;
+            prepayment.AddAdvanceReceiptDetail().Amount = 20m;
+            AdvanceCashReceiptDetail tax = prepayment.AddAdvanceReceiptDetail();
+            tax.RowType = Sage.Zenvato.DataTypes.JrnlRowType.SalesTax;
+            tax.Amount = 3m;
+            prepayment.ClearDetails();
+            Assert.Empty(prepayment.Rows);
+            Assert.Contains(prepayment.AdvanceCashReceiptDetails, d => d.RowType == Sage.Zenvato.DataTypes.JrnlRowType.SalesTax && d.Amount == 3m);
+        }
+
         private static EntityList<Customer> Construct(Type[] parameterTypes, params object[] arguments)
         {
             ConstructorInfo ctor = typeof(EntityList<Customer>).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null, parameterTypes, null);

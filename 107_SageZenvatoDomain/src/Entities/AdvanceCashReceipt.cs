@@ -356,9 +356,9 @@ namespace Sage.Zenvato.Domain.Entities
             for (int loop = 0; loop < count; loop++)
             {
                 AdvanceCashReceiptDetail detail = AdvanceCashReceiptDetails[index];
-                // Only a row with both RowNumber 0 and type Header is kept. All other rows are
-                // removed by this loop.
-                if (0 == detail.RowNumber && JrnlRowType.Normal == detail.RowType)
+                // The row 0 header and every row of another type (total, out of balance) are
+                // kept; the numbered normal rows are removed by this loop.
+                if (0 == detail.RowNumber || JrnlRowType.Normal != detail.RowType)
                 {
                     index++;
                 }

@@ -198,6 +198,21 @@ namespace Sage.Framework.EFT.Tests
         }
 
         [Fact]
+        public void ACardStoredInTheVaultOutlivesTheDisposedRequest()
+        {
+            using (VaultService.VaultServer vault = new VaultService.VaultServer(VaultUrl()))
+            {
+                string reference;
+                using (Sage.Framework.EFT.Acquirer.VaultWebServiceRequest request = new Sage.Framework.EFT.Acquirer.VaultWebServiceRequest("417227771521", "I5T2R2K6V1Q3"))
+                {
+                    Assert.True(request.Create("4111111111111111", new DateTime(2029, 2, 10)));
+                    reference = request.GuidAsString;
+                }
+                Assert.True(vault.Records.ContainsKey(reference));
+            }
+        }
+
+        [Fact]
         public void ObsoleteOrRetiredCardProcessingIsRefusedWithoutACall()
         {
             foreach (string flag in new[] { RequestValueKeys.AuthorizationObsolete, RequestValueKeys.AuthorizationRetired })

@@ -72,7 +72,7 @@ The results of the last VaultWebServiceRequest
             DataSet ws = null;
             VaultRecord = null;
             // ResetResults clears GuidAsString, so after a call that gets no result set the object
-            // no longer refers to any earlier record, and Delete or Dispose will target an empty
+            // no longer refers to any earlier record, and Delete will target an empty
             // reference.
             ResetResults();
             var cm = new CreateVaultRecordServiceRequest(MerchantId, MerchantKey, pan, expDate);
@@ -184,10 +184,9 @@ The results of the last VaultWebServiceRequest
         }
 
         public void Dispose() {
-            // Disposing deletes the vault record for the current GuidAsString. A caller that wants
-            // the token to survive for later sales must copy it out before disposal, and a using
-            // block around Create removes the record it just made.
-            Delete();
+            // Disposing releases the object's own proxy only; the vault record for GuidAsString
+            // stays, as the till keeps its reference for later sales. Delete removes a record.
+            Vault.Dispose();
         }
 
         /// <summary>

@@ -57,17 +57,20 @@ namespace Sage.DALRONO.RALNONO.Framework.Tests
     }
 
     /// <summary>Stands in for a collaboration service: keeps the transaction manager registered
-    /// with it and answers every other call with its type's default.</summary>
+    /// with it and answers every other call with its type's default; with Refused set, it answers
+    /// yes to every yes/no call but that one.</summary>
     sealed class CollaborationSpy : RealProxy
     {
         public object Registered;
+        public string Refused;
         public CollaborationSpy(Type service) : base(service) { }
         public override IMessage Invoke(IMessage msg)
         {
             var call = (IMethodCallMessage)msg;
             if (call.MethodName == "SetTransactionManager") Registered = call.Args[0];
             Type type = ((MethodInfo)call.MethodBase).ReturnType;
-            return new ReturnMessage(type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null, null, 0, call.LogicalCallContext, call);
+            object answer = Refused != null && type == typeof(bool) ? call.MethodName != Refused : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+            return new ReturnMessage(answer, null, 0, call.LogicalCallContext, call);
         }
     }
 
@@ -139,6 +142,22 @@ namespace Sage.DALRONO.RALNONO.Framework.Tests
                     Assert.Same(registered, backOffice.Registered);
                     registered.Close();
                 }
+            }
+            finally
+            {
+                CollaborationUtil.Instance.InitializeInstances(null, null, null);
+            }
+        }
+
+        [Fact]
+        public void ATransactionWhoseUploadIsRefusedReportsNoCommit()
+        {
+            CollaborationUtil.Instance.InitializeInstances((IBackOffice)new CollaborationSpy(typeof(IBackOffice)) { Refused = "UploadCapturedChangeset" }.GetTransparentProxy(),
+                (ICollaborationService)new CollaborationSpy(typeof(ICollaborationService)).GetTransparentProxy(),
+                (ILoginService)new CollaborationSpy(typeof(ILoginService)) { Refused = "" }.GetTransparentProxy());
+            try
+            {
+                Assert.False(TransactionManagerFactory.TransactionManager.DoTransaction(() => true));
             }
             finally
             {

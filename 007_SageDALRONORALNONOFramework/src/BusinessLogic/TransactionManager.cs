@@ -160,6 +160,9 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic
                 if (returnValue == true)
                 {
                     Commit();
+                    // Commit rolls back by itself when the upload fails or the company is
+                    // read-only; that result is false as well.
+                    returnValue = CommittedSave;
                 }
             }
             catch

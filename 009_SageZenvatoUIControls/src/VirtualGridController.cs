@@ -707,7 +707,11 @@ namespace Sage.Zenvato.UI.Controls
                 StringComparison compType =
                     (m_CaseSensitive) ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
 
-                result = String.Compare(strBoundVal, strValue, compType);
+                // An exact search for a value of the row's own type other than a string (a number
+                // or a date) compares as the list's sort does, so the binary search follows it.
+                result = (!allowPartial && value is IComparable && !(value is string) && value.GetType() == boundVal.GetType())
+                    ? Comparer.Default.Compare(boundVal, value)
+                    : String.Compare(strBoundVal, strValue, compType);
             }
             else if (boundVal == value)
             {

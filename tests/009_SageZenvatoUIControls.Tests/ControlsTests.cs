@@ -161,6 +161,22 @@ public class ControlsTests
         }
     }
 
+    // A number is found in the column that the list was sorted by (2, 9, 10 in numeric order).
+    [Fact]
+    public void VirtualGridFindsANumberInTheColumnItIsSortedBy()
+    {
+        using (var grid = new DataGridView { AllowUserToAddRows = false })
+        {
+            grid.Columns.Add(new DataGridViewTextBoxColumn { Name = "N", DataPropertyName = "Item1" });
+            var controller = new VirtualGridController(grid);
+            controller.DataSource = new Sage.DALRONO.RALNONO.Framework.Common.Collections.BasicList<Tuple<int>> { Tuple.Create(10), Tuple.Create(2), Tuple.Create(9) };
+            controller.Sort("N", "N", SortOrder.Ascending);
+            int row;
+            Assert.Equal(10, controller.Find("N", 0, 10, false, out row));
+            Assert.Equal(2, row);
+        }
+    }
+
     // Selecting a tab too wide for the tab strip scrolls the strip to start at that tab. The
     // strip runs on a thread of its own, so that a hang fails the test.
     [Fact]

@@ -273,7 +273,7 @@ namespace Sage.Zenvato.UI.Controls
             remove { m_ValueNeeded = SafeDelegate.Remove(m_ValueNeeded, value); }
         }
 
-        public event ValueNeededEventHander CurrentRowChanged
+        public event EventHandler CurrentRowChanged
         {
             add { m_CurrentRowChanged = SafeDelegate.CombineUnique(m_CurrentRowChanged, value); }
             remove { m_CurrentRowChanged = SafeDelegate.Remove(m_CurrentRowChanged, value); }

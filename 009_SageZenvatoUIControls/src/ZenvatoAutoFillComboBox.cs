@@ -37,7 +37,7 @@ namespace Sage.Zenvato.UI.Controls
       this.m_list.ToolStripVisible = false;
       this.m_dropButton.VisibleChanged += new EventHandler(this.DropButtonVisibleChanged);
       this.m_list.ValueNeeded += new ValueNeededEventHander(this.m_list_ValueNeeded);
-      this.m_list.CurrentRowChanged += new ValueNeededEventHander(this.m_list_CurrentRowChanged);
+      this.m_list.CurrentRowChanged += new EventHandler(this.m_list_CurrentRowChanged);
       this.EditEnabled = false;
       this.SortEnabled = false;
       this.Cursor = this.DefaultCursor;
@@ -51,7 +51,7 @@ namespace Sage.Zenvato.UI.Controls
       {
         this.m_dropButton.VisibleChanged -= new EventHandler(this.DropButtonVisibleChanged);
         this.m_list.ValueNeeded -= new ValueNeededEventHander(this.m_list_ValueNeeded);
-        this.m_list.CurrentRowChanged -= new ValueNeededEventHander(this.m_list_CurrentRowChanged);
+        this.m_list.CurrentRowChanged -= new EventHandler(this.m_list_CurrentRowChanged);
       }
       base.Dispose(disposing);
     }

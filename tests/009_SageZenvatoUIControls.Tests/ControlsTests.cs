@@ -177,6 +177,21 @@ public class ControlsTests
         }
     }
 
+    // Moving the look-up list's current row tells a handler of its row-changed event.
+    [Fact]
+    public void LookupListTellsItsHandlerOfARowChange()
+    {
+        using (var list = new VirtualSDEList())
+        {
+            list.Columns.Add("ID", "ID");
+            list.DataSource = new Sage.DALRONO.RALNONO.Framework.Common.Collections.BasicList<string> { "ABNEY", "CLINE" };
+            int changed = 0;
+            list.CurrentRowChanged += (s, e) => changed++;
+            list.CurrentRowIndex = 1;
+            Assert.NotEqual(0, changed);
+        }
+    }
+
     // Selecting a tab too wide for the tab strip scrolls the strip to start at that tab. The
     // strip runs on a thread of its own, so that a hang fails the test.
     [Fact]

@@ -193,6 +193,40 @@ public class OnlineUpdateTests
         return File.Exists(log) ? File.ReadAllText(log, Encoding.Unicode).Split(new[] { "Product has not been activated." }, StringSplitOptions.None).Length - 1 : 0;
     }
 
+    // A download that completes: the progress dialog runs the handler's post-processing and does
+    // not abort the finished worker.
+    [Fact]
+    public void FinishedDownloadIsPostProcessedNotAborted()
+    {
+        var download = new FinishedDownload();
+        OnUiThread(() => new ProgressDownload { ThreadMethod = download }.Show());
+        Assert.True(download.Done.WaitOne(60000));
+        Assert.Equal((true, false), (download.PostProcessed, download.Aborted));
+    }
+
+    class FinishedDownload : IProgressBarThreadOnlineUpdate
+    {
+        public bool PostProcessed, Aborted;
+        public readonly ManualResetEvent Done = new ManualResetEvent(false);
+        public event Sage.Zenvato.UI.Closed OnClosed;
+        public event Sage.Zenvato.UI.ProgressBarIncrement OnProgressBarIncrement;
+        public event Sage.Zenvato.UI.ProgressUpdateText OnUpdateText;
+        public event Sage.Zenvato.UI.ProgressUpdateTitle OnUpdateTitle;
+        public event Sage.Zenvato.UI.ProgressMaxChange OnMaxChange;
+        public event ViewMessage OnViewMessage;
+        public event OverallDownloadProgressUpdateNumberFile OnOverallDownloadProgressUpdateNumberFile;
+        public event OverallDownloadProgressBarIncrementValue OnOverallDownloadProgressBarIncrementValue;
+        public event CurrentFileDownloadProgressBarIncrementValue OnCurrentFileDownloadProgressBarIncrementValue;
+        public event CurrentFileDownloadProgressUpdateSizeFile OnCurrentFileDownloadProgressUpdateSizeFile;
+        public event CurrentFileDownloadProgressUpdateRemainder OnCurrentFileDownloadProgressUpdateRemainder;
+        public void PreThreadProcessing() { }
+        public void ThreadRun(object data) { try { OnClosed(); } finally { Done.Set(); } }
+        public void PostThreadProcessing() { PostProcessed = true; }
+        public void ThreadAborted() { Aborted = true; }
+        public Sage.Zenvato.UI.CanTerminate GetCanTerminateEvent() { return () => true; }
+        public Sage.Zenvato.UI.TerminateThread GetTerminateEvent() { return () => { }; }
+    }
+
     static Control _ui;
     static readonly List<string> Dismissed = new List<string>();
 

@@ -353,15 +353,12 @@ namespace Sage.Zenvato.OnlineUpdate.UI
         }
         void Form_ThreadMethod_OnClosed()
         {
-            // turn off progress dialog - should generate CanClose event
-            // test for possible close failure will be ignored and operation will continue
-            string msgEnd = ResourceManager.Instance.GetString("Sage.Zenvato.OnlineUpdate.ProgressDownload.DownloadsComplete");
-            // This passes through TerminateProcessing, which sets _isClosing. As a result
-            // EndProcressing returns at its guard and PostThreadProcessing runs only when CanClose
-            // returned false.
-            this.Form_OnViewMessageInvoker(msgEnd, true, true);
-            // run post-thread processing
+            // run post-thread processing and turn off progress dialog
             EndProcressing();
+            string msgEnd = ResourceManager.Instance.GetString("Sage.Zenvato.OnlineUpdate.ProgressDownload.DownloadsComplete");
+            // EndProcressing has unhooked CanTerminate, so CanClose is false here: the message is
+            // shown and OUREnabled set without aborting the finished worker.
+            this.Form_OnViewMessageInvoker(msgEnd, true, true);
         }
 
         void EndProcressing()

@@ -57,8 +57,10 @@ namespace Sage.Zenvato.BusinessLogic.Advisor
 			// Build the history filter
 			PropertyFilterGroup historyListFilter = new PropertyFilterGroup();
 			historyListFilter.Combination = PropertyFilterGroup.CombinationOperator.And;
-			// No user condition is applied. Every bookmarked row with this message id is removed,
-			// whichever user it belongs to, while unbookmarked rows stay.
+			// Only the current user's bookmarked rows with this message id are removed; other users'
+			// rows and unbookmarked rows stay.
+			historyListFilter.Operands.Add(new PropertyFilter(AdviceMessageHistoryProperty.UserGuid,
+				PropertyFilter.ComparisonOperator.EqualTo, CompanyContext.Instance.CurrentUser.Guid));
 			historyListFilter.Operands.Add(new PropertyFilter(AdviceMessageHistoryProperty.IsBookmarked,
 				PropertyFilter.ComparisonOperator.EqualTo, true));
 			historyListFilter.Operands.Add(new PropertyFilter(AdviceMessageHistoryProperty.MessageGuid,

@@ -61,3 +61,38 @@ public class CompanyTests
         }
     }
 }
+
+// Each call of an open company gives its database connection back: loading the pay types again and again
+// holds no more connections open on the company's database.
+[Collection("PayrollCompany")]
+public class CompanyConnectionTests
+{
+    private readonly PayrollCompany m_company;
+
+    public CompanyConnectionTests(PayrollCompany company)
+    {
+        m_company = company;
+    }
+
+    [Fact]
+    public void LoadingPayTypesLeavesNoConnectionOpen()
+    {
+        Company company = m_company.Open();
+        long before = Connections();
+        for (int i = 0; i < 3; i++)
+            Assert.Equal(4, company.LoadPayLevelFields().Rows.Count);
+        Assert.Equal(before, Connections());
+    }
+
+    private long Connections()
+    {
+        string admin = string.Format("Host={0};Database=postgres;Username={1};Password={2}", PayrollCompany.Server, PayrollCompany.DbUser, PayrollCompany.DbPassword);
+        using (var c = new Npgsql.NpgsqlConnection(admin))
+        using (var cmd = new Npgsql.NpgsqlCommand("SELECT count(*) FROM pg_stat_activity WHERE datname = @d", c))
+        {
+            c.Open();
+            cmd.Parameters.AddWithValue("d", (m_company.Folder + "\\").ToLowerInvariant());
+            return (long)cmd.ExecuteScalar();
+        }
+    }
+}

@@ -1259,17 +1259,16 @@ namespace Sage.Zenvato.Import.QuickBooks.BusinessLogic
 
                 PrimitiveOwnedArray<string> array = info.GetGetMethod(true).Invoke(entity, null) as PrimitiveOwnedArray<string>;
 
-                // This walks elements while the setter is called during the loop. Whether that is
-                // allowed depends on the array's enumerator.
+                // This walks elements while truncated ones are written back during the loop, which
+                // the array's enumerator allows.
                 foreach (string sValue in array)
                 {
                     if (!String.IsNullOrEmpty(sValue) && sValue.Length > pair.Value)
                     {
                         string value = StringUtilities.Head(sValue.Trim(), pair.Value).Trim();
-                        // The truncated element is passed to the array property's setter, not
-                        // written back into the array slot. Whatever that setter does with a
-                        // single string decides the outcome.
-                        info.GetSetMethod().Invoke(entity, new string[] { value });
+                        // The truncated element is written back into its slot: the first element
+                        // still equal to the long value is this one.
+                        array[Array.IndexOf(array.Data, sValue)] = value;
                     }
                 }
             }

@@ -862,9 +862,9 @@ namespace BraveVan
                 return true;
             }
 
-            // Matches a run of one or more characters outside the allowed set only at the end of
-            // the string. A string passes when it does not end in such characters.
-            Regex Reg = new Regex(@"[^\p{L}\p{N}\p{Zs}:/*#'!._@,?()\\-]+$");
+            // Matches a run of one or more characters outside the allowed set anywhere in the
+            // string. A string passes when it holds no such characters.
+            Regex Reg = new Regex(@"[^\p{L}\p{N}\p{Zs}:/*#'!._@,?()\\-]+");
 
             if (Reg.IsMatch(ToValidate) == false)
             {

@@ -55,5 +55,14 @@ namespace BraveVan.Tests
             Assert.Equal("ERROR, unknown file nofile", client.UploadContacts(false, "other", "u", "me@x.example", "G", "nofile", 5, 1, 0, Contacts("a@x.example")));
             Assert.False(client.IsAccount(false, "nobody", "u", "me@x.example"));
         }
+
+        // A character outside the allowed set fails the check wherever it stands, not only at the end.
+        [Fact]
+        public void LogonLinkLeavesOutAnAccountNameWithABadCharacterInside()
+        {
+            string url = new Client().GetLogonURL(true, "A&B Co", "user1", "");
+            Assert.DoesNotContain("acc=", url);
+            Assert.Contains("&uid=user1", url);
+        }
     }
 }

@@ -250,8 +250,9 @@ namespace Sage.Zenvato.DataAccess
 
             IDbDataParameter parameter;
             UserRoleDHO dho = (UserRoleDHO)baseDHO;
-            // Bound after the SET parameters because the where placeholder follows them in the
-            // statement.
+            // Bound after the SET parameters because the where placeholders follow them in the
+            // statement, permissGuid then roleGuid.
+            parameter = AddGuidParameter(command, isReusingCmd, ":WhpermissGuid", dho.PermissGuid);
             parameter = AddGuidParameter(command, isReusingCmd, ":WhroleGuid", dho.RoleGuid);
         }
 
@@ -267,8 +268,7 @@ namespace Sage.Zenvato.DataAccess
             switch (groupNumber)
             {
                 case 0:
-                    // Both columns are rewritten, so an update can also move the link to another
-                    // role.
+                    // Both columns are rewritten with the values the where clause matches.
                     columns += "\"permissGuid\" = ?, \"roleGuid\" = ?";
                     break;
                 default:
@@ -281,8 +281,8 @@ namespace Sage.Zenvato.DataAccess
         protected override string GetWhereClause()
         {
             string where = base.GetWhereClause();
-            // Rows are matched by role guid only, so an update touches every link of that role.
-            string newWhere = "\"roleGuid\" = ?";
+            // Rows are matched by user and role guid, so an update touches only that one link.
+            string newWhere = "\"permissGuid\" = ? AND \"roleGuid\" = ?";
             if (where == null || where.Length == 0)
             {
                 where = newWhere;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.DALRONO.RALNONO.Framework.Common;
 using Sage.DALRONO.RALNONO.Framework.DataTypes;
@@ -170,5 +171,25 @@ public class EntityTests
         ArrayList keys = new ArrayList();
         roles.LoadKeys(keys, null);
         Assert.Empty(keys);
+    }
+
+    // Saving one user's stored link to a role leaves the other users' links to that role as they were.
+    [Fact]
+    public void SavingOneUserRoleLinkKeepsTheRolesOtherUsers()
+    {
+        using (DbOperationContext db = DbManager.Instance.GetOperationContext(true))
+        {
+            Guid role = Guid.NewGuid(), ann = Guid.NewGuid(), bob = Guid.NewGuid();
+            Func<Guid, string> hex = g => BitConverter.ToString(g.ToByteArray()).Replace("-", "");
+            foreach (Guid user in new[] { ann, bob })
+                db.CreateCommand(string.Format("INSERT INTO UserRoles VALUES (decode('{0}', 'hex'), decode('{1}', 'hex'))", hex(user), hex(role))).ExecuteNonQuery();
+            UserRoleDHO link = (UserRoleDHO)UserRoleDLO.Instance.CreateDHO();
+            link.PermissGuid = ann;
+            link.RoleGuid = role;
+            link.IsUnchanged = true;
+            EntityDHO stored = link;
+            UserRoleDLO.Instance.Save(ref stored, db);
+            Assert.Equal(2, UserRoleDLO.Instance.UserGuidsAssignedToRoleGuids(new List<Guid> { role }).Count);
+        }
     }
 }

@@ -231,6 +231,37 @@ public class QueryAndSessionTests
         Assert.Equal(50m, Convert.ToDecimal(row[InventoryTotalsColumns.Amount]));
     }
 
+    // With the company database out of reach, a totals query and a list view report Canceled, not a data update.
+    [Fact]
+    public void QueriesOutOfReachOfTheDatabaseReportCanceled()
+    {
+        DbManager.Instance.SetDefaultDatabase(new ConnectionParameters(CompanyDatabase.Server, "zvdal_gone", CompanyDatabase.User, CompanyDatabase.Password));
+        try
+        {
+            TotalsQuerySettings totals = new TotalsQuerySettings { RecordNumber = 4711, CustomizationSettings = new TotalCustomizationInfoCollection() };
+            totals.CustomizationSettings.Add(new ItemSalesTotal(PostStatusFilterType.PostedOnly));
+            Assert.Equal("Canceled", Outcome(new InventoryTotalsExecutor(ZenvatoThreadPool.ThreadPoolGroupIds.General), totals));
+            Assert.Equal("Canceled", Outcome(new ListViewExecutor(ZenvatoThreadPool.ThreadPoolGroupIds.General, new AccountListViewMap()), new ListViewQuerySettings()));
+        }
+        finally
+        {
+            DbManager.Instance.SetDefaultDatabase(new ConnectionParameters(CompanyDatabase.Server, CompanyDatabase.Company, CompanyDatabase.User, CompanyDatabase.Password));
+        }
+    }
+
+    private static string Outcome(AsyncQueryExecutor executor, Sage.DALRONO.RALNONO.Framework.DataTypes.QuerySettings settings)
+    {
+        string outcome = null;
+        using (ManualResetEvent done = new ManualResetEvent(false))
+        {
+            executor.DataUpdate += (sender, e) => { outcome = "DataUpdate"; done.Set(); };
+            executor.Canceled += (sender, e) => { outcome = "Canceled"; done.Set(); };
+            executor.Execute(settings);
+            Assert.True(done.WaitOne(20000));
+        }
+        return outcome;
+    }
+
     // A seat: taken, counted, kept alive by the heartbeat, given back.
     [Fact]
     public void UserSeatHeartbeatAndSessionCount()

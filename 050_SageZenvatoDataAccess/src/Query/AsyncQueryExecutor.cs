@@ -134,6 +134,8 @@ namespace Sage.Zenvato.DataAccess.Query
 			catch (Exception e)
 			{
 				Trace.WriteLine(e.ToString());
+				// The pool hands a failure to the failed callback, so callers get Canceled, not DataUpdate.
+				throw;
 			}
 			finally
 			{

@@ -88,6 +88,8 @@ namespace Sage.Zenvato.DataAccess.Query
                 else
                 {
                     Trace.TraceError("{0}.AsyncExec failed: {1}", ToString(), ex);
+                    // As in the base class: the failure goes to the pool, which raises Canceled.
+                    throw;
                 }
             }
             finally

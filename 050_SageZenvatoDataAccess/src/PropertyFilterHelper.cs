@@ -71,8 +71,9 @@ namespace Sage.Zenvato.DataAccess
                 PropertyFilter operand = filter.Operands[i];
 
                 // We check for an empty filter because we do not want to include it for
-                // our purposes, and we want to avoid the AND or OR being dropped.
-                if (!operand.IsEmpty)
+                // our purposes, and we want to avoid the AND or OR being dropped. A nested group
+                // counts as empty when it has no filter of its own, so it is kept for its operands.
+                if (!operand.IsEmpty || operand is PropertyFilterGroup)
                 {
                     // We insert the operator if we've appended anything.
                     if (!firstFilter)

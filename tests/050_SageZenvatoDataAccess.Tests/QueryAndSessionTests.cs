@@ -6,10 +6,12 @@ using System.Threading;
 using Sage.DALRONO.RALNONO.Framework.DataAccess;
 using Sage.Zenvato.Common;
 using Sage.Zenvato.Common.Filter;
+using Sage.Zenvato.Common.Query;
 using Sage.Zenvato.DataAccess;
 using Sage.Zenvato.DataAccess.Query;
 using Sage.Zenvato.DataTypes;
 using Sage.Zenvato.DataTypes.PropertyEnums;
+using Sage.Zenvato.DataTypes.QueryEnums;
 using Xunit;
 
 [Collection("CompanyDatabase")]
@@ -149,6 +151,35 @@ public class QueryAndSessionTests
             }
             Assert.Equal(new[] { "GE-B", "GE-C" }, ids);
         }
+    }
+
+    // A search on phone or fax with inactive vendors hidden finds each active vendor that has the number in either.
+    [Fact]
+    public void PhoneOrFaxSearchHidingInactiveVendors()
+    {
+        using (DbOperationContext db = DbManager.Instance.GetOperationContext(true))
+        {
+            foreach (string id in new[] { "PH-TEL", "PH-FAX", "PH-OLD" })
+            {
+                VendorDHO v = (VendorDHO)VendorDLO.Instance.CreateDHO();
+                v.ID = id;
+                v.Description = id;
+                if (id == "PH-FAX")
+                    v.FAXNumber = "555-0142";
+                else
+                    v.PhoneNumber = "555-0142";
+                v.IsInactive = id == "PH-OLD";
+                EntityDHO d = v;
+                VendorDLO.Instance.Save(ref d, db);
+            }
+        }
+        QuerySpecification settings = new QuerySpecification(new List<Enum> { VendorQueryProperty.ID });
+        settings.HideInactive = true;
+        settings.Filters.Combination = PropertyFilterGroup.CombinationOperator.Or;
+        settings.Filters.Operands.Add(new PropertyFilter(VendorQueryProperty.PhoneNumber, PropertyFilter.ComparisonOperator.EqualTo, "555-0142"));
+        settings.Filters.Operands.Add(new PropertyFilter(VendorQueryProperty.FAXNumber, PropertyFilter.ComparisonOperator.EqualTo, "555-0142"));
+        DataTable rows = VendorDefaultQLO.Instance.Execute(settings).Tables[0];
+        Assert.Equal(new[] { "PH-FAX", "PH-TEL" }, rows.Rows.Cast<DataRow>().Select(r => ((string)r[0]).Trim()).OrderBy(id => id));
     }
 
     private sealed class FlagExecutor : AsyncQueryExecutor

@@ -402,9 +402,13 @@ namespace Sage.Zenvato.DataAccess.Query
                     PropertyFilter checkInactive = new PropertyFilter();
                     checkInactive.Comparison = PropertyFilter.ComparisonOperator.EqualTo;
                     checkInactive.SetComparisonData(inactiveEnum, false);
-                    if (settings.Filters.Operands.Count > 0)
+                    if (settings.Filters.Operands.Count > 0 && settings.Filters.Combination == PropertyFilterGroup.CombinationOperator.Or)
                     {
-                        settings.Filters.Combination = PropertyFilterGroup.CombinationOperator.And;
+                        // The caller's Or group is nested whole, so it stays an Or and the
+                        // inactive filter is ANDed with all of it.
+                        PropertyFilterGroup callerFilters = settings.Filters;
+                        settings.Filters = new PropertyFilterGroup();
+                        settings.Filters.Operands.Add(callerFilters);
                     }
 
                     // Add the filter to our group for filtering using this filter.

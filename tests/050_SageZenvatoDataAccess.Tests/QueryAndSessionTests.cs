@@ -293,6 +293,50 @@ public class QueryAndSessionTests
         return outcome;
     }
 
+    private sealed class UnconvertedInvoicesTotal : TotalCustomizationInfo
+    {
+        public UnconvertedInvoicesTotal() : base("Invoices", TotalTypes.Invoices, ResultTypes.sumAndCount)
+        {
+            m_statusFilterTypes.m_convertedStatus = ConvertedStatusFilterType.Unconverted;
+        }
+        public override FromToDateData DateRange { get { return new FromToDateData(new DateTime(2026, 1, 1), new DateTime(2026, 12, 31)); } }
+        public override string DateDisplayString { get { return "2026"; } }
+    }
+
+    // A customer's invoice total limited to unconverted invoices counts the one not linked to another transaction.
+    [Fact]
+    public void CustomerTotalOfUnconvertedInvoicesOnly()
+    {
+        using (DbOperationContext db = DbManager.Instance.GetOperationContext(true))
+        {
+            foreach (int link in new[] { 0, 1 })
+            {
+                foreach (string sql in new[] {
+                    "INSERT INTO JrnlHdr (JournalEx, CustVendID, TransactionDate, MainAmount, JournalGUID) VALUES (20, 4712, '2026-04-01', " + (link == 0 ? "30" : "8") + ", ?)",
+                    "INSERT INTO JrnlRow (PostOrder, LinkToAnotherTrx, RGUID) SELECT MAX(PostOrder), " + link + ", ? FROM JrnlHdr" })
+                    using (IDbCommand cmd = db.CreateCommand(sql))
+                    {
+                        IDbDataParameter guid = cmd.CreateParameter();
+                        guid.Value = Guid.NewGuid().ToByteArray();
+                        cmd.Parameters.Add(guid);
+                        cmd.ExecuteNonQuery();
+                    }
+            }
+        }
+        TotalsQuerySettings settings = new TotalsQuerySettings { RecordNumber = 4712, CustomizationSettings = new TotalCustomizationInfoCollection() };
+        settings.CustomizationSettings.Add(new UnconvertedInvoicesTotal());
+        TotalsExecutor executor = new TotalsExecutor(ZenvatoThreadPool.ThreadPoolGroupIds.General);
+        using (ManualResetEvent done = new ManualResetEvent(false))
+        {
+            executor.DataUpdate += (sender, e) => done.Set();
+            executor.Execute(settings);
+            Assert.True(done.WaitOne(20000));
+        }
+        DataRow row = executor.TargetDataSet.Tables["Totals"].Rows[0];
+        Assert.Equal(1L, Convert.ToInt64(row[TotalsColumns.NumOfTrans]));
+        Assert.Equal(30m, Convert.ToDecimal(row[TotalsColumns.Amount]));
+    }
+
     // A seat: taken, counted, kept alive by the heartbeat, given back.
     [Fact]
     public void UserSeatHeartbeatAndSessionCount()

@@ -504,10 +504,10 @@ namespace Sage.Zenvato.DataAccess.Query
             switch(status)
             {
                 case ConvertedStatusFilterType.Unconverted:
-                    strValue = "<>";
+                    strValue = "=";
                     break;
                 case ConvertedStatusFilterType.Converted:
-                    strValue = "=";
+                    strValue = "<>";
                     break;
             }
 

@@ -2287,18 +2287,15 @@ namespace Sage.Zenvato.Collaboration
                 }
                 while (more && success);
             }
-            // release the local lock on the SLA consume
+            // release the local lock on the SLA consume; every return, early ones included, ends the consume
             finally
             {
                 if (localSLATaken)
                 {
                     StopConsumeSLA();
                 }
+                ConsumingPayloads = false;
             }
-
-            // The early returns inside the try leave ConsumingPayloads in whatever state the
-            // helpers set. Only a full run resets it here.
-            ConsumingPayloads = false;
 
             if (success)
             {

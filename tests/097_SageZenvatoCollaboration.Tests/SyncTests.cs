@@ -102,6 +102,23 @@ namespace Collaboration
             Assert.Equal("company base", File.ReadAllText(file));
         }
 
+        // A pull that the service refuses leaves no consume marked as running, so later pulls still run.
+        [Fact]
+        public void RefusedPullIsNoLongerConsuming()
+        {
+            var own = m_company.Service.Dataset;
+            m_company.Service.Dataset = new Sage.Collaboration.Common.WebContracts.Dataset { UUID = "unknown" };
+            try
+            {
+                Assert.Equal(ReturnValue.ReturnValue_UnableToConsumePayloads, m_company.BackOffice.ConsumeLatestChangesets());
+            }
+            finally
+            {
+                m_company.Service.Dataset = own;
+            }
+            Assert.False(m_company.BackOffice.IsConsumingPayloads());
+        }
+
         // Opening stops before pulling anything when the company was shared from a newer version.
         [Fact]
         public void CompanySharedFromANewerVersionIsNotOpened()

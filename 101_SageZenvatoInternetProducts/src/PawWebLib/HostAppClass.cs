@@ -78,7 +78,7 @@ namespace Sage.Zenvato.InternetProducts.PawWebLib
                     string sProductNumber = ZenvatoApp.Instance.PAWApp.ProductNumber;
                     STR_Year = sProductNumber.Substring(0, 4);
 
-                    iNumber = Int32.Parse(sProductNumber.Substring(0, 4));
+                    iNumber = Int32.Parse(sProductNumber.Substring(4));
 
                     if (iNumber != 0)
                         STR_Year = STR_Year + " (SR-" + iNumber.ToString() + ")";

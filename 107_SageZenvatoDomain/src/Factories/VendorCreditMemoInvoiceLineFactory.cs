@@ -18,8 +18,8 @@ namespace Sage.Zenvato.Domain.Factories
 	{
 		/// <summary>
 		/// The implicit filter is combined with any caller filter, so lists from this factory only
-		/// hold rows that pass both the shared row number and row type rules and the Ap journal row
-		/// check.
+		/// hold rows that pass both the shared row number and row type rules and the vendor credit
+		/// memo invoice row check.
 		/// </summary>
 		internal override FilterExpression GetImplicitFilters()
 		{
@@ -27,7 +27,7 @@ namespace Sage.Zenvato.Domain.Factories
 					FilterExpression.Property("VendorCreditMemoInvoiceLine.JournalRowEx"),
 					FilterExpression.Constant(JournalRowExType.VendorCreditMemoInvoiceRow));
 			
-			// Both conditions must hold; dropping the Ap check would let rows of other journal row
+			// Both conditions must hold; dropping the row kind check would let rows of other journal row
 			// kinds with the same row shape show up as vendor credit memo lines.
 			return FilterExpression.AndAlso(
 				TransactionDetailFactory.GetRowNumberRowTypeFilters(typeof(VendorCreditMemoInvoiceLine).Name),

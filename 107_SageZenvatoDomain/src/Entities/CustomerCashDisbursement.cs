@@ -119,8 +119,8 @@ namespace Sage.Zenvato.Domain.Entities
                 if (m_rows == null)
                 {
                     // Only numbered lines of the default row type are shown here; row number zero
-                    // and any other row type are filtered out of AllTransactionLines. Unlike the
-                    // details list, this cache is not cleared on detach.
+                    // and any other row type are filtered out of AllTransactionLines. Like the
+                    // details list, this cache is cleared on detach.
                     m_rows = new Domain.Collections.Generic.EntityList<CustomerCashDisbursementDetail>(this.Context, AllTransactionLines,
                         new Predicate<CustomerCashDisbursementDetail>(detail => detail.RowNumber > 0 && detail.RowType == default(DS.JrnlRowType)));
                 }

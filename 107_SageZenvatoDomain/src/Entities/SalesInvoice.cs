@@ -461,7 +461,7 @@ namespace Sage.Zenvato.Domain.Entities
 			{
 				if (null == m_rows)
 				{
-					// Rows is not cleared in DetachFromDataSource, unlike the other cached lists.
+					// DetachFromDataSource clears Rows with the other cached lists.
 					this.m_rows = new EntityList<SalesInvoiceDetail>(this.Context, AllTransactionLines, (detail) => detail.RowNumber > 0 && detail.RowType == JrnlRowType.Normal);
 				}
 				return this.m_rows;

@@ -255,6 +255,38 @@ namespace Domain
             Assert.Contains(prepayment.AdvanceCashReceiptDetails, d => d.RowType == Sage.Zenvato.DataTypes.JrnlRowType.SalesTax && d.Amount == 3m);
         }
 
+        // An invoice whose main row was read is loaded with another saved invoice; its main row
+        // is then the other invoice's.
+        [Fact]
+        public void MainRowFollowsTheInvoiceLoadedAfterIt()
+        {
+            Customer customer = m_context.Factories.CustomerFactory.Create();
+            customer.ID = "MAINROW";
+            customer.Name = "Main Row Nursery";
+            customer.Save();
+            EntityReference<Account> receivable = NewAccount("11900", Sage.Zenvato.DataTypes.AccountType.AccountsReceivable);
+            EntityReference<Account> income = NewAccount("40900", Sage.Zenvato.DataTypes.AccountType.Income);
+            var invoices = new List<SalesInvoice>();
+            foreach (decimal amount in new[] { 100m, 40m })
+            {
+                SalesInvoice invoice = m_context.Factories.SalesInvoiceFactory.Create();
+                invoice.CustomerReference = customer.Key;
+                invoice.Date = DateTime.Today;
+                invoice.ReferenceNumber = "INV-M" + amount;
+                invoice.AccountReference = receivable;
+                SalesInvoiceSalesLine line = invoice.AddSalesInvoiceSalesLine();
+                line.AccountReference = income;
+                line.Amount = amount;
+                invoice.Save();
+                invoices.Add(invoice);
+            }
+
+            SalesInvoice loaded = m_context.Factories.SalesInvoiceFactory.Load(invoices[0].Key);
+            Assert.Equal(-100m, loaded.MainRow.Amount);
+            loaded.Load(invoices[1].Key);
+            Assert.Equal(-40m, loaded.MainRow.Amount);
+        }
+
         private static EntityList<Customer> Construct(Type[] parameterTypes, params object[] arguments)
         {
             ConstructorInfo ctor = typeof(EntityList<Customer>).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null, parameterTypes, null);

@@ -187,6 +187,7 @@ namespace Sage.Zenvato.Domain.Entities
         protected override void DetachFromDataSource()
         {
             m_accountReference = null;
+            m_mainDetail = null;
             base.DetachFromDataSource();
         }
         #endregion
@@ -406,7 +407,7 @@ namespace Sage.Zenvato.Domain.Entities
         public TransactionDetail MainRow
         {
             // The main row is found lazily as the normal row numbered 0 and then cached.
-            // DetachFromDataSource does not clear the cache.
+            // DetachFromDataSource clears the cache.
             get
             {
                 if (MyEntity.UsesMainRow && null == m_mainDetail)

@@ -327,7 +327,7 @@ namespace Sage.Zenvato.Domain.Entities
 
         /// <summary>
         /// Clears the cached references and details so that they rebuild from the newly attached
-        /// record. The IsConverted cache is not cleared here.
+        /// record. The IsConverted cache is cleared with them.
         /// </summary>
         protected override void DetachFromDataSource()
         {
@@ -336,6 +336,7 @@ namespace Sage.Zenvato.Domain.Entities
             m_rows = null;
             m_salesRepresentativeReference = null;
             m_salesTaxCodeReference = null;
+            m_isConverted = null;
             base.DetachFromDataSource();
         }
 
@@ -714,7 +715,7 @@ namespace Sage.Zenvato.Domain.Entities
         /// <summary>
         /// Computed once from the stored original details, not from pending edits: the quote counts
         /// as converted when any original detail links to another transaction. The cached value is
-        /// not reset by DetachFromDataSource, so it stays fixed for the life of this instance.
+        /// reset by DetachFromDataSource, so it is worked out again for a newly loaded record.
         /// </summary>
         public bool IsConverted
         {

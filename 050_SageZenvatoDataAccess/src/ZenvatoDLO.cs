@@ -128,8 +128,9 @@ namespace Sage.Zenvato.DataAccess
 				PropertyFilter operand = filter.Operands[index];
 				
 				// Empty operands add neither text nor parameters, so they never leave a dangling
-				// operator.
-				if (!operand.IsEmpty)
+				// operator. A nested group counts as empty when it has no filter of its own, so it
+				// is kept when it has operands.
+				if (!operand.IsEmpty || (operand is PropertyFilterGroup && ((PropertyFilterGroup)operand).Operands.Count > 0))
 				{
 					if (!isCompositionOperatorNeededNext)
 					{
@@ -157,8 +158,9 @@ namespace Sage.Zenvato.DataAccess
 					if (operand is PropertyFilterGroup)
 					{
                         // A nested group adds its own parameters to the command as it goes. Here
-                        // only its text is appended.
-                        clauseSegment = ComposePropertyFilterGroup(command, (PropertyFilterGroup)operand, isFirstClause);
+                        // only its text is appended. It is passed true for isFirstClause, since it
+                        // follows the "(" or operator written above and needs no leading " AND ".
+                        clauseSegment = ComposePropertyFilterGroup(command, (PropertyFilterGroup)operand, true);
                         whereText.Append(clauseSegment);
 					}
 					else

@@ -153,6 +153,39 @@ public class QueryAndSessionTests
         }
     }
 
+    // A group holding an Or group, after an earlier clause, keeps the rows that match either operand.
+    [Fact]
+    public void NestedOrGroupAfterAnEarlierClause()
+    {
+        using (DbOperationContext db = DbManager.Instance.GetOperationContext(true))
+        {
+            foreach (string id in new[] { "NG-A", "NG-B", "NG-C" })
+            {
+                CustomerDHO c = (CustomerDHO)CustomerDLO.Instance.CreateDHO();
+                c.ID = id;
+                c.Description = id;
+                EntityDHO d = c;
+                CustomerDLO.Instance.Save(ref d, db);
+            }
+
+            PropertyFilterGroup either = new PropertyFilterGroup();
+            either.Combination = PropertyFilterGroup.CombinationOperator.Or;
+            either.Operands.Add(new PropertyFilter(CustomerProperty.ID, PropertyFilter.ComparisonOperator.EqualTo, "NG-A"));
+            either.Operands.Add(new PropertyFilter(CustomerProperty.ID, PropertyFilter.ComparisonOperator.EqualTo, "NG-C"));
+            PropertyFilterGroup filter = new PropertyFilterGroup();
+            filter.Operands.Add(either);
+            List<string> ids = new List<string>();
+            using (IDbCommand cmd = db.CreateCommand())
+            {
+                cmd.CommandText = "SELECT CustomerID FROM Customers WHERE CustomerID LIKE 'NG-%'" + CustomerDLO.Instance.ComposePropertyFilterGroup(cmd, filter, false) + " ORDER BY CustomerID";
+                using (IDataReader r = cmd.ExecuteReader())
+                    while (r.Read())
+                        ids.Add(r.GetString(0).Trim());
+            }
+            Assert.Equal(new[] { "NG-A", "NG-C" }, ids);
+        }
+    }
+
     // A search on phone or fax with inactive vendors hidden finds each active vendor that has the number in either.
     [Fact]
     public void PhoneOrFaxSearchHidingInactiveVendors()

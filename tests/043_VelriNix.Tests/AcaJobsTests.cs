@@ -238,6 +238,26 @@ namespace VelriNix.Tests
         }
 
         [Fact]
+        public void EncryptsAndDecryptsAFileWithA20ByteKey()
+        {
+            var path = Path.GetTempFileName();
+            Crypto.AESCrypto.EncryptToFile("EMP\tK1\tSMITH", path, "AufKey2020-ACME-Tool");
+
+            Assert.Equal("EMP\tK1\tSMITH", Crypto.AESCrypto.DecryptFile(path, "AufKey2020-ACME-Tool"));
+        }
+
+        [Fact]
+        public void DecryptsAVersion4FileWithAShortKey()
+        {
+            var path = Path.GetTempFileName();
+            Crypto.AESCrypto.EncryptStringWithGivenIV("EMP\tK1\tSMITH", path, Crypto.AESCrypto.GetBytes("AufKey2020"), Crypto.AESCrypto.GetBytes("BRATALIN SOFTWAR"));
+            // Version 4 layout: signature, RSA encrypted key and IV (144 bytes), then the data.
+            File.WriteAllBytes(path, Crypto.AESCrypto.GetBytes("BRATALIN04").Concat(File.ReadAllBytes(path).Skip(18)).ToArray());
+
+            Assert.Equal("EMP\tK1\tSMITH", Crypto.AESCrypto.DecryptFile(path, "AufKey2020"));
+        }
+
+        [Fact]
         public void DerivesTheSameRecipientPasswordFromSsnAndAfid()
         {
             var employees = AcaParser.Parse(Auf2020C, AcaParser.FilingYear.Y2020, AcaParser.FilingVersion.F1095C);

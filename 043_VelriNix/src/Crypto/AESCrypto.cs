@@ -570,7 +570,7 @@ namespace VelriNix.Crypto
 
                 using (var myAes = new AesCryptoServiceProvider())
                 {
-                    myAes.Key = key;
+                    myAes.Key = _generatePaddedKey(false, key);
                     myAes.IV = iv;
 
                     using (var cs = new CryptoStream(fs, myAes.CreateDecryptor(), CryptoStreamMode.Read))
@@ -682,7 +682,7 @@ namespace VelriNix.Crypto
                                     (KeyLengthLowerLimit - key.Length))))
                                     .ToArray();
                 }
-                else if (key.Length < KeyLengthUpperLimit & forceLengthUpperLimit)
+                else if (key.Length < KeyLengthUpperLimit & (forceLengthUpperLimit || key.Length % 8 != 0))
                 {
                     paddedKey = key
                         .Concat(

@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using Sage.ConnectedBridge.API;
 using ProvisionAccountResult = Sage.ConnectedBridge.API.Interfaces.ProvisionAccountResult;
 using Sage.ConnectedBridge.API.Tests;
@@ -69,6 +73,44 @@ namespace Sage.OrgService.API.Tests
             Assert.Equal(OrgServiceResult.Success, api.CancelAccountInvitation(token).Result.OrgResult);
             Assert.NotNull(api.GetAccountInvitationByToken(token).Result.Response.CancelledAt);
             Assert.Equal(26, api.GetAccountInvitationsSentFromBusiness(account.BusinessId.Value).Result.Response.Count);
+        }
+
+        // A server that lists 27 sent invitations in pages of 25 with only the given pagination headers, in that order.
+        static int SentInvitationsOverPages(params string[] headers)
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            using (HttpListener listener = new HttpListener())
+            {
+                listener.Prefixes.Add(url);
+                listener.Start();
+                Task.Run(() =>
+                {
+                    for (HttpListenerContext c; (c = listener.GetContext()) != null; c.Response.Close())
+                    {
+                        int count = Math.Max(0, Math.Min(25, 27 - (int.Parse(c.Request.QueryString["page"]) - 1) * 25));
+                        for (int i = 0; i < headers.Length; i += 2) c.Response.AddHeader(headers[i], headers[i + 1]);
+                        c.Response.ContentType = "application/json";
+                        byte[] body = Encoding.UTF8.GetBytes("[" + string.Join(",", Enumerable.Repeat("{\"inviteType\":\"user\"}", count)) + "]");
+                        c.Response.OutputStream.Write(body, 0, body.Length);
+                    }
+                });
+                return new SageOrgServiceAPI("token", url).GetAccountInvitationsSentFromBusiness(Guid.NewGuid()).Result.Response.Count;
+            }
+        }
+
+        [Fact]
+        public void BusinessInvitationsSent_WithoutTotalHeader_AllPagesRead()
+        {
+            Assert.Equal(27, SentInvitationsOverPages());
+        }
+
+        [Fact]
+        public void BusinessInvitationsSent_LimitFlagBeforeTotalHeader_AllPagesRead()
+        {
+            Assert.Equal(27, SentInvitationsOverPages("X-Pagination-TotalItems-LimitExceeded", "false", "X-Pagination-TotalItems", "27"));
         }
 
         [Fact]

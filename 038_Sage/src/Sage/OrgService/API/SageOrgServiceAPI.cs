@@ -1324,7 +1324,7 @@ namespace Sage.OrgService.API
                 string filter = null;
 
                 bool appendResults = true;
-                int totalItems = 0;
+                int? totalItems = null;
 
                 if (!string.IsNullOrEmpty(filterInviteType))
                 {
@@ -1350,11 +1350,9 @@ namespace Sage.OrgService.API
                         result.CorrelationId = GetCorrelationId(response.Headers);
                         result.OrgResult = ConvertBridgeResult(response.StatusCode);
 
-                        // Matches the first header whose name contains "totalitems" in any case.
-                        // That may also match a similarly named header, for example a
-                        // limit-exceeded flag. A value that is not a number makes Convert.ToInt32
-                        // throw a FormatException, which neither catch here handles.
-                        KeyValuePair<string, string> totalItemsHeader = response.Headers.FirstOrDefault(x => (x.Key.ToLower().Contains("totalitems")));
+                        // Matches the total-items header by its whole name in any case, so the
+                        // limit-exceeded flag beside it is never read as the total.
+                        KeyValuePair<string, string> totalItemsHeader = response.Headers.FirstOrDefault(x => x.Key.Equals("X-Pagination-TotalItems", StringComparison.OrdinalIgnoreCase));
                         if (totalItemsHeader.Value != null)
                         {
                             totalItems = Convert.ToInt32(totalItemsHeader.Value);
@@ -1383,8 +1381,8 @@ namespace Sage.OrgService.API
 
                     // Stops on a short page or once 25 * pageIndex passes the total. For a total
                     // of 50: page 1 covers 25 items, page 2 covers 50, which is not above 50, so
-                    // page 3 is still requested. When no total header is present, totalItems is 0
-                    // and one full page is enough to stop.
+                    // page 3 is still requested. When no total header is present, totalItems stays
+                    // null, the comparison is false and only a short page stops.
                     if (response.Data.Count < DEFAULT_RESULTS_PER_PAGE || (DEFAULT_RESULTS_PER_PAGE * pageIndex) > totalItems)
                     {
                         appendResults = false;

@@ -513,46 +513,54 @@ namespace Sage.Zenvato.ConnectedBridge
         }
 
         /// <summary>
-        /// async void: callers cannot await it, and its exceptions are not returned to them. It
+        /// async void: callers cannot await it, so its exceptions are logged here. It
         /// does nothing unless Drive is active, the company is cloud onboarded and an access token
         /// exists.
         /// </summary>
         public async void ProvisionCurrentUser()
         {
-            if (!Company.Instance.LiveSageDriveActive || !Company.Instance.IsCloudOnboarded || string.IsNullOrEmpty(CloudIdAuthClient.Instance.AuthModel.GetAccessToken(false)))
+            try
             {
-                return;
-            }
-
-            string currentUser = CloudIdAuthClient.Instance.AuthModel.GetLastUserLogin();
-
-            if (string.IsNullOrEmpty(currentUser))
-            {
-                return;
-            }
-
-            UserList users = new UserList();
-            users.Load(users.Filter);
-
-            foreach (User user in users)
-            {
-                // Emails are compared ignoring case. Only the first matching user is handled.
-                if (string.Compare(currentUser, user.Email, true) == 0)
+                if (!Company.Instance.LiveSageDriveActive || !Company.Instance.IsCloudOnboarded || string.IsNullOrEmpty(CloudIdAuthClient.Instance.AuthModel.GetAccessToken(false)))
                 {
-                    //in this case, user has been created properly and is already synched with backbone. We don't want to see the activation email again
-                    if (user.CloudUserId != Guid.Empty)
+                    return;
+                }
+
+                string currentUser = CloudIdAuthClient.Instance.AuthModel.GetLastUserLogin();
+
+                if (string.IsNullOrEmpty(currentUser))
+                {
+                    return;
+                }
+
+                UserList users = new UserList();
+                users.Load(users.Filter);
+
+                foreach (User user in users)
+                {
+                    // Emails are compared ignoring case. Only the first matching user is handled.
+                    if (string.Compare(currentUser, user.Email, true) == 0)
                     {
+                        //in this case, user has been created properly and is already synched with backbone. We don't want to see the activation email again
+                        if (user.CloudUserId != Guid.Empty)
+                        {
+                            break;
+                        }
+
+                        // Task.Run unwraps the returned task, so this await waits until ProvisionUser
+                        // has finished.
+                        await Task.Run(() => {
+                            return ProvisionUser(user);
+                        });
+
                         break;
                     }
-
-                    // Task.Run unwraps the returned task, so this await waits until ProvisionUser
-                    // has finished.
-                    await Task.Run(() => {
-                        return ProvisionUser(user);
-                    });
-
-                    break;
                 }
+            }
+            catch (Exception ex)
+            {
+                // No caller awaits this method, so a failure is logged here rather than left unobserved.
+                ZenvatoLogFile.Instance.Error(LogFile.LogCategory.ConnectedBridge, $"ERROR in ProvisionCurrentUser:\n{ex}");
             }
         }
 

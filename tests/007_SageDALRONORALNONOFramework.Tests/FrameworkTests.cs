@@ -63,10 +63,12 @@ namespace Sage.DALRONO.RALNONO.Framework.Tests
     {
         public object Registered;
         public string Refused;
+        public readonly System.Collections.Generic.List<string> Calls = new System.Collections.Generic.List<string>();
         public CollaborationSpy(Type service) : base(service) { }
         public override IMessage Invoke(IMessage msg)
         {
             var call = (IMethodCallMessage)msg;
+            Calls.Add(call.MethodName);
             if (call.MethodName == "SetTransactionManager") Registered = call.Args[0];
             Type type = ((MethodInfo)call.MethodBase).ReturnType;
             object answer = Refused != null && type == typeof(bool) ? call.MethodName != Refused : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
@@ -162,6 +164,27 @@ namespace Sage.DALRONO.RALNONO.Framework.Tests
             finally
             {
                 CollaborationUtil.Instance.InitializeInstances(null, null, null);
+            }
+        }
+
+        [Fact]
+        public void ATransactionWhoseDatabaseCannotBeOpenedGivesBackTheLock()
+        {
+            var backOffice = new CollaborationSpy(typeof(IBackOffice)) { Refused = "" };
+            CollaborationUtil.Instance.InitializeInstances((IBackOffice)backOffice.GetTransparentProxy(),
+                (ICollaborationService)new CollaborationSpy(typeof(ICollaborationService)).GetTransparentProxy(),
+                (ILoginService)new CollaborationSpy(typeof(ILoginService)) { Refused = "" }.GetTransparentProxy());
+            CustomerTable.Create();
+            DbManager.Instance.SetDefaultDatabase(new ConnectionParameters(CustomerTable.Server, "zv_007_missing", CustomerTable.User, CustomerTable.Password));
+            try
+            {
+                Assert.ThrowsAny<Exception>(() => TransactionManagerFactory.TransactionManager.DoTransaction(() => true));
+                Assert.Contains("ReleaseLock", backOffice.Calls);
+            }
+            finally
+            {
+                CollaborationUtil.Instance.InitializeInstances(null, null, null);
+                CustomerTable.Create();
             }
         }
 

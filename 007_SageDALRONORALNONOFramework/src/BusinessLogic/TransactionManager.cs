@@ -220,18 +220,31 @@ namespace Sage.DALRONO.RALNONO.Framework.BusinessLogic
                 }
             }
 
-            // An external context was assigned with AssignDbOperation and is used as is; otherwise
-            // one is made once and reused until Close.
-            if (!m_useExternalDbOperation && (m_dbOperation == null))
+            try
             {
-                m_dbOperation = DbManager.Instance.GetOperationContext(useSecondaryConnection:true);
-            }
-            else if (m_dbOperation == null)
-            {
-                throw new InvalidOperationException("BeginTransaction called without a valid DbOperationContext");
-            }
+                // An external context was assigned with AssignDbOperation and is used as is; otherwise
+                // one is made once and reused until Close.
+                if (!m_useExternalDbOperation && (m_dbOperation == null))
+                {
+                    m_dbOperation = DbManager.Instance.GetOperationContext(useSecondaryConnection:true);
+                }
+                else if (m_dbOperation == null)
+                {
+                    throw new InvalidOperationException("BeginTransaction called without a valid DbOperationContext");
+                }
 
-            m_dbOperation.BeginTransaction();
+                m_dbOperation.BeginTransaction();
+            }
+            catch
+            {
+                // No transaction began, so no Rollback or Close follows: the lock is given back here.
+                if (m_obtainedSageDriveLock && !InTransaction)
+                {
+                    CollaborationUtil.Instance.ReleaseLock(1 /*CollaborationLockLayer.REPO_DATA_ACCESS*/, CollaborationLockLayer.REPO_DATA_ACCESS);
+                    m_obtainedSageDriveLock = false;
+                }
+                throw;
+            }
             // Subscribers from an earlier transaction that was never accepted or rejected are
             // dropped here.
             m_subscribers.Clear();

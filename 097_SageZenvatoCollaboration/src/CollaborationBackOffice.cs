@@ -1771,7 +1771,10 @@ namespace Sage.Zenvato.Collaboration
                     }
                     else
                     {
-                        QueueBtrieveChangeset(changeset);
+                        if (!QueueBtrieveChangeset(changeset))
+                        {
+                            return false;
+                        }
                         InitiateUploads();
                     }
                 }
@@ -2797,7 +2800,7 @@ namespace Sage.Zenvato.Collaboration
             ReturnValue retVal = ReturnValue.Success;
 
             Dataset ds = CloudService.GetDataset(Company.Instance.SageDriveDataSetID, out retVal);
-            return IsDatasetPaused(ds);
+            return ds != null && IsDatasetPaused(ds);
         }
 
         /// <summary>
@@ -2825,7 +2828,7 @@ namespace Sage.Zenvato.Collaboration
         {
             ReturnValue retVal = ReturnValue.Success;
             Dataset pausedDataset = CloudService.GetDataset(Company.Instance.SageDriveDataSetID, out retVal);
-            return CommonUtil.GetProperty(pausedDataset.Properties, "PausedByCloudId");
+            return pausedDataset == null ? string.Empty : CommonUtil.GetProperty(pausedDataset.Properties, "PausedByCloudId");
         }
 
         /// <summary>
@@ -3187,10 +3190,10 @@ namespace Sage.Zenvato.Collaboration
         }
 
         /// <summary>
-        /// Errors are logged and swallowed, so a Btrieve change that fails to queue is lost without
-        /// an error reaching the caller.
+        /// Errors are logged and false is returned, so a Btrieve change that fails to queue is
+        /// reported to the caller.
         /// </summary>
-        private void QueueBtrieveChangeset(Changeset<CollaborationBtrievePayload> changeset)
+        private bool QueueBtrieveChangeset(Changeset<CollaborationBtrievePayload> changeset)
         {
             try
             {
@@ -3207,7 +3210,9 @@ namespace Sage.Zenvato.Collaboration
             catch (Exception ex)
             {
                 WriteToLogFile(ex.Message);
+                return false;
             }
+            return true;
         }
 
         private string GeneratePayloadFilePath()

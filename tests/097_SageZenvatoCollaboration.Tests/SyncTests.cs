@@ -119,6 +119,44 @@ namespace Collaboration
             Assert.False(m_company.BackOffice.IsConsumingPayloads());
         }
 
+        // A dataset that the service no longer has reads as not paused, by no one.
+        [Fact]
+        public void DatasetTheServiceCannotFindIsNotPaused()
+        {
+            string own = Sage.Zenvato.BusinessLogic.Company.Instance.SageDriveDataSetID;
+            Sage.Zenvato.BusinessLogic.Company.Instance.SageDriveDataSetID = "unknown";
+            try
+            {
+                Assert.False(m_company.BackOffice.IsDatasetPaused());
+                Assert.Equal(string.Empty, m_company.BackOffice.GetPausedByCloudID());
+            }
+            finally
+            {
+                Sage.Zenvato.BusinessLogic.Company.Instance.SageDriveDataSetID = own;
+            }
+        }
+
+        // A record write whose payload file cannot be written (the payload folder's place is taken)
+        // is reported as not captured.
+        [Fact]
+        public void RecordWriteThatCannotBeQueuedIsNotReportedAsCaptured()
+        {
+            string folder = CollaborationConstants.SageDrivePayloadFolderPath;
+            bool had = Directory.Exists(folder);
+            if (had) Directory.Move(folder, folder + ".kept");
+            File.WriteAllText(folder, "");
+            try
+            {
+                Assert.False(m_company.BackOffice.AddCapturedBtrieveOperation(System.Text.Encoding.ASCII.GetBytes("ALDRED    Aldred Builders"),
+                    (int)BtrieveOperation.Insert, "CUSTOMER.DAT", 4096, 0, false));
+            }
+            finally
+            {
+                File.Delete(folder);
+                if (had) Directory.Move(folder + ".kept", folder);
+            }
+        }
+
         // Opening stops before pulling anything when the company was shared from a newer version.
         [Fact]
         public void CompanySharedFromANewerVersionIsNotOpened()

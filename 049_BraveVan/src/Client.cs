@@ -372,23 +372,23 @@ namespace BraveVan
                     // If a child element is missing, the indexer returns null and this line throws
                     // NullReferenceException. The catch below then rethrows it with only the
                     // message.
-                    CSVFile[i, 0] = xNode["EmailAddress"].InnerText.Replace(",", ",,");
-                    CSVFile[i, 1] = xNode["FirstName"].InnerText.Replace(",", ",,");
-                    CSVFile[i, 2] = xNode["LastName"].InnerText.Replace(",", ",,");
-                    CSVFile[i, 3] = xNode["Title"].InnerText.Replace(",", ",,");
-                    CSVFile[i, 4] = xNode["CompanyName"].InnerText.Replace(",", ",,");
-                    CSVFile[i, 5] = xNode["Address1"].InnerText.Replace(",", ",,");
-                    CSVFile[i, 6] = xNode["Address2"].InnerText.Replace(",", ",,");
-                    CSVFile[i, 7] = xNode["Address3"].InnerText.Replace(",", ",,");
-                    CSVFile[i, 8] = xNode["City"].InnerText.Replace(",", ",,");
-                    CSVFile[i, 9] = xNode["State"].InnerText.Replace(",", ",,");
-                    CSVFile[i, 10] = xNode["Country"].InnerText.Replace(",", ",,");
-                    CSVFile[i, 11] = xNode["Zip"].InnerText.Replace(",", ",,");
-                    CSVFile[i, 12] = xNode["Phone"].InnerText.Replace(",", ",,");
-                    CSVFile[i, 13] = xNode["Fax"].InnerText.Replace(",", ",,");
-                    CSVFile[i, 14] = xNode["Website"].InnerText.Replace(",", ",,");
-                    CSVFile[i, 15] = xNode["Category"].InnerText.Replace(",", ",,");
-                    CSVFile[i, 16] = xNode["Salutation"].InnerText.Replace(",", ",,");
+                    CSVFile[i, 0] = xNode["EmailAddress"].InnerText;
+                    CSVFile[i, 1] = xNode["FirstName"].InnerText;
+                    CSVFile[i, 2] = xNode["LastName"].InnerText;
+                    CSVFile[i, 3] = xNode["Title"].InnerText;
+                    CSVFile[i, 4] = xNode["CompanyName"].InnerText;
+                    CSVFile[i, 5] = xNode["Address1"].InnerText;
+                    CSVFile[i, 6] = xNode["Address2"].InnerText;
+                    CSVFile[i, 7] = xNode["Address3"].InnerText;
+                    CSVFile[i, 8] = xNode["City"].InnerText;
+                    CSVFile[i, 9] = xNode["State"].InnerText;
+                    CSVFile[i, 10] = xNode["Country"].InnerText;
+                    CSVFile[i, 11] = xNode["Zip"].InnerText;
+                    CSVFile[i, 12] = xNode["Phone"].InnerText;
+                    CSVFile[i, 13] = xNode["Fax"].InnerText;
+                    CSVFile[i, 14] = xNode["Website"].InnerText;
+                    CSVFile[i, 15] = xNode["Category"].InnerText;
+                    CSVFile[i, 16] = xNode["Salutation"].InnerText;
                     CSVFile[i, 17] = "no";   //always not opt out on load
                     CSVFile[i, 18] = "";
                     CSVFile[i, 19] = "";

@@ -56,6 +56,14 @@ namespace BraveVan.Tests
             Assert.False(client.IsAccount(false, "nobody", "u", "me@x.example"));
         }
 
+        [Fact]
+        public void ACommaInAContactFieldArrivesOnce()
+        {
+            var client = new Client();
+            client.UploadContacts(true, "acct", "user1", "me@x.example", "G", "", 1, 1, 0, Contacts("a@x.example").Replace("Acme \"Ltd\"", "Acme, Ltd"));
+            Assert.Equal("Acme, Ltd", server.Files[client.DatabridgeFileName][0][4]);
+        }
+
         // A character outside the allowed set fails the check wherever it stands, not only at the end.
         [Fact]
         public void LogonLinkLeavesOutAnAccountNameWithABadCharacterInside()

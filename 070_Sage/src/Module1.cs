@@ -393,8 +393,8 @@ internal partial class Module1
 	[DllImport("PAWLegacy.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "?GetCustomerIDSerialNumber@CWelvivioApp@PAWLegacy@@UAEXAAV?$CStringT@DV?$StrTraitMFC_DLL@DV?$ChTraitsCRT@D@ATL@@@@@ATL@@0@Z", ExactSpelling = true, CharSet = CharSet.Unicode, SetLastError = true)]
 	public unsafe static extern void GetCustomerIDSerialNumber(fg* sCustomerNumber, fg* sSerialNumber);
 
-	[DllImport("PAWLegacy.dll", EntryPoint = "?OnWebChat@CMainFrame@@IAEXXZ", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-	public static extern void CallOnWebChat();
+	[DllImport("PAWLegacy.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "?OnWebChat@CMainFrame@@IAEXXZ", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
+	public unsafe static extern void CallOnWebChat(void* mainFrame);
 
 	/// <summary>
 	/// The mangled name returns void while the declaration returns bool. The managed result

@@ -14,9 +14,9 @@ namespace Sage.Zenvato.InterOp.Managed
 			Module1.CallSetObsolescenceGracePeriod();
 		}
 
-		public static void WebChat()
+		public static unsafe void WebChat()
 		{
-			Module1.CallOnWebChat();
+			Module1.CallOnWebChat(Module1.AfxGetMainWnd());
 		}
 
 		public static unsafe void ProgramExit()

@@ -58,6 +58,26 @@ namespace Privolia.UI.Controls.Tests
         }
 
         [Fact]
+        public void FirstDisplayCellOfARowIsItsFirstColumn()
+        {
+            var lines = new SortableBindingList<InvoiceLine> { new InvoiceLine { Vendor = "Acme", Qty = 3 } };
+            var info = new GridViewInfo { ID = 11, DataSource = lines };
+            info.ColumnList.Add(new TextGridColumnInfo { ColumnID = 1, DataPropertyName = "Vendor", HeaderText = "Vendor", Width = 100 });
+            info.ColumnList.Add(new NumberGridColumnInfo { ColumnID = 2, UnboundDataProperty = "Qty", HeaderText = "Qty", Width = 60 });
+
+            using (var form = new FormWithGridView { Model = new InvoiceModel() })
+            {
+                var grid = new SimplyGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false };
+                form.Controls.Add(grid);
+                GridViewUtility.LoadAndInitializeGridView(grid, info, form, form.Model);
+                form.Show();
+                Application.DoEvents();
+
+                Assert.Equal(0, grid.GetFirstDisplayCell(0).ColumnIndex);
+            }
+        }
+
+        [Fact]
         public void SplittingTenDollarsInThreeKeepsTheCentInTheRemainder()
         {
             var remainder = new Money(0, Dollars);

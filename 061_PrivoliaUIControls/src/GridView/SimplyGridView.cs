@@ -2331,6 +2331,10 @@ protected override void OnMouseDown(MouseEventArgs e)
     {
       int columnIndex = 0;
       int rowIndex = row;
+      // The search starts after display index 0, so that column is tested as a stop here.
+      ISimplyGridColumn first = GetColumnByDisplayIndex(0) as ISimplyGridColumn;
+      if (first != null && (!first.IsReadOnly(row) || !SkipReadOnly || first.CanTabWhenReadOnly(row)) && first.DataGridViewColumn.Visible)
+        return this[first.DataGridViewColumn.Index, row];
       CalculateNextCell(ref columnIndex, ref rowIndex, true);
 
       if (rowIndex == row)

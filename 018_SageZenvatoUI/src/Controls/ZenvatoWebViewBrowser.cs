@@ -650,16 +650,19 @@ namespace Sage.Zenvato.UI.Controls
         }
 
         /// <summary>
-        /// A Backspace press arms AllowNavigation = false, and the next navigation of any kind is
-        /// then cancelled once and the flag reset, so Backspace does not navigate back.
+        /// A Backspace press arms AllowNavigation = false; the next navigation resets the flag and
+        /// is cancelled only when it goes back or forward, so Backspace does not navigate back.
         /// </summary>
         private void WebBrowserControl_Navigating(object sender, CoreWebView2NavigationStartingEventArgs e)
         {
             if (!AllowNavigation)
             {
-                e.Cancel = true;
                 AllowNavigation = true;
-                return;
+                if (e.NavigationKind == CoreWebView2NavigationKind.BackOrForward)
+                {
+                    e.Cancel = true;
+                    return;
+                }
             }
 
             // new Uri throws for a relative or malformed address in e.Uri, and that exception

@@ -198,6 +198,22 @@ namespace MelmeNex.Rules.Tests
         }
 
         [Fact]
+        public void ADynamicRuleFileThatIsNotImportedIsKept()
+        {
+            StartEngineWith();
+            var store = new XmlDocument();
+            store.LoadXml("<RuleStore><Rules /></RuleStore>");
+            store.DocumentElement.FirstChild.AppendChild(SignedRule(Guid.NewGuid(), store));
+            string dynamicFile = Path.Combine(m_dir, "AdvisorDynamicRuleStore.xml");
+            store.Save(dynamicFile);
+
+            typeof(RuleEngine).Assembly.GetType("MelmeNex.Data.RuleEngineDefaultDataProvider")
+                .GetMethod("UpdateDynamicDBFromSource", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { DefaultDataProvider.DataAdapter });
+            Assert.True(File.Exists(dynamicFile));
+        }
+
+        [Fact]
         public void TwoRuleModificationsOfOneRuleBothStayAfterARestart()
         {
             Guid target = Guid.NewGuid();

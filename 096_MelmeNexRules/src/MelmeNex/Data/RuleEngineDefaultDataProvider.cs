@@ -285,8 +285,8 @@ namespace MelmeNex.Data
             // Use the default rule path and file name
             string ruleXmlPath = Path.GetFullPath(AdvisorSystem.Instance.Configuration.GetValue("System", "XmlRuleStoreFilePath"));
             string xmlFileName = "AdvisorDynamicRuleStore.xml";  //For dynamic rules testing will always be provided as AdvisorDynamicRuleStore.xml
-            // With the dynamic flag set, the file is still copied and possibly deleted, but it is
-            // not imported, so the database fallback supplies the returned store.
+            // With the dynamic flag set, the file is copied but neither imported nor deleted, so
+            // the database fallback supplies the returned store.
             RuleStore ruleStore = UpdateDBFromSource_Internal(iSQLDataAccess, ruleXmlPath, xmlFileName,true);
             AdvisorTraceSource.Instance.TraceInfo("Completed import of DYNAMIC rules from an xml file");
             return ruleStore;
@@ -407,10 +407,10 @@ namespace MelmeNex.Data
                             {
                                 FileInfo f1 = new FileInfo(xmlFileFullName);
                                 FileInfo f2 = new FileInfo(ruleTempFileName);
-                                // The source file is deleted only when the copy still matches it
-                                // in write time and length. File.Copy keeps the write time, so an
-                                // unchanged source always matches.
-                                if (f1.LastWriteTime == f2.LastWriteTime && f1.Length == f2.Length) //DateIsFresh for temporary file.
+                                // The source file is deleted only when the copy was loaded and
+                                // still matches it in write time and length. File.Copy keeps the
+                                // write time, so an unchanged source always matches.
+                                if (_ruleStore != null && f1.LastWriteTime == f2.LastWriteTime && f1.Length == f2.Length) //DateIsFresh for temporary file.
                                 {
                                     //Successfully updated database and completed a loading process. Time to delete the backup copy.
                                     AdvisorTraceSource.Instance.TraceInfo(string.Format("Successfully loaded new rules from xml....Will now delete original xml at {0}", xmlFileFullName));

@@ -79,6 +79,25 @@ namespace MelmeNex.Services.Tests
         }
 
         [Fact]
+        public void UnbookmarkingAMessageLeavesOtherUsersBookmarks()
+        {
+            var shown = new ActionDataContainer { ActionData = new BubbleActionData { Name = "Invoices past due", MessageID = Guid.NewGuid() } };
+            shown.Header.Classification = "BubbleAction";
+            var store = new SqliteMessageHistoryPersistence { DatabaseAdapter = DefaultDataProvider.DataAdapter };
+            store.Write(new MessageHistoryRecord(shown) { IsBookmarked = true, UserId = "Clerk" });
+            store.Write(new MessageHistoryRecord(shown) { IsBookmarked = true });
+
+            var service = AdvisorSystem.Instance.RequestService("BubbleAction");
+            var handler = (MessageHistoryHandler)service.GetType().GetProperty("MessageHistoryHandler", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(service);
+            handler.UnBookmarkMessages(((BubbleActionData)shown.ActionData).MessageID);
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (store.LoadAll(typeof(MessageHistoryRecord)).Any(r => r.UserId == "Manager" && r.IsBookmarked) && watch.Elapsed.TotalSeconds < 30)
+                System.Threading.Thread.Sleep(50);
+
+            Assert.Equal(new[] { "Clerk" }, store.LoadAll(typeof(MessageHistoryRecord)).Where(r => r.IsBookmarked).Select(r => r.UserId));
+        }
+
+        [Fact]
         public void WebDataFormattingPostsTheCompressedTableAndReadsTheAnswer()
         {
             var table = new DataTable();

@@ -68,6 +68,8 @@ namespace MelmeNex.Services
         /// <param name="messageGuid"></param>
         public void UnBookmarkMessages(Guid messageGuid)
         {
+            string contextId = AdvisorSystem.Instance.Configuration.GetCurrentContext()[0];
+            string userId = AdvisorSystem.Instance.Configuration.GetCurrentContext()[1];
             // Runs in the background and returns at once, so callers cannot assume the change is
             // stored when this returns. Failures are only traced.
             ThreadMgr.DoWork(
@@ -77,9 +79,9 @@ namespace MelmeNex.Services
                 {
                     var sqlitePersistence = PersistenceAdapter as SqliteMessageHistoryPersistence;
                     var list = sqlitePersistence.LoadAll(typeof(MessageHistoryRecord));
-                    // Matches on the message GUID alone, so the bookmark is cleared for every
-                    // context and user holding that message.
-                    var filteredList = list.Where(record => record.MessageGuid == messageGuid).ToList();
+                    // Matches the message GUID in the current context and user only; other
+                    // contexts and users keep their bookmark.
+                    var filteredList = list.Where(record => record.MessageGuid == messageGuid && record.ContextID == contextId && record.UserId == userId).ToList();
                     filteredList.ForEach(message => message.IsBookmarked = false);
                     filteredList.ForEach(message => PersistenceAdapter.Write(message));
                 }
